@@ -1,0 +1,7 @@
+namespace IXLEDEX.SharedUI.Presenter
+{
+    /// <summary>
+    /// Handler for populating payment-mode denominations. It takes PopulateSearchItemEventArgs.
+    /// </summary>
+    public delegate void PopulateMOPDenominationEventHandler(object sender, PopulateSearchItemEventArgs e);
+}

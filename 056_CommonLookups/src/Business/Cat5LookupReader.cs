@@ -1,0 +1,85 @@
+using System.Data;
+
+using VeldeBex;
+using VeldeBex.Core;
+using VeldeBex.Security;
+using VeldeBex.Types.Lookup;
+
+using Microsoft.Practices.Unity;
+
+using Common.Types.Lookups;
+using Common.Lookups.Properties;
+
+namespace Common.Lookups.Business
+{
+    /// <summary>
+    /// A class derived from ILookupReader
+    /// </summary>
+    public class Cat5LookupReader : ILookupReader
+    {
+        ILookupDataAccess _DAL;
+        IParentChildDetectionService _parentChildDetector;
+        public Cat5LookupReader()
+        {
+            this._DAL = VeldeBex.Unity.Instance.Resolve<ILookupDataAccess>();
+            this._parentChildDetector = VeldeBex.Unity.Instance.Resolve<IParentChildDetectionService>();
+        }
+
+        public int LookupFormHeight
+        {
+            get { return 400; }
+        }
+
+        public int LookupFormWidth
+        {
+            get { return 550; }
+        }
+
+        public string DisplayName
+        {
+            get { return "Category5 Lookup"; }
+        }
+
+        public DataSet GetData()
+        {
+            DataSet categoryDataSet = GetData(false);
+            return categoryDataSet;
+        }
+
+        /// <summary>
+        /// At a child site, distinct Cat5 values come from the item view. At the parent site, the
+        /// CAT5 view is used and its CCODE5 column is hidden.
+        /// </summary>
+        public DataSet GetData(bool withSelection)
+        {
+            DataSet categoryDataSet = new DataSet();
+             if (!_parentChildDetector.IsRunningAtParent())
+                categoryDataSet = _DAL.GetCategory(new ColumnList("Distinct Cat5"),
+                                             null, new SortOrder("Cat5"));
+             else
+             {
+                 categoryDataSet = _DAL.GetCategory("CAT5");
+                 // The code column stays in the data but is not shown, leaving Cat5 as the only
+                 // visible column.
+                 Utilities.AddColumnProperty(categoryDataSet.Tables[0], "CCODE5", ExtendedColumnProperties.Visible, false);
+             }
+
+            if (withSelection)
+            {
+                DataColumn dcolSelected = new DataColumn("Selected", typeof(bool));
+                dcolSelected.DefaultValue = 0;
+
+                categoryDataSet.Tables[0].Columns.Add(dcolSelected);
+                // The selection column goes first, ahead of Cat5.
+                categoryDataSet.Tables[0].Columns["Selected"].SetOrdinal(0);
+            }
+
+            // Setting Extended property to the column
+            Utilities.AddColumnProperty(categoryDataSet.Tables[0], "Cat5", ExtendedColumnProperties.Caption, "Category5");
+            Utilities.AddColumnProperty(categoryDataSet.Tables[0], "Cat5", ExtendedColumnProperties.Visible, true);
+            // Cat5 is the only visible column, so it takes the full width.
+            Utilities.AddColumnProperty(categoryDataSet.Tables[0], "Cat5", ExtendedColumnProperties.WidthInPercentage, 100);
+            return categoryDataSet;
+        }
+    }
+}

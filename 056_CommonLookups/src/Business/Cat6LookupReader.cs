@@ -1,0 +1,86 @@
+using System.Data;
+
+using VeldeBex;
+using VeldeBex.Core;
+using VeldeBex.Security;
+using VeldeBex.Types.Lookup;
+
+using Microsoft.Practices.Unity;
+
+using Common.Types.Lookups;
+using Common.Lookups.Properties;
+
+namespace Common.Lookups.Business
+{
+    /// <summary>
+    /// Class derived from ILookupReader
+    /// </summary>
+    public class Cat6LookupReader : ILookupReader
+    {
+        ILookupDataAccess _DAL;
+        IParentChildDetectionService _parentChildDetector;
+        public Cat6LookupReader()
+        {
+            this._DAL = VeldeBex.Unity.Instance.Resolve<ILookupDataAccess>();
+            this._parentChildDetector = VeldeBex.Unity.Instance.Resolve<IParentChildDetectionService>();
+        }
+
+        public int LookupFormHeight
+        {
+            get { return 400; }
+        }
+
+        public int LookupFormWidth
+        {
+            get { return 550; }
+        }
+
+        public string DisplayName
+        {
+            get { return "Category6 Lookup"; }
+        }
+
+        public DataSet GetData()
+        {
+            DataSet categoryDataSet = GetData(false);
+            return categoryDataSet;
+        }
+
+        /// <summary>
+        /// At a child site, distinct Cat6 values come from the item view. At the parent site, the
+        /// CAT6 view is used and its CCODE6 column is hidden.
+        /// </summary>
+        public DataSet GetData(bool withSelection)
+        {
+            DataSet categoryDataSet = new DataSet();
+             if (!_parentChildDetector.IsRunningAtParent())
+                categoryDataSet = _DAL.GetCategory(new ColumnList("Distinct Cat6"),
+                                             null, new SortOrder("Cat6"));
+             else
+             {
+                 categoryDataSet = _DAL.GetCategory("CAT6");
+                 // The code column stays in the data but is not shown, leaving Cat6 as the only
+                 // visible column.
+                 Utilities.AddColumnProperty(categoryDataSet.Tables[0], "CCODE6", ExtendedColumnProperties.Visible, false);
+             }
+            
+
+            if (withSelection)
+            {
+                DataColumn dcolSelected = new DataColumn("Selected", typeof(bool));
+                dcolSelected.DefaultValue = 0;
+
+                categoryDataSet.Tables[0].Columns.Add(dcolSelected);
+                // The selection column goes first, ahead of Cat6.
+                categoryDataSet.Tables[0].Columns["Selected"].SetOrdinal(0);
+            }
+
+            // Setting Extended property to the column
+            Utilities.AddColumnProperty(categoryDataSet.Tables[0], "Cat6", ExtendedColumnProperties.Caption, "Category6");
+            Utilities.AddColumnProperty(categoryDataSet.Tables[0], "Cat6", ExtendedColumnProperties.Visible, true);
+            // Cat6 is the only visible column, so it takes the full width.
+            Utilities.AddColumnProperty(categoryDataSet.Tables[0], "Cat6", ExtendedColumnProperties.WidthInPercentage, 100);
+            return categoryDataSet;
+        }
+    }
+}

@@ -1,0 +1,90 @@
+using Common.Types.DataSync;
+using Common.DataSync.Business;
+using NPOS.Types.DataSync;
+using VeldeBex;
+using Microsoft.Practices.Unity;
+using System;
+using System.Data;
+
+namespace IXLEDEX.DataSync.EventHandler.Business
+{
+    #region SMSTaskAssign
+    /// <summary>
+    /// Handles an SMS task assignment event by replacing the whole local task list.
+    /// </summary>
+    public class DXSMSTaskAssignChangeHandler : DXEventHandlerBase
+    {
+        //Data access object through which we call the database.
+        IDataSyncEventHandlerDataAccess _DAL;
+
+        public DXSMSTaskAssignChangeHandler()
+        {
+            _DAL = Unity.Instance.Resolve<IDataSyncEventHandlerDataAccess>();
+        }
+
+        /// <summary>
+        /// This is the function called after receiving the SMS task table
+        /// for syncronization
+        /// </summary>
+        protected override void HandleEvent(IDataExchangeEvent dxEvent)
+        {
+            DataSet ds;
+            
+            try
+            {
+               Logger.IndentLevel++;
+               ds = dxEvent.Data;
+
+                // Rows.Count is read before the null check in the insert method, so a missing
+                // "POSSMSTasks" table fails here first.
+                Logger.Log(LogLevel.Debug, string.Format("DXSMSTaskAssignChangeHandler: Updating POS SMSTaskAssign. Records = {0}...", ds.Tables["POSSMSTasks"].Rows.Count), true);
+                InsertPOSSMSTaskAssignChange(ds.Tables["POSSMSTasks"]);
+            }
+            finally
+            {
+                Logger.IndentLevel--;
+            }
+        }
+
+        /// <summary>
+        /// In this function we insert the POSSMSTasks data 
+        /// </summary>
+        private void InsertPOSSMSTaskAssignChange(DataTable POSSMSTask)
+        {
+            // A null table returns before the delete, so the stored tasks are kept.
+            if (POSSMSTask == null) return;
+
+            //Defining local variable
+            Int32 TASKID;
+            Int32 EVENTID;
+            string EVENTNAME = string.Empty;
+            string EVENTSHORTNAME = string.Empty;
+            string NAME = string.Empty;
+            string SMSTEXT = string.Empty;
+            string SMSRECEPIENT = string.Empty;
+            string SMSQUERY = string.Empty;
+            Int32 ACTIVE;
+
+            // Every stored task is deleted once, not per row; an empty table therefore clears all
+            // tasks.
+            _DAL.DeletePOSSMSTaskAssignChange();          
+
+            foreach (DataRow POSSMSTasksRow in POSSMSTask.Rows)
+            {
+                TASKID = DBValueToCLRConverter.ToInt(POSSMSTasksRow["TASKID"], 0);
+                EVENTID = DBValueToCLRConverter.ToInt(POSSMSTasksRow["EVENTID"], 0);
+                EVENTNAME = DBValueToCLRConverter.ToString(POSSMSTasksRow["EVENTNAME"], "");
+                EVENTSHORTNAME = DBValueToCLRConverter.ToString(POSSMSTasksRow["EVENTSHORTNAME"], "");
+                NAME = DBValueToCLRConverter.ToString(POSSMSTasksRow["NAME"], "");
+                SMSTEXT = DBValueToCLRConverter.ToString(POSSMSTasksRow["SMSTEXT"], "");
+                SMSRECEPIENT = DBValueToCLRConverter.ToString(POSSMSTasksRow["SMSRECEPIENT"], "");
+                SMSQUERY = DBValueToCLRConverter.ToString(POSSMSTasksRow["SMSQUERY"], "");
+                // ACTIVE defaults to 0 when null.
+                ACTIVE = DBValueToCLRConverter.ToInt(POSSMSTasksRow["ACTIVE"], 0);
+
+                _DAL.InsertPOSSMSTaskAssignChange(TASKID, EVENTID, EVENTNAME, EVENTSHORTNAME, NAME, SMSTEXT, SMSRECEPIENT, SMSQUERY, ACTIVE);
+            }
+        }
+    }
+    #endregion
+}

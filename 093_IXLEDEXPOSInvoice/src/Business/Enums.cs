@@ -1,0 +1,39 @@
+namespace IXLEDEX.POS.Invoice.Business
+{
+    /// <summary>
+    /// Describes the state of the bill balance after tenders.
+    /// </summary>
+    public enum BalanceStatus
+    {
+        Due,
+        Paid,
+        Change,
+        Refund,
+        NotAvailable
+    }
+
+    public enum CardStatus
+    {
+        New,
+        Allocated,
+        Issued,
+        Expired
+    }
+
+    /// <summary>
+    /// Chooses whether to clear all tenders or only promotion-locked ones.
+    /// </summary>
+    public enum ClearMOPOptions
+    {
+        All,
+        PromoLockedMOPs
+    }
+
+    public enum DeliverySlipOperations
+    {
+        Scan,
+        Pick,
+        Void,
+        Reprint
+    }
+}

@@ -1,0 +1,10 @@
+namespace IXLEDEX.SharedBusiness.Business
+{
+  public enum SourceBillType
+  {
+    POS,
+    GV,
+    Deposit,
+    Refund
+  }
+}

@@ -1,0 +1,12 @@
+using VeldeBex.Core;
+
+namespace IXLEDEX.DataAccess.SQL
+{
+    /// <summary>
+    /// Has no queries yet; it only inherits DataAccessBaseSQL.
+    /// </summary>
+    public class DataSyncDataAccess : DataAccessBaseSQL
+    {
+        
+    }
+}
