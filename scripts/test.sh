@@ -1,0 +1,15 @@
+#!/usr/bin/env bash
+# Builds the solution and runs the tests under Mono; prints "N passed, N failed" at the end.
+set -euo pipefail
+cd "$(dirname "$0")/.."
+dotnet build NPOS.sln -m -nologo -clp:ErrorsOnly
+bash scripts/standins.sh start
+runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+set +e
+mono "$runner" bin/NPOS.Tests/NPOS.Tests.dll -parallel none | tee /tmp/npos-tests.log
+rc=${PIPESTATUS[0]}
+set -e
+count() { grep -oE "$1: [0-9]+" /tmp/npos-tests.log | awk '{s+=$2} END {print s+0}' || true; }
+total=$(count Total); failed=$(count Failed); errors=$(count Errors); skipped=$(count Skipped)
+echo "$((total - failed - skipped)) passed, $((failed + errors)) failed"
+exit $rc
