@@ -1,0 +1,105 @@
+// Stand-in for ComponentOne C1Command (C1.Win.C1Command): C1DockingTab and C1DockingTabPage on
+// TabControl and TabPage, C1CommandDock on Panel.
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace C1.Win.C1Command
+{
+    /// <summary>
+    /// A tab control. With AutoHiding on, SlideHidePage shrinks it to a strip at its edge and
+    /// SlideShowPage brings back its full width with the given page selected.
+    /// </summary>
+    public class C1DockingTab : TabControl, ISupportInitialize
+    {
+        private const int CollapsedWidth = 22;
+        private int _expandedWidth;
+        private bool _slidHidden;
+
+        public bool AutoHiding { get; set; }
+
+        public bool CanAutoHide { get; set; }
+
+        public bool CanCloseTabs { get; set; }
+
+        public bool ShowTabList { get; set; }
+
+        public bool TabsCanFocus { get; set; } = true;
+
+        public int TabsSpacing { get; set; }
+
+        public BorderStyle BorderStyle { get; set; }
+
+        public Color TabAreaBackColor { get; set; } = SystemColors.Control;
+
+        public TabSizeModeEnum TabSizeMode { get; set; }
+
+        public TabStyleEnum TabStyle { get; set; }
+
+        public VisualStyle VisualStyle { get; set; } = VisualStyle.Custom;
+
+        public VisualStyle VisualStyleBase { get; set; } = VisualStyle.Custom;
+
+        /// <summary>Whether the pages are slid out of view.</summary>
+        [Browsable(false)]
+        public bool IsSlidHidden
+        {
+            get { return _slidHidden; }
+        }
+
+        /// <summary>Selects the page at that index (when there is one) and slides the pages into view.</summary>
+        public void SlideShowPage(int index)
+        {
+            if (index >= 0 && index < TabCount) SelectedIndex = index;
+            if (_slidHidden)
+            {
+                _slidHidden = false;
+                Width = _expandedWidth;
+            }
+            foreach (TabPage page in TabPages) page.Visible = true;
+        }
+
+        /// <summary>Slides the pages out of view when auto-hiding is on, leaving a strip to click.</summary>
+        public void SlideHidePage()
+        {
+            if (!AutoHiding || _slidHidden) return;
+            _expandedWidth = Width;
+            _slidHidden = true;
+            Width = CollapsedWidth;
+        }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+    }
+
+    /// <summary>A page of a C1DockingTab.</summary>
+    public class C1DockingTabPage : TabPage
+    {
+        public Color TabBackColor { get; set; } = SystemColors.Control;
+
+        public Color TabBackColorSelected { get; set; } = SystemColors.Window;
+
+        public Color TabForeColorSelected { get; set; } = SystemColors.ControlText;
+
+        public bool CaptionVisible { get; set; } = true;
+    }
+
+    /// <summary>A docked container of command controls such as a C1DockingTab.</summary>
+    public class C1CommandDock : Panel, ISupportInitialize
+    {
+        public int Id { get; set; }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+    }
+}
