@@ -1,9 +1,81 @@
 #!/usr/bin/env bash
 # Starts (or stops) what the program needs from stubs/ on this machine: PostgreSQL and the
-# SQL Server stand-in. Nothing is started before they are in the build.
+# SQL Server stand-in (stubs/SqlServer, built beforehand to bin/SqlServerStandIn).
+#   scripts/standins.sh start   creates the cluster and the database once, starts both, waits
+#   scripts/standins.sh stop    stops both
+# Settings: NPOS_PG_PORT (54329), NPOS_PGDATA (/tmp/npos-pgdata), NPOS_TDS_PORT (14330),
+# NPOS_DB (npos), NPOS_RUNDIR (/tmp/npos-standins).
 set -euo pipefail
 cd "$(dirname "$0")/.."
+root=$(pwd)
+pgbin=${PGBIN:-/usr/lib/postgresql/15/bin}
+pgport=${NPOS_PG_PORT:-54329}
+pgdata=${NPOS_PGDATA:-/tmp/npos-pgdata}
+tdsport=${NPOS_TDS_PORT:-14330}
+db=${NPOS_DB:-npos}
+rundir=${NPOS_RUNDIR:-/tmp/npos-standins}
+standin=$root/bin/SqlServerStandIn/SqlServerStandIn.dll
+export NPOS_PG_PORT=$pgport NPOS_DB=$db
+
+# PostgreSQL does not run as root: as root, the cluster belongs to the user postgres.
+as_pg() {
+  if [ "$(id -u)" = 0 ]; then runuser -u postgres -- "$@"; else "$@"; fi
+}
+
+port_open() {
+  (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null
+}
+
+start_pg() {
+  if [ ! -f "$pgdata/PG_VERSION" ]; then
+    mkdir -p "$pgdata"
+    if [ "$(id -u)" = 0 ]; then chown postgres "$pgdata"; fi
+    chmod 700 "$pgdata"
+    as_pg "$pgbin/initdb" -D "$pgdata" -U postgres --auth=trust -E UTF8 --locale=C.UTF-8 >/dev/null
+  fi
+  if ! as_pg "$pgbin/pg_ctl" -D "$pgdata" status >/dev/null 2>&1; then
+    as_pg "$pgbin/pg_ctl" -D "$pgdata" -l "$pgdata/server.log" -w -t 60 \
+      -o "-p $pgport -c listen_addresses=127.0.0.1 -c unix_socket_directories=''" start >/dev/null
+  fi
+  if [ -z "$(psql -h 127.0.0.1 -p "$pgport" -U postgres -d postgres -tAc "SELECT 1 FROM pg_database WHERE datname = '$db'")" ]; then
+    bash Database/create.sh
+  fi
+}
+
+start_standin() {
+  if port_open "$tdsport"; then return 0; fi
+  if [ ! -f "$standin" ]; then
+    echo "The SQL Server stand-in is not built: dotnet build stubs/SqlServer/SqlServerStandIn.csproj" >&2
+    exit 1
+  fi
+  mkdir -p "$rundir"
+  nohup dotnet "$standin" --port "$tdsport" --pg "Host=127.0.0.1;Port=$pgport;Username=postgres;Include Error Detail=true" \
+    --names "$root/Database" >"$rundir/standin.log" 2>&1 &
+  echo $! >"$rundir/standin.pid"
+  for _ in $(seq 1 60); do
+    if port_open "$tdsport"; then return 0; fi
+    sleep 0.5
+  done
+  echo "The SQL Server stand-in did not start; see $rundir/standin.log" >&2
+  exit 1
+}
+
 case "${1:-start}" in
-  start) : ;;
-  stop) : ;;
+  start)
+    start_pg
+    start_standin
+    ;;
+  stop)
+    if [ -f "$rundir/standin.pid" ]; then
+      kill "$(cat "$rundir/standin.pid")" 2>/dev/null || true
+      rm -f "$rundir/standin.pid"
+    fi
+    if [ -f "$pgdata/PG_VERSION" ] && as_pg "$pgbin/pg_ctl" -D "$pgdata" status >/dev/null 2>&1; then
+      as_pg "$pgbin/pg_ctl" -D "$pgdata" -m fast -w stop >/dev/null
+    fi
+    ;;
+  *)
+    echo "usage: $0 start|stop" >&2
+    exit 2
+    ;;
 esac

@@ -4,6 +4,7 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build NPOS.sln -m -nologo -clp:ErrorsOnly
 bash scripts/standins.sh start
+trap 'bash scripts/standins.sh stop' EXIT
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 set +e
 mono "$runner" bin/NPOS.Tests/NPOS.Tests.dll -parallel none | tee /tmp/npos-tests.log
