@@ -37,8 +37,14 @@ start_pg() {
     as_pg "$pgbin/pg_ctl" -D "$pgdata" -l "$pgdata/server.log" -w -t 60 \
       -o "-p $pgport -c listen_addresses=127.0.0.1 -c unix_socket_directories=''" start >/dev/null
   fi
-  if [ -z "$(psql -h 127.0.0.1 -p "$pgport" -U postgres -d postgres -tAc "SELECT 1 FROM pg_database WHERE datname = '$db'")" ]; then
+  # The database is made anew whenever Database/ or the compat file has changed.
+  local hash
+  hash=$(cat Database/create.sh Database/seed.sql Database/schema/*.sql stubs/SqlServer/compat.sql | sha1sum | cut -c1-40)
+  if [ -z "$(psql -h 127.0.0.1 -p "$pgport" -U postgres -d postgres -tAc "SELECT 1 FROM pg_database WHERE datname = '$db'")" ] \
+     || [ "$(cat "$rundir/db.hash" 2>/dev/null)" != "$hash" ]; then
+    psql -h 127.0.0.1 -p "$pgport" -U postgres -d postgres -qc "DROP DATABASE IF EXISTS $db WITH (FORCE)" >/dev/null
     bash Database/create.sh
+    mkdir -p "$rundir"; echo "$hash" >"$rundir/db.hash"
   fi
 }
 
