@@ -4,7 +4,6 @@ using System.Reflection;
 using System.Threading;
 using System.Data;
 using System.Data.Common;
-using VeldeBex.Data.SQLite;
 using VeldeBex.Core;
 
 using Microsoft.Practices.EnterpriseLibrary.Data;

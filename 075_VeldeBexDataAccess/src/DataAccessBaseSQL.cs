@@ -5,7 +5,6 @@ using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
 using System.Threading;
-using VeldeBex.Data.SQLite;
 using VeldeBex.Core;
 
 using Microsoft.Practices.EnterpriseLibrary.Data;

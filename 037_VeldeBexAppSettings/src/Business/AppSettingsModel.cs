@@ -9,7 +9,6 @@ using VeldeBex.Types.AppSettings;
 using VeldeBex.AppSettings.Properties;
 using VeldeBex.Types.AppSettings.AppSettingsCollections;
 using VeldeBex.Security;
-using VeldeBex.Security.Roles;
 using Microsoft.Practices.Unity;
 
 namespace VeldeBex.AppSettings.Business

@@ -4,7 +4,6 @@ using Microsoft.Practices.Unity;
 
 using System;
 
-using RS = VeldeBex.Core.ResultStrings;
 
 namespace VeldeBex.Types.Security
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using VeldeBex.Core;
-using VeldeBex.Utilities;
 namespace VeldeBex.Lists.DataAccess.Oracle
 {
  
@@ -33,7 +32,7 @@ namespace VeldeBex.Lists.DataAccess.Oracle
             else if (currentDataSet.Tables[0].Rows.Count == 1)
             {
                 //Given member name is same as of current
-                if (criteriaId == VeldeBex.Utilities.DBValueToCLRConverter.ToInt(currentDataSet.Tables[0].Rows[0]["Id"],0))
+                if (criteriaId == VeldeBex.DBValueToCLRConverter.ToInt(currentDataSet.Tables[0].Rows[0]["Id"],0))
                     return true;
                 else
                     return false;
@@ -195,7 +194,7 @@ namespace VeldeBex.Lists.DataAccess.Oracle
             DataRow[] sourceRowsSet = XXX.Tables[0].Select("ListId = " + listId, "ListPrefFilterId");
             foreach ( DataRow deletedSet in sourceRowsSet)
             {
-                    Delete(VeldeBex.Utilities.DBValueToCLRConverter.ToInt(deletedSet["ListPrefFilterId"], 0));
+                    Delete(VeldeBex.DBValueToCLRConverter.ToInt(deletedSet["ListPrefFilterId"], 0));
             }
             
 

@@ -32,7 +32,7 @@ namespace VeldeBex.Lists.DataAccess.SQL
             else if (currentDataSet.Tables[0].Rows.Count == 1)
             {
                 //Given member name is same as of current
-                if (criteriaId == VeldeBex.Utilities.DBValueToCLRConverter.ToInt(currentDataSet.Tables[0].Rows[0]["Id"], 0))
+                if (criteriaId == VeldeBex.DBValueToCLRConverter.ToInt(currentDataSet.Tables[0].Rows[0]["Id"], 0))
                     return true;
                 else
                     return false;
@@ -164,7 +164,7 @@ namespace VeldeBex.Lists.DataAccess.SQL
             System.Data.Common.DbCommand IdbCommand;
             foreach (DataRow currentDataRow in updatedListFilterRows)
             {
-                currentSql = "Update MDListDetail set Width = " + VeldeBex.Utilities.DBValueToCLRConverter.ToInt(currentDataRow["Width"],0) + " where Id = " + VeldeBex.Utilities.DBValueToCLRConverter.ToInt(currentDataRow["ListDetailId"],0);
+                currentSql = "Update MDListDetail set Width = " + VeldeBex.DBValueToCLRConverter.ToInt(currentDataRow["Width"],0) + " where Id = " + VeldeBex.DBValueToCLRConverter.ToInt(currentDataRow["ListDetailId"],0);
                 IdbCommand = POSDB.GetSqlStringCommand(currentSql);
                 POSDB.ExecuteNonQuery(IdbCommand);
             } 
@@ -180,7 +180,7 @@ namespace VeldeBex.Lists.DataAccess.SQL
             DataRow[] sourceRowsSet = XXX.Tables[0].Select("ListId = " + listId, "ListPrefFilterId");        
             foreach (DataRow deletedSet in sourceRowsSet)
             {
-                Delete( VeldeBex.Utilities.DBValueToCLRConverter.ToInt(deletedSet["ListPrefFilterId"],0));
+                Delete( VeldeBex.DBValueToCLRConverter.ToInt(deletedSet["ListPrefFilterId"],0));
             }
 
             foreach (DataRow currentDataRow in filterSetDetail.Rows)

@@ -1,0 +1,29 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace VeldeBex.Core
+{
+    /// <summary>
+    /// A business rule or business layer failure; its message is meant for the user.
+    /// </summary>
+    [Serializable]
+    public class BLLException : Exception
+    {
+        public BLLException() { }
+        public BLLException(string message) : base(message) { }
+        public BLLException(string message, Exception inner) : base(message, inner) { }
+        protected BLLException(SerializationInfo info, StreamingContext context) : base(info, context) { }
+    }
+
+    /// <summary>
+    /// A data access failure, normally wrapping the provider exception.
+    /// </summary>
+    [Serializable]
+    public class DALException : Exception
+    {
+        public DALException() { }
+        public DALException(string message) : base(message) { }
+        public DALException(string message, Exception inner) : base(message, inner) { }
+        protected DALException(SerializationInfo info, StreamingContext context) : base(info, context) { }
+    }
+}

@@ -1,0 +1,37 @@
+using System;
+
+namespace VeldeBex
+{
+    /// <summary>
+    /// Argument checks that throw ArgumentException (or ArgumentNullException).
+    /// </summary>
+    public static class Guard
+    {
+        public static void ArgumentNotNull(object argumentValue, string argumentName)
+        {
+            if (argumentValue == null)
+                throw new ArgumentNullException(argumentName);
+        }
+
+        public static void ArgumentNotNullOrEmptyString(string argumentValue, string argumentName)
+        {
+            if (argumentValue == null)
+                throw new ArgumentNullException(argumentName);
+            if (argumentValue.Length == 0)
+                throw new ArgumentException(string.Format("'{0}' must not be empty.", argumentName), argumentName);
+        }
+
+        public static void ArgumentMustBePositiveInteger(int argumentValue, string argumentName)
+        {
+            if (argumentValue <= 0)
+                throw new ArgumentException(string.Format("'{0}' must be a positive number.", argumentName), argumentName);
+        }
+
+        public static void ArgumentMustBePositiveInteger(int? argumentValue, string argumentName)
+        {
+            if (!argumentValue.HasValue)
+                throw new ArgumentNullException(argumentName);
+            ArgumentMustBePositiveInteger(argumentValue.Value, argumentName);
+        }
+    }
+}
