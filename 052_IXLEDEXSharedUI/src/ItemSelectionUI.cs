@@ -4,9 +4,9 @@ using VeldeBex;
 using VeldeBex.Utilities;
 using VeldeBex.Windows.Forms.Composite;
 using VeldeBex.Windows.Forms;
-using IXLEDEX.Types;
+using NPOS.Types;
 using IXLEDEX.SharedUI.Presentation;
-using IXLEDEX.Types.ItemSelection;
+using NPOS.Types.ItemSelection;
 using IXLEDEX.SharedBusiness;
 using AppContext = VeldeBex.AppContext;
 

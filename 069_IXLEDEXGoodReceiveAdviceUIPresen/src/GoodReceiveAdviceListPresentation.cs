@@ -17,7 +17,7 @@ namespace IXLEDEX.GoodReceiveAdvice.UI.Presentation
     using VeldeBex.Windows.Forms;
     using VeldeBex.Windows.Forms.Composite;
     using Microsoft.Practices.Unity;
-    using IXLEDEX.Types.GoodReceiveAdvice;
+    using NPOS.Types.GoodReceiveAdvice;
 
     public class GoodReceiveAdviceListPresentation : PresentationModelBase
     {               

@@ -7,12 +7,12 @@ using VeldeBex.Types;
 using VeldeBex.Windows.Forms.Composite;
 using VeldeBex.EventBroker;
 using Microsoft.Practices.Unity;
-using IXLEDEX.Types.GoodReceiveAdvice;
+using NPOS.Types.GoodReceiveAdvice;
 using IXLEDEX.Inventory.UI;
 using IXLEDEX.Inventory.UI.Presentation;
 using VeldeBex.Windows.Forms;
 using IXLEDEX.GoodReceiveAdvice.UI.Presenter;
-using IXLEDEX.Types.GoodReceive;
+using NPOS.Types.GoodReceive;
 using IXLEDEX.GoodReceiveAdvice.UI.WindowsUI;
 
 namespace IXLEDEX.GoodReceiveAdvice.UI.Presentation

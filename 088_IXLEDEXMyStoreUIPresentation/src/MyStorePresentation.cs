@@ -14,7 +14,7 @@ namespace IXLEDEX.MyStore.UI.Presentation
 
     using IXLEDEX.MyStore.Business;
     using IXLEDEX.MyStore.Data;
-    using IXLEDEX.Types.MyStore;
+    using NPOS.Types.MyStore;
     using IXLEDEX.MyStore;
 
     /// <summary>

@@ -7,7 +7,7 @@ namespace IXLEDEX.MyStore.UI.Presentation
     using VeldeBex.Security;
 
     using IXLEDEX.MyStore.Business;
-    using IXLEDEX.Types.MyStore;
+    using NPOS.Types.MyStore;
 
     /// <summary>
     /// Represents the Replnishment Presentation

@@ -9,7 +9,7 @@ namespace IXLEDEX.GiftVoucher.UI.WinForm
 
     using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 
-    using IXLEDEX.Types.GiftVoucher;
+    using NPOS.Types.GiftVoucher;
     using C1.Win.C1Input;
     using IXLEDEX.GiftVoucher.UI.WinForm.Presentation;
 

@@ -1,11 +1,11 @@
 using System;
 using System.Text;
 using VeldeBex.Core;
-using IXLEDEX.Types.GoodReceive;
+using NPOS.Types.GoodReceive;
 using VeldeBex;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Types.Lookup;
-using IXLEDEX.Types;
+using NPOS.Types;
 using System.Data;
 using System.Windows.Forms;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
@@ -15,8 +15,8 @@ using VeldeBex.Types;
 using VeldeBex.Lists;
 using Common.ItemScan.UI.WinForm;
 using Common.Types.ItemScan;
-using IXLEDEX.Types.ItemMaster;
-using IXLEDEX.Types.StockAudit;
+using NPOS.Types.ItemMaster;
+using NPOS.Types.StockAudit;
 
 namespace IXLEDEX.GoodReceive.UI.WinForm.Presentation
 {

@@ -3,7 +3,7 @@ using System.Windows;
 using System.Data;
 using VeldeBex;
 using VeldeBex.Core;
-using IXLEDEX.Types.GoodReceiveAdvice;
+using NPOS.Types.GoodReceiveAdvice;
 using VeldeBex.Types.Lists;
 using VeldeBex.Lists.Business;
 using VeldeBex.EventBroker;

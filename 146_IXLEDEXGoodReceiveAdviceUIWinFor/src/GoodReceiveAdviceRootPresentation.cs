@@ -5,10 +5,10 @@ using System.Data;
 using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.EventBroker;
-using IXLEDEX.Types.GoodReceiveAdvice;
+using NPOS.Types.GoodReceiveAdvice;
 using VeldeBex.Windows.Forms.Composite;
 using IXLEDEX.Inventory.UI.WinForm;
-using IXLEDEX.Types.GoodReceive;
+using NPOS.Types.GoodReceive;
 using Microsoft.Practices.Unity;
 
 namespace IXLEDEX.GoodReceiveAdvice.UI.WinForm.Presentation

@@ -1,10 +1,10 @@
-using IXLEDEX.Types;
-using IXLEDEX.Types.Currency;
-using IXLEDEX.Types.Reason;
-using IXLEDEX.Types.Reporting;
-using IXLEDEX.Types.Reporting.BackOffice.Settlement;
-using IXLEDEX.Types.Report.POS;
-using IXLEDEX.Types.Settlement;
+using NPOS.Types;
+using NPOS.Types.Currency;
+using NPOS.Types.Reason;
+using NPOS.Types.Reporting;
+using NPOS.Types.Reporting.BackOffice.Settlement;
+using NPOS.Types.Report.POS;
+using NPOS.Types.Settlement;
 using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.EventBroker;
@@ -281,7 +281,7 @@ namespace IXLEDEX.Settlement.UI.WinForm.Presentation
             catch (OpenDocumentsExistException odException)
             {
 
-                IXLEDEX.Types.Settlement.OpenDocumentCollection openDocList = odException.OpenDocumentCollection;
+                NPOS.Types.Settlement.OpenDocumentCollection openDocList = odException.OpenDocumentCollection;
                 string strMessage = BuildOpenDocumentMessage(openDocList);
                 _message = "Some documents were found on this date that are not yet posted (to the inventory). " +
                         System.Environment.NewLine + System.Environment.NewLine + strMessage;
@@ -568,7 +568,7 @@ namespace IXLEDEX.Settlement.UI.WinForm.Presentation
         /// journals. Numbering restarts at 1 in each section. Document numbers are padded to 25
         /// characters and dates to 15 so the columns line up. An empty collection yields "".
         /// </summary>
-        private string BuildOpenDocumentMessage(IXLEDEX.Types.Settlement.OpenDocumentCollection OpenDocument)
+        private string BuildOpenDocumentMessage(NPOS.Types.Settlement.OpenDocumentCollection OpenDocument)
         {
             string strMessage = "";
 
@@ -584,7 +584,7 @@ namespace IXLEDEX.Settlement.UI.WinForm.Presentation
             {
                 iDocCount = 0;
                 strGRCDocNoList = "List of Open GRCs:" + System.Environment.NewLine + System.Environment.NewLine;
-                foreach (IXLEDEX.Types.Settlement.OpenDocumentCollection.OpenGRCDataTableRow dr in OpenDocument.Tables["OpenGRCDataTable"].Rows)
+                foreach (NPOS.Types.Settlement.OpenDocumentCollection.OpenGRCDataTableRow dr in OpenDocument.Tables["OpenGRCDataTable"].Rows)
                 {
                     iDocCount += 1;
                     strGRCDocNoList = strGRCDocNoList + iDocCount + ". " + dr.DocNo.PadRight(25) + " " +
@@ -597,7 +597,7 @@ namespace IXLEDEX.Settlement.UI.WinForm.Presentation
             {
                 iDocCount = 0;
                 strGRTList = "List of Open GRTs:" + System.Environment.NewLine + System.Environment.NewLine;
-                foreach (IXLEDEX.Types.Settlement.OpenDocumentCollection.OpenGRTDataTableRow dr in OpenDocument.Tables["OpenGRTDataTable"].Rows)
+                foreach (NPOS.Types.Settlement.OpenDocumentCollection.OpenGRTDataTableRow dr in OpenDocument.Tables["OpenGRTDataTable"].Rows)
                 {
                     iDocCount += 1;
                     strGRTList = strGRTList + iDocCount + ". " + dr.DocNo.PadRight(25) + " " +
@@ -610,7 +610,7 @@ namespace IXLEDEX.Settlement.UI.WinForm.Presentation
             {
                 iDocCount = 0;
                 strStockTransferDocNoList = "List of Open Stock Transfers:" + System.Environment.NewLine + System.Environment.NewLine;
-                foreach (IXLEDEX.Types.Settlement.OpenDocumentCollection.OpenSTFRDataTableRow dr in OpenDocument.Tables["OpenSTFRDataTable"].Rows)
+                foreach (NPOS.Types.Settlement.OpenDocumentCollection.OpenSTFRDataTableRow dr in OpenDocument.Tables["OpenSTFRDataTable"].Rows)
                 {
                     iDocCount += 1;
                     strStockTransferDocNoList = strStockTransferDocNoList + iDocCount + ". " + dr.DocNo.PadRight(25) + " " +
@@ -623,7 +623,7 @@ namespace IXLEDEX.Settlement.UI.WinForm.Presentation
             {
                 iDocCount = 0;
                 strJournalList = "List of Open Stock Audit Journals:" + System.Environment.NewLine + System.Environment.NewLine;
-                foreach (IXLEDEX.Types.Settlement.OpenDocumentCollection.OpenJournalsDataTableRow dr in OpenDocument.Tables["OpenJournalsDataTable"].Rows)
+                foreach (NPOS.Types.Settlement.OpenDocumentCollection.OpenJournalsDataTableRow dr in OpenDocument.Tables["OpenJournalsDataTable"].Rows)
                 {
                     iDocCount += 1;
                     // Only journal numbers are also cut to 25 characters. A longer number in the

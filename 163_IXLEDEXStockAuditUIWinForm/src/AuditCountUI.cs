@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using VeldeBex;
 using VeldeBex.Core;
 using Common.Types;
-using IXLEDEX.Types;
+using NPOS.Types;
 using VeldeBex.Events;
 using VeldeBex.Windows.Forms.Controls;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;

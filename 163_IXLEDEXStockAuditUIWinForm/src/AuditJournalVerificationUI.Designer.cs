@@ -254,7 +254,7 @@ namespace IXLEDEX.StockAudit.UI.WinForm
             // 
             // auditVerificationItemDataTableBindingSource
             // 
-            this.auditVerificationItemDataTableBindingSource.DataSource = typeof(IXLEDEX.Types.StockAudit.StockAuditCollection.AuditVerificationItemDataTable);
+            this.auditVerificationItemDataTableBindingSource.DataSource = typeof(NPOS.Types.StockAudit.StockAuditCollection.AuditVerificationItemDataTable);
             // 
             // fieldStockPointName1
             // 

@@ -5,12 +5,12 @@ using IXLEDEX.StockAudit.UI.WinForm.Presentation;
 using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Windows.Forms;
-using IXLEDEX.Types.Inventory;
+using NPOS.Types.Inventory;
 using Common.Types;
 using VeldeBex.Lists;
 using C1.Win.C1FlexGrid;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
-using IXLEDEX.Types.StockAudit;
+using NPOS.Types.StockAudit;
 
 namespace IXLEDEX.StockAudit.UI.WinForm
 {

@@ -124,8 +124,8 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
 
 -- 036_IXLEDEXStockPoint (IXLEDEX.StockPoint)
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
-    ('IXLEDEX.Types.StockPoint.IStockPointDataAccess', 'IXLEDEX.Types', 'IXLEDEX.StockPoint.DataAccess.SQL.StockPointDataAccess', 'IXLEDEX.StockPoint', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
-    ('IXLEDEX.Types.StockPoint.IStockPointModel', 'IXLEDEX.Types', 'IXLEDEX.StockPoint.Business.StockPointModel', 'IXLEDEX.StockPoint', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
+    ('NPOS.Types.StockPoint.IStockPointDataAccess', 'NPOS.Types', 'IXLEDEX.StockPoint.DataAccess.SQL.StockPointDataAccess', 'IXLEDEX.StockPoint', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
+    ('NPOS.Types.StockPoint.IStockPointModel', 'NPOS.Types', 'IXLEDEX.StockPoint.Business.StockPointModel', 'IXLEDEX.StockPoint', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Types.Lookup.ILookupReader', 'VeldeBex.Types', 'IXLEDEX.StockPoint.Business.StockPointLookupReader', 'IXLEDEX.StockPoint', 'StockPointLookup', 'TRANSIENT', 0, 'NPOS', NULL);
 
 -- 001_CommonAlertsUIWinForm (Common.Alerts.UI.WinForm)

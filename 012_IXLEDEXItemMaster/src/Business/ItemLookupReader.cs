@@ -3,7 +3,7 @@ using Microsoft.Practices.Unity;
 using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Types.Lookup;
-using IXLEDEX.Types.ItemMaster;
+using NPOS.Types.ItemMaster;
 
 namespace IXLEDEX.ItemMaster.Business
 {

@@ -3,7 +3,7 @@ using System.Data;
 using System;
 using Microsoft.Practices.Unity;
 using VeldeBex;
-using IXLEDEX.Types.ItemMaster;
+using NPOS.Types.ItemMaster;
 
 namespace IXLEDEX.ItemMaster.Business
 {

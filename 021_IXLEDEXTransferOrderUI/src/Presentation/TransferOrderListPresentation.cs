@@ -17,7 +17,7 @@ namespace IXLEDEX.TransferOrder.UI.Presentation
     /// </summary>
     public class TransferOrderListPresentation : PresentationModelBase
     {
-        private IXLEDEX.Types.TransferOrder.ITransferOrder _transferOrderModel;
+        private NPOS.Types.TransferOrder.ITransferOrder _transferOrderModel;
         private DataSet _transferOrderList;
         private BindingSource _transferOrderListBindingSource;
         private string _selectedId;
@@ -25,7 +25,7 @@ namespace IXLEDEX.TransferOrder.UI.Presentation
         private VeldeBex.Lists.UI.WinForm.Presenter.FilterCriteriaBuilderManagerPresenter _listFilterCriteriaBuilderManagerPresenter;
 
         #region Constructor
-        public TransferOrderListPresentation(IXLEDEX.Types.TransferOrder.ITransferOrder transferOrderModel)
+        public TransferOrderListPresentation(NPOS.Types.TransferOrder.ITransferOrder transferOrderModel)
         {
             _transferOrderModel = transferOrderModel;
             DisplayName = "Goods Return Advices";

@@ -7,12 +7,12 @@ using Microsoft.Practices.Unity;
 using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Security;
-using IXLEDEX.Types.StockAudit;
-using IXLEDEX.Types.StockPoint;
+using NPOS.Types.StockAudit;
+using NPOS.Types.StockPoint;
 using VeldeBex.Security.Business;
 using VeldeBex.Types.Security;
 using IXLEDEX.StockAudit.Business.Validators;
-using IXLEDEX.Types.ItemMaster;
+using NPOS.Types.ItemMaster;
 using VeldeBex.Types;
 using AppContext = VeldeBex.AppContext;
 

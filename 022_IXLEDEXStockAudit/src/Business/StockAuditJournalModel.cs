@@ -8,17 +8,17 @@ using VeldeBex.Utilities;
 using VeldeBex.Security;
 using VeldeBex.Types.Security;
 using IXLEDEX.Core;
-using IXLEDEX.Types.Security;
-using IXLEDEX.Types.StockPoint;
-using IXLEDEX.Types.MyStore;
+using NPOS.Types.Security;
+using NPOS.Types.StockPoint;
+using NPOS.Types.MyStore;
 using VeldeBex.Security.Business;
-using IXLEDEX.Types;
+using NPOS.Types;
 
 
 using IXLEDEX.StockAudit.Business.Validators;
-using IXLEDEX.Types.StockAudit;
+using NPOS.Types.StockAudit;
 using System.Transactions;
-using IXLEDEX.Types.StockAudit.StockAuditCollection;
+using NPOS.Types.StockAudit.StockAuditCollection;
 using Microsoft.Practices.Unity;
 
 namespace IXLEDEX.StockAudit.Business

@@ -11,8 +11,8 @@ using VeldeBex.Windows.Forms;
 
 using Microsoft.Practices.Unity;
 
-using IXLEDEX.Types;
-using IXLEDEX.Types.GoodReturn;
+using NPOS.Types;
+using NPOS.Types.GoodReturn;
 
 
 namespace IXLEDEX.GoodReturn.UI.Presentation

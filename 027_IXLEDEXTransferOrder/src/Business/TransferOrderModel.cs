@@ -4,14 +4,14 @@ using VeldeBex.EventBroker;
 using VeldeBex.Security;
 using Microsoft.Practices.Unity;
 using IXLEDEX.DocNumbering.Business;
-using IXLEDEX.Types.DocNumbering;
-using IXLEDEX.Types.Security;
-using IXLEDEX.Types.TransferOrder;
+using NPOS.Types.DocNumbering;
+using NPOS.Types.Security;
+using NPOS.Types.TransferOrder;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Transactions;
-using static IXLEDEX.Types.TransferOrder.TransferOrderCollection;
+using static NPOS.Types.TransferOrder.TransferOrderCollection;
 using AppContext = VeldeBex.AppContext;
 namespace IXLEDEX.TransferOrder.Business
 {

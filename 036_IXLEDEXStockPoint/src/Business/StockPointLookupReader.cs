@@ -4,7 +4,7 @@ using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Types.Lookup;
 using Microsoft.Practices.Unity;
-using IXLEDEX.Types.StockPoint;
+using NPOS.Types.StockPoint;
 
 namespace IXLEDEX.StockPoint.Business
 {

@@ -11,7 +11,7 @@ using VeldeBex.Security;
 using IXLEDEX.StockPoint.Business.Validators;
 using IXLEDEX.Globalization;
 using Microsoft.Practices.Unity;
-using IXLEDEX.Types.StockPoint;
+using NPOS.Types.StockPoint;
 
 namespace IXLEDEX.StockPoint.Business
 {

@@ -7,7 +7,7 @@ using Microsoft.Practices.Unity;
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.POSSessionManager.DataAccess.SQL;
 using IXLEDEX.Security.Business;
-using IXLEDEX.Types.Security;
+using NPOS.Types.Security;
 using System.Collections.Generic;
 using System.Linq;
 using VeldeBex.Security;

@@ -12,7 +12,7 @@ using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Windows.Forms;
 using IXLEDEX.SharedBusiness.Business;
-using IXLEDEX.Types.ItemSelection;
+using NPOS.Types.ItemSelection;
 using IXLEDEX.SharedUI.Presenter;
 
 namespace IXLEDEX.SharedUI.Presentation

@@ -7,8 +7,8 @@ using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.CompositeUI;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using IXLEDEX.ServiceClient;
-using IXLEDEX.Types.ItemMaster;
-using IXLEDEX.Types.MyStore;
+using NPOS.Types.ItemMaster;
+using NPOS.Types.MyStore;
 using System.Windows.Forms;
 
 namespace IXLEDEX.SharedUI.Presenter

@@ -2,7 +2,7 @@ using VeldeBex;
 using VeldeBex.Windows.Forms.CompositeUI;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using IXLEDEX.SharedBusiness.Business;
-using IXLEDEX.Types.ItemMaster;
+using NPOS.Types.ItemMaster;
 
 namespace IXLEDEX.SharedUI.Presenter
 {

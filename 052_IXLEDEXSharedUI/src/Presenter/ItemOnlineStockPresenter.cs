@@ -4,7 +4,7 @@ using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.CompositeUI;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using IXLEDEX.ServiceClient;
-using IXLEDEX.Types.MyStore;
+using NPOS.Types.MyStore;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;

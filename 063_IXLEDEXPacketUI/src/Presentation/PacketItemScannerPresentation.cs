@@ -11,7 +11,7 @@ using VeldeBex.Security.Business;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Lookup;
 using Microsoft.Practices.Unity;
-using IXLEDEX.Types;
+using NPOS.Types;
 using IXLEDEX.Common;
 using Common.Types;
 using Common.Types.ItemScan;
@@ -24,7 +24,7 @@ namespace IXLEDEX.Packet.UI.Presentation
 {
     public class PacketItemScannerPresentation : PresentationModelBase, IItemScannerPresentation
     {
-        private IXLEDEX.Types.Packet.IPacket _packet;
+        private NPOS.Types.Packet.IPacket _packet;
 
         private decimal _qty;
         private string _mode;
@@ -54,7 +54,7 @@ namespace IXLEDEX.Packet.UI.Presentation
         {
             // The packet is taken from the container by the "CurrentPacketModelInstance" name, so
             // a packet must be registered before this panel is built.
-            _packet = VeldeBex.Unity.Instance.Resolve<IXLEDEX.Types.Packet.IPacket>("CurrentPacketModelInstance");
+            _packet = VeldeBex.Unity.Instance.Resolve<NPOS.Types.Packet.IPacket>("CurrentPacketModelInstance");
 
             if (_packet == null)
                 throw new UIException(string.Format("Existing packet model could not be obtained."));
@@ -412,16 +412,16 @@ namespace IXLEDEX.Packet.UI.Presentation
                 {
                     // Only Outbound and GATGRT packets are handled; in any other creation mode
                     // nothing is added or updated and no error is raised.
-                    if (_packet.PacketCreationMode == IXLEDEX.Types.Packet.PacketCreationMode.Outbound)
+                    if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Outbound)
                         _packet.AddItem(barCode, qty, false);
-                    else if (_packet.PacketCreationMode == IXLEDEX.Types.Packet.PacketCreationMode.GATGRT)
+                    else if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.GATGRT)
                         _packet.AddItem(barCode, qty, false, _GRTAdviceDocId);
                 }
                 else
                 {
-                    if (_packet.PacketCreationMode == IXLEDEX.Types.Packet.PacketCreationMode.Outbound)
+                    if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Outbound)
                         _packet.UpdateQuantity(barCode, qty, false);
-                    else if (_packet.PacketCreationMode == IXLEDEX.Types.Packet.PacketCreationMode.GATGRT)
+                    else if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.GATGRT)
                         _packet.UpdateQuantity(barCode, qty, false, _GRTAdviceDocId);
                 }
             }
@@ -463,16 +463,16 @@ namespace IXLEDEX.Packet.UI.Presentation
                             {
                                 if (isInAddMode)
                                 {
-                                    if (_packet.PacketCreationMode == IXLEDEX.Types.Packet.PacketCreationMode.Outbound)
+                                    if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Outbound)
                                         _packet.AddItem(barCode, qty, true);
-                                    else if (_packet.PacketCreationMode == IXLEDEX.Types.Packet.PacketCreationMode.GATGRT)
+                                    else if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.GATGRT)
                                         _packet.AddItem(barCode, qty, true, _GRTAdviceDocId);
                                 }
                                 else
                                 {
-                                    if (_packet.PacketCreationMode == IXLEDEX.Types.Packet.PacketCreationMode.Outbound)
+                                    if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Outbound)
                                         _packet.UpdateQuantity(barCode, qty, true);
-                                    else if (_packet.PacketCreationMode == IXLEDEX.Types.Packet.PacketCreationMode.GATGRT)
+                                    else if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.GATGRT)
                                         _packet.UpdateQuantity(barCode, qty, true, _GRTAdviceDocId);
                                 }
                             }
@@ -501,16 +501,16 @@ namespace IXLEDEX.Packet.UI.Presentation
                             {
                                 if (isInAddMode)
                                 {
-                                    if (_packet.PacketCreationMode == IXLEDEX.Types.Packet.PacketCreationMode.Outbound)
+                                    if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Outbound)
                                         _packet.AddItem(barCode, qty, true);
-                                    else if (_packet.PacketCreationMode == IXLEDEX.Types.Packet.PacketCreationMode.GATGRT)
+                                    else if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.GATGRT)
                                         _packet.AddItem(barCode, qty, true, _GRTAdviceDocId);
                                 }
                                 else
                                 {
-                                    if (_packet.PacketCreationMode == IXLEDEX.Types.Packet.PacketCreationMode.Outbound)
+                                    if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Outbound)
                                         _packet.UpdateQuantity(barCode, qty, true);
-                                    else if (_packet.PacketCreationMode == IXLEDEX.Types.Packet.PacketCreationMode.GATGRT)
+                                    else if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.GATGRT)
                                         _packet.UpdateQuantity(barCode, qty, true, _GRTAdviceDocId);
                                 }
                             }

@@ -14,8 +14,8 @@ using VeldeBex.Security;
 using Microsoft.Practices.Unity;
 using VeldeBex.Identification;
 using VeldeBex.Windows.Forms.CompositeUI;
-using IXLEDEX.Types;
-using IXLEDEX.Types.MOP;
+using NPOS.Types;
+using NPOS.Types.MOP;
 
 namespace IXLEDEX.MOP.UI.Presentation
 {

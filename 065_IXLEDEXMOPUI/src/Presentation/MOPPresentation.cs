@@ -13,9 +13,9 @@ using VeldeBex.Server;
 using IXLEDEX.MOP.Business;
 using Microsoft.Practices.Unity;
 using IXLEDEX.MOP.Collection;
-using IXLEDEX.Types.MOP;
+using NPOS.Types.MOP;
 using VeldeBex.Helpers;
-using IXLEDEX.Types.Currency;
+using NPOS.Types.Currency;
 using IXLEDEX.UI;
 
 namespace IXLEDEX.MOP.UI.Presentation

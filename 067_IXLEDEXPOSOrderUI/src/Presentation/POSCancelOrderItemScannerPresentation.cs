@@ -6,12 +6,12 @@ using VeldeBex.Unity;
 using VeldeBex.Types;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Lookup;
-using IXLEDEX.Types;
-using IXLEDEX.Types.POSOrder;
+using NPOS.Types;
+using NPOS.Types.POSOrder;
 using IXLEDEX.SharedBusiness.Business;
 using VeldeBex.Types.Lookup;
 using Common.Types.ItemScan;
-using IXLEDEX.Types.ItemMaster;
+using NPOS.Types.ItemMaster;
 using VeldeBex.EventBroker;
 using Microsoft.Practices.Unity;
 

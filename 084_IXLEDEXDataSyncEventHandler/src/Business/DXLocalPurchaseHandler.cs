@@ -6,12 +6,12 @@ using System.Linq;
 using Common.DataSync;
 using Common.DataSync.Business;
 using Common.Types.DataSync;
-using IXLEDEX.Types.DataSync;
+using NPOS.Types.DataSync;
 using IXLEDEX.Inventory;
 using IXLEDEX.Inventory.Business;
 using static IXLEDEX.Inventory.ConstantValues;
 using VeldeBex.Serialization;
-using IXLEDEX.Types.Inventory;
+using NPOS.Types.Inventory;
 
 namespace IXLEDEX.DataSync.EventHandler.Business
 {

@@ -8,10 +8,10 @@ using AppContext = VeldeBex.AppContext;
 using Common.DataSync.Business;
 using DBValueToCLRConverter = VeldeBex.DBValueToCLRConverter;
 using VeldeBex;
-using IXLEDEX.Types.DataSync;
-using IXLEDEX.Types.CRM;
+using NPOS.Types.DataSync;
+using NPOS.Types.CRM;
 using IXLEDEX.Inventory.Business;
-using IXLEDEX.Types.Inventory;
+using NPOS.Types.Inventory;
 using Common.Types.DataSync;
 
 

@@ -2,7 +2,7 @@ using Common.DataSync.Business;
 using Common.Types.DataSync;
 using VeldeBex;
 using Microsoft.Practices.Unity;
-using IXLEDEX.Types.DataSync;
+using NPOS.Types.DataSync;
 using System;
 using System.Data;
 using System.Linq;

@@ -7,9 +7,9 @@ using AppContext = VeldeBex.AppContext;
 using Common.DataSync.Business;
 using DBValueToCLRConverter = VeldeBex.DBValueToCLRConverter;
 using VeldeBex;
-using IXLEDEX.Types.DataSync;
+using NPOS.Types.DataSync;
 using IXLEDEX.Inventory.Business;
-using IXLEDEX.Types.Inventory;
+using NPOS.Types.Inventory;
 using Common.Types.DataSync;
 
 

@@ -4,7 +4,7 @@ using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Types.Lookup;
 using Microsoft.Practices.Unity;
-using IXLEDEX.Types.GoodReceive;
+using NPOS.Types.GoodReceive;
 
 namespace IXLEDEX.GoodReceive.Business
 {

@@ -230,9 +230,9 @@ namespace IXLEDEX.POS.Invoice.Business
                     // The barcode lookup is preferred because it identifies the exact item
                     // variant; ItemId is used only when no barcode was stored.
                     if (!row.IsBarCodeNull())
-                    row.ItemInfo = IXLEDEX.Types.ItemMaster.ItemInfo.Get(row.BarCode);
+                    row.ItemInfo = NPOS.Types.ItemMaster.ItemInfo.Get(row.BarCode);
                     else
-                        row.ItemInfo = IXLEDEX.Types.ItemMaster.ItemInfo.Get(row.ItemId);
+                        row.ItemInfo = NPOS.Types.ItemMaster.ItemInfo.Get(row.ItemId);
 
                     row.Cat1 = row.ItemInfo.Cat1;
                     row.Cat2 = row.ItemInfo.Cat2;
@@ -387,9 +387,9 @@ namespace IXLEDEX.POS.Invoice.Business
                     }
 
                     if (!row.IsBarCodeNull())
-                        row.ItemInfo = IXLEDEX.Types.ItemMaster.ItemInfo.Get(row.BarCode);
+                        row.ItemInfo = NPOS.Types.ItemMaster.ItemInfo.Get(row.BarCode);
                     else
-                        row.ItemInfo = IXLEDEX.Types.ItemMaster.ItemInfo.Get(row.ItemId);
+                        row.ItemInfo = NPOS.Types.ItemMaster.ItemInfo.Get(row.ItemId);
 
                     row.Cat1 = row.ItemInfo.Cat1;
                     row.Cat2 = row.ItemInfo.Cat2;

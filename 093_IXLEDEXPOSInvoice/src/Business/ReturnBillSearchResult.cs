@@ -12,7 +12,7 @@ namespace IXLEDEX.POS.Invoice.Business
         /// Read once per instance when the object is created, so BillType compares against the
         /// store info current at construction time.
         /// </summary>
-        private IXLEDEX.Types.MyStore.MyStoreInfo _myStore = IXLEDEX.Types.MyStore.MyStoreInfo.Get();
+        private NPOS.Types.MyStore.MyStoreInfo _myStore = NPOS.Types.MyStore.MyStoreInfo.Get();
         public string BillNo { get; set; }
         public DateTime BillDate { get; set; }
         public string StoreName { get; set; }

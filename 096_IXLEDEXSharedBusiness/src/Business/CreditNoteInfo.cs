@@ -9,7 +9,7 @@ using VeldeBex.Types;
 using VeldeBex.Core;
 
 using VeldeBex.Security.Business;
-using IXLEDEX.Types;
+using NPOS.Types;
 
 namespace IXLEDEX.SharedBusiness.Business
 {
@@ -155,7 +155,7 @@ namespace IXLEDEX.SharedBusiness.Business
             _POSBillGlobalCNNo = string.Empty;
             _POSBillGlobalCNId = string.Empty;
             _POSBillGlobalCNNo = string.Empty;
-            _posOrder = IXLEDEX.Types.POSOrder.POSOrderInfo.Get(-1);
+            _posOrder = NPOS.Types.POSOrder.POSOrderInfo.Get(-1);
             _encryptedOTP = string.Empty;
         }
 
@@ -239,7 +239,7 @@ namespace IXLEDEX.SharedBusiness.Business
             crNoteToLoad._remarks = DBValueToCLRConverter.ToString(crNoteToLoadRow["Remarks"], "");
             crNoteToLoad._CNIBillNo = DBValueToCLRConverter.ToString(crNoteToLoadRow["CNIPOSBillNo"], "");
             crNoteToLoad._CNIBillType = DBValueToCLRConverter.ToString(crNoteToLoadRow["CNIBillType"], "");
-            crNoteToLoad._posOrder = IXLEDEX.Types.POSOrder.POSOrderInfo.Get(DBValueToCLRConverter.ToInt(crNoteToLoadRow["POSOrderId"], 0));
+            crNoteToLoad._posOrder = NPOS.Types.POSOrder.POSOrderInfo.Get(DBValueToCLRConverter.ToInt(crNoteToLoadRow["POSOrderId"], 0));
             crNoteToLoad._CNDate = DBValueToCLRConverter.ToDateTime(crNoteToLoadRow["CNDate"], DateTime.Now);
             crNoteToLoad._amount = DBValueToCLRConverter.ToDecimal(crNoteToLoadRow["Amount"], 0.0M);
             crNoteToLoad._isReceived = DBValueToCLRConverter.ToBoolean(crNoteToLoadRow["IsReceived"]);

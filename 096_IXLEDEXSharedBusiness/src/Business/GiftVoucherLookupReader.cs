@@ -3,8 +3,8 @@ using VeldeBex.Core;
 using VeldeBex.Security;
 using VeldeBex.Types.Lookup;
 using IXLEDEX.SharedBusiness.DataAccess.SQL;
-using IXLEDEX.Types;
-using IXLEDEX.Types.GVRevert;
+using NPOS.Types;
+using NPOS.Types.GVRevert;
 using System;
 using System.Data;
 

@@ -17,7 +17,7 @@ using VeldeBex.Types;
 using IXLEDEX.POS.Invoice.UI.Presentation;
 using IXLEDEX.POS.Task.Business;
 using IXLEDEX.POS.Terminal.Business;
-using IXLEDEX.Types;
+using NPOS.Types;
 
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {

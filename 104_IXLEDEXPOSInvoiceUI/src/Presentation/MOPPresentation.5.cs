@@ -329,10 +329,10 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 
             // The view is added and shown only when the task pad does not already hold a view
             // under this name. The focus call after this block runs in both cases.
-            if (VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).ContainsView("CreditCardDetailView") == false)
+            if (VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ContainsView("CreditCardDetailView") == false)
             {
-                VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).AddView(veiwPart, "CreditCardDetailView");
-                VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).ShowView("CreditCardDetailView");
+                VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).AddView(veiwPart, "CreditCardDetailView");
+                VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ShowView("CreditCardDetailView");
             }
             veiwPart.Focus();
 
@@ -367,10 +367,10 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             // The view is added and shown only when the task pad does not already hold a view
             // under this name. Repeated calls therefore never register a second view under the
             // same name.
-            if (VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).ContainsView("MopDenoListView") == false)
+            if (VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ContainsView("MopDenoListView") == false)
             {
-                VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).AddView(veiwPart, "MopDenoListView");
-                VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).ShowView("MopDenoListView");
+                VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).AddView(veiwPart, "MopDenoListView");
+                VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ShowView("MopDenoListView");
             }
             veiwPart.Focus();
 
@@ -409,10 +409,10 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 
             // The view is added and shown only when the task pad does not already hold a view
             // under this name. The focus call after this block runs in both cases.
-            if (VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).ContainsView("capillaryVoucherList") == false)
+            if (VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ContainsView("capillaryVoucherList") == false)
             {
-                VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).AddView(veiwPart, "capillaryVoucherList");
-                VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).ShowView("capillaryVoucherList");
+                VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).AddView(veiwPart, "capillaryVoucherList");
+                VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ShowView("capillaryVoucherList");
             }
             veiwPart.Focus();
 

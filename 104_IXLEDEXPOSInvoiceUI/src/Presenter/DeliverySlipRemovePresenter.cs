@@ -26,7 +26,7 @@ using IXLEDEX.Report.Business;
 using IXLEDEX.Report.Business.TemplateClasses;
 using IXLEDEX.Report.Business.TemplateWriterClasses;
 using IXLEDEX.SharedUI.Commands;
-using IXLEDEX.Types;
+using NPOS.Types;
 using IXLEDEX.POS.Invoice.UI;
 using IXLEDEX.POS.Task.Business;
 using IXLEDEX.POS.Invoice.Business.POSBillItemCollection;

@@ -14,11 +14,11 @@ using VeldeBex.EventBroker;
 using IXLEDEX.POS.Invoice.Business;
 using IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 using IXLEDEX.Common;
-using IXLEDEX.Types;
+using NPOS.Types;
 using IXLEDEX.SharedBusiness;
 using IXLEDEX.SharedBusiness.Business;
 using IXLEDEX.POS.Task.Business;
-using IXLEDEX.Types.ItemMaster;
+using NPOS.Types.ItemMaster;
 
 
 namespace IXLEDEX.POS.Invoice.UI.Presenter

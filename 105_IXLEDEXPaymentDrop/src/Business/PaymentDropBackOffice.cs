@@ -5,9 +5,9 @@ using VeldeBex.Security;
 using IXLEDEX.PaymentDrop.DataAccess;
 using IXLEDEX.PaymentDrop.Business.Validators;
 using Microsoft.Practices.Unity;
-using IXLEDEX.Types.Security;
+using NPOS.Types.Security;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
-using IXLEDEX.Types.PaymentDrop;
+using NPOS.Types.PaymentDrop;
 
 namespace IXLEDEX.PaymentDrop.Business
 {

@@ -8,11 +8,11 @@ using VeldeBex.Security;
 using Microsoft.Practices.Unity;
 using IXLEDEX.DocNumbering.Business;
 using IXLEDEX.POS.Terminal.Business;
-using IXLEDEX.Types.DocNumbering;
-using IXLEDEX.Types.MyStore;
-using IXLEDEX.Types.PaymentDrop;
-using IXLEDEX.Types.Security;
-using IXLEDEX.Types.Terminal;
+using NPOS.Types.DocNumbering;
+using NPOS.Types.MyStore;
+using NPOS.Types.PaymentDrop;
+using NPOS.Types.Security;
+using NPOS.Types.Terminal;
 using System.Text;
 using AppContext = VeldeBex.AppContext;
 namespace IXLEDEX.PaymentDrop.Business

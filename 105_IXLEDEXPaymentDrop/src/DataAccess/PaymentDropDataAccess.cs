@@ -4,7 +4,7 @@ using System.Data.Common;
 using VeldeBex;
 using VeldeBex.Core;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using IXLEDEX.Types.PaymentDrop;
+using NPOS.Types.PaymentDrop;
 
 namespace IXLEDEX.PaymentDrop.DataAccess
 {

@@ -20,7 +20,7 @@ namespace IXLEDEX.StockAudit.UI.Presentation
 	public class AuditCountListPresentation : PresentationModelBase
 	{
 		// Constructors
-		public AuditCountListPresentation(IXLEDEX.Types.StockAudit.IStockAuditCount stockAuditCountModel)
+		public AuditCountListPresentation(NPOS.Types.StockAudit.IStockAuditCount stockAuditCountModel)
 		{
 			_stockAuditCountModel = stockAuditCountModel;
 			DisplayName = "Cycle Count";
@@ -322,7 +322,7 @@ namespace IXLEDEX.StockAudit.UI.Presentation
 		}
 
 		// Private attributes
-		private IXLEDEX.Types.StockAudit.IStockAuditCount _stockAuditCountModel;
+		private NPOS.Types.StockAudit.IStockAuditCount _stockAuditCountModel;
 		private DataSet _stockAuditCountList;
 		private BindingSource _stockAuditCountListBindingSource;
 		private int _selectedAuditCountId;

@@ -10,7 +10,7 @@ using VeldeBex.Utilities;
 using VeldeBex.Windows.Forms.Composite;
 using VeldeBex.Windows.Forms.CompositeUI;
 using Microsoft.Practices.Unity;
-using IXLEDEX.Types.StockAudit;
+using NPOS.Types.StockAudit;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -8,10 +8,10 @@ using VeldeBex.Security;
 using System.Data;
 using VeldeBex.Types;
 using Microsoft.Practices.Unity;
-using IXLEDEX.Types.ItemPriceMgmt;
-using IXLEDEX.Types.ItemMaster;
-using IXLEDEX.Types.ItemPriceMgmt.ItemMainCollections;
-using IXLEDEX.Types.ItemPriceMgmt.ItemPriceCollection;
+using NPOS.Types.ItemPriceMgmt;
+using NPOS.Types.ItemMaster;
+using NPOS.Types.ItemPriceMgmt.ItemMainCollections;
+using NPOS.Types.ItemPriceMgmt.ItemPriceCollection;
 
 namespace IXLEDEX.ItemPriceMgmt.Business
 {

@@ -5,7 +5,7 @@ using VeldeBex.Security;
 using VeldeBex.Types;
 using VeldeBex.Types.Security;
 using VeldeBex.Types.Controls;
-using IXLEDEX.Types.ItemPriceMgmt;
+using NPOS.Types.ItemPriceMgmt;
 using System.Data;
 using Microsoft.Practices.Unity;
 

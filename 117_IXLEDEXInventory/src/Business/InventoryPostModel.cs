@@ -3,8 +3,8 @@ using System.Data;
 using Microsoft.Practices.Unity;
 using VeldeBex;
 using VeldeBex.Core;
-using IXLEDEX.Types.Inventory;
-using IXLEDEX.Types.Reports;
+using NPOS.Types.Inventory;
+using NPOS.Types.Reports;
 
 namespace IXLEDEX.Inventory.Business
 {

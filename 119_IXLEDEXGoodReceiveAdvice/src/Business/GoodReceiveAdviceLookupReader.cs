@@ -2,7 +2,7 @@ using System;
 using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Types.Lookup;
-using IXLEDEX.Types.GoodReceiveAdvice;
+using NPOS.Types.GoodReceiveAdvice;
 using Microsoft.Practices.Unity;
 using System.Data;
 

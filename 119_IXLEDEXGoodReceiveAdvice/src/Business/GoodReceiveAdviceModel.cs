@@ -5,11 +5,11 @@ using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Security;
 using VeldeBex.Security.Business;
-using IXLEDEX.Types.GoodReceive;
-using IXLEDEX.Types.GoodReceiveAdvice;
-using IXLEDEX.Types.Stock;
+using NPOS.Types.GoodReceive;
+using NPOS.Types.GoodReceiveAdvice;
+using NPOS.Types.Stock;
 using Microsoft.Practices.Unity;
-using IXLEDEX.Types.Security;
+using NPOS.Types.Security;
 using IXLEDEX.GoodReceive.Business;
 
 namespace IXLEDEX.GoodReceiveAdvice.Business

@@ -8,12 +8,12 @@ using Microsoft.Practices.Unity;
 using IXLEDEX.DocNumbering.Document;
 using IXLEDEX.Shared.Helper;
 using IXLEDEX.Shared.Retail;
-using IXLEDEX.Types;
-using IXLEDEX.Types.GeneralEntry;
-using IXLEDEX.Types.Location;
-using IXLEDEX.Types.POSOrder;
-using IXLEDEX.Types.POSOrder.DataTypes;
-using IXLEDEX.Types.Security;
+using NPOS.Types;
+using NPOS.Types.GeneralEntry;
+using NPOS.Types.Location;
+using NPOS.Types.POSOrder;
+using NPOS.Types.POSOrder.DataTypes;
+using NPOS.Types.Security;
 
 namespace IXLEDEX.POSOrder.Business
 {

@@ -8,14 +8,14 @@ using Microsoft.Practices.Unity;
 using IXLEDEX.DocNumbering.Document;
 using IXLEDEX.Shared.Helper;
 using IXLEDEX.Shared.Retail;
-using IXLEDEX.Types;
-using IXLEDEX.Types.GeneralEntry;
-using IXLEDEX.Types.Location;
-using IXLEDEX.Types.POSOrder;
-using IXLEDEX.Types.POSOrder.DataTypes;
-using IXLEDEX.Types.Security;
-using IXLEDEX.Types.Stock;
-using IXLEDEX.Types.Terminal;
+using NPOS.Types;
+using NPOS.Types.GeneralEntry;
+using NPOS.Types.Location;
+using NPOS.Types.POSOrder;
+using NPOS.Types.POSOrder.DataTypes;
+using NPOS.Types.Security;
+using NPOS.Types.Stock;
+using NPOS.Types.Terminal;
 
 namespace IXLEDEX.POSOrder.Business
 {

@@ -1,6 +1,6 @@
 using System.Data;
 using VeldeBex;
-using IXLEDEX.Types.Reporting.POS;
+using NPOS.Types.Reporting.POS;
 
 namespace IXLEDEX.TextReports.Reports
 {

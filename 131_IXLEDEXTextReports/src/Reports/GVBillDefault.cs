@@ -1,6 +1,6 @@
 using System.Data;
 using VeldeBex;
-using IXLEDEX.Types.Reporting.BackOffice.GiftVoucher;
+using NPOS.Types.Reporting.BackOffice.GiftVoucher;
 
 namespace IXLEDEX.TextReports.Reports
 {

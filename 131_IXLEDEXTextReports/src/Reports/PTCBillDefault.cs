@@ -1,7 +1,7 @@
 using System.Data;
 using VeldeBex;
 using Common.Types;
-using IXLEDEX.Types.Reporting.BackOffice.PTCBill;
+using NPOS.Types.Reporting.BackOffice.PTCBill;
 
 namespace IXLEDEX.TextReports.Reports
 {

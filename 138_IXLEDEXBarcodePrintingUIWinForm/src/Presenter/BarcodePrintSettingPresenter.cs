@@ -8,7 +8,7 @@ using System.Drawing.Printing;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using VeldeBex.Windows.Forms;
 using System.IO;
-using IXLEDEX.Types.DataAccess;
+using NPOS.Types.DataAccess;
 using Microsoft.Practices.Unity;
 using System.Linq;
 using VeldeBex.Windows.Forms.Printing;

@@ -4,7 +4,7 @@ using VeldeBex.Types.Customer;
 using System;
 using System.Data;
 using System.Windows.Forms;
-using IXLEDEX.Types.Customer;
+using NPOS.Types.Customer;
 using Microsoft.Practices.Unity;
 using VeldeBex;
 using VeldeBex.Types.Lists;

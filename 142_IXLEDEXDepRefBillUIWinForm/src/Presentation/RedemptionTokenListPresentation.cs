@@ -6,8 +6,8 @@ using VeldeBex.EventBroker;
 using VeldeBex.Lists;
 using Microsoft.Practices.Unity;
 using IXLEDEX.DepRefBill;
-using IXLEDEX.Types;
-using IXLEDEX.Types.DepRefBill;
+using NPOS.Types;
+using NPOS.Types.DepRefBill;
 
 namespace IXLEDEX.DepRefBill.UI.WinForm.Presentation
 {

@@ -14,8 +14,8 @@ namespace IXLEDEX.GiftVoucher.UI.WinForm.Presentation
     using VeldeBex.Unity;
     using VeldeBex.Windows.Forms;
     using VeldeBex.Windows.Forms.Composite;
-    using IXLEDEX.Types.GiftVoucher;
-    using IXLEDEX.Types.Terminal;
+    using NPOS.Types.GiftVoucher;
+    using NPOS.Types.Terminal;
     using IXLEDEX.GiftVoucher.Business;
     using IXLEDEX.Report.UI.WinForm;
 

@@ -14,9 +14,9 @@ using VeldeBex.EventBroker;
 
 using Common.Types.ItemSelection;
 using Common.ItemSelection.UI.WinForm;
-using IXLEDEX.Types.ItemMaster;
-using IXLEDEX.Types;
-using IXLEDEX.Types.ItemPriceMgmt;
+using NPOS.Types.ItemMaster;
+using NPOS.Types;
+using NPOS.Types.ItemPriceMgmt;
 using IXLEDEX.ItemPriceMgmt.Business;
 using Microsoft.Practices.Unity;
 

@@ -10,7 +10,7 @@ using Microsoft.Practices.Unity;
 using IXLEDEX.POS.Invoice.Business;
 using IXLEDEX.POS.Task.Business;
 using IXLEDEX.POS.Terminal.Business;
-using IXLEDEX.Types;
+using NPOS.Types;
 #endregion
 namespace IXLEDEX.POS.Invoice.UI.WinForm.Presentation
 {

@@ -323,10 +323,10 @@ namespace IXLEDEX.POS.Invoice.UI.WinForm.Presentation
         public void ClearPromotion()
         {
             ViewPart tempView = VeldeBex.Unity.Instance.Resolve<ClearPromotionsUI>();
-            if (!RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).ContainsView("ClearPromotionView"))
+            if (!RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ContainsView("ClearPromotionView"))
             {
-                RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).AddView(tempView, "ClearPromotionView");
-                RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).ShowView("ClearPromotionView");
+                RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).AddView(tempView, "ClearPromotionView");
+                RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ShowView("ClearPromotionView");
             }
             tempView.Focus();
         }
@@ -413,10 +413,10 @@ namespace IXLEDEX.POS.Invoice.UI.WinForm.Presentation
                         ViewPart tempView = VeldeBex.Unity.Instance.Resolve<CreditNoteList>("posBillMOPId", posBillMOPIdParameterOverride);
                         tempView.ViewPartClosed += new EventHandler<GlobalEventArgs>(creditNoteListView_ViewPartClosed);
 
-                        if (!RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).ContainsView("CreditNoteListView"))
+                        if (!RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ContainsView("CreditNoteListView"))
                         {
-                            RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).AddView(tempView, "CreditNoteListView");
-                            RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).ShowView("CreditNoteListView");
+                            RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).AddView(tempView, "CreditNoteListView");
+                            RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ShowView("CreditNoteListView");
                         }
                         tempView.Focus();
                     }
@@ -483,10 +483,10 @@ namespace IXLEDEX.POS.Invoice.UI.WinForm.Presentation
                     ViewPart tempView = VeldeBex.Unity.Instance.Resolve<RedemptionTokenList>("posBillMOPId", posBillMOPIdParameterOverride);
                     tempView.ViewPartClosed += new EventHandler<GlobalEventArgs>(redemptionTokenListView_ViewPartClosed);
 
-                    if (!RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).ContainsView("RedemptionTokenListView"))
+                    if (!RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ContainsView("RedemptionTokenListView"))
                     {
-                        RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).AddView(tempView, "RedemptionTokenListView");
-                        RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).ShowView("RedemptionTokenListView");
+                        RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).AddView(tempView, "RedemptionTokenListView");
+                        RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ShowView("RedemptionTokenListView");
                     }
                     tempView.Focus();
                 }
@@ -521,10 +521,10 @@ namespace IXLEDEX.POS.Invoice.UI.WinForm.Presentation
                     ViewPart tempView = VeldeBex.Unity.Instance.Resolve<DebitNoteList>("posBillMOPId", posBillMOPIdParameterOverride);
                     tempView.ViewPartClosed += new EventHandler<GlobalEventArgs>(debitNoteListView_ViewPartClosed);
 
-                    if (!RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).ContainsView("DebitNoteListView"))
+                    if (!RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ContainsView("DebitNoteListView"))
                     {
-                        RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).AddView(tempView, "DebitNoteListView");
-                        RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).ShowView("DebitNoteListView");
+                        RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).AddView(tempView, "DebitNoteListView");
+                        RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ShowView("DebitNoteListView");
                     }
                     tempView.Focus();
                 }
@@ -1108,10 +1108,10 @@ namespace IXLEDEX.POS.Invoice.UI.WinForm.Presentation
             parameters.Add("cardNumberDigitsToCapture", _cardNoDigitsToCapture == null ? "NULL" : _cardNoDigitsToCapture.ToString());
             ViewPart tempView = VeldeBex.Unity.Instance.Resolve<CreditCardDetailUI>(parameters);
 
-            if (!RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).ContainsView("CreditCardDetailView"))
+            if (!RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ContainsView("CreditCardDetailView"))
             {
-                RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).AddView(tempView, "CreditCardDetailView");
-                RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).ShowView("CreditCardDetailView");
+                RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).AddView(tempView, "CreditCardDetailView");
+                RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ShowView("CreditCardDetailView");
             }
 
             tempView.Focus();
@@ -1136,10 +1136,10 @@ namespace IXLEDEX.POS.Invoice.UI.WinForm.Presentation
                 = new Microsoft.Practices.Unity.ParameterOverride("posBillMOPId", billMOPRow.POSBillMOPId);
             ViewPart tempView = VeldeBex.Unity.Instance.Resolve<MOPDenoList>("posBillMOPId", posBillMOPIdParameterOverride);
 
-            if (!RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).ContainsView("MopDenoListView"))
+            if (!RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ContainsView("MopDenoListView"))
             {
-                RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).AddView(tempView, "MopDenoListView");
-                RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).ShowView("MopDenoListView");
+                RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).AddView(tempView, "MopDenoListView");
+                RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ShowView("MopDenoListView");
             }
 
             tempView.Focus();
@@ -1202,10 +1202,10 @@ namespace IXLEDEX.POS.Invoice.UI.WinForm.Presentation
 
             ViewPart tempView = VeldeBex.Unity.Instance.Resolve<PointRedemptionUI>(cardNoParameterOverride, posBillMopIdParameterOverride);
 
-            if (!RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).ContainsView("PointRedemptionView"))
+            if (!RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ContainsView("PointRedemptionView"))
             {
-                RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).AddView(tempView, "PointRedemptionView");
-                RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).ShowView("PointRedemptionView");
+                RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).AddView(tempView, "PointRedemptionView");
+                RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ShowView("PointRedemptionView");
             }
 
             return 1;
@@ -1232,10 +1232,10 @@ namespace IXLEDEX.POS.Invoice.UI.WinForm.Presentation
 
             ViewPart tempView = VeldeBex.Unity.Instance.Resolve<RedeemGVUI>(posBillMopIdParameterOverride);
 
-            if (!RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).ContainsView("RedeemGVView"))
+            if (!RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ContainsView("RedeemGVView"))
             {
-                RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).AddView(tempView, "RedeemGVView");
-                RegionManager.Instance.GetRegion(IXLEDEX.Types.RegionNames.POSRegions.TaskPad).ShowView("RedeemGVView");
+                RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).AddView(tempView, "RedeemGVView");
+                RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ShowView("RedeemGVView");
             }
 
             return 1;

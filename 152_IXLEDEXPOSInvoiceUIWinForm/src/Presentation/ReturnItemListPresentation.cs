@@ -9,7 +9,7 @@ using IXLEDEX.POS.Task.Business;
 using IXLEDEX.POS.Terminal.Business;
 using VeldeBex.Windows.Forms.Composite;
 using Microsoft.Practices.Unity;
-using IXLEDEX.Types;
+using NPOS.Types;
 using VeldeBex;
 
 namespace IXLEDEX.POS.Invoice.UI.WinForm.Presentation

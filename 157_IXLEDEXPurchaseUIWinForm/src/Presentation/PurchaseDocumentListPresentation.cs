@@ -10,7 +10,7 @@ using VeldeBex.Types.Lists;
 using VeldeBex.Windows.Forms;
 using IXLEDEX.Purchase.Business;
 using IXLEDEX.Purchase.UI.WinForm.Presenter;
-using IXLEDEX.Types.Purchase;
+using NPOS.Types.Purchase;
 using DBNull = System.DBNull;
 using Utilities=VeldeBex.Utilities;
 

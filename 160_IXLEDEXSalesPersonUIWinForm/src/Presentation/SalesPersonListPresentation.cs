@@ -15,7 +15,7 @@ using VeldeBex.Windows.Forms.Composite;
 using Microsoft.Practices.Unity;
 
 using IXLEDEX.SalesPerson.Business;
-using IXLEDEX.Types.SalesPerson;
+using NPOS.Types.SalesPerson;
 
 namespace IXLEDEX.SalesPerson.UI.WinForm.Presentation
 {

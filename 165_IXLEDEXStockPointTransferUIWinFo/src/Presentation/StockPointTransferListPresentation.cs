@@ -10,7 +10,7 @@ using VeldeBex.Types.Lists;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 
-using IXLEDEX.Types.StockPointTransfer;
+using NPOS.Types.StockPointTransfer;
 using IXLEDEX.StockPointTransfer.Business;
 using Microsoft.Practices.Unity;
 using System.Windows.Forms;

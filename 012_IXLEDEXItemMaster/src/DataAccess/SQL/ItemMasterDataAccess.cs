@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using VeldeBex;
 using VeldeBex.Core;
-using IXLEDEX.Types.ItemMaster;
+using NPOS.Types.ItemMaster;
 
 namespace IXLEDEX.ItemMaster.DataAccess.SQL
 {

@@ -2,7 +2,7 @@ using System.Data;
 using System.Data.Common;
 using VeldeBex;
 using VeldeBex.Core;
-using IXLEDEX.Types.TransferOrder;
+using NPOS.Types.TransferOrder;
 using System;
 
 namespace IXLEDEX.TransferOrder.DataAccess.SQL

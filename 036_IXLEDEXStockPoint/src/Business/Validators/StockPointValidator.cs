@@ -3,7 +3,7 @@ using VeldeBex;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using Microsoft.Practices.Unity;
-using IXLEDEX.Types.StockPoint;
+using NPOS.Types.StockPoint;
 using IXLEDEX.StockPoint.Business;
 
 namespace IXLEDEX.StockPoint.Business.Validators

@@ -4,7 +4,7 @@ using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using Microsoft.Practices.Unity;
 using IXLEDEX.StockPoint.Business;
-using IXLEDEX.Types.StockPoint;
+using NPOS.Types.StockPoint;
 
 namespace IXLEDEX.StockPoint.Business.Validators
 {

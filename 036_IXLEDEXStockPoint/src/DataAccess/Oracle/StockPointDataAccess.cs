@@ -1,7 +1,7 @@
 using Microsoft.Practices.Unity;
 using VeldeBex;
 using VeldeBex.Core;
-using IXLEDEX.Types.StockPoint;
+using NPOS.Types.StockPoint;
 
 namespace IXLEDEX.StockPoint.DataAccess.Oracle
 {

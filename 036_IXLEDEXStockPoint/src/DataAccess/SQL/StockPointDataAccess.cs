@@ -4,7 +4,7 @@ using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using VeldeBex;
 using VeldeBex.Core;
-using IXLEDEX.Types.StockPoint;
+using NPOS.Types.StockPoint;
 
 namespace IXLEDEX.StockPoint.DataAccess.SQL
 {

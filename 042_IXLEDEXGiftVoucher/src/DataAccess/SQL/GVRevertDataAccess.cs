@@ -1,7 +1,7 @@
 using System.Data;
 using VeldeBex.Core;
 using System.Data.Common;
-using IXLEDEX.Types.GVRevert;
+using NPOS.Types.GVRevert;
 
 namespace IXLEDEX.GiftVoucher.DataAccess.SQL
 {

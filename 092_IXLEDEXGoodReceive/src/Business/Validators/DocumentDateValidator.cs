@@ -4,9 +4,9 @@ using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using VeldeBex;
 using VeldeBex.Security.Business;
-using IXLEDEX.Types.GoodReceive;
+using NPOS.Types.GoodReceive;
 using Microsoft.Practices.Unity;
-using IXLEDEX.Types.MyStore;
+using NPOS.Types.MyStore;
 
 namespace IXLEDEX.GoodReceive.Business.Validators
 {

@@ -3,8 +3,8 @@ using System.Text;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using IXLEDEX.Inventory;
-using IXLEDEX.Types.GoodReceive;
-using IXLEDEX.Types.MyStore;
+using NPOS.Types.GoodReceive;
+using NPOS.Types.MyStore;
 
 namespace IXLEDEX.GoodReceive.Business.Validators
 {

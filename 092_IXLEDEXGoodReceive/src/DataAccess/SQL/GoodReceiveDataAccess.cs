@@ -5,8 +5,8 @@ using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using VeldeBex;
 using VeldeBex.Core;
-using IXLEDEX.Types;
-using IXLEDEX.Types.GoodReceive;
+using NPOS.Types;
+using NPOS.Types.GoodReceive;
 using IXLEDEX.Globalization;
 
 

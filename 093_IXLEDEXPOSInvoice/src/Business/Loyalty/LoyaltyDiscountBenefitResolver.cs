@@ -7,8 +7,8 @@ using System.Linq;
 using VeldeBex;
 using Microsoft.Practices.Unity;
 using IXLEDEX.POS.Invoice.Business.Promotion;
-using IXLEDEX.Types;
-using IXLEDEX.Types.MyStore;
+using NPOS.Types;
+using NPOS.Types.MyStore;
 
 #endregion
 

@@ -8,7 +8,7 @@ using System.Linq;
 using VeldeBex;
 using Microsoft.Practices.Unity;
 using IXLEDEX.POS.Invoice.Business.Promotion;
-using IXLEDEX.Types;
+using NPOS.Types;
 
 #endregion
 

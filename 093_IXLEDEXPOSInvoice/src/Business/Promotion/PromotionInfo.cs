@@ -2,13 +2,13 @@ using VeldeBex;
 using VeldeBex.Core;
 using Microsoft.Practices.Unity;
 using IXLEDEX.POS.Invoice.DataAccess;
-using IXLEDEX.Types;
+using NPOS.Types;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using AppContext = VeldeBex.AppContext;
-using ItemMasterNs = IXLEDEX.Types.ItemMaster;
+using ItemMasterNs = NPOS.Types.ItemMaster;
 
 namespace IXLEDEX.POS.Invoice.Business.Promotion
 {

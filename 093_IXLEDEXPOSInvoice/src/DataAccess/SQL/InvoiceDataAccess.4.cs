@@ -8,7 +8,7 @@ using VeldeBex.Types;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using IXLEDEX.Common;
 using IXLEDEX.DocNumbering;
-using IXLEDEX.Types;
+using NPOS.Types;
 
 namespace IXLEDEX.POS.Invoice.DataAccess.SQL
 {

@@ -1,8 +1,8 @@
 using VeldeBex;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using IXLEDEX.POS.Terminal.Business;
-using IXLEDEX.Types.MyStore;
-using IXLEDEX.Types.PaymentDrop;
+using NPOS.Types.MyStore;
+using NPOS.Types.PaymentDrop;
 using System;
 using System.Globalization;
 using System.Text;

@@ -36,18 +36,18 @@ namespace IXLEDEX.PaymentDrop.Business.Validators
         }
         protected override void DoValidate(DateTime objectToValidate, object currentTarget, string key, ValidationResults validationResults)
         {
-            IXLEDEX.Types.PaymentDrop.IPaymentDrop payinout;
+            NPOS.Types.PaymentDrop.IPaymentDrop payinout;
             // Uses the validated object when it is a payment drop, otherwise the instance
             // registered under a fixed name.
-            if (currentTarget is IXLEDEX.Types.PaymentDrop.IPaymentDrop)
-                payinout = (IXLEDEX.Types.PaymentDrop.IPaymentDrop)currentTarget;
+            if (currentTarget is NPOS.Types.PaymentDrop.IPaymentDrop)
+                payinout = (NPOS.Types.PaymentDrop.IPaymentDrop)currentTarget;
             else
             {
-                payinout = Unity.Instance.Resolve<IXLEDEX.Types.PaymentDrop.IPaymentDrop>("CurrentPayInOutModelInstance");
+                payinout = Unity.Instance.Resolve<NPOS.Types.PaymentDrop.IPaymentDrop>("CurrentPayInOutModelInstance");
             }
 
             // check of not earlier than store operation start date
-            IXLEDEX.Types.MyStore.MyStoreInfo myStore = IXLEDEX.Types.MyStore.MyStoreInfo.Get();
+            NPOS.Types.MyStore.MyStoreInfo myStore = NPOS.Types.MyStore.MyStoreInfo.Get();
             DateTime opStartDate = myStore.OperationStartDate;
             // Only the date parts are compared, so any time on the operation start day passes.
             if (objectToValidate.Date < opStartDate.Date)

@@ -5,7 +5,7 @@ using VeldeBex.Historical;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.Common;
 using System.Data;
-using IXLEDEX.Types.ItemPriceMgmt.ItemPriceCollection;
+using NPOS.Types.ItemPriceMgmt.ItemPriceCollection;
 
 
 namespace IXLEDEX.ItemPriceMgmt.DataAccess.SQL

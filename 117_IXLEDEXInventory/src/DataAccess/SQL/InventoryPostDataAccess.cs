@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using IXLEDEX.Types.Inventory;
+using NPOS.Types.Inventory;
 using VeldeBex;
 using VeldeBex.Core;
 

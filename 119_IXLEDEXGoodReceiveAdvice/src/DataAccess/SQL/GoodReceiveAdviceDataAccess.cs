@@ -5,7 +5,7 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 using VeldeBex;
 using VeldeBex.Core;
 using Microsoft.Practices.Unity;
-using IXLEDEX.Types.GoodReceiveAdvice;
+using NPOS.Types.GoodReceiveAdvice;
 
 namespace IXLEDEX.GoodReceiveAdvice.DataAccess.SQL
 {

@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using VeldeBex;
-using IXLEDEX.Types.Customer;
-using IXLEDEX.Types.Loyalty;
-using IXLEDEX.Types;
+using NPOS.Types.Customer;
+using NPOS.Types.Loyalty;
+using NPOS.Types;
 using System.Collections.Specialized;
-using IXLEDEX.Types.POSBillModification;
-using IXLEDEX.Types.ItemMaster;
+using NPOS.Types.POSBillModification;
+using NPOS.Types.ItemMaster;
 using Microsoft.Practices.Unity;
 
 

@@ -4,14 +4,14 @@ using System.Linq;
 using System.Text;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using VeldeBex;
-using IXLEDEX.Types.POSBillModification;
+using NPOS.Types.POSBillModification;
 using VeldeBex.Core;
-using IXLEDEX.Types;
-using IXLEDEX.Types.Customer;
-using IXLEDEX.Types.RegionalManagement.POS;
-using IXLEDEX.Types.ItemMaster;
+using NPOS.Types;
+using NPOS.Types.Customer;
+using NPOS.Types.RegionalManagement.POS;
+using NPOS.Types.ItemMaster;
 using System.Globalization;
-using IXLEDEX.Types.RegionalManagement.Store;
+using NPOS.Types.RegionalManagement.Store;
 using VeldeBex.Security.Business;
 
 namespace IXLEDEX.POSBillModification.Business.Validators {

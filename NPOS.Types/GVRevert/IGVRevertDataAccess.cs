@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using VeldeBex.Core;
+
+namespace NPOS.Types.GVRevert
+{
+    /// <summary>
+    /// Implemented by GVRevertDataAccess.
+    /// </summary>
+    public interface IGVRevertDataAccess
+    {
+        DataSet GetGiftVouchers(string query);
+        DataSet GetBooklets(string query);
+        DataSet GetGVLeaves(string query);
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using VeldeBex.Core;
+using NPOS.Types.StockPoint;
+using NPOS.Types.DataAccess;
+using NPOS.Types.DataAccess.DataSets;
+
+namespace NPOS.Types.Purchase
+{
+    /// <summary>
+    /// Implemented by PurchaseDocumentViewModel.
+    /// </summary>
+    public interface IPurchaseDocumentViewModel : IRootBusinessObject, ISavableBusinessObject, IDisposable
+    {
+        string DocNo { get; }
+        VendorInfo Vendor { get; }
+        string DocDate { get; }
+        string ReferenceNo { get; }
+        StockPointInfo StockPoint { get; }
+        decimal Qty { get; }
+        decimal? GrossAmt { get; }
+        decimal? ChargeAmt { get; }
+        decimal? NetAmt { get; }
+        string Remarks { get; }
+        PurchaseViewData.v_PurDocItemDataTable PurchaseItems { get; }
+        bool CanReadPrice { get; }
+    }
+}

@@ -1,0 +1,30 @@
+namespace NPOS.Types.Terminal
+{
+    /// <summary>
+    /// Working mode of a till, stored in Terminal.POSMode as "P", "D" or "C". Several names stand
+    /// for the same mode, as the callers spell it.
+    /// </summary>
+    public enum POSMode
+    {
+        /// <summary>"P": normal billing.</summary>
+        Billing = 0,
+        Retail = 0,
+        POS = 0,
+        /// <summary>"D": delivery slips only.</summary>
+        DeliverySlip = 1,
+        DS = 1,
+        /// <summary>"C": collection counter for delivery slips.</summary>
+        CollectionCentre = 2,
+        Collection = 2,
+        Counter = 2,
+        CC = 2,
+        SalesOrder = 3,
+        Order = 4,
+        PickAndPack = 5,
+        MLP = 6,
+        TRAINING = 7,
+        Restaurant = 8,
+        RETN = 9,
+        EXCH = 10
+    }
+}
