@@ -15,6 +15,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using PaperSize = System.Drawing.Printing.PaperSize;
 
 namespace VeldeBex.CrystalReports13.Infrastructure
 {

@@ -3,7 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 using VeldeBex;
 using DevExpress.XtraGrid;
-using VeldeBex.DataAccess;
+using VeldeBex.Core;
 using CustomTypeRegistrar.Data.CustomDBType;
 using CustomTypeRegistrar.DAL.SQL;
 using CustomTypeRegistrar.DAL.Oracle;
@@ -22,7 +22,7 @@ namespace CustomTypeRegistrar
         /// classes and the "Code" key column instead of "Id".
         /// </summary>
         public bool _isRunningParent = false;
-        VeldeBex.DataAccess.DataAccessBase _DB;
+        VeldeBex.Core.DataAccessBase _DB;
         public int _commandTimeout = 0;
         public string _commandTimeoutstring = "";
         #endregion

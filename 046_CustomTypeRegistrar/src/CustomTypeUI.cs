@@ -11,7 +11,7 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using VeldeBex;
 using VeldeBex.Windows.Forms;
-using VeldeBex.DataAccess;
+using VeldeBex.Core;
 using CustomTypeRegistrar.Data;
 
 namespace CustomTypeRegistrar

@@ -2,10 +2,11 @@ using System;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
+using System.Text;
 using VeldeBex.Core;
 
 
-namespace VeldeBex.DataAccess
+namespace VeldeBex.Core
 {
     /// <summary>
     /// Shared timeout and deadlock-retry settings for the SQL Server and Oracle data access
@@ -74,6 +75,62 @@ namespace VeldeBex.DataAccess
         {
             get { return _deadlockRetryCount; }
             set { _deadlockRetryCount = value; }
+        }
+
+        protected TimeSpan AppTransactionTimeOut
+        {
+            get { return _transactionTimeOut; }
+        }
+
+        /// <summary>
+        /// SELECT columns FROM source [WHERE criteria] [ORDER BY order]; a null or empty part is
+        /// left out.
+        /// </summary>
+        protected internal string GetSQL(string source, ColumnList columnsToFetch, FilterCriteria criteria, SortOrder order)
+        {
+            return GetSQL(source, columnsToFetch, criteria, order, -1);
+        }
+
+        /// <summary>
+        /// As GetSQL, reading at most <paramref name="top"/> rows when it is above zero.
+        /// </summary>
+        protected internal virtual string GetSQL(string source, ColumnList columnsToFetch, FilterCriteria criteria, SortOrder order, int top)
+        {
+            if (string.IsNullOrEmpty(source))
+                throw new DALException("No source given for the query.");
+
+            StringBuilder sql = new StringBuilder("SELECT ");
+            if (top > 0)
+                sql.Append("TOP ").Append(top).Append(' ');
+            sql.Append(columnsToFetch == null ? "*" : columnsToFetch.ToString());
+            sql.Append(" FROM ").Append(source);
+
+            string where = criteria == null ? string.Empty : criteria.ToString();
+            if (where.Length > 0)
+                sql.Append(" WHERE ").Append(where);
+
+            string orderBy = order == null ? string.Empty : order.ToString();
+            if (orderBy.Length > 0)
+                sql.Append(" ORDER BY ").Append(orderBy);
+            return sql.ToString();
+        }
+
+        /// <summary>
+        /// Reads columns of a table or view filtered and ordered as given.
+        /// </summary>
+        protected DataSet GetDataSet(string source, ColumnList columnsToFetch, FilterCriteria criteria, SortOrder order)
+        {
+            return GetData<DataSet>(GetSQL(source, columnsToFetch, criteria, order));
+        }
+
+        public DataSet GetDataSet(string query)
+        {
+            return GetData<DataSet>(query);
+        }
+
+        public DataSet GetDataSet(DbCommand command)
+        {
+            return GetData<DataSet>(command);
         }
 
         /// <summary>

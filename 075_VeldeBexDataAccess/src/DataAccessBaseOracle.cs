@@ -9,7 +9,7 @@ using VeldeBex.Core;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Oracle.ManagedDataAccess.Client;
 
-namespace VeldeBex.DataAccess
+namespace VeldeBex.Core
 {
     /// <summary>
     /// Oracle implementation. Commands can share one open connection while a SingleConnectionObject
@@ -103,9 +103,34 @@ namespace VeldeBex.DataAccess
             return available;
         }
 
-        protected internal Database POSDB
+        public Database POSDB
         {
             get { return _db; }
+        }
+
+        /// <summary>
+        /// Oracle has no TOP: a row limit wraps the SELECT in a ROWNUM filter.
+        /// </summary>
+        protected internal override string GetSQL(string source, ColumnList columnsToFetch, FilterCriteria criteria, SortOrder order, int top)
+        {
+            string sql = base.GetSQL(source, columnsToFetch, criteria, order, -1);
+            if (top > 0)
+                sql = "SELECT * FROM (" + sql + ") WHERE ROWNUM <= " + top;
+            return sql;
+        }
+
+        protected object GetScalar(string source, ColumnList columnsToFetch, FilterCriteria criteria, SortOrder order)
+        {
+            DbCommand command = POSDB.GetSqlStringCommand(GetSQL(source, columnsToFetch, criteria, order));
+            try
+            {
+                return POSDB.ExecuteScalar(command);
+            }
+            catch (Exception ex)
+            {
+                LogErrorForDbCommand(ex, command);
+                throw new DALException("Data Access Error: " + ex.Message, ex);
+            }
         }
         
         public override T GetData<T>(string query)

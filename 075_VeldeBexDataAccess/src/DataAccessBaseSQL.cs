@@ -11,7 +11,7 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 using Microsoft.Practices.EnterpriseLibrary.Data.Sql;
 
 
-namespace VeldeBex.DataAccess
+namespace VeldeBex.Core
 {
     /// <summary>
     /// SQL Server implementation with the same configuration, timeout and deadlock-retry behaviour
@@ -20,6 +20,7 @@ namespace VeldeBex.DataAccess
     public class DataAccessBaseSQL : DataAccessBase, IServerDateTimeProvider
     {
         private SqlDatabase _db;
+        private SqlDatabase _webDb;
         public DataAccessBaseSQL()
         {
             // The factory resolves its configuration relative to the current directory, so it is
@@ -96,9 +97,44 @@ namespace VeldeBex.DataAccess
             return available;
         }
 
-        protected internal SqlDatabase POSDB
+        public SqlDatabase POSDB
         {
             get { return _db; }
+        }
+
+        /// <summary>
+        /// The web database (connection "WebDB"), created on first use.
+        /// </summary>
+        public SqlDatabase WebDB
+        {
+            get
+            {
+                if (_webDb == null)
+                {
+                    if (string.IsNullOrEmpty(AppContext.WebConnectionString))
+                        throw new DALException(string.Format("The database connection '{0}' is not configured in {1}.", AppContext.WebConnectionName, AppContext.ConfigFilePath));
+                    _webDb = new SqlDatabase(AppContext.WebConnectionString);
+                }
+                return _webDb;
+            }
+        }
+
+        /// <summary>
+        /// The first column of the first row of the SELECT, or null when no row is found.
+        /// </summary>
+        protected object GetScalar(string source, ColumnList columnsToFetch, FilterCriteria criteria, SortOrder order)
+        {
+            DbCommand command = POSDB.GetSqlStringCommand(GetSQL(source, columnsToFetch, criteria, order));
+            try
+            {
+                command.CommandTimeout = CommandTimeOut.Seconds;
+                return POSDB.ExecuteScalar(command);
+            }
+            catch (Exception ex)
+            {
+                LogErrorForDbCommand(ex, command);
+                throw new DALException("Data Access Error: " + ex.Message, ex);
+            }
         }
         
         public override T GetData<T>(string query)

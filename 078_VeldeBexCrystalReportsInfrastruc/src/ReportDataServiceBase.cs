@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using VeldeBex.Reporting;
-using VeldeBex.Infrastructure;
 
 namespace VeldeBex.CrystalReports.Infrastructure
 {

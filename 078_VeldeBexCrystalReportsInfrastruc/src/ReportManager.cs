@@ -9,7 +9,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using VeldeBex.Reporting;
-using VeldeBex.Infrastructure;
 using System.Drawing.Printing;
 using VeldeBex.Core;
 

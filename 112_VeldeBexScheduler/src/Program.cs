@@ -1,4 +1,7 @@
+using System;
 using System.IO;
+using System.Reflection;
+using System.Threading;
 using System.ServiceProcess;
 using VeldeBex.Scheduler;
 
@@ -7,11 +10,21 @@ namespace VeldeBex.Scheduler {
         /// <summary>
         /// The main entry point for the application.
         /// </summary>
-        static void Main() {
+        static void Main(string[] args) {
 
             // Runs before the service is constructed, so the constructor already sees
             // VeldeBex.config.
             AppConfig.Change(Path.Combine(AppContext.ApplicationPath, "VeldeBex.config"));
+
+            // Mono has no service control manager: the same service runs as a console program
+            // until the process is ended.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                ServiceBase service = new VeldeBexcheduler();
+                typeof(ServiceBase).GetMethod("OnStart", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, new object[] { args });
+                Thread.Sleep(Timeout.Infinite);
+                return;
+            }
 
             ServiceBase[] ServicesToRun = new ServiceBase[] 
             { 

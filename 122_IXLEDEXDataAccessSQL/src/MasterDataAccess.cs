@@ -4,7 +4,7 @@ using NPOS.Types.DataAccess.DataSets;
 
 namespace IXLEDEX.DataAccess.SQL
 {
-    public class MasterDataAccess : DataAccessBaseSQL
+    public class MasterDataAccess : DataAccessBaseSQL, NPOS.Types.DataAccess.IMasterDataAccess
     {
         public DataSet GetVendor(ColumnList columnsToFetch, FilterCriteria criteria, SortOrder order)
         {

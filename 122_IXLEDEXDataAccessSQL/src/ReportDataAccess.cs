@@ -6,7 +6,7 @@ namespace IXLEDEX.DataAccess.SQL
     /// <summary>
     /// Has no queries yet; it only inherits DataAccessBaseSQL.
     /// </summary>
-    public class ReportDataAccess : DataAccessBaseSQL
+    public class ReportDataAccess : DataAccessBaseSQL, NPOS.Types.DataAccess.IReportDataAccess
     {
         
     }

@@ -5,7 +5,7 @@ using VeldeBex;
 
 namespace IXLEDEX.DataAccess.SQL
 {
-    public class TransactionDataAccess : DataAccessBaseSQL
+    public class TransactionDataAccess : DataAccessBaseSQL, NPOS.Types.DataAccess.ITransactionDataAccess
     {
         public PurchaseViewData GetPurchaseDocument(ColumnList columnsToFetch, FilterCriteria criteria, SortOrder order)
         {

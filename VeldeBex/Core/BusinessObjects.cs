@@ -11,7 +11,7 @@ namespace VeldeBex.Core
     /// <summary>
     /// A business object: property values with change notification and a dirty state.
     /// </summary>
-    public interface IBusinessObject : INotifyPropertyChanged
+    public interface IBusinessObject : INotifyPropertyChanged, IDisposable
     {
         bool IsDirty { get; }
         bool IsNew { get; }
@@ -42,6 +42,9 @@ namespace VeldeBex.Core
     /// </summary>
     public interface ISavableBusinessObject
     {
+        void Get(FilterCriteria criteria);
+        bool IsReadOnly { get; }
+        string ReadOnlyReason { get; }
         ValidationResults Validate(bool throwOnError, bool throwOnWarning);
         void Save();
         void Save(bool validated);
@@ -596,6 +599,19 @@ namespace VeldeBex.Core
         /// Raised after a successful save.
         /// </summary>
         public event EventHandler AfterSave;
+
+        /// <summary>
+        /// True when the instance rules made the object read-only; ReadOnlyReason says why.
+        /// </summary>
+        public bool IsReadOnly
+        {
+            get { return AuthorizationRules.IsReadOnly; }
+        }
+
+        public string ReadOnlyReason
+        {
+            get { return AuthorizationRules.ReadOnlyReason; }
+        }
 
         protected SavableBusinessObjectBase()
         {

@@ -3,7 +3,7 @@ using System.Data;
 namespace VeldeBex.Core
 {
     /// <summary>
-    /// Extension forms of Utilities.AddColumnProperty and Utilities.AddTableProperty.
+    /// Extension forms of Utilities.AddColumnProperty, AddTableProperty and SetPrimaryKey.
     /// </summary>
     public static class DataExtensions
     {
@@ -20,6 +20,11 @@ namespace VeldeBex.Core
         public static void AddTableProperty(this DataTable table, ExtendedTableProperties property, object value)
         {
             Utilities.AddTableProperty(table, property, value);
+        }
+
+        public static void SetPrimaryKey(this DataTable table, params string[] columnNames)
+        {
+            Utilities.SetPrimaryKey(table, columnNames);
         }
     }
 }

@@ -14,16 +14,4 @@ namespace VeldeBex.Core
         public BLLException(string message, Exception inner) : base(message, inner) { }
         protected BLLException(SerializationInfo info, StreamingContext context) : base(info, context) { }
     }
-
-    /// <summary>
-    /// A data access failure, normally wrapping the provider exception.
-    /// </summary>
-    [Serializable]
-    public class DALException : Exception
-    {
-        public DALException() { }
-        public DALException(string message) : base(message) { }
-        public DALException(string message, Exception inner) : base(message, inner) { }
-        protected DALException(SerializationInfo info, StreamingContext context) : base(info, context) { }
-    }
 }

@@ -15,8 +15,6 @@ using VeldeBex.Validators;
 using VeldeBex.Security.Business.Validators;
 using System.Text.RegularExpressions;
 using System.Threading;
-using VeldeBex.Security.Business.Resources;
-using VeldeBex.Security.Resources;
 using VeldeBex.Types;
 
 namespace VeldeBex.Security.Business

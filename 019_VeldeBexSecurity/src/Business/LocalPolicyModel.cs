@@ -3,7 +3,7 @@ using System.Data;
 using VeldeBex.Security.Business.Validators;
 using VeldeBex.Core;
 using VeldeBex.Types.Security;
-using VeldeBex.Types.Security.LocalPolicyCollections;
+using static VeldeBex.Types.Security.LocalPolicyCollections;
 using VeldeBex.Validators;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using Microsoft.Practices.Unity;

@@ -9,6 +9,7 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
 using Microsoft.Practices.Unity;
+using SortOrder = VeldeBex.Core.SortOrder;
 
 
 namespace VeldeBex.Security.Business

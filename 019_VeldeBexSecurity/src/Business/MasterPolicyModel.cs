@@ -15,6 +15,7 @@ using System.Data.SqlClient;
 using VeldeBex.Security.Business;
 using Microsoft.Practices.Unity;
 using VeldeBex.Security;
+using SortOrder = VeldeBex.Core.SortOrder;
 
 namespace VeldeBex.Security.Business
 {

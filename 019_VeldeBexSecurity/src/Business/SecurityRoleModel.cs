@@ -12,7 +12,7 @@ using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using Microsoft.Practices.Unity;
 using System.Transactions;
-using VeldeBex.Types.Security.RoleCollections;
+using static VeldeBex.Types.Security.RoleCollections;
 using VeldeBex.Globalization;
 using System.Threading;
 

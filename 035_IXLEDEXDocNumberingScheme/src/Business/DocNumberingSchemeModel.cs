@@ -6,9 +6,7 @@ using System.Text;
 using Microsoft.Practices.Unity;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Data;
 using VeldeBex.Security;
-using VeldeBex.Types.Menu;
 using NPOS.Types.DocNumberingScheme;
 using AppContext = VeldeBex.AppContext;
 

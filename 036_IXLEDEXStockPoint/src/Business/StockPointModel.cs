@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using VeldeBex;
-using VeldeBex.DataAccess;
+using VeldeBex.Core;
 using VeldeBex.Core;
 using VeldeBex.Validators;
 using VeldeBex.Security;

@@ -7,7 +7,7 @@ using VeldeBex.Core;
 using VeldeBex.AppSettings;
 using VeldeBex.Types.AppSettings;
 using VeldeBex.AppSettings.Properties;
-using VeldeBex.Types.AppSettings.AppSettingsCollections;
+using static VeldeBex.Types.AppSettings.AppSettingsCollections;
 using VeldeBex.Security;
 using Microsoft.Practices.Unity;
 

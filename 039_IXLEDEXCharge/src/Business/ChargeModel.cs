@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Exceptions;
 using System.Data;
 using Microsoft.Practices.Unity;
 using NPOS.Types.Charge;

@@ -4,6 +4,7 @@ using VeldeBex.Core;
 using VeldeBex.Types.Lookup;
 using Microsoft.Practices.Unity;
 using IXLEDEX.Globalization;
+using Types = NPOS.Types;
 
 namespace IXLEDEX.SalesPerson.Business
 {

@@ -12,6 +12,7 @@ using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.Unity;
 using IXLEDEX.SalesPerson.Business.Validators;
 using AppContext = VeldeBex.AppContext;
+using Types = NPOS.Types;
 
 namespace IXLEDEX.SalesPerson.Business
     {

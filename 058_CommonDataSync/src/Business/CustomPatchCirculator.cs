@@ -1,7 +1,6 @@
 using Common.Types.DataSync;
 using System;
 using System.Linq;
-using Common.Alerts.UI;
 using Quartz;
 using System.Transactions;
 using Oracle.ManagedDataAccess.Client;

@@ -4,7 +4,6 @@ using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.EventBroker;
 
-using Common.EventTypes;
 using Common.DataSync.Infrastructure;
 
 

@@ -19,7 +19,6 @@ using System.Text.RegularExpressions;
 using System.Xml;
 using System.IO;
 using LicenseManager.Types;
-using VeldeBex.Client.Framework;
 using System.Text;
 using System.Security.Cryptography;
 using AppContext = VeldeBex.AppContext;

@@ -101,6 +101,15 @@ namespace VeldeBex.WinServices.Business
             throw new FileNotFoundException("Service not found.");
         }
 
+        /// <summary>
+        /// The folder the service writes its logs to, as the scheduler service sets it:
+        /// CommonApplicationData\TORDARIX\Logs\serviceName.
+        /// </summary>
+        public string GetServiceLogPath(string serviceName)
+        {
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Path.Combine(@"TORDARIX\Logs", serviceName));
+        }
+
 
         public void StartService(string serviceName)
         {

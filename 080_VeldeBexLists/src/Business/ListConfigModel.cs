@@ -1,7 +1,7 @@
 using VeldeBex.Core;
 using VeldeBex.Security;
 using VeldeBex.Types.Lists;
-using VeldeBex.Types.Lists.ListsCollections;
+using static VeldeBex.Types.Lists.ListsCollections;
 using Microsoft.Practices.Unity;
 using System;
 using System.Collections.Generic;

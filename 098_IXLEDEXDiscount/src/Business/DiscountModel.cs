@@ -6,7 +6,6 @@ using VeldeBex;
 using NPOS.Types.Discount;
 using VeldeBex.Security;
 using System.Collections.Generic;
-using VeldeBex.Resource;
 using VeldeBex.Types;
 using System.Resources;
 using System.ComponentModel;

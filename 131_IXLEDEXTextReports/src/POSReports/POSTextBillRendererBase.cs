@@ -1,4 +1,4 @@
-using IXLEDEX.TextReports.Common.CommonReportData;
+using static NPOS.Types.Reporting.CommonReportData;
 using NPOS.Types.Report.POS;
 using System;
 using System.Data;

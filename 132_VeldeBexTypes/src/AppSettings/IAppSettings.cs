@@ -1,4 +1,4 @@
-using VeldeBex.Types.AppSettings.AppSettingsCollections;
+using static VeldeBex.Types.AppSettings.AppSettingsCollections;
 using System;
 
 namespace VeldeBex.Types.AppSettings

@@ -1,5 +1,5 @@
 using VeldeBex.Core;
-using VeldeBex.Types.Lists.ListsCollections;
+using static VeldeBex.Types.Lists.ListsCollections;
 using System.Data;
 
 namespace VeldeBex.Types.Lists

@@ -3,7 +3,7 @@ using System.Linq;
 using VeldeBex.Core;
 using System.Data;
 
-using VeldeBex.Types.Security.RoleCollections;
+using static VeldeBex.Types.Security.RoleCollections;
 
 namespace VeldeBex.Types.Security
 {

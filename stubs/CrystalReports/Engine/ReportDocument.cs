@@ -404,6 +404,12 @@ namespace CrystalDecisions.CrystalReports.Engine
             get { return _data; }
         }
 
+        /// <summary>The fields of the table: the columns of its data (none before data is given).</summary>
+        public List<FieldDefinition> Fields
+        {
+            get { return _data == null ? new List<FieldDefinition>() : _data.Columns.Cast<DataColumn>().Select(c => new FieldDefinition(c.ColumnName, c.DataType)).ToList(); }
+        }
+
         public void SetDataSource(DataTable dataTable)
         {
             _data = dataTable;

@@ -4,7 +4,7 @@ using System;
 using System.Reflection;
 using System.Resources;
 
-namespace Microsoft.Practices.EnterpriseLibrary.Validation
+namespace Microsoft.Practices.EnterpriseLibrary.Validation.Validators
 {
     /// <summary>
     /// Common settings of the validation attributes: ruleset, message template (given, or read
@@ -70,7 +70,12 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation
             if (property != null && property.PropertyType == typeof(string))
                 return (string)property.GetValue(null, null);
 
-            ResourceManager resourceManager = new ResourceManager(resourceType.FullName, resourceType.Assembly);
+            // Else the class's own ResourceManager (its base name may differ from the class name).
+            PropertyInfo managerProperty = resourceType.GetProperty("ResourceManager",
+                BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+            ResourceManager resourceManager = managerProperty != null
+                ? (ResourceManager)managerProperty.GetValue(null, null)
+                : new ResourceManager(resourceType.FullName, resourceType.Assembly);
             return resourceManager.GetString(resourceName);
         }
     }

@@ -3,7 +3,7 @@ using System.Text;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using VeldeBex.Types;
-using VeldeBex.AppContext;
+using static VeldeBex.AppContext;
 
 namespace VeldeBex.Security.Business.Validators
 {

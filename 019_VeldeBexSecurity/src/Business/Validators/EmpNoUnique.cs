@@ -2,7 +2,6 @@ using System;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using System.Globalization;
-using VeldeBex.Security.Business.Dal;
 using Microsoft.Practices.Unity;
 using VeldeBex.Types.Security;
 using VeldeBex;

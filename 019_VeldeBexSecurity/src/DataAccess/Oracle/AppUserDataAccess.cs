@@ -177,5 +177,10 @@ namespace VeldeBex.Security.DataAccess.Oracle
         {
             return this.GetDataSet("ADMCMPPROF", columnsToFetch, criteria, order);
         }
+
+        public DataSet GetMyStore(ColumnList columnsToFetch, FilterCriteria criteria, SortOrder order)
+        {
+            return this.GetDataSet("v_Store", columnsToFetch, criteria, order);
+        }
     }
 }

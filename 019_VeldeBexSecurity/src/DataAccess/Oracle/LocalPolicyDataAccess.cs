@@ -166,5 +166,10 @@ namespace VeldeBex.Security.DataAccess.Oracle
                 new FilterCriteria("LocalPolicyCode = " + localPolicyId), null);
             return ds;
         }
+
+        public DataSet GetMyStore(ColumnList columnsToFetch, FilterCriteria criteria, SortOrder order)
+        {
+            return this.GetDataSet("v_Store", columnsToFetch, criteria, order);
+        }
     }
 }

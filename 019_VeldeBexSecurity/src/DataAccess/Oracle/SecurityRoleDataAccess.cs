@@ -4,7 +4,6 @@ using System.Linq;
 using System.Data.Common;
 
 using VeldeBex.Core;
-using VeldeBex.Types.Resources;
 using VeldeBex.Types.Security;
 
 namespace VeldeBex.Security.DataAccess.Oracle

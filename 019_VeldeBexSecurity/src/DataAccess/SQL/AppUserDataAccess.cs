@@ -8,6 +8,7 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Types.Security;
+using SortOrder = VeldeBex.Core.SortOrder;
 
 #endregion
 

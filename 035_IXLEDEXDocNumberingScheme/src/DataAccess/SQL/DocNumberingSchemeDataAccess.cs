@@ -6,6 +6,7 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 using VeldeBex;
 using VeldeBex.Core;
 using NPOS.Types.DocNumberingScheme;
+using SortOrder = VeldeBex.Core.SortOrder;
 
 
 namespace IXLEDEX.DocNumberingScheme.DataAccess.SQL

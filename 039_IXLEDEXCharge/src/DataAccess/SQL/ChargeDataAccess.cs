@@ -1,7 +1,6 @@
 using NPOS.Types.Charge;
 using VeldeBex.Core;
 using System.Data;
-using VeldeBex.Sql;
 
 namespace IXLEDEX.Charge.DataAccess.SQL
 {

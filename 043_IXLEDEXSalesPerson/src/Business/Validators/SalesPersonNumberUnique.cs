@@ -7,6 +7,7 @@ using Microsoft.Practices.EnterpriseLibrary.Validation.Configuration;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using Microsoft.Practices.Unity;
 using AppContext = VeldeBex.AppContext;
+using Types = NPOS.Types;
 
 namespace IXLEDEX.SalesPerson.Business.Validators
     {

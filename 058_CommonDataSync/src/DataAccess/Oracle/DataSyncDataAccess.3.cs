@@ -12,8 +12,6 @@ using Oracle.ManagedDataAccess.Client;
 using System.Reflection;
 using Common.DataSync.Business;
 using Common.Types;
-using Common.Types.Resources;
-using Common.Types.Core;
 
 namespace Common.DataSync.DataAccess.Oracle
 {

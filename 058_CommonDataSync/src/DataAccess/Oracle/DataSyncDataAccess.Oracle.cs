@@ -8,25 +8,18 @@ using System.Transactions;
 using System.ComponentModel.Design;
 using System.Diagnostics;
 
-using ODACTest.Oracle;
 using Common.Types.DataSync;
 using VeldeBex.Core;
-using DateTimeUtility = VeldeBex.Utility.DateTimeUtility;
 using AppContext = VeldeBex.AppContext;
 
 using Microsoft.Practices.EnterpriseLibrary.Data.Sql;
 using Microsoft.Practices.Unity;
 using VeldeBex;
-using VeldeBex.Business;
-using VeldeBex.Business.Oracle;
-using VeldeBex.Data.OracleManagedDataAccess;
 using Common.DataSync.Infrastructure;
-using Common.DataSync.Infrastructure.Configuration;
 
 using log4net;
 using Oracle.ManagedDataAccess.Client;
 using Oracle.ManagedDataAccess.Types;
-using Common.DataSync.Infrastructure.Utils;
 
 namespace Common.DataSync.DataAccess.Oracle
 {

@@ -10,7 +10,6 @@ using Oracle.ManagedDataAccess.Client;
 using Oracle.ManagedDataAccess.Types;
 using System.IO;
 using Common.Types.DataSync;
-using Common.Alerts.UI;
 using Microsoft.Practices.EnterpriseLibrary.Data.Sql;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.SqlClient;

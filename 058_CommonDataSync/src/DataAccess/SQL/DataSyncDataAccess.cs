@@ -17,10 +17,11 @@ using System.Transactions;
 using Microsoft.Practices.Unity;
 using System.Text;
 using VeldeBex;
+using SortOrder = VeldeBex.Core.SortOrder;
 
 namespace Common.DataSync.DataAccess.SQL
 {
-    public class DataSyncDataAccess : DataAccessBaseSQL, IDataSyncDataAccess
+    public partial class DataSyncDataAccess : DataAccessBaseSQL, IDataSyncDataAccess
     {
         private ILogger _logger;
         private Microsoft.Practices.EnterpriseLibrary.Data.Sql.SqlDatabase WebDB;

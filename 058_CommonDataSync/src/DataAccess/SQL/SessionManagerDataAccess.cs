@@ -11,7 +11,7 @@ namespace Common.DataSync.DataAccess.SQL
     using Common.Types.DataSync;
     using SortOrder = VeldeBex.Core.SortOrder;
     
-    public class SessionManagerDataAccess : DataAccessBaseSQL, ISessionManagerDataAccess
+    public partial class SessionManagerDataAccess : DataAccessBaseSQL, ISessionManagerDataAccess
     {
 		int _commandTimeout;
         SqlDatabase WebDB;

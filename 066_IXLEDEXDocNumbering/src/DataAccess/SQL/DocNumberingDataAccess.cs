@@ -8,6 +8,7 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 using NPOS.Types.DocNumbering;
 using VeldeBex;
 using VeldeBex.Core;
+using SortOrder = VeldeBex.Core.SortOrder;
 
 namespace IXLEDEX.DocNumbering.DataAccess.SQL
 {

@@ -4,6 +4,7 @@ namespace IXLEDEX.MyStore.DataAccess.SQL
     using VeldeBex.Core;
     using NPOS.Types.MyStore;
     using System.Data.SqlClient;
+    using SortOrder = VeldeBex.Core.SortOrder;
 
     #region Main Class
     /// <summary>

@@ -1,4 +1,3 @@
-using IXLEDEX.TextReports.Common;
 using System;
 using VeldeBex;
 
@@ -25,12 +24,12 @@ namespace IXLEDEX.TextReports.POSReports.POSInvoiceReport
             try
             {
                 NPOS.Types.Report.POS.POSDefaultInvoiceData.v_POSBillPrintRow CurrentRow;
-                IXLEDEX.TextReports.Common.CommonReportData.GlobalSettingsRow GlobalRow;
+                NPOS.Types.Reporting.CommonReportData.GlobalSettingsRow GlobalRow;
 
                 // Bill header fields come from the first row only, so the header table must hold
                 // at least one row.
                 CurrentRow = (NPOS.Types.Report.POS.POSDefaultInvoiceData.v_POSBillPrintRow)ReportData.Tables[ReportData.v_POSBillPrint.TableName].Rows[0];
-                GlobalRow = (IXLEDEX.TextReports.Common.CommonReportData.GlobalSettingsRow)CommonReportSettings.Rows[0];
+                GlobalRow = (NPOS.Types.Reporting.CommonReportData.GlobalSettingsRow)CommonReportSettings.Rows[0];
                 // "P", in either case, prints the parent company name; any other value prints the
                 // company name.
                 if (ReportHeaderBasis.ToUpper() == "P")

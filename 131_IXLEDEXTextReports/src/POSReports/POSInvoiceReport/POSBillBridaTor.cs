@@ -2,7 +2,8 @@ using System;
 using System.IO;
 using NPOS.Types.Report.POS;
 using VeldeBex;
-using IXLEDEX.TextReports.Common;
+using NPOS.Types.Reporting;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.TextReports.POSReports.POSInvoiceReport
 {

@@ -1,11 +1,10 @@
 using System;
 using System.Drawing.Printing;
-using NPOS.Types.Report.POS.POSDefaultInvoiceData;
-using IXLEDEX.TextReports.Common;
+using static NPOS.Types.Report.POS.POSDefaultInvoiceData;
 using VeldeBex;
 using VeldeBex.Windows.Forms;
 using System.IO;
-using IXLEDEX.TextReports.Common.CommonReportData;
+using static NPOS.Types.Reporting.CommonReportData;
 
 
 namespace IXLEDEX.TextReports.POSReports.POSInvoiceReport
