@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using NPOS.Types.POS;
-using NPOS.Types.Common;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -13,36 +11,19 @@ using System.Management;
 using System.Data.SqlClient;
 using VeldeBex;
 using IXLEDEX.Common;
-using NPOS.Types.Menu;
 using VeldeBex.Core;
 using NPOS.Types.Inventory;
 using NPOS.Types.Settlement;
 
-using NPOS.Types.Procurement;
-using NPOS.Types.Franchise;
 
-using NPOS.Types.MasterEntities;
 using NPOS.Types;
-using NPOS.Types.CRMMemberShip;
-using NPOS.Types.Gemstone;
-using NPOS.Types.POS.DInShop;
-using NPOS.Types.Takeaway;
 
-using NPOS.Types.Cash;
-using NPOS.Types.Orders;
-using NPOS.Types.ManageOrder;
 
-using NPOS.Types.Administration;
-using NPOS.Types.Catalog;
-using NPOS.Types.POSStock;
-using NPOS.Types.Reservation;
 
-using NPOS.Types.Appointments;
-using NPOS.Types.TrackFabrication;
-using NPOS.Types.Loan;
 using Microsoft.Practices.Unity;
 using AppContext = VeldeBex.AppContext;
 using SortOrder = VeldeBex.Core.SortOrder;
+using QuerySourceNPOS = Common.DataSync.Business.QuerySourceNPOS;
 
 
 namespace IXLEDEX.Common

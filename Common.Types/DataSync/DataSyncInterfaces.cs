@@ -68,7 +68,7 @@ namespace Common.Types.DataSync
         string LogFileName { get; }
         int IndentLevel { get; set; }
         void Log(int logLevel, string text, bool withTimeStamp);
-        void Log(int logLevel, string text, bool withTimeStamp, bool silentLog);
+        void Log(int logLevel, string text, bool withTimeStamp = true, bool silentLog = false);
         void LogSeparator();
         void LogError(Exception ex);
     }

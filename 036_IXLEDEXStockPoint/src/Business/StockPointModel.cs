@@ -12,6 +12,7 @@ using IXLEDEX.StockPoint.Business.Validators;
 using IXLEDEX.Globalization;
 using Microsoft.Practices.Unity;
 using NPOS.Types.StockPoint;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.StockPoint.Business
 {

@@ -35,14 +35,14 @@ namespace Common.DataSync.Business
             return GetSQL(selectClause, QuerySourceALMEREL.DXSend, column, criteria, sortOrder);
         }
 
-        public string ReadDXReceiveQuery(string selectClause, ColumnList column, FilterCriteria criteria, SortOrder sortOrder)
+        public string ReadDXReceiveQuery(string selectClause, ColumnList column, FilterCriteria criteria, SortOrder sortOrder = null)
         {
             return GetSQL(selectClause, QuerySourceALMEREL.DXReceive, column, criteria, sortOrder);
         }
         #endregion
         #endregion
         #region --- Web Lookup Queries ---
-        public string ReadWebDataExchangeQuery(string selectClause, ColumnList column, FilterCriteria criteria, SortOrder sortOrder)
+        public string ReadWebDataExchangeQuery(string selectClause, ColumnList column, FilterCriteria criteria, SortOrder sortOrder = null)
         {
             return GetSQL(selectClause, QuerySourceALMEREL.DXWeb, column, criteria, sortOrder);
         }

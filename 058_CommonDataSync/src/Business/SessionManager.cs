@@ -22,6 +22,7 @@ using LicenseManager.Types;
 using System.Text;
 using System.Security.Cryptography;
 using AppContext = VeldeBex.AppContext;
+using Utilities = LicenseManager.Types.Utilities;
 
 
 namespace Common.DataSync.Business

@@ -9,6 +9,7 @@ using Microsoft.Practices.Unity;
 using VeldeBex.EventBroker;
 using System.Data.SqlClient;
 using Common.Types.DataSync;
+using SortOrder = VeldeBex.Core.SortOrder;
 
 namespace Common.DataSync.Business
 {

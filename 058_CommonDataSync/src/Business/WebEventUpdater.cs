@@ -6,6 +6,7 @@ using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.EventBroker;
 using Microsoft.Practices.Unity;
+using AppContext = VeldeBex.AppContext;
 
 namespace Common.DataSync.Business
 {

@@ -2,11 +2,8 @@ using System;
 using System.Data;
 
 using NPOS.Types.Analytics;
-using NPOS.Types.CommonMaster;
 using NPOS.Types.Security;
 using NPOS.Types.Report.Common;
-using NPOS.Types.Report.Analytics;
-using NPOS.Types.Masters;
 
 using VeldeBex;
 using VeldeBex.Core;

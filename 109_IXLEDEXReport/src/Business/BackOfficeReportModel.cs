@@ -10,7 +10,6 @@ using Microsoft.Practices.Unity;
 using NPOS.Types.Report.BackOffice;
 using NPOS.Types.Report.Common;
 
-using VeldeBex.Web;
 using NPOS.Types.MyStore;
 
 namespace IXLEDEX.Report.Business

@@ -8,13 +8,12 @@ using NPOS.Types.Report;
 using Microsoft.Practices.Unity;
 using NPOS.Types.Report.Common;
 
-using VeldeBex.Web;
 using NPOS.Types.Currency;
 using IXLEDEX.Security.Business;
 using NPOS.Types.MyStore;
 using NPOS.Types.Terminal;
 using NPOS.Types.StockPoint;
-using NPOS.Types.Geography;
+using CommonReportData = NPOS.Types.Reporting.CommonReportData;
 
 namespace IXLEDEX.Report.Business
 {

@@ -5,6 +5,7 @@ using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using Microsoft.Practices.Unity;
 using IXLEDEX.StockPoint.Business;
 using NPOS.Types.StockPoint;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.StockPoint.Business.Validators
 {

@@ -8,9 +8,6 @@ using VeldeBex;
 using VeldeBex.Core;
 using AppContext = VeldeBex.AppContext;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using Common.CachedReport;
-using Common.ReportProcessor;
-using Common.Scheduler;
 using Common.Types.Analytics;
 
 namespace IXLEDEX.Report.DataAccess.SQL

@@ -3,7 +3,6 @@ using System.Data;
 using System.Linq;
 using VeldeBex;
 using VeldeBex.Core;
-using NPOS.Types.CM;
 using VeldeBex.Security.Business;
 using NPOS.Types.Report;
 using NPOS.Types.Report.BackOffice;
