@@ -104,16 +104,25 @@ namespace NPOS.Types.Report
             private DataColumn _columnMOPId;
             private DataColumn _columnMOPType;
             private DataColumn _columnMOPName;
+            private DataColumn _columnParticulars;
+            private DataColumn _columnForExAmt;
+            private DataColumn _columnAmount;
 
             public OtherThanCashCollectionDataTable()
             {
                 TableName = "OtherThanCashCollection";
-                _columnMOPId = new DataColumn("MOPId", typeof(int));
+                _columnMOPId = new DataColumn("MOPId", typeof(string));
                 Columns.Add(_columnMOPId);
                 _columnMOPType = new DataColumn("MOPType", typeof(string));
                 Columns.Add(_columnMOPType);
                 _columnMOPName = new DataColumn("MOPName", typeof(string));
                 Columns.Add(_columnMOPName);
+                _columnParticulars = new DataColumn("Particulars", typeof(string));
+                Columns.Add(_columnParticulars);
+                _columnForExAmt = new DataColumn("ForExAmt", typeof(decimal));
+                Columns.Add(_columnForExAmt);
+                _columnAmount = new DataColumn("Amount", typeof(decimal));
+                Columns.Add(_columnAmount);
             }
 
             protected OtherThanCashCollectionDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
@@ -127,11 +136,17 @@ namespace NPOS.Types.Report
                 _columnMOPId = Columns["MOPId"];
                 _columnMOPType = Columns["MOPType"];
                 _columnMOPName = Columns["MOPName"];
+                _columnParticulars = Columns["Particulars"];
+                _columnForExAmt = Columns["ForExAmt"];
+                _columnAmount = Columns["Amount"];
             }
 
             public DataColumn MOPIdColumn { get { return _columnMOPId; } }
             public DataColumn MOPTypeColumn { get { return _columnMOPType; } }
             public DataColumn MOPNameColumn { get { return _columnMOPName; } }
+            public DataColumn ParticularsColumn { get { return _columnParticulars; } }
+            public DataColumn ForExAmtColumn { get { return _columnForExAmt; } }
+            public DataColumn AmountColumn { get { return _columnAmount; } }
 
             public int Count { get { return Rows.Count; } }
 
@@ -168,9 +183,9 @@ namespace NPOS.Types.Report
                 _table = (OtherThanCashCollectionDataTable)Table;
             }
 
-            public int MOPId
+            public string MOPId
             {
-                get { return (int)this[_table.MOPIdColumn]; }
+                get { return (string)this[_table.MOPIdColumn]; }
                 set { this[_table.MOPIdColumn] = value; }
             }
 
@@ -197,6 +212,36 @@ namespace NPOS.Types.Report
             public bool IsMOPNameNull() { return IsNull(_table.MOPNameColumn); }
 
             public void SetMOPNameNull() { this[_table.MOPNameColumn] = Convert.DBNull; }
+
+            public string Particulars
+            {
+                get { return (string)this[_table.ParticularsColumn]; }
+                set { this[_table.ParticularsColumn] = value; }
+            }
+
+            public bool IsParticularsNull() { return IsNull(_table.ParticularsColumn); }
+
+            public void SetParticularsNull() { this[_table.ParticularsColumn] = Convert.DBNull; }
+
+            public decimal ForExAmt
+            {
+                get { return (decimal)this[_table.ForExAmtColumn]; }
+                set { this[_table.ForExAmtColumn] = value; }
+            }
+
+            public bool IsForExAmtNull() { return IsNull(_table.ForExAmtColumn); }
+
+            public void SetForExAmtNull() { this[_table.ForExAmtColumn] = Convert.DBNull; }
+
+            public decimal Amount
+            {
+                get { return (decimal)this[_table.AmountColumn]; }
+                set { this[_table.AmountColumn] = value; }
+            }
+
+            public bool IsAmountNull() { return IsNull(_table.AmountColumn); }
+
+            public void SetAmountNull() { this[_table.AmountColumn] = Convert.DBNull; }
         }
 
         /// <summary>The v_POSStlm table.</summary>
@@ -269,9 +314,9 @@ namespace NPOS.Types.Report
                 TableName = "dtAppSetting";
                 _columnDateFormat = new DataColumn("DateFormat", typeof(string));
                 Columns.Add(_columnDateFormat);
-                _columnDateFrom = new DataColumn("DateFrom", typeof(string));
+                _columnDateFrom = new DataColumn("DateFrom", typeof(DateTime));
                 Columns.Add(_columnDateFrom);
-                _columnDateTo = new DataColumn("DateTo", typeof(string));
+                _columnDateTo = new DataColumn("DateTo", typeof(DateTime));
                 Columns.Add(_columnDateTo);
             }
 
@@ -337,9 +382,9 @@ namespace NPOS.Types.Report
 
             public void SetDateFormatNull() { this[_table.DateFormatColumn] = Convert.DBNull; }
 
-            public string DateFrom
+            public DateTime DateFrom
             {
-                get { return (string)this[_table.DateFromColumn]; }
+                get { return (DateTime)this[_table.DateFromColumn]; }
                 set { this[_table.DateFromColumn] = value; }
             }
 
@@ -347,9 +392,9 @@ namespace NPOS.Types.Report
 
             public void SetDateFromNull() { this[_table.DateFromColumn] = Convert.DBNull; }
 
-            public string DateTo
+            public DateTime DateTo
             {
-                get { return (string)this[_table.DateToColumn]; }
+                get { return (DateTime)this[_table.DateToColumn]; }
                 set { this[_table.DateToColumn] = value; }
             }
 

@@ -156,7 +156,7 @@ namespace NPOS.Types.Reporting
                 Columns.Add(_columnCompanyCSTDate);
                 _columnCompanyCSTNo = new DataColumn("CompanyCSTNo", typeof(string));
                 Columns.Add(_columnCompanyCSTNo);
-                _columnCompanyCUID = new DataColumn("CompanyCUID", typeof(int));
+                _columnCompanyCUID = new DataColumn("CompanyCUID", typeof(string));
                 Columns.Add(_columnCompanyCUID);
                 _columnCompanyDistrict = new DataColumn("CompanyDistrict", typeof(string));
                 Columns.Add(_columnCompanyDistrict);
@@ -166,7 +166,7 @@ namespace NPOS.Types.Reporting
                 Columns.Add(_columnCompanyEmail2);
                 _columnCompanyFax = new DataColumn("CompanyFax", typeof(string));
                 Columns.Add(_columnCompanyFax);
-                _columnCompanyId = new DataColumn("CompanyId", typeof(int));
+                _columnCompanyId = new DataColumn("CompanyId", typeof(string));
                 Columns.Add(_columnCompanyId);
                 _columnCompanyLSTDate = new DataColumn("CompanyLSTDate", typeof(DateTime));
                 Columns.Add(_columnCompanyLSTDate);
@@ -180,7 +180,7 @@ namespace NPOS.Types.Reporting
                 Columns.Add(_columnCompanyOfficePhone3);
                 _columnCompanyOperationStartDate = new DataColumn("CompanyOperationStartDate", typeof(DateTime));
                 Columns.Add(_columnCompanyOperationStartDate);
-                _columnCompanyParentCUID = new DataColumn("CompanyParentCUID", typeof(int));
+                _columnCompanyParentCUID = new DataColumn("CompanyParentCUID", typeof(string));
                 Columns.Add(_columnCompanyParentCUID);
                 _columnCompanyResidencePhone = new DataColumn("CompanyResidencePhone", typeof(string));
                 Columns.Add(_columnCompanyResidencePhone);
@@ -188,7 +188,7 @@ namespace NPOS.Types.Reporting
                 Columns.Add(_columnCompanyShortName);
                 _columnCompanySiteKey = new DataColumn("CompanySiteKey", typeof(string));
                 Columns.Add(_columnCompanySiteKey);
-                _columnCompanySQFTSize = new DataColumn("CompanySQFTSize", typeof(string));
+                _columnCompanySQFTSize = new DataColumn("CompanySQFTSize", typeof(long));
                 Columns.Add(_columnCompanySQFTSize);
                 _columnCompanyStartDate = new DataColumn("CompanyStartDate", typeof(DateTime));
                 Columns.Add(_columnCompanyStartDate);
@@ -196,7 +196,7 @@ namespace NPOS.Types.Reporting
                 Columns.Add(_columnCompanyState);
                 _columnCompanySTDCode = new DataColumn("CompanySTDCode", typeof(string));
                 Columns.Add(_columnCompanySTDCode);
-                _columnCompanyTargetSales = new DataColumn("CompanyTargetSales", typeof(string));
+                _columnCompanyTargetSales = new DataColumn("CompanyTargetSales", typeof(decimal));
                 Columns.Add(_columnCompanyTargetSales);
                 _columnCompanyTaxGroup = new DataColumn("CompanyTaxGroup", typeof(string));
                 Columns.Add(_columnCompanyTaxGroup);
@@ -636,9 +636,9 @@ namespace NPOS.Types.Reporting
 
             public void SetCompanyCSTNoNull() { this[_table.CompanyCSTNoColumn] = Convert.DBNull; }
 
-            public int CompanyCUID
+            public string CompanyCUID
             {
-                get { return (int)this[_table.CompanyCUIDColumn]; }
+                get { return (string)this[_table.CompanyCUIDColumn]; }
                 set { this[_table.CompanyCUIDColumn] = value; }
             }
 
@@ -686,9 +686,9 @@ namespace NPOS.Types.Reporting
 
             public void SetCompanyFaxNull() { this[_table.CompanyFaxColumn] = Convert.DBNull; }
 
-            public int CompanyId
+            public string CompanyId
             {
-                get { return (int)this[_table.CompanyIdColumn]; }
+                get { return (string)this[_table.CompanyIdColumn]; }
                 set { this[_table.CompanyIdColumn] = value; }
             }
 
@@ -756,9 +756,9 @@ namespace NPOS.Types.Reporting
 
             public void SetCompanyOperationStartDateNull() { this[_table.CompanyOperationStartDateColumn] = Convert.DBNull; }
 
-            public int CompanyParentCUID
+            public string CompanyParentCUID
             {
-                get { return (int)this[_table.CompanyParentCUIDColumn]; }
+                get { return (string)this[_table.CompanyParentCUIDColumn]; }
                 set { this[_table.CompanyParentCUIDColumn] = value; }
             }
 
@@ -796,9 +796,9 @@ namespace NPOS.Types.Reporting
 
             public void SetCompanySiteKeyNull() { this[_table.CompanySiteKeyColumn] = Convert.DBNull; }
 
-            public string CompanySQFTSize
+            public long CompanySQFTSize
             {
-                get { return (string)this[_table.CompanySQFTSizeColumn]; }
+                get { return (long)this[_table.CompanySQFTSizeColumn]; }
                 set { this[_table.CompanySQFTSizeColumn] = value; }
             }
 
@@ -836,9 +836,9 @@ namespace NPOS.Types.Reporting
 
             public void SetCompanySTDCodeNull() { this[_table.CompanySTDCodeColumn] = Convert.DBNull; }
 
-            public string CompanyTargetSales
+            public decimal CompanyTargetSales
             {
-                get { return (string)this[_table.CompanyTargetSalesColumn]; }
+                get { return (decimal)this[_table.CompanyTargetSalesColumn]; }
                 set { this[_table.CompanyTargetSalesColumn] = value; }
             }
 

@@ -2,7 +2,6 @@ using Common.DataSync.Business;
 using Common.Types.DataExchangeDashboard;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Utilities;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Microsoft.Practices.EnterpriseLibrary.Data.Sql;
 using System;
@@ -12,6 +11,7 @@ using System.IO;
 using System.Data.SqlClient;
 using System.Transactions;
 using VeldeBex.Types;
+using SortOrder = VeldeBex.Core.SortOrder;
 
 namespace Common.DataExchange.DataAccess.SQL
 {

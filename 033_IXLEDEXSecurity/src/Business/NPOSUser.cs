@@ -181,7 +181,7 @@ namespace IXLEDEX.Security.Business
 
             // Expiry is checked before the password is compared. An expired account therefore
             // reports expiry even when the typed password is wrong.
-            if (AppUserModel.IspasswordExpired(UserId, LastPasswordChangedOn, ref strExpiredMessage))
+            if (AppUserModel.IspasswordExpired(UserId, LastPasswordChangedOn, out strExpiredMessage))
             {
                 throw new BLLException(strExpiredMessage);
             }

@@ -1,6 +1,5 @@
 using VeldeBex.Security;
 using VeldeBex;
-using VeldeBex.Utilities;
 
 using Microsoft.Practices.Unity;
 using NPOS.Types.Terminal;

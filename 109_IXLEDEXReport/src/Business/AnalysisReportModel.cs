@@ -146,7 +146,7 @@ namespace IXLEDEX.Report.Business
         /// </summary>
         protected static void AddObjectAuthorizationRules()
         {
-            VeldeBex.Security.AuthorizationRules.DenyGet(typeof(AnalysisReportModel), new string[] { VeldeBex.DummyRole.RoleName });
+            VeldeBex.Security.AuthorizationRules.DenyGet(typeof(AnalysisReportModel), new string[] { VeldeBex.Security.DummyRole.RoleName });
         }
         #endregion
     }

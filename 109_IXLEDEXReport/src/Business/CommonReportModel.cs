@@ -14,6 +14,7 @@ using NPOS.Types.MyStore;
 using NPOS.Types.Terminal;
 using NPOS.Types.StockPoint;
 using CommonReportData = NPOS.Types.Reporting.CommonReportData;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Report.Business
 {

@@ -39,7 +39,7 @@ namespace NPOS.Types.Report.BackOffice
             public ApplicationPolicyDataTable()
             {
                 TableName = "ApplicationPolicy";
-                _columnCanViewPrice = new DataColumn("CanViewPrice", typeof(decimal));
+                _columnCanViewPrice = new DataColumn("CanViewPrice", typeof(bool));
                 Columns.Add(_columnCanViewPrice);
             }
 
@@ -91,9 +91,9 @@ namespace NPOS.Types.Report.BackOffice
                 _table = (ApplicationPolicyDataTable)Table;
             }
 
-            public decimal CanViewPrice
+            public bool CanViewPrice
             {
-                get { return (decimal)this[_table.CanViewPriceColumn]; }
+                get { return (bool)this[_table.CanViewPriceColumn]; }
                 set { this[_table.CanViewPriceColumn] = value; }
             }
 

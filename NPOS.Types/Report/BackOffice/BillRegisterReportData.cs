@@ -133,15 +133,15 @@ namespace NPOS.Types.Report.BackOffice
             public dtBillRegisterDateRangeDataTable()
             {
                 TableName = "dtBillRegisterDateRange";
-                _columnDateFrom = new DataColumn("DateFrom", typeof(string));
+                _columnDateFrom = new DataColumn("DateFrom", typeof(DateTime));
                 Columns.Add(_columnDateFrom);
-                _columnDateTo = new DataColumn("DateTo", typeof(string));
+                _columnDateTo = new DataColumn("DateTo", typeof(DateTime));
                 Columns.Add(_columnDateTo);
                 _columnGroupLevel = new DataColumn("GroupLevel", typeof(string));
                 Columns.Add(_columnGroupLevel);
                 _columnDateStockOn = new DataColumn("DateStockOn", typeof(string));
                 Columns.Add(_columnDateStockOn);
-                _columnViewItem = new DataColumn("ViewItem", typeof(string));
+                _columnViewItem = new DataColumn("ViewItem", typeof(char));
                 Columns.Add(_columnViewItem);
                 _columnBasedOn = new DataColumn("BasedOn", typeof(string));
                 Columns.Add(_columnBasedOn);
@@ -213,9 +213,9 @@ namespace NPOS.Types.Report.BackOffice
                 _table = (dtBillRegisterDateRangeDataTable)Table;
             }
 
-            public string DateFrom
+            public DateTime DateFrom
             {
-                get { return (string)this[_table.DateFromColumn]; }
+                get { return (DateTime)this[_table.DateFromColumn]; }
                 set { this[_table.DateFromColumn] = value; }
             }
 
@@ -223,9 +223,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetDateFromNull() { this[_table.DateFromColumn] = Convert.DBNull; }
 
-            public string DateTo
+            public DateTime DateTo
             {
-                get { return (string)this[_table.DateToColumn]; }
+                get { return (DateTime)this[_table.DateToColumn]; }
                 set { this[_table.DateToColumn] = value; }
             }
 
@@ -253,9 +253,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetDateStockOnNull() { this[_table.DateStockOnColumn] = Convert.DBNull; }
 
-            public string ViewItem
+            public char ViewItem
             {
-                get { return (string)this[_table.ViewItemColumn]; }
+                get { return (char)this[_table.ViewItemColumn]; }
                 set { this[_table.ViewItemColumn] = value; }
             }
 

@@ -312,67 +312,67 @@ namespace NPOS.Types.Report.BackOffice
                 TableName = "dtDsReportParams";
                 _columnDate = new DataColumn("Date", typeof(DateTime));
                 Columns.Add(_columnDate);
-                _columnView_Day_statistic = new DataColumn("View_Day_statistic", typeof(string));
+                _columnView_Day_statistic = new DataColumn("View_Day_statistic", typeof(char));
                 Columns.Add(_columnView_Day_statistic);
-                _columnView_Terminal_summary = new DataColumn("View_Terminal_summary", typeof(string));
+                _columnView_Terminal_summary = new DataColumn("View_Terminal_summary", typeof(char));
                 Columns.Add(_columnView_Terminal_summary);
-                _columnView_Cashier_summary = new DataColumn("View_Cashier_summary", typeof(string));
+                _columnView_Cashier_summary = new DataColumn("View_Cashier_summary", typeof(char));
                 Columns.Add(_columnView_Cashier_summary);
-                _columnView_Bill_Summary = new DataColumn("View_Bill_Summary", typeof(string));
+                _columnView_Bill_Summary = new DataColumn("View_Bill_Summary", typeof(char));
                 Columns.Add(_columnView_Bill_Summary);
-                _columnView_Bill_Collection_Summary = new DataColumn("View_Bill_Collection_Summary", typeof(string));
+                _columnView_Bill_Collection_Summary = new DataColumn("View_Bill_Collection_Summary", typeof(char));
                 Columns.Add(_columnView_Bill_Collection_Summary);
-                _columnView_Void_Bill_Summary = new DataColumn("View_Void_Bill_Summary", typeof(string));
+                _columnView_Void_Bill_Summary = new DataColumn("View_Void_Bill_Summary", typeof(char));
                 Columns.Add(_columnView_Void_Bill_Summary);
-                _columnView_Void_Bill_Collection_Summary = new DataColumn("View_Void_Bill_Collection_Summary", typeof(string));
+                _columnView_Void_Bill_Collection_Summary = new DataColumn("View_Void_Bill_Collection_Summary", typeof(char));
                 Columns.Add(_columnView_Void_Bill_Collection_Summary);
-                _columnView_Hold_Bill_Summary = new DataColumn("View_Hold_Bill_Summary", typeof(string));
+                _columnView_Hold_Bill_Summary = new DataColumn("View_Hold_Bill_Summary", typeof(char));
                 Columns.Add(_columnView_Hold_Bill_Summary);
-                _columnView_Discount_Summary = new DataColumn("View_Discount_Summary", typeof(string));
+                _columnView_Discount_Summary = new DataColumn("View_Discount_Summary", typeof(char));
                 Columns.Add(_columnView_Discount_Summary);
-                _columnView_Discounted_Bill_Summary = new DataColumn("View_Discounted_Bill_Summary", typeof(string));
+                _columnView_Discounted_Bill_Summary = new DataColumn("View_Discounted_Bill_Summary", typeof(char));
                 Columns.Add(_columnView_Discounted_Bill_Summary);
-                _columnView_Duplicate_Bill_Summary = new DataColumn("View_Duplicate_Bill_Summary", typeof(string));
+                _columnView_Duplicate_Bill_Summary = new DataColumn("View_Duplicate_Bill_Summary", typeof(char));
                 Columns.Add(_columnView_Duplicate_Bill_Summary);
-                _columnView_Tax_Summary = new DataColumn("View_Tax_Summary", typeof(string));
+                _columnView_Tax_Summary = new DataColumn("View_Tax_Summary", typeof(char));
                 Columns.Add(_columnView_Tax_Summary);
-                _columnView_Settlement_Summary = new DataColumn("View_Settlement_Summary", typeof(string));
+                _columnView_Settlement_Summary = new DataColumn("View_Settlement_Summary", typeof(char));
                 Columns.Add(_columnView_Settlement_Summary);
-                _columnView_Sale_over_time = new DataColumn("View_Sale_over_time", typeof(DateTime));
+                _columnView_Sale_over_time = new DataColumn("View_Sale_over_time", typeof(char));
                 Columns.Add(_columnView_Sale_over_time);
-                _columnviewCreditNoteSummary = new DataColumn("viewCreditNoteSummary", typeof(string));
+                _columnviewCreditNoteSummary = new DataColumn("viewCreditNoteSummary", typeof(char));
                 Columns.Add(_columnviewCreditNoteSummary);
-                _columnViewUOMWiseSaleSummary = new DataColumn("ViewUOMWiseSaleSummary", typeof(string));
+                _columnViewUOMWiseSaleSummary = new DataColumn("ViewUOMWiseSaleSummary", typeof(char));
                 Columns.Add(_columnViewUOMWiseSaleSummary);
-                _columnViewGVBillSummary = new DataColumn("ViewGVBillSummary", typeof(string));
+                _columnViewGVBillSummary = new DataColumn("ViewGVBillSummary", typeof(char));
                 Columns.Add(_columnViewGVBillSummary);
-                _columnView_DepRefBill_Summary = new DataColumn("View_DepRefBill_Summary", typeof(string));
+                _columnView_DepRefBill_Summary = new DataColumn("View_DepRefBill_Summary", typeof(char));
                 Columns.Add(_columnView_DepRefBill_Summary);
-                _columnViewDepRefBillCollections = new DataColumn("ViewDepRefBillCollections", typeof(string));
+                _columnViewDepRefBillCollections = new DataColumn("ViewDepRefBillCollections", typeof(char));
                 Columns.Add(_columnViewDepRefBillCollections);
-                _columnViewDebitNoteSummary = new DataColumn("ViewDebitNoteSummary", typeof(string));
+                _columnViewDebitNoteSummary = new DataColumn("ViewDebitNoteSummary", typeof(char));
                 Columns.Add(_columnViewDebitNoteSummary);
-                _columnViewDuplicateDepRefBill = new DataColumn("ViewDuplicateDepRefBill", typeof(string));
+                _columnViewDuplicateDepRefBill = new DataColumn("ViewDuplicateDepRefBill", typeof(char));
                 Columns.Add(_columnViewDuplicateDepRefBill);
-                _columnViewGVBills = new DataColumn("ViewGVBills", typeof(string));
+                _columnViewGVBills = new DataColumn("ViewGVBills", typeof(char));
                 Columns.Add(_columnViewGVBills);
-                _columnViewGVBillCollections = new DataColumn("ViewGVBillCollections", typeof(string));
+                _columnViewGVBillCollections = new DataColumn("ViewGVBillCollections", typeof(char));
                 Columns.Add(_columnViewGVBillCollections);
-                _columnViewDuplicateGVBills = new DataColumn("ViewDuplicateGVBills", typeof(string));
+                _columnViewDuplicateGVBills = new DataColumn("ViewDuplicateGVBills", typeof(char));
                 Columns.Add(_columnViewDuplicateGVBills);
-                _columnViewPTCBill = new DataColumn("ViewPTCBill", typeof(string));
+                _columnViewPTCBill = new DataColumn("ViewPTCBill", typeof(char));
                 Columns.Add(_columnViewPTCBill);
-                _columnViewDuplicatePTCBill = new DataColumn("ViewDuplicatePTCBill", typeof(string));
+                _columnViewDuplicatePTCBill = new DataColumn("ViewDuplicatePTCBill", typeof(char));
                 Columns.Add(_columnViewDuplicatePTCBill);
-                _columnView_Void_DEPREFBill_Summary = new DataColumn("View_Void_DEPREFBill_Summary", typeof(string));
+                _columnView_Void_DEPREFBill_Summary = new DataColumn("View_Void_DEPREFBill_Summary", typeof(char));
                 Columns.Add(_columnView_Void_DEPREFBill_Summary);
-                _columnViewDeliverySlip = new DataColumn("ViewDeliverySlip", typeof(string));
+                _columnViewDeliverySlip = new DataColumn("ViewDeliverySlip", typeof(char));
                 Columns.Add(_columnViewDeliverySlip);
-                _columnViewDeliverySlipVoid = new DataColumn("ViewDeliverySlipVoid", typeof(int));
+                _columnViewDeliverySlipVoid = new DataColumn("ViewDeliverySlipVoid", typeof(char));
                 Columns.Add(_columnViewDeliverySlipVoid);
-                _columnViewPOSOrderSummary = new DataColumn("ViewPOSOrderSummary", typeof(string));
+                _columnViewPOSOrderSummary = new DataColumn("ViewPOSOrderSummary", typeof(char));
                 Columns.Add(_columnViewPOSOrderSummary);
-                _columnViewOnlineSale = new DataColumn("ViewOnlineSale", typeof(decimal));
+                _columnViewOnlineSale = new DataColumn("ViewOnlineSale", typeof(char));
                 Columns.Add(_columnViewOnlineSale);
             }
 
@@ -496,9 +496,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetDateNull() { this[_table.DateColumn] = Convert.DBNull; }
 
-            public string View_Day_statistic
+            public char View_Day_statistic
             {
-                get { return (string)this[_table.View_Day_statisticColumn]; }
+                get { return (char)this[_table.View_Day_statisticColumn]; }
                 set { this[_table.View_Day_statisticColumn] = value; }
             }
 
@@ -506,9 +506,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetView_Day_statisticNull() { this[_table.View_Day_statisticColumn] = Convert.DBNull; }
 
-            public string View_Terminal_summary
+            public char View_Terminal_summary
             {
-                get { return (string)this[_table.View_Terminal_summaryColumn]; }
+                get { return (char)this[_table.View_Terminal_summaryColumn]; }
                 set { this[_table.View_Terminal_summaryColumn] = value; }
             }
 
@@ -516,9 +516,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetView_Terminal_summaryNull() { this[_table.View_Terminal_summaryColumn] = Convert.DBNull; }
 
-            public string View_Cashier_summary
+            public char View_Cashier_summary
             {
-                get { return (string)this[_table.View_Cashier_summaryColumn]; }
+                get { return (char)this[_table.View_Cashier_summaryColumn]; }
                 set { this[_table.View_Cashier_summaryColumn] = value; }
             }
 
@@ -526,9 +526,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetView_Cashier_summaryNull() { this[_table.View_Cashier_summaryColumn] = Convert.DBNull; }
 
-            public string View_Bill_Summary
+            public char View_Bill_Summary
             {
-                get { return (string)this[_table.View_Bill_SummaryColumn]; }
+                get { return (char)this[_table.View_Bill_SummaryColumn]; }
                 set { this[_table.View_Bill_SummaryColumn] = value; }
             }
 
@@ -536,9 +536,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetView_Bill_SummaryNull() { this[_table.View_Bill_SummaryColumn] = Convert.DBNull; }
 
-            public string View_Bill_Collection_Summary
+            public char View_Bill_Collection_Summary
             {
-                get { return (string)this[_table.View_Bill_Collection_SummaryColumn]; }
+                get { return (char)this[_table.View_Bill_Collection_SummaryColumn]; }
                 set { this[_table.View_Bill_Collection_SummaryColumn] = value; }
             }
 
@@ -546,9 +546,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetView_Bill_Collection_SummaryNull() { this[_table.View_Bill_Collection_SummaryColumn] = Convert.DBNull; }
 
-            public string View_Void_Bill_Summary
+            public char View_Void_Bill_Summary
             {
-                get { return (string)this[_table.View_Void_Bill_SummaryColumn]; }
+                get { return (char)this[_table.View_Void_Bill_SummaryColumn]; }
                 set { this[_table.View_Void_Bill_SummaryColumn] = value; }
             }
 
@@ -556,9 +556,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetView_Void_Bill_SummaryNull() { this[_table.View_Void_Bill_SummaryColumn] = Convert.DBNull; }
 
-            public string View_Void_Bill_Collection_Summary
+            public char View_Void_Bill_Collection_Summary
             {
-                get { return (string)this[_table.View_Void_Bill_Collection_SummaryColumn]; }
+                get { return (char)this[_table.View_Void_Bill_Collection_SummaryColumn]; }
                 set { this[_table.View_Void_Bill_Collection_SummaryColumn] = value; }
             }
 
@@ -566,9 +566,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetView_Void_Bill_Collection_SummaryNull() { this[_table.View_Void_Bill_Collection_SummaryColumn] = Convert.DBNull; }
 
-            public string View_Hold_Bill_Summary
+            public char View_Hold_Bill_Summary
             {
-                get { return (string)this[_table.View_Hold_Bill_SummaryColumn]; }
+                get { return (char)this[_table.View_Hold_Bill_SummaryColumn]; }
                 set { this[_table.View_Hold_Bill_SummaryColumn] = value; }
             }
 
@@ -576,9 +576,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetView_Hold_Bill_SummaryNull() { this[_table.View_Hold_Bill_SummaryColumn] = Convert.DBNull; }
 
-            public string View_Discount_Summary
+            public char View_Discount_Summary
             {
-                get { return (string)this[_table.View_Discount_SummaryColumn]; }
+                get { return (char)this[_table.View_Discount_SummaryColumn]; }
                 set { this[_table.View_Discount_SummaryColumn] = value; }
             }
 
@@ -586,9 +586,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetView_Discount_SummaryNull() { this[_table.View_Discount_SummaryColumn] = Convert.DBNull; }
 
-            public string View_Discounted_Bill_Summary
+            public char View_Discounted_Bill_Summary
             {
-                get { return (string)this[_table.View_Discounted_Bill_SummaryColumn]; }
+                get { return (char)this[_table.View_Discounted_Bill_SummaryColumn]; }
                 set { this[_table.View_Discounted_Bill_SummaryColumn] = value; }
             }
 
@@ -596,9 +596,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetView_Discounted_Bill_SummaryNull() { this[_table.View_Discounted_Bill_SummaryColumn] = Convert.DBNull; }
 
-            public string View_Duplicate_Bill_Summary
+            public char View_Duplicate_Bill_Summary
             {
-                get { return (string)this[_table.View_Duplicate_Bill_SummaryColumn]; }
+                get { return (char)this[_table.View_Duplicate_Bill_SummaryColumn]; }
                 set { this[_table.View_Duplicate_Bill_SummaryColumn] = value; }
             }
 
@@ -606,9 +606,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetView_Duplicate_Bill_SummaryNull() { this[_table.View_Duplicate_Bill_SummaryColumn] = Convert.DBNull; }
 
-            public string View_Tax_Summary
+            public char View_Tax_Summary
             {
-                get { return (string)this[_table.View_Tax_SummaryColumn]; }
+                get { return (char)this[_table.View_Tax_SummaryColumn]; }
                 set { this[_table.View_Tax_SummaryColumn] = value; }
             }
 
@@ -616,9 +616,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetView_Tax_SummaryNull() { this[_table.View_Tax_SummaryColumn] = Convert.DBNull; }
 
-            public string View_Settlement_Summary
+            public char View_Settlement_Summary
             {
-                get { return (string)this[_table.View_Settlement_SummaryColumn]; }
+                get { return (char)this[_table.View_Settlement_SummaryColumn]; }
                 set { this[_table.View_Settlement_SummaryColumn] = value; }
             }
 
@@ -626,9 +626,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetView_Settlement_SummaryNull() { this[_table.View_Settlement_SummaryColumn] = Convert.DBNull; }
 
-            public DateTime View_Sale_over_time
+            public char View_Sale_over_time
             {
-                get { return (DateTime)this[_table.View_Sale_over_timeColumn]; }
+                get { return (char)this[_table.View_Sale_over_timeColumn]; }
                 set { this[_table.View_Sale_over_timeColumn] = value; }
             }
 
@@ -636,9 +636,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetView_Sale_over_timeNull() { this[_table.View_Sale_over_timeColumn] = Convert.DBNull; }
 
-            public string viewCreditNoteSummary
+            public char viewCreditNoteSummary
             {
-                get { return (string)this[_table.viewCreditNoteSummaryColumn]; }
+                get { return (char)this[_table.viewCreditNoteSummaryColumn]; }
                 set { this[_table.viewCreditNoteSummaryColumn] = value; }
             }
 
@@ -646,9 +646,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetviewCreditNoteSummaryNull() { this[_table.viewCreditNoteSummaryColumn] = Convert.DBNull; }
 
-            public string ViewUOMWiseSaleSummary
+            public char ViewUOMWiseSaleSummary
             {
-                get { return (string)this[_table.ViewUOMWiseSaleSummaryColumn]; }
+                get { return (char)this[_table.ViewUOMWiseSaleSummaryColumn]; }
                 set { this[_table.ViewUOMWiseSaleSummaryColumn] = value; }
             }
 
@@ -656,9 +656,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetViewUOMWiseSaleSummaryNull() { this[_table.ViewUOMWiseSaleSummaryColumn] = Convert.DBNull; }
 
-            public string ViewGVBillSummary
+            public char ViewGVBillSummary
             {
-                get { return (string)this[_table.ViewGVBillSummaryColumn]; }
+                get { return (char)this[_table.ViewGVBillSummaryColumn]; }
                 set { this[_table.ViewGVBillSummaryColumn] = value; }
             }
 
@@ -666,9 +666,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetViewGVBillSummaryNull() { this[_table.ViewGVBillSummaryColumn] = Convert.DBNull; }
 
-            public string View_DepRefBill_Summary
+            public char View_DepRefBill_Summary
             {
-                get { return (string)this[_table.View_DepRefBill_SummaryColumn]; }
+                get { return (char)this[_table.View_DepRefBill_SummaryColumn]; }
                 set { this[_table.View_DepRefBill_SummaryColumn] = value; }
             }
 
@@ -676,9 +676,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetView_DepRefBill_SummaryNull() { this[_table.View_DepRefBill_SummaryColumn] = Convert.DBNull; }
 
-            public string ViewDepRefBillCollections
+            public char ViewDepRefBillCollections
             {
-                get { return (string)this[_table.ViewDepRefBillCollectionsColumn]; }
+                get { return (char)this[_table.ViewDepRefBillCollectionsColumn]; }
                 set { this[_table.ViewDepRefBillCollectionsColumn] = value; }
             }
 
@@ -686,9 +686,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetViewDepRefBillCollectionsNull() { this[_table.ViewDepRefBillCollectionsColumn] = Convert.DBNull; }
 
-            public string ViewDebitNoteSummary
+            public char ViewDebitNoteSummary
             {
-                get { return (string)this[_table.ViewDebitNoteSummaryColumn]; }
+                get { return (char)this[_table.ViewDebitNoteSummaryColumn]; }
                 set { this[_table.ViewDebitNoteSummaryColumn] = value; }
             }
 
@@ -696,9 +696,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetViewDebitNoteSummaryNull() { this[_table.ViewDebitNoteSummaryColumn] = Convert.DBNull; }
 
-            public string ViewDuplicateDepRefBill
+            public char ViewDuplicateDepRefBill
             {
-                get { return (string)this[_table.ViewDuplicateDepRefBillColumn]; }
+                get { return (char)this[_table.ViewDuplicateDepRefBillColumn]; }
                 set { this[_table.ViewDuplicateDepRefBillColumn] = value; }
             }
 
@@ -706,9 +706,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetViewDuplicateDepRefBillNull() { this[_table.ViewDuplicateDepRefBillColumn] = Convert.DBNull; }
 
-            public string ViewGVBills
+            public char ViewGVBills
             {
-                get { return (string)this[_table.ViewGVBillsColumn]; }
+                get { return (char)this[_table.ViewGVBillsColumn]; }
                 set { this[_table.ViewGVBillsColumn] = value; }
             }
 
@@ -716,9 +716,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetViewGVBillsNull() { this[_table.ViewGVBillsColumn] = Convert.DBNull; }
 
-            public string ViewGVBillCollections
+            public char ViewGVBillCollections
             {
-                get { return (string)this[_table.ViewGVBillCollectionsColumn]; }
+                get { return (char)this[_table.ViewGVBillCollectionsColumn]; }
                 set { this[_table.ViewGVBillCollectionsColumn] = value; }
             }
 
@@ -726,9 +726,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetViewGVBillCollectionsNull() { this[_table.ViewGVBillCollectionsColumn] = Convert.DBNull; }
 
-            public string ViewDuplicateGVBills
+            public char ViewDuplicateGVBills
             {
-                get { return (string)this[_table.ViewDuplicateGVBillsColumn]; }
+                get { return (char)this[_table.ViewDuplicateGVBillsColumn]; }
                 set { this[_table.ViewDuplicateGVBillsColumn] = value; }
             }
 
@@ -736,9 +736,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetViewDuplicateGVBillsNull() { this[_table.ViewDuplicateGVBillsColumn] = Convert.DBNull; }
 
-            public string ViewPTCBill
+            public char ViewPTCBill
             {
-                get { return (string)this[_table.ViewPTCBillColumn]; }
+                get { return (char)this[_table.ViewPTCBillColumn]; }
                 set { this[_table.ViewPTCBillColumn] = value; }
             }
 
@@ -746,9 +746,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetViewPTCBillNull() { this[_table.ViewPTCBillColumn] = Convert.DBNull; }
 
-            public string ViewDuplicatePTCBill
+            public char ViewDuplicatePTCBill
             {
-                get { return (string)this[_table.ViewDuplicatePTCBillColumn]; }
+                get { return (char)this[_table.ViewDuplicatePTCBillColumn]; }
                 set { this[_table.ViewDuplicatePTCBillColumn] = value; }
             }
 
@@ -756,9 +756,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetViewDuplicatePTCBillNull() { this[_table.ViewDuplicatePTCBillColumn] = Convert.DBNull; }
 
-            public string View_Void_DEPREFBill_Summary
+            public char View_Void_DEPREFBill_Summary
             {
-                get { return (string)this[_table.View_Void_DEPREFBill_SummaryColumn]; }
+                get { return (char)this[_table.View_Void_DEPREFBill_SummaryColumn]; }
                 set { this[_table.View_Void_DEPREFBill_SummaryColumn] = value; }
             }
 
@@ -766,9 +766,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetView_Void_DEPREFBill_SummaryNull() { this[_table.View_Void_DEPREFBill_SummaryColumn] = Convert.DBNull; }
 
-            public string ViewDeliverySlip
+            public char ViewDeliverySlip
             {
-                get { return (string)this[_table.ViewDeliverySlipColumn]; }
+                get { return (char)this[_table.ViewDeliverySlipColumn]; }
                 set { this[_table.ViewDeliverySlipColumn] = value; }
             }
 
@@ -776,9 +776,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetViewDeliverySlipNull() { this[_table.ViewDeliverySlipColumn] = Convert.DBNull; }
 
-            public int ViewDeliverySlipVoid
+            public char ViewDeliverySlipVoid
             {
-                get { return (int)this[_table.ViewDeliverySlipVoidColumn]; }
+                get { return (char)this[_table.ViewDeliverySlipVoidColumn]; }
                 set { this[_table.ViewDeliverySlipVoidColumn] = value; }
             }
 
@@ -786,9 +786,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetViewDeliverySlipVoidNull() { this[_table.ViewDeliverySlipVoidColumn] = Convert.DBNull; }
 
-            public string ViewPOSOrderSummary
+            public char ViewPOSOrderSummary
             {
-                get { return (string)this[_table.ViewPOSOrderSummaryColumn]; }
+                get { return (char)this[_table.ViewPOSOrderSummaryColumn]; }
                 set { this[_table.ViewPOSOrderSummaryColumn] = value; }
             }
 
@@ -796,9 +796,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetViewPOSOrderSummaryNull() { this[_table.ViewPOSOrderSummaryColumn] = Convert.DBNull; }
 
-            public decimal ViewOnlineSale
+            public char ViewOnlineSale
             {
-                get { return (decimal)this[_table.ViewOnlineSaleColumn]; }
+                get { return (char)this[_table.ViewOnlineSaleColumn]; }
                 set { this[_table.ViewOnlineSaleColumn] = value; }
             }
 
@@ -871,16 +871,25 @@ namespace NPOS.Types.Report.BackOffice
             private DataColumn _columnMOPId;
             private DataColumn _columnMOPType;
             private DataColumn _columnMOPName;
+            private DataColumn _columnParticulars;
+            private DataColumn _columnForExAmt;
+            private DataColumn _columnAmount;
 
             public OtherThanCashCollectionDataTable()
             {
                 TableName = "OtherThanCashCollection";
-                _columnMOPId = new DataColumn("MOPId", typeof(int));
+                _columnMOPId = new DataColumn("MOPId", typeof(string));
                 Columns.Add(_columnMOPId);
                 _columnMOPType = new DataColumn("MOPType", typeof(string));
                 Columns.Add(_columnMOPType);
                 _columnMOPName = new DataColumn("MOPName", typeof(string));
                 Columns.Add(_columnMOPName);
+                _columnParticulars = new DataColumn("Particulars", typeof(string));
+                Columns.Add(_columnParticulars);
+                _columnForExAmt = new DataColumn("ForExAmt", typeof(decimal));
+                Columns.Add(_columnForExAmt);
+                _columnAmount = new DataColumn("Amount", typeof(decimal));
+                Columns.Add(_columnAmount);
             }
 
             protected OtherThanCashCollectionDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
@@ -894,11 +903,17 @@ namespace NPOS.Types.Report.BackOffice
                 _columnMOPId = Columns["MOPId"];
                 _columnMOPType = Columns["MOPType"];
                 _columnMOPName = Columns["MOPName"];
+                _columnParticulars = Columns["Particulars"];
+                _columnForExAmt = Columns["ForExAmt"];
+                _columnAmount = Columns["Amount"];
             }
 
             public DataColumn MOPIdColumn { get { return _columnMOPId; } }
             public DataColumn MOPTypeColumn { get { return _columnMOPType; } }
             public DataColumn MOPNameColumn { get { return _columnMOPName; } }
+            public DataColumn ParticularsColumn { get { return _columnParticulars; } }
+            public DataColumn ForExAmtColumn { get { return _columnForExAmt; } }
+            public DataColumn AmountColumn { get { return _columnAmount; } }
 
             public int Count { get { return Rows.Count; } }
 
@@ -935,9 +950,9 @@ namespace NPOS.Types.Report.BackOffice
                 _table = (OtherThanCashCollectionDataTable)Table;
             }
 
-            public int MOPId
+            public string MOPId
             {
-                get { return (int)this[_table.MOPIdColumn]; }
+                get { return (string)this[_table.MOPIdColumn]; }
                 set { this[_table.MOPIdColumn] = value; }
             }
 
@@ -964,6 +979,36 @@ namespace NPOS.Types.Report.BackOffice
             public bool IsMOPNameNull() { return IsNull(_table.MOPNameColumn); }
 
             public void SetMOPNameNull() { this[_table.MOPNameColumn] = Convert.DBNull; }
+
+            public string Particulars
+            {
+                get { return (string)this[_table.ParticularsColumn]; }
+                set { this[_table.ParticularsColumn] = value; }
+            }
+
+            public bool IsParticularsNull() { return IsNull(_table.ParticularsColumn); }
+
+            public void SetParticularsNull() { this[_table.ParticularsColumn] = Convert.DBNull; }
+
+            public decimal ForExAmt
+            {
+                get { return (decimal)this[_table.ForExAmtColumn]; }
+                set { this[_table.ForExAmtColumn] = value; }
+            }
+
+            public bool IsForExAmtNull() { return IsNull(_table.ForExAmtColumn); }
+
+            public void SetForExAmtNull() { this[_table.ForExAmtColumn] = Convert.DBNull; }
+
+            public decimal Amount
+            {
+                get { return (decimal)this[_table.AmountColumn]; }
+                set { this[_table.AmountColumn] = value; }
+            }
+
+            public bool IsAmountNull() { return IsNull(_table.AmountColumn); }
+
+            public void SetAmountNull() { this[_table.AmountColumn] = Convert.DBNull; }
         }
 
         /// <summary>The dtAppSetting table.</summary>

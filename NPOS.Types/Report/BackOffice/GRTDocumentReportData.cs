@@ -34,6 +34,7 @@ namespace NPOS.Types.Report.BackOffice
             Tables.Add(_tablev_GRTChargeItem);
             _tablev_StoreReplnSource = new v_StoreReplnSourceDataTable();
             Tables.Add(_tablev_StoreReplnSource);
+            Tables.Add(new GRTSummaryDataTable());
         }
 
         public v_GRTDocDataTable v_GRTDoc { get { return _tablev_GRTDoc; } }
@@ -303,33 +304,33 @@ namespace NPOS.Types.Report.BackOffice
                 Columns.Add(_columnGRTDocId);
                 _columnParticulars = new DataColumn("Particulars", typeof(string));
                 Columns.Add(_columnParticulars);
-                _columnS = new DataColumn("S", typeof(string));
+                _columnS = new DataColumn("S", typeof(int));
                 Columns.Add(_columnS);
-                _columnM28 = new DataColumn("M28", typeof(string));
+                _columnM28 = new DataColumn("M28", typeof(int));
                 Columns.Add(_columnM28);
-                _columnL30 = new DataColumn("L30", typeof(string));
+                _columnL30 = new DataColumn("L30", typeof(int));
                 Columns.Add(_columnL30);
-                _columnXL32 = new DataColumn("XL32", typeof(string));
+                _columnXL32 = new DataColumn("XL32", typeof(int));
                 Columns.Add(_columnXL32);
-                _columnXXL34 = new DataColumn("XXL34", typeof(string));
+                _columnXXL34 = new DataColumn("XXL34", typeof(int));
                 Columns.Add(_columnXXL34);
-                _column_3XL36 = new DataColumn("_3XL36", typeof(string));
+                _column_3XL36 = new DataColumn("_3XL36", typeof(int));
                 Columns.Add(_column_3XL36);
-                _column_4XL38 = new DataColumn("_4XL38", typeof(string));
+                _column_4XL38 = new DataColumn("_4XL38", typeof(int));
                 Columns.Add(_column_4XL38);
-                _column_5XL40 = new DataColumn("_5XL40", typeof(string));
+                _column_5XL40 = new DataColumn("_5XL40", typeof(int));
                 Columns.Add(_column_5XL40);
-                _column_41 = new DataColumn("_41", typeof(string));
+                _column_41 = new DataColumn("_41", typeof(int));
                 Columns.Add(_column_41);
-                _column_42 = new DataColumn("_42", typeof(string));
+                _column_42 = new DataColumn("_42", typeof(int));
                 Columns.Add(_column_42);
-                _column_43 = new DataColumn("_43", typeof(string));
+                _column_43 = new DataColumn("_43", typeof(int));
                 Columns.Add(_column_43);
-                _column_44 = new DataColumn("_44", typeof(string));
+                _column_44 = new DataColumn("_44", typeof(int));
                 Columns.Add(_column_44);
-                _column_46 = new DataColumn("_46", typeof(string));
+                _column_46 = new DataColumn("_46", typeof(int));
                 Columns.Add(_column_46);
-                _column_150ML = new DataColumn("_150ML", typeof(string));
+                _column_150ML = new DataColumn("_150ML", typeof(int));
                 Columns.Add(_column_150ML);
                 _columnReturnRate = new DataColumn("ReturnRate", typeof(decimal));
                 Columns.Add(_columnReturnRate);
@@ -435,9 +436,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetParticularsNull() { this[_table.ParticularsColumn] = Convert.DBNull; }
 
-            public string S
+            public int S
             {
-                get { return (string)this[_table.SColumn]; }
+                get { return (int)this[_table.SColumn]; }
                 set { this[_table.SColumn] = value; }
             }
 
@@ -445,9 +446,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetSNull() { this[_table.SColumn] = Convert.DBNull; }
 
-            public string M28
+            public int M28
             {
-                get { return (string)this[_table.M28Column]; }
+                get { return (int)this[_table.M28Column]; }
                 set { this[_table.M28Column] = value; }
             }
 
@@ -455,9 +456,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetM28Null() { this[_table.M28Column] = Convert.DBNull; }
 
-            public string L30
+            public int L30
             {
-                get { return (string)this[_table.L30Column]; }
+                get { return (int)this[_table.L30Column]; }
                 set { this[_table.L30Column] = value; }
             }
 
@@ -465,9 +466,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetL30Null() { this[_table.L30Column] = Convert.DBNull; }
 
-            public string XL32
+            public int XL32
             {
-                get { return (string)this[_table.XL32Column]; }
+                get { return (int)this[_table.XL32Column]; }
                 set { this[_table.XL32Column] = value; }
             }
 
@@ -475,9 +476,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetXL32Null() { this[_table.XL32Column] = Convert.DBNull; }
 
-            public string XXL34
+            public int XXL34
             {
-                get { return (string)this[_table.XXL34Column]; }
+                get { return (int)this[_table.XXL34Column]; }
                 set { this[_table.XXL34Column] = value; }
             }
 
@@ -485,9 +486,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetXXL34Null() { this[_table.XXL34Column] = Convert.DBNull; }
 
-            public string _3XL36
+            public int _3XL36
             {
-                get { return (string)this[_table._3XL36Column]; }
+                get { return (int)this[_table._3XL36Column]; }
                 set { this[_table._3XL36Column] = value; }
             }
 
@@ -495,9 +496,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void Set_3XL36Null() { this[_table._3XL36Column] = Convert.DBNull; }
 
-            public string _4XL38
+            public int _4XL38
             {
-                get { return (string)this[_table._4XL38Column]; }
+                get { return (int)this[_table._4XL38Column]; }
                 set { this[_table._4XL38Column] = value; }
             }
 
@@ -505,9 +506,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void Set_4XL38Null() { this[_table._4XL38Column] = Convert.DBNull; }
 
-            public string _5XL40
+            public int _5XL40
             {
-                get { return (string)this[_table._5XL40Column]; }
+                get { return (int)this[_table._5XL40Column]; }
                 set { this[_table._5XL40Column] = value; }
             }
 
@@ -515,9 +516,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void Set_5XL40Null() { this[_table._5XL40Column] = Convert.DBNull; }
 
-            public string _41
+            public int _41
             {
-                get { return (string)this[_table._41Column]; }
+                get { return (int)this[_table._41Column]; }
                 set { this[_table._41Column] = value; }
             }
 
@@ -525,9 +526,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void Set_41Null() { this[_table._41Column] = Convert.DBNull; }
 
-            public string _42
+            public int _42
             {
-                get { return (string)this[_table._42Column]; }
+                get { return (int)this[_table._42Column]; }
                 set { this[_table._42Column] = value; }
             }
 
@@ -535,9 +536,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void Set_42Null() { this[_table._42Column] = Convert.DBNull; }
 
-            public string _43
+            public int _43
             {
-                get { return (string)this[_table._43Column]; }
+                get { return (int)this[_table._43Column]; }
                 set { this[_table._43Column] = value; }
             }
 
@@ -545,9 +546,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void Set_43Null() { this[_table._43Column] = Convert.DBNull; }
 
-            public string _44
+            public int _44
             {
-                get { return (string)this[_table._44Column]; }
+                get { return (int)this[_table._44Column]; }
                 set { this[_table._44Column] = value; }
             }
 
@@ -555,9 +556,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void Set_44Null() { this[_table._44Column] = Convert.DBNull; }
 
-            public string _46
+            public int _46
             {
-                get { return (string)this[_table._46Column]; }
+                get { return (int)this[_table._46Column]; }
                 set { this[_table._46Column] = value; }
             }
 
@@ -565,9 +566,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void Set_46Null() { this[_table._46Column] = Convert.DBNull; }
 
-            public string _150ML
+            public int _150ML
             {
-                get { return (string)this[_table._150MLColumn]; }
+                get { return (int)this[_table._150MLColumn]; }
                 set { this[_table._150MLColumn] = value; }
             }
 

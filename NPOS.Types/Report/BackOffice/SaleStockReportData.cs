@@ -51,15 +51,15 @@ namespace NPOS.Types.Report.BackOffice
             public dtSaleStockDateRangeDataTable()
             {
                 TableName = "dtSaleStockDateRange";
-                _columnDateFrom = new DataColumn("DateFrom", typeof(string));
+                _columnDateFrom = new DataColumn("DateFrom", typeof(DateTime));
                 Columns.Add(_columnDateFrom);
-                _columnDateTo = new DataColumn("DateTo", typeof(string));
+                _columnDateTo = new DataColumn("DateTo", typeof(DateTime));
                 Columns.Add(_columnDateTo);
                 _columnGroupLevel = new DataColumn("GroupLevel", typeof(string));
                 Columns.Add(_columnGroupLevel);
-                _columnDateStockOn = new DataColumn("DateStockOn", typeof(string));
+                _columnDateStockOn = new DataColumn("DateStockOn", typeof(DateTime));
                 Columns.Add(_columnDateStockOn);
-                _columnViewItem = new DataColumn("ViewItem", typeof(string));
+                _columnViewItem = new DataColumn("ViewItem", typeof(char));
                 Columns.Add(_columnViewItem);
                 _columnBasedOn = new DataColumn("BasedOn", typeof(string));
                 Columns.Add(_columnBasedOn);
@@ -131,9 +131,9 @@ namespace NPOS.Types.Report.BackOffice
                 _table = (dtSaleStockDateRangeDataTable)Table;
             }
 
-            public string DateFrom
+            public DateTime DateFrom
             {
-                get { return (string)this[_table.DateFromColumn]; }
+                get { return (DateTime)this[_table.DateFromColumn]; }
                 set { this[_table.DateFromColumn] = value; }
             }
 
@@ -141,9 +141,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetDateFromNull() { this[_table.DateFromColumn] = Convert.DBNull; }
 
-            public string DateTo
+            public DateTime DateTo
             {
-                get { return (string)this[_table.DateToColumn]; }
+                get { return (DateTime)this[_table.DateToColumn]; }
                 set { this[_table.DateToColumn] = value; }
             }
 
@@ -161,9 +161,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetGroupLevelNull() { this[_table.GroupLevelColumn] = Convert.DBNull; }
 
-            public string DateStockOn
+            public DateTime DateStockOn
             {
-                get { return (string)this[_table.DateStockOnColumn]; }
+                get { return (DateTime)this[_table.DateStockOnColumn]; }
                 set { this[_table.DateStockOnColumn] = value; }
             }
 
@@ -171,9 +171,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetDateStockOnNull() { this[_table.DateStockOnColumn] = Convert.DBNull; }
 
-            public string ViewItem
+            public char ViewItem
             {
-                get { return (string)this[_table.ViewItemColumn]; }
+                get { return (char)this[_table.ViewItemColumn]; }
                 set { this[_table.ViewItemColumn] = value; }
             }
 

@@ -51,9 +51,9 @@ namespace NPOS.Types.Report.BackOffice
             public dtParamsDataTable()
             {
                 TableName = "dtParams";
-                _columnDateFrom = new DataColumn("DateFrom", typeof(string));
+                _columnDateFrom = new DataColumn("DateFrom", typeof(DateTime));
                 Columns.Add(_columnDateFrom);
-                _columnDateTo = new DataColumn("DateTo", typeof(string));
+                _columnDateTo = new DataColumn("DateTo", typeof(DateTime));
                 Columns.Add(_columnDateTo);
                 _columnGroupLevel = new DataColumn("GroupLevel", typeof(string));
                 Columns.Add(_columnGroupLevel);
@@ -131,9 +131,9 @@ namespace NPOS.Types.Report.BackOffice
                 _table = (dtParamsDataTable)Table;
             }
 
-            public string DateFrom
+            public DateTime DateFrom
             {
-                get { return (string)this[_table.DateFromColumn]; }
+                get { return (DateTime)this[_table.DateFromColumn]; }
                 set { this[_table.DateFromColumn] = value; }
             }
 
@@ -141,9 +141,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetDateFromNull() { this[_table.DateFromColumn] = Convert.DBNull; }
 
-            public string DateTo
+            public DateTime DateTo
             {
-                get { return (string)this[_table.DateToColumn]; }
+                get { return (DateTime)this[_table.DateToColumn]; }
                 set { this[_table.DateToColumn] = value; }
             }
 

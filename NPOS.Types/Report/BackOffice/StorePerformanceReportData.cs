@@ -46,9 +46,9 @@ namespace NPOS.Types.Report.BackOffice
             public dtAppSettingDataTable()
             {
                 TableName = "dtAppSetting";
-                _columnDateFrom = new DataColumn("DateFrom", typeof(string));
+                _columnDateFrom = new DataColumn("DateFrom", typeof(DateTime));
                 Columns.Add(_columnDateFrom);
-                _columnDateTo = new DataColumn("DateTo", typeof(string));
+                _columnDateTo = new DataColumn("DateTo", typeof(DateTime));
                 Columns.Add(_columnDateTo);
                 _columnGroupLevel = new DataColumn("GroupLevel", typeof(string));
                 Columns.Add(_columnGroupLevel);
@@ -126,9 +126,9 @@ namespace NPOS.Types.Report.BackOffice
                 _table = (dtAppSettingDataTable)Table;
             }
 
-            public string DateFrom
+            public DateTime DateFrom
             {
-                get { return (string)this[_table.DateFromColumn]; }
+                get { return (DateTime)this[_table.DateFromColumn]; }
                 set { this[_table.DateFromColumn] = value; }
             }
 
@@ -136,9 +136,9 @@ namespace NPOS.Types.Report.BackOffice
 
             public void SetDateFromNull() { this[_table.DateFromColumn] = Convert.DBNull; }
 
-            public string DateTo
+            public DateTime DateTo
             {
-                get { return (string)this[_table.DateToColumn]; }
+                get { return (DateTime)this[_table.DateToColumn]; }
                 set { this[_table.DateToColumn] = value; }
             }
 

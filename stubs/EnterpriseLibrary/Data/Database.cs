@@ -162,7 +162,8 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
         /// </summary>
         private ConnectionHolder GetOpenConnection()
         {
-            DbConnection shared = TransactionScopeConnections.GetConnection(this);
+            ConnectionWrapper sharedWrapper = TransactionScopeConnections.GetConnection(this);
+            DbConnection shared = sharedWrapper == null ? null : sharedWrapper.Connection;
             if (shared != null)
                 return new ConnectionHolder(shared, false);
             DbConnection connection = CreateConnection();
@@ -473,12 +474,12 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
     /// One open connection per ambient System.Transactions transaction and connection string,
     /// closed when the transaction completes.
     /// </summary>
-    internal static class TransactionScopeConnections
+    public static class TransactionScopeConnections
     {
         private static readonly Dictionary<Transaction, Dictionary<string, DbConnection>> transactionConnections =
             new Dictionary<Transaction, Dictionary<string, DbConnection>>();
 
-        public static DbConnection GetConnection(Database db)
+        public static ConnectionWrapper GetConnection(Database db)
         {
             Transaction currentTransaction = Transaction.Current;
             if (currentTransaction == null)
@@ -504,7 +505,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
                     connection.Open();
                     connectionList.Add(db.ConnectionString, connection);
                 }
-                return connection;
+                return new ConnectionWrapper(connection);
             }
         }
 

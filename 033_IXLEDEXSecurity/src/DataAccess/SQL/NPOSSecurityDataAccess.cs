@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using VeldeBex.Core;
 using NPOS.Types.Security;
+using DBValueToCLRConverter = VeldeBex.DBValueToCLRConverter;
 
 namespace IXLEDEX.Security.DataAccess.SQL
 {
