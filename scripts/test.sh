@@ -3,8 +3,11 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build NPOS.sln -m -nologo -clp:ErrorsOnly
+# The stand-ins are stopped at the end only if this run started them.
+if ! (exec 3<>/dev/tcp/127.0.0.1/${NPOS_TDS_PORT:-14330}) 2>/dev/null; then
+  trap 'bash scripts/standins.sh stop' EXIT
+fi
 bash scripts/standins.sh start
-trap 'bash scripts/standins.sh stop' EXIT
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 set +e
 mono "$runner" bin/NPOS.Tests/NPOS.Tests.dll -parallel none | tee /tmp/npos-tests.log
