@@ -1,12 +1,9 @@
 using C1.Win.C1FlexGrid;
 
-using VeldeBex.Common.Components;
 using VeldeBex.EventBroker;
-using VeldeBex.Helpers.Common;
 using VeldeBex.Lists.UI.WinForm.Presentation;
-using VeldeBex.Types.Common;
 using VeldeBex.Types.Lists;
-using VeldeBex.Types.Lists.ListsCollections;
+using static VeldeBex.Types.Lists.ListsCollections;
 
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 

@@ -13,7 +13,7 @@ using VeldeBex.Types.Lists;
 using VeldeBex.Lists.UI.WinForm.Presentation;
 using VeldeBex.Windows.Forms.Composite;
 
-using VeldeBex.Types.Lists.ListsCollections;
+using static VeldeBex.Types.Lists.ListsCollections;
 
 using C1.Win.C1Command;
 using C1.Win.C1FlexGrid;

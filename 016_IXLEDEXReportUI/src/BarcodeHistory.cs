@@ -8,16 +8,12 @@ using VeldeBex.Windows.Forms.Composite;
 
 using IXLEDEX.Report.UI.Presentation;
 
-using VeldeBex.Utils;
 using VeldeBex.Windows.Forms;
-using VeldeBex.Windows.Forms.Common;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
-using VeldeBex.Validation;
 using VeldeBex.Types;
 using DevExpress;
 
-using IXLEDEX.Report.BusinessLogic;
 
 using Common.Types;
 

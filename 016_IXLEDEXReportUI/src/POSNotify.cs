@@ -11,9 +11,6 @@ using VeldeBex.Core;
 
 using NPOS.Types;
 using NPOS.Types.Terminal;
-using NPOS.Types.Terminal.Settings;
-using IXLEDEX.Report.Types;
-using IXLEDEX.SharedBusiness.DataAccess;
 using IXLEDEX.SharedBusiness.DataAccess.SQL;
 using IXLEDEX.SharedBusiness.Business;
 using VeldeBex.Windows.Forms;

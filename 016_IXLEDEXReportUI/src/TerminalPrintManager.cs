@@ -14,15 +14,10 @@ using VeldeBex.Windows.Forms;
 using Ionic.Zip;
 using Microsoft.Practices.Unity;
 using IXLEDEX.CrystalReports;
-using IXLEDEX.Report.UI.DataConnector;
 using IXLEDEX.Report.UI.Presenter;
 using IXLEDEX.TextReports;
-using NPOS.Types.POS;
-using NPOS.Types.POS.Inventory;
-using NPOS.Types.Privilages;
 using NPOS.Types.Report;
 using NPOS.Types.Report.BackOffice;
-using NPOS.Types.Report.BackOffice.GiftVoucher;
 using NPOS.Types.Report.POS;
 using NPOS.Types.Reporting.BackOffice;
 using NPOS.Types.Reporting.BackOffice.GiftVoucher;
@@ -35,21 +30,11 @@ using NPOS.Types.Terminal;
 using DataTable = System.Data.DataTable;
 using AppContext = VeldeBex.AppContext;
 using static VeldeBex.AppContext;
-using VeldeBex.Reporting.Differed;
-using NPOS.Types.Data;
 using IXLEDEX.SharedBusiness;
-using IXLEDEX.SharedBusiness.General;
 using TextBox = System.Windows.Forms.TextBox;
 using Button = System.Windows.Forms.Button;
 using CheckBox = System.Windows.Forms.CheckBox;
-using VeldeBex.CommonServiceLocator.Infrastructure;
-using Common.Types.Printing.P38;
-using IXLEDEX.SharedBusiness.POS;
-using NPOS.Types.Reporting.POS.Order;
 using VeldeBex.CrystalReports13.Infrastructure;
-using VeldeBex.CrystalReports13.Infrastructure.Models;
-using NPOS.Types.Local.DataModels.POS;
-using IXLEDEX.Common.Common;
 
 namespace IXLEDEX.Report.UI
 {

@@ -1,11 +1,7 @@
-using NPOS.SystemManagement;
-using NPOS.SystemManagement.Infrastructure.Services;
 using VeldeBex.Reporting;
 using NPOS.Types;
-using NPOS.Types.AppConfiguration;
 using NPOS.Types.Inventory;
 using NPOS.Types.Reporting;
-using NPOS.Types.Reporting.Breakup;
 
 namespace IXLEDEX.Report.UI
 {

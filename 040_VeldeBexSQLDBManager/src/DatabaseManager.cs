@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo;
-using Microsoft.SqlServer.Management.Smo.Agent;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 
 namespace VeldeBex.SQLDBManager

@@ -97,7 +97,7 @@ namespace VeldeBex
         {
             // The relative path is resolved against the current working directory, not the
             // executable's folder.
-            if(!File.Exists("VeldeBex.Config"))
+            if(!File.Exists("VeldeBex.config"))
             {
                 WindowsHelper.ShowMessage("VeldeBex Configuration file does not exist, configuration cannot be saved.", MessageBoxIcon.Error);
                 btnOK.Enabled = false;
@@ -105,7 +105,7 @@ namespace VeldeBex
             else
             {
                 var fileMap = new System.Configuration.ExeConfigurationFileMap();
-                fileMap.ExeConfigFilename = "VeldeBex.Config";
+                fileMap.ExeConfigFilename = "VeldeBex.config";
                 config = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(fileMap, System.Configuration.ConfigurationUserLevel.None);
 
                 // A DatabaseType key is required. ORACLE in any letter case selects Oracle; every

@@ -146,7 +146,7 @@ namespace VeldeBex
 
         private void DatabaseLocator_Load(object sender, EventArgs e)
         {
-            if (File.Exists("VeldeBex.Config") == false)
+            if (File.Exists("VeldeBex.config") == false)
             {
                 VeldeBex.Windows.Forms.WindowsHelper.ShowMessage("VeldeBex Configuration file does not exist, configuration cannot be saved.", MessageBoxIcon.Error);
                 btnOK.Enabled = false;
@@ -155,7 +155,7 @@ namespace VeldeBex
 
             ExeConfigurationFileMap fileMap = new ExeConfigurationFileMap();
 
-            fileMap.ExeConfigFilename = "VeldeBex.Config";
+            fileMap.ExeConfigFilename = "VeldeBex.config";
             
             config = ConfigurationManager.OpenMappedExeConfiguration(fileMap, ConfigurationUserLevel.None);
             // Compared in upper case, so oracle in any casing selects Oracle.

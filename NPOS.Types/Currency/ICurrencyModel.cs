@@ -8,7 +8,7 @@ namespace NPOS.Types.Currency
     /// <summary>
     /// Implemented by CurrencyModel.
     /// </summary>
-    public interface ICurrencyModel : IRootBusinessObject, ISavableBusinessObject, IDisposable
+    public interface ICurrencyModel : IRootBusinessObject, ISavableBusinessObject, IModificationTrackingTarget, IDisposable
     {
         int Id { get; }
         string Name { get; }

@@ -18,7 +18,7 @@ namespace NPOS.Types.StockPoint
     /// <summary>
     /// A stock point (a place in the store where stock is kept).
     /// </summary>
-    public interface IStockPointModel
+    public interface IStockPointModel : ICreationTrackingTarget, IModificationTrackingTarget
     {
         int Id { get; }
         string Type { get; set; }

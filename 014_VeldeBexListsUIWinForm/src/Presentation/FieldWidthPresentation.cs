@@ -5,9 +5,8 @@ using System.ComponentModel;
 using VeldeBex.Core;
 using VeldeBex.Windows.Forms;
 
-using VeldeBex.Dtos.Lists;
 using VeldeBex.Types.Lists;
-using VeldeBex.Types.Lists.ListsCollections;
+using static VeldeBex.Types.Lists.ListsCollections;
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 

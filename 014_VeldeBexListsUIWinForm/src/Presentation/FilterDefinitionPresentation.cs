@@ -13,7 +13,7 @@ using VeldeBex.Core;
 using VeldeBex.Windows.Forms;
 
 using VeldeBex.Types.Lists;
-using VeldeBex.Types.Lists.ListsCollections;
+using static VeldeBex.Types.Lists.ListsCollections;
 using VeldeBex.Windows.Forms.Composite;
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;

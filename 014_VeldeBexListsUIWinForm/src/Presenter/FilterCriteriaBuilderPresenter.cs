@@ -15,7 +15,7 @@ using VeldeBex.Core;
 using VeldeBex.Lists;
 using VeldeBex.Security;
 using VeldeBex.Types.Lists;
-using VeldeBex.Types.Lists.ListsCollections;
+using static VeldeBex.Types.Lists.ListsCollections;
 using VeldeBex.UI.WinForm;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.CompositeUI;

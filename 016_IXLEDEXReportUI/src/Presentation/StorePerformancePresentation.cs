@@ -6,9 +6,7 @@ using VeldeBex.Core;
 
 using Microsoft.Practices.Unity;
 using VeldeBex.Types.Lookup;
-using VeldeBex.Types.Settings;
 
-using VeldeBex.Reporting.Crystal;
 
 using NPOS.Types;
 using NPOS.Types.Report.BackOffice;

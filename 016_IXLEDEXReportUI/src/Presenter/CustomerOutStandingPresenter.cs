@@ -9,15 +9,10 @@ using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using NPOS.Types.Security;
 using NPOS.Types.Reporting.BackOffice;
 using VeldeBex.CrystalReports13.Infrastructure;
-using NPOS.SystemManagement.Infrastructure.Services.SystemPreference;
-using VeldeBex.DataHelper;
-using VeldeBex.Exceptions;
 using VeldeBex.Types;
-using NPOS.Admin.Services;
 using NPOS.Types;
 using NPOS.Types.Reporting;
 using NPOS.Types.Reporting.BackOffice.CustomerOutStanding;
-using NPOS.Types.Reporting.Breakup;
 using VeldeBex;
 
 namespace IXLEDEX.Report.UI.Presenter

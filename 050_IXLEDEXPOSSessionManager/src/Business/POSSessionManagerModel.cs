@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Linq;
 using VeldeBex.Security;
 using VeldeBex.Security.Business;
-using VeldeBex.Security.Business.AuthenticationContext;
 using System.Transactions;
 using PolicySettingReader = VeldeBex.Security.Business.PolicySettingReader;
 using AppContext = VeldeBex.AppContext;

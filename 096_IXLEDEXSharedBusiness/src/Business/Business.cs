@@ -1,17 +1,13 @@
 using System;
 using IXLEDEX.SharedBusiness.DataAccess.SQL;
-using NPOS.Types.Collections;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Types.Services;
 using System.Data;
-using VeldeBex.Exceptions;
 using System.Data.SqlClient;
 using System.Data.Common;
-using NPOS.Types.Utilities;
 using VeldeBex.Types.Lookup;
-using IXLEDEX.SharedBusiness.Collections;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using SortOrder = VeldeBex.Core.SortOrder;
 namespace IXLEDEX.SharedBusiness.Business
 {
     /// <summary>

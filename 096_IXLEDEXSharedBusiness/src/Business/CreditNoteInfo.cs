@@ -10,6 +10,7 @@ using VeldeBex.Core;
 
 using VeldeBex.Security.Business;
 using NPOS.Types;
+using POSOrder = NPOS.Types.POSOrder;
 
 namespace IXLEDEX.SharedBusiness.Business
 {

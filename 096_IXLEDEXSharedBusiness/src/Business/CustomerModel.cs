@@ -12,11 +12,11 @@ namespace IXLEDEX.SharedBusiness.Business
     using VeldeBex.Core;
     using VeldeBex.Types;
     using VeldeBex.Security;
-    using VeldeBex.ServiceIntermediary.DataAccess;
     using NPOS.Types.Customer;
     using NPOS.Types.MyStore;
     using NPOS.Types.Terminal;
     using IXLEDEX.SharedBusiness.DataAccess.SQL;
+    using AppContext = VeldeBex.AppContext;
 
     #endregion
     /// <summary>

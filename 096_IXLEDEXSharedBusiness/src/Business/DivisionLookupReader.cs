@@ -9,7 +9,6 @@ namespace IXLEDEX.SharedBusiness.Business
     using VeldeBex.Core;
     using VeldeBex.Types;
     using VeldeBex.Types.Lookup;
-    using VeldeBex.ServiceIntermediary.DataAccess;
     using IXLEDEX.SharedBusiness.DataAccess.SQL;
 
     #endregion

@@ -24,7 +24,7 @@ namespace IXLEDEX.SharedBusiness.Business
         /// The parameterless constructor takes its connection string from the project settings.
         /// </summary>
         public ItemListWithStockDataContext() : 
-				base(global::IXLEDEX.SharedBusiness.Properties.Settings.Default.Release_Dev_MSOOCM_ERConnectionString, mappingSource)
+				base(global::IXLEDEX.SharedBusiness.Properties.Settings.Default.Release_Dev_GALRINIX_ERConnectionString, mappingSource)
         {
         }
         public ItemListWithStockDataContext(string connection) : 

@@ -17,7 +17,7 @@ namespace IXLEDEX.SharedBusiness.Business
 		private static System.Data.Linq.Mapping.MappingSource mappingSource = new AttributeMappingSource();
 
         public ItemsDataContext() : 
-				base(global::IXLEDEX.SharedBusiness.Properties.Settings.Default.Release_Dev_MSOOCM_ERConnectionString, mappingSource)
+				base(global::IXLEDEX.SharedBusiness.Properties.Settings.Default.Release_Dev_GALRINIX_ERConnectionString, mappingSource)
         {
         }
         public ItemsDataContext(string connection) : 

@@ -7,7 +7,6 @@ using Microsoft.Practices.Unity;
 using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Types;
-using VeldeBex.Util;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 using VeldeBex.EventBroker;

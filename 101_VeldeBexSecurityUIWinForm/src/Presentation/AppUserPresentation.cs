@@ -8,7 +8,6 @@ using Microsoft.Practices.EnterpriseLibrary.Validation.Integration;
 using VeldeBex.Core;
 using VeldeBex.EventBroker;
 using VeldeBex.Types;
-using VeldeBex.Util;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Lookup;
 

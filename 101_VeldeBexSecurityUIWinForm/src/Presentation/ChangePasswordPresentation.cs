@@ -82,7 +82,7 @@ namespace VeldeBex.Security.UI.WinForm.Presentation
         {
             // The confirmation below is shown only if this call returns normally; if it throws, no
             // success message appears.
-            AppUserModel.UpdatePassword(_oldPassword, _newPassword);
+            AppUserModel.SetPassword(AppContext.User.Identity.Name, _oldPassword, _newPassword);
             WindowsHelper.ShowMessage(AppContext.VeldeBexResourceManager.GetString("VeldeBex_PasswordChanged"), MessageBoxIcon.Asterisk);
         }
 

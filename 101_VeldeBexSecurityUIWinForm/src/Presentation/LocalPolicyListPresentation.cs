@@ -8,7 +8,6 @@ using VeldeBex.Types.Security;
 using VeldeBex.Types.Lists;
 using VeldeBex.Lists.Business;
 using VeldeBex.Windows.Forms;
-using VeldeBex.Services;
 using VeldeBex.Windows.Forms.Composite;
 using Microsoft.Practices.Unity;
 using VeldeBex.Security;

@@ -6,6 +6,7 @@ using System.ComponentModel;
 
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
+using Microsoft.Practices.EnterpriseLibrary.Validation.Integration;
 
 using C1.Win.C1FlexGrid;
 using C1.Win.C1Input;
@@ -443,7 +444,7 @@ namespace VeldeBex.Security.UI.WinForm.Presentation
 			VeldeBex.Utilities.AddColumnProperty( availableUserSettings.DataTypeColumn, ExtendedColumnProperties.Visible, false );
 			VeldeBex.Utilities.AddColumnProperty( availableUserSettings.MaxLengthColumn, ExtendedColumnProperties.Visible, false );
 			VeldeBex.Utilities.AddColumnProperty( availableUserSettings.PrecisionColumn, ExtendedColumnProperties.Visible, false );
-			VeldeBex.Utilities.AddColumnProperty( availableUserSettings.ValidatefromListColumn, ExtendedColumnProperties.Visible, false );
+			VeldeBex.Utilities.AddColumnProperty( availableUserSettings.ValidateFromListColumn, ExtendedColumnProperties.Visible, false );
 			VeldeBex.Utilities.AddColumnProperty( availableUserSettings.MandatoryColumn, ExtendedColumnProperties.Visible, false );
 
 			VeldeBex.Utilities.AddColumnProperty( availableUserSettings.ValueColumn, ExtendedColumnProperties.Visible, true );
@@ -535,7 +536,7 @@ namespace VeldeBex.Security.UI.WinForm.Presentation
 			VeldeBex.Utilities.AddColumnProperty( availableSystemSettings.DataTypeColumn, ExtendedColumnProperties.Visible, false );
 			VeldeBex.Utilities.AddColumnProperty( availableSystemSettings.MaxLengthColumn, ExtendedColumnProperties.Visible, false );
 			VeldeBex.Utilities.AddColumnProperty( availableSystemSettings.PrecisionColumn, ExtendedColumnProperties.Visible, false );
-			VeldeBex.Utilities.AddColumnProperty( availableSystemSettings.ValidatefromListColumn, ExtendedColumnProperties.Visible, false );
+			VeldeBex.Utilities.AddColumnProperty( availableSystemSettings.ValidateFromListColumn, ExtendedColumnProperties.Visible, false );
 			VeldeBex.Utilities.AddColumnProperty( availableSystemSettings.MandatoryColumn, ExtendedColumnProperties.Visible, false );
 
 			VeldeBex.Utilities.AddColumnProperty( availableSystemSettings.ValueColumn, ExtendedColumnProperties.Visible, true );

@@ -9,15 +9,14 @@ namespace IXLEDEX.POS.Terminal.Business
     using VeldeBex.Core;
     using VeldeBex.Security;
     using NPOS.Types.Security;
-    using VeldeBex.Data;
     using IXLEDEX.POS.Terminal.DataAccess;
     using NPOS.Types.DocNumberingScheme;
     using System.Reflection;
     using NPOS.Types.Terminal;
     using IXLEDEX.Security.Business;
-    using IXLEDEX.POS.Terminal.Resources;
     using Microsoft.Practices.Unity;
     using AppContext = VeldeBex.AppContext;
+    using ITerminalDataAccess = IXLEDEX.POS.Terminal.DataAccess.ITerminalDataAccess;
 
     #endregion //Using Directives
 

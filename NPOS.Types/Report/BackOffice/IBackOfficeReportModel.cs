@@ -24,5 +24,6 @@ namespace NPOS.Types.Report.BackOffice
         SettlementSummaryReportData GetSettlementSummaryReportdata(DateTime date);
         GRTDocumentReportData GetGRTDocumentReportData(int grtDocId);
         bool IsBarcodeValid(string barCode);
+        BarcodeHistoryReportData GetBarcodeHistoryReportData(string ItemId, int stockPointId);
     }
 }

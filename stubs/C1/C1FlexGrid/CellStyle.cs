@@ -127,6 +127,9 @@ namespace C1.Win.C1FlexGrid
             }
         }
 
+        /// <summary>Control that edits the cells of this style in place of the grid's text box.</summary>
+        public Control Editor { get; set; }
+
         public string Format
         {
             get { return _format; }

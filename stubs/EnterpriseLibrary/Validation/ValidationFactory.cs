@@ -80,6 +80,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation
         internal static Validator CreatePropertyValidator(PropertyInfo property, string ruleset)
         {
             ruleset = ruleset ?? string.Empty;
+            property = Integration.VABPropertyValidationRouterAttribute.GetValidatedProperty(property);
             List<Validator> validators = new List<Validator>();
             foreach (ValidatorAttribute attribute in property.GetCustomAttributes(typeof(ValidatorAttribute), false))
             {

@@ -5,10 +5,6 @@ using System.Transactions;
 using VeldeBex.Core;
 using VeldeBex;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using IXLEDEX.POSSessionManager.DataAccess.Core;
-using IXLEDEX.POSSessionManager.DataTransfer;
-using IXLEDEX.POSSessionManager.DataTransfer.Core;
-using IXLEDEX.POSSessionManager.DataTransfer.EntityObjects;
 namespace IXLEDEX.POSSessionManager.DataAccess.SQL
 {
     public class POSSessionManagerDataAccess : DataAccessBaseSQL, IPOSSessionManagerDataAccess

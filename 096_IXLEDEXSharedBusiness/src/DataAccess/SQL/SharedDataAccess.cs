@@ -9,6 +9,7 @@ using System.Data.Common;
 using System.Linq;
 using NPOS.Types;
 using NPOS.Types.Customer;
+using SortOrder = VeldeBex.Core.SortOrder;
 namespace IXLEDEX.SharedBusiness.DataAccess.SQL
 {
     public class SharedDataAccess : DataAccessBaseSQL

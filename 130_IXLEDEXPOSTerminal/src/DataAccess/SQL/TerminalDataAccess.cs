@@ -9,7 +9,7 @@ using VeldeBex.Core;
 
 namespace IXLEDEX.POS.Terminal.DataAccess.SQL
 {
-    public class TerminalDataAccess : DataAccessBaseSQL, ITerminalDataAccess
+    public partial class TerminalDataAccess : DataAccessBaseSQL, ITerminalDataAccess
     {
         #region Get Methods
 

@@ -60,9 +60,9 @@ namespace VeldeBex.Scheduler.Jobs
                 // Any value other than exactly "Full", including a missing one, selects a
                 // transaction-log backup.
                 if (backupMethod == "Full")
-                    bm.BackupDB(dbName, backupFile, BackupManager.BackupMethod.Database, copyOnlyBackup, truncateLog, verifyBackup);
+                    bm.BackupDB(dbName, backupFile, BackupManager.BackupMethod.Full, copyOnlyBackup, truncateLog, verifyBackup);
                 else
-                    bm.BackupDB(dbName, backupFile, BackupManager.BackupMethod.TransactionLog, copyOnlyBackup, truncateLog, verifyBackup);
+                    bm.BackupDB(dbName, backupFile, BackupManager.BackupMethod.Differential, copyOnlyBackup, truncateLog, verifyBackup);
 
 
                 // Only an empty string skips the copy; a missing key gives null, which passes this
