@@ -38,6 +38,7 @@ using Common.Types.ReportLayout;
 using System.IO;
 using System.Text.RegularExpressions;
 using AppContext = VeldeBex.AppContext;
+using IDataSyncDataAccess = Common.Types.DataSync.IDataSyncDataAccess;
 
 namespace NPOSMain
 {
@@ -182,7 +183,7 @@ namespace NPOSMain
                     AppContext.ApplicationPath));
                 // The relative name is resolved against the working directory, not
                 // ApplicationPath.
-                if (File.Exists("VeldeBex.Config") == false)
+                if (File.Exists("VeldeBex.config") == false)
                 {
                     Logger.LogToFile(string.Format("VeldeBex configuration file does not exist."));
                     WindowsHelper.ShowMessage(string.Format("VeldeBex configuration file does not exist."), MessageBoxIcon.Error);
@@ -459,8 +460,8 @@ namespace NPOSMain
 
                 Logger.LogToFile("Registering additional types...");
                 RegisterAdditionalTypes();
-                Unity.Instance.RegisterType(Type.GetType("NPOS.Common.EasyRewardIntegrator, NPOS.Common"), new ContainerControlledLifetimeManager());
-                Unity.Instance.RegisterType(Type.GetType("NPOS.Common.EasyRewardzSettings, NPOS.Common"), new ContainerControlledLifetimeManager());
+                Unity.Instance.RegisterType(Type.GetType("IXLEDEX.Common.EMRIntegrator, IXLEDEX.Common"), new ContainerControlledLifetimeManager());
+                Unity.Instance.RegisterType(Type.GetType("IXLEDEX.Common.EasyRewardzSettings, IXLEDEX.Common"), new ContainerControlledLifetimeManager());
 
                 #endregion
 

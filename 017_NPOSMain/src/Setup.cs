@@ -21,8 +21,6 @@ using Common.Types;
 using VeldeBex.EventBroker;
 using VeldeBex.Types;
 using System.Transactions;
-using IXLEDEX.POS.DataAccess;
-using IXLEDEX.POS.Common;
 using Quartz;
 using VeldeBex.Core;
 using AppContext = VeldeBex.AppContext;

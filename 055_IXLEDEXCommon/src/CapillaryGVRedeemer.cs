@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Common
 {

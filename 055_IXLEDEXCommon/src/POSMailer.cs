@@ -3,6 +3,7 @@ using VeldeBex;
 using System.Net;
 using System.Net.Mail;
 using System.Threading;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Common
 {

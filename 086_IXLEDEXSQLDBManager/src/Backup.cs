@@ -493,7 +493,7 @@ namespace IXLEDEX.SQLDBManager
 				Refresh();
 
 				//	raise alert if required
-				if (!String.IsNullOrEmpty(alertMessage)) global::Common.Alerts.UI.AlertManager.InsertAlert("1004", "SYSTEM", 10, alertMessage);
+				if (!String.IsNullOrEmpty(alertMessage)) global::Common.Alerts.UI.WinForm.AlertManager.InsertAlert("1004", "SYSTEM", 10, alertMessage);
 
 				WriteLog(DEBUG_LOG_LEVEL, string.Format("Backup complete."), true);
 			}

@@ -20,6 +20,7 @@ using Microsoft.SqlServer.Management.Smo;
 using Microsoft.SqlServer.Management.Common;
 using System.Diagnostics.Eventing.Reader;
 using System.Security.Principal;
+using Configuration = System.Configuration.Configuration;
 
 namespace VeldeBex
 {

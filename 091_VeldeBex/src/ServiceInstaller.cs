@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.ServiceProcess;
 
-namespace DatabaseLocator
+namespace VeldeBex
 {
     /// <summary>
     /// Installs and removes Windows services through the service control tool (sc.exe).

@@ -6,10 +6,7 @@ using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Ordering;
 using VeldeBex.Lists.Business;
-using VeldeBex.Types.Ordering;
-using VeldeBex.Types.Membership;
 using VeldeBex.Types.Lists;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;

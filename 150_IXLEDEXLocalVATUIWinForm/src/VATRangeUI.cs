@@ -6,9 +6,6 @@ using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Ordering;
-using VeldeBex.Types.Ordering;
-using VeldeBex.Types.Membership;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 

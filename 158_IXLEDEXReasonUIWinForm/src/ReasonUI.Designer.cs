@@ -78,7 +78,7 @@ namespace IXLEDEX.Reason.UI.WinForm
             // 
             this.validationProvider1.ErrorProvider = this.errorProvider1;
             this.validationProvider1.RulesetName = "";
-            this.validationProvider1.SourceTypeName = "NPOS.Reason.UI.WinForm.Presentation.ReasonPresentation,NPOS.Reason.UI.WinForm";
+            this.validationProvider1.SourceTypeName = "IXLEDEX.Reason.UI.WinForm.Presentation.ReasonPresentation,IXLEDEX.Reason.UI.WinForm";
             // 
             // errorProvider1
             // 

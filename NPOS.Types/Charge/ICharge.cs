@@ -10,6 +10,9 @@ namespace NPOS.Types.Charge
     /// </summary>
     public interface ICharge : IRootBusinessObject, ISavableBusinessObject, IDisposable
     {
+        /// <summary>Loads the object matching the criteria (one Get for both base interfaces).</summary>
+        new void Get(FilterCriteria criteria);
+
         string ChargeId { get; }
         string Name { get; }
         string Basis { get; }

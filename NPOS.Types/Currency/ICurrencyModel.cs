@@ -10,6 +10,9 @@ namespace NPOS.Types.Currency
     /// </summary>
     public interface ICurrencyModel : IRootBusinessObject, ISavableBusinessObject, IModificationTrackingTarget, IDisposable
     {
+        /// <summary>Loads the object matching the criteria (one Get for both base interfaces).</summary>
+        new void Get(FilterCriteria criteria);
+
         int Id { get; }
         string Name { get; }
         string ShortCode { get; }

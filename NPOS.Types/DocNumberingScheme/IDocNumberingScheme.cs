@@ -10,6 +10,9 @@ namespace NPOS.Types.DocNumberingScheme
     /// </summary>
     public interface IDocNumberingScheme : IRootBusinessObject, ISavableBusinessObject, IDisposable
     {
+        /// <summary>Loads the object matching the criteria (one Get for both base interfaces).</summary>
+        new void Get(FilterCriteria criteria);
+
         DataTable GetMonths();
         DataTable GetDays(int month);
         int Id { get; }

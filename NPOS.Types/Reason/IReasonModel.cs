@@ -10,6 +10,9 @@ namespace NPOS.Types.Reason
     /// </summary>
     public interface IReasonModel : IRootBusinessObject, ISavableBusinessObject, IDisposable
     {
+        /// <summary>Loads the object matching the criteria (one Get for both base interfaces).</summary>
+        new void Get(FilterCriteria criteria);
+
         int ReasonId { get; }
         string ReasonName { get; set; }
         string ReasonTypes { get; set; }

@@ -200,7 +200,11 @@ namespace SqlServerStandIn
             int packetSize = BitConverter.ToInt32(p, 8);
             string database = LoginString(p, 68);
             _database = string.IsNullOrEmpty(database) ? "master" : database;
-            _pg = new NpgsqlConnection(_pgSettings + ";Database=" + _database.ToLowerInvariant());
+            // A login without a catalog (SQL Server puts it in master) is served by the program's
+            // one database, which PostgreSQL holds under the name NPOS_DB (default npos).
+            string pgDatabase = _database.Equals("master", StringComparison.OrdinalIgnoreCase)
+                ? (Environment.GetEnvironmentVariable("NPOS_DB") ?? "npos") : _database.ToLowerInvariant();
+            _pg = new NpgsqlConnection(_pgSettings + ";Database=" + pgDatabase);
             try
             {
                 _pg.Open();

@@ -123,9 +123,9 @@ namespace IXLEDEX.Report.UI.Presentation
 
             BarcodeHistoryReportData data = _backofficeReport.GetBarcodeHistoryReportData(_barcode, _stockPointId);
             if (_destination == "V")
-                _crystalPrinter.ViewReport(reportTitle: "Barcode History", reportFullPath: _reportRPTPath, data: data, showExportButton: false);
+                _crystalPrinter.ViewReport(reportName: "Barcode History", rptFile: _reportRPTPath, data: data, showDialog: false);
             else
-                _crystalPrinter.PrintReport(reportTitle: "Barcode History", reportFullPath: _reportRPTPath, data: data, copy: _noOfCopies);
+                _crystalPrinter.PrintReport(reportName: "Barcode History", rptFile: _reportRPTPath, data: data, noOfCopies: _noOfCopies);
         }
 
         /// <summary>

@@ -17,6 +17,7 @@ using Microsoft.Practices.EnterpriseLibrary.Validation;
 using System.Windows.Forms;
 using VeldeBex.Windows.Forms;
 using System.IO;
+using AppContext = VeldeBex.AppContext;
 namespace IXLEDEX.Report.UI.Presentation
 {
     /// <summary>

@@ -20,6 +20,7 @@ using System.Windows.Forms;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Lookup;
 using System.IO;
+using AppContext = VeldeBex.AppContext;
 namespace IXLEDEX.Report.UI.Presentation
 {
     /// <summary>

@@ -14,6 +14,7 @@ using NPOS.Types.Report;
 using NPOS.Types.Report.BackOffice;
 using IXLEDEX.CrystalReports;
 using IXLEDEX.Report.UI.Presentation.Validators;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Report.UI.Presentation
 {
@@ -202,10 +203,10 @@ namespace IXLEDEX.Report.UI.Presentation
                 // count is used only when printing.
                 SaleStockReportData data = this._backofficeReport.GetSaleStockReportData(_fromDate, _toDate, _stockAsOn, _stockPointId, _viewItem);               
                 _crystalPrinter.ViewReport(
-                    reportTitle: "Sale Stock",
-                    reportFullPath: _reportRPTPath,
+                    reportName: "Sale Stock",
+                    rptFile: _reportRPTPath,
                     data: data as DataSet,
-                    showExportButton: false
+                    showDialog: false
                 );
            
             }
@@ -213,10 +214,10 @@ namespace IXLEDEX.Report.UI.Presentation
             {
                 SaleStockReportData data = this._backofficeReport.GetSaleStockReportData(_fromDate, _toDate, _stockAsOn, _stockPointId, _viewItem);             
                 this._crystalPrinter.PrintReport(
-               reportTitle: "Sale Stock",
-               reportFullPath: this._reportRPTPath,
+               reportName: "Sale Stock",
+               rptFile: this._reportRPTPath,
                data: data as DataSet,
-               copy: _noOfCopies
+               noOfCopies: _noOfCopies
                );
             }
         }

@@ -13,6 +13,7 @@ using NPOS.Types.Report;
 using NPOS.Types.Report.BackOffice;
 using IXLEDEX.CrystalReports;
 using IXLEDEX.Report.UI.Presentation.Validators;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Report.UI.Presentation
 {
@@ -170,10 +171,10 @@ namespace IXLEDEX.Report.UI.Presentation
                 // "Division", or "" if no row has been current yet.
                 SaleTreeReportData data = this._backofficeReport.GetSaleTreeReportData(_fromDate ,_toDate , _grpLevel);                
                 _crystalPrinter.ViewReport(
-                    reportTitle: "Sale Tree",
-                    reportFullPath: _reportRPTPath,
+                    reportName: "Sale Tree",
+                    rptFile: _reportRPTPath,
                     data: data as DataSet,
-                    showExportButton: false
+                    showDialog: false
                 );
            
             }
@@ -181,10 +182,10 @@ namespace IXLEDEX.Report.UI.Presentation
             {
                 SaleTreeReportData data = this._backofficeReport.GetSaleTreeReportData(_fromDate, _toDate, _grpLevel);               
                 this._crystalPrinter.PrintReport(
-               reportTitle: "Sale Tree",
-               reportFullPath: this._reportRPTPath,
+               reportName: "Sale Tree",
+               rptFile: this._reportRPTPath,
                data: data as DataSet,
-               copy: _noOfCopies
+               noOfCopies: _noOfCopies
                );
             }
         }

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using Microsoft.Practices.Unity;
 using IXLEDEX.POSSessionManager.Presenter;
-using IXLEDEX.POSSessionManager.View;
 using IXLEDEX.Security.Business;
 using NPOS.Types;
 using VeldeBex;

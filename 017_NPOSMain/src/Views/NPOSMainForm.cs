@@ -48,6 +48,7 @@ using C1.Win.C1Input;
 using DBBackupSQL = DBBackup.SQL;
 using Quartz;
 using AppContext = VeldeBex.AppContext;
+using AlertManager = Common.Alerts.UI.WinForm.AlertManager;
 
 
 namespace NPOSMain.Views

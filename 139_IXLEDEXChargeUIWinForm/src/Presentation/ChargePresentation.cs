@@ -4,6 +4,7 @@ using System.ComponentModel;
 
 using VeldeBex;
 using VeldeBex.Core;
+using VeldeBex.Security;
 using VeldeBex.Windows.Forms.Composite;
 
 using NPOS.Types.Charge;

@@ -85,7 +85,7 @@ namespace IXLEDEX.DocNumberingScheme.UI.WinForm.Presentation
                 // The view is resolved with the action passed as its "action" constructor
                 // argument, so the new view opens on the selected scheme with the Edit action.
                 VeldeBex.Windows.Forms.Composite.ViewPart view = VeldeBex.Unity.Instance.Resolve<DocNumberingSchemeUI>(new Microsoft.Practices.Unity.ParameterOverride("action", action));
-                VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(VeldeBex.Windows.Forms.Composite.SystemRegions.RootUIWindow).AddView(view);
+                VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(VeldeBex.Windows.Forms.Composite.SystemRegions.RootUIWindow).AddView(view, "DocNumberingSchemeView");
                 VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(VeldeBex.Windows.Forms.Composite.SystemRegions.RootUIWindow).ShowView("DocNumberingSchemeView");
             }
         }

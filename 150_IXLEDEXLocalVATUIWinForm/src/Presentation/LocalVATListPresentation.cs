@@ -7,9 +7,7 @@ using Microsoft.Practices.Unity;
 using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Types.Lists;
-using VeldeBex.Ordering;
 using VeldeBex.Lists.Business;
-using VeldeBex.Types.Ordering;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 

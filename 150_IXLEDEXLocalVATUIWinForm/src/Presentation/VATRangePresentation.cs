@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using Microsoft.Practices.Unity;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Ordering;
-using VeldeBex.Types.Ordering;
 using NPOS.Types.LocalVAT;
 
 namespace IXLEDEX.LocalVAT.UI.WinForm.Presentation

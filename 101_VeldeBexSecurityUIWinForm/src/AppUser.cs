@@ -1,0 +1,401 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+
+using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
+using Microsoft.Practices.EnterpriseLibrary.Validation.Integration.WinForms;
+
+using VeldeBex.Core;
+using VeldeBex.Security.UI.WinForm.Presentation;
+using VeldeBex.Windows.Forms;
+using VeldeBex.Windows.Forms.Composite;
+using VeldeBex.Windows.Forms.Controls;
+
+namespace VeldeBex.Security.UI.WinForm
+{
+    /// <summary>
+    /// The detail screen of one application user, over AppUserPresentation: a new user
+    /// (UserActions.Create) or the user that the action's FilterCriteria names.
+    /// </summary>
+    public class AppUser : ViewPart
+    {
+        private AppUserPresentation _pmodel;
+        private UserAction _action;
+
+        private System.ComponentModel.IContainer components;
+        private ErrorProvider errorProvider1;
+        private ValidationProvider validationProvider1;
+        private Panel panelFields;
+        private TextBox txtId;
+        private TextBox txtName;
+        private TextBox txtPassword;
+        private TextBox txtFullName;
+        private TextBox txtEmpNo;
+        private TextBox txtRole;
+        private TextBox txtAddress1;
+        private TextBox txtAddress2;
+        private TextBox txtAddress3;
+        private TextBox txtCity;
+        private TextBox txtPIN;
+        private TextBox txtPhone1;
+        private TextBox txtPhone2;
+        private TextBox txtMobile;
+        private TextBox txtEmail;
+        private TextBox txtRemarks;
+        private Button btnRoleLookup;
+        private Button btnCityLookup;
+        private RadioButton rdoLoginActive;
+        private RadioButton rdoLoginDisabled;
+        private CheckBox chkExtinct;
+        private PictureBox picUser;
+        private Button btnPicture;
+        private Button btnRemovePicture;
+        private VeldeBexC1Button btnOK;
+        private VeldeBexC1Button btnCancel;
+
+        public AppUser(AppUserPresentation pmodel, UserAction action)
+        {
+            InitializeComponent();
+            _pmodel = pmodel;
+            _action = action;
+
+            RegisterLookupButton(txtRole, btnRoleLookup, false, new LookupValueAssignDelegate(LookupRole));
+            RegisterLookupButton(txtCity, btnCityLookup, false, new LookupValueAssignDelegate(LookupCity), new LookupValueRemoveDelegate(RemoveCity));
+            InitialFocus = txtName;
+            CancelButton = btnCancel;
+
+            BindToPresentationModel();
+        }
+
+        private void BindToPresentationModel()
+        {
+            if (_pmodel == null) return;
+            this.DisplayName = _pmodel.DisplayName;
+            _pmodel.DataBindingChanged += new EventHandler<DataBindingChangedEventArgs>(_pmodel_DataBindingChanged);
+        }
+
+        private void UnbindFromPresentationModel()
+        {
+            if (_pmodel == null) return;
+            _pmodel.DataBindingChanged -= new EventHandler<DataBindingChangedEventArgs>(_pmodel_DataBindingChanged);
+            WindowsHelper.ClearDataBinding(this);
+            _pmodel.Dispose();
+            _pmodel = null;
+        }
+
+        private void SetDataBinding()
+        {
+            WindowsHelper.ClearDataBinding(this);
+            txtId.DataBindings.Add("Text", _pmodel, "Id");
+            txtName.DataBindings.Add("Text", _pmodel, "Name");
+            txtPassword.DataBindings.Add("Text", _pmodel, "Password");
+            txtFullName.DataBindings.Add("Text", _pmodel, "FullName");
+            txtEmpNo.DataBindings.Add("Text", _pmodel, "EmpNo");
+            txtEmpNo.DataBindings.Add("Enabled", _pmodel, "EmployeeNumberEnabled");
+            txtRole.DataBindings.Add("Text", _pmodel, "Role.RoleName");
+            txtAddress1.DataBindings.Add("Text", _pmodel, "Address1");
+            txtAddress2.DataBindings.Add("Text", _pmodel, "Address2");
+            txtAddress3.DataBindings.Add("Text", _pmodel, "Address3");
+            txtCity.DataBindings.Add("Text", _pmodel, "City.CityName");
+            txtPIN.DataBindings.Add("Text", _pmodel, "PIN");
+            txtPhone1.DataBindings.Add("Text", _pmodel, "Phone1");
+            txtPhone2.DataBindings.Add("Text", _pmodel, "Phone2");
+            txtMobile.DataBindings.Add("Text", _pmodel, "Mobile");
+            txtEmail.DataBindings.Add("Text", _pmodel, "Email");
+            txtRemarks.DataBindings.Add("Text", _pmodel, "Remarks");
+            rdoLoginActive.DataBindings.Add("Checked", _pmodel, "LoginActiveChecked", false, DataSourceUpdateMode.OnPropertyChanged);
+            rdoLoginDisabled.DataBindings.Add("Checked", _pmodel, "LoginDisabledChecked", false, DataSourceUpdateMode.OnPropertyChanged);
+            rdoLoginDisabled.DataBindings.Add("Enabled", _pmodel, "LoginDisabledEnabled");
+            chkExtinct.DataBindings.Add("Checked", _pmodel, "ExtinctChecked", false, DataSourceUpdateMode.OnPropertyChanged);
+            chkExtinct.DataBindings.Add("Enabled", _pmodel, "ExtinctEnabled");
+            panelFields.DataBindings.Add("Enabled", _pmodel, "IsPropertyEnabled");
+            btnOK.DataBindings.Add("Enabled", _pmodel, "SaveEnabled");
+            this.DataBindings.Add("DisplayName", _pmodel, "DisplayName");
+            ShowPicture();
+        }
+
+        private void ShowPicture()
+        {
+            Image old = picUser.Image;
+            picUser.Image = null;
+            if (old != null) old.Dispose();
+
+            byte[] picture = _pmodel.Picture;
+            if (picture == null || picture.Length == 0) return;
+            using (MemoryStream stream = new MemoryStream(picture))
+            {
+                picUser.Image = new Bitmap(Image.FromStream(stream));
+            }
+        }
+
+        #region Overridden members
+        public override bool IsDirty
+        {
+            get { return _pmodel != null && _pmodel.IsDirty; }
+        }
+
+        protected override void ViewPart_Showing()
+        {
+            if (_action == null) return;
+            if (_action.Action == UserActions.Create)
+                _pmodel.New();
+            else
+                _pmodel.Get((FilterCriteria)_action.ActionData);
+        }
+
+        protected override void ViewPart_Closing()
+        {
+            UnbindFromPresentationModel();
+        }
+
+        public override void ProcessParentKeyDownEvent(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Escape) btnCancel.PerformClick();
+        }
+        #endregion
+
+        #region Event handlers
+        private void _pmodel_DataBindingChanged(object sender, DataBindingChangedEventArgs e)
+        {
+            SetDataBinding();
+        }
+
+        private void LookupRole()
+        {
+            try
+            {
+                _pmodel.LookupRole();
+            }
+            catch (Exception ex)
+            {
+                bool rethrow = ExceptionPolicy.HandleException(ex, "WinFormUIPolicy");
+                if (rethrow) throw;
+            }
+        }
+
+        private void LookupCity()
+        {
+            try
+            {
+                _pmodel.LookupCity();
+            }
+            catch (Exception ex)
+            {
+                bool rethrow = ExceptionPolicy.HandleException(ex, "WinFormUIPolicy");
+                if (rethrow) throw;
+            }
+        }
+
+        private void RemoveCity()
+        {
+            _pmodel.RemoveCity();
+        }
+
+        private void btnPicture_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                using (OpenFileDialog dialog = new OpenFileDialog())
+                {
+                    dialog.Filter = "Images (*.bmp;*.jpg;*.jpeg;*.gif;*.png)|*.bmp;*.jpg;*.jpeg;*.gif;*.png|All files (*.*)|*.*";
+                    if (dialog.ShowDialog(FindForm()) != DialogResult.OK) return;
+                    _pmodel.Picture = File.ReadAllBytes(dialog.FileName);
+                }
+                ShowPicture();
+            }
+            catch (Exception ex)
+            {
+                bool rethrow = ExceptionPolicy.HandleException(ex, "WinFormUIPolicy");
+                if (rethrow) throw;
+            }
+        }
+
+        private void btnRemovePicture_Click(object sender, EventArgs e)
+        {
+            _pmodel.Picture = null;
+            ShowPicture();
+        }
+
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (!ValidateChildren()) return;
+                _pmodel.Save();
+
+                // An edited user closes; after a new one the form is ready for the next.
+                if (_action != null && _action.Action != UserActions.Create)
+                    HostRegion.RemoveView(RegisteredName, true);
+                else
+                    txtName.Focus();
+            }
+            catch (Exception ex)
+            {
+                bool rethrow = ExceptionPolicy.HandleException(ex, "WinFormUIPolicy");
+                if (rethrow) throw;
+            }
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            HostRegion.RemoveView(RegisteredName);
+        }
+        #endregion
+
+        #region Layout
+        private int _fieldTabIndex = 100;
+
+        /// <summary>Adds a caption and its text box at the grid position (column, row).</summary>
+        private TextBox AddField(string name, string caption, int column, int row, string validatedProperty)
+        {
+            int x = 12 + column * 330;
+            int y = 12 + row * 28;
+            Label label = new Label();
+            label.AutoSize = true;
+            label.Location = new Point(x, y + 3);
+            label.Text = caption;
+
+            TextBox box = new TextBox();
+            box.Location = new Point(x + 100, y);
+            box.Name = name;
+            box.Size = new Size(200, 20);
+            box.TabIndex = _fieldTabIndex++;
+
+            panelFields.Controls.Add(label);
+            panelFields.Controls.Add(box);
+            if (validatedProperty != null)
+            {
+                validationProvider1.SetSourcePropertyName(box, validatedProperty);
+                validationProvider1.SetPerformValidation(box, true);
+            }
+            return box;
+        }
+
+        private static Button AddLookupButton(TextBox box, string name)
+        {
+            Button button = new Button();
+            box.Width -= 28;
+            button.Location = new Point(box.Right + 4, box.Top - 1);
+            button.Name = name;
+            button.Size = new Size(24, 22);
+            button.Text = "...";
+            box.Parent.Controls.Add(button);
+            return button;
+        }
+
+        private void InitializeComponent()
+        {
+            components = new System.ComponentModel.Container();
+            errorProvider1 = new ErrorProvider(components);
+            validationProvider1 = new ValidationProvider();
+            panelFields = new Panel();
+            ((System.ComponentModel.ISupportInitialize)(errorProvider1)).BeginInit();
+            SuspendLayout();
+
+            errorProvider1.ContainerControl = this;
+            validationProvider1.ErrorProvider = errorProvider1;
+            validationProvider1.RulesetName = "";
+            validationProvider1.SourceTypeName = "VeldeBex.Security.UI.WinForm.Presentation.AppUserPresentation, VeldeBex.Security.UI.WinForm";
+
+            panelFields.Location = new Point(0, 0);
+            panelFields.Name = "panelFields";
+            panelFields.Size = new Size(800, 330);
+
+            txtId = AddField("txtId", "ID:", 0, 0, null);
+            txtId.Enabled = false;
+            txtName = AddField("txtName", "User name:", 0, 1, "Name");
+            txtPassword = AddField("txtPassword", "Password:", 0, 2, "Password");
+            txtPassword.UseSystemPasswordChar = true;
+            txtFullName = AddField("txtFullName", "Full name:", 0, 3, "FullName");
+            txtEmpNo = AddField("txtEmpNo", "Employee no.:", 0, 4, null);
+            txtRole = AddField("txtRole", "Role:", 0, 5, null);
+            btnRoleLookup = AddLookupButton(txtRole, "btnRoleLookup");
+            txtEmail = AddField("txtEmail", "E-mail:", 0, 6, "Email");
+            txtRemarks = AddField("txtRemarks", "Remarks:", 0, 7, "Remarks");
+            txtRemarks.Multiline = true;
+            txtRemarks.Height = 48;
+
+            txtAddress1 = AddField("txtAddress1", "Address:", 1, 0, "Address1");
+            txtAddress2 = AddField("txtAddress2", "", 1, 1, "Address2");
+            txtAddress3 = AddField("txtAddress3", "", 1, 2, "Address3");
+            txtCity = AddField("txtCity", "City:", 1, 3, null);
+            btnCityLookup = AddLookupButton(txtCity, "btnCityLookup");
+            txtPIN = AddField("txtPIN", "PIN:", 1, 4, "PIN");
+            txtPhone1 = AddField("txtPhone1", "Phone 1:", 1, 5, "Phone1");
+            txtPhone2 = AddField("txtPhone2", "Phone 2:", 1, 6, "Phone2");
+            txtMobile = AddField("txtMobile", "Mobile:", 1, 7, "Mobile");
+
+            rdoLoginActive = new RadioButton();
+            rdoLoginActive.AutoSize = true;
+            rdoLoginActive.Location = new Point(112, 290);
+            rdoLoginActive.Name = "rdoLoginActive";
+            rdoLoginActive.Text = "Login active";
+            rdoLoginDisabled = new RadioButton();
+            rdoLoginDisabled.AutoSize = true;
+            rdoLoginDisabled.Location = new Point(212, 290);
+            rdoLoginDisabled.Name = "rdoLoginDisabled";
+            rdoLoginDisabled.Text = "Login disabled";
+            chkExtinct = new CheckBox();
+            chkExtinct.AutoSize = true;
+            chkExtinct.Location = new Point(442, 290);
+            chkExtinct.Name = "chkExtinct";
+            chkExtinct.Text = "Extinct";
+            panelFields.Controls.AddRange(new Control[] { rdoLoginActive, rdoLoginDisabled, chkExtinct });
+
+            picUser = new PictureBox();
+            picUser.BorderStyle = BorderStyle.FixedSingle;
+            picUser.Location = new Point(672, 12);
+            picUser.Name = "picUser";
+            picUser.Size = new Size(120, 140);
+            picUser.SizeMode = PictureBoxSizeMode.Zoom;
+            btnPicture = new Button();
+            btnPicture.Location = new Point(672, 158);
+            btnPicture.Name = "btnPicture";
+            btnPicture.Size = new Size(58, 24);
+            btnPicture.Text = "&Picture";
+            btnPicture.Click += new EventHandler(btnPicture_Click);
+            btnRemovePicture = new Button();
+            btnRemovePicture.Location = new Point(734, 158);
+            btnRemovePicture.Name = "btnRemovePicture";
+            btnRemovePicture.Size = new Size(58, 24);
+            btnRemovePicture.Text = "Clea&r";
+            btnRemovePicture.Click += new EventHandler(btnRemovePicture_Click);
+            panelFields.Controls.AddRange(new Control[] { picUser, btnPicture, btnRemovePicture });
+
+            btnOK = new VeldeBexC1Button();
+            btnOK.Location = new Point(586, 340);
+            btnOK.Name = "btnOK";
+            btnOK.Size = new Size(100, 30);
+            btnOK.TabIndex = 200;
+            btnOK.Text = "&OK";
+            btnOK.Click += new EventHandler(btnOK_Click);
+            btnCancel = new VeldeBexC1Button();
+            btnCancel.Location = new Point(692, 340);
+            btnCancel.Name = "btnCancel";
+            btnCancel.Size = new Size(100, 30);
+            btnCancel.TabIndex = 201;
+            btnCancel.Text = "&Cancel";
+            btnCancel.CausesValidation = false;
+            btnCancel.Click += new EventHandler(btnCancel_Click);
+
+            AutoScaleDimensions = new SizeF(6F, 13F);
+            AutoScaleMode = AutoScaleMode.Font;
+            Controls.Add(panelFields);
+            Controls.Add(btnOK);
+            Controls.Add(btnCancel);
+            Name = "AppUser";
+            Size = new Size(804, 380);
+            ((System.ComponentModel.ISupportInitialize)(errorProvider1)).EndInit();
+            ResumeLayout(false);
+            PerformLayout();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null) components.Dispose();
+            base.Dispose(disposing);
+        }
+        #endregion
+    }
+}
