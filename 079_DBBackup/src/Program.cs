@@ -11,13 +11,11 @@ using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo;
 using System.Data.SqlClient;
 using VeldeBex.Core;
-using VeldeBex.Data;
 using Microsoft.Practices.EnterpriseLibrary.Data.Sql;
 using System.Data;
 using DataState = IXLEDEX.Common.DataStates;
 using AppContext = VeldeBex.AppContext;
 using IXLEDEX.Common;
-using VeldeBex.Settings;
 
 namespace DBBackup
 {

@@ -59,6 +59,8 @@ namespace Common.Types.DataSync
         string GetSelfVersion_Local();
         string GetSelfCP_Web(string CUID);
         string GetSelfCP_Local();
+        string GetSiteLocal_Post_SC_UPDATE_Version();
+        string GetSiteLocal_Post_SC_UPDATE_CP();
         bool IsVersionUpdated();
         void UpdateSelfCPAndVersion_Web(string CUID, string selfCP, string selfVersion);
         void SetVersionUpdatedFlagOff();

@@ -22,6 +22,9 @@ namespace VeldeBex.Windows.Forms.Controls
 
         public VeldeBexFlexGrid()
         {
+            // Columns made again by the binding (e.g. when the grid first gets its form) take the
+            // properties again.
+            InnerGrid.DataBindingComplete += (s, e) => ApplyExtendedProperties();
         }
 
         /// <summary>The button a double-click on a data row clicks; null for none.</summary>
@@ -114,6 +117,7 @@ namespace VeldeBex.Windows.Forms.Controls
                 if (columnReadOnly == true) gridColumn.AllowEditing = false;
                 double? width = ExtendedPropertyReader.GetNumber(p, "WidthInPercentage");
                 if (width.HasValue && width.Value > 0) _widthPercentages[gridColumn.Name] = width.Value;
+                else if (width.HasValue && width.Value == 0) gridColumn.Visible = false;
             }
             ApplyWidths();
         }

@@ -49,6 +49,7 @@ using DBBackupSQL = DBBackup.SQL;
 using Quartz;
 using AppContext = VeldeBex.AppContext;
 using AlertManager = Common.Alerts.UI.WinForm.AlertManager;
+using TerminalInfo = NPOS.Types.Terminal.TerminalInfo;
 
 
 namespace NPOSMain.Views

@@ -17,8 +17,9 @@ using VeldeBex.EventBroker;
 using System.Linq;
 using VeldeBex.AppSettings.Business;
 using NPOS.Types;
-using VeldeBex.DataSync.Policies;
 using System.Threading;
+using AppContext = VeldeBex.AppContext;
+using MyStore = NPOS.Types.MyStore;
 
 namespace DBBackup.Business
 {
@@ -534,7 +535,7 @@ namespace DBBackup.Business
                 isPrimaryBackupSuccessful = true;
                 try
                 {
-                    Common.Alerts.UI.AlertManager.DeleteAlert("1005");
+                    Common.Alerts.UI.WinForm.AlertManager.DeleteAlert("1005");
                     WriteLog(3, string.Format("Zip completed. Deleting the renamed backup file and the respective log file."), true);
                     // Once zipped, the raw .bak is removed so that only the zip remains in the
                     // primary folder. A failed delete here is logged and is not treated as a

@@ -21,6 +21,7 @@ using Microsoft.SqlServer.Management.Smo;
 using System.Windows.Forms;
 using System.Globalization;
 using Common.Types.DataSync;
+using SortOrder = VeldeBex.Core.SortOrder;
 
 #region Namespace
 

@@ -61,5 +61,15 @@ namespace Common.DataSync.DataAccess.Oracle
         {
             throw new NotSupportedException();
         }
+
+        public string GetSiteLocal_Post_SC_UPDATE_Version()
+        {
+            throw new NotSupportedException();
+        }
+
+        public string GetSiteLocal_Post_SC_UPDATE_CP()
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -89,6 +89,24 @@ namespace Common.DataSync.DataAccess.SQL
         #region Versions and settlement
 
         /// <summary>
+        /// The version installed on this site by its last update (SysInfo.InstalledVersion).
+        /// </summary>
+        public string GetSiteLocal_Post_SC_UPDATE_Version()
+        {
+            DataSet ds = LoggedGetDataSet("v_SysInfo", new ColumnList("InstalledVersion"), null, null);
+            return DBValueToCLRConverter.ToString(ds.Tables[0].Rows[0]["InstalledVersion"], "");
+        }
+
+        /// <summary>
+        /// The patch level (CP) installed on this site by its last update (SysInfo.InstalledCP).
+        /// </summary>
+        public string GetSiteLocal_Post_SC_UPDATE_CP()
+        {
+            DataSet ds = LoggedGetDataSet("v_SysInfo", new ColumnList("InstalledCP"), null, null);
+            return DBValueToCLRConverter.ToString(ds.Tables[0].Rows[0]["InstalledCP"], "");
+        }
+
+        /// <summary>
         /// Copies version, CP and the last sync and backup times of each web site flagged
         /// VersionUpdated = 1 into the local Site row, then clears the web flag of each site whose
         /// local row was updated.

@@ -1,0 +1,122 @@
+-- Back Office masters (Reason, Charge, Currency, Sales Person, MOP, VAT, Document Numbering Scheme,
+-- Stock Point): the list views that the Back Office menu resolves as ViewPart by its Tag's ViewName,
+-- where 090_types.sql has no row, and the configured lists (240_VeldeBexLists.sql) that their list
+-- presentations read by short code. A list's Mandatory, hidden column is the key the list selects by.
+INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
+    ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Currency.UI.CurrencyList', 'IXLEDEX.Currency.UI.Presentation', 'CurrencyListView', 'TRANSIENT', 0, 'NPOS', NULL),
+    ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.StockPoint.UI.WinForm.StockPointList', 'IXLEDEX.StockPoint.UI.WinForm.Presentation', 'StockPointListView', 'TRANSIENT', 0, 'NPOS', NULL),
+    ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.MOP.UI.MOPList', 'IXLEDEX.MOP.UI', 'MOPListView', 'TRANSIENT', 0, 'NPOS', NULL);
+
+-- NPOS.Types declares ISalesPerson now (the sales person screen's model).
+UPDATE MDType SET Active = true, Remarks = NULL
+ WHERE InterfaceType = 'NPOS.Types.SalesPerson.ISalesPerson' AND ConcreteType = 'IXLEDEX.SalesPerson.Business.SalesPersonModel';
+
+INSERT INTO MDList (ListShortCode, ListName, ViewName) VALUES ('ReasonList', 'Reasons', 'v_Reason');
+INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+    SELECT l.Id, v.* FROM MDList l, (VALUES
+        ('ReasonId', 'Reason Id', 0, 0, 1, 0, NULL, 0),
+        ('Reason', 'Reason', 1, 1, 0, 0, 1, 60),
+        ('TypeDisplay', 'Type', 2, 1, 0, 0, NULL, 25),
+        ('IsExtinct', 'Extinct', 3, 1, 0, 1, NULL, 15)
+    ) AS v (FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+     WHERE l.ListShortCode = 'ReasonList';
+
+INSERT INTO MDList (ListShortCode, ListName, ViewName) VALUES ('ChargeList', 'Charges', 'v_Charge');
+INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+    SELECT l.Id, v.* FROM MDList l, (VALUES
+        ('ChargeId', 'Charge Id', 0, 0, 1, 0, NULL, 0),
+        ('ChargeName', 'Name', 1, 1, 0, 0, 1, 30),
+        ('BasisDisplay', 'Basis', 2, 1, 0, 0, NULL, 15),
+        ('Factor', 'Factor', 3, 1, 0, 0, NULL, 10),
+        ('Sign', 'Sign', 4, 1, 0, 0, NULL, 8),
+        ('OperationLevelDisplay', 'Level', 5, 1, 0, 0, NULL, 15),
+        ('IsTax', 'Tax', 6, 1, 0, 1, NULL, 10),
+        ('IsExtinct', 'Extinct', 7, 1, 0, 1, NULL, 12)
+    ) AS v (FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+     WHERE l.ListShortCode = 'ChargeList';
+
+INSERT INTO MDList (ListShortCode, ListName, ViewName) VALUES ('CurrencyList', 'Currencies', 'v_Currency');
+INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+    SELECT l.Id, v.* FROM MDList l, (VALUES
+        ('CurrencyId', 'Currency Id', 0, 0, 1, 0, NULL, 0),
+        ('CurrencyName', 'Name', 1, 1, 0, 0, 1, 30),
+        ('ShortCode', 'Short Code', 2, 1, 0, 0, NULL, 15),
+        ('Symbol', 'Symbol', 3, 1, 0, 0, NULL, 10),
+        ('ExchangeRate', 'Exchange Rate', 4, 1, 0, 0, NULL, 15),
+        ('IsBase', 'Base', 5, 1, 0, 1, NULL, 15),
+        ('IsExtinct', 'Extinct', 6, 1, 0, 1, NULL, 15)
+    ) AS v (FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+     WHERE l.ListShortCode = 'CurrencyList';
+
+INSERT INTO MDList (ListShortCode, ListName, ViewName) VALUES ('SalesPersonList', 'Sales Persons', 'v_SalesPerson');
+INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+    SELECT l.Id, v.* FROM MDList l, (VALUES
+        ('SalesPersonId', 'Sales Person Id', 0, 0, 1, 0, NULL, 0),
+        ('SPNo', 'No', 1, 1, 0, 0, 1, 15),
+        ('SalesPersonName', 'Name', 2, 1, 0, 0, NULL, 35),
+        ('Mobile', 'Mobile', 3, 1, 0, 0, NULL, 20),
+        ('City', 'City', 4, 1, 0, 0, NULL, 15),
+        ('IsExtinct', 'Extinct', 5, 1, 0, 1, NULL, 15)
+    ) AS v (FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+     WHERE l.ListShortCode = 'SalesPersonList';
+
+INSERT INTO MDList (ListShortCode, ListName, ViewName) VALUES ('MOPList', 'Modes of Payment', 'v_MOP');
+INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+    SELECT l.Id, v.* FROM MDList l, (VALUES
+        ('MOPId', 'MOP Id', 0, 0, 1, 0, NULL, 0),
+        ('MOPName', 'Name', 1, 1, 0, 0, NULL, 30),
+        ('ShortCode', 'Short Code', 2, 1, 0, 0, NULL, 15),
+        ('Type', 'Type', 3, 1, 0, 0, NULL, 10),
+        ('CurrencyName', 'Currency', 4, 1, 0, 0, NULL, 20),
+        ('DisplayOrder', 'Display Order', 5, 1, 0, 0, 1, 12),
+        ('IsExtinct', 'Extinct', 6, 1, 0, 1, NULL, 13)
+    ) AS v (FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+     WHERE l.ListShortCode = 'MOPList';
+
+INSERT INTO MDList (ListShortCode, ListName, ViewName) VALUES ('LocalVATList', 'VAT', 'v_VAT');
+INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+    SELECT l.Id, v.* FROM MDList l, (VALUES
+        ('VATId', 'VAT Id', 0, 0, 1, 0, NULL, 0),
+        ('VATCode', 'Code', 1, 1, 0, 0, 1, 15),
+        ('VATName', 'Name', 2, 1, 0, 0, NULL, 30),
+        ('Rate', 'Rate', 3, 1, 0, 0, NULL, 15),
+        ('BasisDisplay', 'Basis', 4, 1, 0, 0, NULL, 12),
+        ('EffectiveDate', 'Effective Date', 5, 1, 0, 0, NULL, 15),
+        ('IsExtinct', 'Extinct', 6, 1, 0, 1, NULL, 13)
+    ) AS v (FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+     WHERE l.ListShortCode = 'LocalVATList';
+
+INSERT INTO MDList (ListShortCode, ListName, ViewName) VALUES ('DocNumberingList', 'Document Numbering Schemes', 'v_DocScheme');
+INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+    SELECT l.Id, v.* FROM MDList l, (VALUES
+        ('DocSchemeId', 'Scheme Id', 0, 0, 1, 0, NULL, 0),
+        ('DocSchemeName', 'Name', 1, 1, 0, 0, 1, 25),
+        ('MenuName', 'Menu', 2, 1, 0, 0, NULL, 20),
+        ('PrefixFormat', 'Prefix', 3, 1, 0, 0, NULL, 15),
+        ('SuffixFormat', 'Suffix', 4, 1, 0, 0, NULL, 15),
+        ('ResetTypeDisplay', 'Reset', 5, 1, 0, 0, NULL, 12),
+        ('IsExtinct', 'Extinct', 6, 1, 0, 1, NULL, 13)
+    ) AS v (FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+     WHERE l.ListShortCode = 'DocNumberingList';
+
+INSERT INTO MDList (ListShortCode, ListName, ViewName) VALUES ('StockPointList', 'Stock Points', 'v_StockPoint');
+INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+    SELECT l.Id, v.* FROM MDList l, (VALUES
+        ('StockPointId', 'Stock Point Id', 0, 0, 1, 0, NULL, 0),
+        ('StockPointName', 'Name', 1, 1, 0, 0, 1, 50),
+        ('TypeDisplay', 'Type', 2, 1, 0, 0, NULL, 30),
+        ('IsExtinct', 'Extinct', 3, 1, 0, 1, NULL, 20)
+    ) AS v (FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+     WHERE l.ListShortCode = 'StockPointList';
+
+-- The masters' modules, whose rights (RoleMenu) the business objects read by these short codes.
+INSERT INTO MDMenu (MenuShortCode, MenuName, IndentLevel, DisplayOrder) VALUES
+    ('MOP', 'Mode of Payment', 1, 21),
+    ('VAT', 'VAT', 1, 22),
+    ('Charge', 'Charge', 1, 23),
+    ('Discount', 'Discount', 1, 24),
+    ('DocumentNumberingScheme', 'Document Numbering Scheme', 1, 25),
+    ('Reason', 'Reason', 1, 26),
+    ('SalesPerson', 'Sales Person', 1, 27),
+    ('StockPoint', 'Stock Point', 1, 28),
+    ('Currency', 'Currency', 1, 29);
