@@ -45,6 +45,12 @@ start_pg() {
     psql -h 127.0.0.1 -p "$pgport" -U postgres -d postgres -qc "DROP DATABASE IF EXISTS $db WITH (FORCE)" >/dev/null
     bash Database/create.sh
     mkdir -p "$rundir"; echo "$hash" >"$rundir/db.hash"
+    # Connections pooled by a running stand-in belonged to the dropped database.
+    if [ -f "$rundir/standin.pid" ]; then
+      kill "$(cat "$rundir/standin.pid")" 2>/dev/null || true
+      rm -f "$rundir/standin.pid"
+      for _ in $(seq 1 20); do port_open "$tdsport" || break; sleep 0.25; done
+    fi
   fi
 }
 
