@@ -3,9 +3,6 @@ using System.Windows.Forms;
 using VeldeBex;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
-using VeldeBex.Windows.Forms.Search;
-using VeldeBex.ValidationRules;
-using VeldeBex.Services.DataPorting;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using Common.LogCleaner.UI.WinForm.Presentation;
 

@@ -318,7 +318,7 @@ namespace WebDBStatusUpdater
                 if (File.Exists("VeldeBex.config"))
                 {
                     ExeConfigurationFileMap map = new ExeConfigurationFileMap();
-                    map.ExeConfigFilename = "VeldeBex.Config";
+                    map.ExeConfigFilename = "VeldeBex.config";
                     config =
                         ConfigurationManager.OpenMappedExeConfiguration(map,
                         ConfigurationUserLevel.None);

@@ -8,7 +8,6 @@ using Microsoft.Practices.EnterpriseLibrary.Validation.Integration.WinForms;
 
 using VeldeBex;
 using VeldeBex.Windows.Forms.Composite;
-using VeldeBex.Types.Collections;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Core;
 using IXLEDEX.MOP.UI.Presentation;

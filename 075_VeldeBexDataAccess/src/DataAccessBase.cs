@@ -118,7 +118,7 @@ namespace VeldeBex.Core
         /// <summary>
         /// Reads columns of a table or view filtered and ordered as given.
         /// </summary>
-        protected DataSet GetDataSet(string source, ColumnList columnsToFetch, FilterCriteria criteria, SortOrder order)
+        public DataSet GetDataSet(string source, ColumnList columnsToFetch, FilterCriteria criteria, SortOrder order)
         {
             return GetData<DataSet>(GetSQL(source, columnsToFetch, criteria, order));
         }

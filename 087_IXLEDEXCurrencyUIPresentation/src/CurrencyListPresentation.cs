@@ -12,6 +12,7 @@ using VeldeBex.Windows.Forms.Composite;
 using VeldeBex.Lists.UI.WinForm.Presenter;
 using NPOS.Types.Currency;
 using IXLEDEX.Currency.Business;
+using SortOrder = VeldeBex.Core.SortOrder;
 
 namespace IXLEDEX.Currency.UI.Presentation
 {

@@ -1,11 +1,14 @@
--- Back Office masters (Reason, Charge, Currency, Sales Person, MOP, VAT, Document Numbering Scheme,
--- Stock Point): the list views that the Back Office menu resolves as ViewPart by its Tag's ViewName,
--- where 090_types.sql has no row, and the configured lists (240_VeldeBexLists.sql) that their list
--- presentations read by short code. A list's Mandatory, hidden column is the key the list selects by.
+-- Back Office masters (Reason, Charge, Currency, Sales Person, MOP, VAT, Discount, Document
+-- Numbering Scheme, Stock Point): the list views that the Back Office menu resolves as ViewPart by
+-- its Tag's ViewName where 090_types.sql has no row, the discount model the discount screens take,
+-- and the configured lists (240_VeldeBexLists.sql) that the list presentations read by short code.
+-- A list's hidden, mandatory column (width 0) is the key the list selects by.
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Currency.UI.CurrencyList', 'IXLEDEX.Currency.UI.Presentation', 'CurrencyListView', 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.StockPoint.UI.WinForm.StockPointList', 'IXLEDEX.StockPoint.UI.WinForm.Presentation', 'StockPointListView', 'TRANSIENT', 0, 'NPOS', NULL),
-    ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.MOP.UI.MOPList', 'IXLEDEX.MOP.UI', 'MOPListView', 'TRANSIENT', 0, 'NPOS', NULL);
+    ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.MOP.UI.MOPList', 'IXLEDEX.MOP.UI', 'MOPListView', 'TRANSIENT', 0, 'NPOS', NULL),
+    ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Discount.UI.DiscountList', 'IXLEDEX.Discount.UI', 'DiscountListView', 'TRANSIENT', 0, 'NPOS', NULL),
+    ('NPOS.Types.Discount.IDiscountModel', 'NPOS.Types', 'IXLEDEX.Discount.Business.DiscountModel', 'IXLEDEX.Discount', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
 -- NPOS.Types declares ISalesPerson now (the sales person screen's model).
 UPDATE MDType SET Active = true, Remarks = NULL
@@ -108,6 +111,19 @@ INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DisplayOrder, AllowD
         ('IsExtinct', 'Extinct', 3, 1, 0, 1, NULL, 20)
     ) AS v (FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
      WHERE l.ListShortCode = 'StockPointList';
+
+INSERT INTO MDList (ListShortCode, ListName, ViewName) VALUES ('DiscountList', 'Discounts', 'v_Discount');
+INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+    SELECT l.Id, v.* FROM MDList l, (VALUES
+        ('DiscountId', 'Discount Id', 0, 0, 1, 0, NULL, 0),
+        ('DiscountName', 'Name', 1, 1, 0, 0, 1, 30),
+        ('BasisDisplay', 'Basis', 2, 1, 0, 0, NULL, 15),
+        ('Factor', 'Factor', 3, 1, 0, 0, NULL, 12),
+        ('ApplicableAt', 'Applicable At', 4, 1, 0, 0, NULL, 13),
+        ('IsChangeableAtPOS', 'Changeable at POS', 5, 1, 0, 1, NULL, 15),
+        ('IsExtinct', 'Extinct', 6, 1, 0, 1, NULL, 15)
+    ) AS v (FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+     WHERE l.ListShortCode = 'DiscountList';
 
 -- The masters' modules, whose rights (RoleMenu) the business objects read by these short codes.
 INSERT INTO MDMenu (MenuShortCode, MenuName, IndentLevel, DisplayOrder) VALUES

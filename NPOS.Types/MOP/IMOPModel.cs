@@ -11,6 +11,9 @@ namespace NPOS.Types.MOP
     /// </summary>
     public interface IMOPModel : IRootBusinessObject, ISavableBusinessObject, IDisposable
     {
+        /// <summary>Loads the object matching the criteria (one Get for both base interfaces).</summary>
+        new void Get(FilterCriteria criteria);
+
         DataSet GetCurrencies();
         int Id { get; }
         string Name { get; set; }

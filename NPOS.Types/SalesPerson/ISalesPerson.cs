@@ -10,6 +10,9 @@ namespace NPOS.Types.SalesPerson
     /// </summary>
     public interface ISalesPerson : IRootBusinessObject, ISavableBusinessObject, ICreationTrackingTarget, IModificationTrackingTarget, IDisposable
     {
+        /// <summary>Loads the object matching the criteria (one Get for both base interfaces).</summary>
+        new void Get(FilterCriteria criteria);
+
         int SalesPersonId { get; }
         string SalesPersonNumber { get; set; }
         string SalesPersonFName { get; set; }

@@ -18,10 +18,15 @@ namespace NPOS.Types.StockPoint
     /// <summary>
     /// A stock point (a place in the store where stock is kept).
     /// </summary>
-    public interface IStockPointModel : ICreationTrackingTarget, IModificationTrackingTarget
+    public interface IStockPointModel : IRootBusinessObject, ISavableBusinessObject, ICreationTrackingTarget, IModificationTrackingTarget, IDisposable
     {
+        /// <summary>Loads the object matching the criteria (one Get for both base interfaces).</summary>
+        new void Get(FilterCriteria criteria);
+
         int Id { get; }
+        string Name { get; set; }
         string Type { get; set; }
+        bool IsExtinct { get; set; }
         bool IsNameUnique(string nameToCheck, int currentStockPointId);
     }
 }

@@ -6,6 +6,7 @@ using System.Data;
 
 using VeldeBex;
 using VeldeBex.Core;
+using AppContext = VeldeBex.AppContext;
 
 namespace Common.LogCleaner.UI.WinForm.Presentation
 {

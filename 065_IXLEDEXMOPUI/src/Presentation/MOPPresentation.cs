@@ -5,18 +5,10 @@ using VeldeBex;
 using VeldeBex.Windows.Forms.CompositeUI;
 using VeldeBex.Core;
 using VeldeBex.Security;
-using VeldeBex.UIInterfaces;
-using VeldeBex.Formatter;
-using VeldeBex.AppService;
-using VeldeBex.Identification;
-using VeldeBex.Server;
 using IXLEDEX.MOP.Business;
 using Microsoft.Practices.Unity;
-using IXLEDEX.MOP.Collection;
 using NPOS.Types.MOP;
-using VeldeBex.Helpers;
 using NPOS.Types.Currency;
-using IXLEDEX.UI;
 
 namespace IXLEDEX.MOP.UI.Presentation
 {

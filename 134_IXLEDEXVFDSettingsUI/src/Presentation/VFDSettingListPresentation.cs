@@ -10,6 +10,7 @@ using VeldeBex;
 using VeldeBex.Windows.Forms;
 using VeldeBex.EventBroker;
 using NPOS.Types.VFDSettings;
+using SortOrder = VeldeBex.Core.SortOrder;
 
 namespace IXLEDEX.VFDSettings.UI.Presentation
 {

@@ -8,9 +8,7 @@ using DevExpress.XtraEditors;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using VeldeBex.Windows.Forms.Lookup;
 using VeldeBex.Windows.Forms.Port;
-using VeldeBex.Lists.Windows.Forms;
 using Microsoft.Practices.EnterpriseLibrary;
-using VeldeBex.Services;
 
 using IXLEDEX.VFDSettings.Business;
 

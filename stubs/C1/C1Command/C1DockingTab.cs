@@ -87,6 +87,33 @@ namespace C1.Win.C1Command
         public Color TabForeColorSelected { get; set; } = SystemColors.ControlText;
 
         public bool CaptionVisible { get; set; } = true;
+
+        private bool _tabVisible = true;
+        private TabControl _hiddenFrom;
+        private int _hiddenIndex;
+
+        /// <summary>Whether the page shows among its tab control's pages (a hidden page is taken out).</summary>
+        public bool TabVisible
+        {
+            get { return _tabVisible; }
+            set
+            {
+                if (_tabVisible == value) return;
+                _tabVisible = value;
+                if (!value)
+                {
+                    _hiddenFrom = Parent as TabControl;
+                    if (_hiddenFrom == null) return;
+                    _hiddenIndex = _hiddenFrom.TabPages.IndexOf(this);
+                    _hiddenFrom.TabPages.Remove(this);
+                }
+                else if (_hiddenFrom != null)
+                {
+                    _hiddenFrom.TabPages.Insert(System.Math.Min(_hiddenIndex, _hiddenFrom.TabPages.Count), this);
+                    _hiddenFrom = null;
+                }
+            }
+        }
     }
 
     /// <summary>A docked container of command controls such as a C1DockingTab.</summary>

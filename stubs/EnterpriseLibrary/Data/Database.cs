@@ -276,8 +276,8 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
             {
                 PrepareCommand(command, holder.Connection);
                 if (Transaction.Current != null)
-                    return command.ExecuteReader();
-                return command.ExecuteReader(CommandBehavior.CloseConnection);
+                    return new DataReaderWrapper(command.ExecuteReader());
+                return new DataReaderWrapper(command.ExecuteReader(CommandBehavior.CloseConnection));
             }
             catch
             {
@@ -289,7 +289,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
         public virtual IDataReader ExecuteReader(DbCommand command, DbTransaction transaction)
         {
             PrepareCommand(command, transaction);
-            return command.ExecuteReader();
+            return new DataReaderWrapper(command.ExecuteReader());
         }
 
         public IDataReader ExecuteReader(CommandType commandType, string commandText)

@@ -6,6 +6,7 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using System.Data.SqlClient;
 using System.Data.OleDb;
+using SortOrder = VeldeBex.Core.SortOrder;
 namespace IXLEDEX.VFDSettings.DataAccess.SQL
 {
     public class VFDSettingsDataAccess : DataAccessBaseSQL
