@@ -37,11 +37,12 @@ INSERT INTO MDAppOperation (AppOperationShortCode, AppOperationName, DisplayOrde
 INSERT INTO MDMenuAppOperation (MenuId, AppOperationId)
     SELECT m.Id, o.Id FROM MDMenu m CROSS JOIN MDAppOperation o;
 
--- The administrator's role: every right on Admin, BackOffice and POS.
+-- The administrator's role: every right on every module (Admin, BackOffice, POS and the
+-- modules of their screens).
 INSERT INTO Role (RoleName, Description, IsExtinct, CreatedOn) VALUES ('Administrator', 'All rights', false, localtimestamp(0));
 INSERT INTO RoleMenu (RoleId, MenuId)
     SELECT r.Id, m.Id FROM Role r, MDMenu m
-     WHERE r.RoleName = 'Administrator' AND m.MenuShortCode IN ('Admin', 'BackOffice', 'POS');
+     WHERE r.RoleName = 'Administrator';
 INSERT INTO RoleMenuOperation (RoleMenuId, AppOperationId)
     SELECT rm.Id, o.Id FROM RoleMenu rm CROSS JOIN MDAppOperation o;
 

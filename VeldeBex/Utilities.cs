@@ -73,6 +73,16 @@ namespace VeldeBex
             AddColumnProperty(table.Columns[columnName], property, value);
         }
 
+        /// <summary>
+        /// Sets a table-level property (such as GroupBy) on the named column of the table.
+        /// </summary>
+        public static void AddColumnProperty(DataTable table, string columnName, ExtendedTableProperties property, object value)
+        {
+            if (table == null || !table.Columns.Contains(columnName))
+                return;
+            table.Columns[columnName].ExtendedProperties[property.ToString()] = value;
+        }
+
         public static void AddTableProperty(DataTable table, ExtendedTableProperties property, object value)
         {
             if (table == null)

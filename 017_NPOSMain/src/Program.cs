@@ -640,7 +640,7 @@ namespace NPOSMain
                 if (!doCheck || (doCheck && serverDetectionService.IsServerMachine()))
                 {
                     if (!NPOSDBBackupChecker.IsCorrectBackupFound(out warningMessage))
-                        Common.Alerts.UI.AlertManager.InsertAlert("1005", "SYSTEM", 10, warningMessage);
+                        Common.Alerts.UI.WinForm.AlertManager.InsertAlert("1005", "SYSTEM", 10, warningMessage);
                 }
                 #endregion
 
@@ -822,7 +822,7 @@ namespace NPOSMain
                 
                     if (thisTerminal.POSReportSettings.ReportLayout.PrintingMode == "T" &&
                         !string.IsNullOrEmpty(thisTerminal.POSReportSettings.ReportLayout.TextReportDLLName))
-                        TerminalPrintManager.ExtractReportLayout(thisTerminal.POSReportSettings, ReportType.Invoice);
+                        TerminalPrintManager.ExtractReportLayout(thisTerminal.POSReportSettings, ReportType.POSInvoice);
                 #endregion
                 
                 #endregion
@@ -860,7 +860,7 @@ namespace NPOSMain
                 if (thisTerminal.GVReportSettings.ReportLayout.HasValue == true)
                 {
                     Logger.LogToFile(string.Format("Extracting Gift voucher report layout..."));
-                    TerminalPrintManager.ExtractReportLayout(thisTerminal.GVReportSettings, ReportType.GiftVoucher);
+                    TerminalPrintManager.ExtractReportLayout(thisTerminal.GVReportSettings, ReportType.GVBill);
                     Logger.LogToFile(string.Format("Gift Voucher report extracted."));
                 }
                 else
@@ -938,7 +938,7 @@ namespace NPOSMain
                     {
                         Logger.LogToFile(string.Format("Extracting VoidBill report layout..."));
                         TerminalPrintManager.ExtractReportLayout(
-                            thisTerminal.VoidBillReportSettings, ReportType.VoidBill);
+                            thisTerminal.VoidBillReportSettings, ReportType.VoidPOSBill);
                         Logger.LogToFile(string.Format("VoidBill report extracted."));
                     }
                     else
@@ -1063,7 +1063,7 @@ namespace NPOSMain
                     if (thisTerminal.GRCReportSettings.ReportLayout.HasValue == true)
                     {
                         Logger.LogToFile(string.Format("Extracting Goods Receive Document Report layout..."));
-                        TerminalPrintManager.ExtractReportLayout(thisTerminal.GRCReportSettings, ReportType.GoodReceiveDoc);
+                        TerminalPrintManager.ExtractReportLayout(thisTerminal.GRCReportSettings, ReportType.GoodsReceive);
                         Logger.LogToFile(string.Format("Goods Receive Document Report extracted."));
                     }
                     else
@@ -1122,9 +1122,9 @@ namespace NPOSMain
                 DecryptSQLForCustomSPReport();
 
                 #region Show alerts
-                if (Common.Alerts.UI.AlertManager.HasAlert(System.Environment.MachineName, 10))
+                if (Common.Alerts.UI.WinForm.AlertManager.HasAlert(System.Environment.MachineName, 10))
                 {
-                    Common.Alerts.UI.AlertManager.ShowAlert(System.Environment.MachineName, 10);
+                    Common.Alerts.UI.WinForm.AlertManager.ShowAlert(System.Environment.MachineName, 10);
                 }
                 #endregion
                 #region Initialisation of EDS Card Reader
@@ -1968,7 +1968,7 @@ namespace NPOSMain
 
         private static void CheckDotNetFrameworkFromRegistry()
         {
-            RegistryKey ndpKey = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, Environment.MachineName)
+            RegistryKey ndpKey = Registry.LocalMachine
                 .OpenSubKey("SOFTWARE\\Microsoft\\NET Framework Setup\\NDP\\v4\\Full\\");
             // The dialog appears when the v4 Full key is missing, or when it has no usable Release
             // value. A Release value that is present is not compared here.

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using VeldeBex;
-using VeldeBex.Utilities;
 using VeldeBex.Windows.Forms.Composite;
 using VeldeBex.Windows.Forms;
 using NPOS.Types;

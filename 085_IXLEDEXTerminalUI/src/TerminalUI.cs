@@ -2,15 +2,12 @@ using System.Windows.Forms;
 using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Windows.Forms;
-using Common.Types.Security;
 
 using IXLEDEX.Terminal.UI.Presentation;
 using NPOS.Types.Terminal;
 
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using NPOS.Types.Security;
-using NPOS.Types.StockPoints;
-using NPOS.Types.DocSchemes;
 
 namespace IXLEDEX.Terminal.UI
 {

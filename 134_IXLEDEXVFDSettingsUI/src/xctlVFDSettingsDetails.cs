@@ -9,13 +9,14 @@ using VeldeBex.Windows.Forms.CompositeUI;
 namespace IXLEDEX.VFDSettings.UI
 {
     /// <summary>
-    /// Details of one display setup: the port, the two lines shown on each event (each with a tag
+    /// Details of one display setup: its name, the port, the two lines shown on each event (each with a tag
     /// lookup button and a test button) and OK/Cancel. VFDSettingsPresenter drives it.
     /// </summary>
     public class xctlVFDSettingsDetails : XtraUserControlBase
     {
         internal BindingSource bsVFDMaster;
         internal BindingSource bsVFDDetails;
+        internal TextEdit txtVFDName;
         internal ButtonEdit btnEditVFDPort;
         internal SimpleButton btnOpen;
         internal SimpleButton btnClose;
@@ -71,18 +72,20 @@ namespace IXLEDEX.VFDSettings.UI
             bsVFDDetails = new BindingSource(components);
             SuspendLayout();
 
-            Label lblPort = NewLabel("VFD Port", 12, 15);
+            Label lblName = NewLabel("Name", 12, 15);
+            txtVFDName = NewLine("txtVFDName", "VFDMasterName", 12);
+            Label lblPort = NewLabel("VFD Port", 12, 45);
             btnEditVFDPort = new ButtonEdit();
             btnEditVFDPort.Name = "btnEditVFDPort";
-            btnEditVFDPort.Location = new Point(110, 12);
+            btnEditVFDPort.Location = new Point(110, 42);
             btnEditVFDPort.Size = new Size(180, 20);
             btnEditVFDPort.Properties.Buttons.Add(new EditorButton(ButtonPredefines.Delete));
-            btnOpen = NewButton("btnOpen", "&Open", 300, 10);
-            btnClose = NewButton("btnClose", "C&lose", 385, 10);
-            btnEdit = NewButton("btnEdit", "&Edit", 470, 10);
-            Controls.AddRange(new Control[] { lblPort, btnEditVFDPort, btnOpen, btnClose, btnEdit });
+            btnOpen = NewButton("btnOpen", "&Open", 300, 40);
+            btnClose = NewButton("btnClose", "C&lose", 385, 40);
+            btnEdit = NewButton("btnEdit", "&Edit", 470, 40);
+            Controls.AddRange(new Control[] { lblName, txtVFDName, lblPort, btnEditVFDPort, btnOpen, btnClose, btnEdit });
 
-            int y = 50;
+            int y = 80;
             AddEvent("On Idle", "OnIdleLine1", "OnIdleLine2", y, out txtOnIdleLine1, out txtOnIdleLine2, out btnLookup1, out btnLookup2, out btnIdleTest, "btnIdleTest");
             y += 60;
             AddEvent("On Item Entry", "OnItemEntryLine1", "OnItemEntryLine2", y, out txtOnItemEntryLine1, out txtOnItemEntryLine2, out btnLookup3, out btnLookup4, out btnItemTest, "btnItemTest");

@@ -15,114 +15,114 @@ UPDATE MDType SET Active = true, Remarks = NULL
  WHERE InterfaceType = 'NPOS.Types.SalesPerson.ISalesPerson' AND ConcreteType = 'IXLEDEX.SalesPerson.Business.SalesPersonModel';
 
 INSERT INTO MDList (ListShortCode, ListName, ViewName) VALUES ('ReasonList', 'Reasons', 'v_Reason');
-INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DataType, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
     SELECT l.Id, v.* FROM MDList l, (VALUES
-        ('ReasonId', 'Reason Id', 0, 0, 1, 0, NULL, 0),
-        ('Reason', 'Reason', 1, 1, 0, 0, 1, 60),
-        ('TypeDisplay', 'Type', 2, 1, 0, 0, NULL, 25),
-        ('IsExtinct', 'Extinct', 3, 1, 0, 1, NULL, 15)
-    ) AS v (FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+        ('ReasonId', 'Reason Id', 'int', 0, 0, 1, 0, NULL, 0),
+        ('Reason', 'Reason', 'varchar', 1, 1, 0, 0, 1, 60),
+        ('TypeDisplay', 'Type', 'varchar', 2, 1, 0, 0, NULL, 25),
+        ('IsExtinct', 'Extinct', 'bit', 3, 1, 0, 1, NULL, 15)
+    ) AS v (FieldName, DisplayName, DataType, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
      WHERE l.ListShortCode = 'ReasonList';
 
 INSERT INTO MDList (ListShortCode, ListName, ViewName) VALUES ('ChargeList', 'Charges', 'v_Charge');
-INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DataType, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
     SELECT l.Id, v.* FROM MDList l, (VALUES
-        ('ChargeId', 'Charge Id', 0, 0, 1, 0, NULL, 0),
-        ('ChargeName', 'Name', 1, 1, 0, 0, 1, 30),
-        ('BasisDisplay', 'Basis', 2, 1, 0, 0, NULL, 15),
-        ('Factor', 'Factor', 3, 1, 0, 0, NULL, 10),
-        ('Sign', 'Sign', 4, 1, 0, 0, NULL, 8),
-        ('OperationLevelDisplay', 'Level', 5, 1, 0, 0, NULL, 15),
-        ('IsTax', 'Tax', 6, 1, 0, 1, NULL, 10),
-        ('IsExtinct', 'Extinct', 7, 1, 0, 1, NULL, 12)
-    ) AS v (FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+        ('ChargeId', 'Charge Id', 'int', 0, 0, 1, 0, NULL, 0),
+        ('ChargeName', 'Name', 'varchar', 1, 1, 0, 0, 1, 30),
+        ('BasisDisplay', 'Basis', 'varchar', 2, 1, 0, 0, NULL, 15),
+        ('Factor', 'Factor', 'numeric', 3, 1, 0, 0, NULL, 10),
+        ('Sign', 'Sign', 'varchar', 4, 1, 0, 0, NULL, 8),
+        ('OperationLevelDisplay', 'Level', 'varchar', 5, 1, 0, 0, NULL, 15),
+        ('IsTax', 'Tax', 'bit', 6, 1, 0, 1, NULL, 10),
+        ('IsExtinct', 'Extinct', 'bit', 7, 1, 0, 1, NULL, 12)
+    ) AS v (FieldName, DisplayName, DataType, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
      WHERE l.ListShortCode = 'ChargeList';
 
 INSERT INTO MDList (ListShortCode, ListName, ViewName) VALUES ('CurrencyList', 'Currencies', 'v_Currency');
-INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DataType, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
     SELECT l.Id, v.* FROM MDList l, (VALUES
-        ('CurrencyId', 'Currency Id', 0, 0, 1, 0, NULL, 0),
-        ('CurrencyName', 'Name', 1, 1, 0, 0, 1, 30),
-        ('ShortCode', 'Short Code', 2, 1, 0, 0, NULL, 15),
-        ('Symbol', 'Symbol', 3, 1, 0, 0, NULL, 10),
-        ('ExchangeRate', 'Exchange Rate', 4, 1, 0, 0, NULL, 15),
-        ('IsBase', 'Base', 5, 1, 0, 1, NULL, 15),
-        ('IsExtinct', 'Extinct', 6, 1, 0, 1, NULL, 15)
-    ) AS v (FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+        ('CurrencyId', 'Currency Id', 'int', 0, 0, 1, 0, NULL, 0),
+        ('CurrencyName', 'Name', 'varchar', 1, 1, 0, 0, 1, 30),
+        ('ShortCode', 'Short Code', 'varchar', 2, 1, 0, 0, NULL, 15),
+        ('Symbol', 'Symbol', 'varchar', 3, 1, 0, 0, NULL, 10),
+        ('ExchangeRate', 'Exchange Rate', 'numeric', 4, 1, 0, 0, NULL, 15),
+        ('IsBase', 'Base', 'bit', 5, 1, 0, 1, NULL, 15),
+        ('IsExtinct', 'Extinct', 'bit', 6, 1, 0, 1, NULL, 15)
+    ) AS v (FieldName, DisplayName, DataType, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
      WHERE l.ListShortCode = 'CurrencyList';
 
 INSERT INTO MDList (ListShortCode, ListName, ViewName) VALUES ('SalesPersonList', 'Sales Persons', 'v_SalesPerson');
-INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DataType, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
     SELECT l.Id, v.* FROM MDList l, (VALUES
-        ('SalesPersonId', 'Sales Person Id', 0, 0, 1, 0, NULL, 0),
-        ('SPNo', 'No', 1, 1, 0, 0, 1, 15),
-        ('SalesPersonName', 'Name', 2, 1, 0, 0, NULL, 35),
-        ('Mobile', 'Mobile', 3, 1, 0, 0, NULL, 20),
-        ('City', 'City', 4, 1, 0, 0, NULL, 15),
-        ('IsExtinct', 'Extinct', 5, 1, 0, 1, NULL, 15)
-    ) AS v (FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+        ('SalesPersonId', 'Sales Person Id', 'int', 0, 0, 1, 0, NULL, 0),
+        ('SPNo', 'No', 'varchar', 1, 1, 0, 0, 1, 15),
+        ('SalesPersonName', 'Name', 'varchar', 2, 1, 0, 0, NULL, 35),
+        ('Mobile', 'Mobile', 'varchar', 3, 1, 0, 0, NULL, 20),
+        ('City', 'City', 'varchar', 4, 1, 0, 0, NULL, 15),
+        ('IsExtinct', 'Extinct', 'bit', 5, 1, 0, 1, NULL, 15)
+    ) AS v (FieldName, DisplayName, DataType, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
      WHERE l.ListShortCode = 'SalesPersonList';
 
 INSERT INTO MDList (ListShortCode, ListName, ViewName) VALUES ('MOPList', 'Modes of Payment', 'v_MOP');
-INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DataType, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
     SELECT l.Id, v.* FROM MDList l, (VALUES
-        ('MOPId', 'MOP Id', 0, 0, 1, 0, NULL, 0),
-        ('MOPName', 'Name', 1, 1, 0, 0, NULL, 30),
-        ('ShortCode', 'Short Code', 2, 1, 0, 0, NULL, 15),
-        ('Type', 'Type', 3, 1, 0, 0, NULL, 10),
-        ('CurrencyName', 'Currency', 4, 1, 0, 0, NULL, 20),
-        ('DisplayOrder', 'Display Order', 5, 1, 0, 0, 1, 12),
-        ('IsExtinct', 'Extinct', 6, 1, 0, 1, NULL, 13)
-    ) AS v (FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+        ('MOPId', 'MOP Id', 'int', 0, 0, 1, 0, NULL, 0),
+        ('MOPName', 'Name', 'varchar', 1, 1, 0, 0, NULL, 30),
+        ('ShortCode', 'Short Code', 'varchar', 2, 1, 0, 0, NULL, 15),
+        ('Type', 'Type', 'varchar', 3, 1, 0, 0, NULL, 10),
+        ('CurrencyName', 'Currency', 'varchar', 4, 1, 0, 0, NULL, 20),
+        ('DisplayOrder', 'Display Order', 'int', 5, 1, 0, 0, 1, 12),
+        ('IsExtinct', 'Extinct', 'bit', 6, 1, 0, 1, NULL, 13)
+    ) AS v (FieldName, DisplayName, DataType, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
      WHERE l.ListShortCode = 'MOPList';
 
 INSERT INTO MDList (ListShortCode, ListName, ViewName) VALUES ('LocalVATList', 'VAT', 'v_VAT');
-INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DataType, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
     SELECT l.Id, v.* FROM MDList l, (VALUES
-        ('VATId', 'VAT Id', 0, 0, 1, 0, NULL, 0),
-        ('VATCode', 'Code', 1, 1, 0, 0, 1, 15),
-        ('VATName', 'Name', 2, 1, 0, 0, NULL, 30),
-        ('Rate', 'Rate', 3, 1, 0, 0, NULL, 15),
-        ('BasisDisplay', 'Basis', 4, 1, 0, 0, NULL, 12),
-        ('EffectiveDate', 'Effective Date', 5, 1, 0, 0, NULL, 15),
-        ('IsExtinct', 'Extinct', 6, 1, 0, 1, NULL, 13)
-    ) AS v (FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+        ('VATId', 'VAT Id', 'varchar', 0, 0, 1, 0, NULL, 0),
+        ('VATCode', 'Code', 'varchar', 1, 1, 0, 0, 1, 15),
+        ('VATName', 'Name', 'varchar', 2, 1, 0, 0, NULL, 30),
+        ('Rate', 'Rate', 'numeric', 3, 1, 0, 0, NULL, 15),
+        ('BasisDisplay', 'Basis', 'varchar', 4, 1, 0, 0, NULL, 12),
+        ('EffectiveDate', 'Effective Date', 'date', 5, 1, 0, 0, NULL, 15),
+        ('IsExtinct', 'Extinct', 'bit', 6, 1, 0, 1, NULL, 13)
+    ) AS v (FieldName, DisplayName, DataType, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
      WHERE l.ListShortCode = 'LocalVATList';
 
 INSERT INTO MDList (ListShortCode, ListName, ViewName) VALUES ('DocNumberingList', 'Document Numbering Schemes', 'v_DocScheme');
-INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DataType, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
     SELECT l.Id, v.* FROM MDList l, (VALUES
-        ('DocSchemeId', 'Scheme Id', 0, 0, 1, 0, NULL, 0),
-        ('DocSchemeName', 'Name', 1, 1, 0, 0, 1, 25),
-        ('MenuName', 'Menu', 2, 1, 0, 0, NULL, 20),
-        ('PrefixFormat', 'Prefix', 3, 1, 0, 0, NULL, 15),
-        ('SuffixFormat', 'Suffix', 4, 1, 0, 0, NULL, 15),
-        ('ResetTypeDisplay', 'Reset', 5, 1, 0, 0, NULL, 12),
-        ('IsExtinct', 'Extinct', 6, 1, 0, 1, NULL, 13)
-    ) AS v (FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+        ('DocSchemeId', 'Scheme Id', 'int', 0, 0, 1, 0, NULL, 0),
+        ('DocSchemeName', 'Name', 'varchar', 1, 1, 0, 0, 1, 25),
+        ('MenuName', 'Menu', 'varchar', 2, 1, 0, 0, NULL, 20),
+        ('PrefixFormat', 'Prefix', 'varchar', 3, 1, 0, 0, NULL, 15),
+        ('SuffixFormat', 'Suffix', 'varchar', 4, 1, 0, 0, NULL, 15),
+        ('ResetTypeDisplay', 'Reset', 'varchar', 5, 1, 0, 0, NULL, 12),
+        ('IsExtinct', 'Extinct', 'bit', 6, 1, 0, 1, NULL, 13)
+    ) AS v (FieldName, DisplayName, DataType, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
      WHERE l.ListShortCode = 'DocNumberingList';
 
 INSERT INTO MDList (ListShortCode, ListName, ViewName) VALUES ('StockPointList', 'Stock Points', 'v_StockPoint');
-INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DataType, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
     SELECT l.Id, v.* FROM MDList l, (VALUES
-        ('StockPointId', 'Stock Point Id', 0, 0, 1, 0, NULL, 0),
-        ('StockPointName', 'Name', 1, 1, 0, 0, 1, 50),
-        ('TypeDisplay', 'Type', 2, 1, 0, 0, NULL, 30),
-        ('IsExtinct', 'Extinct', 3, 1, 0, 1, NULL, 20)
-    ) AS v (FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+        ('StockPointId', 'Stock Point Id', 'int', 0, 0, 1, 0, NULL, 0),
+        ('StockPointName', 'Name', 'varchar', 1, 1, 0, 0, 1, 50),
+        ('TypeDisplay', 'Type', 'varchar', 2, 1, 0, 0, NULL, 30),
+        ('IsExtinct', 'Extinct', 'bit', 3, 1, 0, 1, NULL, 20)
+    ) AS v (FieldName, DisplayName, DataType, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
      WHERE l.ListShortCode = 'StockPointList';
 
 INSERT INTO MDList (ListShortCode, ListName, ViewName) VALUES ('DiscountList', 'Discounts', 'v_Discount');
-INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DataType, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
     SELECT l.Id, v.* FROM MDList l, (VALUES
-        ('DiscountId', 'Discount Id', 0, 0, 1, 0, NULL, 0),
-        ('DiscountName', 'Name', 1, 1, 0, 0, 1, 30),
-        ('BasisDisplay', 'Basis', 2, 1, 0, 0, NULL, 15),
-        ('Factor', 'Factor', 3, 1, 0, 0, NULL, 12),
-        ('ApplicableAt', 'Applicable At', 4, 1, 0, 0, NULL, 13),
-        ('IsChangeableAtPOS', 'Changeable at POS', 5, 1, 0, 1, NULL, 15),
-        ('IsExtinct', 'Extinct', 6, 1, 0, 1, NULL, 15)
-    ) AS v (FieldName, DisplayName, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
+        ('DiscountId', 'Discount Id', 'int', 0, 0, 1, 0, NULL, 0),
+        ('DiscountName', 'Name', 'varchar', 1, 1, 0, 0, 1, 30),
+        ('BasisDisplay', 'Basis', 'varchar', 2, 1, 0, 0, NULL, 15),
+        ('Factor', 'Factor', 'numeric', 3, 1, 0, 0, NULL, 12),
+        ('ApplicableAt', 'Applicable At', 'varchar', 4, 1, 0, 0, NULL, 13),
+        ('IsChangeableAtPOS', 'Changeable at POS', 'bit', 5, 1, 0, 1, NULL, 15),
+        ('IsExtinct', 'Extinct', 'bit', 6, 1, 0, 1, NULL, 15)
+    ) AS v (FieldName, DisplayName, DataType, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
      WHERE l.ListShortCode = 'DiscountList';
 
 -- The masters' modules, whose rights (RoleMenu) the business objects read by these short codes.

@@ -48,3 +48,25 @@ INSERT INTO MDMenu (MenuShortCode, MenuName, IndentLevel, DisplayOrder) VALUES
     ('SecurityRole', 'Roles', 1, 12),
     ('MasterPolicy', 'Master Policy', 1, 13),
     ('LocalPolicy', 'Role Policies', 1, 14);
+
+-- The user detail (AppUserModel.Load) reads the city by name and who created and last changed
+-- the user; the columns are added at the end of v_AppUser.
+CREATE OR REPLACE VIEW v_AppUser AS
+    SELECT u.*, u.Id AS UserId, r.RoleName, r.LocalPolicyId, c.CityName,
+           c.CityName AS City, cu.UserName AS CreatedBy, mu.UserName AS LastModifiedBy
+      FROM AppUser u
+      LEFT JOIN Role r ON r.Id = u.RoleId
+      LEFT JOIN City c ON c.Id = u.CityId
+      LEFT JOIN AppUser cu ON cu.Id = u.CreatedById
+      LEFT JOIN AppUser mu ON mu.Id = u.LastModifiedById;
+
+-- A role policy's settings (LocalPolicyModel) carry whether each may be changed and delegated,
+-- as the master policy says; the columns are added at the end of v_LocalPolicyDetails.
+CREATE OR REPLACE VIEW v_LocalPolicyDetails AS
+    SELECT d.Id, d.LocalPolicyId, l.LocalPolicyName, d.PolicySettingCode, d.Value,
+           p.PolicySettingName, p.Description, p.PolicyGroup, p.PolicyType, p.DataType, p.MaxLength,
+           p.MaxValue, p.Precision, p.ValidateFromList, p.Mandatory, p.DisplayOrder, p.GroupDisplayOrder,
+           p.CanChange, p.CanDelegate
+      FROM LocalPolicyDetails d
+      JOIN LocalPolicy l ON l.Id = d.LocalPolicyId
+      LEFT JOIN MDMasterPolicy p ON p.PolicySettingCode = d.PolicySettingCode;

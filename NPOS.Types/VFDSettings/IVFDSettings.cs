@@ -8,7 +8,7 @@ namespace NPOS.Types.VFDSettings
     /// <summary>
     /// Implemented by VFDSettingsModel.
     /// </summary>
-    public interface IVFDSettings : IRootBusinessObject, ISavableBusinessObject, IDisposable
+    public interface IVFDSettings : IRootBusinessObject, ISavableBusinessObject, ICreationTrackingTarget, IModificationTrackingTarget, IDisposable
     {
         bool IsNameUnique(string nameToCheck, int currentVFDlId);
         int VFDMasterId { get; set; }

@@ -20,10 +20,9 @@ namespace VeldeBex.Core
     /// <summary>
     /// A business object loaded by criteria and listed through the list views.
     /// </summary>
-    public interface IRootBusinessObject : IBusinessObject, IDisposable
+    public interface IRootBusinessObject : IBusinessObject, ISavableBusinessObject, IDisposable
     {
         void New();
-        void Get(FilterCriteria criteria);
         DataSet GetList(ColumnList columns, FilterCriteria criteria);
         DataSet GetList(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder);
         void Reset();

@@ -128,6 +128,9 @@ namespace DevExpress.XtraGrid.Columns
 
         public bool FixedWidth { get; set; }
 
+        /// <summary>Whether Tab moves the focus to the column's cells.</summary>
+        public bool TabStop { get; set; } = true;
+
     }
 
     public class OptionsColumnFilter

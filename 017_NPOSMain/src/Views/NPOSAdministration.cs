@@ -11,6 +11,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
+using RegionNames = NPOS.Types.RegionNames;
 
 namespace NPOSMain.Views
 {

@@ -12,6 +12,7 @@ using VeldeBex.Security;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 using VeldeBex.Windows.Forms.CompositeUI;
+using RegionNames = NPOS.Types.RegionNames;
 
 
 namespace NPOSMain.Views

@@ -50,6 +50,7 @@ using Quartz;
 using AppContext = VeldeBex.AppContext;
 using AlertManager = Common.Alerts.UI.WinForm.AlertManager;
 using TerminalInfo = NPOS.Types.Terminal.TerminalInfo;
+using NPOSDBBackupChecker = IXLEDEX.Common.NPOSDBBackupChecker;
 
 
 namespace NPOSMain.Views

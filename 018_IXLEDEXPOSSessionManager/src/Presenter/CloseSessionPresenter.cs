@@ -124,7 +124,7 @@ namespace IXLEDEX.POSSessionManager.Presenter
 
                 // The model reports success through the ref flag; the dialog stays open when
                 // updated comes back false so the cashier can retry.
-                this._POSSessionManagerModel.InsertCloseSessionDet(this._sessionId, ref updated);
+                this._POSSessionManagerModel.InsertCloseSessionDet(this._sessionId, out updated);
                 if (updated)
                 {
                     WindowsHelper.ShowMessage("Closing amount saved successfully. ", MessageBoxIcon.Information);

@@ -5,7 +5,6 @@ using System.Net.Http;
 using VeldeBex;
 using IXLEDEX.SharedBusiness.Business;
 using NPOS.Types.ItemImageReader;
-using NPOS.Types.Validators;
 using VeldeBex.Validators;
 
 

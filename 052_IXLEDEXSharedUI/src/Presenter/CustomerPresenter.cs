@@ -9,10 +9,6 @@ using DevExpress.XtraEditors;
 using VeldeBex;
 using VeldeBex.Types.Lookup;
 using VeldeBex.Windows.Forms;
-using VeldeBex.Windows.Forms.Grid;
-using VeldeBex.Windows.Forms.Grid.Column;
-using VeldeBex.Windows.Forms.Grid.Template;
-using VeldeBex.Windows.Forms.Master;
 using VeldeBex.Windows.Forms.CompositeUI;
 using VeldeBex.Windows.Forms.Lookup;
 
@@ -274,7 +270,7 @@ namespace IXLEDEX.SharedUI.Presenter
                 if (e.Button.Kind == DevExpress.XtraEditors.Controls.ButtonPredefines.Plus)
                 {
                     LookupManager _lookup = new LookupManager();
-                    _lookup.Show(Types.ApplicationLookups.CardLookup, LookupSelectionModes.SingleSelect);
+                    _lookup.Show(NPOS.Types.ApplicationLookups.CardLookup, LookupSelectionModes.SingleSelect);
                     if (_lookup.GetSelection().Length == 0) return;
                     if (_lookup.GetSelection().Length == 0) return;
                     DataRow _row = _lookup.GetSelection()[0];
@@ -426,7 +422,7 @@ namespace IXLEDEX.SharedUI.Presenter
         {
             string message = String.Empty;
             // The message comes back through a ref parameter, not an out one.
-            if (this._customer.IsEmailNotValid(this._ui.txtEmail.Text, ref message))
+            if (this._customer.IsEmailNotValid(this._ui.txtEmail.Text, out message))
             {
                 this._ui.txtEmail.ErrorText = message;
             }

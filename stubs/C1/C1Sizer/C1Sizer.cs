@@ -50,7 +50,8 @@ namespace C1.Win.C1Sizer
 
         public Corners Corners { get; set; }
 
-        public int Thickness { get; set; }
+        /// <summary>The width of each side of the border.</summary>
+        public Padding Thickness { get; set; }
     }
 
     /// <summary>The gradient that fills a sizer's background.</summary>
@@ -273,9 +274,10 @@ namespace C1.Win.C1Sizer
                     e.Graphics.FillRectangle(brush, area);
                 }
             }
-            if (Border.Thickness > 0)
+            int thickness = Math.Max(Math.Max(Border.Thickness.Left, Border.Thickness.Right), Math.Max(Border.Thickness.Top, Border.Thickness.Bottom));
+            if (thickness > 0)
             {
-                using (Pen pen = new Pen(Border.Color, Border.Thickness))
+                using (Pen pen = new Pen(Border.Color, thickness))
                 {
                     pen.Alignment = PenAlignment.Inset;
                     e.Graphics.DrawRectangle(pen, new Rectangle(area.X, area.Y, area.Width - 1, area.Height - 1));
@@ -352,10 +354,10 @@ namespace C1.Win.C1Sizer
         private Rectangle InnerArea()
         {
             Rectangle area = ClientRectangle;
-            int border = Border.Thickness;
-            return new Rectangle(area.Left + Padding.Left + border, area.Top + Padding.Top + border,
-                Math.Max(0, area.Width - Padding.Horizontal - 2 * border),
-                Math.Max(0, area.Height - Padding.Vertical - 2 * border));
+            Padding border = Border.Thickness;
+            return new Rectangle(area.Left + Padding.Left + border.Left, area.Top + Padding.Top + border.Top,
+                Math.Max(0, area.Width - Padding.Horizontal - border.Horizontal),
+                Math.Max(0, area.Height - Padding.Vertical - border.Vertical));
         }
 
         private static void ToPixels(List<Band> bands, int length)
