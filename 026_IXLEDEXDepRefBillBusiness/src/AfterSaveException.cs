@@ -1,9 +1,7 @@
 using System;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Sequences;
 using VeldeBex.Security;
-using IXLEDEX.DepRefBill.Repo.DepRefBill;
 
 namespace IXLEDEX.DepRefBill.Business
 {

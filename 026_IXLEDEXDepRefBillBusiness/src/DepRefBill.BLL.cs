@@ -10,9 +10,7 @@ using VeldeBex.Globalization;
 using AppContext = VeldeBex.AppContext;
 
 using NPOS.Types;
-using NPOS.Types.POS;
 using NPOS.Types.GiftVoucher;
-using NPOS.Types.SequenceProvider;
 using NPOS.Types.DocNumbering;
 using NPOS.Types.Customer;
 
@@ -22,7 +20,6 @@ using IXLEDEX.Common;
 using IXLEDEX.Security.Business;
 using NPOS.Types.MyStore;
 using IXLEDEX.DepRefBill.Business;
-using NPOS.Types.POS.Settlement;
 using Common.DataSync.Business;
 
 namespace IXLEDEX.DepRefBill.Business

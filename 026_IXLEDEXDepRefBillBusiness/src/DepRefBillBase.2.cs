@@ -8,31 +8,16 @@ using System.Globalization;
 using VeldeBex;
 using VeldeBex.Core;
 
-using NPOS.Types.Common;
 using NPOS.Types.MyStore;
-using NPOS.Types.DocSeries;
 using NPOS.Types.DepRefBill;
-using NPOS.Types.TaxGroup;
 using NPOS.Types.Currency;
-using NPOS.Types.Location;
-using NPOS.Types.Request;
-using NPOS.Types.MenuItem;
 using NPOS.Types.Terminal;
-using NPOS.Types.TransportationMode;
 using NPOS.Types.MOP;
-using NPOS.Types.ProcessMonitor;
-using NPOS.Types.Stock;
-using NPOS.Types.Loyalty;
-using NPOS.Types.User;
-using IXLEDEX.POS.Device;
 
-using IXLEDEX.Wallet.Business;
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.DocNumbering.Business;
-using IXLEDEX.Common.Business;
 using IXLEDEX.SharedBusiness;
 using IXLEDEX.SharedBusiness.Business;
-using IXLEDEX.SharedBusiness.Business.Pricing;
 
 using VeldeBex.Security.Business;
 

@@ -4,18 +4,13 @@ using System.Collections.Generic;
 using System.Transactions;
 using NPOS.Types;
 using NPOS.Types.Settlement;
-using NPOS.Types.Billing;
 using NPOS.Types.POSOrder;
-using NPOS.Types.CashRefund;
 using NPOS.Types.Customer;
 using NPOS.Types.DepRefBill;
-using NPOS.Types.Gv;
 using NPOS.Types.DocNumbering;
-using NPOS.Types.Printing;
 using NPOS.Types.Terminal;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Logger;
 using VeldeBex.Security;
 using VeldeBex.Security.Business;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
@@ -25,7 +20,6 @@ using Common.DataSync.Business;
 using IXLEDEX.DocNumbering.Business;
 using NPOS.LicenseHelper.Business;
 using IXLEDEX.POS.Terminal.Business;
-using IXLEDEX.DepRefBill.Properties;
 
 namespace IXLEDEX.DepRefBill.Business
 {

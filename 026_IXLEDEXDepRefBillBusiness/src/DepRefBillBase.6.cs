@@ -8,28 +8,14 @@ using Microsoft.Practices.Unity;
 
 using VeldeBex ;
 using VeldeBex.Core ;
-using VeldeBex.BLL ;
 using VeldeBex.Globalization ;
-using VeldeBex.Model ;
-using VeldeBex.Security.Extensions;
-using VeldeBex.Shared.Model ;
-using VeldeBex.Shared.Model.Globalization ;
-using VeldeBex.Shared.Model.Payments ;
-using VeldeBex.Shared.Model.Payments.Deposits ;
-using VeldeBex.Social.Model.Loyalty ;
-using VeldeBex.Shared.Officialism ;
-using VeldeBex.ISales.Model ;
 
 using IXLEDEX.SharedBusiness;
 using NPOS.Types;
-using NPOS.Types.BatchSetup;
-using NPOS.Types.TransactionCode;
 using NPOS.Types.DepRefBill;
-using NPOS.Types.FormControls;
 using IXLEDEX.DocNumbering.Business;
 
 using IXLEDEX.Globalization;
-using VeldeBex.Security.Extensions.Globalization;
 using IXLEDEX.Wallet;
 using IXLEDEX.Security;
 using NPOS.LicenseHelper;

@@ -17,22 +17,15 @@ using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.POS.Terminal.DataAccess;
 using NPOS.Types.Customer;
 using NPOS.Types.MyStore;
-using IXLEDEX.POS.Terminal.Facade;
 using IXLEDEX.Common;
-using IXLEDEX.Common.Business;
 using NPOS.Types.POSOrder;
-using NPOS.AppFormula;
 using NPOS.Types;
 using System.Transactions;
-using NPOS.Types.CustomerBalance;
-using IXLEDEX.Common.DataAccess;
-using NPOS.Types.Allocation;
 using NPOS.LicenseHelper;
 using Common.DataSync.Business;
  
 using IXLEDEX.Globalization;
 using IXLEDEX.SharedBusiness.Business;
-using VeldeBex.Lib;
 using VeldeBex.Windows;
  
 

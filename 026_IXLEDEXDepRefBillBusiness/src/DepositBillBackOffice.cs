@@ -3,15 +3,11 @@ using System.Collections.Generic;
 using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Security;
-using VeldeBex.Sequences;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using Microsoft.Practices.Unity;
 using IXLEDEX.DepRefBill.Business.Validators;
-using IXLEDEX.DepRefBill.Business.CriteriaClass;
-using IXLEDEX.DepRefBill.Repo.DepRefBill;
 using NPOS.Types.DepRefBill;
 using NPOS.Types.Security;
-using NPOS.PluCategory;
 using NPOS.Types.Terminal;
 
 namespace IXLEDEX.DepRefBill.Business

@@ -5,12 +5,9 @@ using VeldeBex.Core;
 using VeldeBex.Security;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using Microsoft.Practices.Unity;
-using IXLEDEX.DepRefBill.Business.CriteriaClass;
 using IXLEDEX.DepRefBill.Business.Validators;
-using IXLEDEX.DepRefBill.Repo.DepRefBill;
 using NPOS.Types.DepRefBill;
 using NPOS.Types.Security;
-using NPOS.PluCategory;
 using NPOS.Types.Terminal;
 
 namespace IXLEDEX.DepRefBill.Business

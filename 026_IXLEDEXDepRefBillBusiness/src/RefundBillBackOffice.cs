@@ -1,16 +1,9 @@
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Data;
-using VeldeBex.Resources;
 using VeldeBex.Security;
-using VeldeBex.Unity;
 using IXLEDEX.DepRefBill.Business.Validators;
-using NPOS.Types.Auths;
-using NPOS.Types.Common;
 using NPOS.Types.DepRefBill;
 using NPOS.Types.Security;
-using Garretor.DataSync;
-using IXLEDEX.Wallet.Business;
 using System;
 using System.Collections.Generic;
 using System.Linq;

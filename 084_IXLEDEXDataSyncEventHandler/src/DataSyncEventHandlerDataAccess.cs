@@ -9,6 +9,7 @@ using System.Transactions;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using IXLEDEX.Inventory;
 using System.Data.SqlClient;
+using SortOrder = VeldeBex.Core.SortOrder;
 namespace IXLEDEX.DataSync.EventHandler
 {
     namespace DataAccess.SQL

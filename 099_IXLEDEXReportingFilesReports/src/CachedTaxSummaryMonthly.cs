@@ -8,6 +8,7 @@ namespace IXLEDEX.Reporting.Files.Reports {
     using CrystalDecisions.CrystalReports;
     using CrystalDecisions.ReportSource;
     using CrystalDecisions.Shared;
+    using ExportOptions = CrystalDecisions.Shared.ExportOptions;
     
     /// <summary>
     /// Cache wrapper for the monthly tax summary; viewers get a new document per call.

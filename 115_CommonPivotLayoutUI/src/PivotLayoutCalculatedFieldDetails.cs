@@ -10,11 +10,8 @@ using VeldeBex.Core;
 using VeldeBex.Lists;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
-using VeldeBex.Windows.Forms.BasicViewComponents;
 using VeldeBex.Windows.Forms.Controls;
 
-using Common.PivotLayout.Types;
-using Common.PivotLayout.UI.Translators;
 using Common.PivotLayout.UI.Presentation;
 
 namespace Common.PivotLayout.UI

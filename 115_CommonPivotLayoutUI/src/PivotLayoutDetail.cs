@@ -10,12 +10,9 @@ using VeldeBex.Types;
 using VeldeBex.Lists;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
-using VeldeBex.Windows.Forms.BasicViewComponents;
 using VeldeBex.Windows.Forms.Controls;
 
 using Common.Lookups;
-using Common.PivotLayout.Types;
-using Common.PivotLayout.UI.Translators;
 using Common.PivotLayout.UI.Presentation;
 
 

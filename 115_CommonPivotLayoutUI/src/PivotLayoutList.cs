@@ -6,7 +6,6 @@ using VeldeBex;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Controls;
 
-using EventBroker = VeldeBex.EventBroker.EventBroker;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 
 namespace Common.PivotLayout.UI

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using EventBroker = VeldeBex.EventBroker.EventBroker;
 using VeldeBex;
 using VeldeBex.Windows.Forms;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;

@@ -9,9 +9,6 @@ using DevExpress.XtraPrintingLinks;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors;
-using VeldeBex.WinFormsUtils;
-using VeldeBex.WinFormsUtils.Forms;
-using VeldeBex.Utils;
 namespace Common.PivotLayout.UI
 {
 	public class PivotReportPrinter

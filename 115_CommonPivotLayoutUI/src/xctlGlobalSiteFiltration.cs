@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Common.Types.Analytics;
-using Common.Types.Listing.Filters;
 using DevExpress.XtraEditors;
 using System;
 using System.Drawing;

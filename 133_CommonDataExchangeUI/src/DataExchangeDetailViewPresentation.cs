@@ -9,8 +9,6 @@ using Microsoft.Practices.Unity;
 using System.Transactions;
 using VeldeBex;
 using C1.Win.C1FlexGrid.Util;
-using VeldeBex.Core.Types;
-using VeldeBex.Presentation;
 using VeldeBex.Windows.Forms.Composite;
 using Common.DataExchange.UI;
 

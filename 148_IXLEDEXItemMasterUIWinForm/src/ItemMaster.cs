@@ -8,6 +8,7 @@ using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 using VeldeBex.Windows.Forms.Controls;
 using IXLEDEX.ItemMaster.UI.WinForm.Presentation;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.ItemMaster.UI.WinForm
 {

@@ -13,6 +13,12 @@ namespace Common.Types.Analytics
         void RemoveField(string fieldName);
         bool IsLayoutNameUnique(string layoutName, int layoutId);
         string ExtractLayoutData(bool withGSLHeaders);
+
+        /// <summary>The pivot grid that shows the layout.</summary>
+        DevExpress.XtraPivotGrid.PivotGridControl PivotGrid { get; }
+
+        /// <summary>The chart drawn from the pivot grid.</summary>
+        DevExpress.XtraCharts.ChartControl Chart { get; }
         void ExtractLayoutData(string layoutPath, bool withGSLHeaders);
         DataSet GetReportTypes(string reportCategory, string reportSubCategoryCategory);
         bool LayoutExists(string layoutName);

@@ -32,5 +32,11 @@ namespace Common.Types.DataExchangeDashboard
         DataExchangeDashboardCollection.SendDataDataTable GetSendData(ColumnList columnList, FilterCriteria criteria, SortOrder order);
         void UpdateSentStatus_Local(int dxSendId, int status);
         void UpdateReceiveStatus_Local(int dxReceiveId, int status);
+
+        /// <summary>The data exchange sessions that are still open.</summary>
+        DataSet GetOpenSessions();
+
+        /// <summary>Marks an open session (DxSessionLogId) closed.</summary>
+        void CloseSession(int sessionId);
     }
 }

@@ -34,6 +34,31 @@ namespace NPOS.Types.Customer
         /// <summary>True when the card's validity ended before today.</summary>
         public bool IsExpired { get { return _isExpired; } }
 
+        [NonSerialized] CardPointBenefitInfo _pointBenefit;
+        [NonSerialized] CardDiscountBenefitInfo _discountBenefit;
+
+        /// <summary>The points benefit the card holds today; read once per card number.</summary>
+        public CardPointBenefitInfo PointBenefit
+        {
+            get
+            {
+                if (_pointBenefit == null || _pointBenefit.CardNo != _cardNo)
+                    _pointBenefit = CardPointBenefitInfo.Get(_cardNo);
+                return _pointBenefit;
+            }
+        }
+
+        /// <summary>The discount benefit the card holds today; read once per card number.</summary>
+        public CardDiscountBenefitInfo DiscountBenefit
+        {
+            get
+            {
+                if (_discountBenefit == null || _discountBenefit.CardNo != _cardNo)
+                    _discountBenefit = CardDiscountBenefitInfo.Get(_cardNo);
+                return _discountBenefit;
+            }
+        }
+
         /// <summary>
         /// The card with the number. HasValue is false for an empty number or an unknown card.
         /// </summary>

@@ -95,9 +95,9 @@ namespace NPOS.Types.GoodReceive
                 Columns.Add(_columnDamageAmt);
                 _columnDamageQty = new DataColumn("DamageQty", typeof(decimal));
                 Columns.Add(_columnDamageQty);
-                _columnGRCAdvicePacketId = new DataColumn("GRCAdvicePacketId", typeof(int));
+                _columnGRCAdvicePacketId = new DataColumn("GRCAdvicePacketId", typeof(string));
                 Columns.Add(_columnGRCAdvicePacketId);
-                _columnGRCAdviceItemId = new DataColumn("GRCAdviceItemId", typeof(int));
+                _columnGRCAdviceItemId = new DataColumn("GRCAdviceItemId", typeof(string));
                 Columns.Add(_columnGRCAdviceItemId);
                 _columnItemId = new DataColumn("ItemId", typeof(string));
                 Columns.Add(_columnItemId);
@@ -139,13 +139,13 @@ namespace NPOS.Types.GoodReceive
                 Columns.Add(_columnCat5);
                 _columnCat6 = new DataColumn("Cat6", typeof(string));
                 Columns.Add(_columnCat6);
-                _columnIsInventoryItem = new DataColumn("IsInventoryItem", typeof(bool));
+                _columnIsInventoryItem = new DataColumn("IsInventoryItem", typeof(int));
                 Columns.Add(_columnIsInventoryItem);
                 _columnSaleFactor = new DataColumn("SaleFactor", typeof(decimal));
                 Columns.Add(_columnSaleFactor);
                 _columnGRCDocId = new DataColumn("GRCDocId", typeof(int));
                 Columns.Add(_columnGRCDocId);
-                _columnGRCAdviceDocId = new DataColumn("GRCAdviceDocId", typeof(int));
+                _columnGRCAdviceDocId = new DataColumn("GRCAdviceDocId", typeof(string));
                 Columns.Add(_columnGRCAdviceDocId);
                 _columnGRCAdviceDocNo = new DataColumn("GRCAdviceDocNo", typeof(string));
                 Columns.Add(_columnGRCAdviceDocNo);
@@ -311,9 +311,9 @@ namespace NPOS.Types.GoodReceive
 
             public void SetDamageQtyNull() { this[_table.DamageQtyColumn] = Convert.DBNull; }
 
-            public int GRCAdvicePacketId
+            public string GRCAdvicePacketId
             {
-                get { return (int)this[_table.GRCAdvicePacketIdColumn]; }
+                get { return (string)this[_table.GRCAdvicePacketIdColumn]; }
                 set { this[_table.GRCAdvicePacketIdColumn] = value; }
             }
 
@@ -321,9 +321,9 @@ namespace NPOS.Types.GoodReceive
 
             public void SetGRCAdvicePacketIdNull() { this[_table.GRCAdvicePacketIdColumn] = Convert.DBNull; }
 
-            public int GRCAdviceItemId
+            public string GRCAdviceItemId
             {
-                get { return (int)this[_table.GRCAdviceItemIdColumn]; }
+                get { return (string)this[_table.GRCAdviceItemIdColumn]; }
                 set { this[_table.GRCAdviceItemIdColumn] = value; }
             }
 
@@ -531,9 +531,9 @@ namespace NPOS.Types.GoodReceive
 
             public void SetCat6Null() { this[_table.Cat6Column] = Convert.DBNull; }
 
-            public bool IsInventoryItem
+            public int IsInventoryItem
             {
-                get { return (bool)this[_table.IsInventoryItemColumn]; }
+                get { return (int)this[_table.IsInventoryItemColumn]; }
                 set { this[_table.IsInventoryItemColumn] = value; }
             }
 
@@ -561,9 +561,9 @@ namespace NPOS.Types.GoodReceive
 
             public void SetGRCDocIdNull() { this[_table.GRCDocIdColumn] = Convert.DBNull; }
 
-            public int GRCAdviceDocId
+            public string GRCAdviceDocId
             {
-                get { return (int)this[_table.GRCAdviceDocIdColumn]; }
+                get { return (string)this[_table.GRCAdviceDocIdColumn]; }
                 set { this[_table.GRCAdviceDocIdColumn] = value; }
             }
 
@@ -648,9 +648,9 @@ namespace NPOS.Types.GoodReceive
             public GRCPacketsDataTable()
             {
                 TableName = "GRCPackets";
-                _columnGRCAdvicePacketId = new DataColumn("GRCAdvicePacketId", typeof(int));
+                _columnGRCAdvicePacketId = new DataColumn("GRCAdvicePacketId", typeof(string));
                 Columns.Add(_columnGRCAdvicePacketId);
-                _columnGRCAdviceDocId = new DataColumn("GRCAdviceDocId", typeof(int));
+                _columnGRCAdviceDocId = new DataColumn("GRCAdviceDocId", typeof(string));
                 Columns.Add(_columnGRCAdviceDocId);
                 _columnGRCAdviceDocNo = new DataColumn("GRCAdviceDocNo", typeof(string));
                 Columns.Add(_columnGRCAdviceDocNo);
@@ -672,7 +672,7 @@ namespace NPOS.Types.GoodReceive
                 Columns.Add(_columnBarCode);
                 _columnItemName = new DataColumn("ItemName", typeof(string));
                 Columns.Add(_columnItemName);
-                _columnGRCAdviceItemId = new DataColumn("GRCAdviceItemId", typeof(int));
+                _columnGRCAdviceItemId = new DataColumn("GRCAdviceItemId", typeof(string));
                 Columns.Add(_columnGRCAdviceItemId);
                 _columnSendQty = new DataColumn("SendQty", typeof(decimal));
                 Columns.Add(_columnSendQty);
@@ -700,7 +700,7 @@ namespace NPOS.Types.GoodReceive
                 Columns.Add(_columnRate);
                 _columnLRemarks = new DataColumn("LRemarks", typeof(string));
                 Columns.Add(_columnLRemarks);
-                _columnIsInventoryItem = new DataColumn("IsInventoryItem", typeof(bool));
+                _columnIsInventoryItem = new DataColumn("IsInventoryItem", typeof(int));
                 Columns.Add(_columnIsInventoryItem);
                 _columnSaleFactor = new DataColumn("SaleFactor", typeof(decimal));
                 Columns.Add(_columnSaleFactor);
@@ -783,6 +783,17 @@ namespace NPOS.Types.GoodReceive
 
             public void RemoveGRCPacket(GRCPacket row) { Rows.Remove(row); }
 
+            /// <summary>The packet row with this advice packet id, or null.</summary>
+            public GRCPacket FindByGRCAdvicePacketId(string grcAdvicePacketId)
+            {
+                foreach (GRCPacket row in this)
+                {
+                    if (row.RowState != DataRowState.Deleted && !row.IsGRCAdvicePacketIdNull() && row.GRCAdvicePacketId == grcAdvicePacketId)
+                        return row;
+                }
+                return null;
+            }
+
             public override DataTable Clone()
             {
                 GRCPacketsDataTable clone = (GRCPacketsDataTable)base.Clone();
@@ -808,9 +819,9 @@ namespace NPOS.Types.GoodReceive
                 _table = (GRCPacketsDataTable)Table;
             }
 
-            public int GRCAdvicePacketId
+            public string GRCAdvicePacketId
             {
-                get { return (int)this[_table.GRCAdvicePacketIdColumn]; }
+                get { return (string)this[_table.GRCAdvicePacketIdColumn]; }
                 set { this[_table.GRCAdvicePacketIdColumn] = value; }
             }
 
@@ -818,9 +829,9 @@ namespace NPOS.Types.GoodReceive
 
             public void SetGRCAdvicePacketIdNull() { this[_table.GRCAdvicePacketIdColumn] = Convert.DBNull; }
 
-            public int GRCAdviceDocId
+            public string GRCAdviceDocId
             {
-                get { return (int)this[_table.GRCAdviceDocIdColumn]; }
+                get { return (string)this[_table.GRCAdviceDocIdColumn]; }
                 set { this[_table.GRCAdviceDocIdColumn] = value; }
             }
 
@@ -928,9 +939,9 @@ namespace NPOS.Types.GoodReceive
 
             public void SetItemNameNull() { this[_table.ItemNameColumn] = Convert.DBNull; }
 
-            public int GRCAdviceItemId
+            public string GRCAdviceItemId
             {
-                get { return (int)this[_table.GRCAdviceItemIdColumn]; }
+                get { return (string)this[_table.GRCAdviceItemIdColumn]; }
                 set { this[_table.GRCAdviceItemIdColumn] = value; }
             }
 
@@ -1068,9 +1079,9 @@ namespace NPOS.Types.GoodReceive
 
             public void SetLRemarksNull() { this[_table.LRemarksColumn] = Convert.DBNull; }
 
-            public bool IsInventoryItem
+            public int IsInventoryItem
             {
-                get { return (bool)this[_table.IsInventoryItemColumn]; }
+                get { return (int)this[_table.IsInventoryItemColumn]; }
                 set { this[_table.IsInventoryItemColumn] = value; }
             }
 
@@ -1132,7 +1143,7 @@ namespace NPOS.Types.GoodReceive
                 Columns.Add(_columnLength);
                 _columnPacketNo = new DataColumn("PacketNo", typeof(string));
                 Columns.Add(_columnPacketNo);
-                _columnGRCAdviceDocId = new DataColumn("GRCAdviceDocId", typeof(int));
+                _columnGRCAdviceDocId = new DataColumn("GRCAdviceDocId", typeof(string));
                 Columns.Add(_columnGRCAdviceDocId);
                 _columnGRCAdviceDocNo = new DataColumn("GRCAdviceDocNo", typeof(string));
                 Columns.Add(_columnGRCAdviceDocNo);
@@ -1152,9 +1163,9 @@ namespace NPOS.Types.GoodReceive
                 Columns.Add(_columnBarCode);
                 _columnItemName = new DataColumn("ItemName", typeof(string));
                 Columns.Add(_columnItemName);
-                _columnGRCAdvicePacketId = new DataColumn("GRCAdvicePacketId", typeof(int));
+                _columnGRCAdvicePacketId = new DataColumn("GRCAdvicePacketId", typeof(string));
                 Columns.Add(_columnGRCAdvicePacketId);
-                _columnGRCAdviceItemId = new DataColumn("GRCAdviceItemId", typeof(int));
+                _columnGRCAdviceItemId = new DataColumn("GRCAdviceItemId", typeof(string));
                 Columns.Add(_columnGRCAdviceItemId);
                 _columnSendQty = new DataColumn("SendQty", typeof(decimal));
                 Columns.Add(_columnSendQty);
@@ -1182,13 +1193,13 @@ namespace NPOS.Types.GoodReceive
                 Columns.Add(_columnRate);
                 _columnLRemarks = new DataColumn("LRemarks", typeof(string));
                 Columns.Add(_columnLRemarks);
-                _columnIsInventoryItem = new DataColumn("IsInventoryItem", typeof(bool));
+                _columnIsInventoryItem = new DataColumn("IsInventoryItem", typeof(int));
                 Columns.Add(_columnIsInventoryItem);
                 _columnSaleFactor = new DataColumn("SaleFactor", typeof(decimal));
                 Columns.Add(_columnSaleFactor);
                 _columnTables = new DataColumn("Tables", typeof(string));
                 Columns.Add(_columnTables);
-                _columnSelected = new DataColumn("Selected", typeof(string));
+                _columnSelected = new DataColumn("Selected", typeof(int));
                 Columns.Add(_columnSelected);
             }
 
@@ -1320,9 +1331,9 @@ namespace NPOS.Types.GoodReceive
 
             public void SetPacketNoNull() { this[_table.PacketNoColumn] = Convert.DBNull; }
 
-            public int GRCAdviceDocId
+            public string GRCAdviceDocId
             {
-                get { return (int)this[_table.GRCAdviceDocIdColumn]; }
+                get { return (string)this[_table.GRCAdviceDocIdColumn]; }
                 set { this[_table.GRCAdviceDocIdColumn] = value; }
             }
 
@@ -1420,9 +1431,9 @@ namespace NPOS.Types.GoodReceive
 
             public void SetItemNameNull() { this[_table.ItemNameColumn] = Convert.DBNull; }
 
-            public int GRCAdvicePacketId
+            public string GRCAdvicePacketId
             {
-                get { return (int)this[_table.GRCAdvicePacketIdColumn]; }
+                get { return (string)this[_table.GRCAdvicePacketIdColumn]; }
                 set { this[_table.GRCAdvicePacketIdColumn] = value; }
             }
 
@@ -1430,9 +1441,9 @@ namespace NPOS.Types.GoodReceive
 
             public void SetGRCAdvicePacketIdNull() { this[_table.GRCAdvicePacketIdColumn] = Convert.DBNull; }
 
-            public int GRCAdviceItemId
+            public string GRCAdviceItemId
             {
-                get { return (int)this[_table.GRCAdviceItemIdColumn]; }
+                get { return (string)this[_table.GRCAdviceItemIdColumn]; }
                 set { this[_table.GRCAdviceItemIdColumn] = value; }
             }
 
@@ -1570,9 +1581,9 @@ namespace NPOS.Types.GoodReceive
 
             public void SetLRemarksNull() { this[_table.LRemarksColumn] = Convert.DBNull; }
 
-            public bool IsInventoryItem
+            public int IsInventoryItem
             {
-                get { return (bool)this[_table.IsInventoryItemColumn]; }
+                get { return (int)this[_table.IsInventoryItemColumn]; }
                 set { this[_table.IsInventoryItemColumn] = value; }
             }
 
@@ -1600,9 +1611,9 @@ namespace NPOS.Types.GoodReceive
 
             public void SetTablesNull() { this[_table.TablesColumn] = Convert.DBNull; }
 
-            public string Selected
+            public int Selected
             {
-                get { return (string)this[_table.SelectedColumn]; }
+                get { return (int)this[_table.SelectedColumn]; }
                 set { this[_table.SelectedColumn] = value; }
             }
 
@@ -1635,7 +1646,7 @@ namespace NPOS.Types.GoodReceive
                 TableName = "GRCCharge";
                 _columnGRCDocId = new DataColumn("GRCDocId", typeof(int));
                 Columns.Add(_columnGRCDocId);
-                _columnChargeId = new DataColumn("ChargeId", typeof(int));
+                _columnChargeId = new DataColumn("ChargeId", typeof(string));
                 Columns.Add(_columnChargeId);
                 _columnChargeName = new DataColumn("ChargeName", typeof(string));
                 Columns.Add(_columnChargeName);
@@ -1649,7 +1660,7 @@ namespace NPOS.Types.GoodReceive
                 Columns.Add(_columnSign);
                 _columnFormula = new DataColumn("Formula", typeof(string));
                 Columns.Add(_columnFormula);
-                _columnIsTax = new DataColumn("IsTax", typeof(bool));
+                _columnIsTax = new DataColumn("IsTax", typeof(int));
                 Columns.Add(_columnIsTax);
                 _columnSource = new DataColumn("Source", typeof(string));
                 Columns.Add(_columnSource);
@@ -1747,9 +1758,9 @@ namespace NPOS.Types.GoodReceive
 
             public void SetGRCDocIdNull() { this[_table.GRCDocIdColumn] = Convert.DBNull; }
 
-            public int ChargeId
+            public string ChargeId
             {
-                get { return (int)this[_table.ChargeIdColumn]; }
+                get { return (string)this[_table.ChargeIdColumn]; }
                 set { this[_table.ChargeIdColumn] = value; }
             }
 
@@ -1817,9 +1828,9 @@ namespace NPOS.Types.GoodReceive
 
             public void SetFormulaNull() { this[_table.FormulaColumn] = Convert.DBNull; }
 
-            public bool IsTax
+            public int IsTax
             {
-                get { return (bool)this[_table.IsTaxColumn]; }
+                get { return (int)this[_table.IsTaxColumn]; }
                 set { this[_table.IsTaxColumn] = value; }
             }
 
@@ -1905,7 +1916,7 @@ namespace NPOS.Types.GoodReceive
                 Columns.Add(_columnGRCDocId);
                 _columnGRCItemId = new DataColumn("GRCItemId", typeof(int));
                 Columns.Add(_columnGRCItemId);
-                _columnChargeId = new DataColumn("ChargeId", typeof(int));
+                _columnChargeId = new DataColumn("ChargeId", typeof(string));
                 Columns.Add(_columnChargeId);
                 _columnChargeName = new DataColumn("ChargeName", typeof(string));
                 Columns.Add(_columnChargeName);
@@ -1919,7 +1930,7 @@ namespace NPOS.Types.GoodReceive
                 Columns.Add(_columnSign);
                 _columnFormula = new DataColumn("Formula", typeof(string));
                 Columns.Add(_columnFormula);
-                _columnIsTax = new DataColumn("IsTax", typeof(bool));
+                _columnIsTax = new DataColumn("IsTax", typeof(int));
                 Columns.Add(_columnIsTax);
                 _columnSource = new DataColumn("Source", typeof(string));
                 Columns.Add(_columnSource);
@@ -2029,9 +2040,9 @@ namespace NPOS.Types.GoodReceive
 
             public void SetGRCItemIdNull() { this[_table.GRCItemIdColumn] = Convert.DBNull; }
 
-            public int ChargeId
+            public string ChargeId
             {
-                get { return (int)this[_table.ChargeIdColumn]; }
+                get { return (string)this[_table.ChargeIdColumn]; }
                 set { this[_table.ChargeIdColumn] = value; }
             }
 
@@ -2099,9 +2110,9 @@ namespace NPOS.Types.GoodReceive
 
             public void SetFormulaNull() { this[_table.FormulaColumn] = Convert.DBNull; }
 
-            public bool IsTax
+            public int IsTax
             {
-                get { return (bool)this[_table.IsTaxColumn]; }
+                get { return (int)this[_table.IsTaxColumn]; }
                 set { this[_table.IsTaxColumn] = value; }
             }
 

@@ -32,6 +32,7 @@ namespace NPOS.Types.GoodReceive
         RowValidationResults ItemRowValidator(DataRow drow, out string reason);
         RowValidationResults PacketRowValidator(DataRow drow, out string reason);
         bool CanPost(out string reason);
+        bool Post(out DataTable errorItems, out DataTable nonInventoryItems);
         bool IsSettlementThresholdCrossed(out string reason);
         bool IsPacketReconcillationAllowed(out string failureReason);
         bool IsManualEntryAllowed();

@@ -124,7 +124,7 @@ namespace NPOS.Types.GoodReturn
                 Columns.Add(_columnOtherTaxId);
                 _columnHSNSACCode = new DataColumn("HSNSACCode", typeof(string));
                 Columns.Add(_columnHSNSACCode);
-                _columnIsAdviceChargeApplicable = new DataColumn("IsAdviceChargeApplicable", typeof(bool));
+                _columnIsAdviceChargeApplicable = new DataColumn("IsAdviceChargeApplicable", typeof(int));
                 Columns.Add(_columnIsAdviceChargeApplicable);
                 _columnLChargeAmt = new DataColumn("LChargeAmt", typeof(decimal));
                 Columns.Add(_columnLChargeAmt);
@@ -150,7 +150,7 @@ namespace NPOS.Types.GoodReturn
                 Columns.Add(_columnArticle);
                 _columnLRemarks = new DataColumn("LRemarks", typeof(string));
                 Columns.Add(_columnLRemarks);
-                _columnIsInventoryItem = new DataColumn("IsInventoryItem", typeof(bool));
+                _columnIsInventoryItem = new DataColumn("IsInventoryItem", typeof(int));
                 Columns.Add(_columnIsInventoryItem);
                 _columnPacketDocId = new DataColumn("PacketDocId", typeof(int));
                 Columns.Add(_columnPacketDocId);
@@ -396,9 +396,9 @@ namespace NPOS.Types.GoodReturn
 
             public void SetHSNSACCodeNull() { this[_table.HSNSACCodeColumn] = Convert.DBNull; }
 
-            public bool IsAdviceChargeApplicable
+            public int IsAdviceChargeApplicable
             {
-                get { return (bool)this[_table.IsAdviceChargeApplicableColumn]; }
+                get { return (int)this[_table.IsAdviceChargeApplicableColumn]; }
                 set { this[_table.IsAdviceChargeApplicableColumn] = value; }
             }
 
@@ -526,9 +526,9 @@ namespace NPOS.Types.GoodReturn
 
             public void SetLRemarksNull() { this[_table.LRemarksColumn] = Convert.DBNull; }
 
-            public bool IsInventoryItem
+            public int IsInventoryItem
             {
-                get { return (bool)this[_table.IsInventoryItemColumn]; }
+                get { return (int)this[_table.IsInventoryItemColumn]; }
                 set { this[_table.IsInventoryItemColumn] = value; }
             }
 
@@ -681,7 +681,7 @@ namespace NPOS.Types.GoodReturn
                 Columns.Add(_columnStoreReplnSourceId);
                 _columnStoreReplnSourceName = new DataColumn("StoreReplnSourceName", typeof(string));
                 Columns.Add(_columnStoreReplnSourceName);
-                _columnSelected = new DataColumn("Selected", typeof(string));
+                _columnSelected = new DataColumn("Selected", typeof(int));
                 Columns.Add(_columnSelected);
             }
 
@@ -717,6 +717,17 @@ namespace NPOS.Types.GoodReturn
             public void AddGRTPacketsRow(GRTPacketsRow row) { Rows.Add(row); }
 
             public void RemoveGRTPacketsRow(GRTPacketsRow row) { Rows.Remove(row); }
+
+            /// <summary>The packet row with this packet document id, or null.</summary>
+            public GRTPacketsRow FindByPacketDocId(int packetDocId)
+            {
+                foreach (GRTPacketsRow row in this)
+                {
+                    if (row.RowState != DataRowState.Deleted && !row.IsPacketDocIdNull() && row.PacketDocId == packetDocId)
+                        return row;
+                }
+                return null;
+            }
 
             public override DataTable Clone()
             {
@@ -793,9 +804,9 @@ namespace NPOS.Types.GoodReturn
 
             public void SetStoreReplnSourceNameNull() { this[_table.StoreReplnSourceNameColumn] = Convert.DBNull; }
 
-            public string Selected
+            public int Selected
             {
-                get { return (string)this[_table.SelectedColumn]; }
+                get { return (int)this[_table.SelectedColumn]; }
                 set { this[_table.SelectedColumn] = value; }
             }
 
@@ -841,7 +852,7 @@ namespace NPOS.Types.GoodReturn
                 Columns.Add(_columnChargeAmt);
                 _columnChargeAppAmt = new DataColumn("ChargeAppAmt", typeof(decimal));
                 Columns.Add(_columnChargeAppAmt);
-                _columnChargeId = new DataColumn("ChargeId", typeof(int));
+                _columnChargeId = new DataColumn("ChargeId", typeof(string));
                 Columns.Add(_columnChargeId);
                 _columnChargeMode = new DataColumn("ChargeMode", typeof(string));
                 Columns.Add(_columnChargeMode);
@@ -849,13 +860,13 @@ namespace NPOS.Types.GoodReturn
                 Columns.Add(_columnChargeModeDisplay);
                 _columnChargeName = new DataColumn("ChargeName", typeof(string));
                 Columns.Add(_columnChargeName);
-                _columnDisplayOrder = new DataColumn("DisplayOrder", typeof(string));
+                _columnDisplayOrder = new DataColumn("DisplayOrder", typeof(int));
                 Columns.Add(_columnDisplayOrder);
                 _columnFactor = new DataColumn("Factor", typeof(decimal));
                 Columns.Add(_columnFactor);
                 _columnFormula = new DataColumn("Formula", typeof(string));
                 Columns.Add(_columnFormula);
-                _columnIsTax = new DataColumn("IsTax", typeof(bool));
+                _columnIsTax = new DataColumn("IsTax", typeof(int));
                 Columns.Add(_columnIsTax);
                 _columnSign = new DataColumn("Sign", typeof(string));
                 Columns.Add(_columnSign);
@@ -1005,9 +1016,9 @@ namespace NPOS.Types.GoodReturn
 
             public void SetChargeAppAmtNull() { this[_table.ChargeAppAmtColumn] = Convert.DBNull; }
 
-            public int ChargeId
+            public string ChargeId
             {
-                get { return (int)this[_table.ChargeIdColumn]; }
+                get { return (string)this[_table.ChargeIdColumn]; }
                 set { this[_table.ChargeIdColumn] = value; }
             }
 
@@ -1045,9 +1056,9 @@ namespace NPOS.Types.GoodReturn
 
             public void SetChargeNameNull() { this[_table.ChargeNameColumn] = Convert.DBNull; }
 
-            public string DisplayOrder
+            public int DisplayOrder
             {
-                get { return (string)this[_table.DisplayOrderColumn]; }
+                get { return (int)this[_table.DisplayOrderColumn]; }
                 set { this[_table.DisplayOrderColumn] = value; }
             }
 
@@ -1075,9 +1086,9 @@ namespace NPOS.Types.GoodReturn
 
             public void SetFormulaNull() { this[_table.FormulaColumn] = Convert.DBNull; }
 
-            public bool IsTax
+            public int IsTax
             {
-                get { return (bool)this[_table.IsTaxColumn]; }
+                get { return (int)this[_table.IsTaxColumn]; }
                 set { this[_table.IsTaxColumn] = value; }
             }
 
@@ -1146,7 +1157,7 @@ namespace NPOS.Types.GoodReturn
                 Columns.Add(_columnGRTDocId);
                 _columnGRTItemId = new DataColumn("GRTItemId", typeof(int));
                 Columns.Add(_columnGRTItemId);
-                _columnIsTax = new DataColumn("IsTax", typeof(bool));
+                _columnIsTax = new DataColumn("IsTax", typeof(int));
                 Columns.Add(_columnIsTax);
                 _columnChargeAppAmt = new DataColumn("ChargeAppAmt", typeof(decimal));
                 Columns.Add(_columnChargeAppAmt);
@@ -1158,7 +1169,7 @@ namespace NPOS.Types.GoodReturn
                 Columns.Add(_columnFactor);
                 _columnChargeName = new DataColumn("ChargeName", typeof(string));
                 Columns.Add(_columnChargeName);
-                _columnChargeId = new DataColumn("ChargeId", typeof(int));
+                _columnChargeId = new DataColumn("ChargeId", typeof(string));
                 Columns.Add(_columnChargeId);
                 _columnGSTComponent = new DataColumn("GSTComponent", typeof(string));
                 Columns.Add(_columnGSTComponent);
@@ -1282,9 +1293,9 @@ namespace NPOS.Types.GoodReturn
 
             public void SetGRTItemIdNull() { this[_table.GRTItemIdColumn] = Convert.DBNull; }
 
-            public bool IsTax
+            public int IsTax
             {
-                get { return (bool)this[_table.IsTaxColumn]; }
+                get { return (int)this[_table.IsTaxColumn]; }
                 set { this[_table.IsTaxColumn] = value; }
             }
 
@@ -1342,9 +1353,9 @@ namespace NPOS.Types.GoodReturn
 
             public void SetChargeNameNull() { this[_table.ChargeNameColumn] = Convert.DBNull; }
 
-            public int ChargeId
+            public string ChargeId
             {
-                get { return (int)this[_table.ChargeIdColumn]; }
+                get { return (string)this[_table.ChargeIdColumn]; }
                 set { this[_table.ChargeIdColumn] = value; }
             }
 
@@ -1417,10 +1428,19 @@ namespace NPOS.Types.GoodReturn
         [Serializable]
         public partial class GRTSummaryDataTable : TypedTableBase<GRTSummaryRow>
         {
+            private DataColumn _columnParticulars;
+            private DataColumn _columnValue;
+            private DataColumn _columnIsTotal;
 
             public GRTSummaryDataTable()
             {
                 TableName = "GRTSummary";
+                _columnParticulars = new DataColumn("Particulars", typeof(string));
+                Columns.Add(_columnParticulars);
+                _columnValue = new DataColumn("Value", typeof(decimal));
+                Columns.Add(_columnValue);
+                _columnIsTotal = new DataColumn("IsTotal", typeof(int));
+                Columns.Add(_columnIsTotal);
             }
 
             protected GRTSummaryDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
@@ -1431,8 +1451,14 @@ namespace NPOS.Types.GoodReturn
 
             internal void InitVars()
             {
+                _columnParticulars = Columns["Particulars"];
+                _columnValue = Columns["Value"];
+                _columnIsTotal = Columns["IsTotal"];
             }
 
+            public DataColumn ParticularsColumn { get { return _columnParticulars; } }
+            public DataColumn ValueColumn { get { return _columnValue; } }
+            public DataColumn IsTotalColumn { get { return _columnIsTotal; } }
 
             public int Count { get { return Rows.Count; } }
 
@@ -1441,6 +1467,16 @@ namespace NPOS.Types.GoodReturn
             public GRTSummaryRow NewGRTSummaryRow() { return (GRTSummaryRow)NewRow(); }
 
             public void AddGRTSummaryRow(GRTSummaryRow row) { Rows.Add(row); }
+
+            public GRTSummaryRow AddGRTSummaryRow(string particulars, decimal value, int isTotal)
+            {
+                GRTSummaryRow row = NewGRTSummaryRow();
+                row.Particulars = particulars;
+                row.Value = value;
+                row.IsTotal = isTotal;
+                Rows.Add(row);
+                return row;
+            }
 
             public void RemoveGRTSummaryRow(GRTSummaryRow row) { Rows.Remove(row); }
 
@@ -1468,16 +1504,70 @@ namespace NPOS.Types.GoodReturn
             {
                 _table = (GRTSummaryDataTable)Table;
             }
+
+            public string Particulars
+            {
+                get { return (string)this[_table.ParticularsColumn]; }
+                set { this[_table.ParticularsColumn] = value; }
+            }
+
+            public bool IsParticularsNull() { return IsNull(_table.ParticularsColumn); }
+
+            public void SetParticularsNull() { this[_table.ParticularsColumn] = Convert.DBNull; }
+
+            public decimal Value
+            {
+                get { return (decimal)this[_table.ValueColumn]; }
+                set { this[_table.ValueColumn] = value; }
+            }
+
+            public bool IsValueNull() { return IsNull(_table.ValueColumn); }
+
+            public void SetValueNull() { this[_table.ValueColumn] = Convert.DBNull; }
+
+            public int IsTotal
+            {
+                get { return (int)this[_table.IsTotalColumn]; }
+                set { this[_table.IsTotalColumn] = value; }
+            }
+
+            public bool IsIsTotalNull() { return IsNull(_table.IsTotalColumn); }
+
+            public void SetIsTotalNull() { this[_table.IsTotalColumn] = Convert.DBNull; }
         }
 
         /// <summary>The Charge table.</summary>
         [Serializable]
         public partial class ChargeDataTable : TypedTableBase<ChargeRow>
         {
+            private DataColumn _columnChargeId;
+            private DataColumn _columnChargeName;
+            private DataColumn _columnFactor;
+            private DataColumn _columnBasis;
+            private DataColumn _columnSign;
+            private DataColumn _columnFormula;
+            private DataColumn _columnIsTax;
+            private DataColumn _columnSource;
 
             public ChargeDataTable()
             {
                 TableName = "Charge";
+                _columnChargeId = new DataColumn("ChargeId", typeof(string));
+                Columns.Add(_columnChargeId);
+                _columnChargeName = new DataColumn("ChargeName", typeof(string));
+                Columns.Add(_columnChargeName);
+                _columnFactor = new DataColumn("Factor", typeof(decimal));
+                Columns.Add(_columnFactor);
+                _columnBasis = new DataColumn("Basis", typeof(string));
+                Columns.Add(_columnBasis);
+                _columnSign = new DataColumn("Sign", typeof(string));
+                Columns.Add(_columnSign);
+                _columnFormula = new DataColumn("Formula", typeof(string));
+                Columns.Add(_columnFormula);
+                _columnIsTax = new DataColumn("IsTax", typeof(int));
+                Columns.Add(_columnIsTax);
+                _columnSource = new DataColumn("Source", typeof(string));
+                Columns.Add(_columnSource);
             }
 
             protected ChargeDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
@@ -1488,8 +1578,24 @@ namespace NPOS.Types.GoodReturn
 
             internal void InitVars()
             {
+                _columnChargeId = Columns["ChargeId"];
+                _columnChargeName = Columns["ChargeName"];
+                _columnFactor = Columns["Factor"];
+                _columnBasis = Columns["Basis"];
+                _columnSign = Columns["Sign"];
+                _columnFormula = Columns["Formula"];
+                _columnIsTax = Columns["IsTax"];
+                _columnSource = Columns["Source"];
             }
 
+            public DataColumn ChargeIdColumn { get { return _columnChargeId; } }
+            public DataColumn ChargeNameColumn { get { return _columnChargeName; } }
+            public DataColumn FactorColumn { get { return _columnFactor; } }
+            public DataColumn BasisColumn { get { return _columnBasis; } }
+            public DataColumn SignColumn { get { return _columnSign; } }
+            public DataColumn FormulaColumn { get { return _columnFormula; } }
+            public DataColumn IsTaxColumn { get { return _columnIsTax; } }
+            public DataColumn SourceColumn { get { return _columnSource; } }
 
             public int Count { get { return Rows.Count; } }
 
@@ -1525,6 +1631,86 @@ namespace NPOS.Types.GoodReturn
             {
                 _table = (ChargeDataTable)Table;
             }
+
+            public string ChargeId
+            {
+                get { return (string)this[_table.ChargeIdColumn]; }
+                set { this[_table.ChargeIdColumn] = value; }
+            }
+
+            public bool IsChargeIdNull() { return IsNull(_table.ChargeIdColumn); }
+
+            public void SetChargeIdNull() { this[_table.ChargeIdColumn] = Convert.DBNull; }
+
+            public string ChargeName
+            {
+                get { return (string)this[_table.ChargeNameColumn]; }
+                set { this[_table.ChargeNameColumn] = value; }
+            }
+
+            public bool IsChargeNameNull() { return IsNull(_table.ChargeNameColumn); }
+
+            public void SetChargeNameNull() { this[_table.ChargeNameColumn] = Convert.DBNull; }
+
+            public decimal Factor
+            {
+                get { return (decimal)this[_table.FactorColumn]; }
+                set { this[_table.FactorColumn] = value; }
+            }
+
+            public bool IsFactorNull() { return IsNull(_table.FactorColumn); }
+
+            public void SetFactorNull() { this[_table.FactorColumn] = Convert.DBNull; }
+
+            public string Basis
+            {
+                get { return (string)this[_table.BasisColumn]; }
+                set { this[_table.BasisColumn] = value; }
+            }
+
+            public bool IsBasisNull() { return IsNull(_table.BasisColumn); }
+
+            public void SetBasisNull() { this[_table.BasisColumn] = Convert.DBNull; }
+
+            public string Sign
+            {
+                get { return (string)this[_table.SignColumn]; }
+                set { this[_table.SignColumn] = value; }
+            }
+
+            public bool IsSignNull() { return IsNull(_table.SignColumn); }
+
+            public void SetSignNull() { this[_table.SignColumn] = Convert.DBNull; }
+
+            public string Formula
+            {
+                get { return (string)this[_table.FormulaColumn]; }
+                set { this[_table.FormulaColumn] = value; }
+            }
+
+            public bool IsFormulaNull() { return IsNull(_table.FormulaColumn); }
+
+            public void SetFormulaNull() { this[_table.FormulaColumn] = Convert.DBNull; }
+
+            public int IsTax
+            {
+                get { return (int)this[_table.IsTaxColumn]; }
+                set { this[_table.IsTaxColumn] = value; }
+            }
+
+            public bool IsIsTaxNull() { return IsNull(_table.IsTaxColumn); }
+
+            public void SetIsTaxNull() { this[_table.IsTaxColumn] = Convert.DBNull; }
+
+            public string Source
+            {
+                get { return (string)this[_table.SourceColumn]; }
+                set { this[_table.SourceColumn] = value; }
+            }
+
+            public bool IsSourceNull() { return IsNull(_table.SourceColumn); }
+
+            public void SetSourceNull() { this[_table.SourceColumn] = Convert.DBNull; }
         }
 
         /// <summary>The ComputeItem table.</summary>

@@ -28,6 +28,8 @@ namespace NPOS.Types.ItemMaster
         public string Article { get { return Text("Article"); } }
         public string ArticleId { get { return Text("ArticleId"); } }
         public string Cat1 { get { return Text("Cat1"); } }
+        /// <summary>What the till does with an item of several prices, as the view words it.</summary>
+        public string MultiPriceActionInPOSDisplay { get { return Text("MultiPriceActionInPOSDisplay"); } }
         public string Cat2 { get { return Text("Cat2"); } }
         public string Cat3 { get { return Text("Cat3"); } }
         public string Cat4 { get { return Text("Cat4"); } }
@@ -51,7 +53,7 @@ namespace NPOS.Types.ItemMaster
         public string POSReturnBehaviour { get { return Text("POSReturnBehaviour"); } }
         public decimal MRP { get { return Number("MRP"); } }
         public decimal RSP { get { return Number("RSP"); } }
-        public decimal LRP { get { return Number("LRP"); } }
+        public decimal? LRP { get { return DBValueToCLRConverter.ToNullableDecimal(Value("LRP")); } }
         public decimal SaleFactor { get { return Number("SaleFactor"); } }
         public decimal PriceChangeLimit { get { return Number("PriceChangeLimit"); } }
         public bool AllowPriceChangeInPOS { get { return Flag("AllowPriceChangeInPOS"); } }
@@ -63,6 +65,15 @@ namespace NPOS.Types.ItemMaster
         public int AutoQtyPopUp { get { return Flag("AutoQtyPopup") ? 1 : 0; } }
         /// <summary>When the item was created; null when unknown.</summary>
         public DateTime? Generated { get { return _row == null ? null : DBValueToCLRConverter.ToNullableDateTime(Value("Generated")); } }
+        public string UOM { get { return Text("UOM"); } }
+        public string DivisionAlias { get { return Text("DivisionAlias"); } }
+        public string SectionAlias { get { return Text("SectionAlias"); } }
+        public string DepartmentAlias { get { return Text("DepartmentAlias"); } }
+        public decimal NUM1 { get { return Number("Num1"); } }
+        public decimal NUM2 { get { return Number("Num2"); } }
+        public decimal NUM3 { get { return Number("Num3"); } }
+        /// <summary>When the item was last received; null when never.</summary>
+        public DateTime? LastReceive { get { return DBValueToCLRConverter.ToNullableDateTime(Value("LastReceive")); } }
 
         /// <summary>
         /// The item whose barcode or item id is the code. HasValue is false when there is none.
@@ -100,7 +111,7 @@ namespace NPOS.Types.ItemMaster
             return info;
         }
 
-        private ItemInfo()
+        public ItemInfo()
         {
             _itemPrices = new DataTable("ItemPrices");
         }

@@ -710,7 +710,7 @@ namespace NPOS.Types.POSOrder
                 Columns.Add(_columnSalespersonId);
                 _columnSalespersonName = new DataColumn("SalespersonName", typeof(string));
                 Columns.Add(_columnSalespersonName);
-                _columnSaved = new DataColumn("Saved", typeof(string));
+                _columnSaved = new DataColumn("Saved", typeof(int));
                 Columns.Add(_columnSaved);
                 _columnDeliveredQty = new DataColumn("DeliveredQty", typeof(decimal));
                 Columns.Add(_columnDeliveredQty);
@@ -722,13 +722,13 @@ namespace NPOS.Types.POSOrder
                 Columns.Add(_columnCancelQty);
                 _columnCancelValue = new DataColumn("CancelValue", typeof(decimal));
                 Columns.Add(_columnCancelValue);
-                _columnPriceChangeLimit = new DataColumn("PriceChangeLimit", typeof(string));
+                _columnPriceChangeLimit = new DataColumn("PriceChangeLimit", typeof(decimal));
                 Columns.Add(_columnPriceChangeLimit);
                 _columnMultiPriceActionInPOS = new DataColumn("MultiPriceActionInPOS", typeof(string));
                 Columns.Add(_columnMultiPriceActionInPOS);
                 _columnCancelledBy = new DataColumn("CancelledBy", typeof(string));
                 Columns.Add(_columnCancelledBy);
-                _columnCancelledOn = new DataColumn("CancelledOn", typeof(string));
+                _columnCancelledOn = new DataColumn("CancelledOn", typeof(DateTime));
                 Columns.Add(_columnCancelledOn);
                 _columnNetOrderValue = new DataColumn("NetOrderValue", typeof(decimal));
                 Columns.Add(_columnNetOrderValue);
@@ -958,9 +958,9 @@ namespace NPOS.Types.POSOrder
 
             public void SetSalespersonNameNull() { this[_table.SalespersonNameColumn] = Convert.DBNull; }
 
-            public string Saved
+            public int Saved
             {
-                get { return (string)this[_table.SavedColumn]; }
+                get { return (int)this[_table.SavedColumn]; }
                 set { this[_table.SavedColumn] = value; }
             }
 
@@ -1018,9 +1018,9 @@ namespace NPOS.Types.POSOrder
 
             public void SetCancelValueNull() { this[_table.CancelValueColumn] = Convert.DBNull; }
 
-            public string PriceChangeLimit
+            public decimal PriceChangeLimit
             {
-                get { return (string)this[_table.PriceChangeLimitColumn]; }
+                get { return (decimal)this[_table.PriceChangeLimitColumn]; }
                 set { this[_table.PriceChangeLimitColumn] = value; }
             }
 
@@ -1048,9 +1048,9 @@ namespace NPOS.Types.POSOrder
 
             public void SetCancelledByNull() { this[_table.CancelledByColumn] = Convert.DBNull; }
 
-            public string CancelledOn
+            public DateTime CancelledOn
             {
-                get { return (string)this[_table.CancelledOnColumn]; }
+                get { return (DateTime)this[_table.CancelledOnColumn]; }
                 set { this[_table.CancelledOnColumn] = value; }
             }
 
@@ -1127,7 +1127,7 @@ namespace NPOS.Types.POSOrder
                 Columns.Add(_columnSalespersonId);
                 _columnSalespersonName = new DataColumn("SalespersonName", typeof(string));
                 Columns.Add(_columnSalespersonName);
-                _columnSaved = new DataColumn("Saved", typeof(string));
+                _columnSaved = new DataColumn("Saved", typeof(int));
                 Columns.Add(_columnSaved);
                 _columnDeliveredQty = new DataColumn("DeliveredQty", typeof(decimal));
                 Columns.Add(_columnDeliveredQty);
@@ -1139,13 +1139,13 @@ namespace NPOS.Types.POSOrder
                 Columns.Add(_columnCancelQty);
                 _columnCancelValue = new DataColumn("CancelValue", typeof(decimal));
                 Columns.Add(_columnCancelValue);
-                _columnPriceChangeLimit = new DataColumn("PriceChangeLimit", typeof(string));
+                _columnPriceChangeLimit = new DataColumn("PriceChangeLimit", typeof(decimal));
                 Columns.Add(_columnPriceChangeLimit);
                 _columnMultiPriceActionInPOS = new DataColumn("MultiPriceActionInPOS", typeof(string));
                 Columns.Add(_columnMultiPriceActionInPOS);
                 _columnCancelledBy = new DataColumn("CancelledBy", typeof(string));
                 Columns.Add(_columnCancelledBy);
-                _columnCancelledOn = new DataColumn("CancelledOn", typeof(string));
+                _columnCancelledOn = new DataColumn("CancelledOn", typeof(DateTime));
                 Columns.Add(_columnCancelledOn);
                 _columnReason = new DataColumn("Reason", typeof(string));
                 Columns.Add(_columnReason);
@@ -1375,9 +1375,9 @@ namespace NPOS.Types.POSOrder
 
             public void SetSalespersonNameNull() { this[_table.SalespersonNameColumn] = Convert.DBNull; }
 
-            public string Saved
+            public int Saved
             {
-                get { return (string)this[_table.SavedColumn]; }
+                get { return (int)this[_table.SavedColumn]; }
                 set { this[_table.SavedColumn] = value; }
             }
 
@@ -1435,9 +1435,9 @@ namespace NPOS.Types.POSOrder
 
             public void SetCancelValueNull() { this[_table.CancelValueColumn] = Convert.DBNull; }
 
-            public string PriceChangeLimit
+            public decimal PriceChangeLimit
             {
-                get { return (string)this[_table.PriceChangeLimitColumn]; }
+                get { return (decimal)this[_table.PriceChangeLimitColumn]; }
                 set { this[_table.PriceChangeLimitColumn] = value; }
             }
 
@@ -1465,9 +1465,9 @@ namespace NPOS.Types.POSOrder
 
             public void SetCancelledByNull() { this[_table.CancelledByColumn] = Convert.DBNull; }
 
-            public string CancelledOn
+            public DateTime CancelledOn
             {
-                get { return (string)this[_table.CancelledOnColumn]; }
+                get { return (DateTime)this[_table.CancelledOnColumn]; }
                 set { this[_table.CancelledOnColumn] = value; }
             }
 

@@ -13,7 +13,7 @@ namespace NPOS.Types.PettyCash
         string _ptcHeadId;
         string _ptcName;
         string _mode;
-        bool _isExtinct;
+        int _isExtinct;
 
         public string PTCHeadId { get { return _ptcHeadId; } }
 
@@ -22,7 +22,8 @@ namespace NPOS.Types.PettyCash
         /// <summary>"A" when the amount is fixed by the head, else the amount is entered.</summary>
         public string Mode { get { return _mode; } }
 
-        public bool IsExtinct { get { return _isExtinct; } }
+        /// <summary>1 when the head has been made extinct, else 0.</summary>
+        public int IsExtinct { get { return _isExtinct; } }
 
         /// <summary>
         /// The head with the id. HasValue is false for an empty or unknown id.
@@ -42,7 +43,7 @@ namespace NPOS.Types.PettyCash
             info._ptcHeadId = DBValueToCLRConverter.ToString(row["PTCHeadId"], string.Empty);
             info._ptcName = DBValueToCLRConverter.ToString(row["PTCHeadName"], string.Empty);
             info._mode = DBValueToCLRConverter.ToString(row["PTCHeadMode"], string.Empty);
-            info._isExtinct = DBValueToCLRConverter.ToBoolean(row["IsExtinct"], false);
+            info._isExtinct = DBValueToCLRConverter.ToInt(row["IsExtinct"], 0);
             info.HasValue = true;
             return info;
         }
@@ -55,7 +56,7 @@ namespace NPOS.Types.PettyCash
             _ptcHeadId = string.Empty;
             _ptcName = string.Empty;
             _mode = string.Empty;
-            _isExtinct = false;
+            _isExtinct = 0;
         }
     }
 }

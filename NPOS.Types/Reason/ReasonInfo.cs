@@ -14,7 +14,8 @@ namespace NPOS.Types.Reason
         string _reasonName;
         string _reasonType;
 
-        public int ReasonId { get { return _reasonId; } }
+        /// <summary>The id as text; empty when no reason is loaded.</summary>
+        public string ReasonId { get { return HasValue ? _reasonId.ToString() : string.Empty; } }
 
         public string ReasonName { get { return _reasonName; } }
 

@@ -71,12 +71,15 @@ namespace NPOS.Types.Settlement
             public OtherThanCashCollectionDataTable()
             {
                 TableName = "OtherThanCashCollection";
-                _columnMOPId = new DataColumn("MOPId", typeof(int));
+                _columnMOPId = new DataColumn("MOPId", typeof(string));
                 Columns.Add(_columnMOPId);
                 _columnMOPType = new DataColumn("MOPType", typeof(string));
                 Columns.Add(_columnMOPType);
                 _columnMOPName = new DataColumn("MOPName", typeof(string));
                 Columns.Add(_columnMOPName);
+                Columns.Add("Particulars", typeof(string));
+                Columns.Add("ForExAmt", typeof(decimal));
+                Columns.Add("Amount", typeof(decimal));
             }
 
             protected OtherThanCashCollectionDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
@@ -131,9 +134,9 @@ namespace NPOS.Types.Settlement
                 _table = (OtherThanCashCollectionDataTable)Table;
             }
 
-            public int MOPId
+            public string MOPId
             {
-                get { return (int)this[_table.MOPIdColumn]; }
+                get { return (string)this[_table.MOPIdColumn]; }
                 set { this[_table.MOPIdColumn] = value; }
             }
 
@@ -160,6 +163,24 @@ namespace NPOS.Types.Settlement
             public bool IsMOPNameNull() { return IsNull(_table.MOPNameColumn); }
 
             public void SetMOPNameNull() { this[_table.MOPNameColumn] = Convert.DBNull; }
+
+            public string Particulars
+            {
+                get { return (string)this["Particulars"]; }
+                set { this["Particulars"] = value; }
+            }
+
+            public decimal ForExAmt
+            {
+                get { return (decimal)this["ForExAmt"]; }
+                set { this["ForExAmt"] = value; }
+            }
+
+            public decimal Amount
+            {
+                get { return (decimal)this["Amount"]; }
+                set { this["Amount"] = value; }
+            }
         }
 
         /// <summary>The CashBook table.</summary>

@@ -24,6 +24,7 @@ namespace NPOS.Types.StockAudit
         int SaveAuditCount(int auditCountId, DateTime countDate, int auditJournalId, int stockPointId, string remarks, string status, DateTime createdOn, int createdById, int modifiedBy, DateTime modifiedOn, long dataVersion);
         void SaveAuditCountItems(int auditCountId, DataTable auditCountItems);
         void Close(int auditCountId, string status, int closedById, DateTime modifiedOn);
+        void UpdateAuditJournalStatus(int auditJournalId, string status, int closedById, DateTime modifiedOn, int postStock);
         void DeleteAuditCount(int auditCountId);
         void DeleteAuditJournal(int auditJournalId);
         DataSet GetMinAndMaxAuditCountDateAgainstJournal(int journalId);

@@ -74,6 +74,23 @@ namespace NPOS.Types.Terminal
         { }
 
         /// <summary>
+        /// A setting with the given values, for the terminal screen to save.
+        /// </summary>
+        public static TerminalReportInfo Create(int terminalReportId, string printingMode, string printerName,
+            string paperSize, string paperOrientation, ReportLayoutInfo reportLayout)
+        {
+            TerminalReportInfo info = new TerminalReportInfo();
+            info._terminalReportId = terminalReportId;
+            info._printingMode = printingMode;
+            info._printerName = printerName;
+            info._paperSize = paperSize;
+            info._paperOrientation = paperOrientation;
+            info._reportLayout = reportLayout ?? ReportLayoutInfo.Get(0);
+            info.HasValue = true;
+            return info;
+        }
+
+        /// <summary>
         /// The Category value the database stores for the category.
         /// </summary>
         public static string CategoryName(ReportCategory category)

@@ -4,6 +4,7 @@ using System;
 using Microsoft.Practices.Unity;
 using VeldeBex;
 using NPOS.Types.ItemMaster;
+using Types = NPOS.Types;
 
 namespace IXLEDEX.ItemMaster.Business
 {

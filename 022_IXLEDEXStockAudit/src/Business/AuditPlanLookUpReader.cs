@@ -4,10 +4,8 @@ using System.Data;
 using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Types.Lookup;
-using VeldeBex.Data;
 
 using NPOS.Types.StockAudit;
-using IGenDAL = VeldeBex.Core.IDataAccess;
 
 namespace IXLEDEX.StockAudit.Business {
 	public class AuditPlanLookUpReader : ILookupReader {

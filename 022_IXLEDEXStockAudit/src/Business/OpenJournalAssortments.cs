@@ -4,10 +4,8 @@ using System.Data;
 
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Data;
 using VeldeBex.Security;
 
-using IXLEDEX.Inventory;
 using NPOS.Types.StockAudit;
 using NPOS.Types.ItemMaster;
 

@@ -25,7 +25,7 @@ namespace IXLEDEX.StockAudit.Business
     /// </summary>
     [AuditCountValidator]
     [PessimisticEdit]
-    public class StockAuditCountModel : RootBusinessObjectBase, IStockAuditCount
+    public partial class StockAuditCountModel : RootBusinessObjectBase, IStockAuditCount
     {
         #region Private Variables
 

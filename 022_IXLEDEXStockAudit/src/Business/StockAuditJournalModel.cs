@@ -4,10 +4,8 @@ using System.Linq;
 using System.Text;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Utilities;
 using VeldeBex.Security;
 using VeldeBex.Types.Security;
-using IXLEDEX.Core;
 using NPOS.Types.Security;
 using NPOS.Types.StockPoint;
 using NPOS.Types.MyStore;
@@ -18,8 +16,10 @@ using NPOS.Types;
 using IXLEDEX.StockAudit.Business.Validators;
 using NPOS.Types.StockAudit;
 using System.Transactions;
-using NPOS.Types.StockAudit.StockAuditCollection;
+using static NPOS.Types.StockAudit.StockAuditCollection;
 using Microsoft.Practices.Unity;
+using StringLengthValidatorAttribute = Microsoft.Practices.EnterpriseLibrary.Validation.Validators.StringLengthValidatorAttribute;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.StockAudit.Business
 {
@@ -233,7 +233,7 @@ namespace IXLEDEX.StockAudit.Business
 
             // The clear runs inside a business code context, so it is treated as an internal
             // change and not a user edit.
-            using (this.BusinessCodeContext())
+            using (this.BusinessCodeContext)
 				AuditJournalAssortments.Clear();
 
 			Utilities.BuildTypedDataTable(AuditJournalAssortments, dsPlanItems.Tables[0]);

@@ -8,8 +8,8 @@ using VeldeBex.Security;
 using VeldeBex.Reporting;
 
 using NPOS.Types.StockAudit;
-using IGenDAL = VeldeBex.Core.IDataAccess;
 using System.Data;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.StockAudit.Business {
 	/// <summary>

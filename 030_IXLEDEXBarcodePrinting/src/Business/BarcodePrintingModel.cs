@@ -12,7 +12,6 @@ using NPOS.Types;
 using NPOS.Types.BarcodePrinting;
 using NPOS.Types.DataAccess;
 using NPOS.Types.DataAccess.DataSets;
-using NPOS.Types.DataAccess.DataSets.BarcodePrintingDataTableAdapters;
 using NPOS.Types.ItemMaster;
 
 namespace IXLEDEX.BarcodePrinting.Business

@@ -7,8 +7,6 @@ using Microsoft.Practices.Unity;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Transactions;
-using VeldeBex.Validation;
 using VeldeBex.Security;
 using VeldeBex.Security.Business;
 using IXLEDEX.Globalization;
@@ -26,13 +24,13 @@ using NPOS.Types.GiftVoucher;
 using NPOS.Types.SalesPerson;
 using IXLEDEX.SharedBusiness.Business;
 using IXLEDEX.GiftVoucher.Business.Validators;
-using NPOS.Types.POSSaleIssue;
 using Common.DataSync.Business;
 using System.Globalization;
 using NPOS.Types.Currency;
 using System.Runtime.ExceptionServices;
 using System.Linq;
 using AppContext = VeldeBex.AppContext;
+using TerminalInfo = NPOS.Types.Terminal.TerminalInfo;
 
 namespace IXLEDEX.GiftVoucher.Business
 {

@@ -10,6 +10,7 @@ using VeldeBex.Reporting;
 using VeldeBex.Core;
 using VeldeBex.Security;
 using System.IO;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Reporting.Services
 {

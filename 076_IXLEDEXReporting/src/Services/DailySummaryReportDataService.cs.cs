@@ -8,7 +8,6 @@ using IXLEDEX.Reporting.DataAccess;
 using VeldeBex.Reporting;
 using VeldeBex.Core;
 using NPOS.Types.Reporting;
-using IXLEDEX.Reporting.DataAccess.DataSets;
 using NPOS.Types.Reporting.BackOffice;
 using NPOS.Types.Reporting.BackOffice.DailySummary;
 using NPOS.Types.Reporting.BackOffice.SettlementSumary;

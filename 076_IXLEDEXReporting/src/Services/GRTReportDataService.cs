@@ -2,18 +2,15 @@ using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Reporting;
 using IXLEDEX.Reporting.DataAccess;
-using NPOS.Types.Infrastructure;
-using NPOS.Types.IoC;
 using NPOS.Types.Reporting;
 using NPOS.Types.Reporting.BackOffice.GRT;
-using NPOS.Types.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using VeldeBex.Infrastructure;
 using VeldeBex.CrystalReports13.Infrastructure;
 using System.Data;
 using System.IO;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Reporting.Services
 {

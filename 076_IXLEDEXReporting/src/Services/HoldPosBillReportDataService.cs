@@ -9,7 +9,6 @@ using VeldeBex.Core;
 
 using VeldeBex.Reporting;
 
-using VeldeBex.ObjectModel;
 
 using NPOS.Types.Reporting;
 

@@ -1,24 +1,18 @@
 using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.CrystalReports13.Infrastructure;
-using VeldeBex.Infrastructure;
 using VeldeBex.Reporting;
 using Microsoft.Practices.Unity;
-using IXLEDEX.Reporting.ConfigInterpreter;
-using IXLEDEX.Reporting.Crystal;
 using IXLEDEX.Reporting.DataAccess;
-using NPOS.Types.Enums;
-using NPOS.Types.Infrastructure;
-using NPOS.Types.IoC;
 using NPOS.Types.Reporting;
 using NPOS.Types.Reporting.POS;
-using NPOS.Types.View;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Reporting.Services
 {

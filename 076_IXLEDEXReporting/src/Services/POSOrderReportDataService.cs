@@ -11,7 +11,6 @@ using VeldeBex.Security;
 
 using VeldeBex.Reporting;
 
-using VeldeBex.ObjectModel;
 
 using NPOS.Types.Reporting;
 

@@ -5,12 +5,12 @@ using System.IO;
 using System.Linq;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Data;
 using VeldeBex.Reporting;
 
 using NPOS.Types;
 using NPOS.Types.Reporting;
 using NPOS.Types.Reporting.POS;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Reporting.Services
 {

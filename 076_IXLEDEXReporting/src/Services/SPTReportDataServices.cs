@@ -8,6 +8,7 @@ using VeldeBex.Reporting;
 using VeldeBex.Core;
 using System.IO;
 using VeldeBex.Security;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Reporting.Services
 {

@@ -10,6 +10,7 @@ using VeldeBex.Core;
 using IXLEDEX.Reporting.DataAccess;
 using VeldeBex.Security;
 using System.IO;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Reporting.Services
 {

@@ -10,6 +10,8 @@ using IXLEDEX.DocNumbering.Business;
 using IXLEDEX.POS.Terminal.Business;
 using NPOS.Types.Terminal;
 using System.Collections.Generic;
+using AppContext = VeldeBex.AppContext;
+using TerminalInfo = NPOS.Types.Terminal.TerminalInfo;
 
 namespace IXLEDEX.PayInPayOut.Business
 {

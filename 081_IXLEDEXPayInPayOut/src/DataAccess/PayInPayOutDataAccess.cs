@@ -6,6 +6,7 @@ using VeldeBex;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using VeldeBex.Security;
 using System.Data.Common;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.PayInPayOut.DataAccess
 {

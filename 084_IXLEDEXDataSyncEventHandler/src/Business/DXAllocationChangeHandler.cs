@@ -8,7 +8,6 @@ using VeldeBex.Core;
 using NPOS.Types.DataSync;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Microsoft.Practices.Unity;
-using IXLEDEX.Inventory.Data;
 using System.Configuration;
 using AppContext = VeldeBex.AppContext;
 

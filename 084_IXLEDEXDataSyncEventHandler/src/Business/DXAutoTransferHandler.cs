@@ -6,6 +6,7 @@ using VeldeBex;
 using System;
 using System.Data;
 using NPOS.Types.DataSync;
+using AppContext = VeldeBex.AppContext;
 
 
 namespace IXLEDEX.DataSync.EventHandler.Business

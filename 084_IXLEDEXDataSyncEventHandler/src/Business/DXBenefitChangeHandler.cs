@@ -4,9 +4,7 @@ using NPOS.Types.DataSync;
 using Common.Types.DataSync;
 using Common.DataSync;
 using Common.DataSync.Business;
-using Common.DataSync.DXSchema;
 using VeldeBex;
-using VeldeBex.DAL;
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 

@@ -6,6 +6,7 @@ using NPOS.Types.DataSync;
 using Microsoft.Practices.Unity;
 using VeldeBex;
 using Common.Types;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.DataSync.EventHandler.Business
 {

@@ -1,6 +1,5 @@
 using Common.DataSync;
 using VeldeBex;
-using VeldeBex.Data;
 using VeldeBex.Reporting;
 using IXLEDEX.Inventory.Business;
 using NPOS.Types.DataSync;
@@ -11,6 +10,7 @@ using System.Data;
 using System.Linq;
 
 using System.Data.SqlClient;
+using AppContext = VeldeBex.AppContext;
 
 
 namespace IXLEDEX.DataSync.EventHandler.Business

@@ -9,9 +9,8 @@ using Common.Types.DataSync;
 using NPOS.Types.DataSync;
 using IXLEDEX.Inventory;
 using IXLEDEX.Inventory.Business;
-using static IXLEDEX.Inventory.ConstantValues;
-using VeldeBex.Serialization;
 using NPOS.Types.Inventory;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.DataSync.EventHandler.Business
 {

@@ -1,6 +1,5 @@
 using Common.DataSync;
 using VeldeBex;
-using VeldeBex.Data;
 using VeldeBex.Reporting;
 using NPOS.Types.DataSync;
 using Microsoft.Practices.Unity;

@@ -1,12 +1,12 @@
 using Common.DataSync;
 using VeldeBex;
-using VeldeBex.Data;
 using VeldeBex.Reporting;
 using NPOS.Types.DataSync;
 using Microsoft.Practices.Unity;
 using System;
 using System.Data;
 using System.Linq;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.DataSync.EventHandler.Business
 {

@@ -9,7 +9,6 @@ using Common.DataSync.Business;
 using DBValueToCLRConverter = VeldeBex.DBValueToCLRConverter;
 using VeldeBex;
 using NPOS.Types.DataSync;
-using NPOS.Types.CRM;
 using IXLEDEX.Inventory.Business;
 using NPOS.Types.Inventory;
 using Common.Types.DataSync;

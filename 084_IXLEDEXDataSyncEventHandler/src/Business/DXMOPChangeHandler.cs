@@ -6,6 +6,7 @@ using Common.Types.DataSync;
 using Microsoft.Practices.Unity;
 using VeldeBex;
 using NPOS.Types.DataSync;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.DataSync.EventHandler.Business
 {

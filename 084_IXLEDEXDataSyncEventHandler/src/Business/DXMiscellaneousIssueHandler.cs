@@ -1,8 +1,6 @@
 using VeldeBex;
 using Microsoft.Practices.Unity;
 using IXLEDEX.Inventory.Business;
-using NPOS.Types.Base;
-using NPOS.Types.Constants;
 using NPOS.Types.DataSync;
 using NPOS.Types.Inventory;
 using System;

@@ -3,8 +3,6 @@ using System.Transactions;
 using System.Data;
 using Microsoft.Practices.Unity;
 using Common.DataSync.Business;
-using Common.DataSync.Types;
-using Common.Types.IMPS;
 using Common.Types.DataSync;
 using VeldeBex;
 using NPOS.Types.DataSync;

@@ -6,6 +6,7 @@ using Microsoft.Practices.Unity;
 using NPOS.Types.DataSync;
 using System;
 using System.Data;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.DataSync.EventHandler.Business
 {/// <summary>

@@ -6,6 +6,7 @@ using NPOS.Types.DataSync;
 using System.Data;
 using Microsoft.Practices.Unity;
 using VeldeBex;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.DataSync.EventHandler.Business
 {

@@ -1,6 +1,5 @@
 using Common.DataSync;
 using VeldeBex;
-using VeldeBex.Data;
 using VeldeBex.Reporting;
 using IXLEDEX.Inventory.Business;
 using NPOS.Types;

@@ -7,6 +7,7 @@ using System.Data;
 using System.Transactions;
 using VeldeBex;
 using Microsoft.Practices.Unity;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.DataSync.EventHandler.Business
 {

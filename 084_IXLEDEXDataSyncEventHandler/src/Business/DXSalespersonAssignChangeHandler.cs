@@ -6,6 +6,7 @@ using Microsoft.Practices.Unity;
 using System;
 using System.Data;
 using System.Linq;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.DataSync.EventHandler.Business
 {

@@ -1,13 +1,12 @@
 using Common.DataSync.Business;
 using Common.Types.DataSync;
-using Common.Types.Inventory;
 using VeldeBex;
 using Microsoft.Practices.Unity;
-using NPOS.Types.Common;
 using NPOS.Types.DataSync;
 using System;
 using System.Data;
 using System.Transactions;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.DataSync.EventHandler.Business
 {

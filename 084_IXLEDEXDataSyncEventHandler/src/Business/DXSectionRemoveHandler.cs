@@ -1,9 +1,7 @@
 using Common.DataSync.Business;
 using Common.Types.DataSync;
-using Common.Types.Inventory;
 using VeldeBex;
 using Microsoft.Practices.Unity;
-using NPOS.Types.Common;
 using NPOS.Types.DataSync;
 using System;
 using System.Data;

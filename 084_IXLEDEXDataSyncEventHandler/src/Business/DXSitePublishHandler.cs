@@ -11,6 +11,7 @@ using VeldeBex.Core;
 using NPOS.Types.Inventory;
 using IXLEDEX.Inventory.Business;
 using Microsoft.Practices.Unity;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.DataSync.EventHandler.Business
 {

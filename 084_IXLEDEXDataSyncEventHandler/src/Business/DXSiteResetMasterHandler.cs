@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Logging;
 using System.Transactions;
 using System.Data;
 using Microsoft.Practices.Unity;

@@ -6,6 +6,7 @@ using VeldeBex;
 using System.Data;
 using System.Data.SqlClient;
 using NPOS.Types.DataSync;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.DataSync.EventHandler.Business
 {

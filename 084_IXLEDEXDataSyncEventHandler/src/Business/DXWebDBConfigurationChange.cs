@@ -3,7 +3,6 @@ using Common.Types.DataSync;
 using VeldeBex;
 using Microsoft.Practices.Unity;
 using NPOS.Types;
-using NPOS.Types.Base;
 using NPOS.Types.DataSync;
 using System;
 using System.Data;

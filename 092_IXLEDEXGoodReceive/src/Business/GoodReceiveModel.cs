@@ -13,7 +13,6 @@ using VeldeBex.Core;
 using VeldeBex.Security;
 using VeldeBex.Security.Business;
 using VeldeBex.Types.Security;
-using IXLEDEX.Security;
 
 
 using NPOS.Types.GoodReceive;
@@ -37,7 +36,7 @@ namespace IXLEDEX.GoodReceive.Business
 
     [GoodReceiveValidatorAttribute]
     [PessimisticEdit]
-    public class GoodReceiveModel : RootBusinessObjectBase, IGoodReceive
+    public partial class GoodReceiveModel : RootBusinessObjectBase, IGoodReceive
     {
         #region Attributes
 

@@ -11,8 +11,6 @@ using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.SharedBusiness.Business;
 using NPOS.Types;
 using NPOS.Types.Inventory;
-using NPOS.Types.Wallet;
-using IXLEDEX.Wallet.Business;
 using System;
 using System.Collections.Generic;
 using System.Data;

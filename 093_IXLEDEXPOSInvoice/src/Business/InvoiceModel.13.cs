@@ -12,7 +12,6 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Data.Common;
 using VeldeBex.Windows.Forms;
 using VeldeBex.EventBroker;
 using VeldeBex.Windows.Forms.CompositeUI;
@@ -20,12 +19,8 @@ using VeldeBex.Windows.Forms.CompositeUI;
 using IXLEDEX.Common;
 using IXLEDEX.Security.Business;
 using IXLEDEX.SharedBusiness;
-using IXLEDEX.SharedBusiness.LoyaltyPrograms;
 using IXLEDEX.SharedUI.Presenter;
-using IXLEDEX.WorkFlowType;
 
-using IXLEDEX.ServiceClient.EMR;
-using IXLEDEX.POS.Terminal.View;
 
 using AppContext = VeldeBex.AppContext;
 

@@ -4,14 +4,11 @@ using System.Text;
 
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Validation;
 using VeldeBex.Security.Business;
 using IXLEDEX.POS.Invoice.Business.Validators;
 using IXLEDEX.SharedBusiness;
 using System.Data;
-using IXLEDEX.POS.Invoice.Business.Mappers;
 using System.Data.SqlClient;
-using VeldeBex.Data;
 using System.Linq;
 using NPOS.Types.GST;
 using System.Diagnostics;

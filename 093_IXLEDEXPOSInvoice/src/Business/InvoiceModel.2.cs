@@ -6,28 +6,15 @@ using System.Text;
 using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Types;
-using VeldeBex.Validation;
 using VeldeBex.EventBroker;
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 
 using System.Diagnostics;
 using IXLEDEX.Common;
-using NPOS.Types.Common;
 using NPOS.Types.ItemMaster;
 using NPOS.Types.GST;
-using IXLEDEX.POS.Invoice.Business.DataSecurity;
-using IXLEDEX.Common.Logging;
-using IXLEDEX.POS.Invoice.Receipting;
 using IXLEDEX.Globalization;
-using NPOS.Types.Wallet.Invoice;
-using NPOS.Types.Wallet;
-using NPOS.Types.crm;
-using NPOS.Types.Instores;
-using NPOS.IntegrationService;
-using NPOS.Types.Gaming.Invoice;
-using NPOS.Types.Dialog;
-using NPOS.Types.Gaming;
 
 namespace IXLEDEX.POS.Invoice.Business
 {

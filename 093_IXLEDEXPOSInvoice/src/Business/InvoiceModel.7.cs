@@ -11,29 +11,21 @@ using VeldeBex.Types;
 using VeldeBex.Security.Business;
 using IXLEDEX.Common;
 using IXLEDEX.Security.Business;
-using IXLEDEX.POS.Terminal.Printing;
 using IXLEDEX.POS.Invoice.DataAccess;
-using IXLEDEX.SalesBusiness;
 using IXLEDEX.SharedBusiness;
 using IXLEDEX.Globalization;
 using IXLEDEX.POS.Invoice.Business.Validators;
-using IXLEDEX.Wallet.WalletBusiness;
-using IXLEDEX.POS.Terminal.EventReceivers;
 using VeldeBex.EventBroker;
 using System.Globalization;
-using IXLEDEX.ServiceClient;
-using IXLEDEX.POS.Terminal.EtaxIntegration;
 using Microsoft.Practices.EnterpriseLibrary.Data.Sql;
 using static IXLEDEX.POS.Terminal.EventReceivers.PrintReceiptEventPublisher;
 using System.Web.Script.Serialization;
-using IXLEDEX.POS.Terminal.MosambeeIntegration;
 using static IXLEDEX.SalesBusiness.Constants;
 
 using Common.DataSync.Business;
 
 using IXLEDEX.POS.Terminal;
 using IXLEDEX.DocNumbering;
-using IXLEDEX.TaxBusiness;
 using AppContext = VeldeBex.AppContext;
 
 

@@ -4,28 +4,17 @@ using System.Data;
 using System.Diagnostics;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Enums;
 using VeldeBex.Security;
 using VeldeBex.Security.Business;
 using VeldeBex.Security.DataAccess;
-using VeldeBex.Types.Core;
-using VeldeBex.Types.Enums;
 using IXLEDEX.Common;
-using IXLEDEX.POS.CustomerManagement.Business;
-using IXLEDEX.POS.GiftVoucher.DataAccess;
 using IXLEDEX.POS.Invoice.Business.Validators;
 using IXLEDEX.POS.Invoice.DataAccess;
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.POS.Terminal.DataAccess;
-using NPOS.SharedModule.Types;
-using NPOS.SharedModule.Types.Customer;
-using NPOS.SharedModule.Types.Terminal;
-using IXLEDEX.SharedUI.AppEventHelpers;
 using POSBillItemCollection = IXLEDEX.POS.Invoice.Business.Collections.POSBillItemCollection;
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
-using IXLEDEX.POS.Wallet.Business;
-using IXLEDEX.POS.Wallet.DataAccess;
 using System.Linq;
 
 namespace IXLEDEX.POS.Invoice.Business

@@ -4,28 +4,20 @@ using System.Diagnostics.CodeAnalysis;
 
 using IXLEDEX.POS.Invoice.Business.Validators;
 using IXLEDEX.POS.Invoice.DataAccess;
-using IXLEDEX.POS.Promotion.Business;
-using IXLEDEX.POS.Promotion.DataAccess;
 using IXLEDEX.POS.Terminal;
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.SharedBusiness;
 using NPOS.Types.MOP;
 using NPOS.Types.Reporting;
-using NPOS.Types.Sales;
 using NPOS.Types.StockAudit;
 using IXLEDEX.Globalization;
 using IXLEDEX.Common;
 using NPOS.Types;
-using IXLEDEX.POS.Terminal.Interfaces;
 
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Locking;
-using NPOS.RetailTransactions.Business;
-using Microsoft.Practices.ObjectBuilder2;
 using Common.DataSync;
 using IXLEDEX.Inventory.Business;
-using NPOS.RetailTransactions.Business.RetailTransactionValidation.CRMLoyalty;
 using Newtonsoft.Json;
 using NPOS.Types.ItemMaster;
 

@@ -7,7 +7,6 @@ using System.Transactions;
 using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Security.Business;
-using VeldeBex.Utility;
 using VeldeBex.EventBroker;
 using VeldeBex.Types;
 using Microsoft.Practices.Unity;
@@ -28,7 +27,6 @@ using IXLEDEX.POS.Invoice.Business.Validators;
 using IXLEDEX.POS.Invoice.Business.Promotion;
 using IXLEDEX.POS.Invoice.Business.Loyalty;
 using NPOS.Types.MyStore;
-using IXLEDEX.POS.Invoice.Business.Payloads;
 using Newtonsoft.Json.Linq;
 
 namespace IXLEDEX.POS.Invoice.Business

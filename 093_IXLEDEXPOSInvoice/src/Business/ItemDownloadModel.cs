@@ -1,4 +1,3 @@
-using NPOS.ServiceClient;
 using System.Data;
 using IXLEDEX.POS.Invoice.DataAccess.SQL;
 

@@ -10,10 +10,7 @@ using System.Data.Linq.Mapping;
 
 using Microsoft.Practices.Unity;
 
-using IXLEDEX.POS.Exceptions;
-using IXLEDEX.POS.Invoice.GinConstants;
 using IXLEDEX.POS.Invoice.DataAccess;
-using IXLEDEX.POS.Invoice.Types;
 using IXLEDEX.POS.Terminal.Business;
 
 #pragma warning disable 1591, 649

@@ -6,7 +6,6 @@ using Microsoft.Practices.Unity;
 using VeldeBex;
 using System.Linq;
 using VeldeBex.Core;
-using VeldeBex.Forms;
 using VeldeBex.Types.Lookup;
 using VeldeBex.Security;
 

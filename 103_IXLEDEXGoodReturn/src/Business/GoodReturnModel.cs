@@ -32,6 +32,7 @@ using NPOS.Types.Terminal;
 using static NPOS.Types.GoodReturn.GRTCollection;
 using NPOS.Types.Charge;
 using NPOS.Types.Security;
+using AppContext = VeldeBex.AppContext;
 
 #endregion
 

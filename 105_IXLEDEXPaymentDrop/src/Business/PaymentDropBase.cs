@@ -15,6 +15,7 @@ using NPOS.Types.Security;
 using NPOS.Types.Terminal;
 using System.Text;
 using AppContext = VeldeBex.AppContext;
+using TerminalInfo = NPOS.Types.Terminal.TerminalInfo;
 namespace IXLEDEX.PaymentDrop.Business
 {
     /// <summary>

@@ -13,6 +13,8 @@ using NPOS.Types.Terminal;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using TerminalInfo = NPOS.Types.Terminal.TerminalInfo;
+using Types = NPOS.Types;
 namespace IXLEDEX.PaymentDrop.Business
 {
     /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Historical;
 using VeldeBex.Security;
 using System.Data;
 using VeldeBex.Types;
@@ -12,6 +11,7 @@ using NPOS.Types.ItemPriceMgmt;
 using NPOS.Types.ItemMaster;
 using NPOS.Types.ItemPriceMgmt.ItemMainCollections;
 using NPOS.Types.ItemPriceMgmt.ItemPriceCollection;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.ItemPriceMgmt.Business
 {

@@ -4,7 +4,6 @@ using VeldeBex.Core;
 using VeldeBex.Security;
 using VeldeBex.Types;
 using VeldeBex.Types.Security;
-using VeldeBex.Types.Controls;
 using NPOS.Types.ItemPriceMgmt;
 using System.Data;
 using Microsoft.Practices.Unity;

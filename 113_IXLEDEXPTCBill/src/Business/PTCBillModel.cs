@@ -21,6 +21,7 @@ using NPOS.Types.MyStore;
 using IXLEDEX.POS.Terminal.Business;
 using NPOS.Types.Terminal;
 using AppContext = VeldeBex.AppContext;
+using TerminalInfo = NPOS.Types.Terminal.TerminalInfo;
 
 namespace IXLEDEX.PTCBill.Business
 {

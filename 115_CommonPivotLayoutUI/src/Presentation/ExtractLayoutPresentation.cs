@@ -5,15 +5,9 @@ using VeldeBex;
 using System.Transactions;
 using Microsoft.Practices.Unity;
 using VeldeBex.EventBroker;
-using VeldeBex.Windows.Forms.Utils;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using Common.Types.Analytics;
-using Common.ReportLayout.Finder;
-using Common.ReportLayout.Finder.Presentation;
-using VeldeBex.Wrappers;
 using VeldeBex.Security;
-using Common.PivotLayout.BLL;
-using Common.PivotLayout.DAL;
 
 namespace Common.PivotLayout.UI.Presentation
 {

@@ -5,12 +5,8 @@ using VeldeBex;
 using System.Transactions;
 using Microsoft.Practices.Unity;
 using VeldeBex.EventBroker;
-using VeldeBex.Windows.Forms.Utils;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using Common.Types.Analytics;
-using Common.ReportLayout.Finder;
-using Common.ReportLayout.Finder.Presentation;
-using VeldeBex.Wrappers;
 
 namespace Common.PivotLayout.UI.Presentation
 {

@@ -16,8 +16,6 @@ using VeldeBex.Lists.Business;
 
 using Common.Types;
 using Common.Types.Analytics;
-using Common.Types.Reports;
-using Common.Reports;
 using Common.Types.Lookups;
 using Common.PivotLayout.UI.Presentation;
 using Common.PivotLayout.UI.Presenter;

@@ -9,7 +9,6 @@ using VeldeBex.Lists;
 using VeldeBex.Windows.Forms;
 
 using Common.Types.Analytics;
-using Common.Reports;
 
 
 namespace Common.PivotLayout.UI.Presentation

@@ -15,7 +15,7 @@ using Common.Types;
 
 using System.Data;
 using Common.Types.Analytics;
-using Common.Types.Analytics.PivotReportManagerCollection;
+using static Common.Types.Analytics.PivotReportManagerCollection;
 
 namespace Common.PivotLayout.UI.Presentation
 {

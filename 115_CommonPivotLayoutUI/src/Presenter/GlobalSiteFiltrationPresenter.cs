@@ -8,7 +8,6 @@ using VeldeBex.Windows.Forms;
 using VeldeBex;
 using System.Windows.Forms;
 using Common.Types.Analytics;
-using FilteredPropertyGrid;
 using VeldeBex.Core;
 using DevExpress.XtraGrid.FilterEditor;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;

@@ -5,12 +5,8 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using FilteredPropertyGrid;
 using VeldeBex;
-using VeldeBex.Color;
-using VeldeBex.Exceptions;
 using VeldeBex.Types;
-using VeldeBex.Types.Interfaces;
 using VeldeBex.Types.Lookup;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Lookup;
@@ -21,7 +17,7 @@ using Common.Types.Analytics;
 using Microsoft.Practices.Unity;
 using Common.Lookups.Business;
 using System.Data;
-using Common.Types.Analytics.PivotReportManagerCollection;
+using static Common.Types.Analytics.PivotReportManagerCollection;
 
 namespace Common.PivotLayout.UI.Presenter
 {

@@ -4,7 +4,6 @@ using Microsoft.Practices.Unity;
 using VeldeBex;
 using VeldeBex.Core;
 using NPOS.Types.Inventory;
-using NPOS.Types.Reports;
 
 namespace IXLEDEX.Inventory.Business
 {

@@ -7,7 +7,6 @@ using VeldeBex.Security;
 using VeldeBex.Security.Business;
 using NPOS.Types.GoodReceive;
 using NPOS.Types.GoodReceiveAdvice;
-using NPOS.Types.Stock;
 using Microsoft.Practices.Unity;
 using NPOS.Types.Security;
 using IXLEDEX.GoodReceive.Business;

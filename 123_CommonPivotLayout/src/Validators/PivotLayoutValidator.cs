@@ -3,6 +3,7 @@ using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using System;
 using System.Globalization;
+using AppContext = VeldeBex.AppContext;
 
 
 namespace Common.PivotLayout.Validators

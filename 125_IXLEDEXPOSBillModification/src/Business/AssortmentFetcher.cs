@@ -1,5 +1,4 @@
 using NPOS.Types.ItemMaster;
-using NPOS.Types.StockReceipt;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Data;

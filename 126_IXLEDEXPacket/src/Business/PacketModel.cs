@@ -9,7 +9,6 @@ using VeldeBex.Types;
 using VeldeBex.Security;
 using VeldeBex.Security.Business;
 using VeldeBex.Core;
-using VeldeBex.Unity;
 using NPOS.Types;
 using NPOS.Types.Packet;
 using NPOS.Types.MyStore;
@@ -26,7 +25,7 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 using IXLEDEX.DocNumbering.Business;
 using IXLEDEX.Globalization;
 using NPOS.Types.Terminal;
-using VeldeBex.DbAccess;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Packet.Business
 {

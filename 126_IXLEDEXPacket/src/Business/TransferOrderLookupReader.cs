@@ -9,7 +9,6 @@ using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Globalization;
 using VeldeBex.Security;
-using VeldeBex.Data;
 using VeldeBex.Types;
 using VeldeBex.Types.Lookup;
 using IXLEDEX.Inventory;

@@ -5,14 +5,8 @@ using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Security;
 using Microsoft.Practices.Unity;
-using IXLEDEX.DocNumbering.Document;
-using IXLEDEX.Shared.Helper;
-using IXLEDEX.Shared.Retail;
 using NPOS.Types;
-using NPOS.Types.GeneralEntry;
-using NPOS.Types.Location;
 using NPOS.Types.POSOrder;
-using NPOS.Types.POSOrder.DataTypes;
 using NPOS.Types.Security;
 
 namespace IXLEDEX.POSOrder.Business

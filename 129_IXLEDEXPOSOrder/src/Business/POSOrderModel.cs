@@ -9,21 +9,14 @@ using VeldeBex.Security;
 using VeldeBex.Security.Business;
 using Microsoft.Practices.Unity;
 using IXLEDEX.DocNumbering.Business;
-using IXLEDEX.DocNumbering.DataAccess.ADO;
 using NPOS.Types;
 using NPOS.Types.Customer;
 using NPOS.Types.DocNumbering;
 using NPOS.Types.ItemMaster;
 using NPOS.Types.POSOrder;
-using NPOS.Types.POSRetail;
-using NPOS.Types.Promotions;
-using NPOS.Types.Salesperson;
 using NPOS.Types.Terminal;
-using NPOS.Types.UOMMaster;
-using NPOS.Types.POSOrder.DBFacade;
 using IXLEDEX.SharedBusiness.Business;
 using static NPOS.Types.POSOrder.POSOrderItemCollection;
-using NPOS.Types.Promotions.DBFacade;
 using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.POSOrder.Business

@@ -5,16 +5,9 @@ using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Security;
 using Microsoft.Practices.Unity;
-using IXLEDEX.DocNumbering.Document;
-using IXLEDEX.Shared.Helper;
-using IXLEDEX.Shared.Retail;
 using NPOS.Types;
-using NPOS.Types.GeneralEntry;
-using NPOS.Types.Location;
 using NPOS.Types.POSOrder;
-using NPOS.Types.POSOrder.DataTypes;
 using NPOS.Types.Security;
-using NPOS.Types.Stock;
 using NPOS.Types.Terminal;
 
 namespace IXLEDEX.POSOrder.Business

@@ -3,12 +3,12 @@ using System.Data;
 
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Types.Data;
 using VeldeBex.EventBroker;
 
 using Microsoft.Practices.Unity;
 
 using NPOS.Types.ItemMaster;
+using AppContext = VeldeBex.AppContext;
 
 
 namespace IXLEDEX.ItemMaster.UI.WinForm.Presentation

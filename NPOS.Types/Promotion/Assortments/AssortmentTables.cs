@@ -942,6 +942,7 @@ namespace NPOS.Types.Promotion.Assortments
             Columns.Add(_columnBarcode);
             _columnItemName = new DataColumn("ItemName", typeof(string));
             Columns.Add(_columnItemName);
+            AddItemDetailColumns();
         }
 
         protected AssortedItemListDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)

@@ -357,6 +357,11 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
                 LoadDataSet(command, dataSet, tableNames);
         }
 
+        public virtual void LoadDataSet(CommandType commandType, string commandText, DataSet dataSet, string tableName)
+        {
+            LoadDataSet(commandType, commandText, dataSet, new string[] { tableName });
+        }
+
         public void LoadDataSet(DbTransaction transaction, CommandType commandType, string commandText, DataSet dataSet, string[] tableNames)
         {
             using (DbCommand command = CreateCommandByCommandType(commandType, commandText))

@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using VeldeBex;
 using VeldeBex.Core;
 using Common.Types.ItemSelection;
+using SortOrder = VeldeBex.Core.SortOrder;
 
 
 namespace Common.ItemSelection.DataAccess.SQL

@@ -8,6 +8,7 @@ using NPOS.Types.StockAudit;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Transactions;
 using System.Data.SqlClient;
+using SortOrder = VeldeBex.Core.SortOrder;
 
 namespace IXLEDEX.StockAudit.DataAccess.SQL
 {

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using Oracle.ManagedDataAccess.Client;
 using TORDARIX.Report.Infrastructure;
-using TORDARIX.Report.DataAccess.SQLServer.PrintSettingsTableAdapters;
+using CommonReportData = NPOS.Types.Reporting.CommonReportData;
+using AppContext = TORDARIX.Report.Infrastructure.AppContext;
 namespace TORDARIX.Report.DataAccess.Oracle
 {
     public class ReportDataAccess

@@ -1,8 +1,5 @@
 using VeldeBex;
-using VeldeBex.AppCustomization;
 using VeldeBex.Core;
-using VeldeBex.ExceptionHandling;
-using VeldeBex.ExtentionClasses;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using NPOS.Types.DataAccess;
 using System;

@@ -9,16 +9,10 @@ namespace IXLEDEX.GiftVoucher.Business.Validators
     using System.Linq;
     using VeldeBex;
     using VeldeBex.Core;
-    using VeldeBex.Fiscalization;
     using VeldeBex.Security;
     using VeldeBex.Security.Business;
-    using IXLEDEX.Common.Business;
     using NPOS.Types;
     using NPOS.Types.GiftVoucher;
-    using NPOS.Types.UtilityServices;
-    using static NPOS.Types.SMSTemplateFields;
-    using static NPOS.Types.InventoryEnum;
-    using NPOS.Types.HumanResources;
     using System.Data;
     using AppContext = VeldeBex.AppContext;
 

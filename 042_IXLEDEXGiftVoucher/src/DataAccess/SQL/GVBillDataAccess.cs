@@ -13,6 +13,7 @@ using NPOS.Types.GiftVoucher;
 using AppContext = VeldeBex.AppContext;
 using System.Data.SqlClient;
 using IXLEDEX.Common;
+using SortOrder = VeldeBex.Core.SortOrder;
 
 namespace IXLEDEX.GiftVoucher.DataAccess.SQL
 {

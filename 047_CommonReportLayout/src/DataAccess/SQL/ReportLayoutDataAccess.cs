@@ -9,6 +9,7 @@ using System.Data.SqlClient;
 using System.IO;
 using Common.Types;
 using VeldeBex.Core;
+using SortOrder = VeldeBex.Core.SortOrder;
 
 
 namespace Common.ReportLayout.DataAccess.SQL

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Transactions;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.StockPointTransfer.DataAccess.SQL
 {

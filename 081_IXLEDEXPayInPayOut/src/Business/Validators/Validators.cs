@@ -5,12 +5,12 @@ using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using VeldeBex;
 using IXLEDEX.POS.Terminal.Business;
 using NPOS.Types;
-using VeldeBex.Data.CompositeEntities;
 using NPOS.Types.MyStore;
 using VeldeBex.Security.Business;
 using NPOS.Types.PayInPayOut;
 using System.Globalization;
 using Microsoft.Practices.Unity;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.PayInPayOut.Business.Validators
 {
@@ -72,7 +72,7 @@ namespace IXLEDEX.PayInPayOut.Business.Validators
             #region checking for sessionstartdate
             // The session time is read from application settings on every validation, so a session
             // opened after this validator was created is still picked up.
-            if (AppContext.HasSettings<POSSessionInfo>(settingName: "SessionInfo"))
+            if (AppContext.HasSettings<POSSessionInfo>(key: "SessionInfo"))
                 sessionOpenedOn = AppContext.GetSetting<POSSessionInfo>("SessionInfo").OpenedOn;
 
             // A null sessionOpenedOn makes this lifted comparison false, so no session check

@@ -3,13 +3,10 @@ using System;
 using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Security.Business;
-using VeldeBex.Security.ServiceContracts;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using NPOS.Types;
-using NPOS.Types.Enumerations;
-using NPOS.Types.EnumsAndConstants;
 using NPOS.Types.Settlement;
 
 namespace IXLEDEX.Settlement.Business.Validators

@@ -4,7 +4,6 @@ using System.Data.Common;
 using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Types;
-using VeldeBex.Types.EnumsAndConstants;
 using NPOS.Types.Settlement;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using NPOS.Types;

@@ -7,7 +7,6 @@ using VeldeBex;
 using VeldeBex.Core;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using NPOS.Types;
-using NPOS.Types.Attributes;
 using NPOS.Types.DataSync;
 
 namespace IXLEDEX.DataSync.EventHandler.DataAccess.SQL

@@ -11,8 +11,8 @@ using VeldeBex;
 using VeldeBex.Core;
 
 using NPOS.Types.DataSync;
-using NPOS.Types.Transaction;
 using Common.Types.DataSync;
+using SortOrder = VeldeBex.Core.SortOrder;
 
 namespace IXLEDEX.DataSync.EventHandler.DataAccess.SQL
 {

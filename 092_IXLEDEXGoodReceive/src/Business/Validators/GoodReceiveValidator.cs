@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
-using IXLEDEX.Inventory;
 using NPOS.Types.GoodReceive;
 using NPOS.Types.MyStore;
 

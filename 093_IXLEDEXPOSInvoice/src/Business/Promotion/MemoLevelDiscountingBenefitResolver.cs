@@ -2,9 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using VeldeBex;
-using VeldeBex.Data.Business;
 using VeldeBex.Windows.Forms;
-using IXLEDEX.POS.Invoice.Data.NPOSBillItem;
 using POSBillItemCollection = IXLEDEX.POS.Invoice.Data.NPOSBillItem.POSBillItemCollection;
 
 namespace IXLEDEX.POS.Invoice.Business.Promotion

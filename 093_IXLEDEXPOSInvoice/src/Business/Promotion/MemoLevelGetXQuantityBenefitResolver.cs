@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using VeldeBex;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Security.Business;
-using VeldeBex.Collections.Business;
 using Microsoft.Practices.Unity;
 using NPOS.Types.ItemMaster;
 using POSBillItemCollection=IXLEDEX.POS.Invoice.Data.NPOSBillItem.POSBillItemCollection;

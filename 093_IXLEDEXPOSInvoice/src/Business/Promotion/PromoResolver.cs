@@ -1,4 +1,3 @@
-using IXLEDEX.SharedBusiness.Promotion;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 using VeldeBex.Core;
-using VeldeBex.Print.DataAccess;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System;
 using System.Data;

@@ -6,13 +6,10 @@ using System.Data;
 using System.Data.Common;
 
 using VeldeBex.Core;
-using VeldeBex.Data;
-using VeldeBex.POS.DataAccess.SQL;
 
 using Microsoft.Practices.EnterpriseLibrary.Data.Sql;
 using System.Transactions;
 using IXLEDEX.POS.Invoice.Business;
-using IXLEDEX.POS.Invoice.DataInterface;
 using IXLEDEX.POS.Invoice.DataAccess;
 using System.Xml.Serialization;
 

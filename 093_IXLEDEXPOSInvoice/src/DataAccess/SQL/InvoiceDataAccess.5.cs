@@ -7,7 +7,6 @@ using VeldeBex;
 using VeldeBex.Core;
 
 
-using IXLEDEX.Common.Models;
 
 namespace IXLEDEX.POS.Invoice.DataAccess.SQL
 {

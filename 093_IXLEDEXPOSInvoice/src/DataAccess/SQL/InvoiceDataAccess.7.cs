@@ -1,6 +1,4 @@
-using IXLEDEX.POS.Invoice.BusinessEntity;
 using IXLEDEX.POS.Invoice.DataAccess;
-using IXLEDEX.POS.Invoice.DataAccess.Providers;
 using System;
 using System.Data;
 using System.Data.SqlClient;

@@ -12,7 +12,6 @@ using IXLEDEX.POS.Terminal;
 using IXLEDEX.Globalization;
 using IXLEDEX.SharedBusiness;
 using IXLEDEX.SharedUI;
-using NPOS.ServiceClient;
 
 
 namespace IXLEDEX.POS.Invoice.DataAccess.SQL

@@ -5,15 +5,10 @@ using System.Data;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using NPOS.Types;
 using IXLEDEX.Common;
-using IXLEDEX.ServiceClient;
 using System.Transactions;
 using System.Data.Common;
-using IXLEDEX.POS.Invoice.SalesDownload;
 using VeldeBex;
 using System.Data.SqlTypes;
-using NPOS.Types.Masters;
-using VeldeBex.Data;
-using VeldeBex.Core.Lookup;
 using AppContext = VeldeBex.AppContext;
 
 

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using VeldeBex.Business;
 using System.Data;
 using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;

@@ -8,11 +8,11 @@ using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 
 using VeldeBex;
 using VeldeBex.Core;
-using NPOS.Types.GoodReceivedNote;
 using System.Globalization;
 using VeldeBex.Security.Business;
 using NPOS.Types.MyStore;
 using NPOS.Types.GoodReturn;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.GoodReturn.Business.Validators
 {

@@ -12,12 +12,11 @@ using NPOS.Types.GoodReturn;
 using System.Globalization;
 using System.Data;
 using NPOS.Types.MyStore;
-using NPOS.Types.Party;
-using NPOS.Types.Replenishment;
 using VeldeBex.Security.Business;
 using NPOS.Types.ItemMaster;
 using System.Text.RegularExpressions;
 using NPOS.Types.DocNumberingScheme;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.GoodReturn.Business.Validators
 {

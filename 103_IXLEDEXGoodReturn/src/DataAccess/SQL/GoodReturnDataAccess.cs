@@ -11,8 +11,8 @@ using VeldeBex.Core;
 using VeldeBex.Security.DataAccess;
 using NPOS.Types.GoodReturn;
 using NPOS.Types.GST;
+using AppContext = VeldeBex.AppContext;
 
-using NPOS.Sharedbusiness.DataAccess;
 
 namespace IXLEDEX.GoodReturn.DataAccess.SQL
 {

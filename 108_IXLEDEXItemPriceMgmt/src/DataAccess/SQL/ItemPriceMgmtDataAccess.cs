@@ -1,11 +1,11 @@
 using System;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Historical;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.Common;
 using System.Data;
 using NPOS.Types.ItemPriceMgmt.ItemPriceCollection;
+using Types = NPOS.Types;
 
 
 namespace IXLEDEX.ItemPriceMgmt.DataAccess.SQL

@@ -8,6 +8,7 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.SqlClient;
 using IXLEDEX.DocNumbering;
 using NPOS.Types.PettyCash;
+using SortOrder = VeldeBex.Core.SortOrder;
 namespace IXLEDEX.PTCBill.DataAccess.SQL
 {
     /// <summary>

@@ -4,7 +4,6 @@ using System.Data.Common;
 using System.Linq;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Data;
 using Oracle.ManagedDataAccess.Client;
 using System.Transactions;
 using Common.Types.Analytics;

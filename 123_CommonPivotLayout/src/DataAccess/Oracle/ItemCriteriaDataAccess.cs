@@ -7,7 +7,6 @@ using System.Transactions;
 using Common.Types.Analytics;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Data;
 
 namespace Common.PivotLayout.DataAccess.Oracle
 {

@@ -4,7 +4,6 @@ using System.Data.Common;
 using System.Linq;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Integration.SQL;
 using Oracle.ManagedDataAccess.Client;
 using Microsoft.Practices.EnterpriseLibrary.Data.Sql;
 using Common.Types;

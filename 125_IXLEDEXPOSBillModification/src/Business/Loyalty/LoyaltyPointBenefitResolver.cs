@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using VeldeBex;
 using NPOS.Types.Customer;
-using NPOS.Types.Loyalty;
 using NPOS.Types;
 using System.Collections.Specialized;
 using NPOS.Types.POSBillModification;

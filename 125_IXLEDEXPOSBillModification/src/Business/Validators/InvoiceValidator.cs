@@ -8,10 +8,8 @@ using NPOS.Types.POSBillModification;
 using VeldeBex.Core;
 using NPOS.Types;
 using NPOS.Types.Customer;
-using NPOS.Types.RegionalManagement.POS;
 using NPOS.Types.ItemMaster;
 using System.Globalization;
-using NPOS.Types.RegionalManagement.Store;
 using VeldeBex.Security.Business;
 
 namespace IXLEDEX.POSBillModification.Business.Validators {

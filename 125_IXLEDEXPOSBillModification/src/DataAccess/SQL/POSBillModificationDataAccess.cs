@@ -9,8 +9,6 @@ using VeldeBex;
 using VeldeBex.Core;
 using NPOS.Types;
 using NPOS.Types.POSBillModification;
-using NPOS.Types.POSSession;
-using NPOS.Types.Promotions;
 
 namespace IXLEDEX.POSBillModification.DataAccess.SQL
 {

@@ -11,8 +11,6 @@ using VeldeBex.Core;
 using AppContext = VeldeBex.AppContext;
 using NPOS.Types;
 using NPOS.Types.POSOrder;
-using NPOS.Types.KitchenOrder;
-using NPOS.Types.KitchenOrder.Collections;
 using IXLEDEX.Common;
 using NPOS.Types.DepRefBill;
 using System.Transactions;

@@ -1,0 +1,9 @@
+namespace IXLEDEX.POS.Task.Business
+{
+    /// <summary>
+    /// The task of the billing screen that the screen's presentations share (resolved from Unity).
+    /// </summary>
+    public interface ITask
+    {
+    }
+}

@@ -1,0 +1,29 @@
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
+
+namespace Common.PivotLayout.UI
+{
+    /// <summary>
+    /// Product filter dialog: the filter built from hierarchy and categories or from barcodes,
+    /// with the criteria type selector, the readable query and a reset button.
+    /// </summary>
+    public class xctlGlobalAssortmentFiltration : xctlGlobalAssortmentFiltration_1
+    {
+        internal RadioGroup rdbCriteriaType;
+        internal MemoEdit mtxtQuery;
+        internal SimpleButton btnCriteriaReset;
+
+        public xctlGlobalAssortmentFiltration()
+        {
+            rdbCriteriaType = new RadioGroup { Dock = DockStyle.Top, Height = 28 };
+            rdbCriteriaType.Properties.Items.Add(new RadioGroupItem("D", "Hierarchy and categories"));
+            rdbCriteriaType.Properties.Items.Add(new RadioGroupItem("B", "Barcodes"));
+            mtxtQuery = new MemoEdit { Dock = DockStyle.Bottom, Height = 60, ReadOnly = true };
+            btnCriteriaReset = new SimpleButton { Text = "&Reset" };
+            pnlMainOperation.Controls.Add(btnCriteriaReset);
+            Controls.Add(rdbCriteriaType);
+            Controls.Add(mtxtQuery);
+        }
+    }
+}

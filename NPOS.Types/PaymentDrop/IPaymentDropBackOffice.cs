@@ -1,0 +1,9 @@
+namespace NPOS.Types.PaymentDrop
+{
+    /// <summary>
+    /// Implemented by PaymentDropBackOffice.
+    /// </summary>
+    public interface IPaymentDropBackOffice : IPaymentDrop
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace NPOS.Types.PaymentDrop
+{
+    /// <summary>
+    /// Implemented by PaymentDropPOS.
+    /// </summary>
+    public interface IPaymentDropPOS : IPaymentDrop
+    {
+    }
+}
