@@ -10,7 +10,9 @@ fi
 bash scripts/standins.sh start
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 set +e
-mono "$runner" bin/NPOS.Tests/NPOS.Tests.dll -parallel none | tee /tmp/npos-tests.log
+# The views under test are WinForms controls: they need a display (Xvfb where there is none).
+if [ -n "${DISPLAY:-}" ]; then run=(mono); else run=(xvfb-run -a mono); fi
+"${run[@]}" "$runner" bin/NPOS.Tests/NPOS.Tests.dll -parallel none | tee /tmp/npos-tests.log
 rc=${PIPESTATUS[0]}
 set -e
 count() { grep -oE "$1: [0-9]+" /tmp/npos-tests.log | awk '{s+=$2} END {print s+0}' || true; }
