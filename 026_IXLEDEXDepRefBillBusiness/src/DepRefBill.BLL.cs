@@ -563,7 +563,7 @@ namespace IXLEDEX.DepRefBill.Business
                     // with the void below.
                     orderRef = DBValueToCLRConverter.ToString(dataSet.Tables[0].Rows[0]["GUID"]);
 
-                    iWalletmanager.RefundMoney(custMob, amount, orderRef, walletReferenceNum, vouchertype, ref response, ref responseRef, ref issuccess);
+                    iWalletmanager.RefundMoney(custMob, amount, orderRef, walletReferenceNum, vouchertype, out response, out responseRef, out issuccess);
                     Regex regexresponse = new Regex(@"<statuscode>(.*?)</statuscode>");
                     Match mresponseCode = regexresponse.Match(response);
                     string refundCode = Convert.ToString(mresponseCode.Groups[1].ToString());

@@ -20,6 +20,7 @@ using IXLEDEX.SharedBusiness;
 using IXLEDEX.SharedBusiness.Business;
 
 using VeldeBex.Security.Business;
+using TerminalInfo = NPOS.Types.Terminal.TerminalInfo;
 
 namespace IXLEDEX.DepRefBill.Business
 {

@@ -20,6 +20,7 @@ using Common.DataSync.Business;
 using IXLEDEX.DocNumbering.Business;
 using NPOS.LicenseHelper.Business;
 using IXLEDEX.POS.Terminal.Business;
+using TerminalInfo = NPOS.Types.Terminal.TerminalInfo;
 
 namespace IXLEDEX.DepRefBill.Business
 {

@@ -530,7 +530,7 @@ namespace IXLEDEX.DepRefBill.Business
 
                                 if (otpnumber.HasValue)
                                 {
-                                    IsOtpSent = OTPGenerateandSend.SendOTP(otpnumber, _globalPOSBillCNNo, Customer.Mobile, ref OTPMessage);
+                                    IsOtpSent = OTPGenerateandSend.SendOTP(otpnumber, _globalPOSBillCNNo, Customer.Mobile, out OTPMessage);
 
                                     // The stored value is the global id and the OTP joined by
                                     // "||", for example "X-57||1234", and it is encrypted before
@@ -580,7 +580,7 @@ namespace IXLEDEX.DepRefBill.Business
 
                                 if (otpnumber.HasValue)
                                 {
-                                    IsOtpSent = OTPGenerateandSend.SendOTP(otpnumber, _globalPOSBillCNNo, Customer.Mobile, ref OTPMessage);
+                                    IsOtpSent = OTPGenerateandSend.SendOTP(otpnumber, _globalPOSBillCNNo, Customer.Mobile, out OTPMessage);
 
                                     string EncryptedOTP = _globalPOSBillCNId + "||" + otpnumber.ToString();
 

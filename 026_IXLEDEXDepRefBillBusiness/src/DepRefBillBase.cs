@@ -27,6 +27,7 @@ using Common.DataSync.Business;
 using IXLEDEX.Globalization;
 using IXLEDEX.SharedBusiness.Business;
 using VeldeBex.Windows;
+using TerminalInfo = NPOS.Types.Terminal.TerminalInfo;
  
 
 namespace IXLEDEX.DepRefBill.Business

@@ -1,6 +1,8 @@
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Columns;
 
 namespace Common.PivotLayout.UI
 {
@@ -13,6 +15,8 @@ namespace Common.PivotLayout.UI
         internal RadioGroup rdbCriteriaType;
         internal MemoEdit mtxtQuery;
         internal SimpleButton btnCriteriaReset;
+        internal Panel pnlDSDAssortment;
+        internal RepositoryItemHyperLinkEdit rehlBarcodeRemove;
 
         public xctlGlobalAssortmentFiltration()
         {
@@ -22,6 +26,11 @@ namespace Common.PivotLayout.UI
             mtxtQuery = new MemoEdit { Dock = DockStyle.Bottom, Height = 60, ReadOnly = true };
             btnCriteriaReset = new SimpleButton { Text = "&Reset" };
             pnlMainOperation.Controls.Add(btnCriteriaReset);
+            pnlDSDAssortment = new Panel { Dock = DockStyle.Top, Height = 8 };
+            rehlBarcodeRemove = new RepositoryItemHyperLinkEdit();
+            xtraGridBarcode.RepositoryItems.Add(rehlBarcodeRemove);
+            gvBarcode.Columns.Add(new GridColumn { Caption = "Remove", ColumnEdit = rehlBarcodeRemove, Visible = true });
+            Controls.Add(pnlDSDAssortment);
             Controls.Add(rdbCriteriaType);
             Controls.Add(mtxtQuery);
         }

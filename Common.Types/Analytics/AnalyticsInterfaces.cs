@@ -77,7 +77,6 @@ namespace Common.Types.Analytics
     /// </summary>
     public interface IPivotLayoutDataAccess
     {
-        PivotReportManagerCollection.PivotReportLayoutsDataTable GetLayoutData(string reportType, string layoutName);
         PivotReportManagerCollection.PivotReportLayoutsDataTable GetLayoutData(FilterCriteria criteria, SortOrder sortOrder);
         int Import(string subCategory, string layoutName, string pageOrientation, string pageSize, string layoutOwner, string layoutData);
         int Import(string subCategory, string layoutName, string pageOrientation, string pageSize, string layoutOwner, string layoutData, int showGraph, string chartLayoutData);

@@ -6,9 +6,10 @@ CREATE TABLE City (
     District citext,
     State citext,
     Country citext,
+    STD citext,
     IsExtinct boolean NOT NULL DEFAULT false
 );
-CREATE VIEW v_City AS SELECT c.*, c.Id AS CityId FROM City c;
+CREATE VIEW v_City AS SELECT c.*, c.Id AS CityId, c.CityName AS City FROM City c;
 
 -- The store's parent (head office) and its settings for the store.
 CREATE TABLE StoreParent (

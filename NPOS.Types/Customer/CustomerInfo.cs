@@ -19,12 +19,12 @@ namespace NPOS.Types.Customer
         public string CustomerId { get { return Text("CustomerId"); } }
         public string CustomerName { get { return Text("CustomerName"); } }
         public string Salutation { get { return Text("Salutation"); } }
-        public string FName { get { return Text("CustomerFName"); } }
-        public string MName { get { return Text("CustomerMName"); } }
-        public string LName { get { return Text("CustomerLName"); } }
-        public string CustomerFName { get { return Text("CustomerFName"); } }
-        public string CustomerMName { get { return Text("CustomerMName"); } }
-        public string CustomerLName { get { return Text("CustomerLName"); } }
+        public string FName { get { return Text("FName"); } }
+        public string MName { get { return Text("MName"); } }
+        public string LName { get { return Text("LName"); } }
+        public string CustomerFName { get { return Text("FName"); } }
+        public string CustomerMName { get { return Text("MName"); } }
+        public string CustomerLName { get { return Text("LName"); } }
         public string Address1 { get { return Text("Address1"); } }
         public string Address2 { get { return Text("Address2"); } }
         public string Address3 { get { return Text("Address3"); } }
@@ -44,9 +44,9 @@ namespace NPOS.Types.Customer
         public string Gender { get { return Text("Gender"); } }
         public string Profession { get { return Text("Profession"); } }
         public string Remarks { get { return Text("Remarks"); } }
-        public bool ReceiveMessages { get { return DBValueToCLRConverter.ToBoolean(Value("ReceiveMessages"), false); } }
-        public string CommunicationMode { get { return Text("CommunicationMode"); } }
-        public string PAN { get { return Text("PAN"); } }
+        public bool ReceiveMessages { get { return DBValueToCLRConverter.ToBoolean(Value("ReceiveMessage"), false); } }
+        public string CommunicationMode { get { return Text("PrefCommunicationMode"); } }
+        public string PAN { get { return Text("PANNo"); } }
         /// <summary>1 when the customer may buy on credit, else 0.</summary>
         public int AllowCreditSale { get { return DBValueToCLRConverter.ToInt(Value("AllowCreditSale"), 0); } }
         public string GSTIN { get { return Text("GSTIN"); } }
@@ -55,7 +55,7 @@ namespace NPOS.Types.Customer
         public string GSTStateName { get { return Text("GSTStateName"); } }
         /// <summary>1 when the customer is an employee of the store, else 0.</summary>
         public int IsEmployee { get { return DBValueToCLRConverter.ToInt(Value("IsEmployee"), 0); } }
-        public int? ISDId { get { return DBValueToCLRConverter.ToNullableInt(Value("ISDId")); } }
+        public int? ISDId { get { return DBValueToCLRConverter.ToNullableInt(Value("MDISDId")); } }
         public string ISDCode { get { return Text("ISDCode"); } }
 
         /// <summary>The customer's loyalty card; HasValue is false when the customer holds none.</summary>

@@ -74,11 +74,11 @@ namespace NPOS.Types.DepRefBill
             public DepRefBillMOPDenoDataTable()
             {
                 TableName = "DepRefBillMOPDeno";
-                _columnSerialNo = new DataColumn("SerialNo", typeof(string));
+                _columnSerialNo = new DataColumn("SerialNo", typeof(int));
                 Columns.Add(_columnSerialNo);
                 _columnPOSBillMOPDenoId = new DataColumn("POSBillMOPDenoId", typeof(int));
                 Columns.Add(_columnPOSBillMOPDenoId);
-                _columnGVLeavesId = new DataColumn("GVLeavesId", typeof(int));
+                _columnGVLeavesId = new DataColumn("GVLeavesId", typeof(string));
                 Columns.Add(_columnGVLeavesId);
                 _columnVCHType = new DataColumn("VCHType", typeof(string));
                 Columns.Add(_columnVCHType);
@@ -102,7 +102,7 @@ namespace NPOS.Types.DepRefBill
                 Columns.Add(_columnGVBookletNo);
                 _columnGVCategoryName = new DataColumn("GVCategoryName", typeof(string));
                 Columns.Add(_columnGVCategoryName);
-                _columnIsRedeemed = new DataColumn("IsRedeemed", typeof(bool));
+                _columnIsRedeemed = new DataColumn("IsRedeemed", typeof(int));
                 Columns.Add(_columnIsRedeemed);
                 _columnDataVersion = new DataColumn("DataVersion", typeof(long));
                 Columns.Add(_columnDataVersion);
@@ -186,9 +186,9 @@ namespace NPOS.Types.DepRefBill
                 _table = (DepRefBillMOPDenoDataTable)Table;
             }
 
-            public string SerialNo
+            public int SerialNo
             {
-                get { return (string)this[_table.SerialNoColumn]; }
+                get { return (int)this[_table.SerialNoColumn]; }
                 set { this[_table.SerialNoColumn] = value; }
             }
 
@@ -206,9 +206,9 @@ namespace NPOS.Types.DepRefBill
 
             public void SetPOSBillMOPDenoIdNull() { this[_table.POSBillMOPDenoIdColumn] = Convert.DBNull; }
 
-            public int GVLeavesId
+            public string GVLeavesId
             {
-                get { return (int)this[_table.GVLeavesIdColumn]; }
+                get { return (string)this[_table.GVLeavesIdColumn]; }
                 set { this[_table.GVLeavesIdColumn] = value; }
             }
 
@@ -326,9 +326,9 @@ namespace NPOS.Types.DepRefBill
 
             public void SetGVCategoryNameNull() { this[_table.GVCategoryNameColumn] = Convert.DBNull; }
 
-            public bool IsRedeemed
+            public int IsRedeemed
             {
-                get { return (bool)this[_table.IsRedeemedColumn]; }
+                get { return (int)this[_table.IsRedeemedColumn]; }
                 set { this[_table.IsRedeemedColumn] = value; }
             }
 
@@ -450,7 +450,7 @@ namespace NPOS.Types.DepRefBill
                 Columns.Add(_columnCCNo);
                 _columnCCType = new DataColumn("CCType", typeof(string));
                 Columns.Add(_columnCCType);
-                _columnCCValidUpto = new DataColumn("CCValidUpto", typeof(DateTime));
+                _columnCCValidUpto = new DataColumn("CCValidUpto", typeof(string));
                 Columns.Add(_columnCCValidUpto);
                 _columnDetail = new DataColumn("Detail", typeof(string));
                 Columns.Add(_columnDetail);
@@ -464,11 +464,11 @@ namespace NPOS.Types.DepRefBill
                 Columns.Add(_columnForexTender);
                 _columnMOPStlmDesc = new DataColumn("MOPStlmDesc", typeof(string));
                 Columns.Add(_columnMOPStlmDesc);
-                _columnGlobalPOSBillCNId = new DataColumn("GlobalPOSBillCNId", typeof(int));
+                _columnGlobalPOSBillCNId = new DataColumn("GlobalPOSBillCNId", typeof(string));
                 Columns.Add(_columnGlobalPOSBillCNId);
                 _columnGlobalPOSBillCNNo = new DataColumn("GlobalPOSBillCNNo", typeof(string));
                 Columns.Add(_columnGlobalPOSBillCNNo);
-                _columnIsDenoApplicable = new DataColumn("IsDenoApplicable", typeof(bool));
+                _columnIsDenoApplicable = new DataColumn("IsDenoApplicable", typeof(int));
                 Columns.Add(_columnIsDenoApplicable);
                 _columnRefPOSBillId = new DataColumn("RefPOSBillId", typeof(int));
                 Columns.Add(_columnRefPOSBillId);
@@ -512,25 +512,25 @@ namespace NPOS.Types.DepRefBill
                 Columns.Add(_columnWLTOTPCode);
                 _columnWLTResponse = new DataColumn("WLTResponse", typeof(string));
                 Columns.Add(_columnWLTResponse);
-                _columnAllowNegativeTender = new DataColumn("AllowNegativeTender", typeof(bool));
+                _columnAllowNegativeTender = new DataColumn("AllowNegativeTender", typeof(int));
                 Columns.Add(_columnAllowNegativeTender);
                 _columnCCCommAmt = new DataColumn("CCCommAmt", typeof(decimal));
                 Columns.Add(_columnCCCommAmt);
                 _columnCCCommPercent = new DataColumn("CCCommPercent", typeof(decimal));
                 Columns.Add(_columnCCCommPercent);
-                _columnAllowGlobalIssueReceive = new DataColumn("AllowGlobalIssueReceive", typeof(bool));
+                _columnAllowGlobalIssueReceive = new DataColumn("AllowGlobalIssueReceive", typeof(int));
                 Columns.Add(_columnAllowGlobalIssueReceive);
-                _columnIsBaseCurrency = new DataColumn("IsBaseCurrency", typeof(bool));
+                _columnIsBaseCurrency = new DataColumn("IsBaseCurrency", typeof(int));
                 Columns.Add(_columnIsBaseCurrency);
-                _columnMOPId = new DataColumn("MOPId", typeof(int));
+                _columnMOPId = new DataColumn("MOPId", typeof(string));
                 Columns.Add(_columnMOPId);
                 _columnMOPDesc = new DataColumn("MOPDesc", typeof(string));
                 Columns.Add(_columnMOPDesc);
                 _columnMOPSign = new DataColumn("MOPSign", typeof(string));
                 Columns.Add(_columnMOPSign);
-                _columnDisplayOrder = new DataColumn("DisplayOrder", typeof(string));
+                _columnDisplayOrder = new DataColumn("DisplayOrder", typeof(int));
                 Columns.Add(_columnDisplayOrder);
-                _columnCurrencyId = new DataColumn("CurrencyId", typeof(int));
+                _columnCurrencyId = new DataColumn("CurrencyId", typeof(string));
                 Columns.Add(_columnCurrencyId);
                 _columnCurrencyName = new DataColumn("CurrencyName", typeof(string));
                 Columns.Add(_columnCurrencyName);
@@ -538,15 +538,15 @@ namespace NPOS.Types.DepRefBill
                 Columns.Add(_columnCurrencySymbol);
                 _columnBlockPromotionMode = new DataColumn("BlockPromotionMode", typeof(string));
                 Columns.Add(_columnBlockPromotionMode);
-                _columnAllowMultiLine = new DataColumn("AllowMultiLine", typeof(bool));
+                _columnAllowMultiLine = new DataColumn("AllowMultiLine", typeof(int));
                 Columns.Add(_columnAllowMultiLine);
                 _columnRecordType = new DataColumn("RecordType", typeof(string));
                 Columns.Add(_columnRecordType);
                 _columnDebitNoteCustomerId = new DataColumn("DebitNoteCustomerId", typeof(int));
                 Columns.Add(_columnDebitNoteCustomerId);
-                _columnCreditNoteCustomerId = new DataColumn("CreditNoteCustomerId", typeof(int));
+                _columnCreditNoteCustomerId = new DataColumn("CreditNoteCustomerId", typeof(string));
                 Columns.Add(_columnCreditNoteCustomerId);
-                _columnTPEDC = new DataColumn("TPEDC", typeof(string));
+                _columnTPEDC = new DataColumn("TPEDC", typeof(int));
                 Columns.Add(_columnTPEDC);
                 _columnTPEDCResponse = new DataColumn("TPEDCResponse", typeof(string));
                 Columns.Add(_columnTPEDCResponse);
@@ -556,6 +556,7 @@ namespace NPOS.Types.DepRefBill
                 Columns.Add(_columnTpEDCBankName);
                 _columnTpBillRefNumber = new DataColumn("TpBillRefNumber", typeof(string));
                 Columns.Add(_columnTpBillRefNumber);
+                AddCreditNoteIssueColumns();
             }
 
             protected DepRefBillMOPsDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
@@ -878,9 +879,9 @@ namespace NPOS.Types.DepRefBill
 
             public void SetCCTypeNull() { this[_table.CCTypeColumn] = Convert.DBNull; }
 
-            public DateTime CCValidUpto
+            public string CCValidUpto
             {
-                get { return (DateTime)this[_table.CCValidUptoColumn]; }
+                get { return (string)this[_table.CCValidUptoColumn]; }
                 set { this[_table.CCValidUptoColumn] = value; }
             }
 
@@ -948,9 +949,9 @@ namespace NPOS.Types.DepRefBill
 
             public void SetMOPStlmDescNull() { this[_table.MOPStlmDescColumn] = Convert.DBNull; }
 
-            public int GlobalPOSBillCNId
+            public string GlobalPOSBillCNId
             {
-                get { return (int)this[_table.GlobalPOSBillCNIdColumn]; }
+                get { return (string)this[_table.GlobalPOSBillCNIdColumn]; }
                 set { this[_table.GlobalPOSBillCNIdColumn] = value; }
             }
 
@@ -968,9 +969,9 @@ namespace NPOS.Types.DepRefBill
 
             public void SetGlobalPOSBillCNNoNull() { this[_table.GlobalPOSBillCNNoColumn] = Convert.DBNull; }
 
-            public bool IsDenoApplicable
+            public int IsDenoApplicable
             {
-                get { return (bool)this[_table.IsDenoApplicableColumn]; }
+                get { return (int)this[_table.IsDenoApplicableColumn]; }
                 set { this[_table.IsDenoApplicableColumn] = value; }
             }
 
@@ -1188,9 +1189,9 @@ namespace NPOS.Types.DepRefBill
 
             public void SetWLTResponseNull() { this[_table.WLTResponseColumn] = Convert.DBNull; }
 
-            public bool AllowNegativeTender
+            public int AllowNegativeTender
             {
-                get { return (bool)this[_table.AllowNegativeTenderColumn]; }
+                get { return (int)this[_table.AllowNegativeTenderColumn]; }
                 set { this[_table.AllowNegativeTenderColumn] = value; }
             }
 
@@ -1218,9 +1219,9 @@ namespace NPOS.Types.DepRefBill
 
             public void SetCCCommPercentNull() { this[_table.CCCommPercentColumn] = Convert.DBNull; }
 
-            public bool AllowGlobalIssueReceive
+            public int AllowGlobalIssueReceive
             {
-                get { return (bool)this[_table.AllowGlobalIssueReceiveColumn]; }
+                get { return (int)this[_table.AllowGlobalIssueReceiveColumn]; }
                 set { this[_table.AllowGlobalIssueReceiveColumn] = value; }
             }
 
@@ -1228,9 +1229,9 @@ namespace NPOS.Types.DepRefBill
 
             public void SetAllowGlobalIssueReceiveNull() { this[_table.AllowGlobalIssueReceiveColumn] = Convert.DBNull; }
 
-            public bool IsBaseCurrency
+            public int IsBaseCurrency
             {
-                get { return (bool)this[_table.IsBaseCurrencyColumn]; }
+                get { return (int)this[_table.IsBaseCurrencyColumn]; }
                 set { this[_table.IsBaseCurrencyColumn] = value; }
             }
 
@@ -1238,9 +1239,9 @@ namespace NPOS.Types.DepRefBill
 
             public void SetIsBaseCurrencyNull() { this[_table.IsBaseCurrencyColumn] = Convert.DBNull; }
 
-            public int MOPId
+            public string MOPId
             {
-                get { return (int)this[_table.MOPIdColumn]; }
+                get { return (string)this[_table.MOPIdColumn]; }
                 set { this[_table.MOPIdColumn] = value; }
             }
 
@@ -1268,9 +1269,9 @@ namespace NPOS.Types.DepRefBill
 
             public void SetMOPSignNull() { this[_table.MOPSignColumn] = Convert.DBNull; }
 
-            public string DisplayOrder
+            public int DisplayOrder
             {
-                get { return (string)this[_table.DisplayOrderColumn]; }
+                get { return (int)this[_table.DisplayOrderColumn]; }
                 set { this[_table.DisplayOrderColumn] = value; }
             }
 
@@ -1278,9 +1279,9 @@ namespace NPOS.Types.DepRefBill
 
             public void SetDisplayOrderNull() { this[_table.DisplayOrderColumn] = Convert.DBNull; }
 
-            public int CurrencyId
+            public string CurrencyId
             {
-                get { return (int)this[_table.CurrencyIdColumn]; }
+                get { return (string)this[_table.CurrencyIdColumn]; }
                 set { this[_table.CurrencyIdColumn] = value; }
             }
 
@@ -1318,9 +1319,9 @@ namespace NPOS.Types.DepRefBill
 
             public void SetBlockPromotionModeNull() { this[_table.BlockPromotionModeColumn] = Convert.DBNull; }
 
-            public bool AllowMultiLine
+            public int AllowMultiLine
             {
-                get { return (bool)this[_table.AllowMultiLineColumn]; }
+                get { return (int)this[_table.AllowMultiLineColumn]; }
                 set { this[_table.AllowMultiLineColumn] = value; }
             }
 
@@ -1348,9 +1349,9 @@ namespace NPOS.Types.DepRefBill
 
             public void SetDebitNoteCustomerIdNull() { this[_table.DebitNoteCustomerIdColumn] = Convert.DBNull; }
 
-            public int CreditNoteCustomerId
+            public string CreditNoteCustomerId
             {
-                get { return (int)this[_table.CreditNoteCustomerIdColumn]; }
+                get { return (string)this[_table.CreditNoteCustomerIdColumn]; }
                 set { this[_table.CreditNoteCustomerIdColumn] = value; }
             }
 
@@ -1358,9 +1359,9 @@ namespace NPOS.Types.DepRefBill
 
             public void SetCreditNoteCustomerIdNull() { this[_table.CreditNoteCustomerIdColumn] = Convert.DBNull; }
 
-            public string TPEDC
+            public int TPEDC
             {
-                get { return (string)this[_table.TPEDCColumn]; }
+                get { return (int)this[_table.TPEDCColumn]; }
                 set { this[_table.TPEDCColumn] = value; }
             }
 
@@ -1418,7 +1419,7 @@ namespace NPOS.Types.DepRefBill
             public GlobalDepRefBillCNDataTable()
             {
                 TableName = "GlobalDepRefBillCN";
-                _columnGlobalPOSBillCNId = new DataColumn("GlobalPOSBillCNId", typeof(int));
+                _columnGlobalPOSBillCNId = new DataColumn("GlobalPOSBillCNId", typeof(string));
                 Columns.Add(_columnGlobalPOSBillCNId);
             }
 
@@ -1470,9 +1471,9 @@ namespace NPOS.Types.DepRefBill
                 _table = (GlobalDepRefBillCNDataTable)Table;
             }
 
-            public int GlobalPOSBillCNId
+            public string GlobalPOSBillCNId
             {
-                get { return (int)this[_table.GlobalPOSBillCNIdColumn]; }
+                get { return (string)this[_table.GlobalPOSBillCNIdColumn]; }
                 set { this[_table.GlobalPOSBillCNIdColumn] = value; }
             }
 

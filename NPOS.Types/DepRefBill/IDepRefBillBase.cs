@@ -15,7 +15,7 @@ using NPOS.Types.DocNumbering;
 namespace NPOS.Types.DepRefBill
 {
     /// <summary>
-    /// Implemented by DepRefBillBase.
+    /// A deposit or refund bill (DepRefBillBase).
     /// </summary>
     public interface IDepRefBillBase : IRootBusinessObject, ISavableBusinessObject, IDisposable
     {

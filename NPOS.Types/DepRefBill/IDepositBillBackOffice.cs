@@ -8,7 +8,7 @@ using NPOS.Types.Terminal;
 namespace NPOS.Types.DepRefBill
 {
     /// <summary>
-    /// Implemented by DepositBillBackOffice.
+    /// A deposit bill taken in the Back Office (DepositBillBackOffice).
     /// </summary>
     public interface IDepositBillBackOffice
     {

@@ -8,7 +8,7 @@ using NPOS.Types.Terminal;
 namespace NPOS.Types.DepRefBill
 {
     /// <summary>
-    /// Implemented by DepositBillPOS.
+    /// A deposit bill taken at the till (DepositBillPOS).
     /// </summary>
     public interface IDepositBillPOS
     {

@@ -7,7 +7,7 @@ using NPOS.Types.Security;
 namespace NPOS.Types.DepRefBill
 {
     /// <summary>
-    /// Implemented by RefundBillBackOffice.
+    /// A refund bill made in the Back Office (RefundBillBackOffice).
     /// </summary>
     public interface IRefundBillBackOffice
     {

@@ -31,6 +31,7 @@ namespace NPOS.Types.GoodReturn
         void RemoveCharge(String chargeId);
         Boolean IsInSameTaxGroup(String replenishmentSourceId1, String replenishmentSourceId2);
         Boolean CanPost(out String failureReason);
+        bool Post(out DataTable errorItems, out DataTable nonInventoryItems);
         Boolean CanAddCharges();
         Boolean CanAdd(out String reason);
         Boolean IsSettlementThresholdCrossed(out String reason);

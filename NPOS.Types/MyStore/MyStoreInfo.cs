@@ -64,12 +64,14 @@ namespace NPOS.Types.MyStore
         #region Public properties
 
         public string StoreId { get { return _storeId; } }
+        /// <summary>The store's code in global credit note numbers (the SDICode column).</summary>
+        public string SDICode { get; private set; }
         public string StoreName { get { return _storeName; } }
         public string ShortName { get { return _shortName; } }
         public string CUID { get { return _cuid; } }
         public string ParentCUID { get { return _parentCUID; } }
         public string ParentName { get { return _parentName; } }
-        public string ModeOfOperation { get { return _modeOfOperation; } }
+        public string ModeOfOperation { get { return _modeOfOperation; } set { _modeOfOperation = value; } }
         public string Address { get { return _address; } }
         public string City { get { return _city; } }
         public string District { get { return _district; } }
@@ -100,7 +102,7 @@ namespace NPOS.Types.MyStore
         public DateTime? SettlementDate { get { return _settlementDate; } }
         public string TaxGroup { get { return _taxGroup; } }
         public string PriceTypeDisplay { get { return _priceTypeDisplay; } }
-        public decimal? PriceFactor { get { return _priceFactor; } }
+        public decimal PriceFactor { get { return _priceFactor.GetValueOrDefault(); } }
         public int IsGlobalPOSReturnAllowed { get { return _isGlobalPOSReturnAllowed; } }
         public string SiteKey { get { return _siteKey; } }
         public string SiteDocIN { get { return _siteDocIN; } }
@@ -174,6 +176,7 @@ namespace NPOS.Types.MyStore
             info._gstStateCode = DBValueToCLRConverter.ToString(Value(dr, "GSTStateCode"), string.Empty);
             info._billingGSTIN = DBValueToCLRConverter.ToString(Value(dr, "BillingGSTIN"), string.Empty);
             info._billingGSTStateCode = DBValueToCLRConverter.ToString(Value(dr, "BillingGSTStateCode"), string.Empty);
+            info.SDICode = DBValueToCLRConverter.ToString(Value(dr, "SDICode"), string.Empty);
 
             DataSet dsSync = dataAccess.GetFirstSyncData();
             info._isFirstSyncDone = dsSync.Tables.Count > 0 && dsSync.Tables[0].Rows.Count > 0;

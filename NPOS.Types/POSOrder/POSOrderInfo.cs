@@ -13,12 +13,28 @@ namespace NPOS.Types.POSOrder
         int _posOrderId;
         string _orderNo;
         POSOrderStatus _status;
+        string _statusCode;
+        string _customerId;
+        decimal _minimumDeposit;
+        decimal _maximumDepositAllowed;
 
         public int POSOrderId { get { return _posOrderId; } }
 
         public string OrderNo { get { return _orderNo; } }
 
-        public POSOrderStatus Status { get { return _status; } }
+        /// <summary>The stored status code: C processed, I issued, P confirmed.</summary>
+        public string Status { get { return _statusCode; } }
+
+        public POSOrderStatus OrderStatus { get { return _status; } }
+
+        /// <summary>The order's customer (read when asked for).</summary>
+        public NPOS.Types.Customer.CustomerInfo Customer { get { return NPOS.Types.Customer.CustomerInfo.Get(_customerId); } }
+
+        /// <summary>The least deposit the order needs.</summary>
+        public decimal MinimumDeposit { get { return _minimumDeposit; } }
+
+        /// <summary>The most that may be deposited against the order: its value not yet delivered or cancelled.</summary>
+        public decimal MaximumDepositAllowed { get { return _maximumDepositAllowed; } }
 
         /// <summary>
         /// The order with the id. HasValue is false for an id below 1 or an unknown id.
@@ -37,7 +53,11 @@ namespace NPOS.Types.POSOrder
             DataRow row = ds.Tables[0].Rows[0];
             info._posOrderId = DBValueToCLRConverter.ToInt(row["POSOrderId"], 0);
             info._orderNo = DBValueToCLRConverter.ToString(row["OrderNo"], string.Empty);
-            info._status = ToStatus(DBValueToCLRConverter.ToString(row["Status"], string.Empty));
+            info._statusCode = DBValueToCLRConverter.ToString(row["Status"], string.Empty);
+            info._status = ToStatus(info._statusCode);
+            info._customerId = row.Table.Columns.Contains("CustomerId") ? DBValueToCLRConverter.ToString(row["CustomerId"], string.Empty) : string.Empty;
+            info._minimumDeposit = row.Table.Columns.Contains("MinDeposit") ? DBValueToCLRConverter.ToDecimal(row["MinDeposit"], 0m) : 0m;
+            info._maximumDepositAllowed = row.Table.Columns.Contains("NetOrderValue") ? DBValueToCLRConverter.ToDecimal(row["NetOrderValue"], 0m) : 0m;
             info.HasValue = true;
             return info;
         }
@@ -64,6 +84,10 @@ namespace NPOS.Types.POSOrder
             _posOrderId = 0;
             _orderNo = string.Empty;
             _status = POSOrderStatus.New;
+            _statusCode = string.Empty;
+            _customerId = string.Empty;
+            _minimumDeposit = 0m;
+            _maximumDepositAllowed = 0m;
         }
     }
 }

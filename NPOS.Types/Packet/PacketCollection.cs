@@ -70,7 +70,7 @@ namespace NPOS.Types.Packet
             public PacketItemsDataTable()
             {
                 TableName = "PacketItems";
-                _columnSerialNo = new DataColumn("SerialNo", typeof(string));
+                _columnSerialNo = new DataColumn("SerialNo", typeof(int));
                 Columns.Add(_columnSerialNo);
                 _columnPacketDocId = new DataColumn("PacketDocId", typeof(int));
                 Columns.Add(_columnPacketDocId);
@@ -104,13 +104,13 @@ namespace NPOS.Types.Packet
                 Columns.Add(_columnCat5);
                 _columnCat6 = new DataColumn("Cat6", typeof(string));
                 Columns.Add(_columnCat6);
-                _columnIsInventoryItem = new DataColumn("IsInventoryItem", typeof(bool));
+                _columnIsInventoryItem = new DataColumn("IsInventoryItem", typeof(int));
                 Columns.Add(_columnIsInventoryItem);
                 _columnSaleFactor = new DataColumn("SaleFactor", typeof(decimal));
                 Columns.Add(_columnSaleFactor);
-                _columnGRTAdviceDocId = new DataColumn("GRTAdviceDocId", typeof(int));
+                _columnGRTAdviceDocId = new DataColumn("GRTAdviceDocId", typeof(string));
                 Columns.Add(_columnGRTAdviceDocId);
-                _columnGRTAdviceItemId = new DataColumn("GRTAdviceItemId", typeof(int));
+                _columnGRTAdviceItemId = new DataColumn("GRTAdviceItemId", typeof(string));
                 Columns.Add(_columnGRTAdviceItemId);
                 _columnGRTAdviceDocNo = new DataColumn("GRTAdviceDocNo", typeof(string));
                 Columns.Add(_columnGRTAdviceDocNo);
@@ -206,9 +206,9 @@ namespace NPOS.Types.Packet
                 _table = (PacketItemsDataTable)Table;
             }
 
-            public string SerialNo
+            public int SerialNo
             {
-                get { return (string)this[_table.SerialNoColumn]; }
+                get { return (int)this[_table.SerialNoColumn]; }
                 set { this[_table.SerialNoColumn] = value; }
             }
 
@@ -376,9 +376,9 @@ namespace NPOS.Types.Packet
 
             public void SetCat6Null() { this[_table.Cat6Column] = Convert.DBNull; }
 
-            public bool IsInventoryItem
+            public int IsInventoryItem
             {
-                get { return (bool)this[_table.IsInventoryItemColumn]; }
+                get { return (int)this[_table.IsInventoryItemColumn]; }
                 set { this[_table.IsInventoryItemColumn] = value; }
             }
 
@@ -396,9 +396,9 @@ namespace NPOS.Types.Packet
 
             public void SetSaleFactorNull() { this[_table.SaleFactorColumn] = Convert.DBNull; }
 
-            public int GRTAdviceDocId
+            public string GRTAdviceDocId
             {
-                get { return (int)this[_table.GRTAdviceDocIdColumn]; }
+                get { return (string)this[_table.GRTAdviceDocIdColumn]; }
                 set { this[_table.GRTAdviceDocIdColumn] = value; }
             }
 
@@ -406,9 +406,9 @@ namespace NPOS.Types.Packet
 
             public void SetGRTAdviceDocIdNull() { this[_table.GRTAdviceDocIdColumn] = Convert.DBNull; }
 
-            public int GRTAdviceItemId
+            public string GRTAdviceItemId
             {
-                get { return (int)this[_table.GRTAdviceItemIdColumn]; }
+                get { return (string)this[_table.GRTAdviceItemIdColumn]; }
                 set { this[_table.GRTAdviceItemIdColumn] = value; }
             }
 

@@ -16,6 +16,7 @@ namespace NPOS.Types.PettyCash
     {
         void AssignPTCHead(string ptcHeadId);
         void IncrementPrintCount(int billid, int noOfCopies);
+        void VoidBill(int ptcBillId);
         bool IsSessionActive();
         bool CanCreatePTCBill(out string failureReason);
         bool IsSettlementThresholdCrossed(out string reason);

@@ -45,5 +45,6 @@ namespace NPOS.Types.StockPointTransfer
         RowValidationResults STFItemRowValidator(DataRow drow, out string reason);
         bool CanPrint(out string reason);
         bool CanPost(out string reason);
+        bool Post(bool validated, out DataTable errorItems, out DataTable nonInventoryItems);
     }
 }

@@ -17,5 +17,6 @@ namespace NPOS.Types.StockPointTransfer
         DataSet GetSettlementData(ColumnList columnsToFetch, FilterCriteria criteria, SortOrder sortOrder);
         int Save(int STFDocId, string docNo, DateTime docDate, int transferFromStockPointId, int transferToStockPointId, string remarks, List<DataRow> addedItemRows, List<DataRow> updatedItemRows, List<DataRow> deletedItemRows, DateTime createdOn, int createdById, int modifiedBy, DateTime modifiedOn, long dataVersion, int docSchemeId, int terminalId);
         void Delete(int STFId);
+        void CloseDocument(int STFDocId, DateTime closedOn, int closedBy);
     }
 }

@@ -10,6 +10,7 @@ namespace NPOS.Types.Terminal
         Billing = 0,
         Retail = 0,
         POS = 0,
+        POSTerminal = 0,
         /// <summary>"D": delivery slips only.</summary>
         DeliverySlip = 1,
         DS = 1,

@@ -195,6 +195,11 @@ namespace VeldeBex.Core
         }
 
         /// <summary>
+        /// Set by a caller that has accepted the warnings: the validators then report errors only.
+        /// </summary>
+        public bool IgnoreWarnings { get; set; }
+
+        /// <summary>
         /// True while data is being loaded into the object (changes are not tracked).
         /// </summary>
         protected bool Loading
@@ -319,6 +324,21 @@ namespace VeldeBex.Core
             if (!Loading)
                 MarkDirty();
             OnPropertyChanged(propertyName);
+        }
+
+        /// <summary>
+        /// Sets the field of the calling property (see the overload that names it).
+        /// </summary>
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
+        {
+            SetProperty(propertyName, ref field, value);
+        }
+
+        /// <summary>
+        /// Called by a model when its data has been loaded; a derived class may react to it.
+        /// </summary>
+        protected virtual void OnLoaded(EventArgs e)
+        {
         }
 
         protected virtual void OnPropertyChanged(string propertyName)
@@ -630,6 +650,7 @@ namespace VeldeBex.Core
             if (!CanCreateObject())
                 throw new BLLException(string.Format("You are not allowed to create a new {0}.", GetType().Name));
             ReleaseLock();
+            IsNew = true;
             Loading = true;
             try
             {
@@ -639,7 +660,6 @@ namespace VeldeBex.Core
             {
                 Loading = false;
             }
-            IsNew = true;
             ClearDirty();
             ResetInstanceRules();
         }
@@ -650,6 +670,9 @@ namespace VeldeBex.Core
                 throw new BLLException(string.Format("You are not allowed to view {0}.", GetType().Name));
             ReleaseLock();
             _criteria = criteria;
+            // Get_Data sees the object as loaded, not new, so models that add a blank row for
+            // a new object do not add one here.
+            IsNew = false;
             Loading = true;
             try
             {
@@ -659,7 +682,6 @@ namespace VeldeBex.Core
             {
                 Loading = false;
             }
-            IsNew = false;
             AcceptChanges();
             ResetInstanceRules();
             AcquireLock();

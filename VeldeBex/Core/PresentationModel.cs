@@ -106,6 +106,14 @@ namespace VeldeBex.Core
             protected set { _isDirty = value; }
         }
 
+        /// <summary>
+        /// The model's own dirty state (without derived classes' additions to IsDirty).
+        /// </summary>
+        protected bool IsSelfDirty
+        {
+            get { return _isDirty; }
+        }
+
         public bool IsDisposed
         {
             get { return _disposed; }

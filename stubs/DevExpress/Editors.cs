@@ -550,6 +550,12 @@ namespace DevExpress.XtraEditors
             set { _toolTip = value ?? ""; EditorHelper.SetToolTip(this, _toolTip); }
         }
 
+        /// <summary>Clears the editor's value.</summary>
+        public void Reset()
+        {
+            EditValue = null;
+        }
+
         protected virtual RepositoryItemComboBox CreateRepositoryItem()
         {
             return new RepositoryItemComboBox();

@@ -62,6 +62,11 @@ namespace DevExpress.XtraLayout
 
         public Collection<BaseLayoutItem> Items { get; private set; }
 
+        /// <summary>Whether the group's content is shown (true) or collapsed to its caption.</summary>
+        public bool Expanded { get; set; } = true;
+
+        public bool ExpandButtonVisible { get; set; }
+
         public void AddRange(BaseLayoutItem[] items)
         {
             foreach (BaseLayoutItem i in items)

@@ -345,6 +345,34 @@ namespace DevExpress.XtraPivotGrid
 
         public PivotGridFieldCollection Fields { get; private set; }
 
+        /// <summary>
+        /// Shows a dialog to edit the field's unbound expression; true when the user accepts it.
+        /// </summary>
+        public bool ShowUnboundExpressionEditor(PivotGridField field)
+        {
+            using (System.Windows.Forms.Form form = new System.Windows.Forms.Form())
+            {
+                form.Text = "Expression Editor";
+                form.Width = 480;
+                form.Height = 300;
+                System.Windows.Forms.TextBox expression = new System.Windows.Forms.TextBox { Multiline = true, Dock = System.Windows.Forms.DockStyle.Fill, Text = field.UnboundExpression };
+                System.Windows.Forms.ListBox fields = new System.Windows.Forms.ListBox { Dock = System.Windows.Forms.DockStyle.Right, Width = 160 };
+                foreach (PivotGridField f in Fields)
+                    if (f != field)
+                        fields.Items.Add("[" + f.FieldName + "]");
+                fields.DoubleClick += delegate { if (fields.SelectedItem != null) expression.SelectedText = (string)fields.SelectedItem; };
+                System.Windows.Forms.Button ok = new System.Windows.Forms.Button { Text = "OK", DialogResult = System.Windows.Forms.DialogResult.OK, Dock = System.Windows.Forms.DockStyle.Bottom };
+                form.Controls.Add(expression);
+                form.Controls.Add(fields);
+                form.Controls.Add(ok);
+                form.AcceptButton = ok;
+                if (form.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                    return false;
+                field.UnboundExpression = expression.Text;
+                return true;
+            }
+        }
+
         public PivotGridOptionsView OptionsView { get; private set; }
 
         public PivotGridOptionsCustomization OptionsCustomization { get; private set; }

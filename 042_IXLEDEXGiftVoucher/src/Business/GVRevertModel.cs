@@ -9,6 +9,7 @@ using VeldeBex.Security;
 using NPOS.Types.GVRevert;
 using System.Data;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.GiftVoucher.Business
 {

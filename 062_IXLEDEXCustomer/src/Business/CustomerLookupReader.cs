@@ -8,6 +8,7 @@ using VeldeBex.Types.Lookup;
 
 using NPOS.Types.Customer;
 using Microsoft.Practices.Unity;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Customer.Business
 {

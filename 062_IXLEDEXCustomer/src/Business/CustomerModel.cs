@@ -825,7 +825,7 @@ namespace IXLEDEX.Customer.Business
                 _EMRIntegrator.LoadSettings();
                 System.Data.DataTable dt = new System.Data.DataTable();
                 string result = string.Empty;
-                _EMRIntegrator.SearchCustomer(name, "", mobile, ISDCode, membershipNo, ref dt, ref result);
+                _EMRIntegrator.SearchCustomer(name, "", mobile, ISDCode, membershipNo, out dt, out result);
                 if (dt != null)
                 {
                     dsWebCustomerFromEMR.Tables.Add(dt);

@@ -4,12 +4,9 @@ using System.Windows.Forms;
 
 using VeldeBex.Core;
 using VeldeBex.Lists.UI.WinForm.Presenter;
-using VeldeBex.Logging;
 using VeldeBex.Security;
 using System.IO;
-using VeldeBex.Data;
 using VeldeBex.EventBroker;
-using VeldeBex.Services;
 using VeldeBex.Types.Lists;
 using VeldeBex.Windows.Forms;
 using VeldeBex;
@@ -25,6 +22,7 @@ using Microsoft.Practices.Unity;
 using NPOS.Types.Reporting.BackOffice;
 using IXLEDEX.POS.Terminal.Business;
 using VeldeBex.Lists.Business;
+using TerminalInfo = NPOS.Types.Terminal.TerminalInfo;
 namespace IXLEDEX.PayInPayOut.UI.Presentation
 {
 	/// <summary>

@@ -7,7 +7,6 @@ using VeldeBex.Windows.Forms.Lookup;
 using VeldeBex.Windows.Forms.CompositeUI;
 using VeldeBex.Core;
 using VeldeBex.EventBroker;
-using VeldeBex.Logging;
 using VeldeBex.Types.Lookup;
 using VeldeBex;
 using NPOS.Types.PayInPayOut;
@@ -279,7 +278,7 @@ namespace IXLEDEX.PayInPayOut.UI.Presenter
 			if (payInOutId.HasValue)
 			{
 				string strError = "";
-				if (_payInpayOut.IsLocked(payInOutId.Value, ref strError))
+				if (_payInpayOut.IsLocked(payInOutId.Value, out strError))
 				{
 					WindowsHelper.ShowMessage(strError, MessageBoxIcon.Error);
 					return false;

@@ -33,7 +33,7 @@ namespace IXLEDEX.StockPointTransfer.Business
 
     [StockPointTransferValidator]
     [PessimisticEdit]
-    public class StockPointTransferModel : RootBusinessObjectBase, IStockPointTransfer
+    public partial class StockPointTransferModel : RootBusinessObjectBase, IStockPointTransfer
     {
         int _id;
         protected override void Initialize()

@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using System.Data;
 
 using VeldeBex.Windows.Forms;
-using VeldeBex.PersistenceStore;
 
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using DevExpress.XtraGrid.Views.Grid;
@@ -25,6 +24,7 @@ using Microsoft.Practices.Unity;
 using NPOS.Types.Reporting.BackOffice;
 using NPOS.Types.Terminal;
 using IXLEDEX.POS.Terminal.Business;
+using TerminalInfo = NPOS.Types.Terminal.TerminalInfo;
 
 namespace IXLEDEX.PaymentDrop.UI.Presentation
 {

@@ -6,7 +6,6 @@ using DevExpress.XtraEditors;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.CompositeUI;
 using VeldeBex;
-using VeldeBex.Collections;
 using VeldeBex.Core;
 using NPOS.Types;
 using Microsoft.Practices.Unity;
@@ -14,6 +13,7 @@ using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using VeldeBex.EventBroker;
 using IXLEDEX.Report.UI;
 using IXLEDEX.SharedUI.Presenter;
+using Types = NPOS.Types;
 
 namespace IXLEDEX.PaymentDrop.UI.Presenter
 {
@@ -118,7 +118,7 @@ namespace IXLEDEX.PaymentDrop.UI.Presenter
             _ui.gridMOP.DataSource = _PaymentDrop.BelroZaMOPCollection;
         }
 
-        public bool CanOpenPaymentDrop(int? PaymentDropId)
+        public bool CanOpenPaymentDrop(int? PaymentDropId = null)
         {
             // The session is checked before the lock, so a closed session is reported even for a
             // locked drop.
@@ -131,7 +131,7 @@ namespace IXLEDEX.PaymentDrop.UI.Presenter
             {
                 string lockedBy = "";
                 // IsLocked fills lockedBy with the text shown to the user.
-                if (_PaymentDrop.IsLocked(PaymentDropId.Value,ref lockedBy))
+                if (_PaymentDrop.IsLocked(PaymentDropId.Value,out lockedBy))
                 {
                     WindowsHelper.ShowMessage(lockedBy, MessageBoxIcon.Error);
                     return false;

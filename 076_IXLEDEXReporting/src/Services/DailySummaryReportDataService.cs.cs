@@ -44,7 +44,7 @@ namespace IXLEDEX.Reporting.Services
             _reportParameter = reportParameter;
             // The shared report data is fetched before the parameter check, so it is loaded even
             // when the parameter is then rejected.
-            CommonReportData commonReportData = CommonDataLoader.Get();
+            CommonReportData commonReportData = CommonDataLoader.Get("");
 
             if (!_supportedParameters.ContainsKey(reportParameter.GetType().Name))
                 throw new BLLException(string.Format("This service does not support parameter '{0}'", reportParameter.GetType().Name));

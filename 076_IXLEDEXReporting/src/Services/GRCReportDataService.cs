@@ -11,6 +11,7 @@ using System.IO;
 
 using NPOS.Types.Reporting;
 using NPOS.Types.Reporting.BackOffice.GRC;
+using Types = NPOS.Types;
 
 
 namespace IXLEDEX.Reporting.Services

@@ -42,7 +42,7 @@ namespace IXLEDEX.GoodReturn.Business
 
     [PessimisticEdit]
     [GoodReturnValidator]
-    public class GoodReturnModel : RootBusinessObjectBase, IGoodReturn
+    public partial class GoodReturnModel : RootBusinessObjectBase, IGoodReturn
     {
         #region Variables
 

@@ -31,7 +31,7 @@ namespace IXLEDEX.PTCBill.Business
     /// </summary>
     [PessimisticEdit]
     [PTCBillModelValidator]
-    public class PTCBillModel : RootBusinessObjectBase, IPTCBillModel
+    public partial class PTCBillModel : RootBusinessObjectBase, IPTCBillModel
     {
         private int _billId;
         private string _billNo;

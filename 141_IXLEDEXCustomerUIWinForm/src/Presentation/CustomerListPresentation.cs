@@ -1,6 +1,5 @@
 using VeldeBex.Core;
 using VeldeBex.Security;
-using VeldeBex.Types.Customer;
 using System;
 using System.Data;
 using System.Windows.Forms;

@@ -109,7 +109,7 @@ namespace NPOS.Types.DataAccess.DataSets
                 Columns.Add(_columnPurRTDocId);
                 _columnDocNo = new DataColumn("DocNo", typeof(string));
                 Columns.Add(_columnDocNo);
-                _columnVendorId = new DataColumn("VendorId", typeof(int));
+                _columnVendorId = new DataColumn("VendorId", typeof(string));
                 Columns.Add(_columnVendorId);
                 _columnDocDate = new DataColumn("DocDate", typeof(DateTime));
                 Columns.Add(_columnDocDate);
@@ -213,9 +213,9 @@ namespace NPOS.Types.DataAccess.DataSets
 
             public void SetDocNoNull() { this[_table.DocNoColumn] = Convert.DBNull; }
 
-            public int VendorId
+            public string VendorId
             {
-                get { return (int)this[_table.VendorIdColumn]; }
+                get { return (string)this[_table.VendorIdColumn]; }
                 set { this[_table.VendorIdColumn] = value; }
             }
 

@@ -53,7 +53,7 @@ namespace NPOS.Types.DataAccess.DataSets
                 Columns.Add(_columnPurDocId);
                 _columnDocNo = new DataColumn("DocNo", typeof(string));
                 Columns.Add(_columnDocNo);
-                _columnVendorId = new DataColumn("VendorId", typeof(int));
+                _columnVendorId = new DataColumn("VendorId", typeof(string));
                 Columns.Add(_columnVendorId);
                 _columnDocDate = new DataColumn("DocDate", typeof(DateTime));
                 Columns.Add(_columnDocDate);
@@ -161,9 +161,9 @@ namespace NPOS.Types.DataAccess.DataSets
 
             public void SetDocNoNull() { this[_table.DocNoColumn] = Convert.DBNull; }
 
-            public int VendorId
+            public string VendorId
             {
-                get { return (int)this[_table.VendorIdColumn]; }
+                get { return (string)this[_table.VendorIdColumn]; }
                 set { this[_table.VendorIdColumn] = value; }
             }
 

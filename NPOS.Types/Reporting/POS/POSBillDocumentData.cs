@@ -172,6 +172,8 @@ namespace NPOS.Types.Reporting.POS
             public CashNonCashMOPCountDataTable()
             {
                 TableName = "CashNonCashMOPCount";
+                Columns.Add("CashMOPCount", typeof(int));
+                Columns.Add("NonCashMOPCount", typeof(int));
             }
 
             protected CashNonCashMOPCountDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
@@ -192,6 +194,15 @@ namespace NPOS.Types.Reporting.POS
             public CashNonCashMOPCountRow NewCashNonCashMOPCountRow() { return (CashNonCashMOPCountRow)NewRow(); }
 
             public void AddCashNonCashMOPCountRow(CashNonCashMOPCountRow row) { Rows.Add(row); }
+
+            public CashNonCashMOPCountRow AddCashNonCashMOPCountRow(int cashMOPCount, int nonCashMOPCount)
+            {
+                CashNonCashMOPCountRow row = NewCashNonCashMOPCountRow();
+                row["CashMOPCount"] = cashMOPCount;
+                row["NonCashMOPCount"] = nonCashMOPCount;
+                Rows.Add(row);
+                return row;
+            }
 
             public void RemoveCashNonCashMOPCountRow(CashNonCashMOPCountRow row) { Rows.Remove(row); }
 

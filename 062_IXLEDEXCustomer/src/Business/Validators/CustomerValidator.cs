@@ -1,4 +1,3 @@
-using IXLEDEX.Customer.DataContracts;
 using IXLEDEX.Common;
 using VeldeBex;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
@@ -6,6 +5,7 @@ using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using System;
 using System.Text.RegularExpressions;
 using System.Text;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Customer.Business.Validators
 {

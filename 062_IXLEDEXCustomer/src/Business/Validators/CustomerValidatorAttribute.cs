@@ -1,4 +1,3 @@
-using IXLEDEX.Customer.DataContracts;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using System;

@@ -12,7 +12,7 @@ using NPOS.Types;
 
 
 using NPOS.Types.Customer;
-using NPOS.Types.PointsProcessing;
+using AppContext = VeldeBex.AppContext;
 
 
 namespace IXLEDEX.Customer.DataAccess.SQL

@@ -61,11 +61,11 @@ namespace NPOS.Types.Reporting.BackOffice.CustomerOutStanding
             public dtParameterDataTable()
             {
                 TableName = "dtParameter";
-                _columnCustomerId = new DataColumn("CustomerId", typeof(int));
+                _columnCustomerId = new DataColumn("CustomerId", typeof(string));
                 Columns.Add(_columnCustomerId);
-                _columnDateFrom = new DataColumn("DateFrom", typeof(string));
+                _columnDateFrom = new DataColumn("DateFrom", typeof(DateTime));
                 Columns.Add(_columnDateFrom);
-                _columnDateTo = new DataColumn("DateTo", typeof(string));
+                _columnDateTo = new DataColumn("DateTo", typeof(DateTime));
                 Columns.Add(_columnDateTo);
             }
 
@@ -121,9 +121,9 @@ namespace NPOS.Types.Reporting.BackOffice.CustomerOutStanding
                 _table = (dtParameterDataTable)Table;
             }
 
-            public int CustomerId
+            public string CustomerId
             {
-                get { return (int)this[_table.CustomerIdColumn]; }
+                get { return (string)this[_table.CustomerIdColumn]; }
                 set { this[_table.CustomerIdColumn] = value; }
             }
 
@@ -131,9 +131,9 @@ namespace NPOS.Types.Reporting.BackOffice.CustomerOutStanding
 
             public void SetCustomerIdNull() { this[_table.CustomerIdColumn] = Convert.DBNull; }
 
-            public string DateFrom
+            public DateTime DateFrom
             {
-                get { return (string)this[_table.DateFromColumn]; }
+                get { return (DateTime)this[_table.DateFromColumn]; }
                 set { this[_table.DateFromColumn] = value; }
             }
 
@@ -141,9 +141,9 @@ namespace NPOS.Types.Reporting.BackOffice.CustomerOutStanding
 
             public void SetDateFromNull() { this[_table.DateFromColumn] = Convert.DBNull; }
 
-            public string DateTo
+            public DateTime DateTo
             {
-                get { return (string)this[_table.DateToColumn]; }
+                get { return (DateTime)this[_table.DateToColumn]; }
                 set { this[_table.DateToColumn] = value; }
             }
 

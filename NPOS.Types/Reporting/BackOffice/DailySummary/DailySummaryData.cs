@@ -323,12 +323,15 @@ namespace NPOS.Types.Reporting.BackOffice.DailySummary
             public OtherThanCashCollectionDataTable()
             {
                 TableName = "OtherThanCashCollection";
-                _columnMOPId = new DataColumn("MOPId", typeof(int));
+                _columnMOPId = new DataColumn("MOPId", typeof(string));
                 Columns.Add(_columnMOPId);
                 _columnMOPType = new DataColumn("MOPType", typeof(string));
                 Columns.Add(_columnMOPType);
                 _columnMOPName = new DataColumn("MOPName", typeof(string));
                 Columns.Add(_columnMOPName);
+                Columns.Add("Particulars", typeof(string));
+                Columns.Add("ForExAmt", typeof(decimal));
+                Columns.Add("Amount", typeof(decimal));
             }
 
             protected OtherThanCashCollectionDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
@@ -383,9 +386,9 @@ namespace NPOS.Types.Reporting.BackOffice.DailySummary
                 _table = (OtherThanCashCollectionDataTable)Table;
             }
 
-            public int MOPId
+            public string MOPId
             {
-                get { return (int)this[_table.MOPIdColumn]; }
+                get { return (string)this[_table.MOPIdColumn]; }
                 set { this[_table.MOPIdColumn] = value; }
             }
 

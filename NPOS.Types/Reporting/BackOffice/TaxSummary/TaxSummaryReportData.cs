@@ -43,9 +43,9 @@ namespace NPOS.Types.Reporting.BackOffice.TaxSummary
                 TableName = "dtParams";
                 _columnBasedOn = new DataColumn("BasedOn", typeof(string));
                 Columns.Add(_columnBasedOn);
-                _columnDateFrom = new DataColumn("DateFrom", typeof(string));
+                _columnDateFrom = new DataColumn("DateFrom", typeof(DateTime));
                 Columns.Add(_columnDateFrom);
-                _columnDateTo = new DataColumn("DateTo", typeof(string));
+                _columnDateTo = new DataColumn("DateTo", typeof(DateTime));
                 Columns.Add(_columnDateTo);
             }
 
@@ -111,9 +111,9 @@ namespace NPOS.Types.Reporting.BackOffice.TaxSummary
 
             public void SetBasedOnNull() { this[_table.BasedOnColumn] = Convert.DBNull; }
 
-            public string DateFrom
+            public DateTime DateFrom
             {
-                get { return (string)this[_table.DateFromColumn]; }
+                get { return (DateTime)this[_table.DateFromColumn]; }
                 set { this[_table.DateFromColumn] = value; }
             }
 
@@ -121,9 +121,9 @@ namespace NPOS.Types.Reporting.BackOffice.TaxSummary
 
             public void SetDateFromNull() { this[_table.DateFromColumn] = Convert.DBNull; }
 
-            public string DateTo
+            public DateTime DateTo
             {
-                get { return (string)this[_table.DateToColumn]; }
+                get { return (DateTime)this[_table.DateToColumn]; }
                 set { this[_table.DateToColumn] = value; }
             }
 

@@ -14,6 +14,7 @@ using NPOS.Types.POSOrder;
 using IXLEDEX.Common;
 using NPOS.Types.DepRefBill;
 using System.Transactions;
+using SortOrder = VeldeBex.Core.SortOrder;
 
 namespace IXLEDEX.DepRefBill.DataAccess.SQL
 {
