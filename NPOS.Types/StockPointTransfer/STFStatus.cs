@@ -6,6 +6,8 @@ namespace NPOS.Types.StockPointTransfer
     public enum STFStatus
     {
         Open,
-        Closed
+        Closed,
+        /// <summary>The same state as Open (the UI's spelling).</summary>
+        OPEN = Open
     }
 }

@@ -434,6 +434,7 @@ namespace VeldeBex.Core
             if (column == null || column.Table == null)
                 return;
             string columnName = column.ColumnName;
+            column.ExtendedProperties[AutoRoundOffDecimalsProperty] = decimals;
             column.Table.ColumnChanging += delegate(object sender, DataColumnChangeEventArgs e)
             {
                 if (e.Column.ColumnName != columnName || e.ProposedValue == null || e.ProposedValue == DBNull.Value)
@@ -443,6 +444,32 @@ namespace VeldeBex.Core
                 else if (e.ProposedValue is double)
                     e.ProposedValue = Math.Round((double)e.ProposedValue, decimals, MidpointRounding.AwayFromZero);
             };
+        }
+
+        private const string AutoRoundOffDecimalsProperty = "AutoRoundOffDecimals";
+
+        /// <summary>
+        /// Applies the roundings set by AddAutoRoundOffToColumn to the rows already in the table.
+        /// </summary>
+        protected void PerformAutoRoundOffAll(DataTable table)
+        {
+            if (table == null)
+                return;
+            foreach (DataColumn column in table.Columns)
+            {
+                if (!column.ExtendedProperties.ContainsKey(AutoRoundOffDecimalsProperty))
+                    continue;
+                int decimals = (int)column.ExtendedProperties[AutoRoundOffDecimalsProperty];
+                foreach (DataRow row in table.Rows)
+                {
+                    if (row.RowState == DataRowState.Deleted || row.IsNull(column))
+                        continue;
+                    if (row[column] is decimal)
+                        row[column] = Math.Round((decimal)row[column], decimals, MidpointRounding.AwayFromZero);
+                    else if (row[column] is double)
+                        row[column] = Math.Round((double)row[column], decimals, MidpointRounding.AwayFromZero);
+                }
+            }
         }
 
         protected virtual bool AllowColumnValueChange(DataRow drow, string columnName)

@@ -260,6 +260,22 @@ namespace NPOS.Types.DataAccess.DataSets
             public v_PurDocItemDataTable()
             {
                 TableName = "v_PurDocItem";
+                Columns.Add("PurDocId", typeof(int));
+                Columns.Add("ItemId", typeof(string));
+                Columns.Add("Barcode", typeof(string));
+                Columns.Add("ItemName", typeof(string));
+                Columns.Add("Division", typeof(string));
+                Columns.Add("Section", typeof(string));
+                Columns.Add("Department", typeof(string));
+                Columns.Add("Cat1", typeof(string));
+                Columns.Add("Cat2", typeof(string));
+                Columns.Add("Cat3", typeof(string));
+                Columns.Add("Cat4", typeof(string));
+                Columns.Add("Cat5", typeof(string));
+                Columns.Add("Cat6", typeof(string));
+                Columns.Add("Qty", typeof(decimal));
+                Columns.Add("Rate", typeof(decimal));
+                Columns.Add("Amount", typeof(decimal));
             }
 
             protected v_PurDocItemDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)

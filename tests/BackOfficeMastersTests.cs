@@ -1,0 +1,59 @@
+using System;
+using IXLEDEX.Security.Business;
+using IXLEDEX.StockPoint.UI.WinForm.Presentation;
+using Microsoft.Practices.Unity;
+using NPOS.Types.StockPoint;
+using VeldeBex.Core;
+using VeldeBex.Types;
+using Xunit;
+using AppContext = VeldeBex.AppContext;
+
+namespace NPOS.Tests
+{
+    /// <summary>
+    /// Back Office masters, through the presentation their edit screens bind to: a new record is
+    /// saved and read back; a record that fails its validation is refused.
+    /// </summary>
+    [Collection("Program database")]
+    public class BackOfficeMastersTests
+    {
+        public BackOfficeMastersTests()
+        {
+            TypeRegistrar.RegisterTypesFromDatabase("NPOS");
+            NPOSUser user = new NPOSUser();
+            user.Login("admin", "admin");
+            AppContext.User = user;
+        }
+
+        [Fact]
+        public void NewStockPointIsSavedAndReadBack()
+        {
+            string name = "Store room " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            StockPointPresentation screen = VeldeBex.Unity.Instance.Resolve<StockPointPresentation>();
+            screen.New();
+            screen.Name = name;
+            int id = 0;
+            screen.StockPointAdded += (sender, e) => id = Convert.ToInt32(e.EventData);
+
+            int messages = Dialogs.CloseWhile(screen.Save);
+
+            Assert.Equal(1, messages);
+            IStockPointModel saved = VeldeBex.Unity.Instance.Resolve<IStockPointModel>();
+            saved.Get(new FilterCriteria("StockPointId = " + id));
+            Assert.Equal(name, saved.Name);
+        }
+
+        [Fact]
+        public void StockPointWithoutANameIsRefused()
+        {
+            StockPointPresentation screen = VeldeBex.Unity.Instance.Resolve<StockPointPresentation>();
+            screen.New();
+            screen.Name = "";
+
+            Exception error = Record.Exception(() => Dialogs.CloseWhile(screen.Save));
+
+            Assert.NotNull(error);
+            Assert.Equal(0, screen.Id);
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace NPOS.Tests
+{
+    /// <summary>
+    /// Answers the modal dialogs (message boxes) that a screen's code opens while a test drives it,
+    /// as a user pressing OK would, and counts them.
+    /// </summary>
+    public static class Dialogs
+    {
+        public static int CloseWhile(Action action)
+        {
+            int closed = 0;
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    dialog.DialogResult = DialogResult.OK;
+                    closed++;
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            return closed;
+        }
+    }
+}
