@@ -27,6 +27,17 @@ namespace VeldeBex
                 throw new ArgumentException(string.Format("'{0}' must be a positive number.", argumentName), argumentName);
         }
 
+        /// <summary>
+        /// For an id held as text: it must be a whole number greater than zero.
+        /// </summary>
+        public static void ArgumentMustBePositiveInteger(string argumentValue, string argumentName)
+        {
+            int value;
+            if (!int.TryParse(argumentValue, out value))
+                throw new ArgumentException(string.Format("'{0}' must be a positive number.", argumentName), argumentName);
+            ArgumentMustBePositiveInteger(value, argumentName);
+        }
+
         public static void ArgumentMustBePositiveInteger(int? argumentValue, string argumentName)
         {
             if (!argumentValue.HasValue)

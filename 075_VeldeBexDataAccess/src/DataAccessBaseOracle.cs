@@ -119,7 +119,7 @@ namespace VeldeBex.Core
             return sql;
         }
 
-        protected object GetScalar(string source, ColumnList columnsToFetch, FilterCriteria criteria, SortOrder order)
+        protected object GetScalar(string source, ColumnList columnsToFetch, FilterCriteria criteria, SortOrder order = null)
         {
             DbCommand command = POSDB.GetSqlStringCommand(GetSQL(source, columnsToFetch, criteria, order));
             try

@@ -122,7 +122,7 @@ namespace VeldeBex.Core
         /// <summary>
         /// The first column of the first row of the SELECT, or null when no row is found.
         /// </summary>
-        protected object GetScalar(string source, ColumnList columnsToFetch, FilterCriteria criteria, SortOrder order)
+        protected object GetScalar(string source, ColumnList columnsToFetch, FilterCriteria criteria, SortOrder order = null)
         {
             DbCommand command = POSDB.GetSqlStringCommand(GetSQL(source, columnsToFetch, criteria, order));
             try

@@ -439,22 +439,22 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
 -- Classes whose interface no assembly declares yet (the name is the one their callers import, under
 -- NPOS.Types); kept inactive until NPOS.Types declares it: then set Active to true.
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Active, Remarks) VALUES
-    ('NPOS.Types.ItemMaster.IItemMasterDataAccess', 'NPOS.Types', 'IXLEDEX.ItemMaster.DataAccess.SQL.ItemMasterDataAccess', 'IXLEDEX.ItemMaster', NULL, 'TRANSIENT', 0, 'NPOS', false, 'interface not declared yet'),
-    ('NPOS.Types.StockAudit.IStockAuditCount', 'NPOS.Types', 'IXLEDEX.StockAudit.Business.StockAuditCountModel', 'IXLEDEX.StockAudit', NULL, 'TRANSIENT', 0, 'NPOS', false, 'interface not declared yet'),
-    ('NPOS.Types.StockAudit.IStockAuditJournal', 'NPOS.Types', 'IXLEDEX.StockAudit.Business.StockAuditJournalModel', 'IXLEDEX.StockAudit', NULL, 'TRANSIENT', 0, 'NPOS', false, 'interface not declared yet'),
-    ('NPOS.Types.TransferOrder.ITransferOrderDataAccess', 'NPOS.Types', 'IXLEDEX.TransferOrder.DataAccess.SQL.TransferOrderDataAccess', 'IXLEDEX.TransferOrder', NULL, 'TRANSIENT', 0, 'NPOS', false, 'interface not declared yet'),
-    ('NPOS.Types.SalesPerson.ISalesPerson', 'NPOS.Types', 'IXLEDEX.SalesPerson.Business.SalesPersonModel', 'IXLEDEX.SalesPerson', NULL, 'TRANSIENT', 0, 'NPOS', false, 'interface not declared yet'),
-    ('NPOS.Types.StockPointTransfer.IStockPointTransfer', 'NPOS.Types', 'IXLEDEX.StockPointTransfer.Business.StockPointTransferModel', 'IXLEDEX.StockPointTransfer', NULL, 'TRANSIENT', 0, 'NPOS', false, 'interface not declared yet'),
-    ('NPOS.Types.GoodReceive.IGoodReceiveDataAccess', 'NPOS.Types', 'IXLEDEX.GoodReceive.DataAccess.SQL.GoodReceiveDataAccess', 'IXLEDEX.GoodReceive', NULL, 'TRANSIENT', 0, 'NPOS', false, 'interface not declared yet'),
-    ('NPOS.Types.PaymentDrop.IPaymentDropBackOffice', 'NPOS.Types', 'IXLEDEX.PaymentDrop.Business.PaymentDropBackOffice', 'IXLEDEX.PaymentDrop', NULL, 'TRANSIENT', 0, 'NPOS', false, 'interface not declared yet'),
-    ('NPOS.Types.PaymentDrop.IPaymentDropDataAccess', 'NPOS.Types', 'IXLEDEX.PaymentDrop.DataAccess.PaymentDropDataAccess', 'IXLEDEX.PaymentDrop', NULL, 'TRANSIENT', 0, 'NPOS', false, 'interface not declared yet'),
-    ('NPOS.Types.PaymentDrop.IPaymentDropPOS', 'NPOS.Types', 'IXLEDEX.PaymentDrop.Business.PaymentDropPOS', 'IXLEDEX.PaymentDrop', NULL, 'TRANSIENT', 0, 'NPOS', false, 'interface not declared yet'),
-    ('NPOS.Types.ItemPriceMgmt.IItemPriceMgmtDataAccess', 'NPOS.Types', 'IXLEDEX.ItemPriceMgmt.DataAccess.SQL.ItemPriceMgmtDataAccess', 'IXLEDEX.ItemPriceMgmt', NULL, 'TRANSIENT', 0, 'NPOS', false, 'interface not declared yet'),
-    ('NPOS.Types.ItemPriceMgmt.IItemPriceMgmtModel', 'NPOS.Types', 'IXLEDEX.ItemPriceMgmt.Business.ItemPriceMgmtModel', 'IXLEDEX.ItemPriceMgmt', NULL, 'TRANSIENT', 0, 'NPOS', false, 'interface not declared yet'),
-    ('NPOS.Types.Inventory.IInventoryPostDataAccess', 'NPOS.Types', 'IXLEDEX.Inventory.DataAccess.SQL.InventoryPostDataAccess', 'IXLEDEX.Inventory', NULL, 'TRANSIENT', 0, 'NPOS', false, 'interface not declared yet'),
-    ('NPOS.Types.GoodReceiveAdvice.IGoodReceiveAdviceDataAccess', 'NPOS.Types', 'IXLEDEX.GoodReceiveAdvice.DataAccess.SQL.GoodReceiveAdviceDataAccess', 'IXLEDEX.GoodReceiveAdvice', NULL, 'TRANSIENT', 0, 'NPOS', false, 'interface not declared yet'),
-    ('NPOS.Types.POSOrder.IPOSOrderBackOffice', 'NPOS.Types', 'IXLEDEX.POSOrder.Business.POSOrderBackOffice', 'IXLEDEX.POSOrder', NULL, 'TRANSIENT', 0, 'NPOS', false, 'interface not declared yet'),
-    ('NPOS.Types.POSOrder.IPOSOrderPOS', 'NPOS.Types', 'IXLEDEX.POSOrder.Business.POSOrderPOS', 'IXLEDEX.POSOrder', NULL, 'TRANSIENT', 0, 'NPOS', false, 'interface not declared yet');
+    ('NPOS.Types.ItemMaster.IItemMasterDataAccess', 'NPOS.Types', 'IXLEDEX.ItemMaster.DataAccess.SQL.ItemMasterDataAccess', 'IXLEDEX.ItemMaster', NULL, 'TRANSIENT', 0, 'NPOS', true, NULL),
+    ('NPOS.Types.StockAudit.IStockAuditCount', 'NPOS.Types', 'IXLEDEX.StockAudit.Business.StockAuditCountModel', 'IXLEDEX.StockAudit', NULL, 'TRANSIENT', 0, 'NPOS', true, NULL),
+    ('NPOS.Types.StockAudit.IStockAuditJournal', 'NPOS.Types', 'IXLEDEX.StockAudit.Business.StockAuditJournalModel', 'IXLEDEX.StockAudit', NULL, 'TRANSIENT', 0, 'NPOS', true, NULL),
+    ('NPOS.Types.TransferOrder.ITransferOrderDataAccess', 'NPOS.Types', 'IXLEDEX.TransferOrder.DataAccess.SQL.TransferOrderDataAccess', 'IXLEDEX.TransferOrder', NULL, 'TRANSIENT', 0, 'NPOS', true, NULL),
+    ('NPOS.Types.SalesPerson.ISalesPerson', 'NPOS.Types', 'IXLEDEX.SalesPerson.Business.SalesPersonModel', 'IXLEDEX.SalesPerson', NULL, 'TRANSIENT', 0, 'NPOS', true, NULL),
+    ('NPOS.Types.StockPointTransfer.IStockPointTransfer', 'NPOS.Types', 'IXLEDEX.StockPointTransfer.Business.StockPointTransferModel', 'IXLEDEX.StockPointTransfer', NULL, 'TRANSIENT', 0, 'NPOS', true, NULL),
+    ('NPOS.Types.GoodReceive.IGoodReceiveDataAccess', 'NPOS.Types', 'IXLEDEX.GoodReceive.DataAccess.SQL.GoodReceiveDataAccess', 'IXLEDEX.GoodReceive', NULL, 'TRANSIENT', 0, 'NPOS', true, NULL),
+    ('NPOS.Types.PaymentDrop.IPaymentDropBackOffice', 'NPOS.Types', 'IXLEDEX.PaymentDrop.Business.PaymentDropBackOffice', 'IXLEDEX.PaymentDrop', NULL, 'TRANSIENT', 0, 'NPOS', true, NULL),
+    ('NPOS.Types.PaymentDrop.IPaymentDropDataAccess', 'NPOS.Types', 'IXLEDEX.PaymentDrop.DataAccess.PaymentDropDataAccess', 'IXLEDEX.PaymentDrop', NULL, 'TRANSIENT', 0, 'NPOS', true, NULL),
+    ('NPOS.Types.PaymentDrop.IPaymentDropPOS', 'NPOS.Types', 'IXLEDEX.PaymentDrop.Business.PaymentDropPOS', 'IXLEDEX.PaymentDrop', NULL, 'TRANSIENT', 0, 'NPOS', true, NULL),
+    ('NPOS.Types.ItemPriceMgmt.IItemPriceMgmtDataAccess', 'NPOS.Types', 'IXLEDEX.ItemPriceMgmt.DataAccess.SQL.ItemPriceMgmtDataAccess', 'IXLEDEX.ItemPriceMgmt', NULL, 'TRANSIENT', 0, 'NPOS', true, NULL),
+    ('NPOS.Types.ItemPriceMgmt.IItemPriceMgmtModel', 'NPOS.Types', 'IXLEDEX.ItemPriceMgmt.Business.ItemPriceMgmtModel', 'IXLEDEX.ItemPriceMgmt', NULL, 'TRANSIENT', 0, 'NPOS', true, NULL),
+    ('NPOS.Types.Inventory.IInventoryPostDataAccess', 'NPOS.Types', 'IXLEDEX.Inventory.DataAccess.SQL.InventoryPostDataAccess', 'IXLEDEX.Inventory', NULL, 'TRANSIENT', 0, 'NPOS', true, NULL),
+    ('NPOS.Types.GoodReceiveAdvice.IGoodReceiveAdviceDataAccess', 'NPOS.Types', 'IXLEDEX.GoodReceiveAdvice.DataAccess.SQL.GoodReceiveAdviceDataAccess', 'IXLEDEX.GoodReceiveAdvice', NULL, 'TRANSIENT', 0, 'NPOS', true, NULL),
+    ('NPOS.Types.POSOrder.IPOSOrderBackOffice', 'NPOS.Types', 'IXLEDEX.POSOrder.Business.POSOrderBackOffice', 'IXLEDEX.POSOrder', NULL, 'TRANSIENT', 0, 'NPOS', true, NULL),
+    ('NPOS.Types.POSOrder.IPOSOrderPOS', 'NPOS.Types', 'IXLEDEX.POSOrder.Business.POSOrderPOS', 'IXLEDEX.POSOrder', NULL, 'TRANSIENT', 0, 'NPOS', true, NULL);
 
 -- Registered in code by 132 Registrar.cs and 058 RegistrarNPOS.cs, whose RegisterTypes() no code
 -- path calls; kept inactive (Active false): set Active to true where the program does not call them.

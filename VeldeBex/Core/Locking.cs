@@ -47,7 +47,7 @@ namespace VeldeBex.Core
         public string Message { get; internal set; }
         public string User { get; internal set; }
         public string Terminal { get; internal set; }
-        public DateTime LockTime { get; internal set; }
+        public DateTime? LockTime { get; internal set; }
 
         /// <summary>
         /// The document type as shown to the user ("GoodsReceiveDocument" becomes
