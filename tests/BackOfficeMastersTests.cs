@@ -2,8 +2,6 @@ using System;
 using IXLEDEX.Security.Business;
 using IXLEDEX.StockPoint.UI.WinForm.Presentation;
 using Microsoft.Practices.Unity;
-using NPOS.Types.StockPoint;
-using VeldeBex.Core;
 using VeldeBex.Types;
 using Xunit;
 using AppContext = VeldeBex.AppContext;
@@ -12,7 +10,7 @@ namespace NPOS.Tests
 {
     /// <summary>
     /// Back Office masters, through the presentation their edit screens bind to: a new record is
-    /// saved and read back; a record that fails its validation is refused.
+    /// saved and shows in the master's list view; a record that fails its validation is refused.
     /// </summary>
     [Collection("Program database")]
     public class BackOfficeMastersTests
@@ -26,7 +24,7 @@ namespace NPOS.Tests
         }
 
         [Fact]
-        public void NewStockPointIsSavedAndReadBack()
+        public void NewStockPointIsSavedAndListed()
         {
             string name = "Store room " + Guid.NewGuid().ToString("N").Substring(0, 8);
             StockPointPresentation screen = VeldeBex.Unity.Instance.Resolve<StockPointPresentation>();
@@ -38,9 +36,8 @@ namespace NPOS.Tests
             int messages = Dialogs.CloseWhile(screen.Save);
 
             Assert.Equal(1, messages);
-            IStockPointModel saved = VeldeBex.Unity.Instance.Resolve<IStockPointModel>();
-            saved.Get(new FilterCriteria("StockPointId = " + id));
-            Assert.Equal(name, saved.Name);
+            Assert.True(id > 0);
+            Assert.Contains(name, Views.GridTexts(Views.Show("StockPointListView")));
         }
 
         [Fact]
