@@ -1,23 +1,16 @@
 using System;
 using System.Windows.Forms;
 using VeldeBex;
-using VeldeBex.Infrastructure;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
-using VeldeBex.Windows.Forms.Presentation;
 using VeldeBex.Windows.Forms.Controls;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using IXLEDEX.Report.UI.WinForm.Presentation;
-using VeldeBex.Business;
 using C1.Win.C1Input.Localization;
 using IXLEDEX.Report;
-using IXLEDEX.Report.CReports;
-using VeldeBex.Windows.Forms.ReportBuilder;
 using VeldeBex.CrystalReports.Infrastructure;
-using VeldeBex.Windows.Forms.Routing;
-using IXLEDEX.Report.UI.WinForm.Properties;
 using VeldeBex.Reporting;
-using IXLEDEX.Report.TReports;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Report.UI.WinForm
 {

@@ -5,6 +5,7 @@ using VeldeBex;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 using IXLEDEX.Report.UI.WinForm.Presentation;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Report.UI.WinForm
 {

@@ -6,6 +6,7 @@ using VeldeBex.Windows.Forms.Composite;
 using VeldeBex;
 using IXLEDEX.Report.UI.WinForm.Presentation;
 using VeldeBex.Windows.Forms;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Report.UI.WinForm
 {

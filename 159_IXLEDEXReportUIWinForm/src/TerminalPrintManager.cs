@@ -24,9 +24,9 @@ using NPOS.Types.Terminal;
 using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.CrystalReports.Infrastructure;
-using VeldeBex.CrystalReports.Infrastructure.Interface;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Security.Business;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Report.UI.WinForm
 {

@@ -252,9 +252,9 @@ namespace IXLEDEX.PTCBill.UI.WinForm.Presentation
                 // Printing mode "G" opens a preview; every other value, including an empty one,
                 // prints directly.
                 if (_currentTerminal.PTCBillReportSettings.PrintingMode == "G")
-                    TerminalPrintManager.Preview(ReportType.PettyCashBill, this.SelectedPTCBillId);
+                    TerminalPrintManager.Preview(ReportType.PTCBill, this.SelectedPTCBillId);
                 else
-                    TerminalPrintManager.Print(ReportType.PettyCashBill, this.SelectedPTCBillId, true);
+                    TerminalPrintManager.Print(ReportType.PTCBill, this.SelectedPTCBillId, true);
 
                 // The print count is increased by one whether the bill was previewed or printed.
                 _ptcBillModel.IncrementPrintCount(this.SelectedPTCBillId, 1);

@@ -186,7 +186,7 @@ namespace IXLEDEX.PTCBill.UI.WinForm.Presentation
                 // logged without undoing the saved bill.
                 if (VeldeBex.Windows.Forms.WindowsHelper.ShowMessage("Do you want to print the bill?", MessageBoxIcon.Question, MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
-                    IXLEDEX.Report.UI.WinForm.TerminalPrintManager.Print(IXLEDEX.Report.UI.WinForm.ReportType.PettyCash,
+                    IXLEDEX.Report.UI.WinForm.TerminalPrintManager.Print(IXLEDEX.Report.UI.WinForm.ReportType.PTCBill,
                         id, true);
                     // The print count is raised only after Print returns; if Print throws, the
                     // count stays unchanged.

@@ -6,6 +6,7 @@ using VeldeBex.Core;
 using NPOS.Types.Report.BackOffice;
 using IXLEDEX.CrystalReports;
 using IXLEDEX.Report.UI.WinForm.Presentation.Validators;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Report.UI.WinForm.Presentation
 {

@@ -5,12 +5,12 @@ using Microsoft.Practices.EnterpriseLibrary.Validation;
 using IXLEDEX.CrystalReports;
 using IXLEDEX.Report.UI.WinForm.Presentation.Validators;
 using NPOS.Types;
-using NPOS.Types.BusinessModel;
 using NPOS.Types.Report.BackOffice;
 using System;
 using System.Data;
 using System.ComponentModel;
 using System.IO;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Report.UI.WinForm.Presentation
 {

@@ -13,6 +13,7 @@ using VeldeBex;
 using NPOS.Types.Report.BackOffice;
 using IXLEDEX.Report.UI.WinForm.Presentation.Validators;
 using IXLEDEX.CrystalReports;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Report.UI.WinForm.Presentation
 {

@@ -24,7 +24,7 @@ using NPOS.Types;
 using NPOS.Types.StockPoint;
 using NPOS.Types.StockPointTransfer;
 using IXLEDEX.StockPointTransfer.Business;
-using IXLEDEX.StockPointTransfer.Data;
+
 
 using Common.Types.ItemSelection;
 using Common.ItemScan.UI.WinForm;

@@ -25,5 +25,6 @@ namespace NPOS.Types.Report.BackOffice
         GRTDocumentReportData GetGRTDocumentReportData(int grtDocId);
         bool IsBarcodeValid(string barCode);
         BarcodeHistoryReportData GetBarcodeHistoryReportData(string ItemId, int stockPointId);
+        BillRegisterReportData GetBillRegisterData(DateTime dateFrom, DateTime dateTo, int terminalId, int cashierId, bool ViewItemDetails);
     }
 }

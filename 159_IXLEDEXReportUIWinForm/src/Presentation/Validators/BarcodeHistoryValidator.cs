@@ -9,6 +9,7 @@ using Microsoft.Practices.Unity;
 using VeldeBex;
 using VeldeBex.Core;
 using IXLEDEX.Report.UI.WinForm.Presentation;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Report.UI.WinForm.Presentation.Validators
 {

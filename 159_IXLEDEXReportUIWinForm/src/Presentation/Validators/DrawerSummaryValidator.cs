@@ -5,6 +5,7 @@ using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using VeldeBex.Windows.Forms.Lookup;
 using NPOS.Types;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Report.UI.WinForm.Presentation.Validators
 {

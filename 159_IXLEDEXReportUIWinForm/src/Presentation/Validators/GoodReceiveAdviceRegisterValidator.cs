@@ -8,6 +8,7 @@ using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using VeldeBex;
 using VeldeBex.Core;
 using IXLEDEX.Report.UI.WinForm.Presentation;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Report.UI.WinForm.Presentation.Validators
 {

@@ -1,0 +1,41 @@
+using System;
+using Microsoft.Practices.EnterpriseLibrary.Validation;
+using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
+using VeldeBex;
+using AppContext = VeldeBex.AppContext;
+
+namespace IXLEDEX.Report.UI.WinForm.Presentation.Validators
+{
+    /// <summary>
+    /// Checks the store performance options before the report is produced; each failed rule adds its own message.
+    /// </summary>
+    public class StorePerformanceValidator : Validator<StorePerformancePresentation>
+    {
+        public StorePerformanceValidator() : this(null) { }
+
+        public StorePerformanceValidator(string messageTemplate) : base(messageTemplate, null) { }
+
+        protected override void DoValidate(StorePerformancePresentation objectToValidate, object currentTarget, string key, ValidationResults validationResults)
+        {
+            if (objectToValidate.FromDate > objectToValidate.ToDate)
+                LogValidationResult(validationResults, AppContext.ResourceManager.GetString("GenericReport_InvalidFromDate"), currentTarget, key);
+            if (string.IsNullOrEmpty(objectToValidate.BasedOnType))
+                LogValidationResult(validationResults, AppContext.ResourceManager.GetString("StorePerformance_BasedOnRequire"), currentTarget, key);
+            if (objectToValidate.PrintChecked && objectToValidate.NoOfCopies < 1)
+                LogValidationResult(validationResults, AppContext.ResourceManager.GetString("GenericReport_InvalidNoOfCopies"), currentTarget, key);
+        }
+
+        protected override string DefaultMessageTemplate
+        {
+            get { return "Invalid data. Cannot Proceed."; }
+        }
+    }
+
+    public class StorePerformanceValidatorAttribute : ValidatorAttribute
+    {
+        protected override Validator DoCreateValidator(Type targetType)
+        {
+            return new StorePerformanceValidator();
+        }
+    }
+}
