@@ -83,6 +83,17 @@ namespace VeldeBex
             table.Columns[columnName].ExtendedProperties[property.ToString()] = value;
         }
 
+        /// <summary>
+        /// Sets a table-level setting on the column, keyed by its name (ReadOnly keys the same as
+        /// the column setting of that name).
+        /// </summary>
+        public static void AddColumnProperty(DataColumn column, ExtendedTableProperties property, object value)
+        {
+            if (column == null)
+                return;
+            column.ExtendedProperties[property.ToString()] = value;
+        }
+
         public static void AddTableProperty(DataTable table, ExtendedTableProperties property, object value)
         {
             if (table == null)

@@ -7,7 +7,6 @@ using IXLEDEX.GoodReturn.UI.Presentation;
 using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Types;
-using VeldeBex.UIPartInterfaces;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 using C1.Win.C1FlexGrid;

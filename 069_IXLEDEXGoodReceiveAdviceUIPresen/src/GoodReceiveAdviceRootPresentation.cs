@@ -9,7 +9,6 @@ using VeldeBex.EventBroker;
 using Microsoft.Practices.Unity;
 using NPOS.Types.GoodReceiveAdvice;
 using IXLEDEX.Inventory.UI;
-using IXLEDEX.Inventory.UI.Presentation;
 using VeldeBex.Windows.Forms;
 using IXLEDEX.GoodReceiveAdvice.UI.Presenter;
 using NPOS.Types.GoodReceive;

@@ -7,7 +7,6 @@ using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using NPOS.Types.DataAccess.DataSets;
 using VeldeBex.EventBroker;
 using Common.Types;
-using NPOS.Types.Services.ServiceContracts.Proxies;
 
 namespace IXLEDEX.BarcodePrinting.UI.WinForm
 {

@@ -1,7 +1,6 @@
 using System;
 
 using System.Windows.Forms;
-using IXLEDEX.StockAudit.Core.Filters;
 using IXLEDEX.StockAudit.UI.WinForm.Presentation;
 using VeldeBex;
 using VeldeBex.Core;
@@ -10,7 +9,6 @@ using VeldeBex.Windows.Forms.Composite;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using VeldeBex.Types;
 using VeldeBex.Windows.Forms.Controls;
-using IXLEDEX.StockAudit.Core.Entities;
 using VeldeBex.Lists;
 
 namespace IXLEDEX.StockAudit.UI.WinForm

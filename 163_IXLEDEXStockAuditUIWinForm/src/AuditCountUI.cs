@@ -5,7 +5,6 @@ using VeldeBex;
 using VeldeBex.Core;
 using Common.Types;
 using NPOS.Types;
-using VeldeBex.Events;
 using VeldeBex.Windows.Forms.Controls;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using VeldeBex.Lists;

@@ -25,7 +25,10 @@ namespace NPOS.Types.Customer
         public string BenefitName { get { return Text("Benefit"); } }
         public string Name { get { return Text("Benefit"); } }
         public string FieldName { get { return Text("Description"); } }
-        public DateTime? EffectiveFrom { get { return DBValueToCLRConverter.ToNullableDateTime(Value("EffectiveFrom")); } }
+        /// <summary>The start date as the screens show it (the application short date format), empty when none.</summary>
+        public string EffectiveFrom { get { DateTime? date = DBValueToCLRConverter.ToNullableDateTime(Value("EffectiveFrom")); return date.HasValue ? date.Value.ToString(VeldeBex.AppContext.ShortDateFormat) : string.Empty; } }
+        /// <summary>"Yes" when the card's benefit row is active, "No" when not, empty when the card has none.</summary>
+        protected string ActiveText { get { return _row == null ? string.Empty : (DBValueToCLRConverter.ToBoolean(Value("IsActive"), false) ? "Yes" : "No"); } }
         /// <summary>"A" applies with a bill promotion, "N" not, "E" on the items the promotion leaves.</summary>
         public string LoyaltyBenefitApplicabilityDuringBillPromo { get { return Text("IsApplicableForBillPromoItem"); } }
         /// <summary>1 when the benefit also applies to items under an item promotion, else 0.</summary>
@@ -83,6 +86,7 @@ namespace NPOS.Types.Customer
     {
         /// <summary>The discount percent.</summary>
         public decimal DiscountFactor { get { return Number("DisFactor"); } }
+        public string IsDiscBenefitActive { get { return ActiveText; } }
 
         public static CardDiscountBenefitInfo Get(string cardNo)
         {
@@ -99,6 +103,7 @@ namespace NPOS.Types.Customer
         CardPointAccumulationInfo _accumulation = new CardPointAccumulationInfo();
 
         public decimal AmountSpent { get { return Number("PntAmountSpend"); } }
+        public string IsPntBenefitActive { get { return ActiveText; } }
         public decimal PointsEarned { get { return Number("PntPointEarned"); } }
         public decimal PointRedeem { get { return Number("PntPointRemeemed"); } }
         public decimal AmountReward { get { return Number("PntAmountRewarded"); } }

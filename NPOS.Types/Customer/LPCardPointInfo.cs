@@ -19,7 +19,8 @@ namespace NPOS.Types.Customer
 
         public string BenefitName { get { return _benefitName; } }
 
-        public DateTime EffectiveFrom { get { return _effectiveFrom; } }
+        /// <summary>The start date as the screens show it (the application short date format), empty when none.</summary>
+        public string EffectiveFrom { get { return HasValue ? _effectiveFrom.ToString(VeldeBex.AppContext.ShortDateFormat) : string.Empty; } }
 
         /// <summary>
         /// The card's next point benefit, the first that starts after today. HasValue is false when

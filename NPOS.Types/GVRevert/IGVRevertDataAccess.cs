@@ -13,5 +13,6 @@ namespace NPOS.Types.GVRevert
         DataSet GetGiftVouchers(string query);
         DataSet GetBooklets(string query);
         DataSet GetGVLeaves(string query);
+        void RevertGV(DataTable giftVouchers);
     }
 }

@@ -69,7 +69,7 @@ namespace NPOS.Types.GiftVoucher
                 TableName = "GVLeaves";
                 _columnGVLeavesId = new DataColumn("GVLeavesId", typeof(int));
                 Columns.Add(_columnGVLeavesId);
-                _columnSerialNo = new DataColumn("SerialNo", typeof(string));
+                _columnSerialNo = new DataColumn("SerialNo", typeof(int));
                 Columns.Add(_columnSerialNo);
                 _columnGVCategoryName = new DataColumn("GVCategoryName", typeof(string));
                 Columns.Add(_columnGVCategoryName);
@@ -161,9 +161,9 @@ namespace NPOS.Types.GiftVoucher
 
             public void SetGVLeavesIdNull() { this[_table.GVLeavesIdColumn] = Convert.DBNull; }
 
-            public string SerialNo
+            public int SerialNo
             {
-                get { return (string)this[_table.SerialNoColumn]; }
+                get { return (int)this[_table.SerialNoColumn]; }
                 set { this[_table.SerialNoColumn] = value; }
             }
 
@@ -313,6 +313,7 @@ namespace NPOS.Types.GiftVoucher
             public GVBillMOPsDataTable()
             {
                 TableName = "GVBillMOPs";
+                AddCreditNoteIssueColumns();
                 _columnMOPShortCode = new DataColumn("MOPShortCode", typeof(string));
                 Columns.Add(_columnMOPShortCode);
                 _columnMOPName = new DataColumn("MOPName", typeof(string));
@@ -355,11 +356,11 @@ namespace NPOS.Types.GiftVoucher
                 Columns.Add(_columnLPRedemptionTokenId);
                 _columnPOSBillCNId = new DataColumn("POSBillCNId", typeof(int));
                 Columns.Add(_columnPOSBillCNId);
-                _columnGlobalPOSBillCNId = new DataColumn("GlobalPOSBillCNId", typeof(int));
+                _columnGlobalPOSBillCNId = new DataColumn("GlobalPOSBillCNId", typeof(string));
                 Columns.Add(_columnGlobalPOSBillCNId);
                 _columnGlobalPOSBillCNNo = new DataColumn("GlobalPOSBillCNNo", typeof(string));
                 Columns.Add(_columnGlobalPOSBillCNNo);
-                _columnIsDenoApplicable = new DataColumn("IsDenoApplicable", typeof(bool));
+                _columnIsDenoApplicable = new DataColumn("IsDenoApplicable", typeof(int));
                 Columns.Add(_columnIsDenoApplicable);
                 _columnMOPType = new DataColumn("MOPType", typeof(string));
                 Columns.Add(_columnMOPType);
@@ -387,7 +388,7 @@ namespace NPOS.Types.GiftVoucher
                 Columns.Add(_columnLPRedemptionTokenMemberCardNo);
                 _columnPOSBillRedemptionTokenDataVersion = new DataColumn("POSBillRedemptionTokenDataVersion", typeof(long));
                 Columns.Add(_columnPOSBillRedemptionTokenDataVersion);
-                _columnTPEDC = new DataColumn("TPEDC", typeof(string));
+                _columnTPEDC = new DataColumn("TPEDC", typeof(int));
                 Columns.Add(_columnTPEDC);
                 _columnTpEDCBankName = new DataColumn("TpEDCBankName", typeof(string));
                 Columns.Add(_columnTpEDCBankName);
@@ -407,7 +408,7 @@ namespace NPOS.Types.GiftVoucher
                 Columns.Add(_columnWLTResponse);
                 _columnCCCommAmt = new DataColumn("CCCommAmt", typeof(decimal));
                 Columns.Add(_columnCCCommAmt);
-                _columnCreditNoteCustomerId = new DataColumn("CreditNoteCustomerId", typeof(int));
+                _columnCreditNoteCustomerId = new DataColumn("CreditNoteCustomerId", typeof(string));
                 Columns.Add(_columnCreditNoteCustomerId);
                 _columnRecordType = new DataColumn("RecordType", typeof(string));
                 Columns.Add(_columnRecordType);
@@ -421,23 +422,23 @@ namespace NPOS.Types.GiftVoucher
                 Columns.Add(_columnPerUnitValue);
                 _columnNoOfUnit = new DataColumn("NoOfUnit", typeof(int));
                 Columns.Add(_columnNoOfUnit);
-                _columnIsBaseCurrency = new DataColumn("IsBaseCurrency", typeof(bool));
+                _columnIsBaseCurrency = new DataColumn("IsBaseCurrency", typeof(int));
                 Columns.Add(_columnIsBaseCurrency);
-                _columnMOPId = new DataColumn("MOPId", typeof(int));
+                _columnMOPId = new DataColumn("MOPId", typeof(string));
                 Columns.Add(_columnMOPId);
                 _columnMOPDesc = new DataColumn("MOPDesc", typeof(string));
                 Columns.Add(_columnMOPDesc);
                 _columnDisplayOrder = new DataColumn("DisplayOrder", typeof(int));
                 Columns.Add(_columnDisplayOrder);
-                _columnCurrencyId = new DataColumn("CurrencyId", typeof(int));
+                _columnCurrencyId = new DataColumn("CurrencyId", typeof(string));
                 Columns.Add(_columnCurrencyId);
                 _columnCurrencyName = new DataColumn("CurrencyName", typeof(string));
                 Columns.Add(_columnCurrencyName);
                 _columnCurrencySymbol = new DataColumn("CurrencySymbol", typeof(string));
                 Columns.Add(_columnCurrencySymbol);
-                _columnAllowMultiLine = new DataColumn("AllowMultiLine", typeof(bool));
+                _columnAllowMultiLine = new DataColumn("AllowMultiLine", typeof(int));
                 Columns.Add(_columnAllowMultiLine);
-                _columnAllowGlobalIssueReceive = new DataColumn("AllowGlobalIssueReceive", typeof(bool));
+                _columnAllowGlobalIssueReceive = new DataColumn("AllowGlobalIssueReceive", typeof(int));
                 Columns.Add(_columnAllowGlobalIssueReceive);
             }
 
@@ -823,9 +824,9 @@ namespace NPOS.Types.GiftVoucher
 
             public void SetPOSBillCNIdNull() { this[_table.POSBillCNIdColumn] = Convert.DBNull; }
 
-            public int GlobalPOSBillCNId
+            public string GlobalPOSBillCNId
             {
-                get { return (int)this[_table.GlobalPOSBillCNIdColumn]; }
+                get { return (string)this[_table.GlobalPOSBillCNIdColumn]; }
                 set { this[_table.GlobalPOSBillCNIdColumn] = value; }
             }
 
@@ -843,9 +844,9 @@ namespace NPOS.Types.GiftVoucher
 
             public void SetGlobalPOSBillCNNoNull() { this[_table.GlobalPOSBillCNNoColumn] = Convert.DBNull; }
 
-            public bool IsDenoApplicable
+            public int IsDenoApplicable
             {
-                get { return (bool)this[_table.IsDenoApplicableColumn]; }
+                get { return (int)this[_table.IsDenoApplicableColumn]; }
                 set { this[_table.IsDenoApplicableColumn] = value; }
             }
 
@@ -983,9 +984,9 @@ namespace NPOS.Types.GiftVoucher
 
             public void SetPOSBillRedemptionTokenDataVersionNull() { this[_table.POSBillRedemptionTokenDataVersionColumn] = Convert.DBNull; }
 
-            public string TPEDC
+            public int TPEDC
             {
-                get { return (string)this[_table.TPEDCColumn]; }
+                get { return (int)this[_table.TPEDCColumn]; }
                 set { this[_table.TPEDCColumn] = value; }
             }
 
@@ -1083,9 +1084,9 @@ namespace NPOS.Types.GiftVoucher
 
             public void SetCCCommAmtNull() { this[_table.CCCommAmtColumn] = Convert.DBNull; }
 
-            public int CreditNoteCustomerId
+            public string CreditNoteCustomerId
             {
-                get { return (int)this[_table.CreditNoteCustomerIdColumn]; }
+                get { return (string)this[_table.CreditNoteCustomerIdColumn]; }
                 set { this[_table.CreditNoteCustomerIdColumn] = value; }
             }
 
@@ -1153,9 +1154,9 @@ namespace NPOS.Types.GiftVoucher
 
             public void SetNoOfUnitNull() { this[_table.NoOfUnitColumn] = Convert.DBNull; }
 
-            public bool IsBaseCurrency
+            public int IsBaseCurrency
             {
-                get { return (bool)this[_table.IsBaseCurrencyColumn]; }
+                get { return (int)this[_table.IsBaseCurrencyColumn]; }
                 set { this[_table.IsBaseCurrencyColumn] = value; }
             }
 
@@ -1163,9 +1164,9 @@ namespace NPOS.Types.GiftVoucher
 
             public void SetIsBaseCurrencyNull() { this[_table.IsBaseCurrencyColumn] = Convert.DBNull; }
 
-            public int MOPId
+            public string MOPId
             {
-                get { return (int)this[_table.MOPIdColumn]; }
+                get { return (string)this[_table.MOPIdColumn]; }
                 set { this[_table.MOPIdColumn] = value; }
             }
 
@@ -1193,9 +1194,9 @@ namespace NPOS.Types.GiftVoucher
 
             public void SetDisplayOrderNull() { this[_table.DisplayOrderColumn] = Convert.DBNull; }
 
-            public int CurrencyId
+            public string CurrencyId
             {
-                get { return (int)this[_table.CurrencyIdColumn]; }
+                get { return (string)this[_table.CurrencyIdColumn]; }
                 set { this[_table.CurrencyIdColumn] = value; }
             }
 
@@ -1223,9 +1224,9 @@ namespace NPOS.Types.GiftVoucher
 
             public void SetCurrencySymbolNull() { this[_table.CurrencySymbolColumn] = Convert.DBNull; }
 
-            public bool AllowMultiLine
+            public int AllowMultiLine
             {
-                get { return (bool)this[_table.AllowMultiLineColumn]; }
+                get { return (int)this[_table.AllowMultiLineColumn]; }
                 set { this[_table.AllowMultiLineColumn] = value; }
             }
 
@@ -1233,9 +1234,9 @@ namespace NPOS.Types.GiftVoucher
 
             public void SetAllowMultiLineNull() { this[_table.AllowMultiLineColumn] = Convert.DBNull; }
 
-            public bool AllowGlobalIssueReceive
+            public int AllowGlobalIssueReceive
             {
-                get { return (bool)this[_table.AllowGlobalIssueReceiveColumn]; }
+                get { return (int)this[_table.AllowGlobalIssueReceiveColumn]; }
                 set { this[_table.AllowGlobalIssueReceiveColumn] = value; }
             }
 
@@ -1277,13 +1278,13 @@ namespace NPOS.Types.GiftVoucher
             public GVBillMOPDenoDataTable()
             {
                 TableName = "GVBillMOPDeno";
-                _columnSerialNo = new DataColumn("SerialNo", typeof(string));
+                _columnSerialNo = new DataColumn("SerialNo", typeof(int));
                 Columns.Add(_columnSerialNo);
                 _columnDenoNo = new DataColumn("DenoNo", typeof(string));
                 Columns.Add(_columnDenoNo);
                 _columnPerUnitValue = new DataColumn("PerUnitValue", typeof(decimal));
                 Columns.Add(_columnPerUnitValue);
-                _columnNoOfUnit = new DataColumn("NoOfUnit", typeof(int));
+                _columnNoOfUnit = new DataColumn("NoOfUnit", typeof(decimal));
                 Columns.Add(_columnNoOfUnit);
                 _columnDescription = new DataColumn("Description", typeof(string));
                 Columns.Add(_columnDescription);
@@ -1425,9 +1426,9 @@ namespace NPOS.Types.GiftVoucher
                 _table = (GVBillMOPDenoDataTable)Table;
             }
 
-            public string SerialNo
+            public int SerialNo
             {
-                get { return (string)this[_table.SerialNoColumn]; }
+                get { return (int)this[_table.SerialNoColumn]; }
                 set { this[_table.SerialNoColumn] = value; }
             }
 
@@ -1455,9 +1456,9 @@ namespace NPOS.Types.GiftVoucher
 
             public void SetPerUnitValueNull() { this[_table.PerUnitValueColumn] = Convert.DBNull; }
 
-            public int NoOfUnit
+            public decimal NoOfUnit
             {
-                get { return (int)this[_table.NoOfUnitColumn]; }
+                get { return (decimal)this[_table.NoOfUnitColumn]; }
                 set { this[_table.NoOfUnitColumn] = value; }
             }
 

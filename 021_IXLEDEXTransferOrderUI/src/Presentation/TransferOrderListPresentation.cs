@@ -6,8 +6,8 @@ using VeldeBex.Core;
 using VeldeBex.Types.Lists;
 using VeldeBex;
 using VeldeBex.EventBroker;
-using VeldeBex.CodeGeneration.Attributes;
 using System.ComponentModel;
+using WindowsHelper = VeldeBex.Windows.Forms.WindowsHelper;
 
 namespace IXLEDEX.TransferOrder.UI.Presentation
 {

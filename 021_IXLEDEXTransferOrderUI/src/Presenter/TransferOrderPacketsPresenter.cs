@@ -5,7 +5,6 @@ using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.CompositeUI;
 using System.Windows.Forms;
 using VeldeBex.Core;
-using VeldeBex.CodeGeneration.Attributes;
 
 namespace IXLEDEX.TransferOrder.UI.Presenter
 {

@@ -5,8 +5,8 @@ using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.CompositeUI;
 using System.Windows.Forms;
 using VeldeBex.Core;
-using VeldeBex.CodeGeneration.Attributes;
 using VeldeBex.EventBroker;
+using Types = NPOS.Types;
 
 namespace IXLEDEX.TransferOrder.UI.Presenter
 {
@@ -60,7 +60,7 @@ namespace IXLEDEX.TransferOrder.UI.Presenter
             _ui.txtRemarks.Text = _transferOrderModel.Remarks;
             // Enabling rules are applied in sequence and each only disables, so a control stays
             // enabled only if every check passes.
-            if (_transferOrderModel.Status == Types.TransferOrder.GRTAdviceStatus.Completed)
+            if (_transferOrderModel.Status == Types.TransferOrder.GRTAdviceStatus.Closed)
             {
                 _ui.lnkCancelAllQty.Enabled = false;
                 _ui.lnkCancelQty.Enabled = false;

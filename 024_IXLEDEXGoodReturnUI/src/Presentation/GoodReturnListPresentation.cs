@@ -13,14 +13,11 @@ using VeldeBex.EventBroker;
 using NPOS.Types;
 using VeldeBex.Types.Lists;
 using VeldeBex.Lists.Business;
-using NPOS.Types.Stock;
 using VeldeBex.Security;
 using IXLEDEX.GoodReturn.Business;
-using VeldeBex.BusinessRuleEngine;
 using VeldeBex.Windows.Forms;
 using VeldeBex;
 using NPOS.Types.Terminal;
-using NPOS.UI;
 using IXLEDEX.Report.UI;
 using VeldeBex.Reporting;
 using NPOS.Types.Reporting.BackOffice.GRT;
@@ -216,7 +213,7 @@ namespace IXLEDEX.GoodReturn.UI.Presentation
         {
             if (_selectedGoodReturnId > 0)
             {
-                TerminalPrintManager.Preview(ReportType.GRTDocument, _selectedGoodReturnId);
+                TerminalPrintManager.Preview(ReportType.GRT, _selectedGoodReturnId);
             }
         }
 

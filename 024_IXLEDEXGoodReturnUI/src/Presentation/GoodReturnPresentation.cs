@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using VeldeBex;
-using VeldeBex.ApplicationBlocks.Data;
 using VeldeBex.Core;
-using VeldeBex.CompositeUI;
 using VeldeBex.EventBroker;
 using VeldeBex.Lists;
 using VeldeBex.Lists.UI.WinForm;
-using VeldeBex.Misc;
 using VeldeBex.Security;
 using VeldeBex.Types.Security;
 using VeldeBex.Types.Lookup;
@@ -24,13 +21,9 @@ using System.Data;
 using NPOS.Types;
 using NPOS.Types.MyStore;
 using System.Windows.Forms;
-using NPOS.Types.Common;
 using IXLEDEX.SharedUI.Presenter;
-using IXLEDEX.GoodReturn.Business.Rules;
 using NPOS.Types.GoodReturn;
 using NPOS.Types.ItemSelection;
-using NPOS.Types.Barcodes;
-using NPOS.Types.Item;
 using NPOS.Types.StockPoint;
 using NPOS.Types.Reason;
 using IXLEDEX.Inventory.UI;
@@ -892,7 +885,7 @@ namespace IXLEDEX.GoodReturn.UI.Presentation
             Dictionary<string, decimal?> udfNumValues = new Dictionary<string, decimal?>();
             Dictionary<string, DateTime?> udfDateValues = new Dictionary<string, DateTime?>();
 
-            _GRT.GetUDFCurrentValues(ref udfStringValues, ref udfIntValues, ref udfNumValues, ref udfDateValues);
+            _GRT.GetUDFCurrentValues(out udfStringValues, out udfIntValues, out udfNumValues, out udfDateValues);
 
             // Both branches load the same "GRTDoc" field set. Edits are written back only when the
             // dialog closes with OK.

@@ -13,6 +13,7 @@ using Microsoft.Practices.Unity;
 
 using NPOS.Types;
 using NPOS.Types.GoodReturn;
+using AppContext = VeldeBex.AppContext;
 
 
 namespace IXLEDEX.GoodReturn.UI.Presentation

@@ -164,7 +164,7 @@ namespace IXLEDEX.GoodReceive.UI.Presentation
             if (_selectedGoodReceiveId <= 0)
                 return;
 
-            TerminalPrintManager.Preview(ReportType.GRC, _selectedGoodReceiveId);
+            TerminalPrintManager.Preview(ReportType.GoodsReceive, _selectedGoodReceiveId);
         }
 
         public void NewFilterCriteria(Panel panel)

@@ -12,15 +12,14 @@ using VeldeBex.Core;
 using VeldeBex.Types;
 using VeldeBex.Types.Security;
 using VeldeBex.Types.Lookup;
-using VeldeBex.Types.Collections;
 using VeldeBex.EventBroker;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 using VeldeBex.Windows.Forms.Lookup;
 
-using HEIUI = VeldeBex.Windows.Forms.HierarchicalEnumerableUserInterface;
-using MasterUICtrl = VeldeBex.Windows.Forms.Controller.MasterUIController;
 using AppContext = VeldeBex.AppContext;
+using GoodReceiveAdvice = NPOS.Types.GoodReceiveAdvice;
+using StockPoint = NPOS.Types.StockPoint;
 
 using IXLEDEX.Inventory.UI;
 using IXLEDEX.Report.UI;

@@ -11,7 +11,6 @@ using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 
 using NPOS.Types;
 using NPOS.Types.GoodReceive;
-using NPOS.Types.GoodReceive.Validations;
 using IXLEDEX.GoodReceive;
 using Common.Types.ItemScan;
 using Common.ItemScan.UI;
@@ -180,7 +179,7 @@ namespace IXLEDEX.GoodReceive.UI.Presentation
                     _scannedBarcode = value.TrimStart(new char[] { '0' });
                     OnPropertyChanged("ScannedBarcode");
                 }
-                catch (Common.Types.ItemScan.InvalidBarcodeException ex)
+                catch (global::Common.Types.ItemScan.InvalidBarcodeException ex)
                 {
                     // Modal pause: no further scan is taken until the user acknowledges the
                     // unknown barcode.

@@ -280,7 +280,7 @@ namespace IXLEDEX.PaymentDrop.UI.Presenter
             {
                 int documentId = _PaymentDrop.PaymentDropId;
                 bool isblindClosure = false;
-                ReportType reporttype = ReportType.RT_PAYMENT_DROP;
+                ReportType reporttype = ReportType.BelroZaDrop;
                 TerminalPrintManager.Print(reporttype, documentId,isblindClosure);
             }
 
@@ -487,7 +487,7 @@ namespace IXLEDEX.PaymentDrop.UI.Presenter
             {
                 int documentId = _PaymentDrop.PaymentDropId;
                 bool isblindClosure = false;
-                ReportType reporttype = ReportType.RT_PAYMENT_DROP;
+                ReportType reporttype = ReportType.BelroZaDrop;
                 TerminalPrintManager.Print(reporttype, documentId, isblindClosure);
             }
 

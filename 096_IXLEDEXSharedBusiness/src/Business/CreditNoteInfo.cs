@@ -34,6 +34,8 @@ namespace IXLEDEX.SharedBusiness.Business
         private bool _isReceived;
         private long _timestamp;
         private POSOrder.POSOrderInfo _posOrder;
+        private string _CNRBillNo = string.Empty;
+        private int _CNIStoreId;
 
         #region Properties
         public int POSBillCNId
@@ -97,6 +99,30 @@ namespace IXLEDEX.SharedBusiness.Business
         public string POSBillGlobalCNId
         {
             get { return _POSBillGlobalCNId; }
+        }
+
+        /// <summary>
+        /// The global id of the credit note (the same as POSBillGlobalCNId).
+        /// </summary>
+        public string GlobalCNId
+        {
+            get { return _POSBillGlobalCNId; }
+        }
+
+        /// <summary>
+        /// The number of the bill in which the credit note was received; empty while it is open.
+        /// </summary>
+        public string CNRBillNo
+        {
+            get { return _CNRBillNo; }
+        }
+
+        /// <summary>
+        /// The store that issued the credit note.
+        /// </summary>
+        public int CNIStoreId
+        {
+            get { return _CNIStoreId; }
         }
 
         public string POSBillGlobalCNNo
@@ -201,6 +227,26 @@ namespace IXLEDEX.SharedBusiness.Business
             return creditNote;
         }
 
+        /// <summary>
+        /// Reads the credit note by id whether it is open, received or expired; the caller checks
+        /// IsReceived and the expiry.
+        /// </summary>
+        public static CreditNoteInfo Get(int creditNoteId)
+        {
+            CreditNoteInfo creditNote = new CreditNoteInfo();
+            if (creditNoteId == 0)
+                return creditNote;
+
+            DataAccessBaseSQL objAccess = new DataAccessBaseSQL();
+            DataSet dsHeader = objAccess.GetDataSet("V_BILLCN", null,
+                new FilterCriteria("POSBillCNId = " + creditNoteId), null);
+
+            if (dsHeader.Tables[0].Rows.Count > 0)
+                LoadCreditNoteToLoadInformation(creditNote, dsHeader.Tables[0].Rows[0], objAccess);
+
+            return creditNote;
+        }
+
         public static CreditNoteInfo Get(int creditNoteId, SourceBillType billType)
         {
             CreditNoteInfo creditNote = new CreditNoteInfo();
@@ -250,6 +296,10 @@ namespace IXLEDEX.SharedBusiness.Business
             crNoteToLoad._POSBillGlobalCNNo = DBValueToCLRConverter.ToString(crNoteToLoadRow["GlobalPOSBillCNNo"], "");
             crNoteToLoad._timestamp = DBValueToCLRConverter.ToInt64(crNoteToLoadRow["DataVersion"], 0);
             crNoteToLoad._encryptedOTP = DBValueToCLRConverter.ToString(crNoteToLoadRow["OTPCode"], "");
+            if (crNoteToLoadRow.Table.Columns.Contains("CNRBillNo"))
+                crNoteToLoad._CNRBillNo = DBValueToCLRConverter.ToString(crNoteToLoadRow["CNRBillNo"], "");
+            if (crNoteToLoadRow.Table.Columns.Contains("CNIStoreId"))
+                crNoteToLoad._CNIStoreId = DBValueToCLRConverter.ToInt(crNoteToLoadRow["CNIStoreId"], 0);
 
             crNoteToLoad.HasValue = true;
         }

@@ -12,6 +12,7 @@ using NPOS.Types.DataAccess;
 using Microsoft.Practices.Unity;
 using System.Linq;
 using VeldeBex.Windows.Forms.Printing;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.BarcodePrinting.UI.WinForm.Presenter
 {

@@ -20,11 +20,11 @@ using VeldeBex.Types.Lookup;
 using VeldeBex.Windows.Forms.Lookup;
 using IXLEDEX.Common;
 using System.Drawing.Printing;
-using IXLEDEX.Packet.UI.WinForm.Presentation;
 using Common.ItemScan.UI.WinForm;
 using Common.ItemSelection.UI.WinForm;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.BarcodePrinting.UI.WinForm.Presenter
 {

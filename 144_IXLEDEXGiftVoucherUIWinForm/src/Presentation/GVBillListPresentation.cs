@@ -11,7 +11,6 @@ namespace IXLEDEX.GiftVoucher.UI.WinForm.Presentation
     using VeldeBex.Lists.Business;
     using VeldeBex.Security;
     using VeldeBex.Types.Lists;
-    using VeldeBex.Unity;
     using VeldeBex.Windows.Forms;
     using VeldeBex.Windows.Forms.Composite;
     using NPOS.Types.GiftVoucher;

@@ -19,6 +19,7 @@ using NPOS.Types;
 using NPOS.Types.ItemPriceMgmt;
 using IXLEDEX.ItemPriceMgmt.Business;
 using Microsoft.Practices.Unity;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.ItemPriceMgmt.UI.WinForm.Presentation
 {

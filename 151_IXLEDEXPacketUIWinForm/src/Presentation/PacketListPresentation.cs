@@ -12,21 +12,16 @@ using Microsoft.Practices.Unity;
 
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Validation;
-using VeldeBex.Conversions;
 using VeldeBex.Types;
 using VeldeBex.Types.Lists;
-using VeldeBex.Application.Settings;
 using VeldeBex.EventBroker;
 using VeldeBex.Lists;
 using VeldeBex.Lists.Business;
 using VeldeBex.Security;
 
 using NPOS;
-using NPOS.UI.WinForm;
 using IXLEDEX.Packet;
 using IXLEDEX.Packet.Business;
-using NPOS.Types.Lookups;
 using NPOS.Types.Packet;
 using IXLEDEX.Report.Business;
 using IXLEDEX.Report.UI.WinForm;

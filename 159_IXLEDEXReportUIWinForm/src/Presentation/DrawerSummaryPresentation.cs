@@ -20,11 +20,6 @@ namespace IXLEDEX.Report.UI.WinForm.Presentation
     [DrawerSummaryValidator]
     public class DrawerSummaryPresentation : PresentationModelBase
     {
-        /// <summary>
-        /// Name under which the session lookup reader is registered.
-        /// </summary>
-        public const string SessionLookup = "SessionLookup";
-
         private IBackOfficeReportModel _backofficeReport;
         private CrystalReportManager _crystalPrinter;
         private string _reportRPTPath;
@@ -128,12 +123,13 @@ namespace IXLEDEX.Report.UI.WinForm.Presentation
         }
 
         /// <summary>
-        /// Lets the user pick a session; the choice sets SessionId.
+        /// Lets the user pick one of the sessions opened between FromDate and ToDate; the choice
+        /// sets SessionId.
         /// </summary>
         public void LookupSession()
         {
             LookupManager manager = new LookupManager();
-            manager.Show(SessionLookup, LookupSelectionModes.Single);
+            manager.Show(new SessionLookupReader(_fromDate, _toDate), LookupSelectionModes.Single);
             if (manager.GetSelection().Length == 0)
                 return;
 

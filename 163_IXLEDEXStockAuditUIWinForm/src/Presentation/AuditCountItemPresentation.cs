@@ -7,7 +7,6 @@ using IXLEDEX.StockAudit.Business;
 using System.Windows.Forms;
 using Microsoft.Practices.Unity;
 using VeldeBex.Windows.Forms.Composite;
-using IXLEDEX.StockAudit.UI.WinForm.Views;
 using VeldeBex.EventBroker;
 using Common.Types.ItemScan;
 using Common.Types.ItemSelection;

@@ -185,7 +185,7 @@ namespace IXLEDEX.StockPointTransfer.UI.WinForm.Presentation
             {
                 try
                 {
-                    STFItemsRow row = _stockPointTransfer.FindTransferItem(barcode);
+                    var row = _stockPointTransfer.FindTransferItem(barcode);
                     Qty = DBValueToCLRConverter.ToDecimal(row["Qty"], decimal.Zero);
                     // The line's own quantity is free for this line again.
                     AvailableQty = available.HasValue ? available.Value + Qty : (decimal?)null;

@@ -31,6 +31,7 @@ using Common.ItemScan.UI.WinForm;
 using Common.ItemSelection.UI.WinForm;
 
 using IXLEDEX.Inventory.UI.WinForm;
+using AppContext = VeldeBex.AppContext;
 
 
 namespace IXLEDEX.StockPointTransfer.UI.WinForm.Presentation

@@ -15,6 +15,7 @@ namespace IXLEDEX.GiftVoucher.Business.Validators
     using NPOS.Types.GiftVoucher;
     using System.Data;
     using AppContext = VeldeBex.AppContext;
+    using BalanceStatus = NPOS.Types.POS.BalanceStatus;
 
     /// <summary>
     /// Validates a gift voucher sale bill before save. Most checks add a result and carry on, so

@@ -29,6 +29,24 @@ namespace IXLEDEX.GiftVoucher.DataAccess.SQL
         {
             return GetDataSet(query);
         }
+
+        /// <summary>
+        /// Takes the given leaves (by GVLeavesId) out of the store's stock, in one transaction; a
+        /// leaf issued meanwhile is left as it is.
+        /// </summary>
+        public void RevertGV(DataTable giftVouchers)
+        {
+            using (System.Transactions.TransactionScope ts = TransactionScopeFactory.CreateTransactionScope())
+            {
+                foreach (DataRow row in giftVouchers.Rows)
+                {
+                    DbCommand command = POSDB.GetSqlStringCommand("DELETE FROM GVLeaves WHERE GVLeavesId = @GVLeavesId AND (IsIssued = 0 OR IsIssued IS NULL)");
+                    POSDB.AddInParameter(command, "@GVLeavesId", DbType.Int32, VeldeBex.DBValueToCLRConverter.ToInt(row["GVLeavesId"], 0));
+                    POSDB.ExecuteNonQuery(command);
+                }
+                ts.Complete();
+            }
+        }
         #endregion
     }
 }

@@ -705,6 +705,243 @@ namespace IXLEDEX.Customer.DataAccess.SQL
             this.POSDB.ExecuteNonQuery(command);
         }
 
+        /// <summary>
+        /// Reads the customer, its loyalty cards, card benefits and benefit details from the web
+        /// database and inserts or updates them here, in one transaction.
+        /// </summary>
+        public void DownloadCustomerFromWeb(Database WebDB, string customerId, string lpCardNo)
+        {           
+            string strTimeOut = VeldeBex.AppContext.AppSettings.Settings[VeldeBex.AppContext.CustomConfigSettings.CommonSettings.CommandTimeout].Value;
+            int TimeOut = 300;
+            if (!string.IsNullOrEmpty(strTimeOut))
+                TimeOut = VeldeBex.DBValueToCLRConverter.ToInt(strTimeOut, 300);
+            else
+                TimeOut = 300;
+            string procName = "spGetCustomerAndRelatedInfo";
+            DbCommand dbCommand = WebDB.GetStoredProcCommand(procName);
+            dbCommand.CommandTimeout = TimeOut;
+            WebDB.AddInParameter(dbCommand, "@CustomerId", DbType.String,
+                        VeldeBex.CLRToDBValueConverter.ConvertString(customerId));
+            WebDB.AddInParameter(dbCommand, "@LPCardNo", DbType.String,
+                        VeldeBex.CLRToDBValueConverter.ConvertString(lpCardNo));
+            DataSet customerDetailDataSet = WebDB.ExecuteDataSet(dbCommand);
+            
+            using (System.Transactions.TransactionScope ts =
+                                     VeldeBex.Core.TransactionScopeFactory.CreateTransactionScope(VeldeBex.AppContext.AppTransactionTimeOut))
+            {
+                // Insert or update the benefit details 
+                if (customerDetailDataSet.Tables[3].Rows.Count > 0)
+                {
+                    foreach (DataRow dataRow in customerDetailDataSet.Tables[3].Rows)
+                    {
+                        string LPBenefitId = string.Empty, benefit = string.Empty, description = string.Empty, Mode = string.Empty, isApplicableForBillPromoItem = string.Empty, roundBasis = string.Empty;
+                        decimal? discFactor = null, pntAmountSpend = null, pntPointEarned = null, pntPointRedeem = null, pntAmountReward = null, roundMultiples = null;
+                        int? roundLimit = null;
+                        int isApplicableForPromoItem = 0;
+                        int isOTPEnabled = 0;
+                        LPBenefitId = VeldeBex.DBValueToCLRConverter.ToString(dataRow["LPBenefitId"], "");
+                        benefit = VeldeBex.DBValueToCLRConverter.ToString(dataRow["Benefit"], "");
+                        description = VeldeBex.DBValueToCLRConverter.ToString(dataRow["DESCRIPTION"], "");
+                        isApplicableForBillPromoItem = VeldeBex.DBValueToCLRConverter.ToString(dataRow["IsApplOnBillPromoItem"], "A");
+                        roundBasis = VeldeBex.DBValueToCLRConverter.ToString(dataRow["RoundBasis"], "L");
+                        roundMultiples = VeldeBex.DBValueToCLRConverter.ToNullableDecimal(dataRow["RoundMultiples"]);
+                        roundLimit = VeldeBex.DBValueToCLRConverter.ToNullableInt(dataRow["RoundLimit"]);
+                        isApplicableForPromoItem = VeldeBex.DBValueToCLRConverter.ToInt(dataRow["IsApplicableForPromoItem"], 0);
+                        isOTPEnabled = VeldeBex.DBValueToCLRConverter.ToInt(dataRow["ISOTPENABLED"], 0);
+                        if (VeldeBex.DBValueToCLRConverter.ToString(dataRow["Mode"], "") == "D")
+                        {
+                            Mode = "D";
+                            discFactor = VeldeBex.DBValueToCLRConverter.ToNullableDecimal(dataRow["DISFACTOR"]);
+                        }
+                        else
+                        {
+                            Mode = "P";
+                            pntAmountSpend = VeldeBex.DBValueToCLRConverter.ToNullableDecimal(dataRow["PntAmountSpend"]);
+                            pntPointEarned = VeldeBex.DBValueToCLRConverter.ToNullableDecimal(dataRow["PntPointEarned"]);
+                            pntPointRedeem = VeldeBex.DBValueToCLRConverter.ToNullableDecimal(dataRow["PntPointRedeem"]);
+                            pntAmountReward = VeldeBex.DBValueToCLRConverter.ToNullableDecimal(dataRow["PntAmountReward"]);
+                        }
+                        if (GetLPBenefit(LPBenefitId).Tables[0].Rows.Count == 0)
+                        {
+                            InsertLPBenefit(LPBenefitId, benefit, Mode, description, discFactor, pntAmountSpend, pntPointEarned, pntPointRedeem,
+                                pntAmountReward, isApplicableForBillPromoItem, roundBasis, roundMultiples, roundLimit, isApplicableForPromoItem,
+                                isOTPEnabled);
+                        }
+                        else
+                        {
+                            UpdateLPBenefit(LPBenefitId, benefit, Mode, description, discFactor, pntAmountSpend, pntPointEarned, pntPointRedeem,
+                                pntAmountReward, isApplicableForBillPromoItem, roundBasis, roundMultiples, roundLimit, isApplicableForPromoItem,
+                                isOTPEnabled);
+                        }
+                        DeleteBenefitExceptionDetail(LPBenefitId);
+                    }
+                }
+                
+                if (customerDetailDataSet.Tables[4].Rows.Count > 0)
+                {                   
+                    string benefitExpDetailId= string.Empty, benefitId = string.Empty, division = string.Empty, section = string.Empty, department = string.Empty, article = string.Empty,
+                       cat1 = string.Empty, cat2 = string.Empty, cat3 = string.Empty, cat4 = string.Empty, cat5 = string.Empty, cat6 = string.Empty,
+                        desc1 = string.Empty, desc2 = string.Empty, desc3 = string.Empty, desc4 = string.Empty, desc5 = string.Empty, desc6 = string.Empty;
+                    decimal? disFactor = null, pntAmountSpend = null, pntPointEarned = null;
+                    
+                    foreach (DataRow dataRow in customerDetailDataSet.Tables[4].Rows)
+                    {
+                        benefitExpDetailId = VeldeBex.DBValueToCLRConverter.ToString(dataRow["LPBENEFITEXPDETAILID"], "");
+                        benefitId = VeldeBex.DBValueToCLRConverter.ToString(dataRow["LPBENEFITID"], "");
+                        division = VeldeBex.DBValueToCLRConverter.ToString(dataRow["DIVISION"], "");
+                        section = VeldeBex.DBValueToCLRConverter.ToString(dataRow["SECTION"], "");
+                        department = VeldeBex.DBValueToCLRConverter.ToString(dataRow["DEPARTMENT"], "");
+                        article = VeldeBex.DBValueToCLRConverter.ToString(dataRow["ARTICLE"], "");
+                        cat1 = VeldeBex.DBValueToCLRConverter.ToString(dataRow["CAT1"], "");
+                        cat2 = VeldeBex.DBValueToCLRConverter.ToString(dataRow["CAT2"], "");
+                        cat3 = VeldeBex.DBValueToCLRConverter.ToString(dataRow["CAT3"], "");
+                        cat4 = VeldeBex.DBValueToCLRConverter.ToString(dataRow["CAT4"], "");
+                        cat5 = VeldeBex.DBValueToCLRConverter.ToString(dataRow["CAT5"], "");
+                        cat6 = VeldeBex.DBValueToCLRConverter.ToString(dataRow["CAT6"], "");
+                        disFactor = VeldeBex.DBValueToCLRConverter.ToNullableDecimal(dataRow["DISFACTOR"]);
+                        pntAmountSpend = VeldeBex.DBValueToCLRConverter.ToNullableDecimal(dataRow["PNTAMOUNTSPEND"]);
+                        pntPointEarned = VeldeBex.DBValueToCLRConverter.ToNullableDecimal(dataRow["PNTPOINTEARNED"]);
+                        InsertBenefitExceptionDetail(benefitExpDetailId, benefitId, division, section, department, article,
+                            cat1, cat2, cat3, cat4, cat5, cat6, desc1, desc2, desc3, desc4, desc5,
+                            desc6, disFactor, pntAmountSpend, pntPointEarned);
+                    }
+
+                }
+                
+                if (customerDetailDataSet.Tables[1].Rows.Count > 0)
+                {                   
+                    string cardNo = string.Empty;
+                    DateTime? issuedOn;
+                    int? validityInMonths;
+                    DateTime? validUpto;
+                    string customerId_da = string.Empty;
+                    int? Seq = 0;
+                    foreach (DataRow dataRow in customerDetailDataSet.Tables[1].Rows)
+                    {
+                        cardNo = VeldeBex.DBValueToCLRConverter.ToString(dataRow["CardNo"], "");
+                        issuedOn = VeldeBex.DBValueToCLRConverter.ToNullableDateTime(dataRow["IssuedOn"]);
+                        validityInMonths = VeldeBex.DBValueToCLRConverter.ToNullableInt(dataRow["ValidityInMonths"]);
+                        validUpto = VeldeBex.DBValueToCLRConverter.ToNullableDateTime(dataRow["validUpto"]);
+                        customerId_da = VeldeBex.DBValueToCLRConverter.ToString(dataRow["CustomerId"], "");
+                        Seq = VeldeBex.DBValueToCLRConverter.ToNullableInt(dataRow["Seq"]);
+                        if (validUpto.HasValue)
+                            validUpto = validUpto.Value.Date;
+                        if (issuedOn.HasValue)
+                            issuedOn = issuedOn.Value.Date;
+                        DataSet ds_c = GetCard(null, new VeldeBex.Core.FilterCriteria("CardNo = '" + cardNo.Replace("'", "''") + "'"), null);
+                        if (ds_c.Tables[0].Rows.Count == 0)
+                            InsertLPCard(cardNo, issuedOn, validityInMonths, validUpto, customerId_da, Seq);
+                        else
+                        {
+                            UpdateLPCard(cardNo, issuedOn, validityInMonths, validUpto, customerId_da, Seq);
+                        }
+                    }
+                }
+                DateTime issuedOn2;
+                DateTime? validUpto2;
+                DateTime currentDate = VeldeBex.AppContext.CurrentDate;
+                issuedOn2 = currentDate;
+                validUpto2 = null;
+                DeleteCardBenefit(lpCardNo);
+                foreach (DataRow dataRow in customerDetailDataSet.Tables[2].Rows)
+                {
+                    string LPBenefitId = string.Empty, LPBenefitDetailId = string.Empty; int IsActive = 0;
+                    LPBenefitId = VeldeBex.DBValueToCLRConverter.ToString(dataRow["LPBenefitId"], "");
+                    LPBenefitDetailId = VeldeBex.DBValueToCLRConverter.ToString(dataRow["LPCardBenefitDetailId"], "");
+                    issuedOn2 = VeldeBex.DBValueToCLRConverter.ToDateTime(dataRow["EffectiveFrom"],currentDate);
+                    validUpto2 = VeldeBex.DBValueToCLRConverter.ToNullableDateTime(dataRow["ValidUpto"]);
+                    IsActive = VeldeBex.DBValueToCLRConverter.ToInt(dataRow["IsActive"], 0);
+                    InsertLPCardBenefit(lpCardNo,  LPBenefitId, LPBenefitDetailId, issuedOn2, validUpto2, IsActive);
+                }
+
+                if (customerDetailDataSet.Tables[0].Rows.Count > 0)
+                {
+                    string customerIdToBeFetched = string.Empty, cardNoToBeFetched = string.Empty, membershNo = string.Empty;
+                    string salutaion = string.Empty, fName = string.Empty, mName = string.Empty, LName = string.Empty, profession = string.Empty,
+                           gender = string.Empty, religion = string.Empty, address1 = string.Empty, address2 = string.Empty, address3 = string.Empty, spouseName = string.Empty,
+                           district = string.Empty, city = string.Empty, pIN = string.Empty, state = string.Empty, country = string.Empty,
+                         phone1 = string.Empty, phone2 = string.Empty, mobile = string.Empty, email = string.Empty, remarks = string.Empty,
+                        address = string.Empty, prefCommunicationMode = string.Empty, pANNo = string.Empty, cpGSTINNo = string.Empty,
+                        cpGSTStateCode = string.Empty;
+
+
+                    DateTime? doa = null, dob = null, memberSince = null;
+                    DateTime? cpGSTINDate = null;
+                    int receiveMessages = 0, creatorId = 0, allowCreditSale = 0;
+                    int isEmployee;
+                    DateTime modifiedOn;
+                    string modifiedBy;
+                    int? MDISDId = 0;
+                    foreach (DataRow dataRow in customerDetailDataSet.Tables[0].Rows)
+                    {
+
+                        customerIdToBeFetched = VeldeBex.DBValueToCLRConverter.ToString(dataRow["Customerid"], "");
+                        cardNoToBeFetched = VeldeBex.DBValueToCLRConverter.ToString(dataRow["LPcardno"], "");
+                        membershNo = VeldeBex.DBValueToCLRConverter.ToString(dataRow["LoyaltyMembershipNo"], "");
+                        salutaion = VeldeBex.DBValueToCLRConverter.ToString(dataRow["salutation"], "");
+                        fName = VeldeBex.DBValueToCLRConverter.ToString(dataRow["fname"], "");
+                        mName = VeldeBex.DBValueToCLRConverter.ToString(dataRow["mname"], "");
+                        LName = VeldeBex.DBValueToCLRConverter.ToString(dataRow["lname"], "");
+                        profession = VeldeBex.DBValueToCLRConverter.ToString(dataRow["profession"], "");
+                        religion = VeldeBex.DBValueToCLRConverter.ToString(dataRow["religion"], "");
+                        gender = VeldeBex.DBValueToCLRConverter.ToString(dataRow["gender"], "");
+                        dob = VeldeBex.DBValueToCLRConverter.ToNullableDateTime(dataRow["DOB"]);
+                        address1 = VeldeBex.DBValueToCLRConverter.ToString(dataRow["Address1"], "");
+                        address2 = VeldeBex.DBValueToCLRConverter.ToString(dataRow["Address2"], "");
+                        address3 = VeldeBex.DBValueToCLRConverter.ToString(dataRow["Address3"], "");
+                        spouseName = VeldeBex.DBValueToCLRConverter.ToString(dataRow["spouseName"], "");
+                        doa = VeldeBex.DBValueToCLRConverter.ToNullableDateTime(dataRow["DOA"]);
+                        district = VeldeBex.DBValueToCLRConverter.ToString(dataRow["district"], "");
+                        city = VeldeBex.DBValueToCLRConverter.ToString(dataRow["city"], "");
+                        pIN = VeldeBex.DBValueToCLRConverter.ToString(dataRow["pin"], "");
+                        state = VeldeBex.DBValueToCLRConverter.ToString(dataRow["state"], "");
+                        country = VeldeBex.DBValueToCLRConverter.ToString(dataRow["country"], "");
+                        phone1 = VeldeBex.DBValueToCLRConverter.ToString(dataRow["phone1"], "");
+                        phone2 = VeldeBex.DBValueToCLRConverter.ToString(dataRow["phone2"], "");
+                        mobile = VeldeBex.DBValueToCLRConverter.ToString(dataRow["mobile"], "");
+                        email = VeldeBex.DBValueToCLRConverter.ToString(dataRow["email"], "");
+                        memberSince = VeldeBex.DBValueToCLRConverter.ToNullableDateTime(dataRow["memberSince"]);
+                        remarks = VeldeBex.DBValueToCLRConverter.ToString(dataRow["Remarks"], "");
+                        receiveMessages = VeldeBex.DBValueToCLRConverter.ToInt(dataRow["ReceiveMessage"], 0);
+                        prefCommunicationMode = VeldeBex.DBValueToCLRConverter.ToString(dataRow["PrefCommunicationmode"], "");
+                        modifiedOn = VeldeBex.AppContext.CurrentDate;
+                        creatorId = ((BusinessUserBase)VeldeBex.AppContext.User).UserId ?? 0;
+                        modifiedBy = VeldeBex.AppContext.User.Identity.Name;
+                        pANNo = VeldeBex.DBValueToCLRConverter.ToString(dataRow["PANNo"], "");
+                        allowCreditSale = VeldeBex.DBValueToCLRConverter.ToInt(dataRow["AllowCreditSale"], 0);
+                        cpGSTINNo = VeldeBex.DBValueToCLRConverter.ToString(dataRow["cpGSTINNo"], "");
+                        cpGSTINDate = VeldeBex.DBValueToCLRConverter.ToNullableDateTime(dataRow["cpGSTINDate"]);
+                        cpGSTStateCode = VeldeBex.DBValueToCLRConverter.ToString(dataRow["cpGSTStateCode"], "");
+                        MDISDId = VeldeBex.DBValueToCLRConverter.ToNullableInt(dataRow["MDISDId"]);
+
+                        isEmployee = VeldeBex.DBValueToCLRConverter.ToInt(dataRow["IsEmployee"], 0);
+
+                        DataSet ds_d = GetCustomers(null, new VeldeBex.Core.FilterCriteria("CustomerId = '" + customerIdToBeFetched.Replace("'", "''") + "'"), null);
+                        if (ds_d.Tables[0].Rows.Count == 0)
+                            InsertCustomerDownLoad(customerIdToBeFetched, cardNoToBeFetched, membershNo, creatorId, modifiedBy, modifiedOn, salutaion,
+                                address1, address2, address3, fName, mName, LName, profession, religion, gender, dob, spouseName, doa, address, district, city, pIN, state,
+                                country, phone1, phone2, mobile, email, memberSince, remarks, receiveMessages, prefCommunicationMode, pANNo, allowCreditSale, cpGSTINNo, cpGSTINDate, cpGSTStateCode, isEmployee,
+                                MDISDId);
+                        else
+                        {
+
+                            Int64 dataVersion = VeldeBex.DBValueToCLRConverter.ToInt64(ds_d.Tables[0].Rows[0]["dataVersion"], 0L);
+
+                            UpdateCustomer(customerIdToBeFetched, cardNoToBeFetched, salutaion, fName, mName, LName, profession, religion,
+                                gender, dob, spouseName, doa, address1, address2, address3, district, city, pIN, state, country, phone1,
+                                phone2, mobile, email, memberSince, membershNo, remarks, receiveMessages, prefCommunicationMode,
+                                modifiedOn, creatorId, modifiedBy, dataVersion, pANNo, allowCreditSale, cpGSTINNo, cpGSTINDate, cpGSTStateCode, isEmployee,
+                                MDISDId);
+                        }
+
+                    }
+                }
+
+                // Complete the transaction scope
+                ts.Complete();
+            }
+        }
+
         private void DeleteCardBenefit(string cardNo)
         {
             string procedure;

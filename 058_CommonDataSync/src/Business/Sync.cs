@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using Common.Types.DataSync;
+
+namespace Common.DataSync.Business
+{
+    /// <summary>
+    /// The first synchronization of a new store with its parent (step 3 of Setup): one manual data
+    /// exchange session that receives what the parent has uploaded for this store and processes
+    /// it. Progress is reported through SyncStatusUpdated; a failure is thrown to the caller.
+    /// </summary>
+    public class Sync
+    {
+        private readonly List<string> _noSyncTables;
+
+        public event EventHandler<SyncStatusUpdatedEventArgs> SyncStatusUpdated;
+
+        /// <param name="noSyncTables">Tables the caller leaves out of the synchronization.</param>
+        public Sync(List<string> noSyncTables)
+        {
+            _noSyncTables = noSyncTables ?? new List<string>();
+        }
+
+        public void Execute(object state)
+        {
+            if (_noSyncTables.Count > 0)
+                OnSyncStatusUpdated("Tables left out: " + string.Join(", ", _noSyncTables));
+
+            Session session = (Session)SessionManager.CreateSession(RunMode.Manual);
+            OnSyncStatusUpdated(string.Format("Data exchange session {0} started.", session.SessionID));
+            try
+            {
+                session.InitializeSession();
+                OnSyncStatusUpdated("Receiving data from the parent...");
+                new Receiver().Receive(session, null, false);
+                OnSyncStatusUpdated("Processing the received data...");
+                new ReceivedDataProcessor().Process(session);
+            }
+            finally
+            {
+                session.CloseSession();
+                OnSyncStatusUpdated(string.Format("Data exchange session {0} closed.", session.SessionID));
+            }
+        }
+
+        private void OnSyncStatusUpdated(string status)
+        {
+            EventHandler<SyncStatusUpdatedEventArgs> handler = SyncStatusUpdated;
+            if (handler != null)
+                handler(this, new SyncStatusUpdatedEventArgs(status));
+        }
+    }
+}
