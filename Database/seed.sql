@@ -63,3 +63,13 @@ INSERT INTO MDMasterPolicy (PolicySettingCode, SYS_PolicySettingCode, PolicySett
     ('POSActionAfterAbnormalShutdown', 'POSActionAfterAbnormalShutdown', 'Action after abnormal shutdown', 'System',
      'S', 'L', 'NONE,BASIC,RESTRICT', 'NONE'),
     ('FullBackupThreshold', 'FullBackupThreshold', 'Full backup threshold (days)', 'System', 'S', 'N', NULL, '7');
+
+-- The store's first synchronization with its parent has been received (step 3 of Setup):
+-- DXReceive row 1 carries the signature of the status "uploaded" (MD5 of '10' and its id).
+INSERT INTO DXReceive (Id, Signature, CreatedOn) VALUES (1, decode(md5('101'), 'hex'), localtimestamp(0));
+ALTER TABLE DXReceive ALTER COLUMN Id RESTART WITH 2;
+
+-- The licence server (the service of part 137) runs on this machine, on the loopback address,
+-- at its default port.
+INSERT INTO LICSSettings (MachineName, Port, Domain, DomainUserName, DomainPassword)
+    VALUES ('localhost', '9000', '', '', '');

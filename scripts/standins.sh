@@ -72,12 +72,33 @@ start_standin() {
   exit 1
 }
 
+# The licence service (part 137, console start) hosts the licence server's stand-in, which
+# refuses every session; the program's licence check asks it at login.
+start_licence() {
+  local exe=$root/bin/IXLEDEX.LicenseService/IXLEDEX.LicenseService.exe
+  if port_open 9000 || [ ! -f "$exe" ]; then return 0; fi
+  mkdir -p "$rundir"
+  (cd "$(dirname "$exe")" && nohup mono IXLEDEX.LicenseService.exe console </dev/null >"$rundir/licence.log" 2>&1 & echo $! >"$rundir/licence.pid")
+  # The service polls the database every 30 seconds before it opens its endpoint.
+  for _ in $(seq 1 150); do
+    if port_open 9000; then return 0; fi
+    sleep 0.5
+  done
+  echo "The licence service did not start; see $rundir/licence.log" >&2
+  exit 1
+}
+
 case "${1:-start}" in
   start)
     start_pg
     start_standin
+    start_licence
     ;;
   stop)
+    if [ -f "$rundir/licence.pid" ]; then
+      kill "$(cat "$rundir/licence.pid")" 2>/dev/null || true
+      rm -f "$rundir/licence.pid"
+    fi
     if [ -f "$rundir/standin.pid" ]; then
       kill "$(cat "$rundir/standin.pid")" 2>/dev/null || true
       rm -f "$rundir/standin.pid"

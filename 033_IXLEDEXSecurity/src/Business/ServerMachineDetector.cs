@@ -29,7 +29,15 @@ namespace IXLEDEX.Security.Business
                 bool bRet = false;
                 string serviceName = "TORDARIXPOSScheduler";
                 ServiceController[] scServices;
-                scServices = ServiceController.GetServices();
+                try
+                {
+                    scServices = ServiceController.GetServices();
+                }
+                catch (System.NotImplementedException)
+                {
+                    // Mono on Linux has no service control manager: no service is installed.
+                    scServices = new ServiceController[0];
+                }
                 // This is an exact, case-sensitive match on ServiceName. The service is only
                 // required to be installed, not running.
                 foreach (ServiceController scTemp in scServices)
