@@ -73,3 +73,4 @@ ALTER TABLE DXReceive ALTER COLUMN Id RESTART WITH 2;
 -- at its default port.
 INSERT INTO LICSSettings (MachineName, Port, Domain, DomainUserName, DomainPassword)
     VALUES ('localhost', '9000', '', '', '');
+
