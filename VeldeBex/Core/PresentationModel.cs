@@ -33,15 +33,23 @@ namespace VeldeBex
     }
 
     /// <summary>
-    /// What the user is doing with a document or master record.
+    /// What the user is doing with a document or master record. A list asks its edit view for an
+    /// action under one name and the view acts on it under another (the terminal list sends
+    /// Create and Edit, the terminal view handles New and Update; the VFD list sends
+    /// AddNewRecord and EditRecord, its view handles NewItem and EditItem; the role list sends
+    /// View, the role view handles ViewDetail; the policy list sends Modify, the stock audit list
+    /// AddNew and EditExisting), so those names are one value.
     /// </summary>
     public enum UserActions
     {
-        None, New, Edit, Add, Create, Update, View, AddNew, Get, Modify, Open, Delete, Read, Void, Show, NEW, CreateObject,
-        CreateNew, Retrieve, NewItem, EditView, EditObject, Display, DetailEdit, AddItem, Write, ViewDetail, Verify,
+        None, New, Edit, Add, View, Get, Open, Delete, Read, Void, Show, NEW, CreateObject,
+        CreateNew, Retrieve, NewItem, EditView, EditObject, Display, DetailEdit, AddItem, Write, Verify,
         UpdateObject, ShowView, ShowCreateView, SaveAndNew, Save, Refresh, Print, OpenView, NewMode, Load, Link,
-        IdentifierSelected, GET, Find, FetchingByCriteria, Fetch, EditRecord, EditQty, EditMode, EditItem, EditExisting,
-        DetailAdd, Copy, Approve, AddNewRecord
+        IdentifierSelected, GET, Find, FetchingByCriteria, Fetch, EditQty, EditMode, EditItem,
+        DetailAdd, Copy, Approve,
+        Create = New, AddNew = New, AddNewRecord = NewItem,
+        Update = Edit, Modify = Edit, EditExisting = Edit, EditRecord = EditItem,
+        ViewDetail = View
     }
 }
 
