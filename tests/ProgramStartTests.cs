@@ -1,9 +1,16 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using NPOSMain;
+using NPOSMain.Views;
+using IXLEDEX.Security.Business;
+using NPOS.Types.MyStore;
 using VeldeBex.Types;
 using Xunit;
+using AppContext = VeldeBex.AppContext;
 
 namespace NPOS.Tests
 {
@@ -38,6 +45,65 @@ namespace NPOS.Tests
             Assert.False(login._islicensed);
             Assert.Equal(1, messages);
             Assert.Equal(DialogResult.Cancel, login.DialogResult);
+        }
+
+        [Fact]
+        public void MainFormOpensWithItsAreasBehindTheLogin()
+        {
+            // The login is passed over (the licence is refused): admin is logged in as the login
+            // would, and Main's store information is set as Main sets it.
+            NPOSUser user = new NPOSUser();
+            user.Login("admin", "admin");
+            AppContext.User = user;
+            Thread.CurrentPrincipal = user;
+            typeof(NPOSMainForm).Assembly.GetType("NPOSMain.Program").GetField("_myStoreInfo", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, MyStoreInfo.Get());
+
+            // The first full backup, at the file that the backup class of part 086 names at the
+            // primary backup path. Administration -> System -> Database starts DBBackup, whose
+            // BackupManager refuses here: Mono has no service control manager, so no machine is
+            // detected as the server. The backup class's own data access takes it instead.
+            IXLEDEX.SQLDBManager.Backup backup = new IXLEDEX.SQLDBManager.Backup();
+            string fullBackupFile = Path.Combine(AppContext.ApplicationPath, "Backup", "POSFullBackup_" + MyStoreInfo.Get().CUID + ".bak");
+            // Backup's constructor makes the folder only when the application setting
+            // BackupCopyLocation exists, which the seed lacks.
+            Directory.CreateDirectory(Path.GetDirectoryName(fullBackupFile));
+            new IXLEDEX.SQLDBManager.BackRestDataAccess(null).PerformFullBackup(fullBackupFile);
+            backup.Refresh();
+            Assert.True(backup.LastFullBackupEndTime.HasValue);
+            Assert.True(File.Exists(fullBackupFile));
+
+            bool open = false, backOffice = false;
+            int messages = 0;
+            string[] missing = null;
+            RunOnUIThread(() =>
+            {
+                NPOSMainForm main = new NPOSMainForm();
+                messages = Dialogs.CloseWhile(() =>
+                {
+                    main.Show();
+                    Application.DoEvents();
+                });
+                open = !main.IsDisposed && main.Visible;
+                missing = new[] { "btnBackOffice", "btnAdmin", "btnPOS" }.Where(name => main.Controls.Find(name, true).Length == 0).ToArray();
+                backOffice = AllControls(main).OfType<NPOSBackOffice>().Any(view => view.Visible);
+                if (!main.IsDisposed)
+                    main.Close();
+            });
+
+            Assert.Equal(0, messages);
+            Assert.True(open);
+            Assert.Empty(missing);
+            Assert.True(backOffice);
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in AllControls(child))
+                    yield return grandChild;
+            }
         }
 
         private static void RunOnUIThread(Action action)

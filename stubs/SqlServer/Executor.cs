@@ -86,6 +86,8 @@ namespace SqlServerStandIn
                         var args = st.Args;
                         return CallProcedure(st.ProcName, args, prms, names, false, null);
                     }
+                case StatementKind.BackupRestore:
+                    return Guarded(() => new BackupRestore(_s, _pg, r => WriteResult(r, names)).Run(st.Tokens, prms, token));
             }
             if (_fmtOnly && !st.ReturnsRows)
                 return true;

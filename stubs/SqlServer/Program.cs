@@ -16,10 +16,14 @@ namespace SqlServerStandIn
 {
     public static class Program
     {
+        /// <summary>The PostgreSQL connection settings (without a database), for pg_dump and pg_restore.</summary>
+        public static string PgSettings { get; private set; }
+
         public static int Main(string[] args)
         {
             int port = int.Parse(Setting(args, "--port", "NPOS_TDS_PORT", "14330"));
             string pg = Setting(args, "--pg", "NPOS_PG", "Host=127.0.0.1;Port=54329;Username=postgres;Include Error Detail=true");
+            PgSettings = pg;
             string names = Setting(args, "--names", "NPOS_DB_SCRIPTS", null);
             if (!string.IsNullOrEmpty(names))
                 NameCase.LoadFolder(names);

@@ -36,7 +36,7 @@ namespace SqlServerStandIn
         public override string ToString() { return Text; }
     }
 
-    public enum StatementKind { Sql, Skip, Begin, Commit, Rollback, Exec, FmtOnlyOn, FmtOnlyOff }
+    public enum StatementKind { Sql, Skip, Begin, Commit, Rollback, Exec, FmtOnlyOn, FmtOnlyOff, BackupRestore }
 
     public class Statement
     {
@@ -45,6 +45,8 @@ namespace SqlServerStandIn
         public string ProcName;
         public List<ProcArg> Args;
         public bool ReturnsRows;
+        /// <summary>The tokens of a BACKUP or RESTORE statement, which BackupRestore runs.</summary>
+        public List<Tok> Tokens;
     }
 
     /// <summary>An argument of EXEC: optional name, the value as PostgreSQL text.</summary>
@@ -422,6 +424,8 @@ namespace SqlServerStandIn
                 if (second != null && second.Kind != TokKind.Var)
                     return null;
             }
+            if (first.Is("BACKUP") || first.Is("RESTORE"))
+                return new Statement { Kind = StatementKind.BackupRestore, Tokens = st };
             if (first.Is("USE") || first.Is("PRINT"))
                 return null;
             if (first.Is("BEGIN") && second != null && (second.Is("TRAN") || second.Is("TRANSACTION")))

@@ -442,6 +442,17 @@ namespace SqlServerStandIn
 
         public void WriteError(int number, byte severity, string message)
         {
+            WriteMessage(TokenError, number, severity, message);
+        }
+
+        /// <summary>An INFO token: a message of severity 10 or less, such as a backup's progress.</summary>
+        public void WriteInfo(int number, byte severity, string message)
+        {
+            WriteMessage(0xAB, number, severity, message);
+        }
+
+        private void WriteMessage(byte token, int number, byte severity, string message)
+        {
             if (message.Length > 4000)
                 message = message.Substring(0, 4000);
             var ms = new MemoryStream();
@@ -453,7 +464,7 @@ namespace SqlServerStandIn
             WriteBVarChar(b, "localhost");
             WriteBVarChar(b, "");
             b.Write(1);
-            _w.Write(TokenError);
+            _w.Write(token);
             _w.Write((ushort)ms.Length);
             _w.Write(ms.ToArray());
         }
