@@ -74,3 +74,7 @@ ALTER TABLE DXReceive ALTER COLUMN Id RESTART WITH 2;
 INSERT INTO LICSSettings (MachineName, Port, Domain, DomainUserName, DomainPassword)
     VALUES ('localhost', '9000', '', '', '');
 
+
+-- Where a copy of each backup goes besides the primary backup folder: none.
+INSERT INTO MDAppSetting (AppSettingShortCode, AppSettingName, Description, SettingGroup, DataType, Value)
+    VALUES ('BackupCopyLocation', 'Backup copy location', 'Folder that receives a copy of each backup', 'Backup', 'S', '');

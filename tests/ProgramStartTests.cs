@@ -50,27 +50,8 @@ namespace NPOS.Tests
         [Fact]
         public void MainFormOpensWithItsAreasBehindTheLogin()
         {
-            // The login is passed over (the licence is refused): admin is logged in as the login
-            // would, and Main's store information is set as Main sets it.
-            NPOSUser user = new NPOSUser();
-            user.Login("admin", "admin");
-            AppContext.User = user;
-            Thread.CurrentPrincipal = user;
-            typeof(NPOSMainForm).Assembly.GetType("NPOSMain.Program").GetField("_myStoreInfo", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, MyStoreInfo.Get());
-
-            // The first full backup, at the file that the backup class of part 086 names at the
-            // primary backup path. Administration -> System -> Database starts DBBackup, whose
-            // BackupManager refuses here: Mono has no service control manager, so no machine is
-            // detected as the server. The backup class's own data access takes it instead.
-            IXLEDEX.SQLDBManager.Backup backup = new IXLEDEX.SQLDBManager.Backup();
-            string fullBackupFile = Path.Combine(AppContext.ApplicationPath, "Backup", "POSFullBackup_" + MyStoreInfo.Get().CUID + ".bak");
-            // Backup's constructor makes the folder only when the application setting
-            // BackupCopyLocation exists, which the seed lacks.
-            Directory.CreateDirectory(Path.GetDirectoryName(fullBackupFile));
-            new IXLEDEX.SQLDBManager.BackRestDataAccess(null).PerformFullBackup(fullBackupFile);
-            backup.Refresh();
-            Assert.True(backup.LastFullBackupEndTime.HasValue);
-            Assert.True(File.Exists(fullBackupFile));
+            LogInAsAdmin();
+            MakeFirstFullBackup();
 
             bool open = false, backOffice = false;
             int messages = 0;
@@ -94,6 +75,64 @@ namespace NPOS.Tests
             Assert.True(open);
             Assert.Empty(missing);
             Assert.True(backOffice);
+        }
+
+        [Fact]
+        public void AdministrationOpensWithItsTree()
+        {
+            LogInAsAdmin();
+            MakeFirstFullBackup();
+
+            int messages = 0, nodes = 0, images = 0;
+            RunOnUIThread(() =>
+            {
+                // As NPOSMainForm.ShowAdmin builds it.
+                NPOSAdministration admin = null;
+                messages = Dialogs.CloseWhile(() =>
+                {
+                    admin = new NPOSAdministration();
+                    Application.DoEvents();
+                });
+                TreeView tree = (TreeView)admin.Controls.Find("treeMenu", true)[0];
+                nodes = tree.Nodes.Count;
+                images = tree.ImageList.Images.Count;
+                admin.Dispose();
+            });
+
+            Assert.Equal(0, messages);
+            Assert.True(nodes > 0);
+            // The 13 placeholder images of the form's resources, one for each key it names.
+            Assert.Equal(13, images);
+        }
+
+        /// <summary>Logs admin in as the login would and sets Main's store information.</summary>
+        private static void LogInAsAdmin()
+        {
+            // The login is passed over (the licence is refused): admin is logged in as the login
+            // would, and Main's store information is set as Main sets it.
+            NPOSUser user = new NPOSUser();
+            user.Login("admin", "admin");
+            AppContext.User = user;
+            Thread.CurrentPrincipal = user;
+            typeof(NPOSMainForm).Assembly.GetType("NPOSMain.Program").GetField("_myStoreInfo", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, MyStoreInfo.Get());
+        }
+
+        /// <summary>Makes the first full backup that Administration's Database page expects.</summary>
+        private static void MakeFirstFullBackup()
+        {
+            // The first full backup, at the file that the backup class of part 086 names at the
+            // primary backup path. Administration -> System -> Database starts DBBackup, whose
+            // BackupManager refuses here: Mono has no service control manager, so no machine is
+            // detected as the server. The backup class's own data access takes it instead.
+            IXLEDEX.SQLDBManager.Backup backup = new IXLEDEX.SQLDBManager.Backup();
+            string fullBackupFile = Path.Combine(AppContext.ApplicationPath, "Backup", "POSFullBackup_" + MyStoreInfo.Get().CUID + ".bak");
+            // Backup's constructor makes the folder only when the application setting
+            // BackupCopyLocation exists, which the seed lacks.
+            Directory.CreateDirectory(Path.GetDirectoryName(fullBackupFile));
+            new IXLEDEX.SQLDBManager.BackRestDataAccess(null).PerformFullBackup(fullBackupFile);
+            backup.Refresh();
+            Assert.True(backup.LastFullBackupEndTime.HasValue);
+            Assert.True(File.Exists(fullBackupFile));
         }
 
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
