@@ -9,6 +9,7 @@ using NPOSMain.Views;
 using IXLEDEX.Security.Business;
 using NPOS.Types.MyStore;
 using VeldeBex.Types;
+using VeldeBex.Windows.Forms.Composite;
 using Xunit;
 using AppContext = VeldeBex.AppContext;
 
@@ -58,7 +59,7 @@ namespace NPOS.Tests
             string[] missing = null;
             RunOnUIThread(() =>
             {
-                NPOSMainForm main = new NPOSMainForm();
+                NPOSMainForm main = NewMainForm();
                 messages = Dialogs.CloseWhile(() =>
                 {
                     main.Show();
@@ -103,6 +104,57 @@ namespace NPOS.Tests
             Assert.True(nodes > 0);
             // The 13 placeholder images of the form's resources, one for each key it names.
             Assert.Equal(13, images);
+        }
+
+        [Fact]
+        public void BackOfficeMenuOpensAMasterList()
+        {
+            LogInAsAdmin();
+            MakeFirstFullBackup();
+
+            bool shown = false;
+            RunOnUIThread(() =>
+            {
+                NPOSMainForm main = NewMainForm();
+                Dialogs.CloseWhile(() =>
+                {
+                    main.Show();
+                    Application.DoEvents();
+                    // The Back Office menu's Reason item, as the user clicks it.
+                    ToolStripMenuItem reason = AllControls(main).OfType<MenuStrip>().SelectMany(menu => MenuItems(menu.Items))
+                        .First(item => Convert.ToString(item.Tag).Contains("ViewName=ReasonListView"));
+                    reason.PerformClick();
+                    Application.DoEvents();
+                });
+                shown = RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.BackOfficeRegions.Main).ContainsView("ReasonListView");
+                if (!main.IsDisposed)
+                    main.Close();
+            });
+
+            Assert.True(shown);
+        }
+
+        /// <summary>
+        /// A main form as Main opens it. The region manager is one per program: the regions of a
+        /// main form opened before in this run are given up first, as a new start would have.
+        /// </summary>
+        private static NPOSMainForm NewMainForm()
+        {
+            foreach (string region in new[] { SystemRegions.RootUIWindow, NPOS.Types.RegionNames.BaseRegions.Left,
+                NPOS.Types.RegionNames.BaseRegions.Main, NPOS.Types.RegionNames.BaseRegions.Bottom })
+                if (RegionManager.Instance.ContainsRegion(region))
+                    RegionManager.Instance.UnregisterRegion(region);
+            return new NPOSMainForm();
+        }
+
+        private static System.Collections.Generic.IEnumerable<ToolStripMenuItem> MenuItems(ToolStripItemCollection items)
+        {
+            foreach (ToolStripMenuItem item in items.OfType<ToolStripMenuItem>())
+            {
+                yield return item;
+                foreach (ToolStripMenuItem child in MenuItems(item.DropDownItems))
+                    yield return child;
+            }
         }
 
         /// <summary>Logs admin in as the login would and sets Main's store information.</summary>
