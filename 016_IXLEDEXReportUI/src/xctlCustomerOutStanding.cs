@@ -1,72 +1,26 @@
-using System;
-using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Controls;
 
 namespace IXLEDEX.Report.UI
 {
     /// <summary>
     /// Parameter screen of the customer outstanding report (driven by CustomerOutStandingPresenter).
     /// </summary>
-    public class xctlCustomerOutStanding : XtraUserControl
+    public class xctlCustomerOutStanding : xctlDateRangeReportParameters
     {
         public BindingSource bsCustomerOutstandingParam;
-        public DateEdit dtFrom;
-        public DateEdit dtTo;
         public ButtonEdit btnEditLookup;
-        public RadioGroup rgMode;
-        public SpinEdit spinNoOfCopies;
-        public SimpleButton btnOk;
-        public SimpleButton btnClose;
 
         public xctlCustomerOutStanding()
+            : this(new BindingSource(), new ButtonEdit())
         {
-            bsCustomerOutstandingParam = new BindingSource();
-            dtFrom = new DateEdit();
-            dtTo = new DateEdit();
-            btnEditLookup = new ButtonEdit();
-            rgMode = new RadioGroup();
-            spinNoOfCopies = new SpinEdit();
-            btnOk = new SimpleButton();
-            btnClose = new SimpleButton();
-
-            rgMode.Properties.Items.AddRange(new RadioGroupItem[] { new RadioGroupItem(1, "View"), new RadioGroupItem(2, "Print") });
-            rgMode.SelectedIndex = 0;
-            spinNoOfCopies.Value = 1;
-            spinNoOfCopies.Enabled = false;
-            btnOk.Text = "&OK";
-            btnClose.Text = "&Close";
-
-            dtFrom.DataBindings.Add("Value", bsCustomerOutstandingParam, "DateFrom", true);
-            dtTo.DataBindings.Add("Value", bsCustomerOutstandingParam, "DateTo", true);
-
-            TableLayoutPanel layout = new TableLayoutPanel();
-            layout.Dock = DockStyle.Fill;
-            layout.ColumnCount = 2;
-            AddRow(layout, "Customer", btnEditLookup);
-            AddRow(layout, "From Date", dtFrom);
-            AddRow(layout, "To Date", dtTo);
-            AddRow(layout, "Mode", rgMode);
-            AddRow(layout, "No. of Copies", spinNoOfCopies);
-            FlowLayoutPanel buttons = new FlowLayoutPanel();
-            buttons.AutoSize = true;
-            buttons.Controls.Add(btnOk);
-            buttons.Controls.Add(btnClose);
-            layout.Controls.Add(buttons, 1, layout.RowCount);
-            Controls.Add(layout);
-            Size = new Size(380, 240);
         }
 
-        private static void AddRow(TableLayoutPanel layout, string caption, Control editor)
+        private xctlCustomerOutStanding(BindingSource parameters, ButtonEdit customer)
+            : base(parameters, "Customer", customer)
         {
-            Label label = new Label();
-            label.Text = caption;
-            label.AutoSize = true;
-            editor.Dock = DockStyle.Fill;
-            layout.Controls.Add(label, 0, layout.RowCount);
-            layout.Controls.Add(editor, 1, layout.RowCount);
-            layout.RowCount++;
+            bsCustomerOutstandingParam = parameters;
+            btnEditLookup = customer;
         }
     }
 }
