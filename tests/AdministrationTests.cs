@@ -1,6 +1,3 @@
-using IXLEDEX.Security.Business;
-using VeldeBex;
-using VeldeBex.Types;
 using Xunit;
 
 namespace NPOS.Tests
@@ -14,10 +11,7 @@ namespace NPOS.Tests
     {
         public AdministrationTests()
         {
-            TypeRegistrar.RegisterTypesFromDatabase("NPOS");
-            NPOSUser user = new NPOSUser();
-            user.Login("admin", "admin");
-            AppContext.User = user;
+            TestData.LogInAsAdmin();
         }
 
         [Fact]

@@ -1,10 +1,7 @@
 using System;
-using IXLEDEX.Security.Business;
 using IXLEDEX.StockPoint.UI.WinForm.Presentation;
 using Microsoft.Practices.Unity;
-using VeldeBex.Types;
 using Xunit;
-using AppContext = VeldeBex.AppContext;
 
 namespace NPOS.Tests
 {
@@ -17,10 +14,7 @@ namespace NPOS.Tests
     {
         public BackOfficeMastersTests()
         {
-            TypeRegistrar.RegisterTypesFromDatabase("NPOS");
-            NPOSUser user = new NPOSUser();
-            user.Login("admin", "admin");
-            AppContext.User = user;
+            TestData.LogInAsAdmin();
         }
 
         [Fact]

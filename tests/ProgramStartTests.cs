@@ -107,31 +107,38 @@ namespace NPOS.Tests
         }
 
         [Fact]
-        public void BackOfficeMenuOpensAMasterList()
+        public void BackOfficeMenuOpensEachMasterList()
         {
             LogInAsAdmin();
             MakeFirstFullBackup();
 
-            bool shown = false;
+            string[] lists = { "ReasonListView", "ChargeListView", "CurrencyListView", "SalesPersonListView", "MOPListView",
+                "VATListView", "DiscountListView", "DocumentNumberingSchemeListView", "StockPointListView" };
+            string[] notShown = null;
+            int messages = 0;
             RunOnUIThread(() =>
             {
                 NPOSMainForm main = NewMainForm();
-                Dialogs.CloseWhile(() =>
+                messages = Dialogs.CloseWhile(() =>
                 {
                     main.Show();
                     Application.DoEvents();
-                    // The Back Office menu's Reason item, as the user clicks it.
-                    ToolStripMenuItem reason = AllControls(main).OfType<MenuStrip>().SelectMany(menu => MenuItems(menu.Items))
-                        .First(item => Convert.ToString(item.Tag).Contains("ViewName=ReasonListView"));
-                    reason.PerformClick();
-                    Application.DoEvents();
+                    // Each master's item of the Back Office menu, as the user clicks it.
+                    foreach (string list in lists)
+                    {
+                        AllControls(main).OfType<MenuStrip>().SelectMany(menu => MenuItems(menu.Items))
+                            .First(item => Convert.ToString(item.Tag).Contains("ViewName=" + list)).PerformClick();
+                        Application.DoEvents();
+                    }
                 });
-                shown = RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.BackOfficeRegions.Main).ContainsView("ReasonListView");
+                var region = RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.BackOfficeRegions.Main);
+                notShown = lists.Where(list => !region.ContainsView(list)).ToArray();
                 if (!main.IsDisposed)
                     main.Close();
             });
 
-            Assert.True(shown);
+            Assert.Empty(notShown);
+            Assert.Equal(0, messages);
         }
 
         /// <summary>

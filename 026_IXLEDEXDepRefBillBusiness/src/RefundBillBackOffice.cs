@@ -1,3 +1,4 @@
+using Microsoft.Practices.Unity;
 using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Security;

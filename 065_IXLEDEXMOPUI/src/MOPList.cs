@@ -44,6 +44,8 @@ namespace IXLEDEX.MOP.UI
             btnRefresh = new Button();
             btnClose = new Button();
 
+            flexList.Name = "flexList";
+            btnEdit.Name = "btnEdit";
             pnlFilter.Dock = DockStyle.Left;
             pnlFilter.Width = 220;
             flexList.Dock = DockStyle.Fill;

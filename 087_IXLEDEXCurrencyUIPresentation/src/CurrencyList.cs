@@ -41,6 +41,9 @@ namespace IXLEDEX.Currency.UI
             pnlButtons = new Panel();
             btnEdit = new Button();
             btnClose = new Button();
+            flexList.Name = "flexList";
+            btnEdit.Name = "btnEdit";
+            btnClose.Name = "btnClose";
 
             pnlFilter.Dock = DockStyle.Left;
             pnlFilter.Width = 220;

@@ -49,6 +49,15 @@ namespace IXLEDEX.Currency.UI
             chkExtinct = new CheckBox();
             btnOK = new Button();
             btnCancel = new Button();
+            txtName.Name = "txtName";
+            txtShortCode.Name = "txtShortCode";
+            txtSymbol.Name = "txtSymbol";
+            txtDecimalSymbol.Name = "txtDecimalSymbol";
+            txtExchangeRate.Name = "txtExchangeRate";
+            chkBase.Name = "chkBase";
+            chkExtinct.Name = "chkExtinct";
+            btnOK.Name = "btnOK";
+            btnCancel.Name = "btnCancel";
 
             tlpFields.ColumnCount = 2;
             tlpFields.Dock = DockStyle.Fill;

@@ -6,6 +6,7 @@ using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 using IXLEDEX.Report.UI.WinForm.Presentation;
 using AppContext = VeldeBex.AppContext;
+using GoodReceiveAdvicePresentation = IXLEDEX.Report.UI.Presentation.GoodReceiveAdvicePresentation;
 
 namespace IXLEDEX.Report.UI.WinForm
 {

@@ -52,28 +52,28 @@ namespace IXLEDEX.SalesPerson.UI.WinForm
 
         private void InitializeComponent()
         {
-            tlpFields = new TableLayoutPanel();
-            txtNumber = new TextBox();
-            txtFName = new TextBox();
-            txtMName = new TextBox();
-            txtLName = new TextBox();
-            txtAddress1 = new TextBox();
-            txtAddress2 = new TextBox();
-            txtAddress3 = new TextBox();
-            txtCity = new TextBox();
-            btnCity = new Button();
-            btnRemoveCity = new Button();
-            txtPIN = new TextBox();
-            txtPhone1 = new TextBox();
-            txtPhone2 = new TextBox();
-            txtMobile = new TextBox();
-            txtEmail = new TextBox();
-            txtDOB = new TextBox();
-            rdoMale = new RadioButton();
-            rdoFemale = new RadioButton();
-            chkExtinct = new CheckBox();
-            btnOK = new Button();
-            btnCancel = new Button();
+            tlpFields = new TableLayoutPanel() { Name = "tlpFields" };
+            txtNumber = new TextBox() { Name = "txtNumber" };
+            txtFName = new TextBox() { Name = "txtFName" };
+            txtMName = new TextBox() { Name = "txtMName" };
+            txtLName = new TextBox() { Name = "txtLName" };
+            txtAddress1 = new TextBox() { Name = "txtAddress1" };
+            txtAddress2 = new TextBox() { Name = "txtAddress2" };
+            txtAddress3 = new TextBox() { Name = "txtAddress3" };
+            txtCity = new TextBox() { Name = "txtCity" };
+            btnCity = new Button() { Name = "btnCity" };
+            btnRemoveCity = new Button() { Name = "btnRemoveCity" };
+            txtPIN = new TextBox() { Name = "txtPIN" };
+            txtPhone1 = new TextBox() { Name = "txtPhone1" };
+            txtPhone2 = new TextBox() { Name = "txtPhone2" };
+            txtMobile = new TextBox() { Name = "txtMobile" };
+            txtEmail = new TextBox() { Name = "txtEmail" };
+            txtDOB = new TextBox() { Name = "txtDOB" };
+            rdoMale = new RadioButton() { Name = "rdoMale" };
+            rdoFemale = new RadioButton() { Name = "rdoFemale" };
+            chkExtinct = new CheckBox() { Name = "chkExtinct" };
+            btnOK = new Button() { Name = "btnOK" };
+            btnCancel = new Button() { Name = "btnCancel" };
 
             tlpFields.ColumnCount = 2;
             tlpFields.Dock = DockStyle.Fill;

@@ -584,7 +584,9 @@ namespace VeldeBex.Core
         {
             ValidationResults results = ValidationFactory.CreateValidator(GetType()).Validate(this);
             ValidateRows(results);
-            if (!results.IsValid && (throwOnError || throwOnWarning))
+            // Results tagged "WARNING" may be accepted by the user; they throw only with throwOnWarning.
+            int warnings = results.FindAll(TagFilter.Include, "WARNING").Count;
+            if ((throwOnError && results.Count > warnings) || (throwOnWarning && warnings > 0))
                 throw new BLLException(Utilities.FormatValidationResults(results));
             return results;
         }

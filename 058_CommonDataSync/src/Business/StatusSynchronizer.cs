@@ -1,3 +1,4 @@
+using Microsoft.Practices.Unity;
 using Common.Types.DataSync;
 using System;
 using System.Collections.Generic;

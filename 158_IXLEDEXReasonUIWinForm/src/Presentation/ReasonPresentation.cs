@@ -148,5 +148,23 @@ namespace IXLEDEX.Reason.UI.WinForm.Presentation
         private UserAction _lastAction = null;
         private BindingSource _reasonTypes;
         #endregion
+
+        /// <summary>
+        /// Starts a new reason; the view binds again through DataBindingChanged.
+        /// </summary>
+        public void New()
+        {
+            _lastAction = new UserAction(UserActions.Add, null);
+            _reason.New();
+            OnDataBindingChanged();
+        }
+
+        /// <summary>
+        /// Saves the reason through its model (validated first).
+        /// </summary>
+        public void Save()
+        {
+            _reason.Save();
+        }
     }
 }

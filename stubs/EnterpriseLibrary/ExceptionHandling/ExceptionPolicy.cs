@@ -15,7 +15,8 @@ namespace Microsoft.Practices.EnterpriseLibrary.ExceptionHandling
     /// Policies (as the callers use them):
     /// <list type="table">
     /// <item><term>WinFormUIPolicy</term><description>the UI boundary (button and menu handlers,
-    /// presenters): log and swallow; returns false, so the view stays open.</description></item>
+    /// presenters): log, show the message to the user and swallow; returns false, so the view
+    /// stays open.</description></item>
     /// <item><term>BLLPolicy</term><description>the business layer: log and pass on to the UI;
     /// returns true (rethrow).</description></item>
     /// <item><term>any other name</term><description>log and rethrow; returns true.</description></item>
@@ -38,7 +39,11 @@ namespace Microsoft.Practices.EnterpriseLibrary.ExceptionHandling
             if (policyName == null) throw new ArgumentNullException("policyName");
 
             Log(exceptionToHandle, policyName);
-            return !string.Equals(policyName, WinFormUIPolicyName, StringComparison.Ordinal);
+            if (!string.Equals(policyName, WinFormUIPolicyName, StringComparison.Ordinal))
+                return true;
+            System.Windows.Forms.MessageBox.Show(exceptionToHandle.GetBaseException().Message, System.Windows.Forms.Application.ProductName,
+                System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+            return false;
         }
 
         private static void Log(Exception exception, string policyName)

@@ -9,6 +9,7 @@ using VeldeBex;
 using VeldeBex.Core;
 using IXLEDEX.Report.UI.WinForm.Presentation;
 using AppContext = VeldeBex.AppContext;
+using GoodReceiveAdvicePresentation = IXLEDEX.Report.UI.Presentation.GoodReceiveAdvicePresentation;
 
 namespace IXLEDEX.Report.UI.WinForm.Presentation.Validators
 {
