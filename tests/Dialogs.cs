@@ -13,14 +13,19 @@ namespace NPOS.Tests
     {
         public static int CloseWhile(Action action)
         {
-            int closed = 0;
+            return CloseWhile(action, new List<Form>());
+        }
+
+        /// <summary>As above; the dialogs answered are added to <paramref name="closed"/>.</summary>
+        public static int CloseWhile(Action action, ICollection<Form> closed)
+        {
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += delegate
             {
                 foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                 {
                     dialog.DialogResult = DialogResult.OK;
-                    closed++;
+                    closed.Add(dialog);
                 }
             };
             timer.Start();
@@ -33,7 +38,13 @@ namespace NPOS.Tests
                 timer.Stop();
                 timer.Dispose();
             }
-            return closed;
+            return closed.Count;
+        }
+
+        /// <summary>Whether the dialog is a message box (an error or a question), not a view's window.</summary>
+        public static bool IsMessage(Form dialog)
+        {
+            return dialog.GetType().FullName.Contains("MessageBox");
         }
     }
 }

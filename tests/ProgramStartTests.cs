@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.Practices.Unity;
 using NPOSMain;
 using NPOSMain.Views;
 using IXLEDEX.Security.Business;
@@ -106,51 +107,66 @@ namespace NPOS.Tests
             Assert.Equal(13, images);
         }
 
+        /// <summary>
+        /// The Back Office menu items whose screens stand in parts out of the build (README.md),
+        /// or in no part (the settlement summary report; EMR history, whose menu is hidden).
+        /// </summary>
+        private static readonly string[] ItemsOutOfBuild = { "POSBillModification", "Packet", "Settlement", "DepositRefund", "POSOrder",
+            "SettlementReport", "EMRTransactionHistory" };
+
         [Fact]
-        public void BackOfficeMenuOpensEachMasterList()
+        public void BackOfficeMenuOpensEachItem()
         {
             LogInAsAdmin();
             MakeFirstFullBackup();
 
-            string[] lists = { "ReasonListView", "ChargeListView", "CurrencyListView", "SalesPersonListView", "MOPListView",
-                "VATListView", "DiscountListView", "DocumentNumberingSchemeListView", "StockPointListView" };
-            string[] notShown = null;
-            int messages = 0;
+            var failed = new System.Collections.Generic.List<string>();
             RunOnUIThread(() =>
             {
                 NPOSMainForm main = NewMainForm();
-                messages = Dialogs.CloseWhile(() =>
+                Dialogs.CloseWhile(() =>
                 {
                     main.Show();
                     Application.DoEvents();
-                    // Each master's item of the Back Office menu, as the user clicks it.
-                    foreach (string list in lists)
-                    {
-                        AllControls(main).OfType<MenuStrip>().SelectMany(menu => MenuItems(menu.Items))
-                            .First(item => Convert.ToString(item.Tag).Contains("ViewName=" + list)).PerformClick();
-                        Application.DoEvents();
-                    }
                 });
-                var region = RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.BackOfficeRegions.Main);
-                notShown = lists.Where(list => !region.ContainsView(list)).ToArray();
+                // Each item of the Back Office menu that names a screen, as the user clicks it: its
+                // screen is registered and opens (a modal one in its window) without an error.
+                foreach (ToolStripMenuItem item in AllControls(main).OfType<MenuStrip>().SelectMany(menu => MenuItems(menu.Items)).ToList())
+                {
+                    VeldeBex.Windows.Forms.MenuMetaData tag = new VeldeBex.Windows.Forms.MenuMetaData(Convert.ToString(item.Tag));
+                    if (string.IsNullOrEmpty(tag.ViewName) || ItemsOutOfBuild.Contains(tag.ModuleShortCode.Trim()))
+                        continue;
+                    // The session manager's item has a click handler of its own, which builds its
+                    // presenter without the view name.
+                    bool registered = tag.ModuleShortCode == "POSSessionManager" || (tag.DesignedWithPresenter
+                        ? VeldeBex.Unity.Instance.IsRegistered<VeldeBex.Windows.Forms.CompositeUI.PresenterBase>(tag.ModuleShortCode)
+                        : VeldeBex.Unity.Instance.IsRegistered<VeldeBex.Windows.Forms.Composite.ViewPart>(tag.ViewName));
+                    var dialogs = new System.Collections.Generic.List<Form>();
+                    Exception error = Record.Exception(() => Dialogs.CloseWhile(() =>
+                    {
+                        item.PerformClick();
+                        Application.DoEvents();
+                    }, dialogs));
+                    if (!registered || error != null || dialogs.Any(Dialogs.IsMessage))
+                        failed.Add(tag.ModuleShortCode + (registered ? "" : " (not registered)") + (error == null ? "" : " " + error.GetBaseException().Message));
+                }
                 if (!main.IsDisposed)
                     main.Close();
             });
 
-            Assert.Empty(notShown);
-            Assert.Equal(0, messages);
+            Assert.True(failed.Count == 0, string.Join("; ", failed));
         }
 
         /// <summary>
         /// A main form as Main opens it. The region manager is one per program: the regions of a
-        /// main form opened before in this run are given up first, as a new start would have.
+        /// main form opened before in this run (and all other regions) are given up first, as a
+        /// new start would have.
         /// </summary>
         private static NPOSMainForm NewMainForm()
         {
-            foreach (string region in new[] { SystemRegions.RootUIWindow, NPOS.Types.RegionNames.BaseRegions.Left,
-                NPOS.Types.RegionNames.BaseRegions.Main, NPOS.Types.RegionNames.BaseRegions.Bottom })
-                if (RegionManager.Instance.ContainsRegion(region))
-                    RegionManager.Instance.UnregisterRegion(region);
+            var regions = (System.Collections.IDictionary)typeof(RegionManager).GetField("_regions", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(RegionManager.Instance);
+            foreach (string region in regions.Keys.Cast<string>().ToList())
+                RegionManager.Instance.UnregisterRegion(region);
             return new NPOSMainForm();
         }
 
@@ -168,12 +184,15 @@ namespace NPOS.Tests
         private static void LogInAsAdmin()
         {
             // The login is passed over (the licence is refused): admin is logged in as the login
-            // would, and Main's store information is set as Main sets it.
+            // would, and Main's store information and settings are set as Main sets them.
             NPOSUser user = new NPOSUser();
             user.Login("admin", "admin");
             AppContext.User = user;
             Thread.CurrentPrincipal = user;
             typeof(NPOSMainForm).Assembly.GetType("NPOSMain.Program").GetField("_myStoreInfo", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, MyStoreInfo.Get());
+            // Main's SMS gateway setting, as Main makes it when the store has its gateway from the
+            // head office (a gateway on this machine; nothing is sent).
+            AppContext.AddSetting("SMSGatewaySettings", new IXLEDEX.SharedBusiness.Business.SMSGatewaySettings { URL = "http://127.0.0.1/sms", HTTPRequestTimeout = 5000 });
         }
 
         /// <summary>Makes the first full backup that Administration's Database page expects.</summary>

@@ -423,6 +423,12 @@ namespace IXLEDEX.Report.UI
             Print(billType, billId, onlinePrinting, noOfCopies, false);
         }
 
+        /// <summary>Prints one copy of the relevant bill.</summary>
+        public static void Print(ReportType billType, int billId, bool onlinePrinting)
+        {
+            Print(billType, billId, onlinePrinting, 1);
+        }
+
         /// <summary>
         /// Only the invoice path uses generatePDF. GoodsReceive is accepted but prints nothing, and
         /// types not listed fall through silently.

@@ -1,11 +1,7 @@
-using System;
 using System.Drawing;
 using System.Windows.Forms;
-using VeldeBex;
-using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 using VeldeBex.Windows.Forms.Controls;
-using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using IXLEDEX.TransferOrder.UI.Presentation;
 
 namespace IXLEDEX.TransferOrder.UI
@@ -13,80 +9,22 @@ namespace IXLEDEX.TransferOrder.UI
     /// <summary>
     /// The list of transfer orders (goods return advices) with its filter; View opens one.
     /// </summary>
-    public class TransferOrderList : ViewPart
+    public class TransferOrderList : ListViewPart<TransferOrderListPresentation>
     {
-        private TransferOrderListPresentation _pmodel;
-        private readonly Panel pnlFilter = new Panel { Dock = DockStyle.Top, Height = 34 };
-        private readonly VeldeBexFlexGrid flexList = new VeldeBexFlexGrid { Dock = DockStyle.Fill };
-        private readonly VeldeBexC1Button btnView = new VeldeBexC1Button { Text = "&View" };
-        private readonly VeldeBexC1Button btnRefresh = new VeldeBexC1Button { Text = "Re&fresh" };
-        private readonly VeldeBexC1Button btnClose = new VeldeBexC1Button { Text = "&Close" };
-
         public TransferOrderList(TransferOrderListPresentation pmodel)
+            : base(pmodel, "GRTADVICEList", DockStyle.Top, false)
         {
-            _pmodel = pmodel;
             Size = new Size(760, 480);
             SupportsSizing = true;
-
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36 };
-            buttons.Controls.AddRange(new Control[] { btnView, btnRefresh, btnClose });
-            Controls.Add(flexList);
-            Controls.Add(pnlFilter);
-            Controls.Add(buttons);
-
-            btnView.Click += (s, e) => Run(_pmodel.ShowDetails);
-            btnRefresh.Click += (s, e) => Run(_pmodel.Refresh);
-            btnClose.Click += (s, e) => HostRegion.RemoveView(RegisteredName);
-            flexList.DoubleClickActionButton = btnView;
-            flexList.ShowContextMenu("GRTADVICEList", true);
-            CancelButton = btnClose;
-
-            Name = _pmodel.DisplayName;
-            DisplayName = _pmodel.DisplayName;
-            _pmodel.DataBindingChanged += new EventHandler<DataBindingChangedEventArgs>(_pmodel_DataBindingChanged);
-            _pmodel.NewFilterCriteria(pnlFilter);
+            ListGrid.DoubleClickActionButton = AddButton<VeldeBexC1Button>("btnView", "&View", pmodel.ShowDetails);
+            AddButton<VeldeBexC1Button>("btnRefresh", "Re&fresh", pmodel.Refresh);
+            CancelButton = AddCloseButton<VeldeBexC1Button>();
+            pmodel.NewFilterCriteria(FilterPanel);
         }
 
-        private void _pmodel_DataBindingChanged(object sender, DataBindingChangedEventArgs e)
+        protected override BindingSource ModelList
         {
-            WindowsHelper.ClearDataBinding(this);
-            flexList.SetDataBinding(_pmodel.List, "");
-        }
-
-        private static void Run(Action action)
-        {
-            try
-            {
-                action();
-            }
-            catch (Exception ex)
-            {
-                bool rethrow = ExceptionPolicy.HandleException(ex, "WinFormUIPolicy");
-                if (rethrow)
-                    throw;
-            }
-        }
-
-        protected override void ViewPart_Showing()
-        {
-            // The first read of List loads the data and raises DataBindingChanged.
-            BindingSource list = _pmodel.List;
-        }
-
-        protected override void ViewPart_Closing()
-        {
-            if (_pmodel == null)
-                return;
-            _pmodel.DataBindingChanged -= new EventHandler<DataBindingChangedEventArgs>(_pmodel_DataBindingChanged);
-            WindowsHelper.ClearDataBinding(this);
-            _pmodel.Dispose();
-            _pmodel = null;
-        }
-
-        public override void ProcessParentKeyDownEvent(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Escape)
-                btnClose.PerformClick();
+            get { return Model.List; }
         }
     }
 }

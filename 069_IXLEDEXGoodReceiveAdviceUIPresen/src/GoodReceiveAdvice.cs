@@ -1,11 +1,8 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
-using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using IXLEDEX.GoodReceiveAdvice.UI.Presentation;
 
 namespace IXLEDEX.GoodReceiveAdvice.UI
@@ -14,11 +11,8 @@ namespace IXLEDEX.GoodReceiveAdvice.UI
     /// One goods receive advice as the head office sent it: header, packets, values and items,
     /// with "receive in full" to turn the pending packets into a goods receive.
     /// </summary>
-    public class GoodReceiveAdvice : ViewPart
+    public class GoodReceiveAdvice : RecordView<GoodReceiveAdviceRootPresentation>
     {
-        private GoodReceiveAdviceRootPresentation _pmodel;
-        private readonly UserAction _action;
-
         private readonly TextBox txtDocNumber = NewBox();
         private readonly TextBox txtDocDate = NewBox();
         private readonly TextBox txtSender = NewBox();
@@ -35,23 +29,16 @@ namespace IXLEDEX.GoodReceiveAdvice.UI
         private readonly Button btnClose = new Button { Text = "Cl&ose", Width = 90 };
 
         public GoodReceiveAdvice(GoodReceiveAdviceRootPresentation pmodel, UserAction action)
+            : base(pmodel, action)
         {
-            _pmodel = pmodel;
-            _action = action;
             SupportsSizing = true;
             Size = new Size(780, 560);
             BuildLayout();
 
             btnReceiveInFull.Click += new EventHandler(btnReceiveInFull_Click);
-            btnClose.Click += (s, e) => HostRegion.RemoveView(RegisteredName);
+            btnClose.Click += (s, e) => CloseView();
             CancelButton = btnClose;
             InitialFocus = grdPackets;
-
-            if (_pmodel != null)
-            {
-                DisplayName = _pmodel.DisplayName;
-                _pmodel.DataBindingChanged += new EventHandler<DataBindingChangedEventArgs>(_pmodel_DataBindingChanged);
-            }
         }
 
         private static TextBox NewBox()
@@ -114,70 +101,39 @@ namespace IXLEDEX.GoodReceiveAdvice.UI
             tabs.TabPages.Add(page);
         }
 
-        private void SetDataBinding()
+        protected override void BindControls()
         {
-            WindowsHelper.ClearDataBinding(this);
+            txtDocNumber.DataBindings.Add("Text", Model, "DocNumber");
+            txtDocDate.DataBindings.Add("Text", Model, "DocDate", true, DataSourceUpdateMode.Never, "", "d");
+            txtSender.DataBindings.Add("Text", Model, "SenderName");
+            txtStatus.DataBindings.Add("Text", Model, "Status");
+            txtTransitDays.DataBindings.Add("Text", Model, "TransitDays");
+            txtDueDate.DataBindings.Add("Text", Model, "DueDate", true, DataSourceUpdateMode.Never, "", "d");
+            txtNetAmount.DataBindings.Add("Text", Model, "NetAmount", true, DataSourceUpdateMode.Never, "", "N2");
+            txtNoOfPackets.DataBindings.Add("Text", Model, "NoOfPackets");
+            txtRemarks.DataBindings.Add("Text", Model, "Remarks");
+            btnReceiveInFull.DataBindings.Add("Enabled", Model, "ReceiveEnabled");
 
-            txtDocNumber.DataBindings.Add("Text", _pmodel, "DocNumber");
-            txtDocDate.DataBindings.Add("Text", _pmodel, "DocDate", true, DataSourceUpdateMode.Never, "", "d");
-            txtSender.DataBindings.Add("Text", _pmodel, "SenderName");
-            txtStatus.DataBindings.Add("Text", _pmodel, "Status");
-            txtTransitDays.DataBindings.Add("Text", _pmodel, "TransitDays");
-            txtDueDate.DataBindings.Add("Text", _pmodel, "DueDate", true, DataSourceUpdateMode.Never, "", "d");
-            txtNetAmount.DataBindings.Add("Text", _pmodel, "NetAmount", true, DataSourceUpdateMode.Never, "", "N2");
-            txtNoOfPackets.DataBindings.Add("Text", _pmodel, "NoOfPackets");
-            txtRemarks.DataBindings.Add("Text", _pmodel, "Remarks");
-            btnReceiveInFull.DataBindings.Add("Enabled", _pmodel, "ReceiveEnabled");
-
-            grdPackets.DataSource = _pmodel.PacketStructure;
-            grdValues.DataSource = _pmodel.ValueStructure;
-            grdItems.DataSource = _pmodel.ItemStructure;
+            grdPackets.DataSource = Model.PacketStructure;
+            grdValues.DataSource = Model.ValueStructure;
+            grdItems.DataSource = Model.ItemStructure;
             // Values carry prices, which only users allowed to read prices see.
-            grdValues.Visible = _pmodel.CanReadPrice();
-        }
-
-        private void _pmodel_DataBindingChanged(object sender, DataBindingChangedEventArgs e)
-        {
-            SetDataBinding();
+            grdValues.Visible = Model.CanReadPrice();
         }
 
         private void btnReceiveInFull_Click(object sender, EventArgs e)
         {
-            try
-            {
-                _pmodel.ReceiveInFull();
-            }
-            catch (Exception ex)
-            {
-                bool rethrow = ExceptionPolicy.HandleException(ex, "WinFormUIPolicy");
-                if (rethrow)
-                    throw;
-            }
-        }
-
-        public override bool IsDirty
-        {
-            get { return _pmodel != null && _pmodel.IsDirty; }
+            RunWithPolicy(Model.ReceiveInFull);
         }
 
         protected override void ViewPart_Showing()
         {
-            if (_action == null)
+            if (UserAction == null)
                 return;
-            if (_action.ActionData is FilterCriteria)
-                _pmodel.Get((FilterCriteria)_action.ActionData);
+            if (Criteria != null)
+                Model.Get(Criteria);
             else
-                _pmodel.New();
-        }
-
-        protected override void ViewPart_Closing()
-        {
-            if (_pmodel == null)
-                return;
-            _pmodel.DataBindingChanged -= new EventHandler<DataBindingChangedEventArgs>(_pmodel_DataBindingChanged);
-            WindowsHelper.ClearDataBinding(this);
-            _pmodel.Dispose();
-            _pmodel = null;
+                Model.New();
         }
 
         public override void ProcessParentKeyDownEvent(object sender, KeyEventArgs e)

@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
-using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
@@ -13,11 +11,8 @@ namespace IXLEDEX.Currency.UI
     /// <summary>
     /// One currency (CurrencyPresentation): its exchange rate is edited here, the rest is shown.
     /// </summary>
-    public class CurrencyUI : ViewPart
+    public class CurrencyUI : RecordView<CurrencyPresentation>
     {
-        private CurrencyPresentation _pmodel;
-        private UserAction _action;
-        private TableLayoutPanel tlpFields;
         private TextBox txtName;
         private TextBox txtShortCode;
         private TextBox txtSymbol;
@@ -29,17 +24,13 @@ namespace IXLEDEX.Currency.UI
         private Button btnCancel;
 
         public CurrencyUI(CurrencyPresentation pmodel, UserAction action)
+            : base(pmodel, action)
         {
             InitializeComponent();
-            _pmodel = pmodel;
-            _action = action;
-            DisplayName = _pmodel.DisplayName;
-            _pmodel.DataBindingChanged += new EventHandler<DataBindingChangedEventArgs>(_pmodel_DataBindingChanged);
         }
 
         private void InitializeComponent()
         {
-            tlpFields = new TableLayoutPanel();
             txtName = new TextBox();
             txtShortCode = new TextBox();
             txtSymbol = new TextBox();
@@ -59,8 +50,6 @@ namespace IXLEDEX.Currency.UI
             btnOK.Name = "btnOK";
             btnCancel.Name = "btnCancel";
 
-            tlpFields.ColumnCount = 2;
-            tlpFields.Dock = DockStyle.Fill;
             AddRow("Name", txtName);
             AddRow("Short Code", txtShortCode);
             AddRow("Symbol", txtSymbol);
@@ -73,100 +62,43 @@ namespace IXLEDEX.Currency.UI
             txtName.ReadOnly = txtShortCode.ReadOnly = txtSymbol.ReadOnly = txtDecimalSymbol.ReadOnly = true;
             chkBase.Enabled = chkExtinct.Enabled = false;
 
-            Panel buttons = new Panel();
-            buttons.Dock = DockStyle.Bottom;
-            buttons.Height = 36;
-            btnCancel.Text = "&Cancel";
-            btnCancel.Dock = DockStyle.Right;
-            btnCancel.Click += new EventHandler(btnCancel_Click);
-            btnOK.Text = "&OK";
-            btnOK.Dock = DockStyle.Right;
-            btnOK.Click += new EventHandler(btnOK_Click);
-            buttons.Controls.Add(btnOK);
-            buttons.Controls.Add(btnCancel);
-
-            Controls.Add(tlpFields);
-            Controls.Add(buttons);
-            CancelButton = btnCancel;
+            AddOKCancel(btnOK, btnCancel, new EventHandler(btnOK_Click));
             InitialFocus = txtExchangeRate;
             Size = new Size(400, 280);
         }
 
-        private void AddRow(string caption, Control control)
+        protected override void BindControls()
         {
-            Label label = new Label();
-            label.Text = caption;
-            label.AutoSize = true;
-            control.Dock = DockStyle.Fill;
-            tlpFields.Controls.Add(label, 0, tlpFields.RowCount);
-            tlpFields.Controls.Add(control, 1, tlpFields.RowCount);
-            tlpFields.RowCount++;
-        }
-
-        private void SetDataBinding()
-        {
-            WindowsHelper.ClearDataBinding(this);
-            txtName.AddDataBinding(_pmodel, "Text", "Name");
-            txtShortCode.AddDataBinding(_pmodel, "Text", "ShortCode");
-            txtSymbol.AddDataBinding(_pmodel, "Text", "Symbol");
-            txtDecimalSymbol.AddDataBinding(_pmodel, "Text", "DecimalSymbol");
-            txtExchangeRate.AddDataBinding(_pmodel, "Text", "ExchangeRate", true);
-            txtExchangeRate.AddDataBinding(_pmodel, "Enabled", "ExchangeRateEnabled");
-            chkBase.AddDataBinding(_pmodel, "Checked", "IsBase");
-            chkExtinct.AddDataBinding(_pmodel, "Checked", "IsExtinct");
-            btnOK.AddDataBinding(_pmodel, "Enabled", "SaveEnabled");
-        }
-
-        public override bool IsDirty
-        {
-            get { return _pmodel != null && _pmodel.IsDirty; }
+            txtName.AddDataBinding(Model, "Text", "Name");
+            txtShortCode.AddDataBinding(Model, "Text", "ShortCode");
+            txtSymbol.AddDataBinding(Model, "Text", "Symbol");
+            txtDecimalSymbol.AddDataBinding(Model, "Text", "DecimalSymbol");
+            txtExchangeRate.AddDataBinding(Model, "Text", "ExchangeRate", true);
+            txtExchangeRate.AddDataBinding(Model, "Enabled", "ExchangeRateEnabled");
+            chkBase.AddDataBinding(Model, "Checked", "IsBase");
+            chkExtinct.AddDataBinding(Model, "Checked", "IsExtinct");
+            btnOK.AddDataBinding(Model, "Enabled", "SaveEnabled");
         }
 
         protected override void ViewPart_Showing()
         {
-            if (_action == null)
+            if (UserAction == null)
                 return;
 
-            if (_action.ActionData is FilterCriteria)
-                _pmodel.Get((FilterCriteria)_action.ActionData);
+            if (Criteria != null)
+                Model.Get(Criteria);
             else
-                _pmodel.New();
-        }
-
-        protected override void ViewPart_Closing()
-        {
-            if (_pmodel == null)
-                return;
-
-            _pmodel.DataBindingChanged -= new EventHandler<DataBindingChangedEventArgs>(_pmodel_DataBindingChanged);
-            WindowsHelper.ClearDataBinding(this);
-            _pmodel.Dispose();
-            _pmodel = null;
-        }
-
-        private void _pmodel_DataBindingChanged(object sender, DataBindingChangedEventArgs e)
-        {
-            SetDataBinding();
+                Model.New();
         }
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            try
+            RunWithPolicy(delegate
             {
                 ValidateChildren();
-                _pmodel.Save();
-                HostRegion.RemoveView(RegisteredName);
-            }
-            catch (Exception ex)
-            {
-                bool rethrow = ExceptionPolicy.HandleException(ex, "WinFormUIPolicy");
-                if (rethrow) throw;
-            }
-        }
-
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            HostRegion.RemoveView(RegisteredName);
+                Model.Save();
+                CloseView();
+            });
         }
     }
 }

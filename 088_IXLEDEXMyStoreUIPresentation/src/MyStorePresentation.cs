@@ -13,7 +13,6 @@ namespace IXLEDEX.MyStore.UI.Presentation
     using VeldeBex.Windows.Forms.Composite;
 
     using IXLEDEX.MyStore.Business;
-    using IXLEDEX.MyStore.Data;
     using NPOS.Types.MyStore;
     using IXLEDEX.MyStore;
 

@@ -1,11 +1,6 @@
-using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
-using VeldeBex;
-using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
-using VeldeBex.Windows.Forms.Controls;
 using IXLEDEX.Discount.UI.Presentation;
 
 namespace IXLEDEX.Discount.UI
@@ -14,114 +9,28 @@ namespace IXLEDEX.Discount.UI
     /// The discount list (DiscountListPresentation): the grid, and Edit, Refresh and Close. The
     /// view owns the presentation model and disposes it when it closes.
     /// </summary>
-    public class DiscountList : ViewPart
+    public class DiscountList : ListViewPart<DiscountListPresentation>
     {
-        private DiscountListPresentation _pmodel;
-        private VeldeBexFlexGrid flexList;
-        private Panel pnlButtons;
         private Button btnEdit;
-        private Button btnRefresh;
-        private Button btnClose;
 
         public DiscountList(DiscountListPresentation pmodel)
+            : base(pmodel, "DiscountList", DockStyle.None, true)
         {
-            InitializeComponent();
-            _pmodel = pmodel;
-            flexList.DoubleClickActionButton = btnEdit;
-            flexList.ShowContextMenu("DiscountList", true);
-            _pmodel.DataBindingChanged += new EventHandler<DataBindingChangedEventArgs>(_pmodel_DataBindingChanged);
-            Name = _pmodel.DisplayName;
-            DisplayName = _pmodel.DisplayName;
-        }
-
-        private void InitializeComponent()
-        {
-            flexList = new VeldeBexFlexGrid();
-            pnlButtons = new Panel();
-            btnEdit = new Button();
-            btnRefresh = new Button();
-            btnClose = new Button();
-
-            flexList.Dock = DockStyle.Fill;
-            pnlButtons.Dock = DockStyle.Bottom;
-            pnlButtons.Height = 36;
-
-            btnClose.Text = "&Close";
-            btnClose.Dock = DockStyle.Right;
-            btnClose.Click += new EventHandler(btnClose_Click);
-            btnEdit.Text = "&Edit";
-            btnEdit.Dock = DockStyle.Right;
-            btnEdit.Click += new EventHandler(btnEdit_Click);
-            btnRefresh.Text = "&Refresh";
-            btnRefresh.Dock = DockStyle.Right;
-            btnRefresh.Click += new EventHandler(btnRefresh_Click);
-            pnlButtons.Controls.Add(btnRefresh);
-            pnlButtons.Controls.Add(btnEdit);
-            pnlButtons.Controls.Add(btnClose);
-
-            Controls.Add(flexList);
-            Controls.Add(pnlButtons);
+            AddButton<Button>("btnRefresh", "&Refresh", pmodel.Refresh);
+            btnEdit = AddButton<Button>("btnEdit", "&Edit", pmodel.Edit);
+            AddCloseButton<Button>();
+            ListGrid.DoubleClickActionButton = btnEdit;
             Size = new Size(800, 500);
         }
 
-        private void SetDataBinding()
+        protected override BindingSource ModelList
         {
-            WindowsHelper.ClearDataBinding(this);
-            flexList.SetDataBinding(_pmodel.List, "");
-            btnEdit.DataBindings.Add("Text", _pmodel, "EditButtonText");
+            get { return Model.List; }
         }
 
-        protected override void ViewPart_Showing()
+        protected override void BindControls()
         {
-            // The first read of List loads the rows and binds the grid through DataBindingChanged.
-            BindingSource list = _pmodel.List;
-        }
-
-        protected override void ViewPart_Closing()
-        {
-            if (_pmodel == null)
-                return;
-
-            _pmodel.DataBindingChanged -= new EventHandler<DataBindingChangedEventArgs>(_pmodel_DataBindingChanged);
-            WindowsHelper.ClearDataBinding(this);
-            _pmodel.Dispose();
-            _pmodel = null;
-        }
-
-        private void _pmodel_DataBindingChanged(object sender, DataBindingChangedEventArgs e)
-        {
-            SetDataBinding();
-        }
-
-        private void btnEdit_Click(object sender, EventArgs e)
-        {
-            try
-            {
-                _pmodel.Edit();
-            }
-            catch (Exception ex)
-            {
-                bool rethrow = ExceptionPolicy.HandleException(ex, "WinFormUIPolicy");
-                if (rethrow) throw;
-            }
-        }
-
-        private void btnRefresh_Click(object sender, EventArgs e)
-        {
-            try
-            {
-                _pmodel.Refresh();
-            }
-            catch (Exception ex)
-            {
-                bool rethrow = ExceptionPolicy.HandleException(ex, "WinFormUIPolicy");
-                if (rethrow) throw;
-            }
-        }
-
-        private void btnClose_Click(object sender, EventArgs e)
-        {
-            HostRegion.RemoveView(RegisteredName);
+            btnEdit.DataBindings.Add("Text", Model, "EditButtonText");
         }
     }
 }

@@ -3,12 +3,10 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Integration.WinForms;
 
 using VeldeBex.Core;
 using VeldeBex.Security.UI.WinForm.Presentation;
-using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 using VeldeBex.Windows.Forms.Controls;
 
@@ -18,11 +16,8 @@ namespace VeldeBex.Security.UI.WinForm
     /// The detail screen of one application user, over AppUserPresentation: a new user
     /// (UserActions.Create) or the user that the action's FilterCriteria names.
     /// </summary>
-    public class AppUser : ViewPart
+    public class AppUser : RecordView<AppUserPresentation>
     {
-        private AppUserPresentation _pmodel;
-        private UserAction _action;
-
         private System.ComponentModel.IContainer components;
         private ErrorProvider errorProvider1;
         private ValidationProvider validationProvider1;
@@ -55,63 +50,43 @@ namespace VeldeBex.Security.UI.WinForm
         private VeldeBexC1Button btnCancel;
 
         public AppUser(AppUserPresentation pmodel, UserAction action)
+            : base(pmodel, action)
         {
             InitializeComponent();
-            _pmodel = pmodel;
-            _action = action;
 
             RegisterLookupButton(txtRole, btnRoleLookup, false, new LookupValueAssignDelegate(LookupRole));
             RegisterLookupButton(txtCity, btnCityLookup, false, new LookupValueAssignDelegate(LookupCity), new LookupValueRemoveDelegate(RemoveCity));
             InitialFocus = txtName;
             CancelButton = btnCancel;
-
-            BindToPresentationModel();
         }
 
-        private void BindToPresentationModel()
+        protected override void BindControls()
         {
-            if (_pmodel == null) return;
-            this.DisplayName = _pmodel.DisplayName;
-            _pmodel.DataBindingChanged += new EventHandler<DataBindingChangedEventArgs>(_pmodel_DataBindingChanged);
-        }
-
-        private void UnbindFromPresentationModel()
-        {
-            if (_pmodel == null) return;
-            _pmodel.DataBindingChanged -= new EventHandler<DataBindingChangedEventArgs>(_pmodel_DataBindingChanged);
-            WindowsHelper.ClearDataBinding(this);
-            _pmodel.Dispose();
-            _pmodel = null;
-        }
-
-        private void SetDataBinding()
-        {
-            WindowsHelper.ClearDataBinding(this);
-            txtId.DataBindings.Add("Text", _pmodel, "Id");
-            txtName.DataBindings.Add("Text", _pmodel, "Name");
-            txtPassword.DataBindings.Add("Text", _pmodel, "Password");
-            txtFullName.DataBindings.Add("Text", _pmodel, "FullName");
-            txtEmpNo.DataBindings.Add("Text", _pmodel, "EmpNo");
-            txtEmpNo.DataBindings.Add("Enabled", _pmodel, "EmployeeNumberEnabled");
-            txtRole.DataBindings.Add("Text", _pmodel, "Role.RoleName");
-            txtAddress1.DataBindings.Add("Text", _pmodel, "Address1");
-            txtAddress2.DataBindings.Add("Text", _pmodel, "Address2");
-            txtAddress3.DataBindings.Add("Text", _pmodel, "Address3");
-            txtCity.DataBindings.Add("Text", _pmodel, "City.CityName");
-            txtPIN.DataBindings.Add("Text", _pmodel, "PIN");
-            txtPhone1.DataBindings.Add("Text", _pmodel, "Phone1");
-            txtPhone2.DataBindings.Add("Text", _pmodel, "Phone2");
-            txtMobile.DataBindings.Add("Text", _pmodel, "Mobile");
-            txtEmail.DataBindings.Add("Text", _pmodel, "Email");
-            txtRemarks.DataBindings.Add("Text", _pmodel, "Remarks");
-            rdoLoginActive.DataBindings.Add("Checked", _pmodel, "LoginActiveChecked", false, DataSourceUpdateMode.OnPropertyChanged);
-            rdoLoginDisabled.DataBindings.Add("Checked", _pmodel, "LoginDisabledChecked", false, DataSourceUpdateMode.OnPropertyChanged);
-            rdoLoginDisabled.DataBindings.Add("Enabled", _pmodel, "LoginDisabledEnabled");
-            chkExtinct.DataBindings.Add("Checked", _pmodel, "ExtinctChecked", false, DataSourceUpdateMode.OnPropertyChanged);
-            chkExtinct.DataBindings.Add("Enabled", _pmodel, "ExtinctEnabled");
-            panelFields.DataBindings.Add("Enabled", _pmodel, "IsPropertyEnabled");
-            btnOK.DataBindings.Add("Enabled", _pmodel, "SaveEnabled");
-            this.DataBindings.Add("DisplayName", _pmodel, "DisplayName");
+            txtId.DataBindings.Add("Text", Model, "Id");
+            txtName.DataBindings.Add("Text", Model, "Name");
+            txtPassword.DataBindings.Add("Text", Model, "Password");
+            txtFullName.DataBindings.Add("Text", Model, "FullName");
+            txtEmpNo.DataBindings.Add("Text", Model, "EmpNo");
+            txtEmpNo.DataBindings.Add("Enabled", Model, "EmployeeNumberEnabled");
+            txtRole.DataBindings.Add("Text", Model, "Role.RoleName");
+            txtAddress1.DataBindings.Add("Text", Model, "Address1");
+            txtAddress2.DataBindings.Add("Text", Model, "Address2");
+            txtAddress3.DataBindings.Add("Text", Model, "Address3");
+            txtCity.DataBindings.Add("Text", Model, "City.CityName");
+            txtPIN.DataBindings.Add("Text", Model, "PIN");
+            txtPhone1.DataBindings.Add("Text", Model, "Phone1");
+            txtPhone2.DataBindings.Add("Text", Model, "Phone2");
+            txtMobile.DataBindings.Add("Text", Model, "Mobile");
+            txtEmail.DataBindings.Add("Text", Model, "Email");
+            txtRemarks.DataBindings.Add("Text", Model, "Remarks");
+            rdoLoginActive.DataBindings.Add("Checked", Model, "LoginActiveChecked", false, DataSourceUpdateMode.OnPropertyChanged);
+            rdoLoginDisabled.DataBindings.Add("Checked", Model, "LoginDisabledChecked", false, DataSourceUpdateMode.OnPropertyChanged);
+            rdoLoginDisabled.DataBindings.Add("Enabled", Model, "LoginDisabledEnabled");
+            chkExtinct.DataBindings.Add("Checked", Model, "ExtinctChecked", false, DataSourceUpdateMode.OnPropertyChanged);
+            chkExtinct.DataBindings.Add("Enabled", Model, "ExtinctEnabled");
+            panelFields.DataBindings.Add("Enabled", Model, "IsPropertyEnabled");
+            btnOK.DataBindings.Add("Enabled", Model, "SaveEnabled");
+            this.DataBindings.Add("DisplayName", Model, "DisplayName");
             ShowPicture();
         }
 
@@ -121,7 +96,7 @@ namespace VeldeBex.Security.UI.WinForm
             picUser.Image = null;
             if (old != null) old.Dispose();
 
-            byte[] picture = _pmodel.Picture;
+            byte[] picture = Model.Picture;
             if (picture == null || picture.Length == 0) return;
             using (MemoryStream stream = new MemoryStream(picture))
             {
@@ -130,23 +105,13 @@ namespace VeldeBex.Security.UI.WinForm
         }
 
         #region Overridden members
-        public override bool IsDirty
-        {
-            get { return _pmodel != null && _pmodel.IsDirty; }
-        }
-
         protected override void ViewPart_Showing()
         {
-            if (_action == null) return;
-            if (_action.Action == UserActions.Create)
-                _pmodel.New();
+            if (UserAction == null) return;
+            if (UserAction.Action == UserActions.Create)
+                Model.New();
             else
-                _pmodel.Get((FilterCriteria)_action.ActionData);
-        }
-
-        protected override void ViewPart_Closing()
-        {
-            UnbindFromPresentationModel();
+                Model.Get((FilterCriteria)UserAction.ActionData);
         }
 
         public override void ProcessParentKeyDownEvent(object sender, KeyEventArgs e)
@@ -156,90 +121,59 @@ namespace VeldeBex.Security.UI.WinForm
         #endregion
 
         #region Event handlers
-        private void _pmodel_DataBindingChanged(object sender, DataBindingChangedEventArgs e)
-        {
-            SetDataBinding();
-        }
-
         private void LookupRole()
         {
-            try
-            {
-                _pmodel.LookupRole();
-            }
-            catch (Exception ex)
-            {
-                bool rethrow = ExceptionPolicy.HandleException(ex, "WinFormUIPolicy");
-                if (rethrow) throw;
-            }
+            RunWithPolicy(Model.LookupRole);
         }
 
         private void LookupCity()
         {
-            try
-            {
-                _pmodel.LookupCity();
-            }
-            catch (Exception ex)
-            {
-                bool rethrow = ExceptionPolicy.HandleException(ex, "WinFormUIPolicy");
-                if (rethrow) throw;
-            }
+            RunWithPolicy(Model.LookupCity);
         }
 
         private void RemoveCity()
         {
-            _pmodel.RemoveCity();
+            Model.RemoveCity();
         }
 
         private void btnPicture_Click(object sender, EventArgs e)
         {
-            try
+            RunWithPolicy(delegate
             {
                 using (OpenFileDialog dialog = new OpenFileDialog())
                 {
                     dialog.Filter = "Images (*.bmp;*.jpg;*.jpeg;*.gif;*.png)|*.bmp;*.jpg;*.jpeg;*.gif;*.png|All files (*.*)|*.*";
                     if (dialog.ShowDialog(FindForm()) != DialogResult.OK) return;
-                    _pmodel.Picture = File.ReadAllBytes(dialog.FileName);
+                    Model.Picture = File.ReadAllBytes(dialog.FileName);
                 }
                 ShowPicture();
-            }
-            catch (Exception ex)
-            {
-                bool rethrow = ExceptionPolicy.HandleException(ex, "WinFormUIPolicy");
-                if (rethrow) throw;
-            }
+            });
         }
 
         private void btnRemovePicture_Click(object sender, EventArgs e)
         {
-            _pmodel.Picture = null;
+            Model.Picture = null;
             ShowPicture();
         }
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            try
+            RunWithPolicy(delegate
             {
                 if (!ValidateChildren()) return;
-                _pmodel.Save();
+                Model.Save();
 
                 // An edited user closes; after a new one the form is ready for the next.
-                if (_action != null && _action.Action != UserActions.Create)
+                if (UserAction != null && UserAction.Action != UserActions.Create)
                     HostRegion.RemoveView(RegisteredName, true);
                 else
                     txtName.Focus();
-            }
-            catch (Exception ex)
-            {
-                bool rethrow = ExceptionPolicy.HandleException(ex, "WinFormUIPolicy");
-                if (rethrow) throw;
-            }
+            });
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            HostRegion.RemoveView(RegisteredName);
+            CloseView();
         }
         #endregion
 

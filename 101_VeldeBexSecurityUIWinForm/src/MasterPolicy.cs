@@ -2,11 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
-
-using VeldeBex.Core;
 using VeldeBex.Security.UI.WinForm.Presentation;
-using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 using VeldeBex.Windows.Forms.Controls;
 
@@ -17,10 +13,8 @@ namespace VeldeBex.Security.UI.WinForm
     /// the organisation-wide policy in two grids whose values are edited in place, each with the
     /// description of its current setting. Save stores the values, Cancel reloads them.
     /// </summary>
-    public class MasterPolicy : ViewPart
+    public class MasterPolicy : RecordView<MasterPolicyPresentation>
     {
-        private MasterPolicyPresentation _pmodel;
-
         private TabControl tabSettings;
         private TabPage tabUserSettings;
         private TabPage tabSystemSettings;
@@ -34,39 +28,21 @@ namespace VeldeBex.Security.UI.WinForm
         private Panel panelButtons;
 
         public MasterPolicy(MasterPolicyPresentation pmodel)
+            : base(pmodel, null)
         {
             InitializeComponent();
-            _pmodel = pmodel;
-            BindToPresentationModel();
         }
 
-        private void BindToPresentationModel()
+        protected override void BindControls()
         {
-            if (_pmodel == null) return;
-            this.DisplayName = _pmodel.DisplayName;
-            _pmodel.DataBindingChanged += new EventHandler<DataBindingChangedEventArgs>(_pmodel_DataBindingChanged);
-        }
-
-        private void UnbindFromPresentationModel()
-        {
-            if (_pmodel == null) return;
-            _pmodel.DataBindingChanged -= new EventHandler<DataBindingChangedEventArgs>(_pmodel_DataBindingChanged);
-            WindowsHelper.ClearDataBinding(this);
-            _pmodel.Dispose();
-            _pmodel = null;
-        }
-
-        private void SetDataBinding()
-        {
-            WindowsHelper.ClearDataBinding(this);
-            flexUserSettings.SetDataBinding(_pmodel.UserSettings, "");
-            flexSystemSettings.SetDataBinding(_pmodel.SystemSettings, "");
+            flexUserSettings.SetDataBinding(Model.UserSettings, "");
+            flexSystemSettings.SetDataBinding(Model.SystemSettings, "");
             SetNameColumnReadOnly(flexUserSettings);
             SetNameColumnReadOnly(flexSystemSettings);
-            txtUserSettingDescription.DataBindings.Add("Text", _pmodel, "UserSettingsDescription");
-            txtSystemSettingDescription.DataBindings.Add("Text", _pmodel, "SystemSettingsDescription");
-            btnSave.DataBindings.Add("Enabled", _pmodel, "SaveEnabled");
-            this.DataBindings.Add("DisplayName", _pmodel, "DisplayName");
+            txtUserSettingDescription.DataBindings.Add("Text", Model, "UserSettingsDescription");
+            txtSystemSettingDescription.DataBindings.Add("Text", Model, "SystemSettingsDescription");
+            btnSave.DataBindings.Add("Enabled", Model, "SaveEnabled");
+            this.DataBindings.Add("DisplayName", Model, "DisplayName");
         }
 
         /// <summary>Only the values are edited; the setting names stay as they are.</summary>
@@ -77,19 +53,9 @@ namespace VeldeBex.Security.UI.WinForm
         }
 
         #region Overridden members
-        public override bool IsDirty
-        {
-            get { return _pmodel != null && _pmodel.IsDirty; }
-        }
-
         protected override void ViewPart_Showing()
         {
-            _pmodel.Get();
-        }
-
-        protected override void ViewPart_Closing()
-        {
-            UnbindFromPresentationModel();
+            Model.Get();
         }
 
         public override void ProcessParentKeyDownEvent(object sender, KeyEventArgs e)
@@ -99,42 +65,24 @@ namespace VeldeBex.Security.UI.WinForm
         #endregion
 
         #region Event handlers
-        private void _pmodel_DataBindingChanged(object sender, DataBindingChangedEventArgs e)
-        {
-            SetDataBinding();
-        }
-
         private void btnSave_Click(object sender, EventArgs e)
         {
-            try
+            RunWithPolicy(delegate
             {
                 flexUserSettings.TranslateScheduleStringToCron();
                 flexSystemSettings.TranslateScheduleStringToCron();
-                _pmodel.Save();
-            }
-            catch (Exception ex)
-            {
-                bool rethrow = ExceptionPolicy.HandleException(ex, "WinFormUIPolicy");
-                if (rethrow) throw;
-            }
+                Model.Save();
+            });
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            try
-            {
-                _pmodel.CancelChanges();
-            }
-            catch (Exception ex)
-            {
-                bool rethrow = ExceptionPolicy.HandleException(ex, "WinFormUIPolicy");
-                if (rethrow) throw;
-            }
+            RunWithPolicy(Model.CancelChanges);
         }
 
         private void btnClose_Click(object sender, EventArgs e)
         {
-            HostRegion.RemoveView(RegisteredName);
+            CloseView();
         }
         #endregion
 

@@ -9,12 +9,8 @@ using IXLEDEX.Promotion.UI.Presentation;
 using VeldeBex;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
-using VeldeBex.Windows.Forms.Validation;
 using VeldeBex.Windows;
 using IXLEDEX.Promotion;
-using IXLEDEX.Promotion.BusinessEntity;
-using IXLEDEX.Promotion.BizProcess;
-using IXLEDEX.Promotion.UI.AgentActions;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 
 

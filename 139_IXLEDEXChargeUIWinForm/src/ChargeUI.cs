@@ -1,7 +1,5 @@
-using System;
 using System.Drawing;
 using System.Windows.Forms;
-using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
@@ -12,11 +10,8 @@ namespace IXLEDEX.Charge.UI.WinForm
     /// <summary>
     /// Shows one charge (ChargePresentation); charges are read only here.
     /// </summary>
-    public class ChargeUI : ViewPart
+    public class ChargeUI : RecordView<ChargePresentation>
     {
-        private ChargePresentation _pmodel;
-        private UserAction _action;
-        private TableLayoutPanel tlpFields;
         private TextBox txtChargeId;
         private TextBox txtName;
         private RadioButton rdoAmount;
@@ -32,17 +27,13 @@ namespace IXLEDEX.Charge.UI.WinForm
         private Button btnClose;
 
         public ChargeUI(ChargePresentation pmodel, UserAction action)
+            : base(pmodel, action)
         {
             InitializeComponent();
-            _pmodel = pmodel;
-            _action = action;
-            DisplayName = _pmodel.DisplayName;
-            _pmodel.DataBindingChanged += new EventHandler<DataBindingChangedEventArgs>(_pmodel_DataBindingChanged);
         }
 
         private void InitializeComponent()
         {
-            tlpFields = new TableLayoutPanel();
             txtChargeId = new TextBox();
             txtName = new TextBox();
             rdoAmount = new RadioButton();
@@ -57,77 +48,47 @@ namespace IXLEDEX.Charge.UI.WinForm
             chkExtinct = new CheckBox();
             btnClose = new Button();
 
-            tlpFields.ColumnCount = 2;
-            tlpFields.Dock = DockStyle.Fill;
-            tlpFields.AutoSize = true;
+            Fields.AutoSize = true;
+            rdoAmount.Text = "Amount";
+            rdoPercentage.Text = "Percentage";
+            rdoDocumentLevel.Text = "Document";
+            rdoLineLevel.Text = "Line";
+            chkRoundOff.Text = "Round Off";
+            chkTax.Text = "Tax";
+            chkExtinct.Text = "Extinct";
             AddRow("Charge Id", txtChargeId);
             AddRow("Name", txtName);
-            AddRow("Basis", Pair(rdoAmount, "Amount", rdoPercentage, "Percentage"));
+            AddRow("Basis", Group(rdoAmount, rdoPercentage));
             AddRow("Amount", txtAmount);
             AddRow("Percentage", txtPercentage);
             AddRow("Sign", txtSign);
-            AddRow("Operation Level", Pair(rdoDocumentLevel, "Document", rdoLineLevel, "Line"));
-            AddRow("", Check(chkRoundOff, "Round Off"));
-            AddRow("", Check(chkTax, "Tax"));
-            AddRow("", Check(chkExtinct, "Extinct"));
+            AddRow("Operation Level", Group(rdoDocumentLevel, rdoLineLevel));
+            AddRow("", chkRoundOff);
+            AddRow("", chkTax);
+            AddRow("", chkExtinct);
             foreach (Control c in new Control[] { txtChargeId, txtName, txtAmount, txtPercentage, txtSign })
                 ((TextBox)c).ReadOnly = true;
             foreach (Control c in new Control[] { rdoAmount, rdoPercentage, rdoDocumentLevel, rdoLineLevel, chkRoundOff, chkTax, chkExtinct })
                 c.Enabled = false;
 
-            btnClose.Text = "&Close";
-            btnClose.Dock = DockStyle.Bottom;
-            btnClose.Click += new EventHandler(btnClose_Click);
-
-            Controls.Add(tlpFields);
-            Controls.Add(btnClose);
-            CancelButton = btnClose;
+            AddCloseButton(btnClose);
             Size = new Size(420, 360);
         }
 
-        private void AddRow(string caption, Control control)
+        protected override void BindControls()
         {
-            Label label = new Label();
-            label.Text = caption;
-            label.AutoSize = true;
-            control.Dock = DockStyle.Fill;
-            tlpFields.Controls.Add(label, 0, tlpFields.RowCount);
-            tlpFields.Controls.Add(control, 1, tlpFields.RowCount);
-            tlpFields.RowCount++;
-        }
-
-        private static Control Pair(RadioButton first, string firstText, RadioButton second, string secondText)
-        {
-            FlowLayoutPanel panel = new FlowLayoutPanel();
-            panel.Height = 26;
-            first.Text = firstText;
-            second.Text = secondText;
-            panel.Controls.Add(first);
-            panel.Controls.Add(second);
-            return panel;
-        }
-
-        private static Control Check(CheckBox box, string text)
-        {
-            box.Text = text;
-            return box;
-        }
-
-        private void SetDataBinding()
-        {
-            WindowsHelper.ClearDataBinding(this);
-            txtChargeId.AddDataBinding(_pmodel, "Text", "ChargeId");
-            txtName.AddDataBinding(_pmodel, "Text", "Name");
-            txtAmount.AddDataBinding(_pmodel, "Text", "ChargeAmount");
-            txtPercentage.AddDataBinding(_pmodel, "Text", "ChargePercentage");
-            txtSign.AddDataBinding(_pmodel, "Text", "Sign");
-            rdoAmount.AddDataBinding(_pmodel, "Checked", "BasisAmountChecked");
-            rdoPercentage.AddDataBinding(_pmodel, "Checked", "BasisPercentageChecked");
-            rdoDocumentLevel.AddDataBinding(_pmodel, "Checked", "DocumentLevelChecked");
-            rdoLineLevel.AddDataBinding(_pmodel, "Checked", "LineLevelChecked");
-            chkRoundOff.AddDataBinding(_pmodel, "Checked", "IsRoundOff");
-            chkTax.AddDataBinding(_pmodel, "Checked", "IsTax");
-            chkExtinct.AddDataBinding(_pmodel, "Checked", "IsExtinct");
+            txtChargeId.AddDataBinding(Model, "Text", "ChargeId");
+            txtName.AddDataBinding(Model, "Text", "Name");
+            txtAmount.AddDataBinding(Model, "Text", "ChargeAmount");
+            txtPercentage.AddDataBinding(Model, "Text", "ChargePercentage");
+            txtSign.AddDataBinding(Model, "Text", "Sign");
+            rdoAmount.AddDataBinding(Model, "Checked", "BasisAmountChecked");
+            rdoPercentage.AddDataBinding(Model, "Checked", "BasisPercentageChecked");
+            rdoDocumentLevel.AddDataBinding(Model, "Checked", "DocumentLevelChecked");
+            rdoLineLevel.AddDataBinding(Model, "Checked", "LineLevelChecked");
+            chkRoundOff.AddDataBinding(Model, "Checked", "IsRoundOff");
+            chkTax.AddDataBinding(Model, "Checked", "IsTax");
+            chkExtinct.AddDataBinding(Model, "Checked", "IsExtinct");
         }
 
         public override bool IsDirty
@@ -137,29 +98,8 @@ namespace IXLEDEX.Charge.UI.WinForm
 
         protected override void ViewPart_Showing()
         {
-            if (_action != null && _action.ActionData is FilterCriteria)
-                _pmodel.Get((FilterCriteria)_action.ActionData);
-        }
-
-        protected override void ViewPart_Closing()
-        {
-            if (_pmodel == null)
-                return;
-
-            _pmodel.DataBindingChanged -= new EventHandler<DataBindingChangedEventArgs>(_pmodel_DataBindingChanged);
-            WindowsHelper.ClearDataBinding(this);
-            _pmodel.Dispose();
-            _pmodel = null;
-        }
-
-        private void _pmodel_DataBindingChanged(object sender, DataBindingChangedEventArgs e)
-        {
-            SetDataBinding();
-        }
-
-        private void btnClose_Click(object sender, EventArgs e)
-        {
-            HostRegion.RemoveView(RegisteredName);
+            if (Criteria != null)
+                Model.Get(Criteria);
         }
     }
 }

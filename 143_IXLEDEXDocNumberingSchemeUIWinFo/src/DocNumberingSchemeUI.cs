@@ -1,7 +1,5 @@
-using System;
 using System.Drawing;
 using System.Windows.Forms;
-using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
@@ -12,11 +10,8 @@ namespace IXLEDEX.DocNumberingScheme.UI.WinForm
     /// <summary>
     /// Shows one document numbering scheme (DocNumberingSchemePresentation).
     /// </summary>
-    public class DocNumberingSchemeUI : ViewPart
+    public class DocNumberingSchemeUI : RecordView<DocNumberingSchemePresentation>
     {
-        private DocNumberingSchemePresentation _pmodel;
-        private UserAction _action;
-        private TableLayoutPanel tlpFields;
         private TextBox txtName;
         private TextBox txtMenuName;
         private TextBox txtPrefix;
@@ -34,17 +29,13 @@ namespace IXLEDEX.DocNumberingScheme.UI.WinForm
         private Button btnClose;
 
         public DocNumberingSchemeUI(DocNumberingSchemePresentation pmodel, UserAction action)
+            : base(pmodel, action)
         {
             InitializeComponent();
-            _pmodel = pmodel;
-            _action = action;
-            DisplayName = _pmodel.DisplayName;
-            _pmodel.DataBindingChanged += new EventHandler<DataBindingChangedEventArgs>(_pmodel_DataBindingChanged);
         }
 
         private void InitializeComponent()
         {
-            tlpFields = new TableLayoutPanel();
             txtName = new TextBox();
             txtMenuName = new TextBox();
             txtPrefix = new TextBox();
@@ -61,8 +52,6 @@ namespace IXLEDEX.DocNumberingScheme.UI.WinForm
             chkExtinct = new CheckBox();
             btnClose = new Button();
 
-            tlpFields.ColumnCount = 2;
-            tlpFields.Dock = DockStyle.Fill;
             AddRow("Name", txtName);
             AddRow("Menu", txtMenuName);
             AddRow("Prefix", txtPrefix);
@@ -71,64 +60,41 @@ namespace IXLEDEX.DocNumberingScheme.UI.WinForm
             AddRow("Sequence Length", txtSeqSegmentLength);
             AddRow("Padding Character", txtPaddingCharacter);
             AddRow("Sample Document No", txtSampleDocNo);
-            FlowLayoutPanel reset = new FlowLayoutPanel();
-            reset.Height = 26;
             rdoDaily.Text = "Daily";
             rdoMonthly.Text = "Monthly";
             rdoYearly.Text = "Yearly";
-            reset.Controls.Add(rdoDaily);
-            reset.Controls.Add(rdoMonthly);
-            reset.Controls.Add(rdoYearly);
-            AddRow("Reset", reset);
+            AddRow("Reset", Group(rdoDaily, rdoMonthly, rdoYearly));
             AddRow("Reset Month", txtResetMonth);
             AddRow("Reset Day", txtResetDay);
             chkExtinct.Text = "Extinct";
             AddRow("", chkExtinct);
-            foreach (Control c in tlpFields.Controls)
+            foreach (Control c in Fields.Controls)
             {
                 if (c is TextBox)
                     ((TextBox)c).ReadOnly = true;
             }
             rdoDaily.Enabled = rdoMonthly.Enabled = rdoYearly.Enabled = chkExtinct.Enabled = false;
 
-            btnClose.Text = "&Close";
-            btnClose.Dock = DockStyle.Bottom;
-            btnClose.Click += new EventHandler(btnClose_Click);
-
-            Controls.Add(tlpFields);
-            Controls.Add(btnClose);
-            CancelButton = btnClose;
+            AddCloseButton(btnClose);
             Size = new Size(440, 420);
         }
 
-        private void AddRow(string caption, Control control)
+        protected override void BindControls()
         {
-            Label label = new Label();
-            label.Text = caption;
-            label.AutoSize = true;
-            control.Dock = DockStyle.Fill;
-            tlpFields.Controls.Add(label, 0, tlpFields.RowCount);
-            tlpFields.Controls.Add(control, 1, tlpFields.RowCount);
-            tlpFields.RowCount++;
-        }
-
-        private void SetDataBinding()
-        {
-            WindowsHelper.ClearDataBinding(this);
-            txtName.AddDataBinding(_pmodel, "Text", "Name");
-            txtMenuName.AddDataBinding(_pmodel, "Text", "MenuName");
-            txtPrefix.AddDataBinding(_pmodel, "Text", "PrefixFormat");
-            txtSuffix.AddDataBinding(_pmodel, "Text", "SuffixFormat");
-            txtSeqStartFrom.AddDataBinding(_pmodel, "Text", "SeqStartFrom");
-            txtSeqSegmentLength.AddDataBinding(_pmodel, "Text", "SeqSegmentLength");
-            txtPaddingCharacter.AddDataBinding(_pmodel, "Text", "SeqPaddingCharacter");
-            txtSampleDocNo.AddDataBinding(_pmodel, "Text", "SampleDocNo");
-            rdoDaily.AddDataBinding(_pmodel, "Checked", "DailyChecked");
-            rdoMonthly.AddDataBinding(_pmodel, "Checked", "MonthlyChecked");
-            rdoYearly.AddDataBinding(_pmodel, "Checked", "YearlyChecked");
-            txtResetMonth.AddDataBinding(_pmodel, "Text", "ResetMonth");
-            txtResetDay.AddDataBinding(_pmodel, "Text", "ResetDay");
-            chkExtinct.AddDataBinding(_pmodel, "Checked", "IsExtinct");
+            txtName.AddDataBinding(Model, "Text", "Name");
+            txtMenuName.AddDataBinding(Model, "Text", "MenuName");
+            txtPrefix.AddDataBinding(Model, "Text", "PrefixFormat");
+            txtSuffix.AddDataBinding(Model, "Text", "SuffixFormat");
+            txtSeqStartFrom.AddDataBinding(Model, "Text", "SeqStartFrom");
+            txtSeqSegmentLength.AddDataBinding(Model, "Text", "SeqSegmentLength");
+            txtPaddingCharacter.AddDataBinding(Model, "Text", "SeqPaddingCharacter");
+            txtSampleDocNo.AddDataBinding(Model, "Text", "SampleDocNo");
+            rdoDaily.AddDataBinding(Model, "Checked", "DailyChecked");
+            rdoMonthly.AddDataBinding(Model, "Checked", "MonthlyChecked");
+            rdoYearly.AddDataBinding(Model, "Checked", "YearlyChecked");
+            txtResetMonth.AddDataBinding(Model, "Text", "ResetMonth");
+            txtResetDay.AddDataBinding(Model, "Text", "ResetDay");
+            chkExtinct.AddDataBinding(Model, "Checked", "IsExtinct");
         }
 
         public override bool IsDirty
@@ -138,29 +104,8 @@ namespace IXLEDEX.DocNumberingScheme.UI.WinForm
 
         protected override void ViewPart_Showing()
         {
-            if (_action != null && _action.ActionData is FilterCriteria)
-                _pmodel.Get((FilterCriteria)_action.ActionData);
-        }
-
-        protected override void ViewPart_Closing()
-        {
-            if (_pmodel == null)
-                return;
-
-            _pmodel.DataBindingChanged -= new EventHandler<DataBindingChangedEventArgs>(_pmodel_DataBindingChanged);
-            WindowsHelper.ClearDataBinding(this);
-            _pmodel.Dispose();
-            _pmodel = null;
-        }
-
-        private void _pmodel_DataBindingChanged(object sender, DataBindingChangedEventArgs e)
-        {
-            SetDataBinding();
-        }
-
-        private void btnClose_Click(object sender, EventArgs e)
-        {
-            HostRegion.RemoveView(RegisteredName);
+            if (Criteria != null)
+                Model.Get(Criteria);
         }
     }
 }

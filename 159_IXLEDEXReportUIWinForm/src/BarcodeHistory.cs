@@ -10,6 +10,7 @@ using VeldeBex.Windows.Forms.Composite;
 using VeldeBex.Windows.Forms.Controls;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using IXLEDEX.Report.UI.WinForm.Presentation;
+using BarcodeHistoryPresentation = IXLEDEX.Report.UI.Presentation.BarcodeHistoryPresentation;
 
 namespace IXLEDEX.Report.UI.WinForm
 {

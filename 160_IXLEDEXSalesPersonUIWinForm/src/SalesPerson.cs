@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
-using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
@@ -14,11 +12,8 @@ namespace IXLEDEX.SalesPerson.UI.WinForm
     /// One sales person (SalesPersonPresentation): number, name, address and city, contact, birth
     /// date, gender and extinct.
     /// </summary>
-    public class SalesPerson : ViewPart
+    public class SalesPerson : RecordView<SalesPersonPresentation>
     {
-        private SalesPersonPresentation _pmodel;
-        private UserAction _action;
-        private TableLayoutPanel tlpFields;
         private TextBox txtNumber;
         private TextBox txtFName;
         private TextBox txtMName;
@@ -42,17 +37,13 @@ namespace IXLEDEX.SalesPerson.UI.WinForm
         private Button btnCancel;
 
         public SalesPerson(SalesPersonPresentation pmodel, UserAction action)
+            : base(pmodel, action)
         {
             InitializeComponent();
-            _pmodel = pmodel;
-            _action = action;
-            DisplayName = _pmodel.DisplayName;
-            _pmodel.DataBindingChanged += new EventHandler<DataBindingChangedEventArgs>(_pmodel_DataBindingChanged);
         }
 
         private void InitializeComponent()
         {
-            tlpFields = new TableLayoutPanel() { Name = "tlpFields" };
             txtNumber = new TextBox() { Name = "txtNumber" };
             txtFName = new TextBox() { Name = "txtFName" };
             txtMName = new TextBox() { Name = "txtMName" };
@@ -75,8 +66,6 @@ namespace IXLEDEX.SalesPerson.UI.WinForm
             btnOK = new Button() { Name = "btnOK" };
             btnCancel = new Button() { Name = "btnCancel" };
 
-            tlpFields.ColumnCount = 2;
-            tlpFields.Dock = DockStyle.Fill;
             AddRow("Number", txtNumber);
             AddRow("First Name", txtFName);
             AddRow("Middle Name", txtMName);
@@ -92,11 +81,8 @@ namespace IXLEDEX.SalesPerson.UI.WinForm
             btnRemoveCity.Text = "X";
             btnRemoveCity.Width = 30;
             btnRemoveCity.Click += new EventHandler(btnRemoveCity_Click);
-            FlowLayoutPanel city = new FlowLayoutPanel();
+            FlowLayoutPanel city = Group(txtCity, btnCity, btnRemoveCity);
             city.Height = 28;
-            city.Controls.Add(txtCity);
-            city.Controls.Add(btnCity);
-            city.Controls.Add(btnRemoveCity);
             AddRow("City", city);
             AddRow("PIN", txtPIN);
             AddRow("Phone 1", txtPhone1);
@@ -104,133 +90,70 @@ namespace IXLEDEX.SalesPerson.UI.WinForm
             AddRow("Mobile", txtMobile);
             AddRow("E-mail", txtEmail);
             AddRow("Date of Birth", txtDOB);
-            FlowLayoutPanel gender = new FlowLayoutPanel();
-            gender.Height = 26;
             rdoMale.Text = "Male";
             rdoFemale.Text = "Female";
-            gender.Controls.Add(rdoMale);
-            gender.Controls.Add(rdoFemale);
-            AddRow("Gender", gender);
+            AddRow("Gender", Group(rdoMale, rdoFemale));
             chkExtinct.Text = "Extinct";
             AddRow("", chkExtinct);
 
-            Panel buttons = new Panel();
-            buttons.Dock = DockStyle.Bottom;
-            buttons.Height = 36;
-            btnCancel.Text = "&Cancel";
-            btnCancel.Dock = DockStyle.Right;
-            btnCancel.Click += new EventHandler(btnCancel_Click);
-            btnOK.Text = "&OK";
-            btnOK.Dock = DockStyle.Right;
-            btnOK.Click += new EventHandler(btnOK_Click);
-            buttons.Controls.Add(btnOK);
-            buttons.Controls.Add(btnCancel);
-
-            Controls.Add(tlpFields);
-            Controls.Add(buttons);
-            CancelButton = btnCancel;
+            AddOKCancel(btnOK, btnCancel, new EventHandler(btnOK_Click));
             InitialFocus = txtNumber;
             Size = new Size(460, 560);
         }
 
-        private void AddRow(string caption, Control control)
+        protected override void BindControls()
         {
-            Label label = new Label();
-            label.Text = caption;
-            label.AutoSize = true;
-            control.Dock = DockStyle.Fill;
-            tlpFields.Controls.Add(label, 0, tlpFields.RowCount);
-            tlpFields.Controls.Add(control, 1, tlpFields.RowCount);
-            tlpFields.RowCount++;
-        }
-
-        private void SetDataBinding()
-        {
-            WindowsHelper.ClearDataBinding(this);
-            txtNumber.AddDataBinding(_pmodel, "Text", "SalesPersonNumber");
-            txtFName.AddDataBinding(_pmodel, "Text", "SalesPersonFName");
-            txtMName.AddDataBinding(_pmodel, "Text", "SalesPersonMName");
-            txtLName.AddDataBinding(_pmodel, "Text", "SalesPersonLName");
-            txtAddress1.AddDataBinding(_pmodel, "Text", "Address1");
-            txtAddress2.AddDataBinding(_pmodel, "Text", "Address2");
-            txtAddress3.AddDataBinding(_pmodel, "Text", "Address3");
-            txtCity.AddDataBinding(_pmodel, "Text", "City.CityName", false, DataSourceUpdateMode.Never);
-            txtPIN.AddDataBinding(_pmodel, "Text", "PIN");
-            txtPhone1.AddDataBinding(_pmodel, "Text", "Phone1");
-            txtPhone2.AddDataBinding(_pmodel, "Text", "Phone2");
-            txtMobile.AddDataBinding(_pmodel, "Text", "Mobile");
-            txtEmail.AddDataBinding(_pmodel, "Text", "Email");
-            Binding dob = txtDOB.AddDataBinding(_pmodel, "Text", "DOB", true);
+            txtNumber.AddDataBinding(Model, "Text", "SalesPersonNumber");
+            txtFName.AddDataBinding(Model, "Text", "SalesPersonFName");
+            txtMName.AddDataBinding(Model, "Text", "SalesPersonMName");
+            txtLName.AddDataBinding(Model, "Text", "SalesPersonLName");
+            txtAddress1.AddDataBinding(Model, "Text", "Address1");
+            txtAddress2.AddDataBinding(Model, "Text", "Address2");
+            txtAddress3.AddDataBinding(Model, "Text", "Address3");
+            txtCity.AddDataBinding(Model, "Text", "City.CityName", false, DataSourceUpdateMode.Never);
+            txtPIN.AddDataBinding(Model, "Text", "PIN");
+            txtPhone1.AddDataBinding(Model, "Text", "Phone1");
+            txtPhone2.AddDataBinding(Model, "Text", "Phone2");
+            txtMobile.AddDataBinding(Model, "Text", "Mobile");
+            txtEmail.AddDataBinding(Model, "Text", "Email");
+            Binding dob = txtDOB.AddDataBinding(Model, "Text", "DOB", true);
             dob.FormatString = "d";
             dob.NullValue = "";
-            rdoMale.AddDataBinding(_pmodel, "Checked", "IsMale", false, DataSourceUpdateMode.OnPropertyChanged);
-            rdoFemale.AddDataBinding(_pmodel, "Checked", "IsFemale", false, DataSourceUpdateMode.OnPropertyChanged);
-            chkExtinct.AddDataBinding(_pmodel, "Checked", "IsExtinct");
-            chkExtinct.AddDataBinding(_pmodel, "Enabled", "ExtinctEnabled");
-            btnOK.AddDataBinding(_pmodel, "Enabled", "SaveEnabled");
-        }
-
-        public override bool IsDirty
-        {
-            get { return _pmodel != null && _pmodel.IsDirty; }
+            rdoMale.AddDataBinding(Model, "Checked", "IsMale", false, DataSourceUpdateMode.OnPropertyChanged);
+            rdoFemale.AddDataBinding(Model, "Checked", "IsFemale", false, DataSourceUpdateMode.OnPropertyChanged);
+            chkExtinct.AddDataBinding(Model, "Checked", "IsExtinct");
+            chkExtinct.AddDataBinding(Model, "Enabled", "ExtinctEnabled");
+            btnOK.AddDataBinding(Model, "Enabled", "SaveEnabled");
         }
 
         protected override void ViewPart_Showing()
         {
-            if (_action != null && _action.ActionData is FilterCriteria)
-                _pmodel.Get((FilterCriteria)_action.ActionData);
+            if (Criteria != null)
+                Model.Get(Criteria);
             else
-                _pmodel.New();
-            SetDataBinding();
-        }
-
-        protected override void ViewPart_Closing()
-        {
-            if (_pmodel == null)
-                return;
-
-            _pmodel.DataBindingChanged -= new EventHandler<DataBindingChangedEventArgs>(_pmodel_DataBindingChanged);
-            WindowsHelper.ClearDataBinding(this);
-            _pmodel.Dispose();
-            _pmodel = null;
-        }
-
-        private void _pmodel_DataBindingChanged(object sender, DataBindingChangedEventArgs e)
-        {
+                Model.New();
             SetDataBinding();
         }
 
         private void btnCity_Click(object sender, EventArgs e)
         {
-            _pmodel.LookupCity();
+            Model.LookupCity();
         }
 
         private void btnRemoveCity_Click(object sender, EventArgs e)
         {
-            _pmodel.RemoveCity();
+            Model.RemoveCity();
         }
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            try
+            RunWithPolicy(delegate
             {
                 ValidateChildren();
-                if (!_pmodel.Save())
-                    return;
                 // A new sales person leaves the screen open on the next one; an edit closes it.
-                if (_action != null && _action.ActionData is FilterCriteria)
-                    HostRegion.RemoveView(RegisteredName);
-            }
-            catch (Exception ex)
-            {
-                bool rethrow = ExceptionPolicy.HandleException(ex, "WinFormUIPolicy");
-                if (rethrow) throw;
-            }
-        }
-
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            HostRegion.RemoveView(RegisteredName);
+                if (Model.Save() && Criteria != null)
+                    CloseView();
+            });
         }
     }
 }

@@ -10,6 +10,7 @@ using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using VeldeBex.Types;
 using VeldeBex.Windows.Forms.Controls;
 using VeldeBex.Lists;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.StockAudit.UI.WinForm
 {

@@ -10,6 +10,7 @@ using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using VeldeBex.Lists;
 using IXLEDEX.StockAudit;
 using VeldeBex.Windows.Forms;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.StockAudit.UI.WinForm
 {

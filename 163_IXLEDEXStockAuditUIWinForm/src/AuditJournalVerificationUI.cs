@@ -11,6 +11,7 @@ using VeldeBex.Lists;
 using C1.Win.C1FlexGrid;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using NPOS.Types.StockAudit;
+using RawDataViewer = Common.PivotLayout.UI.RawDataViewer;
 
 namespace IXLEDEX.StockAudit.UI.WinForm
 {

@@ -33,6 +33,8 @@ CREATE TABLE Store (
     ParentName citext,
     SiteKey citext,
     SiteDocIN citext,
+    -- The store's telephone country code (MDISD, 303), the customer screen's default.
+    MDISDId int,
     ModeOfOperation citext,
     ModeOfOperationDisplay citext,
     ReplenishmentSource citext,

@@ -48,6 +48,7 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Report.UI.BarcodeHistory', 'IXLEDEX.Report.UI', 'BarcodeHistoryView', 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Report.UI.DailySummary', 'IXLEDEX.Report.UI', 'DailySummaryReportView', 'TRANSIENT', 0, 'NPOS', NULL),
+    ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Report.UI.SaleTreeOptions', 'IXLEDEX.Report.UI', 'SaleTreeReportView', 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Windows.Forms.CompositeUI.PresenterBase', 'VeldeBex.Windows.Forms', 'IXLEDEX.Report.UI.Presenter.CustomerOutStandingPresenter', 'IXLEDEX.Report.UI', 'CustomerOutStandingReport', 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Windows.Forms.CompositeUI.PresenterBase', 'VeldeBex.Windows.Forms', 'IXLEDEX.Report.UI.Presenter.TaxSummaryPresenter', 'IXLEDEX.Report.UI', 'TaxSummaryReport', 'TRANSIENT', 0, 'NPOS', NULL);
 
@@ -176,6 +177,10 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
     ('NPOS.Types.Promotion.IPromotion', 'NPOS.Types', 'IXLEDEX.Promotion.Business.PromotionModel', 'IXLEDEX.Promotion', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.Promotion.IPromotionDataAccess', 'NPOS.Types', 'IXLEDEX.Promotion.DataAccess.SQL.PromotionDataAccess', 'IXLEDEX.Promotion', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
+-- 110_IXLEDEXPromotionUI (IXLEDEX.Promotion.UI)
+INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
+    ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Promotion.UI.ApplicablePromoList', 'IXLEDEX.Promotion.UI', 'ApplicablePromoListView', 'TRANSIENT', 0, 'NPOS', NULL);
+
 -- 042_IXLEDEXGiftVoucher (IXLEDEX.GiftVoucher)
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.GiftVoucher.IGVBill', 'NPOS.Types', 'IXLEDEX.GiftVoucher.Business.GVBillModel', 'IXLEDEX.GiftVoucher', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
@@ -192,7 +197,8 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
 
 -- 057_IXLEDEXPurchaseBusiness (IXLEDEX.Purchase.Business)
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
-    ('NPOS.Types.Purchase.IPurchaseDocumentViewModel', 'NPOS.Types', 'IXLEDEX.Purchase.Business.PurchaseDocumentViewModel', 'IXLEDEX.Purchase.Business', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
+    ('NPOS.Types.Purchase.IPurchaseDocumentViewModel', 'NPOS.Types', 'IXLEDEX.Purchase.Business.PurchaseDocumentViewModel', 'IXLEDEX.Purchase.Business', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
+    ('NPOS.Types.Purchase.IPurchaseReturnDocumentViewModel', 'NPOS.Types', 'IXLEDEX.Purchase.Business.PurchaseReturnDocumentViewModel', 'IXLEDEX.Purchase.Business', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
 -- 062_IXLEDEXCustomer (IXLEDEX.Customer)
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
@@ -204,6 +210,14 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
 -- 073_IXLEDEXStockPointTransfer (IXLEDEX.StockPointTransfer)
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.StockPointTransfer.IStockPointTransferDataAccess', 'NPOS.Types', 'IXLEDEX.StockPointTransfer.DataAccess.SQL.StockPointTransferDataAccess', 'IXLEDEX.StockPointTransfer', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
+
+-- 074_IXLEDEXPaymentDropUI (IXLEDEX.PaymentDrop.UI)
+INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
+    ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.PaymentDrop.UI.PayDropList', 'IXLEDEX.PaymentDrop.UI', 'PayDropList', 'TRANSIENT', 0, 'NPOS', NULL);
+
+-- 068_IXLEDEXPayInPayOutUI (IXLEDEX.PayInPayOut.UI)
+INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
+    ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.PayInPayOut.UI.BelroZaInOutList', 'IXLEDEX.PayInPayOut.UI', 'BelroZaInOutList', 'TRANSIENT', 0, 'NPOS', NULL);
 
 -- 076_IXLEDEXReporting (IXLEDEX.Reporting)
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
@@ -233,7 +247,12 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
 -- 077_IXLEDEXMyStore (IXLEDEX.MyStore)
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.MyStore.IMyStoreDataAccess', 'NPOS.Types', 'IXLEDEX.MyStore.DataAccess.SQL.MyStoreDataAccess', 'IXLEDEX.MyStore', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
-    ('VeldeBex.Types.Lookup.ILookupReader', 'VeldeBex.Types', 'IXLEDEX.MyStore.Business.ReplenishmentSourceLookupReader', 'IXLEDEX.MyStore', 'ReplenishmentSourceLookup', 'TRANSIENT', 0, 'NPOS', NULL);
+    ('VeldeBex.Types.Lookup.ILookupReader', 'VeldeBex.Types', 'IXLEDEX.MyStore.Business.ReplenishmentSourceLookupReader', 'IXLEDEX.MyStore', 'ReplenishmentSourceLookup', 'TRANSIENT', 0, 'NPOS', NULL),
+    ('NPOS.Types.MyStore.IMyStore', 'NPOS.Types', 'IXLEDEX.MyStore.Business.MyStoreModel', 'IXLEDEX.MyStore', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
+
+-- 088_IXLEDEXMyStoreUIPresentation (IXLEDEX.MyStore.UI.Presentation)
+INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
+    ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.MyStore.UI.Presentation.MyStoreView', 'IXLEDEX.MyStore.UI.Presentation', 'MyStoreView', 'TRANSIENT', 0, 'NPOS', NULL);
 
 -- 081_IXLEDEXPayInPayOut (IXLEDEX.PayInPayOut)
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
@@ -305,7 +324,8 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
 
 -- 085_IXLEDEXTerminalUI (IXLEDEX.Terminal.UI)
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
-    ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Terminal.UI.TerminalUI', 'IXLEDEX.Terminal.UI', 'TerminalView', 'TRANSIENT', 0, 'NPOS', NULL);
+    ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Terminal.UI.TerminalUI', 'IXLEDEX.Terminal.UI', 'TerminalView', 'TRANSIENT', 0, 'NPOS', NULL),
+    ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Terminal.UI.POSSettingView', 'IXLEDEX.Terminal.UI', 'POSSettingView', 'TRANSIENT', 0, 'NPOS', 'Back Office POS Setting: this machine''s terminal screen');
 
 -- 092_IXLEDEXGoodReceive (IXLEDEX.GoodReceive)
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
@@ -356,7 +376,13 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
 
 -- 114_IXLEDEXPurchaseUI (IXLEDEX.Purchase.UI)
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
-    ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Purchase.UI.PurchaseDocumentList', 'IXLEDEX.Purchase.UI', 'PurchaseDocumentList', 'TRANSIENT', 0, 'NPOS', NULL);
+    ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Purchase.UI.PurchaseDocumentList', 'IXLEDEX.Purchase.UI', 'PurchaseDocumentList', 'TRANSIENT', 0, 'NPOS', NULL),
+    ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Purchase.UI.PurchaseReturnDocumentList', 'IXLEDEX.Purchase.UI', 'PurchaseReturnDocumentList', 'TRANSIENT', 0, 'NPOS', NULL);
+
+-- 122_IXLEDEXDataAccessSQL (IXLEDEX.DataAccess.SQL)
+INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
+    ('NPOS.Types.DataAccess.IMasterDataAccess', 'NPOS.Types', 'IXLEDEX.DataAccess.SQL.MasterDataAccess', 'IXLEDEX.DataAccess.SQL', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
+    ('NPOS.Types.DataAccess.ITransactionDataAccess', 'NPOS.Types', 'IXLEDEX.DataAccess.SQL.TransactionDataAccess', 'IXLEDEX.DataAccess.SQL', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
 -- 115_CommonPivotLayoutUI (Common.PivotLayout.UI)
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
@@ -396,6 +422,10 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
     ('NPOS.Types.POSOrder.IPOSOrder', 'NPOS.Types', 'IXLEDEX.POSOrder.Business.POSOrderModel', 'IXLEDEX.POSOrder', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.POSOrder.IPOSOrderDataAccess', 'NPOS.Types', 'IXLEDEX.POSOrder.DataAccess.SQL.POSOrderDataAccess', 'IXLEDEX.POSOrder', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
+-- 135_IXLEDEX (IXLEDEX.GiftVoucher.UI)
+INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
+    ('VeldeBex.Windows.Forms.CompositeUI.PresenterBase', 'VeldeBex.Windows.Forms', 'IXLEDEX.GiftVoucher.UI.Presenter.GVRevertPresenter', 'IXLEDEX.GiftVoucher.UI', 'GVRevert', 'TRANSIENT', 0, 'NPOS', NULL);
+
 -- 138_IXLEDEXBarcodePrintingUIWinForm (IXLEDEX.BarcodePrinting.UI.WinForm)
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.CompositeUI.PresenterBase', 'VeldeBex.Windows.Forms', 'IXLEDEX.BarcodePrinting.UI.WinForm.Presenter.BarcodePrintingPresenter', 'IXLEDEX.BarcodePrinting.UI.WinForm', 'BarcodePrinting', 'TRANSIENT', 0, 'NPOS', NULL);
@@ -430,7 +460,9 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
 
 -- 163_IXLEDEXStockAuditUIWinForm (IXLEDEX.StockAudit.UI.WinForm)
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
-    ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.StockAudit.UI.WinForm.StockAuditPlanList', 'IXLEDEX.StockAudit.UI.WinForm', 'AuditPlanList', 'TRANSIENT', 0, 'NPOS', NULL);
+    ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.StockAudit.UI.WinForm.StockAuditPlanList', 'IXLEDEX.StockAudit.UI.WinForm', 'AuditPlanList', 'TRANSIENT', 0, 'NPOS', NULL),
+    ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.StockAudit.UI.WinForm.AuditJournalList', 'IXLEDEX.StockAudit.UI.WinForm', 'StockAuditJournalListView', 'TRANSIENT', 0, 'NPOS', NULL),
+    ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.StockAudit.UI.WinForm.AuditCountList', 'IXLEDEX.StockAudit.UI.WinForm', 'AuditCountListView', 'TRANSIENT', 0, 'NPOS', NULL);
 
 -- 165_IXLEDEXStockPointTransferUIWinFo (IXLEDEX.StockPointTransfer.UI.WinForm)
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES

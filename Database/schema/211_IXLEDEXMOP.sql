@@ -30,7 +30,8 @@ CREATE TABLE MOP (
     DataVersion bigint NOT NULL DEFAULT 1
 );
 CREATE VIEW v_MOP AS
-    SELECT m.*, m.Id AS MOPId, c.CurrencyName, c.ShortCode AS CurrencyShortCode,
+    SELECT m.*, m.Id AS MOPId, c.CurrencyName, c.ShortCode AS CurrencyShortCode, c.Symbol AS CurrencySymbol,
+           c.IsBase AS IsBaseCurrency,
            cu.UserName AS CreatedBy, mu.UserName AS LastModifiedBy
       FROM MOP m
       LEFT JOIN Currency c ON c.Id = m.CurrencyId

@@ -1274,6 +1274,7 @@ namespace NPOS.Types.GiftVoucher
             private DataColumn _columnVCHType;
             private DataColumn _columnPOSBillMOPDenoId;
             private DataColumn _columnPOSBillId;
+            private DataColumn _columnPOSSettlementId;
 
             public GVBillMOPDenoDataTable()
             {
@@ -1328,6 +1329,8 @@ namespace NPOS.Types.GiftVoucher
                 Columns.Add(_columnPOSBillMOPDenoId);
                 _columnPOSBillId = new DataColumn("POSBillId", typeof(int));
                 Columns.Add(_columnPOSBillId);
+                _columnPOSSettlementId = new DataColumn("POSSettlementId", typeof(int));
+                Columns.Add(_columnPOSSettlementId);
             }
 
             protected GVBillMOPDenoDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
@@ -1363,6 +1366,7 @@ namespace NPOS.Types.GiftVoucher
                 _columnVCHType = Columns["VCHType"];
                 _columnPOSBillMOPDenoId = Columns["POSBillMOPDenoId"];
                 _columnPOSBillId = Columns["POSBillId"];
+                _columnPOSSettlementId = Columns["POSSettlementId"];
             }
 
             public DataColumn SerialNoColumn { get { return _columnSerialNo; } }
@@ -1390,6 +1394,7 @@ namespace NPOS.Types.GiftVoucher
             public DataColumn VCHTypeColumn { get { return _columnVCHType; } }
             public DataColumn POSBillMOPDenoIdColumn { get { return _columnPOSBillMOPDenoId; } }
             public DataColumn POSBillIdColumn { get { return _columnPOSBillId; } }
+            public DataColumn POSSettlementIdColumn { get { return _columnPOSSettlementId; } }
 
             public int Count { get { return Rows.Count; } }
 

@@ -683,6 +683,7 @@ namespace NPOS.Types.GoodReturn
                 Columns.Add(_columnStoreReplnSourceName);
                 _columnSelected = new DataColumn("Selected", typeof(int));
                 Columns.Add(_columnSelected);
+                PrimaryKey = new DataColumn[] { _columnPacketDocId };
             }
 
             protected GRTPacketsDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
@@ -1183,6 +1184,10 @@ namespace NPOS.Types.GoodReturn
                 Columns.Add(_columnAdviceChargeAppAmt);
                 _columnSign = new DataColumn("Sign", typeof(string));
                 Columns.Add(_columnSign);
+                Columns.Add("DisplayOrder", typeof(int));
+                Columns.Add("BasisDisplay", typeof(string));
+                Columns.Add("SourceDisplay", typeof(string));
+                Columns.Add("ChargeMode", typeof(string));
             }
 
             protected GRTChargeItemDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)

@@ -20,7 +20,7 @@ namespace NPOS.Types.GoodReturn
     /// <summary>
     /// Implemented by GoodReturnModel.
     /// </summary>
-    public interface IGoodReturn : IRootBusinessObject, ISavableBusinessObject, IDisposable
+    public interface IGoodReturn : IRootBusinessObject, ISavableBusinessObject, ICreationTrackingTarget, IModificationTrackingTarget, IDisposable
     {
         void AssignReplenishmentSource(String replenishmentSourceId, Boolean overrideCharges);
         void AssignReason(int reasonId);

@@ -8,7 +8,7 @@ namespace NPOS.Types.StockAudit
     /// <summary>
     /// Implemented by StockAuditCountModel.
     /// </summary>
-    public interface IStockAuditCount : IRootBusinessObject, ISavableBusinessObject, IDisposable
+    public interface IStockAuditCount : IRootBusinessObject, ISavableBusinessObject, ICreationTrackingTarget, IModificationTrackingTarget, IDisposable
     {
         void AddItem(string barcode, decimal quantity);
         void AssignAuditJournal(int auditJournalId);
@@ -17,6 +17,7 @@ namespace NPOS.Types.StockAudit
         StockAuditCollection.AuditCountItemCollectionRow FindAuditCountItem(string barcode);
         void UpdateCountItemQuantity(string barCode, decimal qty);
         void UpdateCountStatus(bool CycleClose);
+        void Close();
         decimal GetItemQtyInAuditCount(string barcode);
         int Id { get; }
         bool IsClosed { get; }

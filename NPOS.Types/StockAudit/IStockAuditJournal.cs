@@ -7,7 +7,7 @@ namespace NPOS.Types.StockAudit
     /// <summary>
     /// Implemented by StockAuditJournalModel.
     /// </summary>
-    public interface IStockAuditJournal : IRootBusinessObject, ISavableBusinessObject, IDisposable
+    public interface IStockAuditJournal : IRootBusinessObject, ISavableBusinessObject, ICreationTrackingTarget, IModificationTrackingTarget, IDisposable
     {
         StockAuditCollection.AuditVerificationItemDataTable GetJournalVerificationData();
         bool IsStartDateValid();
@@ -23,5 +23,18 @@ namespace NPOS.Types.StockAudit
         DateTime? BookStockDate { get; set; }
         bool IsClosed { get; }
         string AuditPlanName { get; set; }
+        string JournalName { get; set; }
+        string Remarks { get; set; }
+        string Schedule { get; }
+        string Status { get; set; }
+        bool PostStock { get; set; }
+        StockAuditCollection.AuditJournalItemDataTable AuditJournalItems { get; }
+        StockAuditCollection.AuditJournalAssortmentDataTable AuditJournalAssortments { get; }
+        void AssignAuditPlan(string planName);
+        void ReconstructJournalName();
+        bool CanVerify(out string reason);
+        bool CanPost(out string failureReason);
+        bool CanChangePostStock();
+        void Post();
     }
 }

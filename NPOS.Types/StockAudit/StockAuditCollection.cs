@@ -377,6 +377,24 @@ namespace NPOS.Types.StockAudit
                 Columns.Add("SaleFactor", typeof(decimal));
             }
 
+            public DataColumn AuditCountIdColumn { get { return Columns["AuditCountId"]; } }
+
+            public DataColumn AuditCountItemIdColumn { get { return Columns["AuditCountItemId"]; } }
+
+            public DataColumn ItemIdColumn { get { return Columns["ItemId"]; } }
+
+            public DataColumn ItemNameColumn { get { return Columns["ItemName"]; } }
+
+            public DataColumn BarcodeColumn { get { return Columns["Barcode"]; } }
+
+            public DataColumn DivisionColumn { get { return Columns["Division"]; } }
+
+            public DataColumn SectionColumn { get { return Columns["Section"]; } }
+
+            public DataColumn DepartmentColumn { get { return Columns["Department"]; } }
+
+            public DataColumn PhyQtyColumn { get { return Columns["PhyQty"]; } }
+
             protected AuditCountItemCollectionDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
                 : base(info, context)
             {

@@ -23,7 +23,8 @@ namespace VeldeBex
 namespace VeldeBex.Core
 {
     /// <summary>
-    /// Result of a row validator; Valid (or Ignored | Valid) lets the row be saved.
+    /// Result of a row validator: Invalid, or a failure (Incomplete, UnFixable, Append,
+    /// BlockEntryValidationFailed, InvalidColumnValue) refuses the row; any other result lets it be saved.
     /// </summary>
     [Flags]
     public enum RowValidationResults

@@ -601,6 +601,13 @@ namespace VeldeBex.Core
             get { return Validate(false, false).IsValid; }
         }
 
+        /// <summary>
+        /// The row validators' results that refuse the row (besides Invalid); the others (Valid,
+        /// Fixed, KeyOrder, SmartControlLevel | RowLevel, ...) let it be saved.
+        /// </summary>
+        private const RowValidationResults RowFailures = RowValidationResults.Incomplete | RowValidationResults.UnFixable
+            | RowValidationResults.Append | RowValidationResults.BlockEntryValidationFailed | RowValidationResults.InvalidColumnValue;
+
         private void ValidateRows(ValidationResults results)
         {
             foreach (PropertyInfo property in GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
@@ -620,7 +627,7 @@ namespace VeldeBex.Core
                         continue;
                     object[] args = new object[] { row, null };
                     RowValidationResults result = (RowValidationResults)method.Invoke(this, args);
-                    if ((result & RowValidationResults.Valid) == 0)
+                    if (result == RowValidationResults.Invalid || (result & RowFailures) != 0)
                         results.AddResult(new ValidationResult(Convert.ToString(args[1]), this, property.Name, null, null));
                     if ((result & RowValidationResults.AbortAll) != 0)
                         return;

@@ -153,7 +153,8 @@ namespace DevExpress.Utils
             {
                 return;
             }
-            if (!_backColor.IsEmpty)
+            // A text box can't take a see-through colour (WinForms refuses it); it keeps its own.
+            if (!_backColor.IsEmpty && !(_backColor.A < 255 && control is TextBoxBase))
             {
                 control.BackColor = _backColor;
             }

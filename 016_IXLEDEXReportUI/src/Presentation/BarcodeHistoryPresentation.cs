@@ -1,15 +1,8 @@
-using System;
 using System.Data;
-using System.IO;
-using Microsoft.Practices.EnterpriseLibrary.Validation;
 using VeldeBex;
-using VeldeBex.Core;
-using VeldeBex.Windows.Forms.Lookup;
 using NPOS.Types;
 using NPOS.Types.Report.BackOffice;
-using IXLEDEX.CrystalReports;
 using IXLEDEX.Report.UI.Presentation.Validators;
-using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Report.UI.Presentation
 {
@@ -17,30 +10,20 @@ namespace IXLEDEX.Report.UI.Presentation
     /// Options of the barcode history report: one barcode at one stock point, viewed or printed.
     /// </summary>
     [BarcodeHistoryValidatorAttribute]
-    public class BarcodeHistoryPresentation : PresentationModelBase
+    public class BarcodeHistoryPresentation : ReportOptionsPresentation
     {
-        private IBackOfficeReportModel _backofficeReport;
-        private CrystalReportManager _crystalPrinter;
-        private string _reportRPTPath;
-        /// <summary>"V" for view, "P" for printer.</summary>
-        private string _destination;
         private string _barcode;
         private int _stockPointId;
         private string _stockpointName;
-        private int _noOfCopies;
 
         public BarcodeHistoryPresentation(IBackOfficeReportModel backofficeReport)
+            : base(backofficeReport, "Barcode History Report Options", "BarcodeHistory.rpt")
         {
-            _backofficeReport = backofficeReport;
-            this.DisplayName = "Barcode History Report Options";
-            _crystalPrinter = new CrystalReportManager();
-            _reportRPTPath = Path.Combine(AppContext.SystemReportPath, "BarcodeHistory.rpt");
-            _destination = "V";
         }
 
         public IBackOfficeReportModel BackOfficeReport
         {
-            get { return _backofficeReport; }
+            get { return BackOfficeReportModel; }
         }
 
         public string Barcode
@@ -76,56 +59,13 @@ namespace IXLEDEX.Report.UI.Presentation
             }
         }
 
-        public int NoOfCopies
-        {
-            get { return _noOfCopies; }
-            set
-            {
-                _noOfCopies = value;
-                this.MarkDirty();
-                this.OnPropertyChanged("NoOfCopies");
-            }
-        }
-
-        public bool NoOfCopiesEnabled
-        {
-            get { return _destination == "P"; }
-        }
-
-        public bool PrintChecked
-        {
-            get { return _destination == "P"; }
-            set
-            {
-                _destination = value ? "P" : _destination;
-                this.OnPropertyChanged("NoOfCopiesEnabled");
-            }
-        }
-
-        public bool ViewChecked
-        {
-            get { return _destination == "V"; }
-            set
-            {
-                _destination = value ? "V" : _destination;
-                this.OnPropertyChanged("NoOfCopiesEnabled");
-            }
-        }
-
         /// <summary>
         /// Validates the options (a BLLException warning on failure), then views or prints the report.
         /// </summary>
         public void FireReport()
         {
-            ValidationResults results = Validation.Validate(this);
-            if (!results.IsValid)
-                throw new BLLException(Utilities.FormatValidationResults(results, false), InformationType.Warning);
-
-            BarcodeHistoryReportData data = _backofficeReport.GetBarcodeHistoryReportData(_barcode, _stockPointId);
-            if (_destination == "V")
-                _crystalPrinter.ViewReport(reportName: "Barcode History", rptFile: _reportRPTPath, data: data, showDialog: false);
-            else
-                _crystalPrinter.PrintReport(reportName: "Barcode History", rptFile: _reportRPTPath, data: data, noOfCopies: _noOfCopies);
+            ValidateOptions();
+            ShowReport("Barcode History", BackOfficeReportModel.GetBarcodeHistoryReportData(_barcode, _stockPointId));
         }
 
         /// <summary>
@@ -133,12 +73,10 @@ namespace IXLEDEX.Report.UI.Presentation
         /// </summary>
         public void LookupStockPoint()
         {
-            LookupManager manager = new LookupManager();
-            manager.Show(ApplicationLookups.StockPointLookup, LookupSelectionModes.Single);
-            if (manager.GetSelection().Length == 0)
+            DataRow row = LookupRow(ApplicationLookups.StockPointLookup);
+            if (row == null)
                 return;
 
-            DataRow row = manager.GetSelection()[0];
             _stockPointId = DBValueToCLRConverter.ToInt(row["StockPointId"], 0);
             StockPointName = DBValueToCLRConverter.ToString(row["StockPointName"], "N.A");
         }
@@ -148,20 +86,19 @@ namespace IXLEDEX.Report.UI.Presentation
         /// </summary>
         public void LookupBarCode()
         {
-            LookupManager manager = new LookupManager();
-            manager.Show(ApplicationLookups.ItemLookup, LookupSelectionModes.Single);
-            if (manager.GetSelection().Length == 0)
+            DataRow row = LookupRow(ApplicationLookups.ItemLookup);
+            if (row == null)
                 return;
 
-            Barcode = DBValueToCLRConverter.ToString(manager.GetSelection()[0]["Barcode"], "");
+            Barcode = DBValueToCLRConverter.ToString(row["Barcode"], "");
         }
 
-        protected override void BindToDomainModels()
+        /// <summary>
+        /// The copies box follows the View/Print choice at once.
+        /// </summary>
+        protected override void OnDestinationChanged()
         {
-        }
-
-        protected override void UnbindFromDomainModels()
-        {
+            this.OnPropertyChanged("NoOfCopiesEnabled");
         }
     }
 }

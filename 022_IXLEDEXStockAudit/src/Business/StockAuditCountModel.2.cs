@@ -14,5 +14,14 @@ namespace IXLEDEX.StockAudit.Business
             int userId = user == null ? 0 : user.UserId.GetValueOrDefault();
             _DAL.Close(this.Id, status, userId, AppContext.CurrentDate);
         }
+
+        /// <summary>
+        /// Closes the count: marks it closed and saves it, which writes status "C".
+        /// </summary>
+        public void Close()
+        {
+            UpdateCountStatus(true);
+            Save();
+        }
     }
 }

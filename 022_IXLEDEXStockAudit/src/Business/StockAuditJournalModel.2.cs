@@ -14,5 +14,19 @@ namespace IXLEDEX.StockAudit.Business
             int userId = user == null ? 0 : user.UserId.GetValueOrDefault();
             _DAL.UpdateAuditJournalStatus(this.Id, status, userId, AppContext.CurrentDate, PostStock ? 1 : 0);
         }
+
+        /// <summary>
+        /// Closes the journal (status C) once CanPost allows it; the refusal is its reason.
+        /// </summary>
+        public void Post()
+        {
+            string reason;
+            if (!CanPost(out reason))
+                throw new VeldeBex.Core.BLLException(reason);
+
+            UpdateJournalStatus("C");
+            Status = "C";
+            IsClosed = true;
+        }
     }
 }

@@ -8,12 +8,11 @@ using VeldeBex.Lists.Business;
 using VeldeBex.Lists.UI.WinForm.Presenter;
 using VeldeBex.Types.Lists;
 using VeldeBex.Windows.Forms.Lookup;
-using VeldeBex.Windows.Forms.MessageBox;
 using VeldeBex.Windows.Forms.CompositeUI;
 using VeldeBex.Windows.Forms.Composite;
-using VeldeBex.Types.Exceptions;
 using Microsoft.Practices.Unity;
 using NPOS.Types.Promotion;
+using EventBroker = VeldeBex.EventBroker;
 
 
 namespace IXLEDEX.Promotion.UI.Presentation

@@ -7,7 +7,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Presentation;
 using VeldeBex.Types;
 using Microsoft.Practices.Unity;
 using NPOS.Types;

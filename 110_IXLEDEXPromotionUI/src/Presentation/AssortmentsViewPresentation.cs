@@ -4,21 +4,14 @@ using System.Windows.Forms;
 using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Windows.Forms.Lookup;
-using VeldeBex.Windows.Forms.MessageBox;
-using VeldeBex.Types.Messages;
-using VeldeBex.Types.Data.Exceptions;
-using VeldeBex.Types.Exceptions;
 using VeldeBex.Types.Lookup;
 using VeldeBex.Windows.Forms.CompositeUI;
 using Microsoft.Practices.Unity;
 using NPOS.Types;
 using NPOS.Types.Promotion;
-using NPOS.Types.Promotion.Validators;
-using NPOS.Types.Exceptions;
-using NPOS.Types.Data.SPResults;
-using NPOS.Types.Data.Exceptions;
 using VeldeBex.Windows.Forms.Composite;
 using IXLEDEX.Promotion.Business;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Promotion.UI.Presentation
 {

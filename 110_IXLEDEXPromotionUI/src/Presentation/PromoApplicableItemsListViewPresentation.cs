@@ -7,21 +7,14 @@ using VeldeBex.Lists.Business;
 using VeldeBex.Lists.UI.WinForm.Presenter;
 using VeldeBex.Types.Lists;
 using VeldeBex.Windows.Forms.Lookup;
-using VeldeBex.Windows.Forms.MessageBox;
 using VeldeBex.Windows.Forms.CompositeUI;
 using VeldeBex.Windows.Forms.Composite;
-using VeldeBex.Types.Messages;
-using VeldeBex.Types.Data.Exceptions;
-using VeldeBex.Types.Exceptions;
 using VeldeBex.Types.Lookup;
 using Microsoft.Practices.Unity;
 using NPOS.Types;
 using NPOS.Types.Promotion;
-using NPOS.Types.Exceptions;
-using NPOS.Types.Data.SPResults;
-using NPOS.Types.Data.Exceptions;
-using VeldeBex.Types.Exceptions.BL;
 using NPOS.Types.Promotion.Assortments;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Promotion.UI.Presentation
 {

@@ -105,8 +105,8 @@ namespace IXLEDEX.POS.Terminal.Business
             _closingAmount = decimal.Parse("0.00");
             _shortExcessAmount = decimal.Parse("0.00");
 
-            _openedByUser.Reset();
-            _closedByUser.Reset();
+            _openedByUser?.Reset();
+            _closedByUser?.Reset();
         }//End of Reset_Values
 
         /// <summary>

@@ -351,7 +351,7 @@ namespace IXLEDEX.BarcodePrinting.UI.WinForm.Presenter
                 // The EditValue is the DocumentType code, such as "GRC", not the display text.
                 string documentType = _ui.lookUpDocType.EditValue.ToString();
 
-                _barcodePrintingModel.LoadItemsByBarcode(documentType, docDateFrom, docDateTo, txtDocumentNo);
+                _barcodePrintingModel.LoadItemsByBarcode(documentType, txtDocumentNo, docDateFrom.Value, docDateTo.Value, null, false);
             }
             catch (Exception ex)
             {
@@ -665,11 +665,11 @@ namespace IXLEDEX.BarcodePrinting.UI.WinForm.Presenter
 
                     itemTable.Columns.Add("EntryQty");
 
-                    _barcodePrintingModel.LoadItems(itemTable);
+                    _barcodePrintingModel.LoadItems(itemTable, false, false, null);
 
                 }
                 else
-                    _barcodePrintingModel.LoadItems(eventArgs.ItemTable);
+                    _barcodePrintingModel.LoadItems(eventArgs.ItemTable, false, false, null);
 
                 // Success is reported only if LoadItems did not throw. Exceptions are swallowed,
                 // so the flag stays at its prior value.

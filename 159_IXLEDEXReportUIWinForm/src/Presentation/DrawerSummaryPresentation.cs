@@ -1,15 +1,7 @@
-using System;
 using System.Data;
-using System.IO;
-using Microsoft.Practices.EnterpriseLibrary.Validation;
 using VeldeBex;
-using VeldeBex.Core;
-using VeldeBex.Windows.Forms.Lookup;
-using NPOS.Types.Report;
 using NPOS.Types.Report.BackOffice;
-using IXLEDEX.CrystalReports;
 using IXLEDEX.Report.UI.WinForm.Presentation.Validators;
-using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Report.UI.WinForm.Presentation
 {
@@ -18,48 +10,13 @@ namespace IXLEDEX.Report.UI.WinForm.Presentation
     /// session and the destination.
     /// </summary>
     [DrawerSummaryValidator]
-    public class DrawerSummaryPresentation : PresentationModelBase
+    public class DrawerSummaryPresentation : DateRangeReportPresentation
     {
-        private IBackOfficeReportModel _backofficeReport;
-        private CrystalReportManager _crystalPrinter;
-        private string _reportRPTPath;
-        private string _destination;
-        private DateTime _fromDate;
-        private DateTime _toDate;
         private int _sessionId;
-        private int _noOfCopies;
 
         public DrawerSummaryPresentation(IBackOfficeReportModel backofficeReport)
+            : base(backofficeReport, "Drawer Summary Report Options", "DrawerSummary.rpt")
         {
-            _backofficeReport = backofficeReport;
-            DisplayName = "Drawer Summary Report Options";
-            _crystalPrinter = new CrystalReportManager();
-            _reportRPTPath = Path.Combine(AppContext.SystemReportPath, "DrawerSummary.rpt");
-            _destination = "V";
-            _fromDate = AppContext.CurrentDate;
-            _toDate = AppContext.CurrentDate;
-        }
-
-        public DateTime FromDate
-        {
-            get { return _fromDate; }
-            set
-            {
-                _fromDate = value;
-                MarkDirty();
-                OnPropertyChanged("FromDate");
-            }
-        }
-
-        public DateTime ToDate
-        {
-            get { return _toDate; }
-            set
-            {
-                _toDate = value;
-                MarkDirty();
-                OnPropertyChanged("ToDate");
-            }
         }
 
         public int SessionId
@@ -73,37 +30,9 @@ namespace IXLEDEX.Report.UI.WinForm.Presentation
             }
         }
 
-        public int NoOfCopies
-        {
-            get { return _noOfCopies; }
-            set
-            {
-                _noOfCopies = value;
-                MarkDirty();
-                OnPropertyChanged("NoOfCopies");
-            }
-        }
-
         public bool SessionEnabled
         {
             get { return true; }
-        }
-
-        public bool NoOfCopiesEnabled
-        {
-            get { return _destination == "P"; }
-        }
-
-        public bool PrintChecked
-        {
-            get { return _destination == "P"; }
-            set { _destination = value ? "P" : _destination; }
-        }
-
-        public bool ViewChecked
-        {
-            get { return _destination == "V"; }
-            set { _destination = value ? "V" : _destination; }
         }
 
         /// <summary>
@@ -111,15 +40,8 @@ namespace IXLEDEX.Report.UI.WinForm.Presentation
         /// </summary>
         public void FireReport()
         {
-            ValidationResults results = Validation.Validate(this);
-            if (!results.IsValid)
-                throw new BLLException(Utilities.FormatValidationResults(results, false), InformationType.Warning);
-
-            DrawerSummaryReportData data = _backofficeReport.GetDrawerSummaryReportData(_sessionId);
-            if (_destination == "V")
-                _crystalPrinter.ViewReport("Drawer Summary", _reportRPTPath, data, false);
-            else
-                _crystalPrinter.PrintReport("Drawer Summary", _reportRPTPath, data, _noOfCopies);
+            ValidateOptions();
+            ShowReport("Drawer Summary", BackOfficeReportModel.GetDrawerSummaryReportData(_sessionId));
         }
 
         /// <summary>
@@ -128,20 +50,11 @@ namespace IXLEDEX.Report.UI.WinForm.Presentation
         /// </summary>
         public void LookupSession()
         {
-            LookupManager manager = new LookupManager();
-            manager.Show(new SessionLookupReader(_fromDate, _toDate), LookupSelectionModes.Single);
-            if (manager.GetSelection().Length == 0)
+            DataRow row = LookupRow(new SessionLookupReader(FromDate, ToDate));
+            if (row == null)
                 return;
 
-            SessionId = DBValueToCLRConverter.ToInt(manager.GetSelection()[0]["SessionId"], 0);
-        }
-
-        protected override void BindToDomainModels()
-        {
-        }
-
-        protected override void UnbindFromDomainModels()
-        {
+            SessionId = DBValueToCLRConverter.ToInt(row["SessionId"], 0);
         }
     }
 }

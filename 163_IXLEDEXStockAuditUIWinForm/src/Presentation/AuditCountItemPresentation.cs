@@ -12,6 +12,7 @@ using Common.Types.ItemScan;
 using Common.Types.ItemSelection;
 using System.Data;
 using Common.ItemScan.UI.WinForm;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.StockAudit.UI.WinForm.Presentation
 {

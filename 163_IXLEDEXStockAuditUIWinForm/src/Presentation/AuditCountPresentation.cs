@@ -103,7 +103,7 @@ namespace IXLEDEX.StockAudit.UI.WinForm.Presentation
 
         public void Save()
         {
-            ValidationResults results = _stockAuditCount.Validate(true, false);
+            var results = _stockAuditCount.Validate(true, false);
             if (!WindowsHelper.AcknowledgeWarnings(results))
                 return;
             _stockAuditCount.Save(true);

@@ -91,8 +91,13 @@ namespace C1.Win.C1Command
         private bool _tabVisible = true;
         private TabControl _hiddenFrom;
         private int _hiddenIndex;
+        private TabControl _holder;
 
-        /// <summary>Whether the page shows among its tab control's pages (a hidden page is taken out).</summary>
+        /// <summary>
+        /// Whether the page shows among its tab control's pages. A hidden page is taken out, into a
+        /// hidden holder beside the tab control, so that (as in C1) it stays in its view's controls
+        /// and walks over them (clearing data bindings) still reach it.
+        /// </summary>
         public bool TabVisible
         {
             get { return _tabVisible; }
@@ -106,11 +111,22 @@ namespace C1.Win.C1Command
                     if (_hiddenFrom == null) return;
                     _hiddenIndex = _hiddenFrom.TabPages.IndexOf(this);
                     _hiddenFrom.TabPages.Remove(this);
+                    if (_hiddenFrom.Parent != null)
+                    {
+                        _holder = new TabControl { Visible = false };
+                        _hiddenFrom.Parent.Controls.Add(_holder);
+                        _holder.TabPages.Add(this);
+                    }
                 }
                 else if (_hiddenFrom != null)
                 {
                     _hiddenFrom.TabPages.Insert(System.Math.Min(_hiddenIndex, _hiddenFrom.TabPages.Count), this);
                     _hiddenFrom = null;
+                    if (_holder != null)
+                    {
+                        _holder.Dispose();
+                        _holder = null;
+                    }
                 }
             }
         }

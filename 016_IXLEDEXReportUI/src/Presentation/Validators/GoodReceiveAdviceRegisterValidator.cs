@@ -1,34 +1,19 @@
 using System;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
-using VeldeBex;
-using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Report.UI.Presentation.Validators
 {
     /// <summary>
-    /// Checks the GoodReceiveAdvicePresentation options before the report is produced; each failed rule adds its own message.
+    /// Checks the GoodReceiveAdvicePresentation options: the dates, a replenishment source, the copy count.
     /// </summary>
-    public class GoodReceiveAdviceRegisterValidator : Validator<GoodReceiveAdvicePresentation>
+    public class GoodReceiveAdviceRegisterValidator : ReportOptionsValidator<GoodReceiveAdvicePresentation>
     {
-        public GoodReceiveAdviceRegisterValidator() : base(null, null)
-        {
-        }
-
         protected override void DoValidate(GoodReceiveAdvicePresentation objectToValidate, object currentTarget, string key, ValidationResults validationResults)
         {
-            if (objectToValidate.FromDate > objectToValidate.ToDate)
-                LogValidationResult(validationResults, AppContext.ResourceManager.GetString("GenericReport_InvalidFromDate"), currentTarget, key);
-            if (string.IsNullOrEmpty(DBValueToCLRConverter.ToString(objectToValidate.ReplenishmentSourceName, "")))
-                LogValidationResult(validationResults, AppContext.ResourceManager.GetString("Goodreceive_InvalidReplenishmentId"), currentTarget, key);
-            // The copy count matters only when printing.
-            if (objectToValidate.PrintChecked && objectToValidate.NoOfCopies < 1)
-                LogValidationResult(validationResults, AppContext.ResourceManager.GetString("GenericReport_InvalidNoOfCopies"), currentTarget, key);
-        }
-
-        protected override string DefaultMessageTemplate
-        {
-            get { return "Invalid data. Cannot Proceed."; }
+            ValidateOptions(objectToValidate.FromDate, objectToValidate.ToDate, objectToValidate.ReplenishmentSourceName,
+                "Goodreceive_InvalidReplenishmentId", objectToValidate.PrintChecked, objectToValidate.NoOfCopies,
+                currentTarget, key, validationResults);
         }
     }
 

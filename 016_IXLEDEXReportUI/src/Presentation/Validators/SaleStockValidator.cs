@@ -1,34 +1,19 @@
 using System;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
-using VeldeBex;
-using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Report.UI.Presentation.Validators
 {
     /// <summary>
-    /// Checks the SaleStockPresentation options before the report is produced; each failed rule adds its own message.
+    /// Checks the SaleStockPresentation options: the dates, a stock point, the copy count.
     /// </summary>
-    public class SaleStockValidator : Validator<SaleStockPresentation>
+    public class SaleStockValidator : ReportOptionsValidator<SaleStockPresentation>
     {
-        public SaleStockValidator() : base(null, null)
-        {
-        }
-
         protected override void DoValidate(SaleStockPresentation objectToValidate, object currentTarget, string key, ValidationResults validationResults)
         {
-            if (objectToValidate.FromDate > objectToValidate.ToDate)
-                LogValidationResult(validationResults, AppContext.ResourceManager.GetString("GenericReport_InvalidFromDate"), currentTarget, key);
-            if (string.IsNullOrEmpty(DBValueToCLRConverter.ToString(objectToValidate.StockPointName, "")))
-                LogValidationResult(validationResults, AppContext.ResourceManager.GetString("SaleStock_InvalidStockPointId"), currentTarget, key);
-            // The copy count matters only when printing.
-            if (objectToValidate.PrintChecked && objectToValidate.NoOfCopies < 1)
-                LogValidationResult(validationResults, AppContext.ResourceManager.GetString("GenericReport_InvalidNoOfCopies"), currentTarget, key);
-        }
-
-        protected override string DefaultMessageTemplate
-        {
-            get { return "Invalid data. Cannot Proceed."; }
+            ValidateOptions(objectToValidate.FromDate, objectToValidate.ToDate, objectToValidate.StockPointName,
+                "SaleStock_InvalidStockPointId", objectToValidate.PrintChecked, objectToValidate.NoOfCopies,
+                currentTarget, key, validationResults);
         }
     }
 

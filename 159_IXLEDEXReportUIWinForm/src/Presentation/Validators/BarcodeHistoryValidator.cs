@@ -10,6 +10,7 @@ using VeldeBex;
 using VeldeBex.Core;
 using IXLEDEX.Report.UI.WinForm.Presentation;
 using AppContext = VeldeBex.AppContext;
+using BarcodeHistoryPresentation = IXLEDEX.Report.UI.Presentation.BarcodeHistoryPresentation;
 
 namespace IXLEDEX.Report.UI.WinForm.Presentation.Validators
 {

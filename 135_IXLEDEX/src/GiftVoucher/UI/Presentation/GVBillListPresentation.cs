@@ -16,6 +16,7 @@ using VeldeBex.Types.Lists;
 using VeldeBex.Lists.Business;
 using VeldeBex.Lists.UI.WinForm.Presenter;
 using VeldeBex.Reporting;
+using GVBillUI = IXLEDEX.GiftVoucher.UI.WinForm.GVBillUI;
 
 namespace IXLEDEX.GiftVoucher.UI.Presentation
 {

@@ -3,7 +3,6 @@ using VeldeBex;
 using VeldeBex.EventBroker;
 using VeldeBex.Core;
 using VeldeBex.Security;
-using VeldeBex.Types.Core;
 using VeldeBex.Windows.Forms;
 using Microsoft.Practices.Unity;
 using NPOS.Types;

@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Types.Core;
 using Microsoft.Practices.Unity;
 using NPOS.Types;
 using NPOS.Types.GiftVoucher;
