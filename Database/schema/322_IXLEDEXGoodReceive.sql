@@ -12,6 +12,7 @@ CREATE TABLE GRCAdviceDoc (
     NetAmt numeric(18,2) NOT NULL DEFAULT 0,
     Remarks citext,
     Status citext NOT NULL DEFAULT 'N',
+    CreatedOn timestamp,
     LastModifiedOn timestamp,
     DataVersion bigint NOT NULL DEFAULT 1
 );
@@ -87,7 +88,8 @@ CREATE VIEW v_GRCAdviceItem AS
     SELECT i.*, p.PacketNo, p.PacketDocNo, d.DocNo AS GRCAdviceDocNo,
            i.AdviceAmt + i.AdviceChgAmt + i.AdviceTaxAmt AS AdviceEffAmt,
            CASE WHEN i.SendQty = 0 THEN i.AdviceRate
-                ELSE round((i.AdviceAmt + i.AdviceChgAmt + i.AdviceTaxAmt) / i.SendQty, 2) END AS AdviceEffRate
+                ELSE round((i.AdviceAmt + i.AdviceChgAmt + i.AdviceTaxAmt) / i.SendQty, 2) END AS AdviceEffRate,
+           d.DocDate AS GRCAdviceDocDate, d.CreatedOn AS AdviceCreatedOn
       FROM GRCAdviceItem i
       JOIN GRCAdviceDoc d ON d.GRCAdviceDocId = i.GRCAdviceDocId
       LEFT JOIN GRCAdvicePacket p ON p.GRCAdvicePacketId = i.GRCAdvicePacketId;

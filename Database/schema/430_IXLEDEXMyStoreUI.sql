@@ -19,8 +19,25 @@ CREATE TABLE StoreReplnSource (
     TradeGroup citext,
     SiteType citext,
     StrictlyFollowTransitRoute boolean NOT NULL DEFAULT false,
+    -- The source whose packets and returns also cover this one (GoodReturnModel compares it
+    -- unquoted with a source id, so it is an int like Id).
+    TransitViaStoreReplnSourceId int,
+    ModeOfOperation citext,
+    TaxGroupId citext,
+    GSTIN citext,
+    GSTStateCode citext,
+    -- Return rate basis: L last received price, P price list (ReturnPriceListId), N none.
+    ReturnRateBasis citext,
+    ReturnPriceListId int,
+    FormApplicable int NOT NULL DEFAULT 0,
+    -- ADHOC, AGAINST or POLICY (PacketModel).
+    PacketCreationMode citext,
     IsExtinct boolean NOT NULL DEFAULT false,
     CreatedOn timestamp,
     LastModifiedOn timestamp
 );
-CREATE VIEW v_StoreReplnSource AS SELECT s.*, s.Id AS StoreReplnSourceId FROM StoreReplnSource s;
+CREATE VIEW v_StoreReplnSource AS
+    SELECT s.*, s.Id AS StoreReplnSourceId,
+           CASE s.ReturnRateBasis WHEN 'L' THEN 'As per Last Received Price' WHEN 'P' THEN 'As per Price List'
+                                  WHEN 'N' THEN 'None' ELSE '' END::citext AS ReturnRateBasisDisplay
+      FROM StoreReplnSource s;

@@ -145,8 +145,15 @@ CREATE TABLE IF NOT EXISTS PacketItem (
     GRTAdviceDocId citext,
     GRTAdviceItemId citext
 );
+-- StoreReplnSourceId is an int here, as StoreReplnSource's id: GoodReturnModel.GetAvailablePackets
+-- filters it unquoted (StoreReplnSourceId in (5,6)), other callers quoted ('5'). The columns are
+-- listed for that reason; a column added to PacketDoc is to be added here too.
 CREATE OR REPLACE VIEW v_PacketDoc AS
-    SELECT p.*, p.Id AS PacketId, r.StoreReplnSourceName,
+    SELECT p.Id, p.PacketNo, p.PacketDate, p.InStockPointId, p.OutStockPointId,
+           CASE WHEN p.StoreReplnSourceId ~ '^[0-9]+$' THEN p.StoreReplnSourceId::text::int END AS StoreReplnSourceId,
+           p.PacketCreationMode, p.Remarks, p.Status, p.ClosedOn, p.ClosedById, p.GRTDocId, p.TerminalId,
+           p.DocSchemeId, p.CreatedById, p.CreatedOn, p.LastModifiedById, p.LastModifiedOn, p.DataVersion,
+           p.Id AS PacketId, r.StoreReplnSourceName,
            CASE p.Status WHEN 'O' THEN 'Open' WHEN 'C' THEN 'Closed' WHEN 'V' THEN 'Void' ELSE p.Status END::citext
                AS StatusDisplay,
            g.DocNo AS GRTDocNo, cu.UserName AS CreatedBy, mu.UserName AS LastModifiedBy

@@ -1,14 +1,9 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
-using Microsoft.Practices.Unity;
 using VeldeBex;
-using VeldeBex.Core;
-using VeldeBex.EventBroker;
 using VeldeBex.Security.Business;
 using VeldeBex.Windows.Forms;
-using Common.Types.ItemScan;
-using NPOS.Types;
+using Common.ItemScan.UI.WinForm;
 using NPOS.Types.ItemMaster;
 using NPOS.Types.StockPointTransfer;
 using IXLEDEX.Common;
@@ -22,92 +17,24 @@ namespace IXLEDEX.StockPointTransfer.UI.WinForm.Presentation
     /// scanned item with its sale factor, manual mode adds the entered quantity, find mode changes
     /// the quantity of an item already on the transfer.
     /// </summary>
-    public class StockPointTransferItemScannerPresentation : PresentationModelBase, IItemScannerPresentation
+    public class StockPointTransferItemScannerPresentation : ItemScannerPresentationBase<IStockPointTransfer>
     {
-        private IStockPointTransfer _stockPointTransfer;
-        private string _mode = "A";
-        private string _barCode = "";
-        private string _itemName = "";
         private string _itemID = "";
-        private decimal _qty;
-        private decimal? _MRP;
         private decimal? _RSP;
         private decimal? _availableQty;
-        private bool _isCodeValid;
-
-        /// <summary>Raised with the barcode when find mode locates an item on the transfer.</summary>
-        public event EventHandler<GlobalEventArgs> ItemSelectionChanged;
+        private decimal? _available;
 
         public StockPointTransferItemScannerPresentation()
+            : base("CurrentSTFModelInstance", "Existing StockPoint Transfer model could not be obtained.")
         {
-            _stockPointTransfer = Unity.Instance.Resolve<IStockPointTransfer>("CurrentSTFModelInstance");
-            if (_stockPointTransfer == null)
-                throw new UIException("Existing StockPoint Transfer model could not be obtained.");
-
-            DisplayName = "Item Scanning";
-            ApplicationEventBroker.Instance.RegisterPublisher("ItemSelectionChanged", this, "ItemSelectionChanged");
-        }
-
-        protected override void OnDispose()
-        {
-            ApplicationEventBroker.Instance.UnregisterPublisher("ItemSelectionChanged", this, "ItemSelectionChanged");
-            _stockPointTransfer = null;
-            base.OnDispose();
         }
 
         #region Properties
-
-        public bool IsAutoMode
-        {
-            get { return _mode == "A"; }
-            set { SetMode(value, "A"); }
-        }
-
-        public bool IsFindMode
-        {
-            get { return _mode == "F"; }
-            set { SetMode(value, "F"); }
-        }
-
-        public bool IsManualMode
-        {
-            get { return _mode == "M"; }
-            set { SetMode(value, "M"); }
-        }
-
-        public string Barcode
-        {
-            get { return _barCode; }
-            set
-            {
-                _barCode = (value ?? "").TrimStart('0');
-                Load(_barCode);
-                OnPropertyChanged("Barcode");
-            }
-        }
-
-        public string ItemName
-        {
-            get { return _itemName; }
-            private set { _itemName = value; OnPropertyChanged("ItemName"); }
-        }
 
         public string ItemID
         {
             get { return _itemID; }
             private set { _itemID = value; OnPropertyChanged("ItemID"); }
-        }
-
-        public decimal Qty
-        {
-            get { return _qty; }
-            set { _qty = value; OnPropertyChanged("Qty"); }
-        }
-
-        public decimal? MRP
-        {
-            get { return _MRP; }
-            private set { _MRP = value; OnPropertyChanged("MRP"); }
         }
 
         public decimal? RSP
@@ -127,116 +54,51 @@ namespace IXLEDEX.StockPointTransfer.UI.WinForm.Presentation
             get { return true; }
         }
 
-        /// <summary>In auto mode each scan takes the item's sale factor, so the quantity is not edited.</summary>
-        public bool QtyEnabled
-        {
-            get { return _mode != "A"; }
-        }
-
-        public Color QuantityBackColor
-        {
-            get { return _mode == "A" ? Color.WhiteSmoke : SystemColors.Window; }
-        }
-
         public bool IsCodeValid
         {
-            get { return _isCodeValid; }
+            get { return CodeIsValid; }
         }
 
         #endregion
 
         #region Methods
 
-        private void SetMode(bool value, string mode)
+        protected override void ShowItem(ItemInfo itemInfo)
         {
-            if (!value || _mode == mode)
-                return;
-            _mode = mode;
-            OnPropertyChanged("IsAutoMode");
-            OnPropertyChanged("IsFindMode");
-            OnPropertyChanged("IsManualMode");
-            OnPropertyChanged("QtyEnabled");
-            OnPropertyChanged("QuantityBackColor");
-            Load(_barCode);
-        }
-
-        /// <summary>
-        /// Fills the item fields for a barcode. In find mode the item must be on the transfer and
-        /// its quantity is the transfer line's; an unknown barcode clears the fields.
-        /// </summary>
-        public void Load(string barcode)
-        {
-            ItemInfo itemInfo = string.IsNullOrEmpty(barcode) ? null : ItemInfo.Get(barcode);
-            if (itemInfo == null || !itemInfo.HasValue)
-            {
-                Clear();
-                return;
-            }
-
-            ItemName = itemInfo.Name;
             ItemID = itemInfo.ItemId;
-            MRP = itemInfo.MRP;
+            base.ShowItem(itemInfo);
             RSP = itemInfo.RSP;
-            Qty = itemInfo.SaleFactor;
-            _isCodeValid = true;
-
-            decimal? available = GetAvailableQty(itemInfo, barcode);
-            if (IsFindMode)
-            {
-                try
-                {
-                    var row = _stockPointTransfer.FindTransferItem(barcode);
-                    Qty = DBValueToCLRConverter.ToDecimal(row["Qty"], decimal.Zero);
-                    // The line's own quantity is free for this line again.
-                    AvailableQty = available.HasValue ? available.Value + Qty : (decimal?)null;
-                    if (ItemSelectionChanged != null)
-                        ItemSelectionChanged(this, new GlobalEventArgs(barcode));
-                }
-                catch (BLLException)
-                {
-                    Clear();
-                }
-            }
-            else
-                AvailableQty = available;
         }
 
-        private void Clear()
+        /// <summary>Outside find mode the stock available for the transfer is shown at once.</summary>
+        protected override void OnItemLoaded(ItemInfo itemInfo, string barcode)
         {
-            ItemName = "";
+            _available = GetAvailableQty(itemInfo, barcode);
+            if (!IsFindMode)
+                AvailableQty = _available;
+        }
+
+        /// <summary>Find mode: the item must be on the transfer; its quantity is the transfer line's.</summary>
+        protected override void FindItem(string barcode)
+        {
+            var row = Model.FindTransferItem(barcode);
+            Qty = DBValueToCLRConverter.ToDecimal(row["Qty"], decimal.Zero);
+            // The line's own quantity is free for this line again.
+            AvailableQty = _available.HasValue ? _available.Value + Qty : (decimal?)null;
+        }
+
+        protected override void ClearItem()
+        {
             ItemID = "";
-            Qty = 0m;
-            MRP = null;
+            base.ClearItem();
             RSP = null;
             AvailableQty = null;
-            _isCodeValid = false;
         }
 
-        /// <summary>
-        /// Adds the scanned item (or, in find mode, sets the line's quantity) and resets the scan
-        /// fields. An invalid code or a zero quantity is refused.
-        /// </summary>
-        public void Accept()
+        /// <summary>Adds the scanned item (or, in find mode, sets the line's quantity).</summary>
+        protected override void AcceptItem(string barcode, decimal qty)
         {
-            if (!_isCodeValid)
-                throw new InvalidBarcodeException(Barcode, AppContext.ResourceManager.GetString("STF_InvalidBarCode"));
-            if (Qty == 0m)
-                throw new InvalidBarcodeException(Barcode, AppContext.ResourceManager.GetString("STF_InvalidQuantity"));
-
-            UpsertScanItem(!IsFindMode, _barCode, Qty);
-
-            _barCode = "";
-            Clear();
-            OnPropertyChanged("Barcode");
-        }
-
-        void IItemScannerPresentation.LookupItem()
-        {
-            VeldeBex.Windows.Forms.Lookup.LookupManager manager = new VeldeBex.Windows.Forms.Lookup.LookupManager();
-            manager.Show(ApplicationLookups.ItemLookup, VeldeBex.Windows.Forms.Lookup.LookupSelectionModes.Single);
-            if (manager.GetSelection().Length == 0)
-                return;
-            Barcode = DBValueToCLRConverter.ToString(manager.GetSelection()[0]["Barcode"], "");
+            UpsertScanItem(!IsFindMode, barcode, qty);
         }
 
         /// <summary>
@@ -280,9 +142,9 @@ namespace IXLEDEX.StockPointTransfer.UI.WinForm.Presentation
         private void Upsert(bool add, string barCode, decimal qty, bool ignoreStock)
         {
             if (add)
-                _stockPointTransfer.AddItem(barCode, qty, ignoreStock);
+                Model.AddItem(barCode, qty, ignoreStock);
             else
-                _stockPointTransfer.UpdateTransferQuantity(barCode, qty, ignoreStock);
+                Model.UpdateTransferQuantity(barCode, qty, ignoreStock);
         }
 
         /// <summary>
@@ -291,10 +153,10 @@ namespace IXLEDEX.StockPointTransfer.UI.WinForm.Presentation
         /// </summary>
         private decimal? GetAvailableQty(ItemInfo item, string barcode)
         {
-            if (!item.IsInventoryItem || _stockPointTransfer.STFFromStockPoint == null)
+            if (!item.IsInventoryItem || Model.STFFromStockPoint == null)
                 return null;
-            decimal onTransfer = _stockPointTransfer.GetItemQtyinSTFDoc(barcode);
-            ItemStockInfo stock = ItemStockInfo.Get(barcode, _stockPointTransfer.STFFromStockPoint.StockPointId);
+            decimal onTransfer = Model.GetItemQtyinSTFDoc(barcode);
+            ItemStockInfo stock = ItemStockInfo.Get(barcode, Model.STFFromStockPoint.StockPointId);
             return stock.StockInHand - onTransfer;
         }
 
