@@ -1187,7 +1187,7 @@ namespace IXLEDEX.StockAudit.UI.WinForm
             // 
             validationProvider1.ErrorProvider = errorProvider1;
             validationProvider1.RulesetName = "";
-            validationProvider1.SourceTypeName = "NPOS.StockAudit.UI.WinForm.Presentation.AuditJournalPresentation, NPOS.StockAudit.UI.WinForm";
+            validationProvider1.SourceTypeName = "IXLEDEX.StockAudit.UI.WinForm.Presentation.AuditJournalPresentation, IXLEDEX.StockAudit.UI.WinForm";
             // 
             // errorProvider1
             // 

@@ -6,7 +6,8 @@ CREATE TABLE GRTAdviceDoc (
     DocNo citext NOT NULL,
     DocDate timestamp,
     DueDate timestamp,
-    StoreReplnSourceId citext,
+    -- An int, as StoreReplnSource's id: the packet's TransferOrderLookupReader filters it unquoted.
+    StoreReplnSourceId int,
     StoreReplnSourceName citext,
     Remarks citext,
     Status citext NOT NULL DEFAULT 'O',

@@ -162,6 +162,7 @@ CREATE TABLE GRCChargeItem (
 -- A receipt with its quantities summed over its lines.
 CREATE VIEW v_GRCDoc AS
     SELECT g.*, g.Id AS GRCDocId, a.DocNo AS GRCAdviceDocNo, a.StoreReplnSourceName,
+           CASE WHEN a.StoreReplnSourceId ~ '^[0-9]+$' THEN a.StoreReplnSourceId::text::int END AS StoreReplnSourceId,
            CASE g.Status WHEN 'O' THEN 'Open' WHEN 'C' THEN 'Closed' ELSE g.Status END::citext AS StatusDisplay,
            coalesce(q.ReceiveQty, 0) AS ReceiveQty, coalesce(q.DamageQty, 0) AS DamageQty,
            coalesce(q.ShortExcessQty, 0) AS ShortExcessQty,

@@ -207,7 +207,12 @@ namespace SqlServerStandIn
                         continue;
                     }
                 }
-                list.Add(new Tok(TokKind.Op, c.ToString()));
+                // SQL Server also takes a comparison written with a space inside ("> =", "< >").
+                Tok last = list.Count > 0 ? list[list.Count - 1] : null;
+                if (last != null && last.Kind == TokKind.Op && ((c == '=' && (last.Text == "<" || last.Text == ">" || last.Text == "!")) || (c == '>' && last.Text == "<")))
+                    list[list.Count - 1] = new Tok(TokKind.Op, last.Text + c);
+                else
+                    list.Add(new Tok(TokKind.Op, c.ToString()));
                 i++;
             }
             return list;

@@ -1,0 +1,64 @@
+using System;
+using System.Data;
+using System.Linq;
+using IXLEDEX.BarcodePrinting.UI.WinForm.Presenter;
+using Microsoft.Practices.Unity;
+using NPOS.Types.BarcodePrinting;
+using VeldeBex.Windows.Forms.CompositeUI;
+using Xunit;
+
+namespace NPOS.Tests
+{
+    /// <summary>
+    /// Barcode printing (Back Office menu, a presenter resolved by its short code): an item
+    /// scanned in the screen's item scan window joins the list of labels to print; a barcode of no
+    /// item is refused with the scanner's message.
+    /// </summary>
+    [Collection("Program database")]
+    public class BarcodePrintingTests
+    {
+        public BarcodePrintingTests()
+        {
+            TestData.LogInAsAdmin();
+        }
+
+        [Fact]
+        public void ScannedItemJoinsTheLabelList()
+        {
+            string item = TestData.UniqueName("BP").Replace(" ", "");
+            // An item as the head office sends it, with its HSN code.
+            TestData.Execute("INSERT INTO HSNSACMaster (HSNSACMasterId, HSNSACCode, Description) VALUES (@Id, '6109', 'T-shirts')", "@Id", item);
+            TestData.Execute("INSERT INTO Item (Id, Barcode, ItemName, MRP, RSP, HSNSACMasterId) VALUES (@Id, @Id, @Id, 80, 75, @Id)", "@Id", item);
+            using (PresenterBase presenter = VeldeBex.Unity.Instance.Resolve<PresenterBase>("BarcodePrinting"))
+            {
+                BarcodePrintingItemScannerPresentation scan = VeldeBex.Unity.Instance.Resolve<BarcodePrintingItemScannerPresentation>();
+                scan.Barcode = item;
+                Assert.Equal(item, scan.ItemName);
+
+                scan.Accept();
+
+                DataTable labels = VeldeBex.Unity.Instance.Resolve<IBarcodePrintingModel>("CurrentBarcodePrintingModelInstance").SearchedItems;
+                DataRow label = labels.Rows.Cast<DataRow>().Single(r => item.Equals(r["BARCODE"]));
+                Assert.Equal(1, Convert.ToInt32(label["PrintQty"]));
+                Assert.Equal(75m, label["RSP"]);
+                Assert.Equal("6109", label["HSNSACCode"]);
+            }
+        }
+
+        [Fact]
+        public void UnknownBarcodeIsRefused()
+        {
+            string barcode = "X" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            using (PresenterBase presenter = VeldeBex.Unity.Instance.Resolve<PresenterBase>("BarcodePrinting"))
+            {
+                BarcodePrintingItemScannerPresentation scan = VeldeBex.Unity.Instance.Resolve<BarcodePrintingItemScannerPresentation>();
+                scan.Barcode = barcode;
+
+                Exception error = Record.Exception(() => scan.Accept());
+
+                Assert.Equal("The barcode '" + barcode + "' is not valid.", error.Message);
+                Assert.Empty(VeldeBex.Unity.Instance.Resolve<IBarcodePrintingModel>("CurrentBarcodePrintingModelInstance").SearchedItems.Rows);
+            }
+        }
+    }
+}

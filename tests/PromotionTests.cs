@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using VeldeBex.Windows.Forms.Composite;
+using Xunit;
+
+namespace NPOS.Tests
+{
+    /// <summary>
+    /// The Back Office list of applicable promotions: a promotion sent by the head office is
+    /// listed, its benefit lines show numbered under the list, and Items opens the items its
+    /// assortment covers in a window.
+    /// </summary>
+    [Collection("Program database")]
+    public class PromotionTests
+    {
+        public PromotionTests()
+        {
+            TestData.LogInAsAdmin();
+        }
+
+        [Fact]
+        public void PromotionIsListedWithItsBenefitAndItsItemsOpen()
+        {
+            string name = TestData.UniqueName("Promo");
+            string itemName = NewPromotion(name, "Buy 2 get 1 free");
+            ViewPart list = Views.Show("ApplicablePromoListView");
+            Assert.Contains(name, Views.GridTexts(list));
+
+            List<string> items = new List<string>();
+            Dialogs.HandleWhile(() => Views.Open(list, "PromoName", name, "btnItems"), window => items.AddRange(Views.GridTexts(window)));
+
+            Assert.Equal("1.Buy 2 get 1 free" + Environment.NewLine, Views.Find<TextBox>(list, "txtDescription").Text);
+            Assert.Contains(itemName, items);
+        }
+
+        /// <summary>
+        /// A promotion applicable this month with one benefit line, whose assortment includes one
+        /// new item, as the head office sends it; returns the item's name.
+        /// </summary>
+        private static string NewPromotion(string name, string benefit)
+        {
+            string item = Guid.NewGuid().ToString("N").Substring(0, 12);
+            string itemName = TestData.UniqueName("Item");
+            const string master = "(SELECT Id FROM PromoMaster WHERE PromoNo = @No)";
+            TestData.Execute("INSERT INTO Item (Id, Barcode, ItemName) VALUES (@Id, @Id, @Name)", "@Id", item, "@Name", itemName);
+            TestData.Execute("INSERT INTO PromoMaster (PromoNo, PromoName, Description) VALUES (@No, @Name, @Name)", "@No", item, "@Name", name);
+            TestData.Execute("INSERT INTO PromoAssortment (Id, PromoMasterId, AssortmentName) VALUES (@No, " + master + ", 'Buy')", "@No", item);
+            TestData.Execute("INSERT INTO PromoAssmtInclude (AssortmentId, ItemId) VALUES (@No, @No)", "@No", item);
+            TestData.Execute("INSERT INTO PromoDetail (PromoMasterId, Seq, BuyAssortmentId, BuyQty, LineBenefit) VALUES (" + master + ", 1, @No, 2, @Benefit)", "@No", item, "@Benefit", benefit);
+            TestData.Execute("INSERT INTO PromoApplicable (PromoMasterId, StartDate, EndDate) VALUES (" + master + ", DATEADD(day, -1, GETDATE()), DATEADD(day, 30, GETDATE()))", "@No", item);
+            return itemName;
+        }
+    }
+}
