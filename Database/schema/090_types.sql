@@ -417,6 +417,10 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
     ('NPOS.Types.Packet.IPacket', 'NPOS.Types', 'IXLEDEX.Packet.Business.PacketModel', 'IXLEDEX.Packet', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.Packet.IPacketDataAccess', 'NPOS.Types', 'IXLEDEX.Packet.DataAccess.SQL.PacketDataAccess', 'IXLEDEX.Packet', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
+-- 063_IXLEDEXPacketUI (IXLEDEX.Packet.UI; 151 IXLEDEX.Packet.UI.WinForm is an older copy)
+INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
+    ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Packet.UI.PacketList', 'IXLEDEX.Packet.UI', 'PacketList', 'TRANSIENT', 0, 'NPOS', NULL);
+
 -- 129_IXLEDEXPOSOrder (IXLEDEX.POSOrder)
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.POSOrder.IPOSOrder', 'NPOS.Types', 'IXLEDEX.POSOrder.Business.POSOrderModel', 'IXLEDEX.POSOrder', NULL, 'TRANSIENT', 0, 'NPOS', NULL),

@@ -37,6 +37,7 @@ namespace NPOS.Types.Packet
         decimal? GetSavedQty(ItemInfo item, out int savedStockPointId);
         bool CanPrint(out string reason);
         bool CanVoid();
+        bool VoidPacket(int packetId, out DataTable errorItems, out DataTable nonInventoryItems);
         int PacketDocId { get; }
         string PacketNo { get; }
         DateTime PacketDate { get; set; }

@@ -16,6 +16,7 @@ using IXLEDEX.Common;
 using Common.Types;
 using Common.Types.ItemScan;
 using VeldeBex.Lists;
+using ItemMaster = NPOS.Types.ItemMaster;
 
 #pragma warning disable 0219
 #pragma warning disable 0168
@@ -413,14 +414,14 @@ namespace IXLEDEX.Packet.UI.Presentation
                     // Only Outbound and GATGRT packets are handled; in any other creation mode
                     // nothing is added or updated and no error is raised.
                     if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Outbound)
-                        _packet.AddItem(barCode, qty, false);
+                        _packet.AddItem(barCode, qty, false, null);
                     else if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.GATGRT)
                         _packet.AddItem(barCode, qty, false, _GRTAdviceDocId);
                 }
                 else
                 {
                     if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Outbound)
-                        _packet.UpdateQuantity(barCode, qty, false);
+                        _packet.UpdateQuantity(barCode, qty, false, null);
                     else if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.GATGRT)
                         _packet.UpdateQuantity(barCode, qty, false, _GRTAdviceDocId);
                 }
@@ -464,14 +465,14 @@ namespace IXLEDEX.Packet.UI.Presentation
                                 if (isInAddMode)
                                 {
                                     if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Outbound)
-                                        _packet.AddItem(barCode, qty, true);
+                                        _packet.AddItem(barCode, qty, true, null);
                                     else if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.GATGRT)
                                         _packet.AddItem(barCode, qty, true, _GRTAdviceDocId);
                                 }
                                 else
                                 {
                                     if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Outbound)
-                                        _packet.UpdateQuantity(barCode, qty, true);
+                                        _packet.UpdateQuantity(barCode, qty, true, null);
                                     else if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.GATGRT)
                                         _packet.UpdateQuantity(barCode, qty, true, _GRTAdviceDocId);
                                 }
@@ -502,14 +503,14 @@ namespace IXLEDEX.Packet.UI.Presentation
                                 if (isInAddMode)
                                 {
                                     if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Outbound)
-                                        _packet.AddItem(barCode, qty, true);
+                                        _packet.AddItem(barCode, qty, true, null);
                                     else if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.GATGRT)
                                         _packet.AddItem(barCode, qty, true, _GRTAdviceDocId);
                                 }
                                 else
                                 {
                                     if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Outbound)
-                                        _packet.UpdateQuantity(barCode, qty, true);
+                                        _packet.UpdateQuantity(barCode, qty, true, null);
                                     else if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.GATGRT)
                                         _packet.UpdateQuantity(barCode, qty, true, _GRTAdviceDocId);
                                 }

@@ -6,7 +6,6 @@ using VeldeBex.Lists.UI.WinForm;
 using VeldeBex.Lists.UI.WinForm.Presenter;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
-using IXLEDEX.SharedUI.Helper;
 using VeldeBex.Types.Lists;
 using IXLEDEX.Report.UI;
 using NPOS.Types.Reporting.BackOffice.Packet;
@@ -14,10 +13,7 @@ using NPOS.Types.Terminal;
 using System.Windows.Forms;
 using VeldeBex;
 using VeldeBex.Security;
-using NPOS.Types.Retail;
 using IXLEDEX.Inventory.UI;
-using NPOS.Types.Reporting.BackOffice.Transaction;
-using IXLEDEX.Reporting.BackOffice;
 using NPOS.Types.Packet;
 using IXLEDEX.Packet.Business;
 using NPOS.LicenseHelper;
@@ -25,13 +21,14 @@ using VeldeBex.Reporting;
 using VeldeBex.EventBroker;
 using System.IO;
 using Microsoft.Practices.Unity;
+using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.Packet.UI.Presentation
 {
     /// <summary>
     /// Presentation model for Paket List UI
     /// </summary>
-    public class PacketListPresentation : PresentationModelBase
+    public partial class PacketListPresentation : PresentationModelBase
     {
         #region Declaration Section
 

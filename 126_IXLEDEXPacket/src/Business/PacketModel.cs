@@ -1080,6 +1080,18 @@ namespace IXLEDEX.Packet.Business
             return AuthorizationRules.IsExecuteAllowed("Void");
         }
 
+        /// <summary>
+        /// Voids the packet (spPacketVoid). A packet posts no stock, so no item fails and both
+        /// tables come back empty.
+        /// </summary>
+        public bool VoidPacket(int packetId, out DataTable errorItems, out DataTable nonInventoryItems)
+        {
+            errorItems = new DataTable();
+            nonInventoryItems = new DataTable();
+            _DAL.VoidPacket(packetId);
+            return true;
+        }
+
 		#endregion
 
 		#region DataAccessEventOverrides
