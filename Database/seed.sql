@@ -393,3 +393,7 @@ INSERT INTO LICSSettings (MachineName, Port, Domain, DomainUserName, DomainPassw
 -- Where a copy of each backup goes besides the primary backup folder: none.
 INSERT INTO MDAppSetting (AppSettingShortCode, AppSettingName, Description, SettingGroup, DataType, Value)
     VALUES ('BackupCopyLocation', 'Backup copy location', 'Folder that receives a copy of each backup', 'Backup', 'S', '');
+
+-- issue 13: the backup copy location is a setting of the BACKUP category (the settings screen's
+-- backup tab).
+UPDATE MDAppSetting SET AppSettingCategory = 'BACKUP' WHERE AppSettingShortCode = 'BackupCopyLocation';

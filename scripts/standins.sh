@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Starts (or stops) what the program needs from stubs/ on this machine: PostgreSQL and the
-# SQL Server stand-in (stubs/SqlServer, built beforehand to bin/SqlServerStandIn).
+# SQL Server stand-in (stubs/SqlServer, built beforehand to bin/SqlServerStandIn), the licence
+# service and the scheduler service.
 #   scripts/standins.sh start   creates the cluster and the database once, starts both, waits
 #   scripts/standins.sh stop    stops both
 # Settings: NPOS_PG_PORT (54329), NPOS_PGDATA (/tmp/npos-pgdata), NPOS_TDS_PORT (14330),
@@ -78,7 +79,8 @@ start_licence() {
   local exe=$root/bin/IXLEDEX.LicenseService/IXLEDEX.LicenseService.exe
   if port_open 9000 || [ ! -f "$exe" ]; then return 0; fi
   mkdir -p "$rundir"
-  (cd "$(dirname "$exe")" && nohup mono IXLEDEX.LicenseService.exe console </dev/null >"$rundir/licence.log" 2>&1 & echo $! >"$rundir/licence.pid")
+  (cd "$(dirname "$exe")" && exec nohup mono IXLEDEX.LicenseService.exe console </dev/null >"$rundir/licence.log" 2>&1) &
+  echo $! >"$rundir/licence.pid"
   # The service polls the database every 30 seconds before it opens its endpoint.
   for _ in $(seq 1 150); do
     if port_open 9000; then return 0; fi
@@ -88,13 +90,34 @@ start_licence() {
   exit 1
 }
 
+# The scheduler service (part 112) is installed and started in the service control manager's
+# stand-in (stubs/ServiceControlManager, its sc.exe), under mono-service, as the program's
+# installer would: the machine where it is installed is the store server.
+sc_exe=$root/bin/ServiceControlManager/sc.exe
+scheduler=TORDARIXPOSScheduler
+export NPOS_RUNDIR=$rundir
+start_scheduler() {
+  local exe=$root/bin/VeldeBex.Scheduler/VeldeBex.Scheduler.exe
+  if [ ! -f "$exe" ] || [ ! -f "$sc_exe" ]; then return 0; fi
+  if ! mono "$sc_exe" query "$scheduler" >/dev/null; then
+    mono "$sc_exe" create "$scheduler" binPath= "$exe" DisplayName= "TORDARIX POS Scheduler" start= auto >/dev/null
+  fi
+  if ! mono "$sc_exe" query "$scheduler" | grep -q Running; then
+    mono "$sc_exe" start "$scheduler" >/dev/null
+  fi
+}
+
 case "${1:-start}" in
   start)
     start_pg
     start_standin
     start_licence
+    start_scheduler
     ;;
   stop)
+    if [ -f "$sc_exe" ] && mono "$sc_exe" query "$scheduler" 2>/dev/null | grep -q Running; then
+      mono "$sc_exe" stop "$scheduler" >/dev/null || true
+    fi
     if [ -f "$rundir/licence.pid" ]; then
       kill "$(cat "$rundir/licence.pid")" 2>/dev/null || true
       rm -f "$rundir/licence.pid"

@@ -55,7 +55,7 @@ namespace NPOS.Tests
             LogInAsAdmin();
             MakeFirstFullBackup();
 
-            bool open = false, backOffice = false;
+            bool open = false, administration = false;
             int messages = 0;
             string[] missing = null;
             RunOnUIThread(() =>
@@ -68,7 +68,9 @@ namespace NPOS.Tests
                 });
                 open = !main.IsDisposed && main.Visible;
                 missing = new[] { "btnBackOffice", "btnAdmin", "btnPOS" }.Where(name => main.Controls.Find(name, true).Length == 0).ToArray();
-                backOffice = AllControls(main).OfType<NPOSBackOffice>().Any(view => view.Visible);
+                // This machine is the store server (the scheduler service is installed), so the
+                // admin's main form opens on the Administration area.
+                administration = AllControls(main).OfType<NPOSAdministration>().Any(view => view.Visible);
                 if (!main.IsDisposed)
                     main.Close();
             });
@@ -76,7 +78,7 @@ namespace NPOS.Tests
             Assert.Equal(0, messages);
             Assert.True(open);
             Assert.Empty(missing);
-            Assert.True(backOffice);
+            Assert.True(administration);
         }
 
         [Fact]

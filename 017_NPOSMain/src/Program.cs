@@ -25,6 +25,7 @@ using System.Diagnostics;
 using System.Globalization;
 using System.Linq;
 using System.ServiceProcess;
+using ServiceController = ServiceControlManager.ServiceController;
 using System.Threading;
 using System.Windows.Forms;
 using System.Configuration;

@@ -9,6 +9,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.ServiceProcess;
+using ServiceController = ServiceControlManager.ServiceController;
 using System.Threading;
 using System.Windows.Forms;
 using DatabaseLocator;

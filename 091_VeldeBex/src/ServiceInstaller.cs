@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Linq;
 using System.ServiceProcess;
+using ServiceController = ServiceControlManager.ServiceController;
 
 namespace VeldeBex
 {

@@ -16,9 +16,10 @@ namespace VeldeBex.Scheduler {
             // VeldeBex.config.
             AppConfig.Change(Path.Combine(AppContext.ApplicationPath, "VeldeBex.config"));
 
-            // Mono has no service control manager: the same service runs as a console program
-            // until the process is ended.
-            if (Type.GetType("Mono.Runtime") != null)
+            // Mono has no service control manager: unless mono-service runs it (it sets
+            // ServiceBase.RunService), the same service runs as a console program until the
+            // process is ended.
+            if (Type.GetType("Mono.Runtime") != null && typeof(ServiceBase).GetField("RunService", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null) == null)
             {
                 ServiceBase service = new VeldeBexcheduler();
                 typeof(ServiceBase).GetMethod("OnStart", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, new object[] { args });

@@ -1,6 +1,7 @@
 using VeldeBex.Core;
 using IXLEDEX.Security.Business.DataAccess.SQL;
 using System.ServiceProcess;
+using ServiceController = ServiceControlManager.ServiceController;
 
 namespace IXLEDEX.Security.Business
 {
@@ -29,15 +30,7 @@ namespace IXLEDEX.Security.Business
                 bool bRet = false;
                 string serviceName = "TORDARIXPOSScheduler";
                 ServiceController[] scServices;
-                try
-                {
-                    scServices = ServiceController.GetServices();
-                }
-                catch (System.NotImplementedException)
-                {
-                    // Mono on Linux has no service control manager: no service is installed.
-                    scServices = new ServiceController[0];
-                }
+                scServices = ServiceController.GetServices();
                 // This is an exact, case-sensitive match on ServiceName. The service is only
                 // required to be installed, not running.
                 foreach (ServiceController scTemp in scServices)

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.ServiceProcess;
+using ServiceController = ServiceControlManager.ServiceController;
 using System.Management;
 
 namespace VeldeBex.WinServices.Business

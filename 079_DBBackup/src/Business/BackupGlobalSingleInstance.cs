@@ -51,7 +51,9 @@ namespace DBBackup.Business
             MutexSecurity mutextSecurity = new MutexSecurity();
             mutextSecurity.AddAccessRule(mutexRule);
 
-            mutex.SetAccessControl(mutextSecurity);
+            // Mono does not support access control on a mutex.
+            if (Type.GetType("Mono.Runtime") == null)
+                mutex.SetAccessControl(mutextSecurity);
         }
 
         public void Dispose()

@@ -11,6 +11,7 @@ using IXLEDEX.SQLDBManager;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo;
 using System.ServiceProcess;
+using ServiceController = ServiceControlManager.ServiceController;
 using Microsoft.Practices.Unity;
 using VeldeBex.Core;
 using VeldeBex.EventBroker;

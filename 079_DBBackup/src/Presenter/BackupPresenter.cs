@@ -8,6 +8,7 @@ using System.Data;
 using VeldeBex.EventBroker;
 using DBBackup.UI;
 using System.ServiceProcess;
+using ServiceController = ServiceControlManager.ServiceController;
 using DBBackup.Business;
 using System.Data.SqlClient;
 using System.IO;
