@@ -46,6 +46,7 @@ start_pg() {
     psql -h 127.0.0.1 -p "$pgport" -U postgres -d postgres -qc "DROP DATABASE IF EXISTS $db WITH (FORCE)" >/dev/null
     bash Database/create.sh
     mkdir -p "$rundir"; echo "$hash" >"$rundir/db.hash"
+    rm -f "$root/bin/NPOS/Sysbck.dll"
     # Connections pooled by a running stand-in belonged to the dropped database.
     if [ -f "$rundir/standin.pid" ]; then
       kill "$(cat "$rundir/standin.pid")" 2>/dev/null || true
@@ -90,6 +91,16 @@ start_licence() {
   exit 1
 }
 
+# The data-state file (Sysbck.dll) beside NPOS.exe, where NPOS.exe and DBBackup.exe compare it
+# with the database at their start: an installed store's first synchronization leaves it, so it
+# is stamped from the database by the program's own SystemInfoGatherer when the database is new.
+stamp_data_state() {
+  local dir=$root/bin/NPOS
+  if [ ! -f "$dir/NPOS.exe" ] || [ -f "$dir/Sysbck.dll" ]; then return 0; fi
+  (cd "$dir" && csharp -r:VeldeBex.dll -r:IXLEDEX.Common.dll -e \
+    'VeldeBex.AppConfig.Change(System.IO.Path.GetFullPath("VeldeBex.config")); IXLEDEX.Common.SystemInfoGatherer.WriteDataState("Sysbck.dll", System.DateTime.Now);')
+}
+
 # The scheduler service (part 112) is installed and started in the service control manager's
 # stand-in (stubs/ServiceControlManager, its sc.exe), under mono-service, as the program's
 # installer would: the machine where it is installed is the store server.
@@ -112,6 +123,7 @@ case "${1:-start}" in
     start_pg
     start_standin
     start_licence
+    stamp_data_state
     start_scheduler
     ;;
   stop)

@@ -202,8 +202,8 @@ namespace NPOS.Tests
         {
             // The first full backup, at the file that the backup class of part 086 names at the
             // primary backup path. Administration -> System -> Database starts DBBackup, whose
-            // BackupManager refuses here: Mono has no service control manager, so no machine is
-            // detected as the server. The backup class's own data access takes it instead.
+            // BackupManager takes it only while the scheduler service is stopped (see
+            // SideProgramsTests); here the backup class's own data access takes it.
             IXLEDEX.SQLDBManager.Backup backup = new IXLEDEX.SQLDBManager.Backup();
             string fullBackupFile = Path.Combine(AppContext.ApplicationPath, "Backup", "POSFullBackup_" + MyStoreInfo.Get().CUID + ".bak");
             // Backup's constructor makes the folder only when the application setting

@@ -433,6 +433,10 @@ namespace SqlServerStandIn
                 return new Statement { Kind = StatementKind.BackupRestore, Tokens = st };
             if (first.Is("USE") || first.Is("PRINT"))
                 return null;
+            // DBCC CHECKDB ... WITH NO_INFOMSGS: PostgreSQL has no such check; a sound database
+            // answers nothing, as SQL Server does.
+            if (first.Is("DBCC") && second != null && second.Is("CHECKDB"))
+                return null;
             if (first.Is("BEGIN") && second != null && (second.Is("TRAN") || second.Is("TRANSACTION")))
                 return new Statement { Kind = StatementKind.Begin };
             if (first.Is("COMMIT"))

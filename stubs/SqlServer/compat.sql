@@ -256,15 +256,17 @@ BEGIN
     RETURN result;
 END $$;
 
--- sys.databases: the row the start-up check reads. PostgreSQL reads from snapshots, so snapshot
--- isolation is on.
+-- sys.databases: the row the start-up check reads, and beside master (a login without a
+-- catalog) the program's database, which SMO's database list finds. PostgreSQL reads from
+-- snapshots, so snapshot isolation is on. Names compare without case, as SQL Server's do.
 CREATE SCHEMA IF NOT EXISTS sys;
 DROP VIEW IF EXISTS sys.databases;
 CREATE VIEW sys.databases AS
-    SELECT db_name()::citext AS name, 5 AS database_id, 1::smallint AS snapshot_isolation_state,
+    SELECT d.name, CASE WHEN d.name = 'master' THEN 1 ELSE 5 END AS database_id, 1::smallint AS snapshot_isolation_state,
            'ON'::varchar(60) AS snapshot_isolation_state_desc, true AS is_read_committed_snapshot_on,
            0::smallint AS state, 'ONLINE'::varchar(60) AS state_desc, 0::smallint AS user_access,
-           'MULTI_USER'::varchar(60) AS user_access_desc, 'SIMPLE'::varchar(60) AS recovery_model_desc;
+           'MULTI_USER'::varchar(60) AS user_access_desc, 'SIMPLE'::varchar(60) AS recovery_model_desc
+      FROM (SELECT db_name()::citext AS name UNION SELECT current_database()::citext) d;
 
 -- msdb backup history. Nothing writes it but a backup through the stand-in's own tools; the
 -- program's backup check reads it.
@@ -325,7 +327,7 @@ CREATE TABLE IF NOT EXISTS msdb.backupset (
     compatibility_level smallint,
     database_version int,
     backup_size numeric(20,0),
-    database_name varchar(128),
+    database_name citext,
     server_name varchar(128),
     machine_name varchar(128),
     flags int,
@@ -357,7 +359,7 @@ CREATE TABLE IF NOT EXISTS msdb.backupset (
     encryptor_type varchar(32)
 );
 
-CREATE OR REPLACE FUNCTION msdb.sp_delete_database_backuphistory(database_name text) RETURNS void
+CREATE OR REPLACE FUNCTION msdb.sp_delete_database_backuphistory(database_name citext) RETURNS void
     LANGUAGE sql AS $$
     DELETE FROM msdb.backupmediafamily f
      WHERE f.media_set_id IN (SELECT b.media_set_id FROM msdb.backupset b WHERE b.database_name = $1);
