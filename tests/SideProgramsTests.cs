@@ -1,6 +1,10 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.ServiceProcess;
+using System.Threading;
 using DBBackup.Business;
 using NPOS.Types.MyStore;
 using VeldeBex.Types;
@@ -47,6 +51,36 @@ namespace NPOS.Tests
             IXLEDEX.SQLDBManager.Backup backupCheck = new IXLEDEX.SQLDBManager.Backup();
             backupCheck.Refresh();
             Assert.True(backupCheck.LastFullBackupEndTime > DateTime.Now.AddMinutes(-5));
+        }
+
+        [Fact]
+        public void SchedulerServiceFiresItsDataSyncJob()
+        {
+            // The Windows event log that the service's jobs write to: Mono keeps it in files there.
+            string eventLog = Path.Combine(Path.GetTempPath(), "npos-tests-eventlog-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + eventLog);
+            VeldeBex.Scheduler.VeldeBexcheduler service = new VeldeBex.Scheduler.VeldeBexcheduler();
+            try
+            {
+                // As the service's start does; its timer's first database check comes at once here.
+                typeof(ServiceBase).GetMethod("OnStart", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, new object[] { new string[0] });
+                typeof(VeldeBex.Scheduler.VeldeBexcheduler).GetMethod("_ticker_Elapsed", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, new object[] { null, null });
+
+                bool fired = false;
+                for (int i = 0; i < 40 && !fired; i++)
+                {
+                    Thread.Sleep(250);
+                    fired = new EventLog("Application").Entries.Cast<EventLogEntry>().Any(entry => entry.Message.StartsWith("Data Sync job completed at"));
+                }
+                Assert.True(fired);
+            }
+            finally
+            {
+                typeof(VeldeBex.Scheduler.VeldeBexcheduler).GetMethod("StopService", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, null);
+                Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", null);
+                if (Directory.Exists(eventLog))
+                    Directory.Delete(eventLog, true);
+            }
         }
     }
 }
