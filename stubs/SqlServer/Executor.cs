@@ -91,24 +91,50 @@ namespace SqlServerStandIn
             }
             if (_fmtOnly && !st.ReturnsRows)
                 return true;
+            List<NpgsqlParameter> pgParams = prms.Select(p => ToPg(p.Key, p)).ToList();
             return Guarded(() =>
             {
-                using (var cmd = new NpgsqlCommand(st.Sql, _pg, _s.Transaction))
+                while (true)
                 {
-                    foreach (RpcParameter p in prms)
-                        cmd.Parameters.Add(ToPg(p.Key, p));
-                    using (var reader = cmd.ExecuteReader())
+                    try
                     {
-                        if (reader.FieldCount > 0)
+                        using (var cmd = new NpgsqlCommand(st.Sql, _pg, _s.Transaction))
                         {
-                            int rows = WriteResult(reader, names);
-                            _s.WriteDone(token, 0x01, 0xC1, rows);
+                            foreach (NpgsqlParameter p in pgParams)
+                                cmd.Parameters.Add(p.Clone());
+                            using (var reader = cmd.ExecuteReader())
+                            {
+                                if (reader.FieldCount > 0)
+                                {
+                                    int rows = WriteResult(reader, names);
+                                    _s.WriteDone(token, 0x01, 0xC1, rows);
+                                }
+                                else
+                                    _s.WriteDone(token, 0x01, 0, reader.RecordsAffected >= 0 ? reader.RecordsAffected : (long?)null);
+                            }
                         }
-                        else
-                            _s.WriteDone(token, 0x01, 0, reader.RecordsAffected >= 0 ? reader.RecordsAffected : (long?)null);
+                        return;
+                    }
+                    catch (PostgresException ex) when (EmptyDateParameter(ex, pgParams) >= 0)
+                    {
+                        // SQL Server stores '' in a date or datetime column as 1900-01-01.
+                        pgParams[EmptyDateParameter(ex, pgParams)].Value = "1900-01-01";
+                        _s.Transaction?.Rollback("tds_statement");
+                        _s.Transaction?.Save("tds_statement");
                     }
                 }
             });
+        }
+
+        /// <summary>The index of the text parameter holding '' that PostgreSQL refused as a date or
+        /// time ("... parameter $n = ''"), or -1.</summary>
+        private static int EmptyDateParameter(PostgresException ex, List<NpgsqlParameter> pgParams)
+        {
+            if (ex.SqlState != "22007" || ex.Where == null)
+                return -1;
+            var match = System.Text.RegularExpressions.Regex.Match(ex.Where, @"parameter \$(\d+) = ''");
+            int i = match.Success ? int.Parse(match.Groups[1].Value) - 1 : -1;
+            return i >= 0 && i < pgParams.Count && "".Equals(pgParams[i].Value) ? i : -1;
         }
 
         /// <summary>Runs work inside a savepoint when a transaction is open; writes an ERROR token on failure.</summary>
