@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -80,6 +81,30 @@ namespace NPOS.Tests
                 Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", null);
                 if (Directory.Exists(eventLog))
                     Directory.Delete(eventLog, true);
+            }
+        }
+
+        [Fact]
+        public void CustomTypeRegistrarAddsTwoTypesAndListsThem()
+        {
+            // The registrar's start checks its database through the Oracle client, which hands
+            // this machine's data source on to PostgreSQL.
+            Assert.True((bool)Type.GetType("CustomTypeRegistrar.Program, CustomTypeRegistrar").GetMethod("IsDBAccessible", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null));
+
+            // On this store's SQL Server database the registrar's SQL data access adds and lists.
+            CustomTypeRegistrar.DAL.SQL.CustomTypeDataAccess dataAccess = new CustomTypeRegistrar.DAL.SQL.CustomTypeDataAccess();
+            string category = "Test " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            dataAccess.InsertCustomType("Store A", category, "VeldeBex.Core.IReportDataService", "VeldeBex", "A.Service", "A", "A", "TRANSIENT", 0, 0, "SideProgramsTests", "");
+            dataAccess.InsertCustomType("Store B", category, "VeldeBex.Core.IReportDataService", "VeldeBex", "B.Service", "B", "B", "TRANSIENT", 0, 0, "SideProgramsTests", "");
+            DataTable listed = dataAccess.GetType(category).Tables[0];
+            try
+            {
+                Assert.Equal(new[] { "Store A", "Store B" }, listed.Rows.Cast<DataRow>().Select(row => row["CustomerName"].ToString()).OrderBy(name => name));
+            }
+            finally
+            {
+                foreach (DataRow row in listed.Rows)
+                    dataAccess.DeleteCustomType(Convert.ToInt32(row["Id"]));
             }
         }
     }

@@ -1,8 +1,12 @@
-// Stand-in for the Oracle data provider (ODP.NET): OracleCommand and OracleDataAdapter.
+// Stand-in for the Oracle data provider (ODP.NET): OracleCommand and OracleDataAdapter. A
+// command runs on the connection's PostgreSQL database through Npgsql: its ":name" parameters
+// are sent as Npgsql's "@name" (by position when not bound by name), its values as given.
 using System;
 using System.ComponentModel;
 using System.Data;
 using System.Data.Common;
+using System.Text.RegularExpressions;
+using Npgsql;
 
 #if ODP_UNMANAGED
 namespace Oracle.DataAccess.Client
@@ -128,14 +132,14 @@ namespace Oracle.ManagedDataAccess.Client
 
         public override int ExecuteNonQuery()
         {
-            RequireOpenConnection();
-            throw Unreachable();
+            using (NpgsqlCommand command = ToPg())
+                return command.ExecuteNonQuery();
         }
 
         public override object ExecuteScalar()
         {
-            RequireOpenConnection();
-            throw Unreachable();
+            using (NpgsqlCommand command = ToPg())
+                return command.ExecuteScalar();
         }
 
         public new OracleDataReader ExecuteReader()
@@ -145,8 +149,8 @@ namespace Oracle.ManagedDataAccess.Client
 
         public new OracleDataReader ExecuteReader(CommandBehavior behavior)
         {
-            RequireOpenConnection();
-            throw Unreachable();
+            using (NpgsqlCommand command = ToPg())
+                return new OracleDataReader(command.ExecuteReader(behavior));
         }
 
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
@@ -154,7 +158,7 @@ namespace Oracle.ManagedDataAccess.Client
             return ExecuteReader(behavior);
         }
 
-        /// <summary>Every execution needs an open connection, which this system cannot give.</summary>
+        /// <summary>Every execution needs an open connection.</summary>
         private void RequireOpenConnection()
         {
             if (connection == null)
@@ -163,9 +167,19 @@ namespace Oracle.ManagedDataAccess.Client
                 throw new InvalidOperationException("Connection must be open for this operation.");
         }
 
-        private static Exception Unreachable()
+        /// <summary>The command as Npgsql runs it on the connection's PostgreSQL database.</summary>
+        private NpgsqlCommand ToPg()
         {
-            return new OracleException(OracleConnection.NoListenerErrorNumber, "No Oracle server is available on this system.");
+            RequireOpenConnection();
+            int position = 0;
+            string sql = commandType == CommandType.StoredProcedure ? commandText : Regex.Replace(commandText, @"(?<![:\w]):(\w+)",
+                m => "@" + (BindByName || position >= parameters.Count ? m.Groups[1].Value : parameters[position++].ParameterName.TrimStart(':')));
+            NpgsqlCommand command = new NpgsqlCommand(sql, connection.pg, transaction == null ? null : transaction.pg);
+            command.CommandType = commandType;
+            command.CommandTimeout = commandTimeout;
+            foreach (OracleParameter parameter in parameters)
+                command.Parameters.Add(new NpgsqlParameter(parameter.ParameterName.TrimStart(':'), parameter.Value ?? DBNull.Value) { Direction = parameter.Direction });
+            return command;
         }
 
         public object Clone()
@@ -182,7 +196,7 @@ namespace Oracle.ManagedDataAccess.Client
         }
     }
 
-    /// <summary>Fills data sets from an Oracle command (needs an open-able connection).</summary>
+    /// <summary>Fills data sets from an Oracle command.</summary>
     public sealed class OracleDataAdapter : DbDataAdapter
     {
         public OracleDataAdapter()

@@ -1,8 +1,12 @@
 // Stand-in for the Oracle data provider (ODP.NET): OracleConnection. No Oracle server exists on
-// this system (the program runs on SQL Server), so Open fails with an OracleException.
+// this system: a connection whose data source is this machine (localhost, 127.0.0.1 or the
+// machine's name, with any port or service) hands on to the program's PostgreSQL database
+// through Npgsql, on the port and database the stand-ins' settings name (NPOS_PG_PORT, default
+// 54329; NPOS_DB, default npos); any other data source fails with ORA-12541.
 using System;
 using System.Data;
 using System.Data.Common;
+using Npgsql;
 
 #if ODP_UNMANAGED
 namespace Oracle.DataAccess.Client
@@ -10,13 +14,14 @@ namespace Oracle.DataAccess.Client
 namespace Oracle.ManagedDataAccess.Client
 #endif
 {
-    /// <summary>A connection to an Oracle database; opening it always fails here.</summary>
+    /// <summary>A connection to an Oracle database: PostgreSQL on this machine.</summary>
     public sealed class OracleConnection : DbConnection, ICloneable
     {
         /// <summary>ORA-12541: TNS:no listener.</summary>
         internal const int NoListenerErrorNumber = 12541;
 
         private string connectionString = string.Empty;
+        internal NpgsqlConnection pg;
 
         public OracleConnection()
         {
@@ -51,24 +56,42 @@ namespace Oracle.ManagedDataAccess.Client
 
         public override string ServerVersion
         {
-            get { throw new InvalidOperationException("Connection must be open for this operation."); }
+            get
+            {
+                if (State != ConnectionState.Open) throw new InvalidOperationException("Connection must be open for this operation.");
+                return pg.ServerVersion;
+            }
         }
 
-        /// <summary>Always Closed: no connection can be opened.</summary>
         public override ConnectionState State
         {
-            get { return ConnectionState.Closed; }
+            get { return pg == null ? ConnectionState.Closed : pg.State; }
         }
 
-        /// <summary>Fails: there is no Oracle server on this system.</summary>
+        /// <summary>Opens PostgreSQL on this machine for a data source on this machine.</summary>
         public override void Open()
         {
-            throw new OracleException(NoListenerErrorNumber,
-                "ORA-12541: TNS:no listener. No Oracle server is available on this system; the program runs on SQL Server.");
+            string host = DataSource.Split(',', ':', '/', '\\')[0].Trim();
+            if (!(host.Equals("localhost", StringComparison.OrdinalIgnoreCase) || host == "127.0.0.1"
+                  || host.Equals(Environment.MachineName, StringComparison.OrdinalIgnoreCase)))
+                throw new OracleException(NoListenerErrorNumber, "ORA-12541: TNS:no listener (" + DataSource + ").");
+            pg = new NpgsqlConnection(string.Format("Host=127.0.0.1;Port={0};Database={1};Username=postgres",
+                Environment.GetEnvironmentVariable("NPOS_PG_PORT") ?? "54329", Environment.GetEnvironmentVariable("NPOS_DB") ?? "npos"));
+            try
+            {
+                pg.Open();
+            }
+            catch (Exception ex)
+            {
+                pg = null;
+                throw new OracleException(NoListenerErrorNumber, "ORA-12541: TNS:no listener. " + ex.Message);
+            }
         }
 
         public override void Close()
         {
+            if (pg != null) pg.Close();
+            pg = null;
         }
 
         public override void ChangeDatabase(string databaseName)
@@ -88,7 +111,8 @@ namespace Oracle.ManagedDataAccess.Client
 
         protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
         {
-            throw new InvalidOperationException("Connection must be open for this operation.");
+            if (State != ConnectionState.Open) throw new InvalidOperationException("Connection must be open for this operation.");
+            return new OracleTransaction(this, isolationLevel) { pg = this.pg.BeginTransaction(isolationLevel) };
         }
 
         public new OracleCommand CreateCommand()
@@ -109,6 +133,12 @@ namespace Oracle.ManagedDataAccess.Client
         public object Clone()
         {
             return new OracleConnection(connectionString);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) Close();
+            base.Dispose(disposing);
         }
     }
 
@@ -166,11 +196,12 @@ namespace Oracle.ManagedDataAccess.Client
         }
     }
 
-    /// <summary>A transaction on an open connection (never reached: no connection opens).</summary>
+    /// <summary>A transaction on an open connection: PostgreSQL's.</summary>
     public sealed class OracleTransaction : DbTransaction
     {
         private readonly OracleConnection connection;
         private readonly IsolationLevel isolationLevel;
+        internal NpgsqlTransaction pg;
 
         internal OracleTransaction(OracleConnection connection, IsolationLevel isolationLevel)
         {
@@ -195,12 +226,12 @@ namespace Oracle.ManagedDataAccess.Client
 
         public override void Commit()
         {
-            throw new InvalidOperationException("Connection must be open for this operation.");
+            pg.Commit();
         }
 
         public override void Rollback()
         {
-            throw new InvalidOperationException("Connection must be open for this operation.");
+            pg.Rollback();
         }
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for the Oracle data provider (ODP.NET): OracleDataReader. Only a command on an open
-// connection makes one, so on this system none is ever made; it reads through an inner reader.
+// Stand-in for the Oracle data provider (ODP.NET): OracleDataReader. It reads through the reader
+// of the command's PostgreSQL database (Npgsql).
 using System;
 using System.Collections;
 using System.Data;
