@@ -107,5 +107,31 @@ namespace NPOS.Tests
                     dataAccess.DeleteCustomType(Convert.ToInt32(row["Id"]));
             }
         }
+
+        [Fact]
+        public void LogManagerListsTheLogTheSchedulerWrote()
+        {
+            string logPath = AppContext.ApplicationLogPath, logFileName = AppContext.ApplicationLogFileName, applicationName = AppContext.ApplicationName;
+            LogManager.LogFileManager logManager = new LogManager.LogFileManager();
+            try
+            {
+                // The scheduler service writes its log as it is made.
+                new VeldeBex.Scheduler.VeldeBexcheduler().Dispose();
+                logManager.Show();
+                System.Windows.Forms.Application.DoEvents();
+                // The folder the log manager's tree shows under its log root.
+                string root = (string)typeof(LogManager.LogFileManager).GetField("_tordarixLogRootFolderPath", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(logManager);
+                typeof(LogManager.LogFileManager).GetMethod("PrepareLogFileLists", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(logManager, new object[] { Path.Combine(root, "TORDARIXSchedulerService"), "*.log" });
+                DataTable listed = (DataTable)typeof(LogManager.LogFileManager).GetField("_logFilesStructure", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(logManager);
+                Assert.Contains(listed.Rows.Cast<DataRow>(), row => row["FileName"].ToString() == "TORDARIXSchedulerService_" + DateTime.Today.ToString("yyyyMMdd") + ".log");
+            }
+            finally
+            {
+                logManager.Close();
+                AppContext.ApplicationLogPath = logPath;
+                AppContext.ApplicationLogFileName = logFileName;
+                AppContext.ApplicationName = applicationName;
+            }
+        }
     }
 }

@@ -134,7 +134,7 @@ namespace NPOSMain
                 string appDataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
                 AppContext.ApplicationTempPath = Path.Combine(appDataPath, "Tordarix");
                 // Move log path to %programdata%
-                string logFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Tordarix");
+                string logFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "TORDARIX");
                 AppContext.ApplicationLogPath = Path.Combine(logFilePath, "Logs");
                 AppContext.SystemReportPath = Path.Combine(AppContext.ApplicationPath, "Reports");
                 AppContext.ApplicationReportPath = Path.Combine(AppContext.ApplicationTempPath, "Reports");

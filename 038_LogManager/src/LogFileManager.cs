@@ -44,7 +44,7 @@ namespace LogManager
                 // The log root sits under the machine-wide application data folder, the same for
                 // every user. The mail action's temporary folder is placed under it as well.
                 _specialFolderPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-                _tordarixLogRootFolderPath = System.IO.Path.Combine(_specialFolderPath, @"TORDARIX\Logs");
+                _tordarixLogRootFolderPath = System.IO.Path.Combine(_specialFolderPath, "TORDARIX", "Logs");
 
 
                 lblSelectedFolderPath.Text = string.Empty;

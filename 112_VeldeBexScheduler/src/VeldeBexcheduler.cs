@@ -55,11 +55,11 @@ namespace VeldeBex.Scheduler
             currentDirectory = Path.Combine(AppContext.ApplicationPath, "NPOS.exe");
             if (File.Exists(currentDirectory) == false)
             {
-                serviceLogPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"TORDARIX\Logs\TORDARIXSchedulerService");
+                serviceLogPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Path.Combine("TORDARIX", "Logs", "TORDARIXSchedulerService"));
             }
             else
             {
-                serviceLogPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Path.Combine(@"TORDARIX\Logs", "TORDARIXSchedulerService"));
+                serviceLogPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Path.Combine("TORDARIX", "Logs", "TORDARIXSchedulerService"));
             }
 
             // The folder must exist before AppContext points file logging at it.

@@ -110,7 +110,7 @@ namespace IXLEDEX.LicenseService
             // host name was first stripped of characters that are invalid in file names, because
             // CLIENTNAME comes from the session.
             string posClientLog = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-                Path.Combine(@"TORDARIX\Logs\Licensing Service", hostName));
+                Path.Combine("TORDARIX", "Logs", "Licensing Service", hostName));
 
             // Set the full path of file
             _filePath = Path.Combine(posClientLog, _fileName);

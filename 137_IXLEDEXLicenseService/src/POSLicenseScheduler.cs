@@ -62,7 +62,7 @@ namespace IXLEDEX.LicenseService
 
             //Setting application log path to store POSClient Log files
             string posClientLog = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-            applicationLogPath = Path.Combine(posClientLog, Path.Combine(@"TORDARIX\Logs\License Service",Environment.MachineName));
+            applicationLogPath = Path.Combine(posClientLog, Path.Combine("TORDARIX", "Logs", "License Service", Environment.MachineName));
             if (!Directory.Exists(applicationLogPath)) Directory.CreateDirectory(applicationLogPath);
             //Setting application temp folder path
             applicationTempPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TORDARIX\\License");

@@ -108,7 +108,7 @@ namespace VeldeBex.WinServices.Business
         /// </summary>
         public string GetServiceLogPath(string serviceName)
         {
-            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Path.Combine(@"TORDARIX\Logs", serviceName));
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Path.Combine("TORDARIX", "Logs", serviceName));
         }
 
 
