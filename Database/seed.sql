@@ -397,3 +397,9 @@ INSERT INTO MDAppSetting (AppSettingShortCode, AppSettingName, Description, Sett
 -- issue 13: the backup copy location is a setting of the BACKUP category (the settings screen's
 -- backup tab).
 UPDATE MDAppSetting SET AppSettingCategory = 'BACKUP' WHERE AppSettingShortCode = 'BackupCopyLocation';
+
+-- issue 13: the web database's sites (served by this database): the head office and this store,
+-- which the Web DB Status Updater's sender and receiver lookups list.
+INSERT INTO Site (SiteKey, CUID, Name, Version, CP)
+    SELECT 'HO', p.CUID, p.Name, si.Version, p.CP FROM StoreParent p, SysInfo si
+    UNION ALL SELECT 'MAIN', s.CUID, s.StoreName, si.Version, si.CP FROM Store s, SysInfo si;

@@ -133,5 +133,37 @@ namespace NPOS.Tests
                 AppContext.ApplicationName = applicationName;
             }
         }
+
+        [Fact]
+        public void WebDBStatusUpdaterChangesARowsStatus()
+        {
+            // A data exchange row as the sync leaves it in the web database (served by the
+            // program's database here): uploaded, its signature the hash of 10 and its DxsendId.
+            VeldeBex.Core.DataAccessBaseSQL database = new VeldeBex.Core.DataAccessBaseSQL();
+            int id = Convert.ToInt32(database.GetDataSet("INSERT INTO DataExchange (DXSendId, SenderCUID, ReceiverCUID, Signature, CreatedOn) VALUES (4711, 'ST000001', 'HO000001', HASHBYTES('MD5', '104711'), GETDATE()); SELECT MAX(Id) FROM DataExchange").Tables[0].Rows[0][0]);
+            WebDBStatusUpdater.GIN11WEBDataSetTableAdapters.v_DataExchangeTableAdapter adapter = new WebDBStatusUpdater.GIN11WEBDataSetTableAdapters.v_DataExchangeTableAdapter();
+            adapter.Connection.ConnectionString = AppContext.ConnectionString;
+            Assert.Equal("UPLOADED", adapter.GetDataById(id).Rows[0]["StatusDisplay"]);
+
+            // "Manage Status" opens its dialog on the row; the user picks RESEND PENDING.
+            WebDBStatusUpdater.SignatureDecoder dialog = new WebDBStatusUpdater.SignatureDecoder(adapter, (WebDBStatusUpdater.GIN11WEBDataSet.v_DataExchangeRow)adapter.GetDataById(id).Rows[0]);
+            try
+            {
+                dialog.Show();
+                System.Windows.Forms.ComboBox status = (System.Windows.Forms.ComboBox)dialog.Controls.Find("cmbStatus", true)[0];
+                status.SelectedIndex = status.FindStringExact("RESEND PENDING");
+                ((System.Windows.Forms.Button)dialog.Controls.Find("btnChangeStatus", true)[0]).PerformClick();
+            }
+            finally
+            {
+                dialog.Close();
+            }
+            DataRow row = adapter.GetDataById(id).Rows[0];
+            System.Data.Common.DbCommand delete = database.POSDB.GetSqlStringCommand("DELETE FROM DataExchange WHERE Id = @Id");
+            database.POSDB.AddInParameter(delete, "Id", DbType.Int32, id);
+            database.POSDB.ExecuteNonQuery(delete);
+            Assert.Equal("RESEND PENDING", row["StatusDisplay"]);
+            Assert.Equal(40, Convert.ToInt32(row["Status"]));
+        }
     }
 }
