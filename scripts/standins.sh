@@ -107,8 +107,19 @@ stamp_data_state() {
 sc_exe=$root/bin/ServiceControlManager/sc.exe
 scheduler=TORDARIXPOSScheduler
 export NPOS_RUNDIR=$rundir
+# The programs call sc.exe by name, which Windows finds on the PATH (System32): here a command
+# sc.exe on the PATH runs the stand-in's sc.exe beside the calling program (its folder is the
+# current one when it is started as README says).
+install_sc() {
+  local bin=/usr/local/bin
+  if [ -e "$bin/sc.exe" ] || [ ! -w "$bin" ]; then return 0; fi
+  printf '#!/bin/sh\n# Stand-in for Windows sc.exe on the PATH (stubs/ServiceControlManager).\nexec mono "$PWD/sc.exe" "$@"\n' >"$bin/sc.exe"
+  chmod +x "$bin/sc.exe"
+}
+
 start_scheduler() {
   local exe=$root/bin/VeldeBex.Scheduler/VeldeBex.Scheduler.exe
+  install_sc
   if [ ! -f "$exe" ] || [ ! -f "$sc_exe" ]; then return 0; fi
   if ! mono "$sc_exe" query "$scheduler" >/dev/null; then
     mono "$sc_exe" create "$scheduler" binPath= "$exe" DisplayName= "TORDARIX POS Scheduler" start= auto >/dev/null
