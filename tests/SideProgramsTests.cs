@@ -58,6 +58,7 @@ namespace NPOS.Tests
         public void SchedulerServiceFiresItsDataSyncJob()
         {
             // The Windows event log that the service's jobs write to: Mono keeps it in files there.
+            string logPath = AppContext.ApplicationLogPath, logFileName = AppContext.ApplicationLogFileName, applicationName = AppContext.ApplicationName;
             string eventLog = Path.Combine(Path.GetTempPath(), "npos-tests-eventlog-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + eventLog);
             VeldeBex.Scheduler.VeldeBexcheduler service = new VeldeBex.Scheduler.VeldeBexcheduler();
@@ -81,6 +82,9 @@ namespace NPOS.Tests
                 Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", null);
                 if (Directory.Exists(eventLog))
                     Directory.Delete(eventLog, true);
+                AppContext.ApplicationLogPath = logPath;
+                AppContext.ApplicationLogFileName = logFileName;
+                AppContext.ApplicationName = applicationName;
             }
         }
 
