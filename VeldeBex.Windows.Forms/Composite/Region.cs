@@ -220,7 +220,12 @@ namespace VeldeBex.Windows.Forms.Composite
             {
                 _viewForms.Remove(view);
                 form.Controls.Remove(view);
-                if (form == Host)
+                // A modal window ends its ShowDialog only by Close() (Mono leaves its owner disabled otherwise).
+                if (form.Modal)
+                {
+                    form.Close();
+                }
+                else if (form == Host)
                 {
                     form.Hide();
                 }
@@ -310,6 +315,7 @@ namespace VeldeBex.Windows.Forms.Composite
             string name = view.RegisteredName;
             if (!form.Visible && view.HostRegion == this && ContainsView(name) && _views[name] == view)
                 RemoveView(name, true);
+            if (form != Host && !form.IsDisposed) form.Dispose();
         }
 
         private static Form CreateWindowLike(Form template)
@@ -385,7 +391,8 @@ namespace VeldeBex.Windows.Forms.Composite
                     ViewPart v = ViewOf(form);
                     if (v == null) return;
                     v.ProcessParentFormClosingEvent(s, e);
-                    if (e.Cancel || e.CloseReason != CloseReason.UserClosing) return;
+                    // A button with a DialogResult closes the window first (Mono); the view leaves with it.
+                    if (e.Cancel || e.CloseReason != CloseReason.UserClosing || form.DialogResult != DialogResult.None) return;
                     // The window stays; removing the view hides it, unless the user keeps
                     // unsaved changes.
                     e.Cancel = true;
