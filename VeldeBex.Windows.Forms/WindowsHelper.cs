@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
@@ -99,7 +100,16 @@ namespace VeldeBex.Windows.Forms
         {
             Binding existing = control.DataBindings[propertyName];
             if (existing != null) control.DataBindings.Remove(existing);
-            return control.DataBindings.Add(propertyName, dataSource, dataMember, formattingEnabled, updateMode);
+            Binding binding = control.DataBindings.Add(propertyName, dataSource, dataMember, formattingEnabled, updateMode);
+            // Mono's Binding ignores INotifyPropertyChanged: the box reads the member again when the source says it changed.
+            INotifyPropertyChanged source = dataSource as INotifyPropertyChanged;
+            if (source != null)
+                source.PropertyChanged += (sender, e) =>
+                {
+                    if (binding.IsBinding && (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == dataMember || dataMember.StartsWith(e.PropertyName + ".")))
+                        binding.ReadValue();
+                };
+            return binding;
         }
 
         /// <summary>Removes every binding of the control and of all controls inside it.</summary>

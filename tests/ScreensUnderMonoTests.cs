@@ -55,6 +55,25 @@ namespace NPOS.Tests
             Assert.True(Usable(view.FindForm()));
         }
 
+        [Fact]
+        public void BoxShowsTheValueItsPresentationSetsAfterBinding()
+        {
+            string reason = TestData.UniqueName("Reason");
+            TestData.Execute("INSERT INTO Reason (Reason, Type) VALUES (@Name, 'GRT')", "@Name", reason);
+            Panel root = Views.RootWindow();
+            ViewPart list = Views.Show("GRTListView");
+            Dialogs.CloseWhile(() => Views.Press(list, "btnAdd"));
+            ViewPart goodReturn = root.Controls.OfType<ViewPart>().Single();
+
+            Dialogs.HandleWhile(() => Views.Press(goodReturn, "btnSelectReason"), lookup =>
+            {
+                Views.Find<TextBox>(lookup).Text = reason;
+                Views.Find<Button>(lookup, "&OK").PerformClick();
+            });
+
+            Assert.Equal(reason, Views.Find<Control>(goodReturn, "txtReason").Text);
+        }
+
         /// <summary>Whether the window takes input (Mono's modal loop disables the other windows by their handles).</summary>
         private static bool Usable(Form form)
         {
