@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
 using VeldeBex.Windows.Forms.Composite;
 using Xunit;
 
@@ -72,6 +73,49 @@ namespace NPOS.Tests
             });
 
             Assert.Equal(reason, Views.Find<Control>(goodReturn, "txtReason").Text);
+            Close(goodReturn);
+        }
+
+        [Fact]
+        public void GoodsReturnTakesAPacketAndComputesItsAmounts()
+        {
+            string name = TestData.UniqueName("GRP");
+            TestData.Execute("INSERT INTO StockPoint (StockPointName, Type) SELECT @Name, 'L' WHERE NOT EXISTS (SELECT 1 FROM StockPoint WHERE Type = 'L')", "@Name", name);
+            TestData.Execute("INSERT INTO StoreReplnSource (StoreReplnSourceName, ReturnRateBasis) VALUES (@Name, 'L')", "@Name", name);
+            string sourceId = Convert.ToString(TestData.Read("SELECT Id FROM StoreReplnSource WHERE StoreReplnSourceName = @Name", "@Name", name));
+            TestData.Execute("INSERT INTO Item (Id, Barcode, ItemName, MRP, RSP) VALUES (@Name, @Name, @Name, 100, 100)", "@Name", name);
+            TestData.Execute("INSERT INTO PacketDoc (PacketNo, PacketDate, StoreReplnSourceId, Status) VALUES (@Name, CAST(localtimestamp AS date), @Source, 'C')", "@Name", name, "@Source", sourceId);
+            TestData.Execute("INSERT INTO PacketItem (PacketDocId, ItemId, Qty) SELECT Id, @Name, 2 FROM PacketDoc WHERE PacketNo = @Name", "@Name", name);
+            Panel root = Views.RootWindow();
+            ViewPart list = Views.Show("GRTListView");
+            Dialogs.CloseWhile(() => Views.Press(list, "btnAdd"));
+            ViewPart goodReturn = root.Controls.OfType<ViewPart>().Single();
+            Dialogs.HandleWhile(() => Views.Press(goodReturn, "btnSelectReplenishmentSource"), lookup =>
+            {
+                Views.Find<TextBox>(lookup).Text = name;
+                Views.Find<Button>(lookup, "&OK").PerformClick();
+            });
+
+            // The packets are on their own tab, as the user goes to it.
+            Control selectPacket = Views.Find<Control>(goodReturn, "btnSelectPacket");
+            TabPage packetsTab = (TabPage)selectPacket.Parent;
+            ((TabControl)packetsTab.Parent).SelectedTab = packetsTab;
+            Dialogs.HandleWhile(() => Views.Press(goodReturn, "btnSelectPacket"), packets =>
+            {
+                Views.Press(packets, "btnMarkAll");
+                Views.Press(packets, "btnOK");
+            });
+
+            C1FlexGrid items = Views.Find<C1FlexGrid>(goodReturn, "flexItems");
+            Assert.Equal(items.Rows.Fixed + 1, items.Rows.Count);
+            Assert.Equal(200m, Convert.ToDecimal(items[items.Rows.Fixed, "BasicAmt"]));
+            Close(goodReturn);
+        }
+
+        /// <summary>Closes the screen with its Cancel, its changes given up, as the user does.</summary>
+        private static void Close(ViewPart view)
+        {
+            Dialogs.HandleWhile(() => Views.Press(view, "btnCancel"), dialog => { }, DialogResult.Yes);
         }
 
         /// <summary>Whether the window takes input (Mono's modal loop disables the other windows by their handles).</summary>

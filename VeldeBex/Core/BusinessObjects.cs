@@ -350,6 +350,8 @@ namespace VeldeBex.Core
         #endregion
 
         #region Collections
+        private bool _inRowChanged;
+
         private void TrackTable(string collectionName, DataTable table)
         {
             if (_trackedTables.Contains(table))
@@ -372,7 +374,18 @@ namespace VeldeBex.Core
                     return;
                 if (track && e.Action != DataRowAction.Commit && e.Action != DataRowAction.Nothing)
                     MarkDirty();
-                Collection_RowChanged(collectionName, sender, e);
+                // The model's own writes inside Collection_RowChanged are not handed back to it.
+                if (_inRowChanged)
+                    return;
+                _inRowChanged = true;
+                try
+                {
+                    Collection_RowChanged(collectionName, sender, e);
+                }
+                finally
+                {
+                    _inRowChanged = false;
+                }
             };
             table.RowDeleted += delegate(object sender, DataRowChangeEventArgs e)
             {
