@@ -54,6 +54,7 @@ namespace NPOS.Tests
                 dialog => Views.Press(dialog, "btnClose"), DialogResult.None);
 
             Assert.True(Usable(view.FindForm()));
+            Views.Press(view, "btnClose");
         }
 
         [Fact]
@@ -110,6 +111,20 @@ namespace NPOS.Tests
             Assert.Equal(items.Rows.Fixed + 1, items.Rows.Count);
             Assert.Equal(200m, Convert.ToDecimal(items[items.Rows.Fixed, "BasicAmt"]));
             Close(goodReturn);
+        }
+
+        /// <summary>The cycle count list sends AddNew; its screen starts a record on Add.</summary>
+        [Fact]
+        public void ListsAddOpensANewRecordInItsScreen()
+        {
+            Panel root = Views.RootWindow();
+            ViewPart list = Views.Show("AuditCountListView");
+
+            Dialogs.CloseWhile(() => Views.Press(list, "btnAdd"));
+
+            ViewPart count = root.Controls.OfType<ViewPart>().Single();
+            Assert.Equal("Open", Views.Find<Control>(count, "txtStatus").Text);
+            Views.Press(count, "btnCancel");
         }
 
         /// <summary>Closes the screen with its Cancel, its changes given up, as the user does.</summary>

@@ -190,7 +190,6 @@ namespace IXLEDEX.StockPointTransfer.UI.WinForm
             switch (_action.Action)
             {
                 case UserActions.Add:
-                case UserActions.New:
                     _pmodel.New();
                     break;
                 case UserActions.Edit:

@@ -38,17 +38,19 @@ namespace VeldeBex
     /// Create and Edit, the terminal view handles New and Update; the VFD list sends
     /// AddNewRecord and EditRecord, its view handles NewItem and EditItem; the role list sends
     /// View, the role view handles ViewDetail; the policy list sends Modify, the stock audit list
-    /// AddNew and EditExisting), so those names are one value.
+    /// AddNew and EditExisting, the cycle count list AddNew and its view handles Add; the goods
+    /// receive list sends CreateObject and EditObject, its view handles New and Modify), so those
+    /// names are one value.
     /// </summary>
     public enum UserActions
     {
-        None, New, Edit, Add, View, Get, Open, Delete, Read, Void, Show, NEW, CreateObject,
-        CreateNew, Retrieve, NewItem, EditView, EditObject, Display, DetailEdit, AddItem, Write, Verify,
+        None, New, Edit, View, Get, Open, Delete, Read, Void, Show, NEW,
+        CreateNew, Retrieve, NewItem, EditView, Display, DetailEdit, AddItem, Write, Verify,
         UpdateObject, ShowView, ShowCreateView, SaveAndNew, Save, Refresh, Print, OpenView, NewMode, Load, Link,
         IdentifierSelected, GET, Find, FetchingByCriteria, Fetch, EditQty, EditMode, EditItem,
         DetailAdd, Copy, Approve,
-        Create = New, AddNew = New, AddNewRecord = NewItem,
-        Update = Edit, Modify = Edit, EditExisting = Edit, EditRecord = EditItem,
+        Create = New, AddNew = New, Add = New, CreateObject = New, AddNewRecord = NewItem,
+        Update = Edit, Modify = Edit, EditExisting = Edit, EditObject = Edit, EditRecord = EditItem,
         ViewDetail = View
     }
 }
