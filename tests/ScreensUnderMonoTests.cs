@@ -127,10 +127,27 @@ namespace NPOS.Tests
             Views.Press(count, "btnCancel");
         }
 
-        /// <summary>Closes the screen with its Cancel, its changes given up, as the user does.</summary>
+        [Theory]
+        [InlineData("GRCListView")]
+        [InlineData("PTCBillList")]
+        public void NewRecordsScreenValidatesWithoutAnError(string listKey)
+        {
+            Panel root = Views.RootWindow();
+            ViewPart list = Views.Show(listKey);
+            Dialogs.CloseWhile(() => Views.Press(list, "btnAdd"));
+            ViewPart screen = root.Controls.OfType<ViewPart>().Single();
+
+            // The user leaves the boxes: each validates against its screen's presentation.
+            Exception error = Record.Exception(() => screen.ValidateChildren());
+
+            Assert.Null(error);
+            Close(screen);
+        }
+
+        /// <summary>Takes the screen out of its region, its changes given up, so the next test opens it anew.</summary>
         private static void Close(ViewPart view)
         {
-            Dialogs.HandleWhile(() => Views.Press(view, "btnCancel"), dialog => { }, DialogResult.Yes);
+            view.HostRegion.RemoveView(view.RegisteredName, true);
         }
 
         /// <summary>Whether the window takes input (Mono's modal loop disables the other windows by their handles).</summary>

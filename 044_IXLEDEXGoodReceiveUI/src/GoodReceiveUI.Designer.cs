@@ -141,7 +141,7 @@ namespace IXLEDEX.GoodReceive.UI
             this.validationProvider1.DXErrorProvider = null;
             this.validationProvider1.ErrorProvider = this.errorProvider1;
             this.validationProvider1.RulesetName = "";
-            this.validationProvider1.SourceTypeName = "NPOS.GoodReceive.UI.Presentation.GoodReceivePresentation, NPOS.GoodReceive.UI";
+            this.validationProvider1.SourceTypeName = "IXLEDEX.GoodReceive.UI.Presentation.GoodReceivePresentation, IXLEDEX.GoodReceive.UI";
             // 
             // dtpDocDate
             // 

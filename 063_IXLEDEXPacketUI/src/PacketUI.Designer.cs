@@ -579,7 +579,7 @@ namespace IXLEDEX.Packet.UI
             this.validationProvider1.DXErrorProvider = null;
             this.validationProvider1.ErrorProvider = this.errorProvider1;
             this.validationProvider1.RulesetName = "";
-            this.validationProvider1.SourceTypeName = "NPOS.Packet.UI.Presentation.PacketPresentation,NPOS.Packet.UI";
+            this.validationProvider1.SourceTypeName = "IXLEDEX.Packet.UI.Presentation.PacketPresentation,IXLEDEX.Packet.UI";
             // 
             // btnPost
             // 

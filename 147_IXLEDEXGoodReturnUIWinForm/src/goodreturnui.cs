@@ -712,8 +712,7 @@ namespace IXLEDEX.GoodReturn.UI.WinForm
             // 
             this.validationProvider1.ErrorProvider = this.errorProvider1;
             this.validationProvider1.RulesetName = "";
-            this.validationProvider1.SourceTypeName = "NPOS.GoodReturn.UI.WinForm.Presentation.GoodReturnPresentation,NPOS.GoodReturn.UI" +
-    ".WinForm";
+            this.validationProvider1.SourceTypeName = "IXLEDEX.GoodReturn.UI.Presentation.GoodReturnPresentation,IXLEDEX.GoodReturn.UI";
             // 
             // GoodReturnUI
             // 

@@ -312,7 +312,7 @@ namespace IXLEDEX.PTCBill.UI.WinForm
             this.validationProvider1.DXErrorProvider = null;
             this.validationProvider1.ErrorProvider = this.errorProvider1;
             this.validationProvider1.RulesetName = "";
-            this.validationProvider1.SourceTypeName = "NPOS.PTCBill.UI.Presentation.PTCBillPresentation, NPOS.PTCBill.UI";
+            this.validationProvider1.SourceTypeName = "IXLEDEX.PTCBill.UI.WinForm.Presentation.PTCBillPresentation, IXLEDEX.PTCBill.UI.WinForm";
             // 
             // errorProvider1
             // 
