@@ -201,7 +201,23 @@ namespace VeldeBex.Windows.Forms.Composite
             if (!_shown)
             {
                 _shown = true;
+                KeepPanelSizes(this);
                 ViewPart_Showing();
+            }
+        }
+
+        /// <summary>
+        /// Mono's Panel shrinks below its size though its AutoSizeMode is GrowOnly (a button bar
+        /// collapses to a line); such a panel keeps the size it was given.
+        /// </summary>
+        private static void KeepPanelSizes(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if ((child.GetType() == typeof(Panel) || child is Controls.VeldeBexPanel) && child.AutoSize
+                    && ((Panel)child).AutoSizeMode == AutoSizeMode.GrowOnly)
+                    child.AutoSize = false;
+                KeepPanelSizes(child);
             }
         }
 

@@ -402,7 +402,8 @@ namespace C1.Win.C1FlexGrid
             get { return _defaultRowSize; }
             set
             {
-                _defaultRowSize = Math.Max(3, value);
+                // Mono's grid draws no text in a row lower than the font's line and the cell's edges.
+                _defaultRowSize = Math.Max(_dgv.Font.Height + 5, value);
                 _dgv.RowTemplate.Height = _defaultRowSize;
                 foreach (DataGridViewRow row in _dgv.Rows) row.Height = _defaultRowSize;
                 _dgv.ColumnHeadersHeight = Math.Max(4, _defaultRowSize + 3);
