@@ -323,8 +323,10 @@ namespace IXLEDEX.Packet.UI.Presentation
 
         public void LookupReplenishmentSource()
         {
+            ILookupReader reader = Unity.Instance.Resolve<ILookupReader>(ApplicationLookups.ReplenishmentSourceLookup,
+                new ParameterOverride("sitetype", MyStoreInfo.Get().ModeOfOperation));
             LookupManager lookupManager = new LookupManager();
-            lookupManager.Show(ApplicationLookups.ReplenishmentSourceLookup, LookupSelectionModes.SingleRow);
+            lookupManager.Show(reader, LookupSelectionModes.SingleRow);
             if (lookupManager.GetSelection().Length <= 0)
                 return;
             _packet.AssignReplenishmentSource(DBValueToCLRConverter.ToString(lookupManager.GetSelection()[0]["StoreReplnSourceId"], ""), true);
@@ -345,7 +347,7 @@ namespace IXLEDEX.Packet.UI.Presentation
         {
             PacketItemScannerPresentation scanModel = Unity.Instance.Resolve<PacketItemScannerPresentation>(
                 new ParameterOverride("showAvailableQty", true),
-                new ParameterOverride("GRTAdviceDocId", (string)null));
+                new ParameterOverride("GRTAdviceDocId", new InjectionParameter<string>(null)));
             ViewPart view = Unity.Instance.Resolve<global::Common.ItemScan.UI.WinForm.ItemScannerUI>(
                 new ParameterOverride("pmodel", scanModel));
             RegionManager.Instance.GetRegion("ItemScan").AddView(view, "ItemScan");
@@ -355,7 +357,12 @@ namespace IXLEDEX.Packet.UI.Presentation
         public void ShowItemSelectionUI()
         {
             ViewPart view = Unity.Instance.Resolve<global::Common.ItemSelection.UI.WinForm.ItemSelectionUI>(
-                new ParameterOverride("populateAllAtOnce", false));
+                new ParameterOverride("populateAllAtOnce", false),
+                new ParameterOverride("qtyRequired", true),
+                new ParameterOverride("rateRequired", false),
+                new ParameterOverride("allowQtyAccess", true),
+                new ParameterOverride("allowRateAccess", false),
+                new ParameterOverride("isAdvanceSearchApplicable", true));
             RegionManager.Instance.GetRegion("ItemSelection").AddView(view, "ItemSelectionView");
             RegionManager.Instance.GetRegion("ItemSelection").ShowView("ItemSelectionView");
         }
