@@ -100,6 +100,8 @@ namespace IXLEDEX.PaymentDrop.UI
             btnCancel.TabIndex = 4;
             btnCancel.Text = "&Cancel";
 
+            // The bar has the view's width before its right-anchored buttons join it.
+            panelBottom.Width = 510;
             panelBottom.Controls.AddRange(new Control[] { btnMOPCountDetails, btnOK, btnCancel });
             panelBottom.Dock = DockStyle.Bottom;
             panelBottom.Height = 44;

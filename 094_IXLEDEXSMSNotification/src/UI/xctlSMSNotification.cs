@@ -31,7 +31,7 @@ namespace IXLEDEX.SMSNotification.UI
 
         public xctlSMSNotification()
         {
-            Size = new Size(560, 520);
+            Size = new Size(560, 570);
             int top = 8;
             txtURL = AddText("HTTP URL:", ref top);
             txtUserName = AddText("User name:", ref top);
