@@ -911,6 +911,8 @@ namespace DevExpress.XtraEditors
 
         public DateEdit()
         {
+            // Mono's drop-down calendar draws no days in the default font here; a smaller one fits its cells.
+            CalendarFont = new Font(Font.FontFamily, 6f);
             _properties = new RepositoryItemDateEdit();
             _properties.PropertiesChanged += (s, e) => ShowValue();
             ShowValue();
