@@ -393,3 +393,7 @@ INSERT INTO LICSSettings (MachineName, Port, Domain, DomainUserName, DomainPassw
 -- Where a copy of each backup goes besides the primary backup folder: none.
 INSERT INTO MDAppSetting (AppSettingShortCode, AppSettingName, Description, SettingGroup, DataType, Value)
     VALUES ('BackupCopyLocation', 'Backup copy location', 'Folder that receives a copy of each backup', 'Backup', 'S', '');
+
+-- issue 15: the store's telephone country code, as the head office's sync sets it (MDISD, 510);
+-- a new customer takes it.
+UPDATE Store SET MDISDId = (SELECT Id FROM MDISD WHERE ISDCode = '91');
