@@ -63,6 +63,7 @@ namespace IXLEDEX.DocNumberingScheme.UI.WinForm
             rdoDaily.Text = "Daily";
             rdoMonthly.Text = "Monthly";
             rdoYearly.Text = "Yearly";
+            rdoDaily.AutoSize = rdoMonthly.AutoSize = rdoYearly.AutoSize = true;
             AddRow("Reset", Group(rdoDaily, rdoMonthly, rdoYearly));
             AddRow("Reset Month", txtResetMonth);
             AddRow("Reset Day", txtResetDay);

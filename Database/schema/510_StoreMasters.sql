@@ -66,10 +66,11 @@ CREATE OR REPLACE VIEW v_ItemPrice AS
       FROM ItemPrice p
       JOIN Item i ON i.Id = p.ItemId;
 
--- The customer's loyalty card's validity (the reports' customer lookup reads it).
+-- The customer's loyalty card's validity (the reports' customer lookup reads it); a middle name
+-- left empty by the customer screen adds no space to the name.
 CREATE OR REPLACE VIEW v_Customer AS
     SELECT c.*, c.Id AS CustomerId,
-           trim(concat_ws(' ', c.FName, c.MName, c.LName))::citext AS CustomerName,
+           trim(concat_ws(' ', c.FName, nullif(c.MName, ''), c.LName))::citext AS CustomerName,
            i.ISDCode, g.StateName AS GSTStateName, g.Abbreviation, lc.ValidUpto AS LPCardValidUpto
       FROM Customer c
       LEFT JOIN MDISD i ON i.Id = c.MDISDId

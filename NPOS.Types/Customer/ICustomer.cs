@@ -11,7 +11,7 @@ namespace NPOS.Types.Customer
     /// <summary>
     /// Implemented by CustomerModel.
     /// </summary>
-    public interface ICustomer : IRootBusinessObject, ISavableBusinessObject, IDisposable
+    public interface ICustomer : IRootBusinessObject, ISavableBusinessObject, ICreationTrackingTarget, IModificationTrackingTarget, IDisposable
     {
         void AssignCity(string cityName);
         bool AssignGSTState(string GSTStateCode);

@@ -10,7 +10,7 @@ namespace NPOS.Types.ItemPriceMgmt
     /// Implemented by ItemPriceMgmtModel (part 108): which of the loaded items' prices the till
     /// may bill at.
     /// </summary>
-    public interface IItemPriceMgmtModel : IRootBusinessObject
+    public interface IItemPriceMgmtModel : IRootBusinessObject, IModificationTrackingTarget
     {
         ItemMainDataTable Items { get; }
         ItemPricesDataTable ItemPrices { get; }
