@@ -1,16 +1,25 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraTab;
+using IXLEDEX.BarcodePrinting.UI.WinForm.Presenter;
 using IXLEDEX.Customer.UI.WinForm.Presentation;
 using IXLEDEX.ItemPriceMgmt.UI.WinForm.Presentation;
+using IXLEDEX.SharedBusiness.Business;
 using Microsoft.Practices.Unity;
 using VeldeBex.Windows.Forms.Composite;
+using VeldeBex.Windows.Forms.CompositeUI;
 using Xunit;
+using AppContext = VeldeBex.AppContext;
 
 namespace NPOS.Tests
 {
     /// <summary>
     /// Store masters: item price management makes an item's prices applicable in billing and
-    /// saves them; a new customer takes the store's ISD code, saves and is listed.
+    /// saves them; a new customer takes the store's ISD code, saves and is listed; barcode
+    /// printing prints the labels of two scanned items by a control file; the item selection
+    /// lists the items its criteria name.
     /// </summary>
     [Collection("Program database")]
     public class StoreMastersTests
@@ -60,6 +69,109 @@ namespace NPOS.Tests
             ViewPart list = Views.Show("CustomerListView");
             Assert.Contains("Asha " + lastName, Views.GridTexts(list));
             Assert.Equal("91", TestData.Read("SELECT ISDCode FROM v_Customer WHERE Mobile = @Mobile", "@Mobile", mobile));
+        }
+
+        [Fact]
+        public void LabelsArePrintedForTwoItems()
+        {
+            string[] items = { TestData.UniqueName("BL").Replace(" ", ""), TestData.UniqueName("BL").Replace(" ", "") };
+            foreach (string item in items)
+            {
+                TestData.Execute("INSERT INTO HSNSACMaster (HSNSACMasterId, HSNSACCode, Description) VALUES (@Id, '6205', 'Shirts')", "@Id", item);
+                TestData.Execute("INSERT INTO Item (Id, Barcode, ItemName, ShortName, MRP, RSP, HSNSACMasterId) VALUES (@Id, @Id, @Id, @Id, 80, 75, @Id)", "@Id", item);
+            }
+            // A control file of two labels a row: the first line names the count, the rest is the
+            // printer's text with a field of each label.
+            string controlFile = Path.Combine(Path.GetTempPath(), items[0] + ".ctl");
+            File.WriteAllText(controlFile, "LPR2\n#1BARCODE# #1MRP#|#2BARCODE# #2MRP#\n");
+            string output = Path.Combine(AppContext.ApplicationTempPath, "BarcodePrint", "POSBarcodeTextFile.txt");
+            using (PresenterBase presenter = VeldeBex.Unity.Instance.Resolve<PresenterBase>("BarcodePrinting"))
+            {
+                BarcodePrintingItemScannerPresentation scan = VeldeBex.Unity.Instance.Resolve<BarcodePrintingItemScannerPresentation>();
+                foreach (string item in items)
+                {
+                    scan.Barcode = item;
+                    scan.Accept();
+                }
+                Views.Find<XtraTabControl>(presenter.UI, "xtraTabSearchByDocument").SelectedTabPageIndex = 1;
+
+                // The settings window, as the user works in it: the control file picked in the
+                // file dialog, Print, the printer dialog taken and the question answered Yes.
+                Answer(() => Views.Press(presenter.UI, "xtrabtnPrintBarcode"), window =>
+                {
+                    xctlPrintSetting settings = Views.Find<xctlPrintSetting>(window);
+                    Answer(() => settings.txtControlFile.PerformClick(settings.txtControlFile.Properties.Buttons[0]), files =>
+                    {
+                        Label caption = Views.All(files).OfType<Label>().First(l => l.Text.StartsWith("File name"));
+                        Views.All(files).OfType<ComboBox>().First(c => Math.Abs(c.Top - caption.Top) < 12).Text = controlFile;
+                        Views.All(files).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+                        return DialogResult.OK;
+                    });
+                    Answer(() => settings.btnPrint.PerformClick(), dialog => Dialogs.IsMessage(dialog) ? DialogResult.Yes : DialogResult.OK);
+                    return DialogResult.Cancel;
+                });
+            }
+            File.Delete(controlFile);
+            Assert.Equal(items[0] + " 80.00|" + items[1] + " 80.00", File.ReadAllText(output).Trim());
+        }
+
+        [Fact]
+        public void ItemSelectionListsTheItemsOfItsCriteria()
+        {
+            // The item master's tree reads a division's id as a number.
+            string division = new Random().Next(100000000, 999999999).ToString();
+            TestData.Execute("INSERT INTO Division (Id, DivisionName) VALUES (@Id, @Id)", "@Id", division);
+            TestData.Execute("INSERT INTO Item (Id, Barcode, ItemName, DivisionId, MRP, RSP) VALUES " +
+                             "(@Id || '-1', @Id || '-1', 'Cheap', @Id, 60, 50), (@Id || '-2', @Id || '-2', 'Dear', @Id, 600, 500)", "@Id", division);
+            ItemSelectionModel selection = new ItemSelectionModel(true, false, true, false);
+
+            selection.LoadItems(division, null, null, null, null, null, null, null, null, null, null, null, 0, null, null,
+                                100m, null, null, null, 0, null, null, null, null, null, 0);
+
+            Assert.Equal(new[] { division + "-2" }, selection.SelectedItems.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["ItemId"]));
+        }
+
+        /// <summary>
+        /// Runs the action; each modal dialog that it opens (not one open before) is answered with
+        /// what the handler, which may first work in it, returns.
+        /// </summary>
+        private static void Answer(Action action, Func<Form, DialogResult> handler)
+        {
+            Form[] before = Application.OpenForms.Cast<Form>().ToArray();
+            Exception error = null;
+            bool handling = false;
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                if (handling)
+                    return;
+                handling = true;
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !before.Contains(f)).ToList())
+                {
+                    try
+                    {
+                        dialog.DialogResult = handler(dialog);
+                    }
+                    catch (Exception ex)
+                    {
+                        error = error ?? ex;
+                        dialog.DialogResult = DialogResult.Cancel;
+                    }
+                }
+                handling = false;
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            if (error != null)
+                throw error;
         }
     }
 }

@@ -85,20 +85,21 @@ INSERT INTO MDISD (CountryName, ISDCode, AllowMobileNoDigit) VALUES
     ('United Kingdom', '44', 10),
     ('United States', '1', 10);
 
--- Product groups, items and their price chart as the head office's sync brings them: each item
--- has an older price and the current one; the current one is applicable in billing.
+-- Product groups, an HSN code, items and their price chart as the head office's sync brings them:
+-- each item has an older price and the current one; the current one is applicable in billing.
 INSERT INTO Division (Id, DivisionName, Alias) VALUES ('71', 'Apparel', 'APP');
 INSERT INTO Section (Id, DivisionId, SectionName, Alias) VALUES ('711', '71', 'Menswear', 'MEN');
 INSERT INTO Department (Id, SectionId, DepartmentName, Alias) VALUES ('7111', '711', 'Shirts', 'SHT');
 INSERT INTO Article (Id, DepartmentId, ArticleName) VALUES ('71111', '7111', 'Cotton shirt');
+INSERT INTO HSNSACMaster (HSNSACMasterId, HSNSACCode, Description) VALUES ('6205', '6205', 'Shirts of cotton');
 INSERT INTO Item (Id, Barcode, ItemName, ShortName, DivisionId, SectionId, DepartmentId, ArticleId, Cat1, MRP, RSP,
-                  UOM, MultiPriceActionInPOS, Generated, LastModifiedOn) VALUES
+                  UOM, MultiPriceActionInPOS, HSNSACMasterId, Generated, LastModifiedOn) VALUES
     ('HOITM0001', '8900000000011', 'Cotton Shirt Blue', 'Shirt Blue', '71', '711', '7111', '71111', 'Blue',
-     799, 749, 'PCS', 'L', timestamp '2026-01-01', timestamp '2026-01-01'),
+     799, 749, 'PCS', 'L', '6205', timestamp '2026-01-01', timestamp '2026-01-01'),
     ('HOITM0002', '8900000000028', 'Cotton Shirt White', 'Shirt White', '71', '711', '7111', '71111', 'White',
-     899, 849, 'PCS', 'L', timestamp '2026-01-01', timestamp '2026-01-01'),
+     899, 849, 'PCS', 'L', '6205', timestamp '2026-01-01', timestamp '2026-01-01'),
     ('HOITM0003', '8900000000035', 'Cotton Shirt Black', 'Shirt Black', '71', '711', '7111', '71111', 'Black',
-     999, 949, 'PCS', 'L', timestamp '2026-01-01', timestamp '2026-01-01');
+     999, 949, 'PCS', 'L', '6205', timestamp '2026-01-01', timestamp '2026-01-01');
 INSERT INTO ItemPrice (Id, ItemId, EffectiveDate, MRP, RSP, Applicable, LastModifiedOn) VALUES
     ('HOPRC0001', 'HOITM0001', timestamp '2026-01-01', 749, 699, 0, timestamp '2026-01-01'),
     ('HOPRC0002', 'HOITM0001', timestamp '2026-06-01', 799, 749, 1, timestamp '2026-06-01'),
