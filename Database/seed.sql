@@ -403,3 +403,7 @@ UPDATE MDAppSetting SET AppSettingCategory = 'BACKUP' WHERE AppSettingShortCode 
 INSERT INTO Site (SiteKey, CUID, Name, Version, CP)
     SELECT 'HO', p.CUID, p.Name, si.Version, p.CP FROM StoreParent p, SysInfo si
     UNION ALL SELECT 'MAIN', s.CUID, s.StoreName, si.Version, si.CP FROM Store s, SysInfo si;
+
+-- issue 15: the store's telephone country code, as the head office's sync sets it (MDISD, 510);
+-- a new customer takes it.
+UPDATE Store SET MDISDId = (SELECT Id FROM MDISD WHERE ISDCode = '91');
