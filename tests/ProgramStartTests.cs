@@ -109,10 +109,10 @@ namespace NPOS.Tests
 
         /// <summary>
         /// The Back Office menu items whose screens stand in parts out of the build (README.md),
-        /// or in no part (the settlement summary report; EMR history, whose menu is hidden).
+        /// or in no part (EMR history, whose menu is hidden).
         /// </summary>
-        private static readonly string[] ItemsOutOfBuild = { "POSBillModification", "Settlement", "DepositRefund", "POSOrder",
-            "SettlementReport", "EMRTransactionHistory" };
+        private static readonly string[] ItemsOutOfBuild = { "POSBillModification", "DepositRefund", "POSOrder",
+            "EMRTransactionHistory" };
 
         [Fact]
         public void BackOfficeMenuOpensEachItem()

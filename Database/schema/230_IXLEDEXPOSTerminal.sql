@@ -42,10 +42,12 @@ CREATE VIEW v_POSSession AS
     SELECT s.*, s.Id AS POSSessionId,
            (SELECT sum(b.Amount) FROM BelroZaMOP b WHERE b.POSSessionId = s.Id AND b.Source = 'Opening')
                AS OpeningAmt,
-           ou.UserName AS OpenBy, cu.UserName AS ClosedBy
+           ou.UserName AS OpenBy, cu.UserName AS ClosedBy, t.TerminalName,
+           CASE s.Status WHEN 'O' THEN 'Open' WHEN 'C' THEN 'Closed' ELSE s.Status END::citext AS StatusDisplay
       FROM POSSession s
       LEFT JOIN AppUser ou ON ou.Id = s.OpenById
-      LEFT JOIN AppUser cu ON cu.Id = s.ClosedById;
+      LEFT JOIN AppUser cu ON cu.Id = s.ClosedById
+      LEFT JOIN Terminal t ON t.Id = s.TerminalId;
 
 CREATE FUNCTION spPOSSessionOpen(TerminalId int, OpenOn timestamp, OpenById int, INOUT NewId int)
     LANGUAGE sql AS $$

@@ -48,6 +48,10 @@ namespace NPOS.Types.Report
             public CashBookDataTable()
             {
                 TableName = "CashBook";
+                Columns.Add("Receipt", typeof(string));
+                Columns.Add("ReceivedAmount", typeof(decimal));
+                Columns.Add("Payment", typeof(string));
+                Columns.Add("PaidAmount", typeof(decimal));
             }
 
             protected CashBookDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)

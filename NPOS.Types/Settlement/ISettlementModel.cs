@@ -15,6 +15,7 @@ namespace NPOS.Types.Settlement
     public interface ISettlementModel : IRootBusinessObject, ISavableBusinessObject, IDisposable
     {
         bool CanAdd(out string reason);
+        void Settle(bool ignoreOpenDocuments);
         DataTable GetNoSaleReasons();
         SettlementCollection.AuditdataDataTable ViewAuditData(int settlementId);
         int SettlementId { get; }

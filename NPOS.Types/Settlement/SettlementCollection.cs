@@ -191,6 +191,10 @@ namespace NPOS.Types.Settlement
             public CashBookDataTable()
             {
                 TableName = "CashBook";
+                Columns.Add("Receipt", typeof(string));
+                Columns.Add("ReceivedAmount", typeof(decimal));
+                Columns.Add("Payment", typeof(string));
+                Columns.Add("PaidAmount", typeof(decimal));
             }
 
             protected CashBookDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
@@ -248,6 +252,13 @@ namespace NPOS.Types.Settlement
             public SettlementSessionsDataTable()
             {
                 TableName = "SettlementSessions";
+                Columns.Add("POSSessionId", typeof(int));
+                Columns.Add("TerminalName", typeof(string));
+                Columns.Add("TerminalId", typeof(int));
+                Columns.Add("OpenOn", typeof(DateTime));
+                Columns.Add("ClosedOn", typeof(DateTime));
+                Columns.Add("Status", typeof(string));
+                Columns.Add("StatusDisplay", typeof(string));
             }
 
             protected SettlementSessionsDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
@@ -305,6 +316,12 @@ namespace NPOS.Types.Settlement
             public HeldPOSBillsDataTable()
             {
                 TableName = "HeldPOSBills";
+                Columns.Add("POSBillHoldId", typeof(int));
+                Columns.Add("HeldBillDate", typeof(DateTime));
+                Columns.Add("TerminalId", typeof(int));
+                Columns.Add("TerminalName", typeof(string));
+                Columns.Add("NetPayable", typeof(decimal));
+                Columns.Add("NetQty", typeof(decimal));
             }
 
             protected HeldPOSBillsDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
@@ -362,6 +379,12 @@ namespace NPOS.Types.Settlement
             public PendingDeliverySlipDataTable()
             {
                 TableName = "PendingDeliverySlip";
+                Columns.Add("SlipNo", typeof(string));
+                Columns.Add("TerminalId", typeof(int));
+                Columns.Add("TerminalName", typeof(string));
+                Columns.Add("NetQty", typeof(decimal));
+                Columns.Add("DSNetAmt", typeof(decimal));
+                Columns.Add("StockPointName", typeof(string));
             }
 
             protected PendingDeliverySlipDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
@@ -419,6 +442,14 @@ namespace NPOS.Types.Settlement
             public HeldDeliverySlipsDataTable()
             {
                 TableName = "HeldDeliverySlips";
+                Columns.Add("DeliverySlipHoldId", typeof(int));
+                Columns.Add("SlipDate", typeof(DateTime));
+                Columns.Add("TerminalId", typeof(int));
+                Columns.Add("TerminalName", typeof(string));
+                Columns.Add("NetQty", typeof(decimal));
+                Columns.Add("DSNetAmt", typeof(decimal));
+                Columns.Add("StockPointId", typeof(int));
+                Columns.Add("StockPointName", typeof(string));
             }
 
             protected HeldDeliverySlipsDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
@@ -476,6 +507,11 @@ namespace NPOS.Types.Settlement
             public MOPDataTable()
             {
                 TableName = "MOP";
+                Columns.Add("MOPId", typeof(int));
+                Columns.Add("MOPName", typeof(string));
+                Columns.Add("Type", typeof(string));
+                Columns.Add("IsBaseCurrency", typeof(int));
+                Columns.Add("DisplayOrder", typeof(int));
             }
 
             protected MOPDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
@@ -533,6 +569,10 @@ namespace NPOS.Types.Settlement
             public AuditdataDataTable()
             {
                 TableName = "Auditdata";
+                Columns.Add("POSStlmId", typeof(int));
+                Columns.Add("AuditType", typeof(string));
+                Columns.Add("Description", typeof(string));
+                Columns.Add("Value", typeof(string));
             }
 
             protected AuditdataDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)

@@ -469,7 +469,8 @@ namespace IXLEDEX.Settlement.Business
             DataSet returnSet = reasonSet.Clone();
             DataRow noReasonRow = returnSet.Tables[0].NewRow();
 
-            noReasonRow["ReasonId"] = "";
+            // ReasonId is the reason's number here (v_Reason): the blank entry has none.
+            noReasonRow["ReasonId"] = DBNull.Value;
             noReasonRow["Reason"] = "";
 
             returnSet.Tables[0].Rows.Add(noReasonRow);
@@ -651,6 +652,33 @@ namespace IXLEDEX.Settlement.Business
             AuthorizationRules.AllowEdit(typeof(SettlementModel), editRoles.ToArray());
         }
         #endregion
+        /// <summary>
+        /// Settles the saved day when CanSettle allows it: the day's figures and the settled status
+        /// are written, and the settlement becomes read-only.
+        /// </summary>
+        public void Settle(bool ignoreOpenDocuments)
+        {
+            string reason;
+            if (!CanSettle(ignoreOpenDocuments, out reason))
+                throw new BLLException(reason);
+
+            BusinessUserBase user = AppContext.User as BusinessUserBase;
+            DataRow[] cashMOPs = _MOP.Select("Type = 'CSH' and IsBaseCurrency = 1");
+            string cashTypeMOPId = cashMOPs.Length > 0 ? Convert.ToString(cashMOPs[0]["MOPId"]) : "";
+
+            int userId = user == null ? 0 : user.UserId.GetValueOrDefault();
+            DateTime settledOn = AppContext.CurrentDate;
+            _DAL.Settle(SettlementId, settledOn, userId, _timestamp, "S", _settlementInfo.Tables[0], _openingBalance, cashTypeMOPId);
+
+            // spPOSStlmSettle counts the row's DataVersion up by one.
+            _timestamp++;
+            _status = SettlementStatus.Settled;
+            _settledOn = settledOn;
+            _settledBy = AppUserInfo.Get(userId);
+            ResetInstanceRules();
+            OnPropertyChanged("Status");
+        }
+
         #region Data Access
 
         protected override void New_Data()
@@ -763,6 +791,16 @@ namespace IXLEDEX.Settlement.Business
             this._pendingDeliverySlips.BuildTypedDataTable(dsPendingDs.Tables[0]);
             this._heldPOSBills.BuildTypedDataTable(dsHeldBills.Tables[0]);
             this._heldDeliverySlips.BuildTypedDataTable(dsHeldDeliverySlips.Tables[0]);
+        }
+
+        protected override void Save_Data()
+        {
+            string reasonId = _reason == null ? "" : _reason.ReasonId;
+            _id = _DAL.Save(_id, SettlementFor, SettledOn, _settledBy == null ? 0 : _settledBy.UserId, Status == SettlementStatus.Settled ? "S" : "O",
+                _timestamp, AllSessionsForDay.Select("Status = 'C'"), SettlementOthParamMatrix, reasonId, FootFall, Comment);
+
+            DataSet settlementSet = _DAL.GetSettlements(null, new FilterCriteria("POSStlmId = " + _id), null);
+            _timestamp = DBValueToCLRConverter.ToInt64(settlementSet.Tables[0].Rows[0]["DataVersion"], 0L);
         }
 
         protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
