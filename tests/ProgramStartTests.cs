@@ -109,7 +109,8 @@ namespace NPOS.Tests
 
         /// <summary>
         /// The Back Office menu items whose screens stand in parts out of the build (README.md),
-        /// or in no part (EMR history, whose menu is hidden).
+        /// or in no part (EMR history, whose menu is hidden), or whose data is not in the database yet
+        /// (bill modification lists the POS invoice's bills).
         /// </summary>
         private static readonly string[] ItemsOutOfBuild = { "POSBillModification", "DepositRefund", "POSOrder",
             "EMRTransactionHistory" };

@@ -32,11 +32,11 @@ namespace NPOS.Tests
             TestData.Execute("INSERT INTO Currency (CurrencyName, ShortCode, IsBase) SELECT 'Rupee', 'INR', true WHERE NOT EXISTS (SELECT 1 FROM Currency WHERE IsBase)");
             TestData.Execute("INSERT INTO MOP (MOPName, ShortCode, Type, CurrencyId) SELECT 'Cash', 'CSH', 'CSH', Id FROM Currency WHERE IsBase"
                 + " AND NOT EXISTS (SELECT 1 FROM v_MOP WHERE Type = 'CSH' AND IsBaseCurrency)");
-            TestData.Execute("INSERT INTO MOP (MOPName, ShortCode, Type, CurrencyId) SELECT 'Card', 'CRD', 'CRC', Id FROM Currency WHERE IsBase"
-                + " AND NOT EXISTS (SELECT 1 FROM MOP WHERE ShortCode = 'CRD')");
+            TestData.Execute("INSERT INTO MOP (MOPName, ShortCode, Type, CurrencyId) SELECT 'Card', 'STLCRD', 'CRC', Id FROM Currency WHERE IsBase"
+                + " AND NOT EXISTS (SELECT 1 FROM MOP WHERE ShortCode = 'STLCRD')");
             TestData.Execute("DELETE FROM POSBillMOP WHERE PaymentSource = 'POSBill' AND POSBillId = -530");
-            TestData.Execute("INSERT INTO POSBillMOP (POSBillId, PaymentSource, BillDate, MOPId, BaseAmt) SELECT -530, 'POSBill', localtimestamp(0), Id, 500 FROM MOP WHERE ShortCode = 'CSH'");
-            TestData.Execute("INSERT INTO POSBillMOP (POSBillId, PaymentSource, BillDate, MOPId, BaseAmt) SELECT -530, 'POSBill', localtimestamp(0), Id, 300 FROM MOP WHERE ShortCode = 'CRD'");
+            TestData.Execute("INSERT INTO POSBillMOP (POSBillId, PaymentSource, BillDate, MOPId, BaseAmt) SELECT -530, 'POSBill', localtimestamp(0), Id, 500 FROM MOP WHERE Id = (SELECT min(MOPId) FROM v_MOP WHERE Type = 'CSH' AND IsBaseCurrency)");
+            TestData.Execute("INSERT INTO POSBillMOP (POSBillId, PaymentSource, BillDate, MOPId, BaseAmt) SELECT -530, 'POSBill', localtimestamp(0), Id, 300 FROM MOP WHERE ShortCode = 'STLCRD'");
             // A session other tests left open would stop the settlement: closed while these run.
             DataTable open = Query("SELECT Id FROM POSSession WHERE Status = 'O'");
             _openSessions.AddRange(open.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[0])));
@@ -72,7 +72,7 @@ namespace NPOS.Tests
             ((DataTable)((BindingSource)othValues.DataSource).DataSource).Rows[0]["Value"] = "500";
             Dialogs.HandleWhile(() => Views.Press(settlement, "&Save"), box => messages.Add(Dialogs.MessageText(box)), DialogResult.Yes);
 
-            Assert.Contains(cashBook.Rows.Cast<DataRow>(), r => Convert.ToString(r["Receipt"]) == "Sale" && Convert.ToDecimal(r["ReceivedAmount"]) == 500m);
+            Assert.Contains(cashBook.Rows.Cast<DataRow>(), r => Convert.ToString(r["Receipt"]) == "Sale" && Convert.ToDecimal(r["ReceivedAmount"]) == TodaysCashSale());
             Assert.Contains(((DataTable)((BindingSource)collections.DataSource).DataSource).Rows.Cast<DataRow>(), r => Convert.ToString(r["MOPName"]) == "Card" && Convert.ToDecimal(r["Amount"]) == 300m);
             Assert.Equal(AskToSettle, messages[0]);
             Assert.StartsWith("Value is required for following other parameter(s).", messages[1]);
@@ -94,8 +94,15 @@ namespace NPOS.Tests
             DataSet summary = VeldeBex.Unity.Instance.Resolve<IBackOfficeReportModel>().GetSettlementSummaryReportdata(VeldeBex.AppContext.CurrentDate);
 
             Assert.Equal("S", Convert.ToString(summary.Tables["v_POSStlm"].Rows[0]["Status"]));
-            Assert.Contains(summary.Tables["CashBook"].Rows.Cast<DataRow>(), r => Convert.ToString(r["Receipt"]) == "Sale" && Convert.ToDecimal(r["ReceivedAmount"]) == 500m);
+            Assert.Contains(summary.Tables["CashBook"].Rows.Cast<DataRow>(), r => Convert.ToString(r["Receipt"]) == "Sale" && Convert.ToDecimal(r["ReceivedAmount"]) == TodaysCashSale());
             Assert.Contains(summary.Tables["OtherThanCashCollection"].Rows.Cast<DataRow>(), r => Convert.ToString(r["MOPName"]) == "Card" && Convert.ToDecimal(r["Amount"]) == 300m);
+        }
+
+        /// <summary>Today's cash taken on bills, these tests' 500 with any other test's.</summary>
+        private static decimal TodaysCashSale()
+        {
+            return Convert.ToDecimal(TestData.Read("SELECT sum(m.BaseAmt) FROM POSBillMOP m JOIN v_MOP o ON o.MOPId = m.MOPId"
+                + " WHERE m.PaymentSource = 'POSBill' AND o.Type = 'CSH' AND o.IsBaseCurrency AND CAST(m.BillDate AS date) = CAST(localtimestamp AS date)"));
         }
 
         private static void ClearSettlements()

@@ -4,7 +4,6 @@ using IXLEDEX.POSBillModification.UI.Presentation;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 using VeldeBex.Types.Lists;
-using VeldeBex.Lists.UI.WinForm.Controls;
 using VeldeBex;
 using VeldeBex.Core;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;

@@ -1,6 +1,8 @@
 using System;
+using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Windows.Forms.Composite;
 using IXLEDEX.Settlement.UI.Presentation;
@@ -39,8 +41,8 @@ namespace IXLEDEX.Settlement.UI
             btnSettle.Click += (s, e) => RunWithPolicy(() => Model.Settle(false));
             btnClose.Click += (s, e) => CloseView();
             CancelButton = btnClose;
-            grdOthParams.DataBindingComplete += (s, e) => ShowOnly(grdOthParams, "OthParamName", "Value");
-            grdCollections.DataBindingComplete += (s, e) => ShowOnly(grdCollections, "MOPName", "Particulars", "Amount", "ForExAmt");
+            foreach (DataGridView grid in new[] { grdCashBook, grdCollections, grdSessions, grdOthParams })
+                grid.DataBindingComplete += (s, e) => ApplyColumnProperties((DataGridView)s);
             InitialFocus = grdOthParams;
         }
 
@@ -63,12 +65,31 @@ namespace IXLEDEX.Settlement.UI
             };
         }
 
-        private static void ShowOnly(DataGridView grid, params string[] columns)
+        /// <summary>
+        /// The captions, visibility and read-only marks that the presentation gives the columns of
+        /// its tables.
+        /// </summary>
+        private static void ApplyColumnProperties(DataGridView grid)
         {
+            BindingSource source = grid.DataSource as BindingSource;
+            DataTable table = source == null ? null : source.DataSource as DataTable;
+            if (table == null)
+                return;
             foreach (DataGridViewColumn column in grid.Columns)
-                column.Visible = Array.IndexOf(columns, column.DataPropertyName) >= 0;
-            if (grid.Columns.Contains("OthParamName"))
-                grid.Columns["OthParamName"].ReadOnly = true;
+            {
+                DataColumn dataColumn = table.Columns[column.DataPropertyName];
+                if (dataColumn == null)
+                    continue;
+                object caption = dataColumn.ExtendedProperties[ExtendedColumnProperties.Caption.ToString()];
+                object visible = dataColumn.ExtendedProperties[ExtendedColumnProperties.Visible.ToString()];
+                object readOnly = dataColumn.ExtendedProperties[ExtendedColumnProperties.ReadOnly.ToString()];
+                if (caption != null)
+                    column.HeaderText = Convert.ToString(caption);
+                if (visible != null)
+                    column.Visible = Convert.ToBoolean(visible);
+                if (readOnly != null)
+                    column.ReadOnly = Convert.ToBoolean(readOnly);
+            }
         }
 
         private void BuildLayout()

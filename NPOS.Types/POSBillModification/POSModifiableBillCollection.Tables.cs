@@ -44,6 +44,40 @@ namespace NPOS.Types.POSBillModification
             private DataColumn _columnIDiscountBasis;
             private DataColumn _columnIDiscountDisplay;
             private DataColumn _columnIDiscountFactor;
+            private DataColumn _columnBillPromoSatisfied;
+            private DataColumn _columnChargeTaxExtra;
+            private DataColumn _columnExTaxAmt;
+            private DataColumn _columnIDiscountDesc;
+            private DataColumn _columnIDiscountId;
+            private DataColumn _columnIPA;
+            private DataColumn _columnIPP;
+            private DataColumn _columnIsPriceIncludesTax;
+            private DataColumn _columnItemName;
+            private DataColumn _columnLPDiscountAmt;
+            private DataColumn _columnLPDiscountBenefit;
+            private DataColumn _columnLPDiscountBenefitId;
+            private DataColumn _columnLPDiscountFactor;
+            private DataColumn _columnMDiscountBasis;
+            private DataColumn _columnMDiscountFactor;
+            private DataColumn _columnMGrossAmt;
+            private DataColumn _columnMRP;
+            private DataColumn _columnPOSSessionId;
+            private DataColumn _columnPOSStlmId;
+            private DataColumn _columnPromoAdvtMedia;
+            private DataColumn _columnPromoBenefit;
+            private DataColumn _columnPromoCode;
+            private DataColumn _columnPromoEndDate;
+            private DataColumn _columnPromoEndTime;
+            private DataColumn _columnPromoName;
+            private DataColumn _columnPromoNo;
+            private DataColumn _columnPromoSlabRangeFrom;
+            private DataColumn _columnPromoSlabRangeTo;
+            private DataColumn _columnPromoStartDate;
+            private DataColumn _columnPromoStartTime;
+            private DataColumn _columnRSP;
+            private DataColumn _columnRtQty;
+            private DataColumn _columnTaxDescription;
+            private DataColumn _columnTaxPercent;
 
             public POSBillItemsDataTable()
             {
@@ -118,6 +152,74 @@ namespace NPOS.Types.POSBillModification
                 Columns.Add(_columnIDiscountDisplay);
                 _columnIDiscountFactor = new DataColumn("IDiscountFactor", typeof(decimal));
                 Columns.Add(_columnIDiscountFactor);
+                _columnBillPromoSatisfied = new DataColumn("BillPromoSatisfied", typeof(int));
+                Columns.Add(_columnBillPromoSatisfied);
+                _columnChargeTaxExtra = new DataColumn("ChargeTaxExtra", typeof(int));
+                Columns.Add(_columnChargeTaxExtra);
+                _columnExTaxAmt = new DataColumn("ExTaxAmt", typeof(decimal));
+                Columns.Add(_columnExTaxAmt);
+                _columnIDiscountDesc = new DataColumn("IDiscountDesc", typeof(string));
+                Columns.Add(_columnIDiscountDesc);
+                _columnIDiscountId = new DataColumn("IDiscountId", typeof(string));
+                Columns.Add(_columnIDiscountId);
+                _columnIPA = new DataColumn("IPA", typeof(decimal));
+                Columns.Add(_columnIPA);
+                _columnIPP = new DataColumn("IPP", typeof(decimal));
+                Columns.Add(_columnIPP);
+                _columnIsPriceIncludesTax = new DataColumn("IsPriceIncludesTax", typeof(int));
+                Columns.Add(_columnIsPriceIncludesTax);
+                _columnItemName = new DataColumn("ItemName", typeof(string));
+                Columns.Add(_columnItemName);
+                _columnLPDiscountAmt = new DataColumn("LPDiscountAmt", typeof(decimal));
+                Columns.Add(_columnLPDiscountAmt);
+                _columnLPDiscountBenefit = new DataColumn("LPDiscountBenefit", typeof(string));
+                Columns.Add(_columnLPDiscountBenefit);
+                _columnLPDiscountBenefitId = new DataColumn("LPDiscountBenefitId", typeof(string));
+                Columns.Add(_columnLPDiscountBenefitId);
+                _columnLPDiscountFactor = new DataColumn("LPDiscountFactor", typeof(decimal));
+                Columns.Add(_columnLPDiscountFactor);
+                _columnMDiscountBasis = new DataColumn("MDiscountBasis", typeof(string));
+                Columns.Add(_columnMDiscountBasis);
+                _columnMDiscountFactor = new DataColumn("MDiscountFactor", typeof(decimal));
+                Columns.Add(_columnMDiscountFactor);
+                _columnMGrossAmt = new DataColumn("MGrossAmt", typeof(decimal));
+                Columns.Add(_columnMGrossAmt);
+                _columnMRP = new DataColumn("MRP", typeof(decimal));
+                Columns.Add(_columnMRP);
+                _columnPOSSessionId = new DataColumn("POSSessionId", typeof(int));
+                Columns.Add(_columnPOSSessionId);
+                _columnPOSStlmId = new DataColumn("POSStlmId", typeof(int));
+                Columns.Add(_columnPOSStlmId);
+                _columnPromoAdvtMedia = new DataColumn("PromoAdvtMedia", typeof(string));
+                Columns.Add(_columnPromoAdvtMedia);
+                _columnPromoBenefit = new DataColumn("PromoBenefit", typeof(string));
+                Columns.Add(_columnPromoBenefit);
+                _columnPromoCode = new DataColumn("PromoCode", typeof(string));
+                Columns.Add(_columnPromoCode);
+                _columnPromoEndDate = new DataColumn("PromoEndDate", typeof(DateTime));
+                Columns.Add(_columnPromoEndDate);
+                _columnPromoEndTime = new DataColumn("PromoEndTime", typeof(DateTime));
+                Columns.Add(_columnPromoEndTime);
+                _columnPromoName = new DataColumn("PromoName", typeof(string));
+                Columns.Add(_columnPromoName);
+                _columnPromoNo = new DataColumn("PromoNo", typeof(string));
+                Columns.Add(_columnPromoNo);
+                _columnPromoSlabRangeFrom = new DataColumn("PromoSlabRangeFrom", typeof(decimal));
+                Columns.Add(_columnPromoSlabRangeFrom);
+                _columnPromoSlabRangeTo = new DataColumn("PromoSlabRangeTo", typeof(decimal));
+                Columns.Add(_columnPromoSlabRangeTo);
+                _columnPromoStartDate = new DataColumn("PromoStartDate", typeof(DateTime));
+                Columns.Add(_columnPromoStartDate);
+                _columnPromoStartTime = new DataColumn("PromoStartTime", typeof(DateTime));
+                Columns.Add(_columnPromoStartTime);
+                _columnRSP = new DataColumn("RSP", typeof(decimal));
+                Columns.Add(_columnRSP);
+                _columnRtQty = new DataColumn("RtQty", typeof(decimal));
+                Columns.Add(_columnRtQty);
+                _columnTaxDescription = new DataColumn("TaxDescription", typeof(string));
+                Columns.Add(_columnTaxDescription);
+                _columnTaxPercent = new DataColumn("TaxPercent", typeof(decimal));
+                Columns.Add(_columnTaxPercent);
             }
 
             protected POSBillItemsDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
@@ -163,6 +265,40 @@ namespace NPOS.Types.POSBillModification
                 _columnIDiscountBasis = Columns["IDiscountBasis"];
                 _columnIDiscountDisplay = Columns["IDiscountDisplay"];
                 _columnIDiscountFactor = Columns["IDiscountFactor"];
+                _columnBillPromoSatisfied = Columns["BillPromoSatisfied"];
+                _columnChargeTaxExtra = Columns["ChargeTaxExtra"];
+                _columnExTaxAmt = Columns["ExTaxAmt"];
+                _columnIDiscountDesc = Columns["IDiscountDesc"];
+                _columnIDiscountId = Columns["IDiscountId"];
+                _columnIPA = Columns["IPA"];
+                _columnIPP = Columns["IPP"];
+                _columnIsPriceIncludesTax = Columns["IsPriceIncludesTax"];
+                _columnItemName = Columns["ItemName"];
+                _columnLPDiscountAmt = Columns["LPDiscountAmt"];
+                _columnLPDiscountBenefit = Columns["LPDiscountBenefit"];
+                _columnLPDiscountBenefitId = Columns["LPDiscountBenefitId"];
+                _columnLPDiscountFactor = Columns["LPDiscountFactor"];
+                _columnMDiscountBasis = Columns["MDiscountBasis"];
+                _columnMDiscountFactor = Columns["MDiscountFactor"];
+                _columnMGrossAmt = Columns["MGrossAmt"];
+                _columnMRP = Columns["MRP"];
+                _columnPOSSessionId = Columns["POSSessionId"];
+                _columnPOSStlmId = Columns["POSStlmId"];
+                _columnPromoAdvtMedia = Columns["PromoAdvtMedia"];
+                _columnPromoBenefit = Columns["PromoBenefit"];
+                _columnPromoCode = Columns["PromoCode"];
+                _columnPromoEndDate = Columns["PromoEndDate"];
+                _columnPromoEndTime = Columns["PromoEndTime"];
+                _columnPromoName = Columns["PromoName"];
+                _columnPromoNo = Columns["PromoNo"];
+                _columnPromoSlabRangeFrom = Columns["PromoSlabRangeFrom"];
+                _columnPromoSlabRangeTo = Columns["PromoSlabRangeTo"];
+                _columnPromoStartDate = Columns["PromoStartDate"];
+                _columnPromoStartTime = Columns["PromoStartTime"];
+                _columnRSP = Columns["RSP"];
+                _columnRtQty = Columns["RtQty"];
+                _columnTaxDescription = Columns["TaxDescription"];
+                _columnTaxPercent = Columns["TaxPercent"];
             }
 
             public DataColumn POSBillItemIdColumn { get { return _columnPOSBillItemId; } }
@@ -200,6 +336,40 @@ namespace NPOS.Types.POSBillModification
             public DataColumn IDiscountBasisColumn { get { return _columnIDiscountBasis; } }
             public DataColumn IDiscountDisplayColumn { get { return _columnIDiscountDisplay; } }
             public DataColumn IDiscountFactorColumn { get { return _columnIDiscountFactor; } }
+            public DataColumn BillPromoSatisfiedColumn { get { return _columnBillPromoSatisfied; } }
+            public DataColumn ChargeTaxExtraColumn { get { return _columnChargeTaxExtra; } }
+            public DataColumn ExTaxAmtColumn { get { return _columnExTaxAmt; } }
+            public DataColumn IDiscountDescColumn { get { return _columnIDiscountDesc; } }
+            public DataColumn IDiscountIdColumn { get { return _columnIDiscountId; } }
+            public DataColumn IPAColumn { get { return _columnIPA; } }
+            public DataColumn IPPColumn { get { return _columnIPP; } }
+            public DataColumn IsPriceIncludesTaxColumn { get { return _columnIsPriceIncludesTax; } }
+            public DataColumn ItemNameColumn { get { return _columnItemName; } }
+            public DataColumn LPDiscountAmtColumn { get { return _columnLPDiscountAmt; } }
+            public DataColumn LPDiscountBenefitColumn { get { return _columnLPDiscountBenefit; } }
+            public DataColumn LPDiscountBenefitIdColumn { get { return _columnLPDiscountBenefitId; } }
+            public DataColumn LPDiscountFactorColumn { get { return _columnLPDiscountFactor; } }
+            public DataColumn MDiscountBasisColumn { get { return _columnMDiscountBasis; } }
+            public DataColumn MDiscountFactorColumn { get { return _columnMDiscountFactor; } }
+            public DataColumn MGrossAmtColumn { get { return _columnMGrossAmt; } }
+            public DataColumn MRPColumn { get { return _columnMRP; } }
+            public DataColumn POSSessionIdColumn { get { return _columnPOSSessionId; } }
+            public DataColumn POSStlmIdColumn { get { return _columnPOSStlmId; } }
+            public DataColumn PromoAdvtMediaColumn { get { return _columnPromoAdvtMedia; } }
+            public DataColumn PromoBenefitColumn { get { return _columnPromoBenefit; } }
+            public DataColumn PromoCodeColumn { get { return _columnPromoCode; } }
+            public DataColumn PromoEndDateColumn { get { return _columnPromoEndDate; } }
+            public DataColumn PromoEndTimeColumn { get { return _columnPromoEndTime; } }
+            public DataColumn PromoNameColumn { get { return _columnPromoName; } }
+            public DataColumn PromoNoColumn { get { return _columnPromoNo; } }
+            public DataColumn PromoSlabRangeFromColumn { get { return _columnPromoSlabRangeFrom; } }
+            public DataColumn PromoSlabRangeToColumn { get { return _columnPromoSlabRangeTo; } }
+            public DataColumn PromoStartDateColumn { get { return _columnPromoStartDate; } }
+            public DataColumn PromoStartTimeColumn { get { return _columnPromoStartTime; } }
+            public DataColumn RSPColumn { get { return _columnRSP; } }
+            public DataColumn RtQtyColumn { get { return _columnRtQty; } }
+            public DataColumn TaxDescriptionColumn { get { return _columnTaxDescription; } }
+            public DataColumn TaxPercentColumn { get { return _columnTaxPercent; } }
 
             public int Count { get { return Rows.Count; } }
 

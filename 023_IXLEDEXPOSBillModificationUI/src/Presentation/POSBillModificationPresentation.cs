@@ -9,7 +9,6 @@ using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Lookup;
 using VeldeBex.EventBroker;
 using VeldeBex.Security;
-using VeldeBex.Error;
 using VeldeBex.Types.Lookup;
 using Microsoft.Practices.Unity;
 using DevExpress.XtraEditors;
