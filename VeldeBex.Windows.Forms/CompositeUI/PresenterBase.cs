@@ -9,7 +9,7 @@ namespace VeldeBex.Windows.Forms.CompositeUI
     /// reads and writes its values and calls the business model. The caller hosts UI in a form
     /// or panel and disposes the UI and the presenter afterwards.
     /// </summary>
-    public class PresenterBase : IDisposable, INotifyPropertyChanged
+    public class PresenterBase : IDisposable, INotifyPropertyChanged, IUIPresenter
     {
         private bool _disposed;
 

@@ -1,10 +1,9 @@
 using VeldeBex;
-using VeldeBex.Extensions;
 using VeldeBex.Windows.Forms;
 using MobiKwik;
 using IXLEDEX.Wallet.UI;
 using IXLEDEX.Wallet.UI.Presenter;
-using IXLEDEX.LicenseHelper;
+using NPOS.LicenseHelper;
 using paytm;
 using System;
 using System.Collections.Generic;

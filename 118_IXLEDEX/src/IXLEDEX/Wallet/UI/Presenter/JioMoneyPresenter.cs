@@ -1,7 +1,7 @@
 using VeldeBex;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.CompositeUI;
-using IxledexLicenseHelper;
+using NPOS.LicenseHelper;
 using System;
 using System.Collections.Generic;
 using System.IO;
