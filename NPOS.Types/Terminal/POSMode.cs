@@ -11,9 +11,13 @@ namespace NPOS.Types.Terminal
         Retail = 0,
         POS = 0,
         POSTerminal = 0,
+        Standard = 0,
+        Sale = 0,
+        RETAIL = 0,
         /// <summary>"D": delivery slips only.</summary>
         DeliverySlip = 1,
         DS = 1,
+        DeliverySlipEntry = 1,
         /// <summary>"C": collection counter for delivery slips.</summary>
         CollectionCentre = 2,
         Collection = 2,
@@ -26,6 +30,15 @@ namespace NPOS.Types.Terminal
         TRAINING = 7,
         Restaurant = 8,
         RETN = 9,
-        EXCH = 10
+        EXCH = 10,
+        /// <summary>Modes the POS invoice (093) tests for and no terminal here is set to.</summary>
+        ChairBilling = 11,
+        Client = 12,
+        Hybrid = 13,
+        OutTax = 14,
+        NonMerchandise = 15,
+        Store = 16,
+        TENDER = 17,
+        MAXIMAL = 18
     }
 }

@@ -28,7 +28,7 @@ namespace IXLEDEX.POS.Invoice.Business
         private static System.Data.Linq.Mapping.MappingSource mappingSource = new AttributeMappingSource();
 
         public CreditNoteDataContext() : 
-            base(Settings.Default.IXLEDEXConnectionString1, mappingSource)
+            base(Settings.Default.NPOSConnectionString1, mappingSource)
         {
         }
         

@@ -9,7 +9,9 @@ namespace IXLEDEX.POS.Invoice.Business
         Paid,
         Change,
         Refund,
-        NotAvailable
+        NotAvailable,
+        /// <summary>What the debit note check reads: an amount is still due.</summary>
+        Clear = Due
     }
 
     public enum CardStatus
@@ -17,7 +19,8 @@ namespace IXLEDEX.POS.Invoice.Business
         New,
         Allocated,
         Issued,
-        Expired
+        Expired,
+        Cancelled
     }
 
     /// <summary>

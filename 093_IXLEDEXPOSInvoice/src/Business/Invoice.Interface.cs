@@ -14,6 +14,8 @@ using VeldeBex.Windows.Forms;
 using IXLEDEX.POS.Invoice.Business.Promotion;
 
 using NPOS.Types;
+using NPOS.Types.Customer;
+using NPOS.Types.Discount;
 
 namespace IXLEDEX.POS.Invoice.Business
 {

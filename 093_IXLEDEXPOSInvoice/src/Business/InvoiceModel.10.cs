@@ -25,7 +25,6 @@ using Newtonsoft.Json;
 using NPOS.Types.Inventory;
 using IXLEDEX.Inventory.Business;
 using IXLEDEX.Inventory.DataAccess;
-using VeldeBex.UI;
 
 namespace IXLEDEX.POS.Invoice.Business
 {

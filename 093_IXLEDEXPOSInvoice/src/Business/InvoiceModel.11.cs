@@ -2,7 +2,6 @@ using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Security.Business;
 using IXLEDEX.Common;
-using IXLEDEX.DataAccess;
 using IXLEDEX.DocNumbering.Business;
 using IXLEDEX.Globalization;
 using IXLEDEX.Inventory.Business;
@@ -662,7 +661,7 @@ namespace IXLEDEX.POS.Invoice.Business
                                 bool otptrue = false;
                                 if (OTP != null)
                                 {
-                                    otptrue = IXLEDEX.SharedBusiness.Business.OTPGenerateandSend.SendOTP(OTP, _globalPOSBillCNNo, Customer.Mobile, ref otpMessage);
+                                    otptrue = IXLEDEX.SharedBusiness.Business.OTPGenerateandSend.SendOTP(OTP, _globalPOSBillCNNo, Customer.Mobile, out otpMessage);
                                     if (otptrue)
                                         VeldeBex.Windows.Forms.WindowsHelper.ShowMessage("OTP sent successfully", System.Windows.Forms.MessageBoxIcon.Information);
                                     else
@@ -715,7 +714,7 @@ namespace IXLEDEX.POS.Invoice.Business
                                 bool otptrue = false;
                                 if (OTP != null)
                                 {
-                                    otptrue = IXLEDEX.SharedBusiness.Business.OTPGenerateandSend.SendOTP(OTP, _globalPOSBillCNNo, Customer.Mobile, ref otpMessage);
+                                    otptrue = IXLEDEX.SharedBusiness.Business.OTPGenerateandSend.SendOTP(OTP, _globalPOSBillCNNo, Customer.Mobile, out otpMessage);
                                     if (otptrue)
                                         VeldeBex.Windows.Forms.WindowsHelper.ShowMessage("OTP sent successfully", System.Windows.Forms.MessageBoxIcon.Information);
                                     else

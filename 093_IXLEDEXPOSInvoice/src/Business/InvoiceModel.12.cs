@@ -1,3 +1,6 @@
+using NPOS.Types.Discount;
+using NPOS.Types.Customer;
+using TerminalInfo = IXLEDEX.POS.Terminal.Business.TerminalInfo;
 using System;
 using System.Configuration;
 using System.Diagnostics;

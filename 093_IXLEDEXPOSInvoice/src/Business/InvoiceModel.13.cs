@@ -1,3 +1,6 @@
+using NPOS.Types.Discount;
+using NPOS.Types.Customer;
+using Types = NPOS.Types;
 using System;
 using System.Data.Common;
 using System.Diagnostics;
@@ -575,13 +578,13 @@ namespace IXLEDEX.POS.Invoice.Business
         {
             // The print time is taken from the local machine clock, not the business date.
             DateTime dtPrintedDate = System.DateTime.Now;
-            _DAL.InsertPOSReprintBillAudit(billId, AppContext.User.UserId, dtPrintedDate, noOfCopy);
+            _DAL.InsertPOSReprintBillAudit(billId, ((IXLEDEX.Security.Business.NPOSUser)AppContext.User).UserId, dtPrintedDate, noOfCopy);
         }
 
         public void InsertReprintBillAuditvoidDet(int billId, int noOfCopy)
         {
             DateTime dtPrintedDate = System.DateTime.Now;
-            _DAL.InsertPOSReprintBillAuditVoid(billId, AppContext.User.UserId, dtPrintedDate, noOfCopy);
+            _DAL.InsertPOSReprintBillAuditVoid(billId, ((IXLEDEX.Security.Business.NPOSUser)AppContext.User).UserId, dtPrintedDate, noOfCopy);
         }
 
         #region EMR Points Methods

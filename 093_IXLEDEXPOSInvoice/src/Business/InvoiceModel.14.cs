@@ -484,7 +484,7 @@ namespace IXLEDEX.POS.Invoice.Business
             // Only credit notes tied to a POS order are removed; other credit note tenders stay on
             // the bill.
             POSBillItemCollection.POSBillMOP[] totalPOSOrderCNR = (POSBillItemCollection.POSBillMOP[])_posBillMOPs.Select("MOPType = 'CNR' and POSOrderId > 0");
-            using (this.BusinessCodeContext())
+            using (this.BusinessCodeContext)
             {
                 foreach (POSBillItemCollection.POSBillMOP credNote in totalPOSOrderCNR)
                     _posBillMOPs.Rows.Remove(credNote);

@@ -321,14 +321,14 @@ namespace IXLEDEX.POS.Invoice.Business
 
                         if (AllowOnItemPromo)
                         {
-                            matchedItems = AssortmentFetcher.GetMatchingItems(itemAssortment, _posBillItems, false, false, false, psi);
+                            matchedItems = AssortmentFetcher.GetMatchingItems(itemAssortment, _posBillItems, false, false, false, psi, null, false);
 
                             if (matchedItems.Length > 0)
                                 matchedItemsTable.Merge(matchedItems.CopyToDataTable());
                         }
                         else
                         {
-                            matchedItems = AssortmentFetcher.GetMatchingItems(itemAssortment, _posBillItems, true, false, false, psi);
+                            matchedItems = AssortmentFetcher.GetMatchingItems(itemAssortment, _posBillItems, true, false, false, psi, null, false);
 
                             if (matchedItems.Length > 0)
                                 matchedItemsTable.Merge(matchedItems.CopyToDataTable());

@@ -1,3 +1,4 @@
+using SortOrder = VeldeBex.Core.SortOrder;
 using System;
 using System.Data;
 
@@ -199,7 +200,7 @@ namespace IXLEDEX.POS.Invoice.Business
             if (AfterPromoItemSplitting != null)
                 AfterPromoItemSplitting(sender, new AfterPromoItemSpliitingEventArgs());
         }
-        private static TraceSource _performanceTrace = new TraceSource("Performance");
+        private TraceSource _performanceTrace = new TraceSource("Performance");
 
         private bool CanWebOperationBePerformed(out string failureReason)
         {
@@ -374,13 +375,13 @@ namespace IXLEDEX.POS.Invoice.Business
             if (cashDrawerLimitPOSBill.HasValue)
             {
                 #region IssueCashBalance
-                DataSet dsBillMOPs = _DAL.GetBillMOPs(null, new FilterCriteria("MOPType = 'CSH' and CurrencyId = 1 and POSSessionId = " + _sessionId));
+                DataSet dsBillMOPs = _DAL.GetBillMOPs(null, new FilterCriteria("MOPType = 'CSH' and CurrencyId = 1 and POSSessionId = " + _sessionId), null);
 
                 // Rows with a null base amount are skipped, so a session with no cash sales sums
                 // to zero.
                 decimal dsBillMOPBaseAmt = ToDecimal(dsBillMOPs.Tables[0].Compute("SUM(BaseAmt)", "BaseAmt IS NOT NULL"));
 
-                DataSet dsPayMOP = _DAL.GetPayMOP(null, new FilterCriteria("Source <> 'Closing' and MOPType = 'CSH' and CurrencyId = 1 and POSSessionId = " + _sessionId));
+                DataSet dsPayMOP = _DAL.GetPayMOP(null, new FilterCriteria("Source <> 'Closing' and MOPType = 'CSH' and CurrencyId = 1 and POSSessionId = " + _sessionId), null);
 
                 decimal _payMOPAmount = ToDecimal(dsPayMOP.Tables[0].Compute("Sum(Amount)", ""));
                 _cashBalance = dsBillMOPBaseAmt + _payMOPAmount;

@@ -1,3 +1,6 @@
+using NPOS.Types.Discount;
+using NPOS.Types.Customer;
+using Types = NPOS.Types;
 using System;
 using System.Data;
 using System.Linq;

@@ -7,10 +7,8 @@ using System.Diagnostics;
 using System.Text;
 using IXLEDEX.Common;
 using IXLEDEX.POS.Invoice.DataAccess;
-using CommonTypes = NPOS.Types.Invoice;
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.POS.Invoice.Business.Validators;
-using InvItemMasBO = IXLEDEX.Inventory.SummaryRecord.Business.InvItemMasBO;
 using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.POS.Invoice.Business

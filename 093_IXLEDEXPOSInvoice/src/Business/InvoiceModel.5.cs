@@ -1,3 +1,4 @@
+using SortOrder = VeldeBex.Core.SortOrder;
 using System;
 using System.Collections.Generic;
 using VeldeBex;
@@ -11,6 +12,7 @@ using System.Linq;
 using System.Windows.Forms;
 using IXLEDEX.Common;
 using NPOS.Types.GST;
+using NPOS.Types.Customer;
 using NPOS.Types.ItemMaster;
 using NPOS.Types.Terminal;
 
@@ -530,10 +532,10 @@ namespace IXLEDEX.POS.Invoice.Business
                 {
 
 
-                    CardInfo cardInfo = customerInfo.Card;
+                    var cardInfo = customerInfo.Card;
 
                     // A card must be issued and not expired. Otherwise the customer is not tagged.
-                    if (cardInfo.CardStatus != CardStatus.Issued)
+                    if (cardInfo.CardStatus != NPOS.Types.Customer.CardStatus.Issued)
                         throw new BLLException("Only issued card can be tagged.");
 
                     if (customerInfo.Card.IsExpired == true)                    

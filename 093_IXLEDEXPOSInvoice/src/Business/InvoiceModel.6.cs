@@ -1,3 +1,6 @@
+using NPOS.Types.Discount;
+using NPOS.Types.Customer;
+using SortOrder = VeldeBex.Core.SortOrder;
 using System;
 using System.Data;
 using System.Diagnostics;

@@ -18,9 +18,7 @@ using IXLEDEX.POS.Invoice.Business.Validators;
 using VeldeBex.EventBroker;
 using System.Globalization;
 using Microsoft.Practices.EnterpriseLibrary.Data.Sql;
-using static IXLEDEX.POS.Terminal.EventReceivers.PrintReceiptEventPublisher;
 using System.Web.Script.Serialization;
-using static IXLEDEX.SalesBusiness.Constants;
 
 using Common.DataSync.Business;
 

@@ -12,7 +12,7 @@ using IXLEDEX.POS.Invoice.Business.Validators;
 using IXLEDEX.POS.Invoice.DataAccess;
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.POS.Terminal.DataAccess;
-using POSBillItemCollection = IXLEDEX.POS.Invoice.Business.Collections.POSBillItemCollection;
+using POSBillItemCollection = IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using System.Linq;

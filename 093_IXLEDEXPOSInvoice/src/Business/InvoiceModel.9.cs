@@ -2,6 +2,9 @@ namespace IXLEDEX.POS.Invoice.Business
 {
     #region Using directives.
 
+    using NPOS.Types.Discount;
+    using NPOS.Types.Customer;
+    using VeldeBex.Security.Business;
     using System;
     using System.Data;
     using System.Text;
@@ -31,11 +34,9 @@ namespace IXLEDEX.POS.Invoice.Business
     using IXLEDEX.Globalization;
     using IXLEDEX.Common;
     using Newtonsoft.Json;
-    using global::Common.Types.MyCustomer;
     using global::Common.Types;
     using global::Common.DataSync.Business;
     using System.Data.SqlTypes;
-    using IItem = NPOS.Types.ItemMaster.IItem;
     using AppContext = VeldeBex.AppContext;
 
     #endregion
@@ -1017,7 +1018,7 @@ namespace IXLEDEX.POS.Invoice.Business
         /// <returns></returns>
         internal bool IsBillDateSettled()
         {
-            return _DAL.IsDateSettled(base.BillDate);
+            return _DAL.IsDateSettled(BillDate);
         }
         /// <summary>
         /// Check the customer linked with pos bill is already present in DB or not.

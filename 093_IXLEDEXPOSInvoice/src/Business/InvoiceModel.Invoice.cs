@@ -1,3 +1,4 @@
+using Types = NPOS.Types;
 using System;
 using System.Data;
 using System.Diagnostics.CodeAnalysis;

@@ -19,6 +19,8 @@ using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.Security.Business;
 using IXLEDEX.SharedBusiness;
 using NPOS.Types;
+using NPOS.Types.Customer;
+using NPOS.Types.Discount;
 using NPOS.Types.DocNumbering;
 using NPOS.Types.GST;
 using NPOS.Types.StockAudit;
@@ -28,6 +30,7 @@ using IXLEDEX.POS.Invoice.Business.Promotion;
 using IXLEDEX.POS.Invoice.Business.Loyalty;
 using NPOS.Types.MyStore;
 using Newtonsoft.Json.Linq;
+using TerminalInfo = IXLEDEX.POS.Terminal.Business.TerminalInfo;
 
 namespace IXLEDEX.POS.Invoice.Business
 {
@@ -138,11 +141,11 @@ namespace IXLEDEX.POS.Invoice.Business
         private SalesPersonInfo _taggedSalesPersonInfo;
         private ICurrentTerminal _currentTerminal;
         private TradeGroupInfo _tradeGroupInfo;
-        private IXLEDEX.POS.Invoice.POSBillSearch.BillDetailDataTable _posBillSearchItems;
-        private IXLEDEX.POS.Invoice.POSBillItemCollection.POSBillItemDataTable _posBillItems;
-        private IXLEDEX.POS.Invoice.POSBillItemCollection.POSBillMOPsDataTable _posBillMOPs;
-        private IXLEDEX.POS.Invoice.POSBillItemCollection.POSBillMOPDenoDataTable _posBillMOPDenos;
-        private IXLEDEX.POS.Invoice.POSBillItemCollection.GlobalPOSBillCNDataTable _globalCreditNotesTable;
+        private IXLEDEX.POS.Invoice.Business.POSBillSearch.BillDetailDataTable _posBillSearchItems;
+        private IXLEDEX.POS.Invoice.Business.POSBillItemCollection.POSBillItemDataTable _posBillItems;
+        private IXLEDEX.POS.Invoice.Business.POSBillItemCollection.POSBillMOPsDataTable _posBillMOPs;
+        private IXLEDEX.POS.Invoice.Business.POSBillItemCollection.POSBillMOPDenoDataTable _posBillMOPDenos;
+        private IXLEDEX.POS.Invoice.Business.POSBillItemCollection.GlobalPOSBillCNDataTable _globalCreditNotesTable;
         private IDocNumberGenerator _billDocNumberGenerator;
         private IDocNumberGenerator _creditNoteDocNumberGenerator;
         private IDocNumberGenerator _debitNoteDocNumberGenerator;
@@ -212,7 +215,7 @@ namespace IXLEDEX.POS.Invoice.Business
         private string _VFDLine2;
         private OperationModes _mode;
         private POSBillItemCollection.RedeemGVDataTable _redeemedGvs;
-        private IXLEDEX.POS.Invoice.POSBillItemCollection.POSBillDeliverySlipsDataTable _posBillDeliverySlips;
+        private IXLEDEX.POS.Invoice.Business.POSBillItemCollection.POSBillDeliverySlipsDataTable _posBillDeliverySlips;
         private MyStoreInfo _storeInfo;
         private List<int> _recalledDeliverySlips;
         private long? _tpCRMCustomerMobile;

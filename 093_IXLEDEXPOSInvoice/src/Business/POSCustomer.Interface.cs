@@ -3,6 +3,8 @@ using System.Data;
 using VeldeBex.Core;
 using VeldeBex.Types;
 using NPOS.Types;
+using NPOS.Types.Customer;
+using NPOS.Types.Discount;
 
 namespace IXLEDEX.POS.Invoice.Business
 {
@@ -93,5 +95,4 @@ namespace IXLEDEX.POS.Invoice.Business
         bool IsExtinctState(string gstin);
         DataSet GetMyStore();
     }
-    public delegate void CustomerDownloadedEventHandler(object sender, POSCustomerDownloadedEventArgs e);
 }

@@ -1,5 +1,7 @@
+using Types = NPOS.Types;
 using VeldeBex;
 using VeldeBex.Core;
+using VeldeBex.Security;
 using VeldeBex.Types;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using Microsoft.Practices.Unity;
@@ -9,6 +11,8 @@ using IXLEDEX.POS.Invoice.Business.Validators;
 using IXLEDEX.POS.Invoice.DataAccess;
 using IXLEDEX.POS.Terminal.Business;
 using NPOS.Types;
+using NPOS.Types.Customer;
+using NPOS.Types.Discount;
 using NPOS.Types.MyStore;
 using NPOS.Types.Security;
 using System;
@@ -939,7 +943,7 @@ namespace IXLEDEX.POS.Invoice.Business
                     _EMRIntegrator.LoadSettings();
                     DataTable dataTable = new DataTable();
                     string returnData = string.Empty;
-                    _EMRIntegrator.SearchCustomer(name, string.Empty, mobileNo, ISDCode, membershipNo, ref dataTable, ref returnData);
+                    _EMRIntegrator.SearchCustomer(name, string.Empty, mobileNo, ISDCode, membershipNo, out dataTable, out returnData);
                     // EMR rows also fill ISDCode and CountryName, which the other searches leave
                     // empty.
                     if (dataTable != null)

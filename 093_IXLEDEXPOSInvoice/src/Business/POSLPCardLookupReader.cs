@@ -1,3 +1,4 @@
+using SortOrder = VeldeBex.Core.SortOrder;
 using System;
 using System.Data;
 using System.IO.Ports;

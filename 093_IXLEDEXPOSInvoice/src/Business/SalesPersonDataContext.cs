@@ -23,7 +23,7 @@ namespace IXLEDEX.POS.Invoice.Business
 		/// supply their own connection or mapping.
 		/// </summary>
 		public SalesPersonDataContext() : 
-				base(global::IXLEDEX.POS.Invoice.Properties.Settings.Default.IXLEDEXConnectionString1, mappingSource)
+				base(global::IXLEDEX.POS.Invoice.Properties.Settings.Default.NPOSConnectionString1, mappingSource)
 		{
 		}
 		

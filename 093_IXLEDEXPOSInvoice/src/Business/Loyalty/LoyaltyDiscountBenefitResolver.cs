@@ -14,6 +14,8 @@ using NPOS.Types.MyStore;
 
 namespace IXLEDEX.POS.Invoice.Business.Loyalty
 {
+    using CardInfo = NPOS.Types.Customer.CardInfo;
+
   /// <summary>
   /// Sets the loyalty-card discount on each applicable bill line, then copies the result into the
   /// invoice's own bill item rows by SerialNo.
@@ -86,7 +88,7 @@ namespace IXLEDEX.POS.Invoice.Business.Loyalty
         // runs only when global returns are allowed.
         if ( !item.IsRefPOSBillItemIdNull() )
         {
-          if ( _storeInfo.IsGlobalPOSReturnAllowed )
+          if ( _storeInfo.IsGlobalPOSReturnAllowed == 1 )
           {
             // The search key is the store CUID and the bill item id joined by a dash, so both
             // parts must match the search row's format.

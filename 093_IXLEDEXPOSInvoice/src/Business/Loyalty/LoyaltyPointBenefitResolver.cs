@@ -14,6 +14,8 @@ using NPOS.Types;
 
 namespace IXLEDEX.POS.Invoice.Business.Loyalty
 {
+    using CardInfo = NPOS.Types.Customer.CardInfo;
+
   /// <summary>
   /// Works out the card's loyalty points for a bill: sales minus returns, with per-group exception
   /// rates before the card's default rate.

@@ -4,6 +4,7 @@ using System.Collections.Specialized;
 using System.Data;
 using System.Linq;
 using VeldeBex;
+using VeldeBex.Core;
 using NPOS.Types;
 using NPOS.Types.ItemMaster;
 using Microsoft.Practices.EnterpriseLibrary.Data;

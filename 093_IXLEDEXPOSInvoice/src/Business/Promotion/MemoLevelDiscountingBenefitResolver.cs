@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using VeldeBex;
 using VeldeBex.Windows.Forms;
-using POSBillItemCollection = IXLEDEX.POS.Invoice.Data.NPOSBillItem.POSBillItemCollection;
+using POSBillItemCollection = IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 
 namespace IXLEDEX.POS.Invoice.Business.Promotion
 {
@@ -31,7 +31,7 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
 
         #region  Public Methods
 
-        public override void Resolve(PromotionInfo applicablePromotion, IXLEDEX.POS.Invoice.Data.NPOSBillItem.POSBillItemCollection.POSBillItem[] buySatisfiedItems, IXLEDEX.POS.Invoice.Data.NPOSBillItem.POSBillItemCollection.POSBillItemDataTable allItems)
+        public override void Resolve(PromotionInfo applicablePromotion, IXLEDEX.POS.Invoice.Business.POSBillItemCollection.POSBillItem[] buySatisfiedItems, IXLEDEX.POS.Invoice.Business.POSBillItemCollection.POSBillItemDataTable allItems)
         {
             int noOfItems = buySatisfiedItems.Length;
             int itemNo = 0;

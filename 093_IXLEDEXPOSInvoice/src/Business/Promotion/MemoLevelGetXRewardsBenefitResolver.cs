@@ -8,7 +8,7 @@ using VeldeBex.Windows.Forms;
 using VeldeBex.Security.Business;
 using Microsoft.Practices.Unity;
 using NPOS.Types.ItemMaster;
-using POSBillItemCollection=IXLEDEX.POS.Invoice.Data.NPOSBillItem.POSBillItemCollection;
+using POSBillItemCollection=IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 using IXLEDEX.POS.Invoice.Presenter;
 namespace IXLEDEX.POS.Invoice.Business.Promotion
 {
@@ -77,7 +77,7 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
         /// Opens a modal picker that calls back into AddItem, RemoveItem and AddItemsToBill;
         /// nothing is written to the bill until AddItemsToBill runs.
         /// </summary>
-        public override void Resolve(PromotionInfo applicablePromotion, IXLEDEX.POS.Invoice.Data.NPOSBillItem.POSBillItemCollection.POSBillItem[] buySatisfiedItems, IXLEDEX.POS.Invoice.Data.NPOSBillItem.POSBillItemCollection.POSBillItemDataTable allItems)
+        public override void Resolve(PromotionInfo applicablePromotion, IXLEDEX.POS.Invoice.Business.POSBillItemCollection.POSBillItem[] buySatisfiedItems, IXLEDEX.POS.Invoice.Business.POSBillItemCollection.POSBillItemDataTable allItems)
         {
             _applicablePromotion = applicablePromotion;
             _buySatisfiedItems = buySatisfiedItems;

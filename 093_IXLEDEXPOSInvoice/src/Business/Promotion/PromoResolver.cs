@@ -11,7 +11,7 @@ using VeldeBex.Security.Business;
 namespace IXLEDEX.POS.Invoice.Business.Promotion
 {
     using System.Data;
-    using static IXLEDEX.SharedBusiness.Promotion.POSBillItemCollection;
+    using static IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 
     /// <summary>
     /// There are three key promotion related high level activities that happen

@@ -116,6 +116,7 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
     public enum ValueTargets
     {
         Each,
-        Combined
+        Combined,
+        AllItems = Combined
     }
 }

@@ -8,7 +8,7 @@ using System.Data;
 
 namespace IXLEDEX.POS.Invoice.DataAccess.SQL
 {
-    public class InvoiceDataAccess : DataAccessBaseSQL, IInvoiceDataAccess
+    public partial class InvoiceDataAccess : DataAccessBaseSQL, IInvoiceDataAccess
     {
 		/// <summary>
 		/// Inserts every row of dtbPOSBillItems as a line of bill posBillId. It then updates the

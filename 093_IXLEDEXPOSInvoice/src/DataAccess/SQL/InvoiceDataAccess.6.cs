@@ -9,6 +9,7 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
     using System.Transactions;
     using VeldeBex;
     using VeldeBex.Core;
+    using SortOrder = VeldeBex.Core.SortOrder;
 
     public partial class InvoiceDataAccess : DataAccessBaseSQL, IInvoiceDataAccess
     {

@@ -400,14 +400,5 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
 		}
 
 		#endregion
-
-		/// <summary>
-		/// Doubles each single quote so a value can sit inside a '...' SQL literal. Example: O'Neil
-		/// becomes O''Neil. Null stays null.
-		/// </summary>
-		private static string EscapeSqlLiteral(string value)
-		{
-			return value == null ? null : value.Replace("'", "''");
-		}
 	}
 }

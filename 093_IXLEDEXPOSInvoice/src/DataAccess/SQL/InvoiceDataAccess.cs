@@ -14,7 +14,7 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
     /// Data Access Class for the InvoiceDataAccess. This class is the class to implement
     /// the IInvoiceDataAccess and define all contract mentioned in the Interface.
     /// </summary>
-    public class InvoiceDataAccess : DataAccessBaseSQL, IInvoiceDataAccess
+    public partial class InvoiceDataAccess : DataAccessBaseSQL, IInvoiceDataAccess
     {
         private int _commandTimeout = 0;
         public InvoiceDataAccess()

@@ -490,8 +490,8 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
                         receiveMessages = VeldeBex.DBValueToCLRConverter.ToInt(dataRow["ReceiveMessage"], 0);
                         prefCommunicationMode = VeldeBex.DBValueToCLRConverter.ToString(dataRow["PrefCommunicationmode"], "");
                         modifiedOn = VeldeBex.AppContext.CurrentDate;
-                        creatorId = VeldeBex.DBValueToCLRConverter.ToInt( ((IXLEDEX.Security.Business.IXLEDEXUser)VeldeBex.AppContext.User).UserId,0);
-                        modifiedBy = ((IXLEDEX.Security.Business.IXLEDEXUser)VeldeBex.AppContext.User).Name;
+                        creatorId = VeldeBex.DBValueToCLRConverter.ToInt( ((IXLEDEX.Security.Business.NPOSUser)VeldeBex.AppContext.User).UserId,0);
+                        modifiedBy = ((IXLEDEX.Security.Business.NPOSUser)VeldeBex.AppContext.User).Name;
                         pANNo = VeldeBex.DBValueToCLRConverter.ToString(dataRow["PANNo"], "");
                         allowCreditSale = VeldeBex.DBValueToCLRConverter.ToInt(dataRow["AllowCreditSale"], 0);
                         cpGSTINNo = VeldeBex.DBValueToCLRConverter.ToString(dataRow["cpGSTINNo"], "");
@@ -1205,8 +1205,8 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
             POSDB.AddInParameter(dbCommand, "MembershipNo", DbType.String,
                 VeldeBex.CLRToDBValueConverter.ConvertString(membershipNo));
             DateTime createdOn = VeldeBex.AppContext.CurrentDate;
-            int createdById = VeldeBex.DBValueToCLRConverter.ToInt( ((IXLEDEX.Security.Business.IXLEDEXUser)VeldeBex.AppContext.User).UserId,0);
-            string createdBy = ((IXLEDEX.Security.Business.IXLEDEXUser)VeldeBex.AppContext.User).Name;
+            int createdById = VeldeBex.DBValueToCLRConverter.ToInt( ((IXLEDEX.Security.Business.NPOSUser)VeldeBex.AppContext.User).UserId,0);
+            string createdBy = ((IXLEDEX.Security.Business.NPOSUser)VeldeBex.AppContext.User).Name;
             POSDB.AddInParameter(dbCommand, "CreatedOn", DbType.DateTime,
                 createdOn);
             POSDB.AddInParameter(dbCommand, "CreatedById", DbType.Int32, createdById);
