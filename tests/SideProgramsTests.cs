@@ -1,0 +1,137 @@
+using System;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.ServiceProcess;
+using System.Threading;
+using DBBackup.Business;
+using NPOS.Types.MyStore;
+using VeldeBex.Types;
+using Xunit;
+using AppContext = VeldeBex.AppContext;
+
+namespace NPOS.Tests
+{
+    /// <summary>
+    /// The side programs at their work on this machine, which the stand-ins' start makes the
+    /// store server (the scheduler service is installed in the service control manager's stand-in).
+    /// </summary>
+    [Collection("Program database")]
+    public class SideProgramsTests
+    {
+        public SideProgramsTests()
+        {
+            TypeRegistrar.RegisterTypesFromDatabase("NPOS");
+        }
+
+        [Fact]
+        public void DBBackupsManagerTakesAFullBackupWithItsHistory()
+        {
+            BackupManager manager = new BackupManager();
+            Assert.True(manager.IsSchedulerServiceInstalled());
+            string reason;
+            bool prerequisites, primary, secondary;
+            Exception error;
+            // As the backup screen's user does: the scheduler service is stopped for the backup
+            // (the manager refuses while it runs) and started again after it.
+            Assert.True(manager.IsSchedulerServiceRunning(out reason));
+            manager.ToggleSchedulerServiceState();
+            try
+            {
+                Assert.True(manager.StartBackup(VerifyBackupOptions.NotRequired, out reason, out prerequisites, out primary, out secondary, out error), reason + " " + error);
+            }
+            finally
+            {
+                manager.ToggleSchedulerServiceState();
+            }
+            Assert.True(primary);
+            // The zipped backup file, and its history as the main program's backup check reads it.
+            Assert.True(File.Exists(Path.Combine(manager.PrimaryBackupPath, "POSFullBackup_" + MyStoreInfo.Get().CUID + ".zip")));
+            IXLEDEX.SQLDBManager.Backup backupCheck = new IXLEDEX.SQLDBManager.Backup();
+            backupCheck.Refresh();
+            Assert.True(backupCheck.LastFullBackupEndTime > DateTime.Now.AddMinutes(-5));
+        }
+
+        [Fact]
+        public void SchedulerServiceFiresItsDataSyncJob()
+        {
+            // The Windows event log that the service's jobs write to: Mono keeps it in files there.
+            string eventLog = Path.Combine(Path.GetTempPath(), "npos-tests-eventlog-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + eventLog);
+            VeldeBex.Scheduler.VeldeBexcheduler service = new VeldeBex.Scheduler.VeldeBexcheduler();
+            try
+            {
+                // As the service's start does; its timer's first database check comes at once here.
+                typeof(ServiceBase).GetMethod("OnStart", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, new object[] { new string[0] });
+                typeof(VeldeBex.Scheduler.VeldeBexcheduler).GetMethod("_ticker_Elapsed", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, new object[] { null, null });
+
+                bool fired = false;
+                for (int i = 0; i < 40 && !fired; i++)
+                {
+                    Thread.Sleep(250);
+                    fired = new EventLog("Application").Entries.Cast<EventLogEntry>().Any(entry => entry.Message.StartsWith("Data Sync job completed at"));
+                }
+                Assert.True(fired);
+            }
+            finally
+            {
+                typeof(VeldeBex.Scheduler.VeldeBexcheduler).GetMethod("StopService", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, null);
+                Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", null);
+                if (Directory.Exists(eventLog))
+                    Directory.Delete(eventLog, true);
+            }
+        }
+
+        [Fact]
+        public void CustomTypeRegistrarAddsTwoTypesAndListsThem()
+        {
+            // The registrar's start checks its database through the Oracle client, which hands
+            // this machine's data source on to PostgreSQL.
+            Assert.True((bool)Type.GetType("CustomTypeRegistrar.Program, CustomTypeRegistrar").GetMethod("IsDBAccessible", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null));
+
+            // On this store's SQL Server database the registrar's SQL data access adds and lists.
+            CustomTypeRegistrar.DAL.SQL.CustomTypeDataAccess dataAccess = new CustomTypeRegistrar.DAL.SQL.CustomTypeDataAccess();
+            string category = "Test " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            dataAccess.InsertCustomType("Store A", category, "VeldeBex.Core.IReportDataService", "VeldeBex", "A.Service", "A", "A", "TRANSIENT", 0, 0, "SideProgramsTests", "");
+            dataAccess.InsertCustomType("Store B", category, "VeldeBex.Core.IReportDataService", "VeldeBex", "B.Service", "B", "B", "TRANSIENT", 0, 0, "SideProgramsTests", "");
+            DataTable listed = dataAccess.GetType(category).Tables[0];
+            try
+            {
+                Assert.Equal(new[] { "Store A", "Store B" }, listed.Rows.Cast<DataRow>().Select(row => row["CustomerName"].ToString()).OrderBy(name => name));
+            }
+            finally
+            {
+                foreach (DataRow row in listed.Rows)
+                    dataAccess.DeleteCustomType(Convert.ToInt32(row["Id"]));
+            }
+        }
+
+        [Fact]
+        public void LogManagerListsTheLogTheSchedulerWrote()
+        {
+            string logPath = AppContext.ApplicationLogPath, logFileName = AppContext.ApplicationLogFileName, applicationName = AppContext.ApplicationName;
+            LogManager.LogFileManager logManager = new LogManager.LogFileManager();
+            try
+            {
+                // The scheduler service writes its log as it is made.
+                new VeldeBex.Scheduler.VeldeBexcheduler().Dispose();
+                logManager.Show();
+                System.Windows.Forms.Application.DoEvents();
+                // The folder the log manager's tree shows under its log root.
+                string root = (string)typeof(LogManager.LogFileManager).GetField("_tordarixLogRootFolderPath", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(logManager);
+                typeof(LogManager.LogFileManager).GetMethod("PrepareLogFileLists", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(logManager, new object[] { Path.Combine(root, "TORDARIXSchedulerService"), "*.log" });
+                DataTable listed = (DataTable)typeof(LogManager.LogFileManager).GetField("_logFilesStructure", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(logManager);
+                Assert.Contains(listed.Rows.Cast<DataRow>(), row => row["FileName"].ToString() == "TORDARIXSchedulerService_" + DateTime.Today.ToString("yyyyMMdd") + ".log");
+            }
+            finally
+            {
+                logManager.Close();
+                AppContext.ApplicationLogPath = logPath;
+                AppContext.ApplicationLogFileName = logFileName;
+                AppContext.ApplicationName = applicationName;
+            }
+        }
+    }
+}
