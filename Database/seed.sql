@@ -397,3 +397,19 @@ INSERT INTO MDAppSetting (AppSettingShortCode, AppSettingName, Description, Sett
 -- issue 13: the backup copy location is a setting of the BACKUP category (the settings screen's
 -- backup tab).
 UPDATE MDAppSetting SET AppSettingCategory = 'BACKUP' WHERE AppSettingShortCode = 'BackupCopyLocation';
+
+-- issue 17 (POS bills): the till sells from the shop floor, which holds stock of the two items
+-- of 489_IXLEDEXPOSBillSeed.sql (an opening stock entry); the stock postings go in to and
+-- damaged stock to the shop floor.
+INSERT INTO StockPoint (StockPointName, Type, CreatedOn) VALUES ('Shop Floor', 'S', localtimestamp(0));
+UPDATE Terminal SET POSStockPointId = (SELECT Id FROM StockPoint WHERE StockPointName = 'Shop Floor')
+ WHERE TerminalName = :'machine';
+INSERT INTO Stock (StockType, EntryDocNo, EntryDocDate, StockPointId, ItemId, Qty, Rate, Amount, LastModifiedOn)
+    SELECT 'OPN', 'OPENING', localtimestamp(0), p.Id, i.Id, 100, i.RSP, 100 * i.RSP, localtimestamp(0)
+      FROM StockPoint p CROSS JOIN Item i
+     WHERE p.StockPointName = 'Shop Floor' AND i.Id IN ('POSITEM01', 'POSITEM02');
+INSERT INTO MDAppSetting (AppSettingShortCode, AppSettingName, Description, SettingGroup, DataType, Value)
+    SELECT v.Code, v.Name, v.Name, 'Inventory', 'S', p.Id::text
+      FROM StockPoint p, (VALUES ('StockInLocation', 'Default stock in location'),
+                                 ('DamagedStockInLocation', 'Default damaged stock location')) AS v (Code, Name)
+     WHERE p.StockPointName = 'Shop Floor';

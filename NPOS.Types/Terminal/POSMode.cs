@@ -2,21 +2,23 @@ namespace NPOS.Types.Terminal
 {
     /// <summary>
     /// Working mode of a till, stored in Terminal.POSMode as "P", "D" or "C". Several names stand
-    /// for the same mode, as the callers spell it.
+    /// for the same mode, as the callers spell it. A mode's name (ToString) is the module its
+    /// rights are read from (POS, DeliverySlip, CollectionCentre); under Mono that name is the one
+    /// this order of the names gives.
     /// </summary>
     public enum POSMode
     {
         /// <summary>"P": normal billing.</summary>
         Billing = 0,
         Retail = 0,
-        POS = 0,
         POSTerminal = 0,
         Standard = 0,
         Sale = 0,
         RETAIL = 0,
+        POS = 0,
         /// <summary>"D": delivery slips only.</summary>
-        DeliverySlip = 1,
         DS = 1,
+        DeliverySlip = 1,
         DeliverySlipEntry = 1,
         /// <summary>"C": collection counter for delivery slips.</summary>
         CollectionCentre = 2,

@@ -283,7 +283,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             // "1 = 2" matches no rows. This loads the schema and empty tables without loading an
             // existing bill.
-            base.Get_Data(new VeldeBex.Core.FilterCriteria("1 = 2"));
+            Get_Data(new VeldeBex.Core.FilterCriteria("1 = 2"));
             _posBillItemSequence = 0;
             DocNumberGenerator.ResetFlag(_docgenerator);
             base.UnlockModule();

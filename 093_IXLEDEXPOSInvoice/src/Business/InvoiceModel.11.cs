@@ -873,7 +873,7 @@ namespace IXLEDEX.POS.Invoice.Business
                 Logger.LogToFile(string.Format("InvoiceModel: Inventory posting started for bill id: '{0}'", billId));
 
                 // A failed inventory posting stops the save with a BLLException.
-                inventoryStockflag = IXLEDEX.Inventory.Business.InventoryPostModel.Post(StockEntryTypes.RetailInvoice, billId, BillNo, BillDate, out inventoryItemTbl, out inventoryItemLeafTbl);
+                inventoryStockflag = IXLEDEX.Inventory.Business.InventoryPostModel.Post(StockEntryTypes.POS, billId, BillNo, BillDate, out inventoryItemTbl, out inventoryItemLeafTbl);
 
                 Logger.LogToFile(string.Format("InvoiceModel: Inventory posting completed for bill id: '{0}'.", billId));
 

@@ -103,10 +103,23 @@ namespace IXLEDEX.POS.Invoice.Business
             return !string.IsNullOrEmpty(customerId);
         }
 
+        /// <summary>The quantity of the item (its id or barcode) already on the bill.</summary>
         public decimal GetTotalQtyofScannedItemInCurrentBill(string barcode)
         {
-            return _posBillItems.Where(i => i.RowState != DataRowState.Deleted && !i.IsBarCodeNull() && i.BarCode == barcode)
+            return _posBillItems.Where(i => i.RowState != DataRowState.Deleted
+                                            && ((!i.IsItemIdNull() && i.ItemId == barcode) || (!i.IsBarCodeNull() && i.BarCode == barcode)))
                                 .Sum(i => i.Qty);
+        }
+
+        /// <summary>
+        /// The item's stock at the till's stock point less what the bill already holds of it; true
+        /// while some is left.
+        /// </summary>
+        public bool IsStockQtyAvailable(string barCode, out decimal availableQty)
+        {
+            ItemStockInfo stockInfo = ItemStockInfo.Get(barCode, _currentTerminal.StockPoint.StockPointId);
+            availableQty = stockInfo.StockInHand - Math.Abs(GetTotalQtyofScannedItemInCurrentBill(barCode));
+            return availableQty > 0;
         }
 
         public DataTable GetApplicablePrices(ItemInfo item, out decimal? singleApplicableRSP, out decimal? singleApplicableMRP)
@@ -243,7 +256,6 @@ namespace IXLEDEX.POS.Invoice.Business
         public bool CanClearPromotions() { throw NotInFirstCommit("CanClearPromotions"); }
         public bool CanChangeSaleFactor(string barCode, decimal proposedQty, out string failureReason) { throw NotInFirstCommit("CanChangeSaleFactor"); }
         public bool CanEditItemQty(int itemSerial, bool isInEditMode, out string failureReason) { throw NotInFirstCommit("CanEditItemQty"); }
-        public bool IsStockQtyAvailable(string barCode, out decimal availableQty) { throw NotInFirstCommit("IsStockQtyAvailable"); }
         public void UpdateItemQuantity(int itemSerial, decimal quantity, bool ignoreStock) { throw NotInFirstCommit("UpdateItemQuantity"); }
         public void UpdateItemPrice(int itemSerial, decimal price) { throw NotInFirstCommit("UpdateItemPrice"); }
         public void SwitchUser(string userName, string password) { throw NotInFirstCommit("SwitchUser"); }

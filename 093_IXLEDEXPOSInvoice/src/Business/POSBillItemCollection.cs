@@ -296,6 +296,9 @@ namespace IXLEDEX.POS.Invoice.Business
             private DataColumn _columnTaxableAmt;
             private DataColumn _columnVATBasis;
             private DataColumn _columnReturnReason;
+            private DataColumn _columnRtQty;
+            private DataColumn _columnDeliverySlipItemId;
+            private DataColumn _columnDSHeaderRemarks;
 
             public POSBillItemDataTable()
             {
@@ -303,22 +306,30 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnArticle = new DataColumn("Article", typeof(string));
                 Columns.Add(_columnArticle);
                 _columnBackCalculatedDiscountPercentage = new DataColumn("BackCalculatedDiscountPercentage", typeof(decimal));
+                _columnBackCalculatedDiscountPercentage.DefaultValue = 0m;
                 Columns.Add(_columnBackCalculatedDiscountPercentage);
                 _columnBarCode = new DataColumn("BarCode", typeof(string));
                 Columns.Add(_columnBarCode);
                 _columnBasicAmt = new DataColumn("BasicAmt", typeof(decimal));
+                _columnBasicAmt.DefaultValue = 0m;
                 Columns.Add(_columnBasicAmt);
                 _columnBillPromoGetItem = new DataColumn("BillPromoGetItem", typeof(int));
+                _columnBillPromoGetItem.DefaultValue = 0;
                 Columns.Add(_columnBillPromoGetItem);
                 _columnBillPromoSatisfied = new DataColumn("BillPromoSatisfied", typeof(int));
+                _columnBillPromoSatisfied.DefaultValue = 0;
                 Columns.Add(_columnBillPromoSatisfied);
                 _columnCESSAmt = new DataColumn("CESSAmt", typeof(decimal));
+                _columnCESSAmt.DefaultValue = 0m;
                 Columns.Add(_columnCESSAmt);
                 _columnCESSRate = new DataColumn("CESSRate", typeof(decimal));
+                _columnCESSRate.DefaultValue = 0m;
                 Columns.Add(_columnCESSRate);
                 _columnCGSTAmt = new DataColumn("CGSTAmt", typeof(decimal));
+                _columnCGSTAmt.DefaultValue = 0m;
                 Columns.Add(_columnCGSTAmt);
                 _columnCGSTRate = new DataColumn("CGSTRate", typeof(decimal));
+                _columnCGSTRate.DefaultValue = 0m;
                 Columns.Add(_columnCGSTRate);
                 _columnCat1 = new DataColumn("Cat1", typeof(string));
                 Columns.Add(_columnCat1);
@@ -333,26 +344,33 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnCat6 = new DataColumn("Cat6", typeof(string));
                 Columns.Add(_columnCat6);
                 _columnChargeTaxExtra = new DataColumn("ChargeTaxExtra", typeof(int));
+                _columnChargeTaxExtra.DefaultValue = 0;
                 Columns.Add(_columnChargeTaxExtra);
                 _columnDepartment = new DataColumn("Department", typeof(string));
                 Columns.Add(_columnDepartment);
                 _columnDiscountAmt = new DataColumn("DiscountAmt", typeof(decimal));
+                _columnDiscountAmt.DefaultValue = 0m;
                 Columns.Add(_columnDiscountAmt);
                 _columnDivision = new DataColumn("Division", typeof(string));
                 Columns.Add(_columnDivision);
                 _columnESP = new DataColumn("ESP", typeof(decimal));
+                _columnESP.DefaultValue = 0m;
                 Columns.Add(_columnESP);
                 _columnExTaxAmt = new DataColumn("ExTaxAmt", typeof(decimal));
+                _columnExTaxAmt.DefaultValue = 0m;
                 Columns.Add(_columnExTaxAmt);
                 _columnExtraChgBasis = new DataColumn("ExtraChgBasis", typeof(string));
                 Columns.Add(_columnExtraChgBasis);
                 _columnExtraChgFactor = new DataColumn("ExtraChgFactor", typeof(decimal));
+                _columnExtraChgFactor.DefaultValue = 0m;
                 Columns.Add(_columnExtraChgFactor);
                 _columnGrossAmt = new DataColumn("GrossAmt", typeof(decimal));
+                _columnGrossAmt.DefaultValue = 0m;
                 Columns.Add(_columnGrossAmt);
                 _columnHSNSACCode = new DataColumn("HSNSACCode", typeof(string));
                 Columns.Add(_columnHSNSACCode);
                 _columnIDiscountAmt = new DataColumn("IDiscountAmt", typeof(decimal));
+                _columnIDiscountAmt.DefaultValue = 0m;
                 Columns.Add(_columnIDiscountAmt);
                 _columnIDiscountBasis = new DataColumn("IDiscountBasis", typeof(string));
                 Columns.Add(_columnIDiscountBasis);
@@ -365,22 +383,29 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnIDiscountId = new DataColumn("IDiscountId", typeof(string));
                 Columns.Add(_columnIDiscountId);
                 _columnIGSTAmt = new DataColumn("IGSTAmt", typeof(decimal));
+                _columnIGSTAmt.DefaultValue = 0m;
                 Columns.Add(_columnIGSTAmt);
                 _columnIGSTRate = new DataColumn("IGSTRate", typeof(decimal));
+                _columnIGSTRate.DefaultValue = 0m;
                 Columns.Add(_columnIGSTRate);
                 _columnIGrossAmt = new DataColumn("IGrossAmt", typeof(decimal));
+                _columnIGrossAmt.DefaultValue = 0m;
                 Columns.Add(_columnIGrossAmt);
                 _columnIPA = new DataColumn("IPA", typeof(decimal));
+                _columnIPA.DefaultValue = 0m;
                 Columns.Add(_columnIPA);
                 _columnIPP = new DataColumn("IPP", typeof(decimal));
+                _columnIPP.DefaultValue = 0m;
                 Columns.Add(_columnIPP);
                 _columnInvalidDiscountReason = new DataColumn("InvalidDiscountReason", typeof(string));
                 Columns.Add(_columnInvalidDiscountReason);
                 _columnIsBillDiscountApplicable = new DataColumn("IsBillDiscountApplicable", typeof(int));
+                _columnIsBillDiscountApplicable.DefaultValue = 0;
                 Columns.Add(_columnIsBillDiscountApplicable);
                 _columnDeliverySlipId = new DataColumn("DeliverySlipId", typeof(int));
                 Columns.Add(_columnDeliverySlipId);
                 _columnIsInventoryItem = new DataColumn("IsInventoryItem", typeof(int));
+                _columnIsInventoryItem.DefaultValue = 0;
                 Columns.Add(_columnIsInventoryItem);
                 _columnItemDiscountLevel = new DataColumn("ItemDiscountLevel", typeof(string));
                 Columns.Add(_columnItemDiscountLevel);
@@ -393,6 +418,7 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnPOSOrderId = new DataColumn("POSOrderId", typeof(int));
                 Columns.Add(_columnPOSOrderId);
                 _columnIsPriceIncludesTax = new DataColumn("IsPriceIncludesTax", typeof(int));
+                _columnIsPriceIncludesTax.DefaultValue = 0;
                 Columns.Add(_columnIsPriceIncludesTax);
                 _columnPromoCode = new DataColumn("PromoCode", typeof(string));
                 Columns.Add(_columnPromoCode);
@@ -415,6 +441,7 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnItemName = new DataColumn("ItemName", typeof(string));
                 Columns.Add(_columnItemName);
                 _columnItemPromoSatisfied = new DataColumn("ItemPromoSatisfied", typeof(int));
+                _columnItemPromoSatisfied.DefaultValue = 0;
                 Columns.Add(_columnItemPromoSatisfied);
                 _columnItemShortName = new DataColumn("ItemShortName", typeof(string));
                 Columns.Add(_columnItemShortName);
@@ -433,22 +460,28 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnLPPointEarnedFactor = new DataColumn("LPPointEarnedFactor", typeof(decimal));
                 Columns.Add(_columnLPPointEarnedFactor);
                 _columnLPPointsCalculated = new DataColumn("LPPointsCalculated", typeof(int));
+                _columnLPPointsCalculated.DefaultValue = 0;
                 Columns.Add(_columnLPPointsCalculated);
                 _columnLoyaltySatisfied = new DataColumn("LoyaltySatisfied", typeof(int));
+                _columnLoyaltySatisfied.DefaultValue = 0;
                 Columns.Add(_columnLoyaltySatisfied);
                 _columnMDiscountBasis = new DataColumn("MDiscountBasis", typeof(string));
                 Columns.Add(_columnMDiscountBasis);
                 _columnMDiscountDesc = new DataColumn("MDiscountDesc", typeof(string));
                 Columns.Add(_columnMDiscountDesc);
                 _columnMGrossAmt = new DataColumn("MGrossAmt", typeof(decimal));
+                _columnMGrossAmt.DefaultValue = 0m;
                 Columns.Add(_columnMGrossAmt);
                 _columnMRP = new DataColumn("MRP", typeof(decimal));
+                _columnMRP.DefaultValue = 0m;
                 Columns.Add(_columnMRP);
                 _columnMRPAmt = new DataColumn("MRPAmt", typeof(decimal));
+                _columnMRPAmt.DefaultValue = 0m;
                 Columns.Add(_columnMRPAmt);
                 _columnNegativeStockAlert = new DataColumn("NegativeStockAlert", typeof(string));
                 Columns.Add(_columnNegativeStockAlert);
                 _columnNetAmt = new DataColumn("NetAmt", typeof(decimal));
+                _columnNetAmt.DefaultValue = 0m;
                 Columns.Add(_columnNetAmt);
                 _columnOrderItemId = new DataColumn("OrderItemId", typeof(string));
                 Columns.Add(_columnOrderItemId);
@@ -467,10 +500,12 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnPOSSessionId = new DataColumn("POSSessionId", typeof(int));
                 Columns.Add(_columnPOSSessionId);
                 _columnPromoAmt = new DataColumn("PromoAmt", typeof(decimal));
+                _columnPromoAmt.DefaultValue = 0m;
                 Columns.Add(_columnPromoAmt);
                 _columnPromoBenefit = new DataColumn("PromoBenefit", typeof(string));
                 Columns.Add(_columnPromoBenefit);
                 _columnPromoBuySatisfied = new DataColumn("PromoBuySatisfied", typeof(int));
+                _columnPromoBuySatisfied.DefaultValue = 0;
                 Columns.Add(_columnPromoBuySatisfied);
                 _columnPromoColoringMode = new DataColumn("PromoColoringMode", typeof(string));
                 Columns.Add(_columnPromoColoringMode);
@@ -485,6 +520,7 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnPromoEndTime = new DataColumn("PromoEndTime", typeof(DateTime));
                 Columns.Add(_columnPromoEndTime);
                 _columnPromoGetSatisfied = new DataColumn("PromoGetSatisfied", typeof(int));
+                _columnPromoGetSatisfied.DefaultValue = 0;
                 Columns.Add(_columnPromoGetSatisfied);
                 _columnPromoName = new DataColumn("PromoName", typeof(string));
                 Columns.Add(_columnPromoName);
@@ -501,8 +537,10 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnPromotionInfo = new DataColumn("PromotionInfo", typeof(IXLEDEX.POS.Invoice.Business.Promotion.PromotionInfo));
                 Columns.Add(_columnPromotionInfo);
                 _columnQty = new DataColumn("Qty", typeof(decimal));
+                _columnQty.DefaultValue = 0m;
                 Columns.Add(_columnQty);
                 _columnRSP = new DataColumn("RSP", typeof(decimal));
+                _columnRSP.DefaultValue = 0m;
                 Columns.Add(_columnRSP);
                 _columnRefBillDate = new DataColumn("RefBillDate", typeof(DateTime));
                 Columns.Add(_columnRefBillDate);
@@ -515,10 +553,13 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnRemarks = new DataColumn("Remarks", typeof(string));
                 Columns.Add(_columnRemarks);
                 _columnSGSTAmt = new DataColumn("SGSTAmt", typeof(decimal));
+                _columnSGSTAmt.DefaultValue = 0m;
                 Columns.Add(_columnSGSTAmt);
                 _columnSGSTRate = new DataColumn("SGSTRate", typeof(decimal));
+                _columnSGSTRate.DefaultValue = 0m;
                 Columns.Add(_columnSGSTRate);
                 _columnSalePrice = new DataColumn("SalePrice", typeof(decimal));
+                _columnSalePrice.DefaultValue = 0m;
                 Columns.Add(_columnSalePrice);
                 _columnSalesPersonId = new DataColumn("SalesPersonId", typeof(int));
                 Columns.Add(_columnSalesPersonId);
@@ -527,21 +568,32 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnSection = new DataColumn("Section", typeof(string));
                 Columns.Add(_columnSection);
                 _columnSerialNo = new DataColumn("SerialNo", typeof(int));
+                _columnSerialNo.DefaultValue = 0;
                 Columns.Add(_columnSerialNo);
                 _columnPromoAdvtMedia = new DataColumn("PromoAdvtMedia", typeof(string));
                 Columns.Add(_columnPromoAdvtMedia);
                 _columnTaxAmt = new DataColumn("TaxAmt", typeof(decimal));
+                _columnTaxAmt.DefaultValue = 0m;
                 Columns.Add(_columnTaxAmt);
                 _columnTaxPercent = new DataColumn("TaxPercent", typeof(decimal));
+                _columnTaxPercent.DefaultValue = 0m;
                 Columns.Add(_columnTaxPercent);
                 _columnTaxRegime = new DataColumn("TaxRegime", typeof(string));
                 Columns.Add(_columnTaxRegime);
                 _columnTaxableAmt = new DataColumn("TaxableAmt", typeof(decimal));
+                _columnTaxableAmt.DefaultValue = 0m;
                 Columns.Add(_columnTaxableAmt);
                 _columnVATBasis = new DataColumn("VATBasis", typeof(string));
                 Columns.Add(_columnVATBasis);
                 _columnReturnReason = new DataColumn("ReturnReason", typeof(string));
                 Columns.Add(_columnReturnReason);
+                _columnRtQty = new DataColumn("RtQty", typeof(decimal));
+                _columnRtQty.DefaultValue = 0m;
+                Columns.Add(_columnRtQty);
+                _columnDeliverySlipItemId = new DataColumn("DeliverySlipItemId", typeof(int));
+                Columns.Add(_columnDeliverySlipItemId);
+                _columnDSHeaderRemarks = new DataColumn("DSHeaderRemarks", typeof(string));
+                Columns.Add(_columnDSHeaderRemarks);
             }
 
             protected POSBillItemDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
@@ -673,6 +725,9 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnTaxableAmt = Columns["TaxableAmt"];
                 _columnVATBasis = Columns["VATBasis"];
                 _columnReturnReason = Columns["ReturnReason"];
+                _columnRtQty = Columns["RtQty"];
+                _columnDeliverySlipItemId = Columns["DeliverySlipItemId"];
+                _columnDSHeaderRemarks = Columns["DSHeaderRemarks"];
             }
 
             public DataColumn ArticleColumn { get { return _columnArticle; } }
@@ -796,6 +851,9 @@ namespace IXLEDEX.POS.Invoice.Business
             public DataColumn TaxableAmtColumn { get { return _columnTaxableAmt; } }
             public DataColumn VATBasisColumn { get { return _columnVATBasis; } }
             public DataColumn ReturnReasonColumn { get { return _columnReturnReason; } }
+            public DataColumn RtQtyColumn { get { return _columnRtQty; } }
+            public DataColumn DeliverySlipItemIdColumn { get { return _columnDeliverySlipItemId; } }
+            public DataColumn DSHeaderRemarksColumn { get { return _columnDSHeaderRemarks; } }
 
             public int Count { get { return Rows.Count; } }
 
@@ -834,7 +892,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Article
             {
-                get { return (string)this[_table.ArticleColumn]; }
+                get { return IsNull(_table.ArticleColumn) ? string.Empty : (string)this[_table.ArticleColumn]; }
                 set { this[_table.ArticleColumn] = value; }
             }
 
@@ -844,7 +902,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal BackCalculatedDiscountPercentage
             {
-                get { return (decimal)this[_table.BackCalculatedDiscountPercentageColumn]; }
+                get { return IsNull(_table.BackCalculatedDiscountPercentageColumn) ? default(decimal) : (decimal)this[_table.BackCalculatedDiscountPercentageColumn]; }
                 set { this[_table.BackCalculatedDiscountPercentageColumn] = value; }
             }
 
@@ -854,7 +912,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string BarCode
             {
-                get { return (string)this[_table.BarCodeColumn]; }
+                get { return IsNull(_table.BarCodeColumn) ? string.Empty : (string)this[_table.BarCodeColumn]; }
                 set { this[_table.BarCodeColumn] = value; }
             }
 
@@ -864,7 +922,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal BasicAmt
             {
-                get { return (decimal)this[_table.BasicAmtColumn]; }
+                get { return IsNull(_table.BasicAmtColumn) ? default(decimal) : (decimal)this[_table.BasicAmtColumn]; }
                 set { this[_table.BasicAmtColumn] = value; }
             }
 
@@ -874,7 +932,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int BillPromoGetItem
             {
-                get { return (int)this[_table.BillPromoGetItemColumn]; }
+                get { return IsNull(_table.BillPromoGetItemColumn) ? default(int) : (int)this[_table.BillPromoGetItemColumn]; }
                 set { this[_table.BillPromoGetItemColumn] = value; }
             }
 
@@ -884,7 +942,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int BillPromoSatisfied
             {
-                get { return (int)this[_table.BillPromoSatisfiedColumn]; }
+                get { return IsNull(_table.BillPromoSatisfiedColumn) ? default(int) : (int)this[_table.BillPromoSatisfiedColumn]; }
                 set { this[_table.BillPromoSatisfiedColumn] = value; }
             }
 
@@ -894,7 +952,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal CESSAmt
             {
-                get { return (decimal)this[_table.CESSAmtColumn]; }
+                get { return IsNull(_table.CESSAmtColumn) ? default(decimal) : (decimal)this[_table.CESSAmtColumn]; }
                 set { this[_table.CESSAmtColumn] = value; }
             }
 
@@ -904,7 +962,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal CESSRate
             {
-                get { return (decimal)this[_table.CESSRateColumn]; }
+                get { return IsNull(_table.CESSRateColumn) ? default(decimal) : (decimal)this[_table.CESSRateColumn]; }
                 set { this[_table.CESSRateColumn] = value; }
             }
 
@@ -914,7 +972,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal CGSTAmt
             {
-                get { return (decimal)this[_table.CGSTAmtColumn]; }
+                get { return IsNull(_table.CGSTAmtColumn) ? default(decimal) : (decimal)this[_table.CGSTAmtColumn]; }
                 set { this[_table.CGSTAmtColumn] = value; }
             }
 
@@ -924,7 +982,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal CGSTRate
             {
-                get { return (decimal)this[_table.CGSTRateColumn]; }
+                get { return IsNull(_table.CGSTRateColumn) ? default(decimal) : (decimal)this[_table.CGSTRateColumn]; }
                 set { this[_table.CGSTRateColumn] = value; }
             }
 
@@ -934,7 +992,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat1
             {
-                get { return (string)this[_table.Cat1Column]; }
+                get { return IsNull(_table.Cat1Column) ? string.Empty : (string)this[_table.Cat1Column]; }
                 set { this[_table.Cat1Column] = value; }
             }
 
@@ -944,7 +1002,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat2
             {
-                get { return (string)this[_table.Cat2Column]; }
+                get { return IsNull(_table.Cat2Column) ? string.Empty : (string)this[_table.Cat2Column]; }
                 set { this[_table.Cat2Column] = value; }
             }
 
@@ -954,7 +1012,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat3
             {
-                get { return (string)this[_table.Cat3Column]; }
+                get { return IsNull(_table.Cat3Column) ? string.Empty : (string)this[_table.Cat3Column]; }
                 set { this[_table.Cat3Column] = value; }
             }
 
@@ -964,7 +1022,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat4
             {
-                get { return (string)this[_table.Cat4Column]; }
+                get { return IsNull(_table.Cat4Column) ? string.Empty : (string)this[_table.Cat4Column]; }
                 set { this[_table.Cat4Column] = value; }
             }
 
@@ -974,7 +1032,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat5
             {
-                get { return (string)this[_table.Cat5Column]; }
+                get { return IsNull(_table.Cat5Column) ? string.Empty : (string)this[_table.Cat5Column]; }
                 set { this[_table.Cat5Column] = value; }
             }
 
@@ -984,7 +1042,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat6
             {
-                get { return (string)this[_table.Cat6Column]; }
+                get { return IsNull(_table.Cat6Column) ? string.Empty : (string)this[_table.Cat6Column]; }
                 set { this[_table.Cat6Column] = value; }
             }
 
@@ -994,7 +1052,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int ChargeTaxExtra
             {
-                get { return (int)this[_table.ChargeTaxExtraColumn]; }
+                get { return IsNull(_table.ChargeTaxExtraColumn) ? default(int) : (int)this[_table.ChargeTaxExtraColumn]; }
                 set { this[_table.ChargeTaxExtraColumn] = value; }
             }
 
@@ -1004,7 +1062,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Department
             {
-                get { return (string)this[_table.DepartmentColumn]; }
+                get { return IsNull(_table.DepartmentColumn) ? string.Empty : (string)this[_table.DepartmentColumn]; }
                 set { this[_table.DepartmentColumn] = value; }
             }
 
@@ -1014,7 +1072,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal DiscountAmt
             {
-                get { return (decimal)this[_table.DiscountAmtColumn]; }
+                get { return IsNull(_table.DiscountAmtColumn) ? default(decimal) : (decimal)this[_table.DiscountAmtColumn]; }
                 set { this[_table.DiscountAmtColumn] = value; }
             }
 
@@ -1024,7 +1082,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Division
             {
-                get { return (string)this[_table.DivisionColumn]; }
+                get { return IsNull(_table.DivisionColumn) ? string.Empty : (string)this[_table.DivisionColumn]; }
                 set { this[_table.DivisionColumn] = value; }
             }
 
@@ -1034,7 +1092,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal ESP
             {
-                get { return (decimal)this[_table.ESPColumn]; }
+                get { return IsNull(_table.ESPColumn) ? default(decimal) : (decimal)this[_table.ESPColumn]; }
                 set { this[_table.ESPColumn] = value; }
             }
 
@@ -1044,7 +1102,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal ExTaxAmt
             {
-                get { return (decimal)this[_table.ExTaxAmtColumn]; }
+                get { return IsNull(_table.ExTaxAmtColumn) ? default(decimal) : (decimal)this[_table.ExTaxAmtColumn]; }
                 set { this[_table.ExTaxAmtColumn] = value; }
             }
 
@@ -1054,7 +1112,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string ExtraChgBasis
             {
-                get { return (string)this[_table.ExtraChgBasisColumn]; }
+                get { return IsNull(_table.ExtraChgBasisColumn) ? string.Empty : (string)this[_table.ExtraChgBasisColumn]; }
                 set { this[_table.ExtraChgBasisColumn] = value; }
             }
 
@@ -1064,7 +1122,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal ExtraChgFactor
             {
-                get { return (decimal)this[_table.ExtraChgFactorColumn]; }
+                get { return IsNull(_table.ExtraChgFactorColumn) ? default(decimal) : (decimal)this[_table.ExtraChgFactorColumn]; }
                 set { this[_table.ExtraChgFactorColumn] = value; }
             }
 
@@ -1074,7 +1132,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal GrossAmt
             {
-                get { return (decimal)this[_table.GrossAmtColumn]; }
+                get { return IsNull(_table.GrossAmtColumn) ? default(decimal) : (decimal)this[_table.GrossAmtColumn]; }
                 set { this[_table.GrossAmtColumn] = value; }
             }
 
@@ -1084,7 +1142,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string HSNSACCode
             {
-                get { return (string)this[_table.HSNSACCodeColumn]; }
+                get { return IsNull(_table.HSNSACCodeColumn) ? string.Empty : (string)this[_table.HSNSACCodeColumn]; }
                 set { this[_table.HSNSACCodeColumn] = value; }
             }
 
@@ -1094,7 +1152,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal IDiscountAmt
             {
-                get { return (decimal)this[_table.IDiscountAmtColumn]; }
+                get { return IsNull(_table.IDiscountAmtColumn) ? default(decimal) : (decimal)this[_table.IDiscountAmtColumn]; }
                 set { this[_table.IDiscountAmtColumn] = value; }
             }
 
@@ -1104,7 +1162,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string IDiscountBasis
             {
-                get { return (string)this[_table.IDiscountBasisColumn]; }
+                get { return IsNull(_table.IDiscountBasisColumn) ? string.Empty : (string)this[_table.IDiscountBasisColumn]; }
                 set { this[_table.IDiscountBasisColumn] = value; }
             }
 
@@ -1114,7 +1172,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string IDiscountDesc
             {
-                get { return (string)this[_table.IDiscountDescColumn]; }
+                get { return IsNull(_table.IDiscountDescColumn) ? string.Empty : (string)this[_table.IDiscountDescColumn]; }
                 set { this[_table.IDiscountDescColumn] = value; }
             }
 
@@ -1124,7 +1182,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string IDiscountDisplay
             {
-                get { return (string)this[_table.IDiscountDisplayColumn]; }
+                get { return IsNull(_table.IDiscountDisplayColumn) ? string.Empty : (string)this[_table.IDiscountDisplayColumn]; }
                 set { this[_table.IDiscountDisplayColumn] = value; }
             }
 
@@ -1134,7 +1192,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal IDiscountFactor
             {
-                get { return (decimal)this[_table.IDiscountFactorColumn]; }
+                get { return IsNull(_table.IDiscountFactorColumn) ? default(decimal) : (decimal)this[_table.IDiscountFactorColumn]; }
                 set { this[_table.IDiscountFactorColumn] = value; }
             }
 
@@ -1144,7 +1202,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string IDiscountId
             {
-                get { return (string)this[_table.IDiscountIdColumn]; }
+                get { return IsNull(_table.IDiscountIdColumn) ? string.Empty : (string)this[_table.IDiscountIdColumn]; }
                 set { this[_table.IDiscountIdColumn] = value; }
             }
 
@@ -1154,7 +1212,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal IGSTAmt
             {
-                get { return (decimal)this[_table.IGSTAmtColumn]; }
+                get { return IsNull(_table.IGSTAmtColumn) ? default(decimal) : (decimal)this[_table.IGSTAmtColumn]; }
                 set { this[_table.IGSTAmtColumn] = value; }
             }
 
@@ -1164,7 +1222,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal IGSTRate
             {
-                get { return (decimal)this[_table.IGSTRateColumn]; }
+                get { return IsNull(_table.IGSTRateColumn) ? default(decimal) : (decimal)this[_table.IGSTRateColumn]; }
                 set { this[_table.IGSTRateColumn] = value; }
             }
 
@@ -1174,7 +1232,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal IGrossAmt
             {
-                get { return (decimal)this[_table.IGrossAmtColumn]; }
+                get { return IsNull(_table.IGrossAmtColumn) ? default(decimal) : (decimal)this[_table.IGrossAmtColumn]; }
                 set { this[_table.IGrossAmtColumn] = value; }
             }
 
@@ -1184,7 +1242,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal IPA
             {
-                get { return (decimal)this[_table.IPAColumn]; }
+                get { return IsNull(_table.IPAColumn) ? default(decimal) : (decimal)this[_table.IPAColumn]; }
                 set { this[_table.IPAColumn] = value; }
             }
 
@@ -1194,7 +1252,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal IPP
             {
-                get { return (decimal)this[_table.IPPColumn]; }
+                get { return IsNull(_table.IPPColumn) ? default(decimal) : (decimal)this[_table.IPPColumn]; }
                 set { this[_table.IPPColumn] = value; }
             }
 
@@ -1204,7 +1262,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string InvalidDiscountReason
             {
-                get { return (string)this[_table.InvalidDiscountReasonColumn]; }
+                get { return IsNull(_table.InvalidDiscountReasonColumn) ? string.Empty : (string)this[_table.InvalidDiscountReasonColumn]; }
                 set { this[_table.InvalidDiscountReasonColumn] = value; }
             }
 
@@ -1214,7 +1272,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int IsBillDiscountApplicable
             {
-                get { return (int)this[_table.IsBillDiscountApplicableColumn]; }
+                get { return IsNull(_table.IsBillDiscountApplicableColumn) ? default(int) : (int)this[_table.IsBillDiscountApplicableColumn]; }
                 set { this[_table.IsBillDiscountApplicableColumn] = value; }
             }
 
@@ -1224,7 +1282,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int DeliverySlipId
             {
-                get { return (int)this[_table.DeliverySlipIdColumn]; }
+                get { return IsNull(_table.DeliverySlipIdColumn) ? default(int) : (int)this[_table.DeliverySlipIdColumn]; }
                 set { this[_table.DeliverySlipIdColumn] = value; }
             }
 
@@ -1234,7 +1292,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int IsInventoryItem
             {
-                get { return (int)this[_table.IsInventoryItemColumn]; }
+                get { return IsNull(_table.IsInventoryItemColumn) ? default(int) : (int)this[_table.IsInventoryItemColumn]; }
                 set { this[_table.IsInventoryItemColumn] = value; }
             }
 
@@ -1244,7 +1302,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string ItemDiscountLevel
             {
-                get { return (string)this[_table.ItemDiscountLevelColumn]; }
+                get { return IsNull(_table.ItemDiscountLevelColumn) ? string.Empty : (string)this[_table.ItemDiscountLevelColumn]; }
                 set { this[_table.ItemDiscountLevelColumn] = value; }
             }
 
@@ -1254,7 +1312,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal LPDiscountAmt
             {
-                get { return (decimal)this[_table.LPDiscountAmtColumn]; }
+                get { return IsNull(_table.LPDiscountAmtColumn) ? default(decimal) : (decimal)this[_table.LPDiscountAmtColumn]; }
                 set { this[_table.LPDiscountAmtColumn] = value; }
             }
 
@@ -1264,7 +1322,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal MDiscountAmt
             {
-                get { return (decimal)this[_table.MDiscountAmtColumn]; }
+                get { return IsNull(_table.MDiscountAmtColumn) ? default(decimal) : (decimal)this[_table.MDiscountAmtColumn]; }
                 set { this[_table.MDiscountAmtColumn] = value; }
             }
 
@@ -1274,7 +1332,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal MDiscountFactor
             {
-                get { return (decimal)this[_table.MDiscountFactorColumn]; }
+                get { return IsNull(_table.MDiscountFactorColumn) ? default(decimal) : (decimal)this[_table.MDiscountFactorColumn]; }
                 set { this[_table.MDiscountFactorColumn] = value; }
             }
 
@@ -1284,7 +1342,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int POSOrderId
             {
-                get { return (int)this[_table.POSOrderIdColumn]; }
+                get { return IsNull(_table.POSOrderIdColumn) ? default(int) : (int)this[_table.POSOrderIdColumn]; }
                 set { this[_table.POSOrderIdColumn] = value; }
             }
 
@@ -1294,7 +1352,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int IsPriceIncludesTax
             {
-                get { return (int)this[_table.IsPriceIncludesTaxColumn]; }
+                get { return IsNull(_table.IsPriceIncludesTaxColumn) ? default(int) : (int)this[_table.IsPriceIncludesTaxColumn]; }
                 set { this[_table.IsPriceIncludesTaxColumn] = value; }
             }
 
@@ -1304,7 +1362,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string PromoCode
             {
-                get { return (string)this[_table.PromoCodeColumn]; }
+                get { return IsNull(_table.PromoCodeColumn) ? string.Empty : (string)this[_table.PromoCodeColumn]; }
                 set { this[_table.PromoCodeColumn] = value; }
             }
 
@@ -1314,7 +1372,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string RefPOSBillCardNo
             {
-                get { return (string)this[_table.RefPOSBillCardNoColumn]; }
+                get { return IsNull(_table.RefPOSBillCardNoColumn) ? string.Empty : (string)this[_table.RefPOSBillCardNoColumn]; }
                 set { this[_table.RefPOSBillCardNoColumn] = value; }
             }
 
@@ -1324,7 +1382,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string RefPOSBillCustomerId
             {
-                get { return (string)this[_table.RefPOSBillCustomerIdColumn]; }
+                get { return IsNull(_table.RefPOSBillCustomerIdColumn) ? string.Empty : (string)this[_table.RefPOSBillCustomerIdColumn]; }
                 set { this[_table.RefPOSBillCustomerIdColumn] = value; }
             }
 
@@ -1334,7 +1392,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int RefPOSBillItemId
             {
-                get { return (int)this[_table.RefPOSBillItemIdColumn]; }
+                get { return IsNull(_table.RefPOSBillItemIdColumn) ? default(int) : (int)this[_table.RefPOSBillItemIdColumn]; }
                 set { this[_table.RefPOSBillItemIdColumn] = value; }
             }
 
@@ -1344,7 +1402,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int ReturnMode
             {
-                get { return (int)this[_table.ReturnModeColumn]; }
+                get { return IsNull(_table.ReturnModeColumn) ? default(int) : (int)this[_table.ReturnModeColumn]; }
                 set { this[_table.ReturnModeColumn] = value; }
             }
 
@@ -1354,7 +1412,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string TaxDescription
             {
-                get { return (string)this[_table.TaxDescriptionColumn]; }
+                get { return IsNull(_table.TaxDescriptionColumn) ? string.Empty : (string)this[_table.TaxDescriptionColumn]; }
                 set { this[_table.TaxDescriptionColumn] = value; }
             }
 
@@ -1364,7 +1422,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string VATId
             {
-                get { return (string)this[_table.VATIdColumn]; }
+                get { return IsNull(_table.VATIdColumn) ? string.Empty : (string)this[_table.VATIdColumn]; }
                 set { this[_table.VATIdColumn] = value; }
             }
 
@@ -1374,7 +1432,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string ItemId
             {
-                get { return (string)this[_table.ItemIdColumn]; }
+                get { return IsNull(_table.ItemIdColumn) ? string.Empty : (string)this[_table.ItemIdColumn]; }
                 set { this[_table.ItemIdColumn] = value; }
             }
 
@@ -1394,7 +1452,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string ItemName
             {
-                get { return (string)this[_table.ItemNameColumn]; }
+                get { return IsNull(_table.ItemNameColumn) ? string.Empty : (string)this[_table.ItemNameColumn]; }
                 set { this[_table.ItemNameColumn] = value; }
             }
 
@@ -1404,7 +1462,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int ItemPromoSatisfied
             {
-                get { return (int)this[_table.ItemPromoSatisfiedColumn]; }
+                get { return IsNull(_table.ItemPromoSatisfiedColumn) ? default(int) : (int)this[_table.ItemPromoSatisfiedColumn]; }
                 set { this[_table.ItemPromoSatisfiedColumn] = value; }
             }
 
@@ -1414,7 +1472,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string ItemShortName
             {
-                get { return (string)this[_table.ItemShortNameColumn]; }
+                get { return IsNull(_table.ItemShortNameColumn) ? string.Empty : (string)this[_table.ItemShortNameColumn]; }
                 set { this[_table.ItemShortNameColumn] = value; }
             }
 
@@ -1424,7 +1482,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal LPAmountSpendFactor
             {
-                get { return (decimal)this[_table.LPAmountSpendFactorColumn]; }
+                get { return IsNull(_table.LPAmountSpendFactorColumn) ? default(decimal) : (decimal)this[_table.LPAmountSpendFactorColumn]; }
                 set { this[_table.LPAmountSpendFactorColumn] = value; }
             }
 
@@ -1434,7 +1492,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string LPDiscountBenefit
             {
-                get { return (string)this[_table.LPDiscountBenefitColumn]; }
+                get { return IsNull(_table.LPDiscountBenefitColumn) ? string.Empty : (string)this[_table.LPDiscountBenefitColumn]; }
                 set { this[_table.LPDiscountBenefitColumn] = value; }
             }
 
@@ -1444,7 +1502,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string LPDiscountBenefitId
             {
-                get { return (string)this[_table.LPDiscountBenefitIdColumn]; }
+                get { return IsNull(_table.LPDiscountBenefitIdColumn) ? string.Empty : (string)this[_table.LPDiscountBenefitIdColumn]; }
                 set { this[_table.LPDiscountBenefitIdColumn] = value; }
             }
 
@@ -1454,7 +1512,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal LPDiscountFactor
             {
-                get { return (decimal)this[_table.LPDiscountFactorColumn]; }
+                get { return IsNull(_table.LPDiscountFactorColumn) ? default(decimal) : (decimal)this[_table.LPDiscountFactorColumn]; }
                 set { this[_table.LPDiscountFactorColumn] = value; }
             }
 
@@ -1464,7 +1522,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string LPPointBenefit
             {
-                get { return (string)this[_table.LPPointBenefitColumn]; }
+                get { return IsNull(_table.LPPointBenefitColumn) ? string.Empty : (string)this[_table.LPPointBenefitColumn]; }
                 set { this[_table.LPPointBenefitColumn] = value; }
             }
 
@@ -1474,7 +1532,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string LPPointBenefitId
             {
-                get { return (string)this[_table.LPPointBenefitIdColumn]; }
+                get { return IsNull(_table.LPPointBenefitIdColumn) ? string.Empty : (string)this[_table.LPPointBenefitIdColumn]; }
                 set { this[_table.LPPointBenefitIdColumn] = value; }
             }
 
@@ -1484,7 +1542,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal LPPointEarnedFactor
             {
-                get { return (decimal)this[_table.LPPointEarnedFactorColumn]; }
+                get { return IsNull(_table.LPPointEarnedFactorColumn) ? default(decimal) : (decimal)this[_table.LPPointEarnedFactorColumn]; }
                 set { this[_table.LPPointEarnedFactorColumn] = value; }
             }
 
@@ -1494,7 +1552,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int LPPointsCalculated
             {
-                get { return (int)this[_table.LPPointsCalculatedColumn]; }
+                get { return IsNull(_table.LPPointsCalculatedColumn) ? default(int) : (int)this[_table.LPPointsCalculatedColumn]; }
                 set { this[_table.LPPointsCalculatedColumn] = value; }
             }
 
@@ -1504,7 +1562,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int LoyaltySatisfied
             {
-                get { return (int)this[_table.LoyaltySatisfiedColumn]; }
+                get { return IsNull(_table.LoyaltySatisfiedColumn) ? default(int) : (int)this[_table.LoyaltySatisfiedColumn]; }
                 set { this[_table.LoyaltySatisfiedColumn] = value; }
             }
 
@@ -1514,7 +1572,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string MDiscountBasis
             {
-                get { return (string)this[_table.MDiscountBasisColumn]; }
+                get { return IsNull(_table.MDiscountBasisColumn) ? string.Empty : (string)this[_table.MDiscountBasisColumn]; }
                 set { this[_table.MDiscountBasisColumn] = value; }
             }
 
@@ -1524,7 +1582,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string MDiscountDesc
             {
-                get { return (string)this[_table.MDiscountDescColumn]; }
+                get { return IsNull(_table.MDiscountDescColumn) ? string.Empty : (string)this[_table.MDiscountDescColumn]; }
                 set { this[_table.MDiscountDescColumn] = value; }
             }
 
@@ -1534,7 +1592,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal MGrossAmt
             {
-                get { return (decimal)this[_table.MGrossAmtColumn]; }
+                get { return IsNull(_table.MGrossAmtColumn) ? default(decimal) : (decimal)this[_table.MGrossAmtColumn]; }
                 set { this[_table.MGrossAmtColumn] = value; }
             }
 
@@ -1544,7 +1602,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal MRP
             {
-                get { return (decimal)this[_table.MRPColumn]; }
+                get { return IsNull(_table.MRPColumn) ? default(decimal) : (decimal)this[_table.MRPColumn]; }
                 set { this[_table.MRPColumn] = value; }
             }
 
@@ -1554,7 +1612,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal MRPAmt
             {
-                get { return (decimal)this[_table.MRPAmtColumn]; }
+                get { return IsNull(_table.MRPAmtColumn) ? default(decimal) : (decimal)this[_table.MRPAmtColumn]; }
                 set { this[_table.MRPAmtColumn] = value; }
             }
 
@@ -1564,7 +1622,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string NegativeStockAlert
             {
-                get { return (string)this[_table.NegativeStockAlertColumn]; }
+                get { return IsNull(_table.NegativeStockAlertColumn) ? string.Empty : (string)this[_table.NegativeStockAlertColumn]; }
                 set { this[_table.NegativeStockAlertColumn] = value; }
             }
 
@@ -1574,7 +1632,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal NetAmt
             {
-                get { return (decimal)this[_table.NetAmtColumn]; }
+                get { return IsNull(_table.NetAmtColumn) ? default(decimal) : (decimal)this[_table.NetAmtColumn]; }
                 set { this[_table.NetAmtColumn] = value; }
             }
 
@@ -1584,7 +1642,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string OrderItemId
             {
-                get { return (string)this[_table.OrderItemIdColumn]; }
+                get { return IsNull(_table.OrderItemIdColumn) ? string.Empty : (string)this[_table.OrderItemIdColumn]; }
                 set { this[_table.OrderItemIdColumn] = value; }
             }
 
@@ -1594,7 +1652,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int POSBillId
             {
-                get { return (int)this[_table.POSBillIdColumn]; }
+                get { return IsNull(_table.POSBillIdColumn) ? default(int) : (int)this[_table.POSBillIdColumn]; }
                 set { this[_table.POSBillIdColumn] = value; }
             }
 
@@ -1604,7 +1662,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int POSBillItemId
             {
-                get { return (int)this[_table.POSBillItemIdColumn]; }
+                get { return IsNull(_table.POSBillItemIdColumn) ? default(int) : (int)this[_table.POSBillItemIdColumn]; }
                 set { this[_table.POSBillItemIdColumn] = value; }
             }
 
@@ -1614,7 +1672,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int POSOrderItemId
             {
-                get { return (int)this[_table.POSOrderItemIdColumn]; }
+                get { return IsNull(_table.POSOrderItemIdColumn) ? default(int) : (int)this[_table.POSOrderItemIdColumn]; }
                 set { this[_table.POSOrderItemIdColumn] = value; }
             }
 
@@ -1624,7 +1682,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal POSOrderItemRate
             {
-                get { return (decimal)this[_table.POSOrderItemRateColumn]; }
+                get { return IsNull(_table.POSOrderItemRateColumn) ? default(decimal) : (decimal)this[_table.POSOrderItemRateColumn]; }
                 set { this[_table.POSOrderItemRateColumn] = value; }
             }
 
@@ -1634,7 +1692,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string POSOrderNo
             {
-                get { return (string)this[_table.POSOrderNoColumn]; }
+                get { return IsNull(_table.POSOrderNoColumn) ? string.Empty : (string)this[_table.POSOrderNoColumn]; }
                 set { this[_table.POSOrderNoColumn] = value; }
             }
 
@@ -1644,7 +1702,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string POSReturnBehavior
             {
-                get { return (string)this[_table.POSReturnBehaviorColumn]; }
+                get { return IsNull(_table.POSReturnBehaviorColumn) ? string.Empty : (string)this[_table.POSReturnBehaviorColumn]; }
                 set { this[_table.POSReturnBehaviorColumn] = value; }
             }
 
@@ -1654,7 +1712,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int POSSessionId
             {
-                get { return (int)this[_table.POSSessionIdColumn]; }
+                get { return IsNull(_table.POSSessionIdColumn) ? default(int) : (int)this[_table.POSSessionIdColumn]; }
                 set { this[_table.POSSessionIdColumn] = value; }
             }
 
@@ -1664,7 +1722,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal PromoAmt
             {
-                get { return (decimal)this[_table.PromoAmtColumn]; }
+                get { return IsNull(_table.PromoAmtColumn) ? default(decimal) : (decimal)this[_table.PromoAmtColumn]; }
                 set { this[_table.PromoAmtColumn] = value; }
             }
 
@@ -1674,7 +1732,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string PromoBenefit
             {
-                get { return (string)this[_table.PromoBenefitColumn]; }
+                get { return IsNull(_table.PromoBenefitColumn) ? string.Empty : (string)this[_table.PromoBenefitColumn]; }
                 set { this[_table.PromoBenefitColumn] = value; }
             }
 
@@ -1684,7 +1742,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int PromoBuySatisfied
             {
-                get { return (int)this[_table.PromoBuySatisfiedColumn]; }
+                get { return IsNull(_table.PromoBuySatisfiedColumn) ? default(int) : (int)this[_table.PromoBuySatisfiedColumn]; }
                 set { this[_table.PromoBuySatisfiedColumn] = value; }
             }
 
@@ -1694,7 +1752,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string PromoColoringMode
             {
-                get { return (string)this[_table.PromoColoringModeColumn]; }
+                get { return IsNull(_table.PromoColoringModeColumn) ? string.Empty : (string)this[_table.PromoColoringModeColumn]; }
                 set { this[_table.PromoColoringModeColumn] = value; }
             }
 
@@ -1704,7 +1762,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal PromoDiscountFactor
             {
-                get { return (decimal)this[_table.PromoDiscountFactorColumn]; }
+                get { return IsNull(_table.PromoDiscountFactorColumn) ? default(decimal) : (decimal)this[_table.PromoDiscountFactorColumn]; }
                 set { this[_table.PromoDiscountFactorColumn] = value; }
             }
 
@@ -1714,7 +1772,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string PromoDiscountPriceBasis
             {
-                get { return (string)this[_table.PromoDiscountPriceBasisColumn]; }
+                get { return IsNull(_table.PromoDiscountPriceBasisColumn) ? string.Empty : (string)this[_table.PromoDiscountPriceBasisColumn]; }
                 set { this[_table.PromoDiscountPriceBasisColumn] = value; }
             }
 
@@ -1724,7 +1782,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string PromoDiscountType
             {
-                get { return (string)this[_table.PromoDiscountTypeColumn]; }
+                get { return IsNull(_table.PromoDiscountTypeColumn) ? string.Empty : (string)this[_table.PromoDiscountTypeColumn]; }
                 set { this[_table.PromoDiscountTypeColumn] = value; }
             }
 
@@ -1734,7 +1792,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public DateTime PromoEndDate
             {
-                get { return (DateTime)this[_table.PromoEndDateColumn]; }
+                get { return IsNull(_table.PromoEndDateColumn) ? default(DateTime) : (DateTime)this[_table.PromoEndDateColumn]; }
                 set { this[_table.PromoEndDateColumn] = value; }
             }
 
@@ -1744,7 +1802,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public DateTime PromoEndTime
             {
-                get { return (DateTime)this[_table.PromoEndTimeColumn]; }
+                get { return IsNull(_table.PromoEndTimeColumn) ? default(DateTime) : (DateTime)this[_table.PromoEndTimeColumn]; }
                 set { this[_table.PromoEndTimeColumn] = value; }
             }
 
@@ -1754,7 +1812,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int PromoGetSatisfied
             {
-                get { return (int)this[_table.PromoGetSatisfiedColumn]; }
+                get { return IsNull(_table.PromoGetSatisfiedColumn) ? default(int) : (int)this[_table.PromoGetSatisfiedColumn]; }
                 set { this[_table.PromoGetSatisfiedColumn] = value; }
             }
 
@@ -1764,7 +1822,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string PromoName
             {
-                get { return (string)this[_table.PromoNameColumn]; }
+                get { return IsNull(_table.PromoNameColumn) ? string.Empty : (string)this[_table.PromoNameColumn]; }
                 set { this[_table.PromoNameColumn] = value; }
             }
 
@@ -1774,7 +1832,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string PromoNo
             {
-                get { return (string)this[_table.PromoNoColumn]; }
+                get { return IsNull(_table.PromoNoColumn) ? string.Empty : (string)this[_table.PromoNoColumn]; }
                 set { this[_table.PromoNoColumn] = value; }
             }
 
@@ -1784,7 +1842,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal PromoSlabRangeFrom
             {
-                get { return (decimal)this[_table.PromoSlabRangeFromColumn]; }
+                get { return IsNull(_table.PromoSlabRangeFromColumn) ? default(decimal) : (decimal)this[_table.PromoSlabRangeFromColumn]; }
                 set { this[_table.PromoSlabRangeFromColumn] = value; }
             }
 
@@ -1794,7 +1852,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal PromoSlabRangeTo
             {
-                get { return (decimal)this[_table.PromoSlabRangeToColumn]; }
+                get { return IsNull(_table.PromoSlabRangeToColumn) ? default(decimal) : (decimal)this[_table.PromoSlabRangeToColumn]; }
                 set { this[_table.PromoSlabRangeToColumn] = value; }
             }
 
@@ -1804,7 +1862,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public DateTime PromoStartDate
             {
-                get { return (DateTime)this[_table.PromoStartDateColumn]; }
+                get { return IsNull(_table.PromoStartDateColumn) ? default(DateTime) : (DateTime)this[_table.PromoStartDateColumn]; }
                 set { this[_table.PromoStartDateColumn] = value; }
             }
 
@@ -1814,7 +1872,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public DateTime PromoStartTime
             {
-                get { return (DateTime)this[_table.PromoStartTimeColumn]; }
+                get { return IsNull(_table.PromoStartTimeColumn) ? default(DateTime) : (DateTime)this[_table.PromoStartTimeColumn]; }
                 set { this[_table.PromoStartTimeColumn] = value; }
             }
 
@@ -1834,7 +1892,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal Qty
             {
-                get { return (decimal)this[_table.QtyColumn]; }
+                get { return IsNull(_table.QtyColumn) ? default(decimal) : (decimal)this[_table.QtyColumn]; }
                 set { this[_table.QtyColumn] = value; }
             }
 
@@ -1844,7 +1902,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal RSP
             {
-                get { return (decimal)this[_table.RSPColumn]; }
+                get { return IsNull(_table.RSPColumn) ? default(decimal) : (decimal)this[_table.RSPColumn]; }
                 set { this[_table.RSPColumn] = value; }
             }
 
@@ -1854,7 +1912,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public DateTime RefBillDate
             {
-                get { return (DateTime)this[_table.RefBillDateColumn]; }
+                get { return IsNull(_table.RefBillDateColumn) ? default(DateTime) : (DateTime)this[_table.RefBillDateColumn]; }
                 set { this[_table.RefBillDateColumn] = value; }
             }
 
@@ -1864,7 +1922,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string RefBillNo
             {
-                get { return (string)this[_table.RefBillNoColumn]; }
+                get { return IsNull(_table.RefBillNoColumn) ? string.Empty : (string)this[_table.RefBillNoColumn]; }
                 set { this[_table.RefBillNoColumn] = value; }
             }
 
@@ -1874,7 +1932,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int RefPOSBillID
             {
-                get { return (int)this[_table.RefPOSBillIDColumn]; }
+                get { return IsNull(_table.RefPOSBillIDColumn) ? default(int) : (int)this[_table.RefPOSBillIDColumn]; }
                 set { this[_table.RefPOSBillIDColumn] = value; }
             }
 
@@ -1884,7 +1942,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string RefStoreCUID
             {
-                get { return (string)this[_table.RefStoreCUIDColumn]; }
+                get { return IsNull(_table.RefStoreCUIDColumn) ? string.Empty : (string)this[_table.RefStoreCUIDColumn]; }
                 set { this[_table.RefStoreCUIDColumn] = value; }
             }
 
@@ -1894,7 +1952,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Remarks
             {
-                get { return (string)this[_table.RemarksColumn]; }
+                get { return IsNull(_table.RemarksColumn) ? string.Empty : (string)this[_table.RemarksColumn]; }
                 set { this[_table.RemarksColumn] = value; }
             }
 
@@ -1904,7 +1962,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal SGSTAmt
             {
-                get { return (decimal)this[_table.SGSTAmtColumn]; }
+                get { return IsNull(_table.SGSTAmtColumn) ? default(decimal) : (decimal)this[_table.SGSTAmtColumn]; }
                 set { this[_table.SGSTAmtColumn] = value; }
             }
 
@@ -1914,7 +1972,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal SGSTRate
             {
-                get { return (decimal)this[_table.SGSTRateColumn]; }
+                get { return IsNull(_table.SGSTRateColumn) ? default(decimal) : (decimal)this[_table.SGSTRateColumn]; }
                 set { this[_table.SGSTRateColumn] = value; }
             }
 
@@ -1924,7 +1982,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal SalePrice
             {
-                get { return (decimal)this[_table.SalePriceColumn]; }
+                get { return IsNull(_table.SalePriceColumn) ? default(decimal) : (decimal)this[_table.SalePriceColumn]; }
                 set { this[_table.SalePriceColumn] = value; }
             }
 
@@ -1934,7 +1992,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int SalesPersonId
             {
-                get { return (int)this[_table.SalesPersonIdColumn]; }
+                get { return IsNull(_table.SalesPersonIdColumn) ? default(int) : (int)this[_table.SalesPersonIdColumn]; }
                 set { this[_table.SalesPersonIdColumn] = value; }
             }
 
@@ -1944,7 +2002,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string SalesPersonName
             {
-                get { return (string)this[_table.SalesPersonNameColumn]; }
+                get { return IsNull(_table.SalesPersonNameColumn) ? string.Empty : (string)this[_table.SalesPersonNameColumn]; }
                 set { this[_table.SalesPersonNameColumn] = value; }
             }
 
@@ -1954,7 +2012,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Section
             {
-                get { return (string)this[_table.SectionColumn]; }
+                get { return IsNull(_table.SectionColumn) ? string.Empty : (string)this[_table.SectionColumn]; }
                 set { this[_table.SectionColumn] = value; }
             }
 
@@ -1964,7 +2022,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int SerialNo
             {
-                get { return (int)this[_table.SerialNoColumn]; }
+                get { return IsNull(_table.SerialNoColumn) ? default(int) : (int)this[_table.SerialNoColumn]; }
                 set { this[_table.SerialNoColumn] = value; }
             }
 
@@ -1974,7 +2032,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string PromoAdvtMedia
             {
-                get { return (string)this[_table.PromoAdvtMediaColumn]; }
+                get { return IsNull(_table.PromoAdvtMediaColumn) ? string.Empty : (string)this[_table.PromoAdvtMediaColumn]; }
                 set { this[_table.PromoAdvtMediaColumn] = value; }
             }
 
@@ -1984,7 +2042,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal TaxAmt
             {
-                get { return (decimal)this[_table.TaxAmtColumn]; }
+                get { return IsNull(_table.TaxAmtColumn) ? default(decimal) : (decimal)this[_table.TaxAmtColumn]; }
                 set { this[_table.TaxAmtColumn] = value; }
             }
 
@@ -1994,7 +2052,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal TaxPercent
             {
-                get { return (decimal)this[_table.TaxPercentColumn]; }
+                get { return IsNull(_table.TaxPercentColumn) ? default(decimal) : (decimal)this[_table.TaxPercentColumn]; }
                 set { this[_table.TaxPercentColumn] = value; }
             }
 
@@ -2004,7 +2062,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string TaxRegime
             {
-                get { return (string)this[_table.TaxRegimeColumn]; }
+                get { return IsNull(_table.TaxRegimeColumn) ? string.Empty : (string)this[_table.TaxRegimeColumn]; }
                 set { this[_table.TaxRegimeColumn] = value; }
             }
 
@@ -2014,7 +2072,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal TaxableAmt
             {
-                get { return (decimal)this[_table.TaxableAmtColumn]; }
+                get { return IsNull(_table.TaxableAmtColumn) ? default(decimal) : (decimal)this[_table.TaxableAmtColumn]; }
                 set { this[_table.TaxableAmtColumn] = value; }
             }
 
@@ -2024,7 +2082,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string VATBasis
             {
-                get { return (string)this[_table.VATBasisColumn]; }
+                get { return IsNull(_table.VATBasisColumn) ? string.Empty : (string)this[_table.VATBasisColumn]; }
                 set { this[_table.VATBasisColumn] = value; }
             }
 
@@ -2034,13 +2092,43 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string ReturnReason
             {
-                get { return (string)this[_table.ReturnReasonColumn]; }
+                get { return IsNull(_table.ReturnReasonColumn) ? string.Empty : (string)this[_table.ReturnReasonColumn]; }
                 set { this[_table.ReturnReasonColumn] = value; }
             }
 
             public bool IsReturnReasonNull() { return IsNull(_table.ReturnReasonColumn); }
 
             public void SetReturnReasonNull() { this[_table.ReturnReasonColumn] = Convert.DBNull; }
+
+            public decimal RtQty
+            {
+                get { return IsNull(_table.RtQtyColumn) ? default(decimal) : (decimal)this[_table.RtQtyColumn]; }
+                set { this[_table.RtQtyColumn] = value; }
+            }
+
+            public bool IsRtQtyNull() { return IsNull(_table.RtQtyColumn); }
+
+            public void SetRtQtyNull() { this[_table.RtQtyColumn] = Convert.DBNull; }
+
+            public int DeliverySlipItemId
+            {
+                get { return IsNull(_table.DeliverySlipItemIdColumn) ? default(int) : (int)this[_table.DeliverySlipItemIdColumn]; }
+                set { this[_table.DeliverySlipItemIdColumn] = value; }
+            }
+
+            public bool IsDeliverySlipItemIdNull() { return IsNull(_table.DeliverySlipItemIdColumn); }
+
+            public void SetDeliverySlipItemIdNull() { this[_table.DeliverySlipItemIdColumn] = Convert.DBNull; }
+
+            public string DSHeaderRemarks
+            {
+                get { return IsNull(_table.DSHeaderRemarksColumn) ? string.Empty : (string)this[_table.DSHeaderRemarksColumn]; }
+                set { this[_table.DSHeaderRemarksColumn] = value; }
+            }
+
+            public bool IsDSHeaderRemarksNull() { return IsNull(_table.DSHeaderRemarksColumn); }
+
+            public void SetDSHeaderRemarksNull() { this[_table.DSHeaderRemarksColumn] = Convert.DBNull; }
         }
 
         /// <summary>The POSBillMOPs table.</summary>
@@ -2112,29 +2200,37 @@ namespace IXLEDEX.POS.Invoice.Business
             private DataColumn _columnTpEDCCardType;
             private DataColumn _columnTpEDCResponse;
             private DataColumn _columnTender;
+            private DataColumn _columnPOSBillRedemptionTokenDataVersion;
 
             public POSBillMOPsDataTable()
             {
                 TableName = "POSBillMOPs";
                 _columnAdjBaseAmt = new DataColumn("AdjBaseAmt", typeof(decimal));
+                _columnAdjBaseAmt.DefaultValue = 0m;
                 Columns.Add(_columnAdjBaseAmt);
                 _columnAllowGlobalIssueReceive = new DataColumn("AllowGlobalIssueReceive", typeof(int));
+                _columnAllowGlobalIssueReceive.DefaultValue = 0;
                 Columns.Add(_columnAllowGlobalIssueReceive);
                 _columnAllowMultiLine = new DataColumn("AllowMultiLine", typeof(int));
+                _columnAllowMultiLine.DefaultValue = 0;
                 Columns.Add(_columnAllowMultiLine);
                 _columnAllowNegativeTender = new DataColumn("AllowNegativeTender", typeof(int));
+                _columnAllowNegativeTender.DefaultValue = 0;
                 Columns.Add(_columnAllowNegativeTender);
                 _columnBaseAmt = new DataColumn("BaseAmt", typeof(decimal));
                 Columns.Add(_columnBaseAmt);
                 _columnBaseBalance = new DataColumn("BaseBalance", typeof(decimal));
+                _columnBaseBalance.DefaultValue = 0m;
                 Columns.Add(_columnBaseBalance);
                 _columnBaseTender = new DataColumn("BaseTender", typeof(decimal));
                 Columns.Add(_columnBaseTender);
                 _columnBlockPromotionMode = new DataColumn("BlockPromotionMode", typeof(string));
                 Columns.Add(_columnBlockPromotionMode);
                 _columnCCCommAmt = new DataColumn("CCCommAmt", typeof(decimal));
+                _columnCCCommAmt.DefaultValue = 0m;
                 Columns.Add(_columnCCCommAmt);
                 _columnCCCommPercent = new DataColumn("CCCommPercent", typeof(decimal));
+                _columnCCCommPercent.DefaultValue = 0m;
                 Columns.Add(_columnCCCommPercent);
                 _columnCCHolderName = new DataColumn("CCHolderName", typeof(string));
                 Columns.Add(_columnCCHolderName);
@@ -2165,20 +2261,27 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnDetail = new DataColumn("Detail", typeof(string));
                 Columns.Add(_columnDetail);
                 _columnDisplayOrder = new DataColumn("DisplayOrder", typeof(int));
+                _columnDisplayOrder.DefaultValue = 0;
                 Columns.Add(_columnDisplayOrder);
                 _columnForexAmt = new DataColumn("ForexAmt", typeof(decimal));
+                _columnForexAmt.DefaultValue = 0m;
                 Columns.Add(_columnForexAmt);
                 _columnForexBalance = new DataColumn("ForexBalance", typeof(decimal));
+                _columnForexBalance.DefaultValue = 0m;
                 Columns.Add(_columnForexBalance);
                 _columnForexRate = new DataColumn("ForexRate", typeof(decimal));
+                _columnForexRate.DefaultValue = 0m;
                 Columns.Add(_columnForexRate);
                 _columnForexTender = new DataColumn("ForexTender", typeof(decimal));
+                _columnForexTender.DefaultValue = 0m;
                 Columns.Add(_columnForexTender);
                 _columnGlobalPOSBillCNId = new DataColumn("GlobalPOSBillCNId", typeof(string));
                 Columns.Add(_columnGlobalPOSBillCNId);
                 _columnIsBaseCurrency = new DataColumn("IsBaseCurrency", typeof(int));
+                _columnIsBaseCurrency.DefaultValue = 0;
                 Columns.Add(_columnIsBaseCurrency);
                 _columnIsDenoApplicable = new DataColumn("IsDenoApplicable", typeof(int));
+                _columnIsDenoApplicable.DefaultValue = 0;
                 Columns.Add(_columnIsDenoApplicable);
                 _columnLPRedemptionTokenId = new DataColumn("LPRedemptionTokenId", typeof(int));
                 Columns.Add(_columnLPRedemptionTokenId);
@@ -2225,6 +2328,7 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnRecordType = new DataColumn("RecordType", typeof(string));
                 Columns.Add(_columnRecordType);
                 _columnRestrictBenefit = new DataColumn("RestrictBenefit", typeof(int));
+                _columnRestrictBenefit.DefaultValue = 0;
                 Columns.Add(_columnRestrictBenefit);
                 _columnLPRedemptionTokenMemberCardNo = new DataColumn("LPRedemptionTokenMemberCardNo", typeof(string));
                 Columns.Add(_columnLPRedemptionTokenMemberCardNo);
@@ -2245,7 +2349,10 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnTpEDCResponse = new DataColumn("TpEDCResponse", typeof(string));
                 Columns.Add(_columnTpEDCResponse);
                 _columnTender = new DataColumn("Tender", typeof(decimal));
+                _columnTender.DefaultValue = 0m;
                 Columns.Add(_columnTender);
+                _columnPOSBillRedemptionTokenDataVersion = new DataColumn("POSBillRedemptionTokenDataVersion", typeof(long));
+                Columns.Add(_columnPOSBillRedemptionTokenDataVersion);
             }
 
             protected POSBillMOPsDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
@@ -2321,6 +2428,7 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnTpEDCCardType = Columns["TpEDCCardType"];
                 _columnTpEDCResponse = Columns["TpEDCResponse"];
                 _columnTender = Columns["Tender"];
+                _columnPOSBillRedemptionTokenDataVersion = Columns["POSBillRedemptionTokenDataVersion"];
             }
 
             public DataColumn AdjBaseAmtColumn { get { return _columnAdjBaseAmt; } }
@@ -2388,6 +2496,7 @@ namespace IXLEDEX.POS.Invoice.Business
             public DataColumn TpEDCCardTypeColumn { get { return _columnTpEDCCardType; } }
             public DataColumn TpEDCResponseColumn { get { return _columnTpEDCResponse; } }
             public DataColumn TenderColumn { get { return _columnTender; } }
+            public DataColumn POSBillRedemptionTokenDataVersionColumn { get { return _columnPOSBillRedemptionTokenDataVersion; } }
 
             public int Count { get { return Rows.Count; } }
 
@@ -2426,7 +2535,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal AdjBaseAmt
             {
-                get { return (decimal)this[_table.AdjBaseAmtColumn]; }
+                get { return IsNull(_table.AdjBaseAmtColumn) ? default(decimal) : (decimal)this[_table.AdjBaseAmtColumn]; }
                 set { this[_table.AdjBaseAmtColumn] = value; }
             }
 
@@ -2436,7 +2545,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int AllowGlobalIssueReceive
             {
-                get { return (int)this[_table.AllowGlobalIssueReceiveColumn]; }
+                get { return IsNull(_table.AllowGlobalIssueReceiveColumn) ? default(int) : (int)this[_table.AllowGlobalIssueReceiveColumn]; }
                 set { this[_table.AllowGlobalIssueReceiveColumn] = value; }
             }
 
@@ -2446,7 +2555,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int AllowMultiLine
             {
-                get { return (int)this[_table.AllowMultiLineColumn]; }
+                get { return IsNull(_table.AllowMultiLineColumn) ? default(int) : (int)this[_table.AllowMultiLineColumn]; }
                 set { this[_table.AllowMultiLineColumn] = value; }
             }
 
@@ -2456,7 +2565,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int AllowNegativeTender
             {
-                get { return (int)this[_table.AllowNegativeTenderColumn]; }
+                get { return IsNull(_table.AllowNegativeTenderColumn) ? default(int) : (int)this[_table.AllowNegativeTenderColumn]; }
                 set { this[_table.AllowNegativeTenderColumn] = value; }
             }
 
@@ -2466,7 +2575,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal BaseAmt
             {
-                get { return (decimal)this[_table.BaseAmtColumn]; }
+                get { return IsNull(_table.BaseAmtColumn) ? default(decimal) : (decimal)this[_table.BaseAmtColumn]; }
                 set { this[_table.BaseAmtColumn] = value; }
             }
 
@@ -2476,7 +2585,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal BaseBalance
             {
-                get { return (decimal)this[_table.BaseBalanceColumn]; }
+                get { return IsNull(_table.BaseBalanceColumn) ? default(decimal) : (decimal)this[_table.BaseBalanceColumn]; }
                 set { this[_table.BaseBalanceColumn] = value; }
             }
 
@@ -2486,7 +2595,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal BaseTender
             {
-                get { return (decimal)this[_table.BaseTenderColumn]; }
+                get { return IsNull(_table.BaseTenderColumn) ? default(decimal) : (decimal)this[_table.BaseTenderColumn]; }
                 set { this[_table.BaseTenderColumn] = value; }
             }
 
@@ -2496,7 +2605,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string BlockPromotionMode
             {
-                get { return (string)this[_table.BlockPromotionModeColumn]; }
+                get { return IsNull(_table.BlockPromotionModeColumn) ? string.Empty : (string)this[_table.BlockPromotionModeColumn]; }
                 set { this[_table.BlockPromotionModeColumn] = value; }
             }
 
@@ -2506,7 +2615,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal CCCommAmt
             {
-                get { return (decimal)this[_table.CCCommAmtColumn]; }
+                get { return IsNull(_table.CCCommAmtColumn) ? default(decimal) : (decimal)this[_table.CCCommAmtColumn]; }
                 set { this[_table.CCCommAmtColumn] = value; }
             }
 
@@ -2516,7 +2625,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal CCCommPercent
             {
-                get { return (decimal)this[_table.CCCommPercentColumn]; }
+                get { return IsNull(_table.CCCommPercentColumn) ? default(decimal) : (decimal)this[_table.CCCommPercentColumn]; }
                 set { this[_table.CCCommPercentColumn] = value; }
             }
 
@@ -2526,7 +2635,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string CCHolderName
             {
-                get { return (string)this[_table.CCHolderNameColumn]; }
+                get { return IsNull(_table.CCHolderNameColumn) ? string.Empty : (string)this[_table.CCHolderNameColumn]; }
                 set { this[_table.CCHolderNameColumn] = value; }
             }
 
@@ -2536,7 +2645,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string CCNo
             {
-                get { return (string)this[_table.CCNoColumn]; }
+                get { return IsNull(_table.CCNoColumn) ? string.Empty : (string)this[_table.CCNoColumn]; }
                 set { this[_table.CCNoColumn] = value; }
             }
 
@@ -2546,7 +2655,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string CCType
             {
-                get { return (string)this[_table.CCTypeColumn]; }
+                get { return IsNull(_table.CCTypeColumn) ? string.Empty : (string)this[_table.CCTypeColumn]; }
                 set { this[_table.CCTypeColumn] = value; }
             }
 
@@ -2556,7 +2665,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string CCValidUpto
             {
-                get { return (string)this[_table.CCValidUptoColumn]; }
+                get { return IsNull(_table.CCValidUptoColumn) ? string.Empty : (string)this[_table.CCValidUptoColumn]; }
                 set { this[_table.CCValidUptoColumn] = value; }
             }
 
@@ -2566,7 +2675,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string CNIBillNo
             {
-                get { return (string)this[_table.CNIBillNoColumn]; }
+                get { return IsNull(_table.CNIBillNoColumn) ? string.Empty : (string)this[_table.CNIBillNoColumn]; }
                 set { this[_table.CNIBillNoColumn] = value; }
             }
 
@@ -2576,7 +2685,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int CNIStoreId
             {
-                get { return (int)this[_table.CNIStoreIdColumn]; }
+                get { return IsNull(_table.CNIStoreIdColumn) ? default(int) : (int)this[_table.CNIStoreIdColumn]; }
                 set { this[_table.CNIStoreIdColumn] = value; }
             }
 
@@ -2586,7 +2695,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string CreditNoteCustomerId
             {
-                get { return (string)this[_table.CreditNoteCustomerIdColumn]; }
+                get { return IsNull(_table.CreditNoteCustomerIdColumn) ? string.Empty : (string)this[_table.CreditNoteCustomerIdColumn]; }
                 set { this[_table.CreditNoteCustomerIdColumn] = value; }
             }
 
@@ -2596,7 +2705,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string CreditNoteNumber
             {
-                get { return (string)this[_table.CreditNoteNumberColumn]; }
+                get { return IsNull(_table.CreditNoteNumberColumn) ? string.Empty : (string)this[_table.CreditNoteNumberColumn]; }
                 set { this[_table.CreditNoteNumberColumn] = value; }
             }
 
@@ -2606,7 +2715,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string CurrencyId
             {
-                get { return (string)this[_table.CurrencyIdColumn]; }
+                get { return IsNull(_table.CurrencyIdColumn) ? string.Empty : (string)this[_table.CurrencyIdColumn]; }
                 set { this[_table.CurrencyIdColumn] = value; }
             }
 
@@ -2616,7 +2725,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string CurrencyName
             {
-                get { return (string)this[_table.CurrencyNameColumn]; }
+                get { return IsNull(_table.CurrencyNameColumn) ? string.Empty : (string)this[_table.CurrencyNameColumn]; }
                 set { this[_table.CurrencyNameColumn] = value; }
             }
 
@@ -2626,7 +2735,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string CurrencySymbol
             {
-                get { return (string)this[_table.CurrencySymbolColumn]; }
+                get { return IsNull(_table.CurrencySymbolColumn) ? string.Empty : (string)this[_table.CurrencySymbolColumn]; }
                 set { this[_table.CurrencySymbolColumn] = value; }
             }
 
@@ -2636,7 +2745,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string DebitNoteCustomerId
             {
-                get { return (string)this[_table.DebitNoteCustomerIdColumn]; }
+                get { return IsNull(_table.DebitNoteCustomerIdColumn) ? string.Empty : (string)this[_table.DebitNoteCustomerIdColumn]; }
                 set { this[_table.DebitNoteCustomerIdColumn] = value; }
             }
 
@@ -2646,7 +2755,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string DebitNoteNumber
             {
-                get { return (string)this[_table.DebitNoteNumberColumn]; }
+                get { return IsNull(_table.DebitNoteNumberColumn) ? string.Empty : (string)this[_table.DebitNoteNumberColumn]; }
                 set { this[_table.DebitNoteNumberColumn] = value; }
             }
 
@@ -2656,7 +2765,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Detail
             {
-                get { return (string)this[_table.DetailColumn]; }
+                get { return IsNull(_table.DetailColumn) ? string.Empty : (string)this[_table.DetailColumn]; }
                 set { this[_table.DetailColumn] = value; }
             }
 
@@ -2666,7 +2775,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int DisplayOrder
             {
-                get { return (int)this[_table.DisplayOrderColumn]; }
+                get { return IsNull(_table.DisplayOrderColumn) ? default(int) : (int)this[_table.DisplayOrderColumn]; }
                 set { this[_table.DisplayOrderColumn] = value; }
             }
 
@@ -2676,7 +2785,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal ForexAmt
             {
-                get { return (decimal)this[_table.ForexAmtColumn]; }
+                get { return IsNull(_table.ForexAmtColumn) ? default(decimal) : (decimal)this[_table.ForexAmtColumn]; }
                 set { this[_table.ForexAmtColumn] = value; }
             }
 
@@ -2686,7 +2795,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal ForexBalance
             {
-                get { return (decimal)this[_table.ForexBalanceColumn]; }
+                get { return IsNull(_table.ForexBalanceColumn) ? default(decimal) : (decimal)this[_table.ForexBalanceColumn]; }
                 set { this[_table.ForexBalanceColumn] = value; }
             }
 
@@ -2696,7 +2805,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal ForexRate
             {
-                get { return (decimal)this[_table.ForexRateColumn]; }
+                get { return IsNull(_table.ForexRateColumn) ? default(decimal) : (decimal)this[_table.ForexRateColumn]; }
                 set { this[_table.ForexRateColumn] = value; }
             }
 
@@ -2706,7 +2815,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal ForexTender
             {
-                get { return (decimal)this[_table.ForexTenderColumn]; }
+                get { return IsNull(_table.ForexTenderColumn) ? default(decimal) : (decimal)this[_table.ForexTenderColumn]; }
                 set { this[_table.ForexTenderColumn] = value; }
             }
 
@@ -2716,7 +2825,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string GlobalPOSBillCNId
             {
-                get { return (string)this[_table.GlobalPOSBillCNIdColumn]; }
+                get { return IsNull(_table.GlobalPOSBillCNIdColumn) ? string.Empty : (string)this[_table.GlobalPOSBillCNIdColumn]; }
                 set { this[_table.GlobalPOSBillCNIdColumn] = value; }
             }
 
@@ -2726,7 +2835,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int IsBaseCurrency
             {
-                get { return (int)this[_table.IsBaseCurrencyColumn]; }
+                get { return IsNull(_table.IsBaseCurrencyColumn) ? default(int) : (int)this[_table.IsBaseCurrencyColumn]; }
                 set { this[_table.IsBaseCurrencyColumn] = value; }
             }
 
@@ -2736,7 +2845,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int IsDenoApplicable
             {
-                get { return (int)this[_table.IsDenoApplicableColumn]; }
+                get { return IsNull(_table.IsDenoApplicableColumn) ? default(int) : (int)this[_table.IsDenoApplicableColumn]; }
                 set { this[_table.IsDenoApplicableColumn] = value; }
             }
 
@@ -2746,7 +2855,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int LPRedemptionTokenId
             {
-                get { return (int)this[_table.LPRedemptionTokenIdColumn]; }
+                get { return IsNull(_table.LPRedemptionTokenIdColumn) ? default(int) : (int)this[_table.LPRedemptionTokenIdColumn]; }
                 set { this[_table.LPRedemptionTokenIdColumn] = value; }
             }
 
@@ -2756,7 +2865,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string OrderNo
             {
-                get { return (string)this[_table.OrderNoColumn]; }
+                get { return IsNull(_table.OrderNoColumn) ? string.Empty : (string)this[_table.OrderNoColumn]; }
                 set { this[_table.OrderNoColumn] = value; }
             }
 
@@ -2766,7 +2875,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int POSBillCNId
             {
-                get { return (int)this[_table.POSBillCNIdColumn]; }
+                get { return IsNull(_table.POSBillCNIdColumn) ? default(int) : (int)this[_table.POSBillCNIdColumn]; }
                 set { this[_table.POSBillCNIdColumn] = value; }
             }
 
@@ -2776,7 +2885,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int POSBillDNId
             {
-                get { return (int)this[_table.POSBillDNIdColumn]; }
+                get { return IsNull(_table.POSBillDNIdColumn) ? default(int) : (int)this[_table.POSBillDNIdColumn]; }
                 set { this[_table.POSBillDNIdColumn] = value; }
             }
 
@@ -2786,7 +2895,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int POSOrderId
             {
-                get { return (int)this[_table.POSOrderIdColumn]; }
+                get { return IsNull(_table.POSOrderIdColumn) ? default(int) : (int)this[_table.POSOrderIdColumn]; }
                 set { this[_table.POSOrderIdColumn] = value; }
             }
 
@@ -2796,7 +2905,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string TpBillRefNumber
             {
-                get { return (string)this[_table.TpBillRefNumberColumn]; }
+                get { return IsNull(_table.TpBillRefNumberColumn) ? string.Empty : (string)this[_table.TpBillRefNumberColumn]; }
                 set { this[_table.TpBillRefNumberColumn] = value; }
             }
 
@@ -2806,7 +2915,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string MOPDesc
             {
-                get { return (string)this[_table.MOPDescColumn]; }
+                get { return IsNull(_table.MOPDescColumn) ? string.Empty : (string)this[_table.MOPDescColumn]; }
                 set { this[_table.MOPDescColumn] = value; }
             }
 
@@ -2816,7 +2925,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string MOPId
             {
-                get { return (string)this[_table.MOPIdColumn]; }
+                get { return IsNull(_table.MOPIdColumn) ? string.Empty : (string)this[_table.MOPIdColumn]; }
                 set { this[_table.MOPIdColumn] = value; }
             }
 
@@ -2826,7 +2935,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string MOPName
             {
-                get { return (string)this[_table.MOPNameColumn]; }
+                get { return IsNull(_table.MOPNameColumn) ? string.Empty : (string)this[_table.MOPNameColumn]; }
                 set { this[_table.MOPNameColumn] = value; }
             }
 
@@ -2836,7 +2945,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string MOPShortCode
             {
-                get { return (string)this[_table.MOPShortCodeColumn]; }
+                get { return IsNull(_table.MOPShortCodeColumn) ? string.Empty : (string)this[_table.MOPShortCodeColumn]; }
                 set { this[_table.MOPShortCodeColumn] = value; }
             }
 
@@ -2846,7 +2955,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string MOPStlmDesc
             {
-                get { return (string)this[_table.MOPStlmDescColumn]; }
+                get { return IsNull(_table.MOPStlmDescColumn) ? string.Empty : (string)this[_table.MOPStlmDescColumn]; }
                 set { this[_table.MOPStlmDescColumn] = value; }
             }
 
@@ -2856,7 +2965,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string MOPType
             {
-                get { return (string)this[_table.MOPTypeColumn]; }
+                get { return IsNull(_table.MOPTypeColumn) ? string.Empty : (string)this[_table.MOPTypeColumn]; }
                 set { this[_table.MOPTypeColumn] = value; }
             }
 
@@ -2866,7 +2975,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public long POSBillCNDataVersion
             {
-                get { return (long)this[_table.POSBillCNDataVersionColumn]; }
+                get { return IsNull(_table.POSBillCNDataVersionColumn) ? default(long) : (long)this[_table.POSBillCNDataVersionColumn]; }
                 set { this[_table.POSBillCNDataVersionColumn] = value; }
             }
 
@@ -2876,7 +2985,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public long POSBillDNDataVersion
             {
-                get { return (long)this[_table.POSBillDNDataVersionColumn]; }
+                get { return IsNull(_table.POSBillDNDataVersionColumn) ? default(long) : (long)this[_table.POSBillDNDataVersionColumn]; }
                 set { this[_table.POSBillDNDataVersionColumn] = value; }
             }
 
@@ -2886,7 +2995,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int POSBillId
             {
-                get { return (int)this[_table.POSBillIdColumn]; }
+                get { return IsNull(_table.POSBillIdColumn) ? default(int) : (int)this[_table.POSBillIdColumn]; }
                 set { this[_table.POSBillIdColumn] = value; }
             }
 
@@ -2896,7 +3005,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int POSBillMOPId
             {
-                get { return (int)this[_table.POSBillMOPIdColumn]; }
+                get { return IsNull(_table.POSBillMOPIdColumn) ? default(int) : (int)this[_table.POSBillMOPIdColumn]; }
                 set { this[_table.POSBillMOPIdColumn] = value; }
             }
 
@@ -2906,7 +3015,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int POSSessionId
             {
-                get { return (int)this[_table.POSSessionIdColumn]; }
+                get { return IsNull(_table.POSSessionIdColumn) ? default(int) : (int)this[_table.POSSessionIdColumn]; }
                 set { this[_table.POSSessionIdColumn] = value; }
             }
 
@@ -2916,7 +3025,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal PendingCNAmount
             {
-                get { return (decimal)this[_table.PendingCNAmountColumn]; }
+                get { return IsNull(_table.PendingCNAmountColumn) ? default(decimal) : (decimal)this[_table.PendingCNAmountColumn]; }
                 set { this[_table.PendingCNAmountColumn] = value; }
             }
 
@@ -2926,7 +3035,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string PluginAssemblyName
             {
-                get { return (string)this[_table.PluginAssemblyNameColumn]; }
+                get { return IsNull(_table.PluginAssemblyNameColumn) ? string.Empty : (string)this[_table.PluginAssemblyNameColumn]; }
                 set { this[_table.PluginAssemblyNameColumn] = value; }
             }
 
@@ -2936,7 +3045,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string PluginClassName
             {
-                get { return (string)this[_table.PluginClassNameColumn]; }
+                get { return IsNull(_table.PluginClassNameColumn) ? string.Empty : (string)this[_table.PluginClassNameColumn]; }
                 set { this[_table.PluginClassNameColumn] = value; }
             }
 
@@ -2946,7 +3055,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string PluginMethodName
             {
-                get { return (string)this[_table.PluginMethodNameColumn]; }
+                get { return IsNull(_table.PluginMethodNameColumn) ? string.Empty : (string)this[_table.PluginMethodNameColumn]; }
                 set { this[_table.PluginMethodNameColumn] = value; }
             }
 
@@ -2956,7 +3065,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string RecordType
             {
-                get { return (string)this[_table.RecordTypeColumn]; }
+                get { return IsNull(_table.RecordTypeColumn) ? string.Empty : (string)this[_table.RecordTypeColumn]; }
                 set { this[_table.RecordTypeColumn] = value; }
             }
 
@@ -2966,7 +3075,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int RestrictBenefit
             {
-                get { return (int)this[_table.RestrictBenefitColumn]; }
+                get { return IsNull(_table.RestrictBenefitColumn) ? default(int) : (int)this[_table.RestrictBenefitColumn]; }
                 set { this[_table.RestrictBenefitColumn] = value; }
             }
 
@@ -2976,7 +3085,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string LPRedemptionTokenMemberCardNo
             {
-                get { return (string)this[_table.LPRedemptionTokenMemberCardNoColumn]; }
+                get { return IsNull(_table.LPRedemptionTokenMemberCardNoColumn) ? string.Empty : (string)this[_table.LPRedemptionTokenMemberCardNoColumn]; }
                 set { this[_table.LPRedemptionTokenMemberCardNoColumn] = value; }
             }
 
@@ -2986,7 +3095,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string LPRedemptionTokenNo
             {
-                get { return (string)this[_table.LPRedemptionTokenNoColumn]; }
+                get { return IsNull(_table.LPRedemptionTokenNoColumn) ? string.Empty : (string)this[_table.LPRedemptionTokenNoColumn]; }
                 set { this[_table.LPRedemptionTokenNoColumn] = value; }
             }
 
@@ -2996,7 +3105,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int POSStlmId
             {
-                get { return (int)this[_table.POSStlmIdColumn]; }
+                get { return IsNull(_table.POSStlmIdColumn) ? default(int) : (int)this[_table.POSStlmIdColumn]; }
                 set { this[_table.POSStlmIdColumn] = value; }
             }
 
@@ -3006,7 +3115,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int RefPOSBillId
             {
-                get { return (int)this[_table.RefPOSBillIdColumn]; }
+                get { return IsNull(_table.RefPOSBillIdColumn) ? default(int) : (int)this[_table.RefPOSBillIdColumn]; }
                 set { this[_table.RefPOSBillIdColumn] = value; }
             }
 
@@ -3016,7 +3125,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int RefPOSBillMOPId
             {
-                get { return (int)this[_table.RefPOSBillMOPIdColumn]; }
+                get { return IsNull(_table.RefPOSBillMOPIdColumn) ? default(int) : (int)this[_table.RefPOSBillMOPIdColumn]; }
                 set { this[_table.RefPOSBillMOPIdColumn] = value; }
             }
 
@@ -3026,7 +3135,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int TPEDC
             {
-                get { return (int)this[_table.TPEDCColumn]; }
+                get { return IsNull(_table.TPEDCColumn) ? default(int) : (int)this[_table.TPEDCColumn]; }
                 set { this[_table.TPEDCColumn] = value; }
             }
 
@@ -3036,7 +3145,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string TpEDCBankName
             {
-                get { return (string)this[_table.TpEDCBankNameColumn]; }
+                get { return IsNull(_table.TpEDCBankNameColumn) ? string.Empty : (string)this[_table.TpEDCBankNameColumn]; }
                 set { this[_table.TpEDCBankNameColumn] = value; }
             }
 
@@ -3046,7 +3155,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string TpEDCCardType
             {
-                get { return (string)this[_table.TpEDCCardTypeColumn]; }
+                get { return IsNull(_table.TpEDCCardTypeColumn) ? string.Empty : (string)this[_table.TpEDCCardTypeColumn]; }
                 set { this[_table.TpEDCCardTypeColumn] = value; }
             }
 
@@ -3056,7 +3165,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string TpEDCResponse
             {
-                get { return (string)this[_table.TpEDCResponseColumn]; }
+                get { return IsNull(_table.TpEDCResponseColumn) ? string.Empty : (string)this[_table.TpEDCResponseColumn]; }
                 set { this[_table.TpEDCResponseColumn] = value; }
             }
 
@@ -3066,13 +3175,23 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal Tender
             {
-                get { return (decimal)this[_table.TenderColumn]; }
+                get { return IsNull(_table.TenderColumn) ? default(decimal) : (decimal)this[_table.TenderColumn]; }
                 set { this[_table.TenderColumn] = value; }
             }
 
             public bool IsTenderNull() { return IsNull(_table.TenderColumn); }
 
             public void SetTenderNull() { this[_table.TenderColumn] = Convert.DBNull; }
+
+            public long POSBillRedemptionTokenDataVersion
+            {
+                get { return IsNull(_table.POSBillRedemptionTokenDataVersionColumn) ? default(long) : (long)this[_table.POSBillRedemptionTokenDataVersionColumn]; }
+                set { this[_table.POSBillRedemptionTokenDataVersionColumn] = value; }
+            }
+
+            public bool IsPOSBillRedemptionTokenDataVersionNull() { return IsNull(_table.POSBillRedemptionTokenDataVersionColumn); }
+
+            public void SetPOSBillRedemptionTokenDataVersionNull() { this[_table.POSBillRedemptionTokenDataVersionColumn] = Convert.DBNull; }
         }
 
         /// <summary>The POSBillMOPDeno table.</summary>
@@ -3106,6 +3225,7 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnPOSBillMOPId = new DataColumn("POSBillMOPId", typeof(int));
                 Columns.Add(_columnPOSBillMOPId);
                 _columnSerialNo = new DataColumn("SerialNo", typeof(int));
+                _columnSerialNo.DefaultValue = 0;
                 Columns.Add(_columnSerialNo);
             }
 
@@ -3173,7 +3293,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal DenominationAmount
             {
-                get { return (decimal)this[_table.DenominationAmountColumn]; }
+                get { return IsNull(_table.DenominationAmountColumn) ? default(decimal) : (decimal)this[_table.DenominationAmountColumn]; }
                 set { this[_table.DenominationAmountColumn] = value; }
             }
 
@@ -3183,7 +3303,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string DenominationNo
             {
-                get { return (string)this[_table.DenominationNoColumn]; }
+                get { return IsNull(_table.DenominationNoColumn) ? string.Empty : (string)this[_table.DenominationNoColumn]; }
                 set { this[_table.DenominationNoColumn] = value; }
             }
 
@@ -3193,7 +3313,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Description
             {
-                get { return (string)this[_table.DescriptionColumn]; }
+                get { return IsNull(_table.DescriptionColumn) ? string.Empty : (string)this[_table.DescriptionColumn]; }
                 set { this[_table.DescriptionColumn] = value; }
             }
 
@@ -3203,7 +3323,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal NoOfUnits
             {
-                get { return (decimal)this[_table.NoOfUnitsColumn]; }
+                get { return IsNull(_table.NoOfUnitsColumn) ? default(decimal) : (decimal)this[_table.NoOfUnitsColumn]; }
                 set { this[_table.NoOfUnitsColumn] = value; }
             }
 
@@ -3213,7 +3333,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal PerUnitValue
             {
-                get { return (decimal)this[_table.PerUnitValueColumn]; }
+                get { return IsNull(_table.PerUnitValueColumn) ? default(decimal) : (decimal)this[_table.PerUnitValueColumn]; }
                 set { this[_table.PerUnitValueColumn] = value; }
             }
 
@@ -3223,7 +3343,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int POSBillMOPDenoId
             {
-                get { return (int)this[_table.POSBillMOPDenoIdColumn]; }
+                get { return IsNull(_table.POSBillMOPDenoIdColumn) ? default(int) : (int)this[_table.POSBillMOPDenoIdColumn]; }
                 set { this[_table.POSBillMOPDenoIdColumn] = value; }
             }
 
@@ -3233,7 +3353,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int POSBillMOPId
             {
-                get { return (int)this[_table.POSBillMOPIdColumn]; }
+                get { return IsNull(_table.POSBillMOPIdColumn) ? default(int) : (int)this[_table.POSBillMOPIdColumn]; }
                 set { this[_table.POSBillMOPIdColumn] = value; }
             }
 
@@ -3243,7 +3363,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int SerialNo
             {
-                get { return (int)this[_table.SerialNoColumn]; }
+                get { return IsNull(_table.SerialNoColumn) ? default(int) : (int)this[_table.SerialNoColumn]; }
                 set { this[_table.SerialNoColumn] = value; }
             }
 
@@ -3278,6 +3398,7 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnCustomerId = new DataColumn("CustomerId", typeof(string));
                 Columns.Add(_columnCustomerId);
                 _columnDSNetAmt = new DataColumn("DSNetAmt", typeof(decimal));
+                _columnDSNetAmt.DefaultValue = 0m;
                 Columns.Add(_columnDSNetAmt);
                 _columnDeliverySlipId = new DataColumn("DeliverySlipId", typeof(int));
                 Columns.Add(_columnDeliverySlipId);
@@ -3355,7 +3476,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal DiscountFactor
             {
-                get { return (decimal)this[_table.DiscountFactorColumn]; }
+                get { return IsNull(_table.DiscountFactorColumn) ? default(decimal) : (decimal)this[_table.DiscountFactorColumn]; }
                 set { this[_table.DiscountFactorColumn] = value; }
             }
 
@@ -3365,7 +3486,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int DiscountId
             {
-                get { return (int)this[_table.DiscountIdColumn]; }
+                get { return IsNull(_table.DiscountIdColumn) ? default(int) : (int)this[_table.DiscountIdColumn]; }
                 set { this[_table.DiscountIdColumn] = value; }
             }
 
@@ -3375,7 +3496,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string DiscountName
             {
-                get { return (string)this[_table.DiscountNameColumn]; }
+                get { return IsNull(_table.DiscountNameColumn) ? string.Empty : (string)this[_table.DiscountNameColumn]; }
                 set { this[_table.DiscountNameColumn] = value; }
             }
 
@@ -3385,7 +3506,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string CustomerId
             {
-                get { return (string)this[_table.CustomerIdColumn]; }
+                get { return IsNull(_table.CustomerIdColumn) ? string.Empty : (string)this[_table.CustomerIdColumn]; }
                 set { this[_table.CustomerIdColumn] = value; }
             }
 
@@ -3395,7 +3516,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal DSNetAmt
             {
-                get { return (decimal)this[_table.DSNetAmtColumn]; }
+                get { return IsNull(_table.DSNetAmtColumn) ? default(decimal) : (decimal)this[_table.DSNetAmtColumn]; }
                 set { this[_table.DSNetAmtColumn] = value; }
             }
 
@@ -3405,7 +3526,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int DeliverySlipId
             {
-                get { return (int)this[_table.DeliverySlipIdColumn]; }
+                get { return IsNull(_table.DeliverySlipIdColumn) ? default(int) : (int)this[_table.DeliverySlipIdColumn]; }
                 set { this[_table.DeliverySlipIdColumn] = value; }
             }
 
@@ -3415,7 +3536,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string DiscountType
             {
-                get { return (string)this[_table.DiscountTypeColumn]; }
+                get { return IsNull(_table.DiscountTypeColumn) ? string.Empty : (string)this[_table.DiscountTypeColumn]; }
                 set { this[_table.DiscountTypeColumn] = value; }
             }
 
@@ -3425,7 +3546,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public DateTime SlipDate
             {
-                get { return (DateTime)this[_table.SlipDateColumn]; }
+                get { return IsNull(_table.SlipDateColumn) ? default(DateTime) : (DateTime)this[_table.SlipDateColumn]; }
                 set { this[_table.SlipDateColumn] = value; }
             }
 
@@ -3435,7 +3556,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string SlipNo
             {
-                get { return (string)this[_table.SlipNoColumn]; }
+                get { return IsNull(_table.SlipNoColumn) ? string.Empty : (string)this[_table.SlipNoColumn]; }
                 set { this[_table.SlipNoColumn] = value; }
             }
 
@@ -3512,7 +3633,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string GlobalPOSBillCNId
             {
-                get { return (string)this[_table.GlobalPOSBillCNIdColumn]; }
+                get { return IsNull(_table.GlobalPOSBillCNIdColumn) ? string.Empty : (string)this[_table.GlobalPOSBillCNIdColumn]; }
                 set { this[_table.GlobalPOSBillCNIdColumn] = value; }
             }
 
@@ -3522,7 +3643,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string GlobalPOSBillCNNo
             {
-                get { return (string)this[_table.GlobalPOSBillCNNoColumn]; }
+                get { return IsNull(_table.GlobalPOSBillCNNoColumn) ? string.Empty : (string)this[_table.GlobalPOSBillCNNoColumn]; }
                 set { this[_table.GlobalPOSBillCNNoColumn] = value; }
             }
 
@@ -3553,6 +3674,7 @@ namespace IXLEDEX.POS.Invoice.Business
             {
                 TableName = "Customers";
                 _columnAllowCreditSale = new DataColumn("AllowCreditSale", typeof(int));
+                _columnAllowCreditSale.DefaultValue = 0;
                 Columns.Add(_columnAllowCreditSale);
                 _columnCustomerId = new DataColumn("CustomerId", typeof(string));
                 Columns.Add(_columnCustomerId);
@@ -3654,7 +3776,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int AllowCreditSale
             {
-                get { return (int)this[_table.AllowCreditSaleColumn]; }
+                get { return IsNull(_table.AllowCreditSaleColumn) ? default(int) : (int)this[_table.AllowCreditSaleColumn]; }
                 set { this[_table.AllowCreditSaleColumn] = value; }
             }
 
@@ -3664,7 +3786,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string CustomerId
             {
-                get { return (string)this[_table.CustomerIdColumn]; }
+                get { return IsNull(_table.CustomerIdColumn) ? string.Empty : (string)this[_table.CustomerIdColumn]; }
                 set { this[_table.CustomerIdColumn] = value; }
             }
 
@@ -3674,7 +3796,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string CustomerName
             {
-                get { return (string)this[_table.CustomerNameColumn]; }
+                get { return IsNull(_table.CustomerNameColumn) ? string.Empty : (string)this[_table.CustomerNameColumn]; }
                 set { this[_table.CustomerNameColumn] = value; }
             }
 
@@ -3684,7 +3806,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public DateTime DOB
             {
-                get { return (DateTime)this[_table.DOBColumn]; }
+                get { return IsNull(_table.DOBColumn) ? default(DateTime) : (DateTime)this[_table.DOBColumn]; }
                 set { this[_table.DOBColumn] = value; }
             }
 
@@ -3694,7 +3816,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string EMail
             {
-                get { return (string)this[_table.EMailColumn]; }
+                get { return IsNull(_table.EMailColumn) ? string.Empty : (string)this[_table.EMailColumn]; }
                 set { this[_table.EMailColumn] = value; }
             }
 
@@ -3704,7 +3826,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string FName
             {
-                get { return (string)this[_table.FNameColumn]; }
+                get { return IsNull(_table.FNameColumn) ? string.Empty : (string)this[_table.FNameColumn]; }
                 set { this[_table.FNameColumn] = value; }
             }
 
@@ -3714,7 +3836,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string LName
             {
-                get { return (string)this[_table.LNameColumn]; }
+                get { return IsNull(_table.LNameColumn) ? string.Empty : (string)this[_table.LNameColumn]; }
                 set { this[_table.LNameColumn] = value; }
             }
 
@@ -3724,7 +3846,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string LPCardNo
             {
-                get { return (string)this[_table.LPCardNoColumn]; }
+                get { return IsNull(_table.LPCardNoColumn) ? string.Empty : (string)this[_table.LPCardNoColumn]; }
                 set { this[_table.LPCardNoColumn] = value; }
             }
 
@@ -3734,7 +3856,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public DateTime LPCardValidupto
             {
-                get { return (DateTime)this[_table.LPCardValiduptoColumn]; }
+                get { return IsNull(_table.LPCardValiduptoColumn) ? default(DateTime) : (DateTime)this[_table.LPCardValiduptoColumn]; }
                 set { this[_table.LPCardValiduptoColumn] = value; }
             }
 
@@ -3744,7 +3866,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Location
             {
-                get { return (string)this[_table.LocationColumn]; }
+                get { return IsNull(_table.LocationColumn) ? string.Empty : (string)this[_table.LocationColumn]; }
                 set { this[_table.LocationColumn] = value; }
             }
 
@@ -3754,7 +3876,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string LoyaltyMembershipNo
             {
-                get { return (string)this[_table.LoyaltyMembershipNoColumn]; }
+                get { return IsNull(_table.LoyaltyMembershipNoColumn) ? string.Empty : (string)this[_table.LoyaltyMembershipNoColumn]; }
                 set { this[_table.LoyaltyMembershipNoColumn] = value; }
             }
 
@@ -3764,7 +3886,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public DateTime MemberSince
             {
-                get { return (DateTime)this[_table.MemberSinceColumn]; }
+                get { return IsNull(_table.MemberSinceColumn) ? default(DateTime) : (DateTime)this[_table.MemberSinceColumn]; }
                 set { this[_table.MemberSinceColumn] = value; }
             }
 
@@ -3774,7 +3896,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Mobile
             {
-                get { return (string)this[_table.MobileColumn]; }
+                get { return IsNull(_table.MobileColumn) ? string.Empty : (string)this[_table.MobileColumn]; }
                 set { this[_table.MobileColumn] = value; }
             }
 
@@ -3814,12 +3936,14 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnGVNo = new DataColumn("GVNo", typeof(string));
                 Columns.Add(_columnGVNo);
                 _columnIsReedemed = new DataColumn("IsReedemed", typeof(int));
+                _columnIsReedemed.DefaultValue = 0;
                 Columns.Add(_columnIsReedemed);
                 _columnPOSBillMOPId = new DataColumn("POSBillMOPId", typeof(int));
                 Columns.Add(_columnPOSBillMOPId);
                 _columnValidUpto = new DataColumn("ValidUpto", typeof(DateTime));
                 Columns.Add(_columnValidUpto);
                 _columnValue = new DataColumn("Value", typeof(decimal));
+                _columnValue.DefaultValue = 0m;
                 Columns.Add(_columnValue);
             }
 
@@ -3891,7 +4015,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public long DataVersion
             {
-                get { return (long)this[_table.DataVersionColumn]; }
+                get { return IsNull(_table.DataVersionColumn) ? default(long) : (long)this[_table.DataVersionColumn]; }
                 set { this[_table.DataVersionColumn] = value; }
             }
 
@@ -3901,7 +4025,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public DateTime ExpiresOn
             {
-                get { return (DateTime)this[_table.ExpiresOnColumn]; }
+                get { return IsNull(_table.ExpiresOnColumn) ? default(DateTime) : (DateTime)this[_table.ExpiresOnColumn]; }
                 set { this[_table.ExpiresOnColumn] = value; }
             }
 
@@ -3911,7 +4035,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string GVBookletNo
             {
-                get { return (string)this[_table.GVBookletNoColumn]; }
+                get { return IsNull(_table.GVBookletNoColumn) ? string.Empty : (string)this[_table.GVBookletNoColumn]; }
                 set { this[_table.GVBookletNoColumn] = value; }
             }
 
@@ -3921,7 +4045,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string GVCategoryName
             {
-                get { return (string)this[_table.GVCategoryNameColumn]; }
+                get { return IsNull(_table.GVCategoryNameColumn) ? string.Empty : (string)this[_table.GVCategoryNameColumn]; }
                 set { this[_table.GVCategoryNameColumn] = value; }
             }
 
@@ -3931,7 +4055,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string GVLeavesId
             {
-                get { return (string)this[_table.GVLeavesIdColumn]; }
+                get { return IsNull(_table.GVLeavesIdColumn) ? string.Empty : (string)this[_table.GVLeavesIdColumn]; }
                 set { this[_table.GVLeavesIdColumn] = value; }
             }
 
@@ -3941,7 +4065,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string GVNo
             {
-                get { return (string)this[_table.GVNoColumn]; }
+                get { return IsNull(_table.GVNoColumn) ? string.Empty : (string)this[_table.GVNoColumn]; }
                 set { this[_table.GVNoColumn] = value; }
             }
 
@@ -3951,7 +4075,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int IsReedemed
             {
-                get { return (int)this[_table.IsReedemedColumn]; }
+                get { return IsNull(_table.IsReedemedColumn) ? default(int) : (int)this[_table.IsReedemedColumn]; }
                 set { this[_table.IsReedemedColumn] = value; }
             }
 
@@ -3961,7 +4085,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int POSBillMOPId
             {
-                get { return (int)this[_table.POSBillMOPIdColumn]; }
+                get { return IsNull(_table.POSBillMOPIdColumn) ? default(int) : (int)this[_table.POSBillMOPIdColumn]; }
                 set { this[_table.POSBillMOPIdColumn] = value; }
             }
 
@@ -3971,7 +4095,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public DateTime ValidUpto
             {
-                get { return (DateTime)this[_table.ValidUptoColumn]; }
+                get { return IsNull(_table.ValidUptoColumn) ? default(DateTime) : (DateTime)this[_table.ValidUptoColumn]; }
                 set { this[_table.ValidUptoColumn] = value; }
             }
 
@@ -3981,7 +4105,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal Value
             {
-                get { return (decimal)this[_table.ValueColumn]; }
+                get { return IsNull(_table.ValueColumn) ? default(decimal) : (decimal)this[_table.ValueColumn]; }
                 set { this[_table.ValueColumn] = value; }
             }
 
@@ -4047,6 +4171,7 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnDesc6 = new DataColumn("Desc6", typeof(string));
                 Columns.Add(_columnDesc6);
                 _columnDisFactor = new DataColumn("DisFactor", typeof(decimal));
+                _columnDisFactor.DefaultValue = 0m;
                 Columns.Add(_columnDisFactor);
                 _columnDivision = new DataColumn("Division", typeof(string));
                 Columns.Add(_columnDivision);
@@ -4055,8 +4180,10 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnLPBenefitExpDetailId = new DataColumn("LPBenefitExpDetailId", typeof(int));
                 Columns.Add(_columnLPBenefitExpDetailId);
                 _columnPntAmountSpend = new DataColumn("PntAmountSpend", typeof(decimal));
+                _columnPntAmountSpend.DefaultValue = 0m;
                 Columns.Add(_columnPntAmountSpend);
                 _columnPntPointEarned = new DataColumn("PntPointEarned", typeof(decimal));
+                _columnPntPointEarned.DefaultValue = 0m;
                 Columns.Add(_columnPntPointEarned);
             }
 
@@ -4148,7 +4275,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Article
             {
-                get { return (string)this[_table.ArticleColumn]; }
+                get { return IsNull(_table.ArticleColumn) ? string.Empty : (string)this[_table.ArticleColumn]; }
                 set { this[_table.ArticleColumn] = value; }
             }
 
@@ -4158,7 +4285,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat1
             {
-                get { return (string)this[_table.Cat1Column]; }
+                get { return IsNull(_table.Cat1Column) ? string.Empty : (string)this[_table.Cat1Column]; }
                 set { this[_table.Cat1Column] = value; }
             }
 
@@ -4168,7 +4295,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat2
             {
-                get { return (string)this[_table.Cat2Column]; }
+                get { return IsNull(_table.Cat2Column) ? string.Empty : (string)this[_table.Cat2Column]; }
                 set { this[_table.Cat2Column] = value; }
             }
 
@@ -4178,7 +4305,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat3
             {
-                get { return (string)this[_table.Cat3Column]; }
+                get { return IsNull(_table.Cat3Column) ? string.Empty : (string)this[_table.Cat3Column]; }
                 set { this[_table.Cat3Column] = value; }
             }
 
@@ -4188,7 +4315,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat4
             {
-                get { return (string)this[_table.Cat4Column]; }
+                get { return IsNull(_table.Cat4Column) ? string.Empty : (string)this[_table.Cat4Column]; }
                 set { this[_table.Cat4Column] = value; }
             }
 
@@ -4198,7 +4325,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat5
             {
-                get { return (string)this[_table.Cat5Column]; }
+                get { return IsNull(_table.Cat5Column) ? string.Empty : (string)this[_table.Cat5Column]; }
                 set { this[_table.Cat5Column] = value; }
             }
 
@@ -4208,7 +4335,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat6
             {
-                get { return (string)this[_table.Cat6Column]; }
+                get { return IsNull(_table.Cat6Column) ? string.Empty : (string)this[_table.Cat6Column]; }
                 set { this[_table.Cat6Column] = value; }
             }
 
@@ -4218,7 +4345,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Department
             {
-                get { return (string)this[_table.DepartmentColumn]; }
+                get { return IsNull(_table.DepartmentColumn) ? string.Empty : (string)this[_table.DepartmentColumn]; }
                 set { this[_table.DepartmentColumn] = value; }
             }
 
@@ -4228,7 +4355,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Desc1
             {
-                get { return (string)this[_table.Desc1Column]; }
+                get { return IsNull(_table.Desc1Column) ? string.Empty : (string)this[_table.Desc1Column]; }
                 set { this[_table.Desc1Column] = value; }
             }
 
@@ -4238,7 +4365,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Desc2
             {
-                get { return (string)this[_table.Desc2Column]; }
+                get { return IsNull(_table.Desc2Column) ? string.Empty : (string)this[_table.Desc2Column]; }
                 set { this[_table.Desc2Column] = value; }
             }
 
@@ -4248,7 +4375,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Desc3
             {
-                get { return (string)this[_table.Desc3Column]; }
+                get { return IsNull(_table.Desc3Column) ? string.Empty : (string)this[_table.Desc3Column]; }
                 set { this[_table.Desc3Column] = value; }
             }
 
@@ -4258,7 +4385,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Desc4
             {
-                get { return (string)this[_table.Desc4Column]; }
+                get { return IsNull(_table.Desc4Column) ? string.Empty : (string)this[_table.Desc4Column]; }
                 set { this[_table.Desc4Column] = value; }
             }
 
@@ -4268,7 +4395,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Desc5
             {
-                get { return (string)this[_table.Desc5Column]; }
+                get { return IsNull(_table.Desc5Column) ? string.Empty : (string)this[_table.Desc5Column]; }
                 set { this[_table.Desc5Column] = value; }
             }
 
@@ -4278,7 +4405,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Desc6
             {
-                get { return (string)this[_table.Desc6Column]; }
+                get { return IsNull(_table.Desc6Column) ? string.Empty : (string)this[_table.Desc6Column]; }
                 set { this[_table.Desc6Column] = value; }
             }
 
@@ -4288,7 +4415,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal DisFactor
             {
-                get { return (decimal)this[_table.DisFactorColumn]; }
+                get { return IsNull(_table.DisFactorColumn) ? default(decimal) : (decimal)this[_table.DisFactorColumn]; }
                 set { this[_table.DisFactorColumn] = value; }
             }
 
@@ -4298,7 +4425,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Division
             {
-                get { return (string)this[_table.DivisionColumn]; }
+                get { return IsNull(_table.DivisionColumn) ? string.Empty : (string)this[_table.DivisionColumn]; }
                 set { this[_table.DivisionColumn] = value; }
             }
 
@@ -4308,7 +4435,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Section
             {
-                get { return (string)this[_table.SectionColumn]; }
+                get { return IsNull(_table.SectionColumn) ? string.Empty : (string)this[_table.SectionColumn]; }
                 set { this[_table.SectionColumn] = value; }
             }
 
@@ -4318,7 +4445,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int LPBenefitExpDetailId
             {
-                get { return (int)this[_table.LPBenefitExpDetailIdColumn]; }
+                get { return IsNull(_table.LPBenefitExpDetailIdColumn) ? default(int) : (int)this[_table.LPBenefitExpDetailIdColumn]; }
                 set { this[_table.LPBenefitExpDetailIdColumn] = value; }
             }
 
@@ -4328,7 +4455,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal PntAmountSpend
             {
-                get { return (decimal)this[_table.PntAmountSpendColumn]; }
+                get { return IsNull(_table.PntAmountSpendColumn) ? default(decimal) : (decimal)this[_table.PntAmountSpendColumn]; }
                 set { this[_table.PntAmountSpendColumn] = value; }
             }
 
@@ -4338,7 +4465,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal PntPointEarned
             {
-                get { return (decimal)this[_table.PntPointEarnedColumn]; }
+                get { return IsNull(_table.PntPointEarnedColumn) ? default(decimal) : (decimal)this[_table.PntPointEarnedColumn]; }
                 set { this[_table.PntPointEarnedColumn] = value; }
             }
 
@@ -4530,7 +4657,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Article
             {
-                get { return (string)this[_table.ArticleColumn]; }
+                get { return IsNull(_table.ArticleColumn) ? string.Empty : (string)this[_table.ArticleColumn]; }
                 set { this[_table.ArticleColumn] = value; }
             }
 
@@ -4540,7 +4667,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat1
             {
-                get { return (string)this[_table.Cat1Column]; }
+                get { return IsNull(_table.Cat1Column) ? string.Empty : (string)this[_table.Cat1Column]; }
                 set { this[_table.Cat1Column] = value; }
             }
 
@@ -4550,7 +4677,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat2
             {
-                get { return (string)this[_table.Cat2Column]; }
+                get { return IsNull(_table.Cat2Column) ? string.Empty : (string)this[_table.Cat2Column]; }
                 set { this[_table.Cat2Column] = value; }
             }
 
@@ -4560,7 +4687,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat3
             {
-                get { return (string)this[_table.Cat3Column]; }
+                get { return IsNull(_table.Cat3Column) ? string.Empty : (string)this[_table.Cat3Column]; }
                 set { this[_table.Cat3Column] = value; }
             }
 
@@ -4570,7 +4697,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat4
             {
-                get { return (string)this[_table.Cat4Column]; }
+                get { return IsNull(_table.Cat4Column) ? string.Empty : (string)this[_table.Cat4Column]; }
                 set { this[_table.Cat4Column] = value; }
             }
 
@@ -4580,7 +4707,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat5
             {
-                get { return (string)this[_table.Cat5Column]; }
+                get { return IsNull(_table.Cat5Column) ? string.Empty : (string)this[_table.Cat5Column]; }
                 set { this[_table.Cat5Column] = value; }
             }
 
@@ -4590,7 +4717,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat6
             {
-                get { return (string)this[_table.Cat6Column]; }
+                get { return IsNull(_table.Cat6Column) ? string.Empty : (string)this[_table.Cat6Column]; }
                 set { this[_table.Cat6Column] = value; }
             }
 
@@ -4600,7 +4727,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat7
             {
-                get { return (string)this[_table.Cat7Column]; }
+                get { return IsNull(_table.Cat7Column) ? string.Empty : (string)this[_table.Cat7Column]; }
                 set { this[_table.Cat7Column] = value; }
             }
 
@@ -4610,7 +4737,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat8
             {
-                get { return (string)this[_table.Cat8Column]; }
+                get { return IsNull(_table.Cat8Column) ? string.Empty : (string)this[_table.Cat8Column]; }
                 set { this[_table.Cat8Column] = value; }
             }
 
@@ -4620,7 +4747,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public DateTime CreationDateFrom
             {
-                get { return (DateTime)this[_table.CreationDateFromColumn]; }
+                get { return IsNull(_table.CreationDateFromColumn) ? default(DateTime) : (DateTime)this[_table.CreationDateFromColumn]; }
                 set { this[_table.CreationDateFromColumn] = value; }
             }
 
@@ -4630,7 +4757,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public DateTime CreationDateTo
             {
-                get { return (DateTime)this[_table.CreationDateToColumn]; }
+                get { return IsNull(_table.CreationDateToColumn) ? default(DateTime) : (DateTime)this[_table.CreationDateToColumn]; }
                 set { this[_table.CreationDateToColumn] = value; }
             }
 
@@ -4640,7 +4767,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Department
             {
-                get { return (string)this[_table.DepartmentColumn]; }
+                get { return IsNull(_table.DepartmentColumn) ? string.Empty : (string)this[_table.DepartmentColumn]; }
                 set { this[_table.DepartmentColumn] = value; }
             }
 
@@ -4650,7 +4777,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Desc1
             {
-                get { return (string)this[_table.Desc1Column]; }
+                get { return IsNull(_table.Desc1Column) ? string.Empty : (string)this[_table.Desc1Column]; }
                 set { this[_table.Desc1Column] = value; }
             }
 
@@ -4660,7 +4787,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Desc2
             {
-                get { return (string)this[_table.Desc2Column]; }
+                get { return IsNull(_table.Desc2Column) ? string.Empty : (string)this[_table.Desc2Column]; }
                 set { this[_table.Desc2Column] = value; }
             }
 
@@ -4670,7 +4797,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Desc3
             {
-                get { return (string)this[_table.Desc3Column]; }
+                get { return IsNull(_table.Desc3Column) ? string.Empty : (string)this[_table.Desc3Column]; }
                 set { this[_table.Desc3Column] = value; }
             }
 
@@ -4680,7 +4807,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Desc4
             {
-                get { return (string)this[_table.Desc4Column]; }
+                get { return IsNull(_table.Desc4Column) ? string.Empty : (string)this[_table.Desc4Column]; }
                 set { this[_table.Desc4Column] = value; }
             }
 
@@ -4690,7 +4817,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Desc5
             {
-                get { return (string)this[_table.Desc5Column]; }
+                get { return IsNull(_table.Desc5Column) ? string.Empty : (string)this[_table.Desc5Column]; }
                 set { this[_table.Desc5Column] = value; }
             }
 
@@ -4700,7 +4827,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Desc6
             {
-                get { return (string)this[_table.Desc6Column]; }
+                get { return IsNull(_table.Desc6Column) ? string.Empty : (string)this[_table.Desc6Column]; }
                 set { this[_table.Desc6Column] = value; }
             }
 
@@ -4710,7 +4837,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Division
             {
-                get { return (string)this[_table.DivisionColumn]; }
+                get { return IsNull(_table.DivisionColumn) ? string.Empty : (string)this[_table.DivisionColumn]; }
                 set { this[_table.DivisionColumn] = value; }
             }
 
@@ -4720,7 +4847,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string ItemId
             {
-                get { return (string)this[_table.ItemIdColumn]; }
+                get { return IsNull(_table.ItemIdColumn) ? string.Empty : (string)this[_table.ItemIdColumn]; }
                 set { this[_table.ItemIdColumn] = value; }
             }
 
@@ -4730,7 +4857,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal ItemRewardValue
             {
-                get { return (decimal)this[_table.ItemRewardValueColumn]; }
+                get { return IsNull(_table.ItemRewardValueColumn) ? default(decimal) : (decimal)this[_table.ItemRewardValueColumn]; }
                 set { this[_table.ItemRewardValueColumn] = value; }
             }
 
@@ -4740,7 +4867,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string PriceRangeBasis
             {
-                get { return (string)this[_table.PriceRangeBasisColumn]; }
+                get { return IsNull(_table.PriceRangeBasisColumn) ? string.Empty : (string)this[_table.PriceRangeBasisColumn]; }
                 set { this[_table.PriceRangeBasisColumn] = value; }
             }
 
@@ -4750,7 +4877,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal PriceRangeFrom
             {
-                get { return (decimal)this[_table.PriceRangeFromColumn]; }
+                get { return IsNull(_table.PriceRangeFromColumn) ? default(decimal) : (decimal)this[_table.PriceRangeFromColumn]; }
                 set { this[_table.PriceRangeFromColumn] = value; }
             }
 
@@ -4760,7 +4887,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal PriceRangeTo
             {
-                get { return (decimal)this[_table.PriceRangeToColumn]; }
+                get { return IsNull(_table.PriceRangeToColumn) ? default(decimal) : (decimal)this[_table.PriceRangeToColumn]; }
                 set { this[_table.PriceRangeToColumn] = value; }
             }
 
@@ -4770,7 +4897,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Section
             {
-                get { return (string)this[_table.SectionColumn]; }
+                get { return IsNull(_table.SectionColumn) ? string.Empty : (string)this[_table.SectionColumn]; }
                 set { this[_table.SectionColumn] = value; }
             }
 
@@ -4957,7 +5084,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Article
             {
-                get { return (string)this[_table.ArticleColumn]; }
+                get { return IsNull(_table.ArticleColumn) ? string.Empty : (string)this[_table.ArticleColumn]; }
                 set { this[_table.ArticleColumn] = value; }
             }
 
@@ -4967,7 +5094,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat1
             {
-                get { return (string)this[_table.Cat1Column]; }
+                get { return IsNull(_table.Cat1Column) ? string.Empty : (string)this[_table.Cat1Column]; }
                 set { this[_table.Cat1Column] = value; }
             }
 
@@ -4977,7 +5104,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat2
             {
-                get { return (string)this[_table.Cat2Column]; }
+                get { return IsNull(_table.Cat2Column) ? string.Empty : (string)this[_table.Cat2Column]; }
                 set { this[_table.Cat2Column] = value; }
             }
 
@@ -4987,7 +5114,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat3
             {
-                get { return (string)this[_table.Cat3Column]; }
+                get { return IsNull(_table.Cat3Column) ? string.Empty : (string)this[_table.Cat3Column]; }
                 set { this[_table.Cat3Column] = value; }
             }
 
@@ -4997,7 +5124,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat4
             {
-                get { return (string)this[_table.Cat4Column]; }
+                get { return IsNull(_table.Cat4Column) ? string.Empty : (string)this[_table.Cat4Column]; }
                 set { this[_table.Cat4Column] = value; }
             }
 
@@ -5007,7 +5134,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat5
             {
-                get { return (string)this[_table.Cat5Column]; }
+                get { return IsNull(_table.Cat5Column) ? string.Empty : (string)this[_table.Cat5Column]; }
                 set { this[_table.Cat5Column] = value; }
             }
 
@@ -5017,7 +5144,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat6
             {
-                get { return (string)this[_table.Cat6Column]; }
+                get { return IsNull(_table.Cat6Column) ? string.Empty : (string)this[_table.Cat6Column]; }
                 set { this[_table.Cat6Column] = value; }
             }
 
@@ -5027,7 +5154,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat7
             {
-                get { return (string)this[_table.Cat7Column]; }
+                get { return IsNull(_table.Cat7Column) ? string.Empty : (string)this[_table.Cat7Column]; }
                 set { this[_table.Cat7Column] = value; }
             }
 
@@ -5037,7 +5164,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Cat8
             {
-                get { return (string)this[_table.Cat8Column]; }
+                get { return IsNull(_table.Cat8Column) ? string.Empty : (string)this[_table.Cat8Column]; }
                 set { this[_table.Cat8Column] = value; }
             }
 
@@ -5047,7 +5174,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public DateTime CreationDateFrom
             {
-                get { return (DateTime)this[_table.CreationDateFromColumn]; }
+                get { return IsNull(_table.CreationDateFromColumn) ? default(DateTime) : (DateTime)this[_table.CreationDateFromColumn]; }
                 set { this[_table.CreationDateFromColumn] = value; }
             }
 
@@ -5057,7 +5184,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public DateTime CreationDateTo
             {
-                get { return (DateTime)this[_table.CreationDateToColumn]; }
+                get { return IsNull(_table.CreationDateToColumn) ? default(DateTime) : (DateTime)this[_table.CreationDateToColumn]; }
                 set { this[_table.CreationDateToColumn] = value; }
             }
 
@@ -5067,7 +5194,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Department
             {
-                get { return (string)this[_table.DepartmentColumn]; }
+                get { return IsNull(_table.DepartmentColumn) ? string.Empty : (string)this[_table.DepartmentColumn]; }
                 set { this[_table.DepartmentColumn] = value; }
             }
 
@@ -5077,7 +5204,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Desc1
             {
-                get { return (string)this[_table.Desc1Column]; }
+                get { return IsNull(_table.Desc1Column) ? string.Empty : (string)this[_table.Desc1Column]; }
                 set { this[_table.Desc1Column] = value; }
             }
 
@@ -5087,7 +5214,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Desc2
             {
-                get { return (string)this[_table.Desc2Column]; }
+                get { return IsNull(_table.Desc2Column) ? string.Empty : (string)this[_table.Desc2Column]; }
                 set { this[_table.Desc2Column] = value; }
             }
 
@@ -5097,7 +5224,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Desc3
             {
-                get { return (string)this[_table.Desc3Column]; }
+                get { return IsNull(_table.Desc3Column) ? string.Empty : (string)this[_table.Desc3Column]; }
                 set { this[_table.Desc3Column] = value; }
             }
 
@@ -5107,7 +5234,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Desc4
             {
-                get { return (string)this[_table.Desc4Column]; }
+                get { return IsNull(_table.Desc4Column) ? string.Empty : (string)this[_table.Desc4Column]; }
                 set { this[_table.Desc4Column] = value; }
             }
 
@@ -5117,7 +5244,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Desc5
             {
-                get { return (string)this[_table.Desc5Column]; }
+                get { return IsNull(_table.Desc5Column) ? string.Empty : (string)this[_table.Desc5Column]; }
                 set { this[_table.Desc5Column] = value; }
             }
 
@@ -5127,7 +5254,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Desc6
             {
-                get { return (string)this[_table.Desc6Column]; }
+                get { return IsNull(_table.Desc6Column) ? string.Empty : (string)this[_table.Desc6Column]; }
                 set { this[_table.Desc6Column] = value; }
             }
 
@@ -5137,7 +5264,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Division
             {
-                get { return (string)this[_table.DivisionColumn]; }
+                get { return IsNull(_table.DivisionColumn) ? string.Empty : (string)this[_table.DivisionColumn]; }
                 set { this[_table.DivisionColumn] = value; }
             }
 
@@ -5147,7 +5274,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string ItemId
             {
-                get { return (string)this[_table.ItemIdColumn]; }
+                get { return IsNull(_table.ItemIdColumn) ? string.Empty : (string)this[_table.ItemIdColumn]; }
                 set { this[_table.ItemIdColumn] = value; }
             }
 
@@ -5157,7 +5284,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string PriceRangeBasis
             {
-                get { return (string)this[_table.PriceRangeBasisColumn]; }
+                get { return IsNull(_table.PriceRangeBasisColumn) ? string.Empty : (string)this[_table.PriceRangeBasisColumn]; }
                 set { this[_table.PriceRangeBasisColumn] = value; }
             }
 
@@ -5167,7 +5294,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal PriceRangeFrom
             {
-                get { return (decimal)this[_table.PriceRangeFromColumn]; }
+                get { return IsNull(_table.PriceRangeFromColumn) ? default(decimal) : (decimal)this[_table.PriceRangeFromColumn]; }
                 set { this[_table.PriceRangeFromColumn] = value; }
             }
 
@@ -5177,7 +5304,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal PriceRangeTo
             {
-                get { return (decimal)this[_table.PriceRangeToColumn]; }
+                get { return IsNull(_table.PriceRangeToColumn) ? default(decimal) : (decimal)this[_table.PriceRangeToColumn]; }
                 set { this[_table.PriceRangeToColumn] = value; }
             }
 
@@ -5187,7 +5314,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Section
             {
-                get { return (string)this[_table.SectionColumn]; }
+                get { return IsNull(_table.SectionColumn) ? string.Empty : (string)this[_table.SectionColumn]; }
                 set { this[_table.SectionColumn] = value; }
             }
 
@@ -5210,8 +5337,10 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnSlabRangeTo = new DataColumn("SlabRangeTo", typeof(decimal));
                 Columns.Add(_columnSlabRangeTo);
                 _columnSimpleFactor = new DataColumn("SimpleFactor", typeof(int));
+                _columnSimpleFactor.DefaultValue = 0;
                 Columns.Add(_columnSimpleFactor);
                 _columnSlabRangeFrom = new DataColumn("SlabRangeFrom", typeof(decimal));
+                _columnSlabRangeFrom.DefaultValue = 0m;
                 Columns.Add(_columnSlabRangeFrom);
             }
 
@@ -5269,7 +5398,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal SlabRangeTo
             {
-                get { return (decimal)this[_table.SlabRangeToColumn]; }
+                get { return IsNull(_table.SlabRangeToColumn) ? default(decimal) : (decimal)this[_table.SlabRangeToColumn]; }
                 set { this[_table.SlabRangeToColumn] = value; }
             }
 
@@ -5279,7 +5408,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int SimpleFactor
             {
-                get { return (int)this[_table.SimpleFactorColumn]; }
+                get { return IsNull(_table.SimpleFactorColumn) ? default(int) : (int)this[_table.SimpleFactorColumn]; }
                 set { this[_table.SimpleFactorColumn] = value; }
             }
 
@@ -5289,7 +5418,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal SlabRangeFrom
             {
-                get { return (decimal)this[_table.SlabRangeFromColumn]; }
+                get { return IsNull(_table.SlabRangeFromColumn) ? default(decimal) : (decimal)this[_table.SlabRangeFromColumn]; }
                 set { this[_table.SlabRangeFromColumn] = value; }
             }
 
@@ -5311,6 +5440,7 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnAssortmentId = new DataColumn("AssortmentId", typeof(string));
                 Columns.Add(_columnAssortmentId);
                 _columnFactor = new DataColumn("Factor", typeof(decimal));
+                _columnFactor.DefaultValue = 0m;
                 Columns.Add(_columnFactor);
             }
 
@@ -5366,7 +5496,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string AssortmentId
             {
-                get { return (string)this[_table.AssortmentIdColumn]; }
+                get { return IsNull(_table.AssortmentIdColumn) ? string.Empty : (string)this[_table.AssortmentIdColumn]; }
                 set { this[_table.AssortmentIdColumn] = value; }
             }
 
@@ -5376,7 +5506,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal Factor
             {
-                get { return (decimal)this[_table.FactorColumn]; }
+                get { return IsNull(_table.FactorColumn) ? default(decimal) : (decimal)this[_table.FactorColumn]; }
                 set { this[_table.FactorColumn] = value; }
             }
 
@@ -5402,6 +5532,7 @@ namespace IXLEDEX.POS.Invoice.Business
             {
                 TableName = "POSOrderItems";
                 _columnDeliverQty = new DataColumn("DeliverQty", typeof(decimal));
+                _columnDeliverQty.DefaultValue = 0m;
                 Columns.Add(_columnDeliverQty);
                 _columnSalespersonId = new DataColumn("SalespersonId", typeof(int));
                 Columns.Add(_columnSalespersonId);
@@ -5414,6 +5545,7 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnPOSOrderItemId = new DataColumn("POSOrderItemId", typeof(int));
                 Columns.Add(_columnPOSOrderItemId);
                 _columnRate = new DataColumn("Rate", typeof(decimal));
+                _columnRate.DefaultValue = 0m;
                 Columns.Add(_columnRate);
                 _columnSalesPersonName = new DataColumn("SalesPersonName", typeof(string));
                 Columns.Add(_columnSalesPersonName);
@@ -5483,7 +5615,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal DeliverQty
             {
-                get { return (decimal)this[_table.DeliverQtyColumn]; }
+                get { return IsNull(_table.DeliverQtyColumn) ? default(decimal) : (decimal)this[_table.DeliverQtyColumn]; }
                 set { this[_table.DeliverQtyColumn] = value; }
             }
 
@@ -5493,7 +5625,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int SalespersonId
             {
-                get { return (int)this[_table.SalespersonIdColumn]; }
+                get { return IsNull(_table.SalespersonIdColumn) ? default(int) : (int)this[_table.SalespersonIdColumn]; }
                 set { this[_table.SalespersonIdColumn] = value; }
             }
 
@@ -5503,7 +5635,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string ItemId
             {
-                get { return (string)this[_table.ItemIdColumn]; }
+                get { return IsNull(_table.ItemIdColumn) ? string.Empty : (string)this[_table.ItemIdColumn]; }
                 set { this[_table.ItemIdColumn] = value; }
             }
 
@@ -5513,7 +5645,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string OrderNo
             {
-                get { return (string)this[_table.OrderNoColumn]; }
+                get { return IsNull(_table.OrderNoColumn) ? string.Empty : (string)this[_table.OrderNoColumn]; }
                 set { this[_table.OrderNoColumn] = value; }
             }
 
@@ -5523,7 +5655,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int POSOrderId
             {
-                get { return (int)this[_table.POSOrderIdColumn]; }
+                get { return IsNull(_table.POSOrderIdColumn) ? default(int) : (int)this[_table.POSOrderIdColumn]; }
                 set { this[_table.POSOrderIdColumn] = value; }
             }
 
@@ -5533,7 +5665,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int POSOrderItemId
             {
-                get { return (int)this[_table.POSOrderItemIdColumn]; }
+                get { return IsNull(_table.POSOrderItemIdColumn) ? default(int) : (int)this[_table.POSOrderItemIdColumn]; }
                 set { this[_table.POSOrderItemIdColumn] = value; }
             }
 
@@ -5543,7 +5675,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal Rate
             {
-                get { return (decimal)this[_table.RateColumn]; }
+                get { return IsNull(_table.RateColumn) ? default(decimal) : (decimal)this[_table.RateColumn]; }
                 set { this[_table.RateColumn] = value; }
             }
 
@@ -5553,7 +5685,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string SalesPersonName
             {
-                get { return (string)this[_table.SalesPersonNameColumn]; }
+                get { return IsNull(_table.SalesPersonNameColumn) ? string.Empty : (string)this[_table.SalesPersonNameColumn]; }
                 set { this[_table.SalesPersonNameColumn] = value; }
             }
 
@@ -5752,12 +5884,16 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnItemName = new DataColumn("ItemName", typeof(string));
                 Columns.Add(_columnItemName);
                 _columnQty = new DataColumn("Qty", typeof(int));
+                _columnQty.DefaultValue = 0;
                 Columns.Add(_columnQty);
                 _columnSerialNo = new DataColumn("SerialNo", typeof(int));
+                _columnSerialNo.DefaultValue = 0;
                 Columns.Add(_columnSerialNo);
                 _columnUnitValue = new DataColumn("UnitValue", typeof(decimal));
+                _columnUnitValue.DefaultValue = 0m;
                 Columns.Add(_columnUnitValue);
                 _columnValue = new DataColumn("Value", typeof(decimal));
+                _columnValue.DefaultValue = 0m;
                 Columns.Add(_columnValue);
             }
 
@@ -5821,7 +5957,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string Barcode
             {
-                get { return (string)this[_table.BarcodeColumn]; }
+                get { return IsNull(_table.BarcodeColumn) ? string.Empty : (string)this[_table.BarcodeColumn]; }
                 set { this[_table.BarcodeColumn] = value; }
             }
 
@@ -5831,7 +5967,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string ItemName
             {
-                get { return (string)this[_table.ItemNameColumn]; }
+                get { return IsNull(_table.ItemNameColumn) ? string.Empty : (string)this[_table.ItemNameColumn]; }
                 set { this[_table.ItemNameColumn] = value; }
             }
 
@@ -5841,7 +5977,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int Qty
             {
-                get { return (int)this[_table.QtyColumn]; }
+                get { return IsNull(_table.QtyColumn) ? default(int) : (int)this[_table.QtyColumn]; }
                 set { this[_table.QtyColumn] = value; }
             }
 
@@ -5851,7 +5987,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int SerialNo
             {
-                get { return (int)this[_table.SerialNoColumn]; }
+                get { return IsNull(_table.SerialNoColumn) ? default(int) : (int)this[_table.SerialNoColumn]; }
                 set { this[_table.SerialNoColumn] = value; }
             }
 
@@ -5861,7 +5997,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal UnitValue
             {
-                get { return (decimal)this[_table.UnitValueColumn]; }
+                get { return IsNull(_table.UnitValueColumn) ? default(decimal) : (decimal)this[_table.UnitValueColumn]; }
                 set { this[_table.UnitValueColumn] = value; }
             }
 
@@ -5871,7 +6007,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal Value
             {
-                get { return (decimal)this[_table.ValueColumn]; }
+                get { return IsNull(_table.ValueColumn) ? default(decimal) : (decimal)this[_table.ValueColumn]; }
                 set { this[_table.ValueColumn] = value; }
             }
 
@@ -6566,10 +6702,13 @@ namespace IXLEDEX.POS.Invoice.Business
                 _columnPOSBILLITEMID = new DataColumn("POSBILLITEMID", typeof(string));
                 Columns.Add(_columnPOSBILLITEMID);
                 _columnQTY = new DataColumn("QTY", typeof(decimal));
+                _columnQTY.DefaultValue = 0m;
                 Columns.Add(_columnQTY);
                 _columnRTQTY = new DataColumn("RTQTY", typeof(decimal));
+                _columnRTQTY.DefaultValue = 0m;
                 Columns.Add(_columnRTQTY);
                 _columnSALEFACTOR = new DataColumn("SALEFACTOR", typeof(decimal));
+                _columnSALEFACTOR.DefaultValue = 0m;
                 Columns.Add(_columnSALEFACTOR);
                 _columnBILLTYPE = new DataColumn("BILLTYPE", typeof(string));
                 Columns.Add(_columnBILLTYPE);
@@ -6647,7 +6786,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public DateTime BILLDATE
             {
-                get { return (DateTime)this[_table.BILLDATEColumn]; }
+                get { return IsNull(_table.BILLDATEColumn) ? default(DateTime) : (DateTime)this[_table.BILLDATEColumn]; }
                 set { this[_table.BILLDATEColumn] = value; }
             }
 
@@ -6657,7 +6796,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public int BILLID
             {
-                get { return (int)this[_table.BILLIDColumn]; }
+                get { return IsNull(_table.BILLIDColumn) ? default(int) : (int)this[_table.BILLIDColumn]; }
                 set { this[_table.BILLIDColumn] = value; }
             }
 
@@ -6667,7 +6806,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string BILLNO
             {
-                get { return (string)this[_table.BILLNOColumn]; }
+                get { return IsNull(_table.BILLNOColumn) ? string.Empty : (string)this[_table.BILLNOColumn]; }
                 set { this[_table.BILLNOColumn] = value; }
             }
 
@@ -6677,7 +6816,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string CUID
             {
-                get { return (string)this[_table.CUIDColumn]; }
+                get { return IsNull(_table.CUIDColumn) ? string.Empty : (string)this[_table.CUIDColumn]; }
                 set { this[_table.CUIDColumn] = value; }
             }
 
@@ -6687,7 +6826,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string CUSTOMER
             {
-                get { return (string)this[_table.CUSTOMERColumn]; }
+                get { return IsNull(_table.CUSTOMERColumn) ? string.Empty : (string)this[_table.CUSTOMERColumn]; }
                 set { this[_table.CUSTOMERColumn] = value; }
             }
 
@@ -6697,7 +6836,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string CUSTOMERID
             {
-                get { return (string)this[_table.CUSTOMERIDColumn]; }
+                get { return IsNull(_table.CUSTOMERIDColumn) ? string.Empty : (string)this[_table.CUSTOMERIDColumn]; }
                 set { this[_table.CUSTOMERIDColumn] = value; }
             }
 
@@ -6707,7 +6846,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string LPCARDNO
             {
-                get { return (string)this[_table.LPCARDNOColumn]; }
+                get { return IsNull(_table.LPCARDNOColumn) ? string.Empty : (string)this[_table.LPCARDNOColumn]; }
                 set { this[_table.LPCARDNOColumn] = value; }
             }
 
@@ -6717,7 +6856,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string POSBILLITEMID
             {
-                get { return (string)this[_table.POSBILLITEMIDColumn]; }
+                get { return IsNull(_table.POSBILLITEMIDColumn) ? string.Empty : (string)this[_table.POSBILLITEMIDColumn]; }
                 set { this[_table.POSBILLITEMIDColumn] = value; }
             }
 
@@ -6727,7 +6866,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal QTY
             {
-                get { return (decimal)this[_table.QTYColumn]; }
+                get { return IsNull(_table.QTYColumn) ? default(decimal) : (decimal)this[_table.QTYColumn]; }
                 set { this[_table.QTYColumn] = value; }
             }
 
@@ -6737,7 +6876,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal RTQTY
             {
-                get { return (decimal)this[_table.RTQTYColumn]; }
+                get { return IsNull(_table.RTQTYColumn) ? default(decimal) : (decimal)this[_table.RTQTYColumn]; }
                 set { this[_table.RTQTYColumn] = value; }
             }
 
@@ -6747,7 +6886,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public decimal SALEFACTOR
             {
-                get { return (decimal)this[_table.SALEFACTORColumn]; }
+                get { return IsNull(_table.SALEFACTORColumn) ? default(decimal) : (decimal)this[_table.SALEFACTORColumn]; }
                 set { this[_table.SALEFACTORColumn] = value; }
             }
 
@@ -6757,7 +6896,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             public string BILLTYPE
             {
-                get { return (string)this[_table.BILLTYPEColumn]; }
+                get { return IsNull(_table.BILLTYPEColumn) ? string.Empty : (string)this[_table.BILLTYPEColumn]; }
                 set { this[_table.BILLTYPEColumn] = value; }
             }
 

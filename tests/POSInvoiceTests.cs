@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using IXLEDEX.POS.Invoice.Business;
+using IXLEDEX.POS.Invoice.DataAccess;
+using IXLEDEX.POS.Terminal.Business;
+using IXLEDEX.POSSessionManager.Presenter;
+using NPOS.Types.ItemMaster;
+using VeldeBex;
+using VeldeBex.Core;
+using VeldeBex.Windows.Forms;
+using Microsoft.Practices.Unity;
+using Xunit;
+using AppContext = VeldeBex.AppContext;
+
+namespace NPOS.Tests
+{
+    /// <summary>
+    /// A POS bill as the invoice screen's presenter makes it: the bill (IInvoice) is started, the
+    /// scanned items are added at their applicable prices, the cash tender is entered and the bill
+    /// saved; the saved bill reads back through the invoice's data access. A bill the invoice's
+    /// validators refuse is not saved.
+    /// </summary>
+    [Collection("Program database")]
+    public class POSInvoiceTests : IDisposable
+    {
+        private const string Shirt = "8901000000017";
+        private const string Jeans = "8901000000024";
+
+        public POSInvoiceTests()
+        {
+            TestData.LogInAsAdmin();
+        }
+
+        public void Dispose()
+        {
+            // The other tests begin with no session, as a user who has not opened one.
+            AppContext.RemoveSetting<POSSessionInfo>("SessionInfo");
+        }
+
+        [Fact]
+        public void BillWithTwoItemsAndCashIsSavedAndReadsBack()
+        {
+            OpenSession();
+            IInvoice invoice = NewBill();
+            AddItem(invoice, Shirt, 2);
+            AddItem(invoice, Jeans, 1);
+            decimal total = invoice.NetPayable;
+            Cash(invoice).Tender = total;
+
+            invoice.Save();
+
+            IInvoiceDataAccess data = Unity.Instance.Resolve<IInvoiceDataAccess>();
+            FilterCriteria saved = new FilterCriteria("BillNo = '" + invoice.BillNo + "'");
+            DataRow bill = data.GetInvoice(null, saved, null).Tables[0].Rows.Cast<DataRow>().Single();
+            int billId = Convert.ToInt32(bill["POSBillId"]);
+            DataTable items = data.GetPOSBillItems(null, new FilterCriteria("POSBillId = " + billId), null).Tables[0];
+            DataTable mops = data.GetPOSBillMOP(null, new FilterCriteria("POSBillId = " + billId), null).Tables[0];
+
+            Assert.Matches(@"^B/\d\d-\d\d/\d{5}$", invoice.BillNo);
+            Assert.Equal(1900m, total);
+            Assert.Equal(total, Convert.ToDecimal(bill["NetPayable"]));
+            Assert.Equal(new[] { "POSITEM01:2:900", "POSITEM02:1:1000" },
+                items.Rows.Cast<DataRow>().OrderBy(r => r["SerialNo"])
+                     .Select(r => r["ItemId"] + ":" + Convert.ToDecimal(r["Qty"]).ToString("0") + ":" + Convert.ToDecimal(r["NetAmt"]).ToString("0")));
+            DataRow cash = mops.Rows.Cast<DataRow>().Single();
+            Assert.Equal(new object[] { "CSH", total }, new object[] { cash["MOPType"].ToString(), Convert.ToDecimal(cash["BaseAmt"]) });
+        }
+
+        [Fact]
+        public void BillWithoutItemsOrShortOfTheTotalIsRefused()
+        {
+            OpenSession();
+            IInvoice invoice = NewBill();
+            Exception noItem = Record.Exception(() => invoice.Save());
+
+            AddItem(invoice, Shirt, 1);
+            Cash(invoice).Tender = 100m;
+            Exception shortPayment = Record.Exception(() => invoice.Save());
+
+            // The validators' messages, each on the first line of the refusal.
+            Assert.Equal(new[] { "The bill has no items.", "The amount tendered is not enough." },
+                new[] { noItem, shortPayment }.Select(e => e.Message.Split('\n')[0]));
+        }
+
+        private static IInvoice NewBill()
+        {
+            IInvoice invoice = Unity.Instance.Resolve<IInvoice>();
+            invoice.New();
+            return invoice;
+        }
+
+        /// <summary>The item at its applicable price, as the presenter adds a scanned barcode.</summary>
+        private static void AddItem(IInvoice invoice, string barcode, decimal qty)
+        {
+            ItemInfo item = ItemInfo.Get(barcode, true);
+            decimal? mrp, rsp;
+            invoice.GetApplicablePrices(item, out rsp, out mrp);
+            string vfd;
+            invoice.AddItem(item, mrp, rsp, rsp, qty, out vfd, null, false);
+        }
+
+        private static POSBillItemCollection.POSBillMOP Cash(IInvoice invoice)
+        {
+            return invoice.POSBillMOPs.Single(m => m.MOPType == "CSH");
+        }
+
+        /// <summary>
+        /// A register session on this terminal, opened with the session manager's Create Session
+        /// button, or the one an earlier test left open.
+        /// </summary>
+        private static void OpenSession()
+        {
+            if (AppContext.HasSettings<POSSessionInfo>("SessionInfo"))
+                return;
+            POSSessionManagerPresenter manager = new POSSessionManagerPresenter();
+            Form window = WindowsHelper.LoadControlInForm(manager.UI, "Session Manager", true);
+            window.Show();
+            List<Form> shown = new List<Form>();
+            Dialogs.CloseWhile(() => Views.Press(window, "btnCreateSession"), shown);
+            window.Close();
+            if (!AppContext.HasSettings<POSSessionInfo>("SessionInfo"))
+            {
+                object open = TestData.Read("SELECT CurrentPOSSessionId FROM Terminal WHERE TerminalName = @Name", "@Name", Environment.MachineName);
+                AppContext.AddSetting("SessionInfo", POSSessionInfo.Get(Convert.ToInt32(open)));
+            }
+        }
+    }
+}
