@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.ServiceProcess;
+using ServiceController = ServiceControlManager.ServiceController;
 using System.Management;
 
 namespace VeldeBex.WinServices.Business
@@ -107,7 +108,7 @@ namespace VeldeBex.WinServices.Business
         /// </summary>
         public string GetServiceLogPath(string serviceName)
         {
-            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Path.Combine(@"TORDARIX\Logs", serviceName));
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Path.Combine("TORDARIX", "Logs", serviceName));
         }
 
 
