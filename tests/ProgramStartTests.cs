@@ -111,10 +111,9 @@ namespace NPOS.Tests
 
         /// <summary>
         /// The Back Office menu items whose screens stand in parts out of the build (README.md),
-        /// or in no part (EMR history, whose menu is hidden), or whose data is not in the database yet
-        /// (bill modification lists the POS invoice's bills).
+        /// or in no part (EMR history, whose menu is hidden).
         /// </summary>
-        private static readonly string[] ItemsOutOfBuild = { "POSBillModification", "DepositRefund", "POSOrder",
+        private static readonly string[] ItemsOutOfBuild = { "DepositRefund", "POSOrder",
             "EMRTransactionHistory" };
 
         [Fact]

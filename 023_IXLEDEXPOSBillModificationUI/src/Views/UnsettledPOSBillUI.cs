@@ -88,6 +88,28 @@ namespace IXLEDEX.POSBillModification.UI.Views
 
         private void BuildLayout()
         {
+            txtBillNo.Name = "txtBillNo";
+            txtBillDate.Name = "txtBillDate";
+            txtTerminal.Name = "txtTerminal";
+            txtCashier.Name = "txtCashier";
+            txtMobile.Name = "txtMobile";
+            txtNetPayable.Name = "txtNetPayable";
+            txtPaid.Name = "txtPaid";
+            txtChangeRefund.Name = "txtChangeRefund";
+            txtRemarks.Name = "txtRemarks";
+            txtItemRemarks.Name = "txtItemRemarks";
+            grdItems.Name = "grdItems";
+            grdMOPs.Name = "grdMOPs";
+            btnCustomer.Name = "btnCustomer";
+            btnRemoveCustomer.Name = "btnRemoveCustomer";
+            btnSalesPerson.Name = "btnSalesPerson";
+            btnRemoveSalesPerson.Name = "btnRemoveSalesPerson";
+            btnReturnReason.Name = "btnReturnReason";
+            btnRemoveReturnReason.Name = "btnRemoveReturnReason";
+            btnUDF.Name = "btnUDF";
+            btnAPILog.Name = "btnAPILog";
+            btnSave.Name = "btnSave";
+            btnClose.Name = "btnClose";
             TableLayoutPanel header = new TableLayoutPanel { Dock = DockStyle.Top, Height = 110, ColumnCount = 6, RowCount = 4 };
             AddField(header, "Bill No", txtBillNo, 0, 0);
             AddField(header, "Bill Date", txtBillDate, 2, 0);
