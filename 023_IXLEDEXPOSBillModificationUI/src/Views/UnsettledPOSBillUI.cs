@@ -1,6 +1,8 @@
 using System;
+using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Windows.Forms.Composite;
 using IXLEDEX.POSBillModification.UI.Presentation;
@@ -61,6 +63,29 @@ namespace IXLEDEX.POSBillModification.UI.Views
             btnClose.Click += (s, e) => CloseView();
             CancelButton = btnClose;
             InitialFocus = grdItems;
+            grdItems.DataBindingComplete += (s, e) => ApplyColumnProperties(grdItems);
+            grdMOPs.DataBindingComplete += (s, e) => ApplyColumnProperties(grdMOPs);
+        }
+
+        /// <summary>The captions and visibility that the presentation gives the columns of its tables.</summary>
+        private static void ApplyColumnProperties(DataGridView grid)
+        {
+            BindingSource source = grid.DataSource as BindingSource;
+            DataTable table = source == null ? null : source.DataSource as DataTable;
+            if (table == null)
+                return;
+            foreach (DataGridViewColumn column in grid.Columns)
+            {
+                DataColumn dataColumn = table.Columns[column.DataPropertyName];
+                if (dataColumn == null)
+                    continue;
+                object caption = dataColumn.ExtendedProperties[ExtendedColumnProperties.Caption.ToString()];
+                object visible = dataColumn.ExtendedProperties[ExtendedColumnProperties.Visible.ToString()];
+                if (caption != null)
+                    column.HeaderText = Convert.ToString(caption);
+                if (visible != null)
+                    column.Visible = Convert.ToBoolean(visible);
+            }
         }
 
         private static TextBox NewBox()
@@ -127,7 +152,7 @@ namespace IXLEDEX.POSBillModification.UI.Views
             AddTab(tabs, "Items", grdItems);
             AddTab(tabs, "Payments", grdMOPs);
 
-            FlowLayoutPanel itemButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34 };
+            FlowLayoutPanel itemButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 66 };
             itemButtons.Controls.AddRange(new Control[] { btnSalesPerson, btnRemoveSalesPerson, btnReturnReason, btnRemoveReturnReason, btnCustomer, btnRemoveCustomer, btnUDF, btnAPILog });
 
             FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
@@ -167,17 +192,14 @@ namespace IXLEDEX.POSBillModification.UI.Views
             txtRemarks.DataBindings.Add("Text", Model, "Remarks");
             txtRemarks.DataBindings.Add("Enabled", Model, "RemarksEnabled");
             txtItemRemarks.DataBindings.Add("Text", Model, "ItemRemarks");
-            txtItemRemarks.DataBindings.Add("Enabled", Model, "AllowEditing");
+            txtItemRemarks.DataBindings.Add("Enabled", Model, "RemarksEnabled");
 
             grdItems.DataSource = Model.BillItems;
             grdMOPs.DataSource = Model.BillMOPs;
 
             btnCustomer.DataBindings.Add("Enabled", Model, "ChangeCustomerEnabled");
             btnRemoveCustomer.DataBindings.Add("Enabled", Model, "ChangeCustomerEnabled");
-            btnSalesPerson.DataBindings.Add("Enabled", Model, "AllowEditing");
-            btnRemoveSalesPerson.DataBindings.Add("Enabled", Model, "AllowEditing");
-            btnReturnReason.DataBindings.Add("Enabled", Model, "AllowEditing");
-            btnRemoveReturnReason.DataBindings.Add("Enabled", Model, "AllowEditing");
+            grdItems.ReadOnly = !Model.AllowEditing;
             btnUDF.DataBindings.Add("Enabled", Model, "IsUDFInfoEnabled");
             btnSave.DataBindings.Add("Enabled", Model, "SaveEnabled");
         }
