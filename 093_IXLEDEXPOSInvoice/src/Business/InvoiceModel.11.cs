@@ -2,7 +2,6 @@ using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Security.Business;
 using IXLEDEX.Common;
-using IXLEDEX.DataAccess;
 using IXLEDEX.DocNumbering.Business;
 using IXLEDEX.Globalization;
 using IXLEDEX.Inventory.Business;
@@ -662,7 +661,7 @@ namespace IXLEDEX.POS.Invoice.Business
                                 bool otptrue = false;
                                 if (OTP != null)
                                 {
-                                    otptrue = IXLEDEX.SharedBusiness.Business.OTPGenerateandSend.SendOTP(OTP, _globalPOSBillCNNo, Customer.Mobile, ref otpMessage);
+                                    otptrue = IXLEDEX.SharedBusiness.Business.OTPGenerateandSend.SendOTP(OTP, _globalPOSBillCNNo, Customer.Mobile, out otpMessage);
                                     if (otptrue)
                                         VeldeBex.Windows.Forms.WindowsHelper.ShowMessage("OTP sent successfully", System.Windows.Forms.MessageBoxIcon.Information);
                                     else
@@ -715,7 +714,7 @@ namespace IXLEDEX.POS.Invoice.Business
                                 bool otptrue = false;
                                 if (OTP != null)
                                 {
-                                    otptrue = IXLEDEX.SharedBusiness.Business.OTPGenerateandSend.SendOTP(OTP, _globalPOSBillCNNo, Customer.Mobile, ref otpMessage);
+                                    otptrue = IXLEDEX.SharedBusiness.Business.OTPGenerateandSend.SendOTP(OTP, _globalPOSBillCNNo, Customer.Mobile, out otpMessage);
                                     if (otptrue)
                                         VeldeBex.Windows.Forms.WindowsHelper.ShowMessage("OTP sent successfully", System.Windows.Forms.MessageBoxIcon.Information);
                                     else
@@ -874,7 +873,7 @@ namespace IXLEDEX.POS.Invoice.Business
                 Logger.LogToFile(string.Format("InvoiceModel: Inventory posting started for bill id: '{0}'", billId));
 
                 // A failed inventory posting stops the save with a BLLException.
-                inventoryStockflag = IXLEDEX.Inventory.Business.InventoryPostModel.Post(StockEntryTypes.RetailInvoice, billId, BillNo, BillDate, out inventoryItemTbl, out inventoryItemLeafTbl);
+                inventoryStockflag = IXLEDEX.Inventory.Business.InventoryPostModel.Post(StockEntryTypes.POS, billId, BillNo, BillDate, out inventoryItemTbl, out inventoryItemLeafTbl);
 
                 Logger.LogToFile(string.Format("InvoiceModel: Inventory posting completed for bill id: '{0}'.", billId));
 
