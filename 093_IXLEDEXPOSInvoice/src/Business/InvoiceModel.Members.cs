@@ -237,6 +237,35 @@ namespace IXLEDEX.POS.Invoice.Business
             return false;
         }
 
+        public bool CanSearchCreditNoteFromList()
+        {
+            return IsExecuteAllowed("CNListSearch");
+        }
+
+        public decimal GetCreditCardTenderValue(int posBillMOPId)
+        {
+            POSBillItemCollection.POSBillMOP[] mopRows = (POSBillItemCollection.POSBillMOP[])_posBillMOPs.Select("POSBillMOPId = " + posBillMOPId);
+            if (mopRows.Length == 0)
+                throw new BLLException("Invalid mop id specified.");
+            if (mopRows[0].MOPType != "EDC")
+                throw new BLLException("Selected mode of payment is not of type credit card.");
+            return mopRows[0].Tender;
+        }
+
+        /// <summary>The line's new quantity at its price, through UpdateItemQtyAndPrice.</summary>
+        public void UpdateItemQuantity(int itemSerial, decimal quantity, bool ignoreStock)
+        {
+            POSBillItemCollection.POSBillItem[] rows = (POSBillItemCollection.POSBillItem[])_posBillItems.Select("SerialNo = " + itemSerial);
+            UpdateItemQtyAndPrice(itemSerial, quantity, rows[0].ESP);
+        }
+
+        /// <summary>The line's new price at its quantity, through UpdateItemQtyAndPrice.</summary>
+        public void UpdateItemPrice(int itemSerial, decimal price)
+        {
+            POSBillItemCollection.POSBillItem[] rows = (POSBillItemCollection.POSBillItem[])_posBillItems.Select("SerialNo = " + itemSerial);
+            UpdateItemQtyAndPrice(itemSerial, Math.Abs(rows[0].Qty), price);
+        }
+
         public void AddItemByVoidDeliverySlip(DataTable dtItemList) { throw NotInFirstCommit("AddItemByVoidDeliverySlip"); }
         public void AddItemsByDeliverySlip(string deliverySlipNo, DeliverySlipOperations DSOperation) { throw NotInFirstCommit("AddItemsByDeliverySlip"); }
         public void AddItemsByDeliverySlipBeforeVoid(string deliverySlipNo, DeliverySlipOperations DSOperation) { throw NotInFirstCommit("AddItemsByDeliverySlipBeforeVoid"); }
@@ -250,14 +279,10 @@ namespace IXLEDEX.POS.Invoice.Business
         public void AssignRedemptionToken(int tokenId, int posBillMOPId, bool copyMOP) { throw NotInFirstCommit("AssignRedemptionToken"); }
         public int RedeemPoints(decimal points, bool redemptionChecksPassed) { throw NotInFirstCommit("RedeemPoints"); }
         public decimal GetTokenValue(decimal points, out string failureReason) { throw NotInFirstCommit("GetTokenValue"); }
-        public decimal GetCreditCardTenderValue(int posBillMOPId) { throw NotInFirstCommit("GetCreditCardTenderValue"); }
         public void TenderPendingAmount(int posBillMOPId) { throw NotInFirstCommit("TenderPendingAmount"); }
-        public bool CanSearchCreditNoteFromList() { throw NotInFirstCommit("CanSearchCreditNoteFromList"); }
         public bool CanClearPromotions() { throw NotInFirstCommit("CanClearPromotions"); }
         public bool CanChangeSaleFactor(string barCode, decimal proposedQty, out string failureReason) { throw NotInFirstCommit("CanChangeSaleFactor"); }
         public bool CanEditItemQty(int itemSerial, bool isInEditMode, out string failureReason) { throw NotInFirstCommit("CanEditItemQty"); }
-        public void UpdateItemQuantity(int itemSerial, decimal quantity, bool ignoreStock) { throw NotInFirstCommit("UpdateItemQuantity"); }
-        public void UpdateItemPrice(int itemSerial, decimal price) { throw NotInFirstCommit("UpdateItemPrice"); }
         public void SwitchUser(string userName, string password) { throw NotInFirstCommit("SwitchUser"); }
         public bool IsPasswordExpired(string userName, string password) { throw NotInFirstCommit("IsPasswordExpired"); }
         public void VoidBill(int billId, string reasonId, string remarks) { throw NotInFirstCommit("VoidBill"); }

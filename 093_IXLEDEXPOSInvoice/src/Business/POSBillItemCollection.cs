@@ -4,7 +4,7 @@ using System.Data;
 namespace IXLEDEX.POS.Invoice.Business
 {
     /// <summary>
-    /// The POS bill's tables (items, modes of payment, denominations, delivery slips, credit notes, ...) and the lists the billing screen shows, as the invoice model and its data access read and write them.
+    /// The POS bill's tables (items, modes of payment, denominations, delivery slips, credit notes, ...) and the lists the billing screen shows, as the invoice model and its data access read and write them. A null column reads as empty (text) or zero; Is...Null tells it apart.
     /// </summary>
     [Serializable]
     public partial class POSBillItemCollection : DataSet
