@@ -7,6 +7,7 @@ using IXLEDEX.POS.Invoice.Business;
 using IXLEDEX.POS.Invoice.DataAccess;
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.POSSessionManager.Presenter;
+using IXLEDEX.Wallet;
 using NPOS.Types.ItemMaster;
 using VeldeBex;
 using VeldeBex.Core;
@@ -21,7 +22,8 @@ namespace NPOS.Tests
     /// A POS bill as the invoice screen's presenter makes it: the bill (IInvoice) is started, the
     /// scanned items are added at their applicable prices, the cash tender is entered and the bill
     /// saved; the saved bill reads back through the invoice's data access. A bill the invoice's
-    /// validators refuse is not saved.
+    /// validators refuse is not saved. A wallet payment asks the licence server for the wallet,
+    /// which refuses.
     /// </summary>
     [Collection("Program database")]
     public class POSInvoiceTests : IDisposable
@@ -83,6 +85,25 @@ namespace NPOS.Tests
             // The validators' messages, each on the first line of the refusal.
             Assert.Equal(new[] { "The bill has no items.", "The amount tendered is not enough." },
                 new[] { noItem, shortPayment }.Select(e => e.Message.Split('\n')[0]));
+        }
+
+        [Fact]
+        public void WalletPaymentIsRefusedByTheLicenceServer()
+        {
+            // As the payment screen does: the wallet manager by its type name, Paytm's short code.
+            IWalletManager wallet = (IWalletManager)Activator.CreateInstance(Type.GetType("IXLEDEX.Wallet.WalletManager, NPOS.Wallet"));
+            bool paid = true;
+            List<Form> shown = new List<Form>();
+
+            Dialogs.CloseWhile(() =>
+            {
+                string message;
+                Dictionary<string, string> response;
+                wallet.WithdrawMoney("9876543210", 100m, "00210", Guid.NewGuid().ToString(), out message, out response, out paid);
+            }, shown);
+
+            Assert.Equal(new[] { "This wallet payment is not licensed. Please contact your head office." }, shown.Select(Dialogs.MessageText));
+            Assert.False(paid);
         }
 
         private static IInvoice NewBill()

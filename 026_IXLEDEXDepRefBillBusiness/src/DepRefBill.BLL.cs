@@ -539,7 +539,7 @@ namespace IXLEDEX.DepRefBill.Business
 
                 try
                 {
-                    string assemblyInfo = "NPOS.Wallet.WalletManager, NPOS.Wallet";
+                    string assemblyInfo = "IXLEDEX.Wallet.WalletManager, NPOS.Wallet";
                     // WalletManager is loaded by name at run time. If its assembly cannot be
                     // resolved, Type.GetType returns null and the void stops.
                     Type type = Type.GetType(assemblyInfo);

@@ -303,7 +303,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                     // The wallet manager is loaded by type name at run time, so a missing or
                     // misconfigured wallet assembly gives a configuration message instead of a
                     // load failure when the screen starts.
-                    string walletManagerClass = "NPOS.Wallet.WalletManager, NPOS.Wallet";
+                    string walletManagerClass = "IXLEDEX.Wallet.WalletManager, NPOS.Wallet";
                     Type walletManagerType = Type.GetType(walletManagerClass);
                     if (walletManagerType == null)
                         throw new BLLException("Wallet payment is not possible due to configuration problem. Please contact Head Office.");
