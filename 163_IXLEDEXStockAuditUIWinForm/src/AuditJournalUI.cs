@@ -107,6 +107,7 @@ namespace IXLEDEX.StockAudit.UI.WinForm
             // SaveEnabled gates OK together with the journal name, both audit dates and the name
             // link, so editing is possible only while saving is.
             WindowsHelper.AddDataBinding(btnOk, _pmodel, "Enabled", "SaveEnabled");
+            WindowsHelper.AddDataBinding(btnActivate, _pmodel, "Enabled", "ActivateEnabled");
 
             WindowsHelper.AddDataBinding(txtJournalName, _pmodel, "Enabled", "SaveEnabled");
             WindowsHelper.AddDataBinding(dtpAuditStrdate, _pmodel, "Enabled", "SaveEnabled");
@@ -229,6 +230,20 @@ namespace IXLEDEX.StockAudit.UI.WinForm
         }
 
 
+        private void btnActivate_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                // The journal stays open after its activation, as after a save.
+                _pmodel.Activate();
+            }
+            catch (Exception ex)
+            {
+                bool rethrow = ExceptionPolicy.HandleException(ex, "WinFormUIPolicy");
+                if (rethrow) throw;
+            }
+        }
+
         private void btnSelectAuditPlan_Click(object sender, EventArgs e)
         {
             try
@@ -335,6 +350,7 @@ namespace IXLEDEX.StockAudit.UI.WinForm
             btnVerify = new VeldeBex.Windows.Forms.Controls.VeldeBexC1Button();
             btnOk = new VeldeBex.Windows.Forms.Controls.VeldeBexC1Button();
             btnPostInventory = new VeldeBex.Windows.Forms.Controls.VeldeBexC1Button();
+            btnActivate = new VeldeBex.Windows.Forms.Controls.VeldeBexC1Button();
             btnSelectNumberingScheme = new VeldeBex.Windows.Forms.Controls.VeldeBexC1Button();
             dtpDocDate = new VeldeBex.Windows.Forms.Controls.VeldeBexDateTimeEdit();
             btnTransferTo = new VeldeBex.Windows.Forms.Controls.VeldeBexC1Button();
@@ -631,6 +647,20 @@ namespace IXLEDEX.StockAudit.UI.WinForm
             btnPostInventory.VisualStyle = C1.Win.C1Input.VisualStyle.Office2007Blue;
             btnPostInventory.VisualStyleBaseStyle = C1.Win.C1Input.VisualStyle.Office2007Silver;
             btnPostInventory.Click += new System.EventHandler(btnPostInventory_Click);
+            // 
+            // btnActivate
+            // 
+            btnActivate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            btnActivate.Location = new System.Drawing.Point(266, 485);
+            btnActivate.Margin = new System.Windows.Forms.Padding(3, 10, 3, 10);
+            btnActivate.Name = "btnActivate";
+            btnActivate.Size = new System.Drawing.Size(100, 30);
+            btnActivate.TabIndex = 5;
+            btnActivate.Text = "Activate && Save";
+            btnActivate.UseVisualStyleBackColor = true;
+            btnActivate.VisualStyle = C1.Win.C1Input.VisualStyle.Office2007Silver;
+            btnActivate.VisualStyleBaseStyle = C1.Win.C1Input.VisualStyle.Office2007Silver;
+            btnActivate.Click += new System.EventHandler(btnActivate_Click);
             // 
             // btnSelectNumberingScheme
             // 
@@ -1214,6 +1244,7 @@ namespace IXLEDEX.StockAudit.UI.WinForm
             Controls.Add(btnPrintPreview);
             Controls.Add(tabctlSTF);
             Controls.Add(btnPostInventory);
+            Controls.Add(btnActivate);
             Controls.Add(btnOk);
             Controls.Add(btnClose);
             Controls.Add(btnVerify);
@@ -1258,6 +1289,7 @@ namespace IXLEDEX.StockAudit.UI.WinForm
         private System.Windows.Forms.TextBox txtSchedule;
         private VeldeBex.Windows.Forms.Controls.VeldeBexC1Button btnOk;
         private VeldeBex.Windows.Forms.Controls.VeldeBexC1Button btnPostInventory;
+        private VeldeBex.Windows.Forms.Controls.VeldeBexC1Button btnActivate;
         private System.Windows.Forms.Label label15;
         private System.Windows.Forms.GroupBox groupBox1;
         private VeldeBex.Windows.Forms.Controls.VeldeBexC1Button btnSelectNumberingScheme;

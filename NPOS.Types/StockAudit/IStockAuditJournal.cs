@@ -35,6 +35,8 @@ namespace NPOS.Types.StockAudit
         bool CanVerify(out string reason);
         bool CanPost(out string failureReason);
         bool CanChangePostStock();
+        bool CanActivateJournal(out string reason);
+        void ActivateJournal();
         void Post();
     }
 }

@@ -2,6 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using VeldeBex.Windows.Forms.CompositeUI;
 
@@ -34,6 +35,9 @@ namespace IXLEDEX.TransferOrder.UI
 
         public xctlTransferOrder()
         {
+            // Sized first: the controls anchored to the bottom keep their place from this size.
+            Name = "xctlTransferOrder";
+            Size = new Size(730, 460);
             bsTransferOrderModelBindingSource = new BindingSource();
             bsTransferOrderItemDataTableBindingSource = new BindingSource();
 
@@ -63,6 +67,21 @@ namespace IXLEDEX.TransferOrder.UI
             gridView1 = new GridView();
             gridTransferOrder.MainView = gridView1;
             gridView1.GridControl = gridTransferOrder;
+            // Read-only: a line's cancelled quantity and remarks are entered in the cancellation
+            // dialog that Enter or a double click opens.
+            gridView1.OptionsBehavior.Editable = false;
+            gridView1.Columns.AddRange(new[]
+            {
+                Column("Barcode", "Barcode"),
+                Column("ItemName", "Item Name"),
+                Column("OrderQty", "Order Qty"),
+                Column("PacketQty", "Packet Qty"),
+                Column("TransferredQty", "Transferred Qty"),
+                Column("CancelledQty", "Cancelled Qty"),
+                Column("OrderPending", "Order Pending"),
+                Column("PacketPending", "Packet Pending"),
+                Column("LRemarks", "Remarks")
+            });
             Controls.Add(gridTransferOrder);
 
             AddLabel("Cancellation Remarks", 10, 370).Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
@@ -82,8 +101,11 @@ namespace IXLEDEX.TransferOrder.UI
             btnClose = Button("Co&mplete", 520);
             btnCancel = Button("&Cancel", 620);
 
-            Name = "xctlTransferOrder";
-            Size = new Size(730, 460);
+        }
+
+        private static GridColumn Column(string fieldName, string caption)
+        {
+            return new GridColumn { FieldName = fieldName, Name = "col" + fieldName, Caption = caption, Visible = true };
         }
 
         private TextEdit Box(int x, int y)

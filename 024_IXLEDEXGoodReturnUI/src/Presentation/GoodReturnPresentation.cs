@@ -687,11 +687,18 @@ namespace IXLEDEX.GoodReturn.UI.Presentation
             if (AppContext.HasSettings<string>("DOMAINPASSWORD"))
                 domainPassword = AppContext.GetSetting<string>("DOMAINPASSWORD");
 
+            // The screen's own checks answer first; the save happens only if the user
+            // acknowledges every warning in the results and the licence check passes.
+            ValidationResults results = _GRT.Validate(true, false);
+
+            if (WindowsHelper.AcknowledgeWarnings(results) == false)
+                return false;
+
             #region License Validation
             string license = POSLicenseHelper.Instance.CheckSession(token, serverMachineName, serverPort, domain, domainUserName, domainPassword);
             // Only the first three characters of the session result are compared, so the string
             // must be at least three characters long or Substring throws. Any prefix other than
-            // "100" stops the save before validation runs.
+            // "100" stops the save.
             if (license.Substring(0, 3) != "100")
             {
                 // A "010" prefix ends the whole process after the message instead of returning
@@ -708,13 +715,6 @@ namespace IXLEDEX.GoodReturn.UI.Presentation
                 }
             }
             #endregion License Validation
-
-            // Validation runs only after the licence check passes, and the save happens only if
-            // the user acknowledges every warning in the results.
-            ValidationResults results = _GRT.Validate(true, false);
-
-            if (WindowsHelper.AcknowledgeWarnings(results) == false)
-                return false;
 
             // The document number shown in the message below is read after this call, so for a new
             // document the saved number appears rather than the numbering-scheme text that DocNo

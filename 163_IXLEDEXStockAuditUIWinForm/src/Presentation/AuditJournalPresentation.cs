@@ -144,6 +144,12 @@ namespace IXLEDEX.StockAudit.UI.WinForm.Presentation
             get { return !_journal.IsClosed && !_journal.IsReadOnly; }
         }
 
+        /// <summary>An open journal (or a new one) is activated with its save.</summary>
+        public bool ActivateEnabled
+        {
+            get { return SaveEnabled && (_journal.IsNew || _journal.Status == "O"); }
+        }
+
         /// <summary>The levels the journal's assortment is chosen by, e.g. "Division: A; Section: B".</summary>
         public string AssortmentCriteria
         {
@@ -225,6 +231,33 @@ namespace IXLEDEX.StockAudit.UI.WinForm.Presentation
                 OnAuditJournalEvent(AuditJournalUpdated);
             // The saved journal stays open; a further save updates it.
             _lastAction = new UserAction(UserActions.Edit, null);
+            RefreshBinding();
+        }
+
+        /// <summary>
+        /// "Activate &amp; Save": saves the open journal, then activates it, so that its items can
+        /// be counted. The model gives the reason when it cannot be activated; the journal then
+        /// stays saved and open.
+        /// </summary>
+        public void Activate()
+        {
+            var results = _journal.Validate(true, false);
+            if (!WindowsHelper.AcknowledgeWarnings(results))
+                return;
+            _journal.Save(true);
+            if (_lastAction != null && _lastAction.Action == UserActions.New)
+                OnAuditJournalEvent(AuditJournalAdded);
+            _lastAction = new UserAction(UserActions.Edit, null);
+
+            string reason;
+            if (!_journal.CanActivateJournal(out reason))
+                WindowsHelper.ShowMessage(reason, MessageBoxIcon.Error, MessageBoxButtons.OK);
+            else
+            {
+                _journal.ActivateJournal();
+                WindowsHelper.ShowSaveSuccessful();
+            }
+            OnAuditJournalEvent(AuditJournalUpdated);
             RefreshBinding();
         }
 
@@ -333,6 +366,7 @@ namespace IXLEDEX.StockAudit.UI.WinForm.Presentation
             OnPropertyChanged("StockPostingStatusText");
             OnPropertyChanged("StockPostingStatusStatementVisible");
             OnPropertyChanged("SaveEnabled");
+            OnPropertyChanged("ActivateEnabled");
         }
 
         #endregion
