@@ -14,7 +14,7 @@ using IXLEDEX.GiftVoucher.Business;
 namespace IXLEDEX.GiftVoucher.UI.WinForm
 {
     /// <summary>
-    /// The gift voucher bill: the booklets or voucher ids sold, the payment lines and the totals.
+    /// The gift voucher bill: the booklets or voucher numbers sold, the payment lines and the totals.
     /// A new bill is started for UserActions.CreateObject; any other action opens the bill that
     /// the action's criteria select.
     /// </summary>
@@ -52,7 +52,7 @@ namespace IXLEDEX.GiftVoucher.UI.WinForm
 
         private void InitializeComponent()
         {
-            Label lblBooklet = new Label { Text = "Booklet / Voucher Id", Left = 8, Top = 12, Width = 130 };
+            Label lblBooklet = new Label { Text = "Booklet / Voucher No", Left = 8, Top = 12, Width = 130 };
             txtBooklet = new TextBox { Left = 140, Top = 8, Width = 160 };
             btnAddBooklet = new Button { Text = "Add Booklet", Left = 306, Top = 7, Width = 100 };
             btnAddVoucher = new Button { Text = "Add Voucher", Left = 410, Top = 7, Width = 100 };
@@ -93,7 +93,7 @@ namespace IXLEDEX.GiftVoucher.UI.WinForm
         private void ShowTotals()
         {
             lblTotals.Text = string.Format("Net payable: {0:0.00}   Paid: {1:0.00}   Due: {2:0.00}",
-                _gvBill.NetPayable, _gvBill.PaidAmt, _gvBill.DueAmount);
+                _gvBill.NetAmount, _gvBill.PaidAmt, _gvBill.DueAmount);
         }
 
         private GVBillModel Model
@@ -131,9 +131,9 @@ namespace IXLEDEX.GiftVoucher.UI.WinForm
         {
             try
             {
-                int gvLeavesId;
-                if (!int.TryParse(txtBooklet.Text.Trim(), out gvLeavesId))
-                    throw new BLLException("Enter the id of the voucher to add.");
+                if (txtBooklet.Text.Trim().Length == 0)
+                    return;
+                int gvLeavesId = Model.GetGVLeavesId(txtBooklet.Text.Trim());
                 string failureReason;
                 Model.AddGiftVouchers(new List<int> { gvLeavesId }, false, out failureReason);
                 if (!string.IsNullOrEmpty(failureReason))

@@ -17,7 +17,7 @@ namespace NPOS.Types.Packet
     /// <summary>
     /// Implemented by PacketModel.
     /// </summary>
-    public interface IPacket : IRootBusinessObject, ISavableBusinessObject, IDisposable
+    public interface IPacket : IRootBusinessObject, ISavableBusinessObject, ICreationTrackingTarget, IModificationTrackingTarget, IDisposable
     {
         void AssignOutStockPoint(int stockPointId, bool clearItems);
         void AssignDocNumberingScheme(string schemeName);

@@ -12,7 +12,7 @@ namespace NPOS.Types.PettyCash
     /// <summary>
     /// Implemented by PTCBillModel.
     /// </summary>
-    public interface IPTCBillModel : IRootBusinessObject, ISavableBusinessObject, IDisposable
+    public interface IPTCBillModel : IRootBusinessObject, ISavableBusinessObject, ICreationTrackingTarget, IModificationTrackingTarget, IDisposable
     {
         void AssignPTCHead(string ptcHeadId);
         void IncrementPrintCount(int billid, int noOfCopies);

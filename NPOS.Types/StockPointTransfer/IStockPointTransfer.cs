@@ -10,7 +10,7 @@ namespace NPOS.Types.StockPointTransfer
     /// <summary>
     /// Implemented by StockPointTransferModel: one transfer of items between two stock points.
     /// </summary>
-    public interface IStockPointTransfer : IRootBusinessObject
+    public interface IStockPointTransfer : IRootBusinessObject, ICreationTrackingTarget, IModificationTrackingTarget
     {
         int STFId { get; }
         DateTime DocDate { get; set; }

@@ -1212,6 +1212,12 @@ namespace DevExpress.XtraGrid.Views.Base
                 SetRowCellValue(e.RowIndex, c, value);
                 return;
             }
+            // As the grid posts an edited value: the data source's row holds it at once.
+            DataRowView edited = GridControl.Rows[e.RowIndex].DataBoundItem as DataRowView;
+            if (edited != null && edited.IsEdit)
+            {
+                edited.EndEdit();
+            }
             CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(e.RowIndex, c, GetRowCellValue(e.RowIndex, c)));
         }
 

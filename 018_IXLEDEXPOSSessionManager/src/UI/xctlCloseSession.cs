@@ -78,6 +78,8 @@ namespace IXLEDEX.POSSessionManager.UI
             btnCancel.TabIndex = 3;
             btnCancel.Text = "&Cancel";
 
+            // Sized before its buttons are added: OK and Cancel keep their place from the right.
+            panelBottom.Size = new Size(510, 44);
             panelBottom.Controls.AddRange(new Control[] { btnMOPCountDetails, btnOK, btnCancel });
             panelBottom.Dock = DockStyle.Bottom;
             panelBottom.Height = 44;

@@ -1,0 +1,224 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using IXLEDEX.POS.Terminal.Business;
+using IXLEDEX.Packet.UI.Presentation;
+using IXLEDEX.POSSessionManager.Presenter;
+using Microsoft.Practices.Unity;
+using NPOS.Types.Packet;
+using NPOS.Types.PettyCash;
+using NPOS.Types.StockAudit;
+using NPOS.Types.StockPointTransfer;
+using VeldeBex.Windows.Forms;
+using Xunit;
+using AppContext = VeldeBex.AppContext;
+
+namespace NPOS.Tests
+{
+    /// <summary>
+    /// The store's stock and cash documents: a packet made against a goods return advice, a stock
+    /// point transfer, a cycle count of an activated audit journal, a petty cash bill and the
+    /// close of a register session. Each works on two items of the seed where it takes items; the
+    /// head office's documents (the advice, the audit plan) are written as the sync writes them.
+    /// </summary>
+    [Collection("Program database")]
+    public class StockDocumentsTests
+    {
+        private static readonly string[] Barcodes = { "8900000000011", "8900000000028" };
+        private readonly int _shopFloor;
+        private readonly int _godown;
+
+        public StockDocumentsTests()
+        {
+            TestData.LogInAsAdmin();
+            _shopFloor = StockPoint("S");
+            _godown = StockPoint("G");
+            StockPoint("L");
+            // Stock of both items on the shop floor, as an opening stock brings it.
+            TestData.Execute("INSERT INTO Stock (StockType, EntryDocNo, EntryDocDate, StockPointId, ItemId, Qty, Rate, Amount)"
+                + " SELECT 'OPN', 'OPN', localtimestamp - interval '2 day', @Point, Id, 10, 100, 1000 FROM Item WHERE Barcode IN ('8900000000011', '8900000000028')",
+                "@Point", _shopFloor);
+        }
+
+        [Fact]
+        public void PacketAgainstTheReturnAdviceIsSaved()
+        {
+            string advice = TestData.UniqueName("GRTA");
+            TestData.Execute("INSERT INTO StoreReplnSource (StoreReplnSourceName, ReturnRateBasis) VALUES (@Name, 'L')", "@Name", advice);
+            string source = Convert.ToString(TestData.Read("SELECT Id FROM StoreReplnSource WHERE StoreReplnSourceName = @Name", "@Name", advice));
+            TestData.Execute("INSERT INTO GRTAdviceDoc (GRTAdviceDocId, DocNo, DocDate, DueDate, StoreReplnSourceId, StoreReplnSourceName)"
+                + " VALUES (@Id, @Id, localtimestamp, localtimestamp + interval '5 day', @Source, @Id)", "@Id", advice, "@Source", Convert.ToInt32(source));
+            TestData.Execute("INSERT INTO GRTAdviceItem (GRTAdviceItemId, GRTAdviceDocId, ItemId, Barcode, ItemName, OrderQty)"
+                + " SELECT @Id || Id, @Id, Id, Barcode, ItemName, 3 FROM Item WHERE Barcode IN ('8900000000011', '8900000000028')", "@Id", advice);
+
+            // The packet screen's presentation, with the packet its lookups and item scanner fill.
+            PacketPresentation screen = VeldeBex.Unity.Instance.Resolve<PacketPresentation>();
+            screen.New();
+            IPacket packet = VeldeBex.Unity.Instance.Resolve<IPacket>("CurrentPacketModelInstance");
+            packet.AssignDocNumberingScheme("Packet");
+            packet.AssignOutStockPoint(_shopFloor, false);
+            packet.AssignReplenishmentSource(source, true);
+            packet.PacketCreationMode = PacketCreationMode.Against;
+            foreach (string barcode in Barcodes)
+                packet.AddItem(barcode, 2, false, advice);
+
+            Assert.Equal(1, Dialogs.CloseWhile(() => screen.Save()));
+
+            Assert.Equal(2, Convert.ToInt32(TestData.Read("SELECT count(*) FROM PacketItem WHERE GRTAdviceDocId = @Id", "@Id", advice)));
+            Assert.Equal(2m, TestData.Read("SELECT min(PacketQty) FROM GRTAdviceItem WHERE GRTAdviceDocId = @Id", "@Id", advice));
+            string packetNo = Convert.ToString(TestData.Read("SELECT max(d.PacketNo) FROM PacketDoc d JOIN PacketItem i ON i.PacketDocId = d.Id WHERE i.GRTAdviceDocId = @Id", "@Id", advice));
+            Assert.Contains(packetNo, Views.GridTexts(Views.Show("PacketList")));
+        }
+
+        [Fact]
+        public void TransferOfTwoItemsIsSavedAndMovesStock()
+        {
+            IStockPointTransfer transfer = VeldeBex.Unity.Instance.Resolve<IStockPointTransfer>();
+            transfer.New();
+            transfer.AssignDocNumberingScheme("Stock Point Transfer");
+            transfer.AssignSTFFromStockPoint(_shopFloor, false);
+            transfer.AssignSTFToStockPoint(_godown);
+            foreach (string barcode in Barcodes)
+                transfer.AddItem(barcode, 3, false);
+            transfer.Save(true);
+            System.Data.DataTable errors, nonInventory;
+            Assert.True(transfer.Post(true, out errors, out nonInventory));
+
+            Assert.Equal(2, Convert.ToInt32(TestData.Read("SELECT count(*) FROM STFItem WHERE STFDocId = @Id", "@Id", transfer.STFId)));
+            Assert.Equal(6m, TestData.Read("SELECT sum(Qty) FROM Stock WHERE EntryId = @Id AND StockPointId = @Point", "@Id", transfer.STFId, "@Point", _godown));
+        }
+
+        [Fact]
+        public void CycleCountOfAnActivatedJournalIsSaved()
+        {
+            string plan = TestData.UniqueName("Count");
+            TestData.Execute("INSERT INTO AuditPlan (AuditPlanName, AssortmentType) VALUES (@Name, 'I')", "@Name", plan);
+            TestData.Execute("INSERT INTO AuditPlanAssortment (AuditPlanId, ItemId, Barcode) SELECT p.Id, i.Id, i.Barcode FROM AuditPlan p, Item i"
+                + " WHERE p.AuditPlanName = @Name AND i.Barcode IN ('8900000000011', '8900000000028')", "@Name", plan);
+            IStockAuditJournal journal = VeldeBex.Unity.Instance.Resolve<IStockAuditJournal>();
+            journal.New();
+            journal.AssignAuditPlan(plan);
+            journal.JournalName = plan;
+            journal.Save();
+            string reason;
+            Assert.True(journal.CanActivateJournal(out reason), reason);
+            journal.ActivateJournal();
+
+            try
+            {
+                // The count is made first; its items are counted into the saved count.
+                IStockAuditCount count = VeldeBex.Unity.Instance.Resolve<IStockAuditCount>();
+                count.New();
+                count.AssignAuditJournal(journal.Id);
+                count.AssignStockPoint(_shopFloor);
+                count.Save();
+                foreach (string barcode in Barcodes)
+                    count.AddItem(barcode, 4);
+                count.Save();
+
+                Assert.Equal(8m, TestData.Read("SELECT sum(PhyQty) FROM AuditCountItem WHERE AuditCountId = @Id", "@Id", count.Id));
+            }
+            finally
+            {
+                // The other tests find the items out of any audit in progress, as after its close.
+                TestData.Execute("UPDATE AuditJournal SET Status = 'C' WHERE Id = @Id", "@Id", journal.Id);
+            }
+        }
+
+        [Fact]
+        public void PettyCashBillIsSavedAndListed()
+        {
+            string head = TestData.UniqueName("PTC");
+            TestData.Execute("INSERT INTO PTCHead (Id, PTCHeadName, PTCHeadMode) VALUES (@Name, @Name, 'E')", "@Name", head);
+            EndSession();
+            Form screen = OpenSession();
+            try
+            {
+                IPTCBillModel bill = VeldeBex.Unity.Instance.Resolve<IPTCBillModel>();
+                bill.New();
+                bill.AssignPTCHead(head);
+                bill.Amount = 75m;
+                bill.Remarks = head;
+                bill.Save();
+
+                VeldeBex.Windows.Forms.Composite.ViewPart list = Views.Show("PTCBillList");
+                Assert.Contains(bill.BillNo, Views.GridTexts(list));
+            }
+            finally
+            {
+                screen.Close();
+                EndSession();
+            }
+        }
+
+        [Fact]
+        public void SessionClosesWithTheCountedAmounts()
+        {
+            TestData.Execute("INSERT INTO Currency (CurrencyName, ShortCode, IsBase) SELECT 'Rupee', 'INR', true WHERE NOT EXISTS (SELECT 1 FROM Currency WHERE IsBase)");
+            TestData.Execute("INSERT INTO MOP (MOPName, ShortCode, Type, CurrencyId) SELECT 'Cash', 'CSH', 'CSH', Id FROM Currency WHERE IsBase"
+                + " AND NOT EXISTS (SELECT 1 FROM v_MOP WHERE Type = 'CSH' AND IsBaseCurrency)");
+            EndSession();
+            Form screen = OpenSession();
+            try
+            {
+                int session = AppContext.GetSetting<POSSessionInfo>("SessionInfo").POSSessionId;
+                Dialogs.HandleWhile(() => Views.Press(screen, "btnOpeningAmt"), window =>
+                {
+                    Views.Find<Control>(window, "txtAmt").Text = "1000";
+                    Views.Press(window, "btnOK");
+                });
+                // The counted cash is typed into its row of the closing amounts, as the cashier types it.
+                List<Form> shown = new List<Form>();
+                Dialogs.HandleWhile(() => Views.Press(screen, "btnClosingAmt"), window =>
+                {
+                    if (Dialogs.IsMessage(window))
+                        return;
+                    DataGridView grid = Views.Find<DataGridView>(window);
+                    grid.CurrentCell = grid.Rows[0].Cells.Cast<DataGridViewCell>().First(c => c.OwningColumn.DataPropertyName == "Amount");
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = "1500";
+                    grid.EndEdit();
+                    Dialogs.CloseWhile(() => Views.Press(window, "btnOK"), shown);
+                });
+
+                Dialogs.CloseWhile(() => Views.Press(screen, "btnCloseSession"), shown);
+
+                Assert.Equal(new[] { "Closing amount saved successfully. ", "x" }, shown.Where(Dialogs.IsMessage).Select(Dialogs.MessageText));
+                Assert.Equal("C", TestData.Read("SELECT Status FROM POSSession WHERE Id = @Id", "@Id", session));
+                Assert.Equal(1500m, TestData.Read("SELECT sum(Amount) FROM BelroZaMOP WHERE POSSessionId = @Id AND Source = 'Closing'", "@Id", session));
+            }
+            finally
+            {
+                screen.Close();
+                EndSession();
+            }
+        }
+
+        /// <summary>The session manager as the Back Office menu builds it, with a session created by its button.</summary>
+        private static Form OpenSession()
+        {
+            POSSessionManagerPresenter presenter = new POSSessionManagerPresenter();
+            Form screen = WindowsHelper.LoadControlInForm(presenter.UI, "Session Manager", true);
+            screen.Show();
+            Dialogs.CloseWhile(() => Views.Press(screen, "btnCreateSession"));
+            return screen;
+        }
+
+        private static int StockPoint(string type)
+        {
+            TestData.Execute("INSERT INTO StockPoint (StockPointName, Type) SELECT @Name, @Type WHERE NOT EXISTS (SELECT 1 FROM StockPoint WHERE Type = @Type)",
+                "@Name", TestData.UniqueName(type), "@Type", type);
+            return Convert.ToInt32(TestData.Read("SELECT min(Id) FROM StockPoint WHERE Type = @Type", "@Type", type));
+        }
+
+        /// <summary>Ends a session open on this terminal, as a Z-out leaves it.</summary>
+        private static void EndSession()
+        {
+            TestData.Execute("UPDATE POSSession SET Status = 'C' WHERE Id IN (SELECT CurrentPOSSessionId FROM Terminal WHERE TerminalName = @Name)", "@Name", Environment.MachineName);
+            TestData.Execute("UPDATE Terminal SET CurrentPOSSessionId = NULL WHERE TerminalName = @Name", "@Name", Environment.MachineName);
+            if (AppContext.HasSettings<POSSessionInfo>("SessionInfo"))
+                AppContext.RemoveSetting<POSSessionInfo>("SessionInfo");
+        }
+    }
+}
