@@ -397,3 +397,7 @@ INSERT INTO MDAppSetting (AppSettingShortCode, AppSettingName, Description, Sett
 -- issue 15: the store's telephone country code, as the head office's sync sets it (MDISD, 510);
 -- a new customer takes it.
 UPDATE Store SET MDISDId = (SELECT Id FROM MDISD WHERE ISDCode = '91');
+
+-- issue 13: the backup copy location is a setting of the BACKUP category (the settings screen's
+-- backup tab).
+UPDATE MDAppSetting SET AppSettingCategory = 'BACKUP' WHERE AppSettingShortCode = 'BackupCopyLocation';
