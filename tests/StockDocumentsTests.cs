@@ -6,6 +6,8 @@ using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.Packet.UI.Presentation;
 using IXLEDEX.POSSessionManager.Presenter;
 using Microsoft.Practices.Unity;
+using NPOS.Types.GoodReceive;
+using NPOS.Types.GoodReceiveAdvice;
 using NPOS.Types.Packet;
 using NPOS.Types.PettyCash;
 using NPOS.Types.StockAudit;
@@ -39,6 +41,31 @@ namespace NPOS.Tests
             TestData.Execute("INSERT INTO Stock (StockType, EntryDocNo, EntryDocDate, StockPointId, ItemId, Qty, Rate, Amount)"
                 + " SELECT 'OPN', 'OPN', localtimestamp - interval '2 day', @Point, Id, 10, 100, 1000 FROM Item WHERE Barcode IN ('8900000000011', '8900000000028')",
                 "@Point", _shopFloor);
+            // The store's default stock points for posting, as chosen in its application settings.
+            TestData.Execute("UPDATE MDAppSetting SET Value = @Point WHERE AppSettingShortCode IN ('StockInLocation', 'DamagedStockInLocation') AND Value = ''",
+                "@Point", _shopFloor.ToString());
+            VeldeBex.AppSettings.Business.AppSettingsReader.Reload();
+        }
+
+        [Fact]
+        public void ReceiptAgainstTheAdvicePostsStock()
+        {
+            string advice = TestData.UniqueName("GRCA");
+            TestData.Execute("INSERT INTO GRCAdviceDoc (GRCAdviceDocId, DocNo, DocDate, CreatedOn) VALUES (@Id, @Id, localtimestamp, localtimestamp)", "@Id", advice);
+            TestData.Execute("INSERT INTO GRCAdvicePacket (GRCAdvicePacketId, GRCAdviceDocId, PacketNo) VALUES (@Id, @Id, @Id)", "@Id", advice);
+            TestData.Execute("INSERT INTO GRCAdviceItem (GRCAdviceItemId, GRCAdviceDocId, GRCAdvicePacketId, ItemId, BarCode, ItemName, SendQty, AdviceRate, AdviceAmt)"
+                + " SELECT @Id || Id, @Id, @Id, Id, Barcode, ItemName, 5, 100, 500 FROM Item WHERE Barcode IN ('8900000000011', '8900000000028')", "@Id", advice);
+            IGoodReceiveAdviceBusinessModel model = VeldeBex.Unity.Instance.Resolve<IGoodReceiveAdviceBusinessModel>();
+            model.Get(new VeldeBex.Core.FilterCriteria("GRCAdviceDocId = '" + advice + "'"));
+
+            // "Receive In Full" on the advice: a goods receipt of all its packets, then its posting.
+            IGoodReceive receipt;
+            Assert.True(model.ReceiveInFull(_godown, "Goods Receive", out receipt));
+            System.Data.DataTable errors, nonInventory;
+            Assert.True(model.PostGRC(receipt, out errors, out nonInventory));
+
+            Assert.Equal(10m, TestData.Read("SELECT sum(s.Qty) FROM Stock s JOIN GRCDoc d ON d.Id = s.EntryId WHERE s.StockType = 'GRC' AND d.GRCAdviceDocId = @Id AND s.StockPointId = @Point",
+                "@Id", advice, "@Point", _godown));
         }
 
         [Fact]

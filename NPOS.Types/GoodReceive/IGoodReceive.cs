@@ -17,7 +17,7 @@ namespace NPOS.Types.GoodReceive
     /// <summary>
     /// Implemented by GoodReceiveModel.
     /// </summary>
-    public interface IGoodReceive : IRootBusinessObject, ISavableBusinessObject, IDisposable
+    public interface IGoodReceive : IRootBusinessObject, ISavableBusinessObject, ICreationTrackingTarget, IModificationTrackingTarget, IDisposable
     {
         void AssignAdvice(string adviceId, bool clearExisting);
         void AssignReceiveStockPoint(int stockPointId);
