@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -80,6 +81,56 @@ namespace NPOS.Tests
                 Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", null);
                 if (Directory.Exists(eventLog))
                     Directory.Delete(eventLog, true);
+            }
+        }
+
+        [Fact]
+        public void CustomTypeRegistrarAddsTwoTypesAndListsThem()
+        {
+            // The registrar's start checks its database through the Oracle client, which hands
+            // this machine's data source on to PostgreSQL.
+            Assert.True((bool)Type.GetType("CustomTypeRegistrar.Program, CustomTypeRegistrar").GetMethod("IsDBAccessible", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null));
+
+            // On this store's SQL Server database the registrar's SQL data access adds and lists.
+            CustomTypeRegistrar.DAL.SQL.CustomTypeDataAccess dataAccess = new CustomTypeRegistrar.DAL.SQL.CustomTypeDataAccess();
+            string category = "Test " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            dataAccess.InsertCustomType("Store A", category, "VeldeBex.Core.IReportDataService", "VeldeBex", "A.Service", "A", "A", "TRANSIENT", 0, 0, "SideProgramsTests", "");
+            dataAccess.InsertCustomType("Store B", category, "VeldeBex.Core.IReportDataService", "VeldeBex", "B.Service", "B", "B", "TRANSIENT", 0, 0, "SideProgramsTests", "");
+            DataTable listed = dataAccess.GetType(category).Tables[0];
+            try
+            {
+                Assert.Equal(new[] { "Store A", "Store B" }, listed.Rows.Cast<DataRow>().Select(row => row["CustomerName"].ToString()).OrderBy(name => name));
+            }
+            finally
+            {
+                foreach (DataRow row in listed.Rows)
+                    dataAccess.DeleteCustomType(Convert.ToInt32(row["Id"]));
+            }
+        }
+
+        [Fact]
+        public void LogManagerListsTheLogTheSchedulerWrote()
+        {
+            string logPath = AppContext.ApplicationLogPath, logFileName = AppContext.ApplicationLogFileName, applicationName = AppContext.ApplicationName;
+            LogManager.LogFileManager logManager = new LogManager.LogFileManager();
+            try
+            {
+                // The scheduler service writes its log as it is made.
+                new VeldeBex.Scheduler.VeldeBexcheduler().Dispose();
+                logManager.Show();
+                System.Windows.Forms.Application.DoEvents();
+                // The folder the log manager's tree shows under its log root.
+                string root = (string)typeof(LogManager.LogFileManager).GetField("_tordarixLogRootFolderPath", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(logManager);
+                typeof(LogManager.LogFileManager).GetMethod("PrepareLogFileLists", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(logManager, new object[] { Path.Combine(root, "TORDARIXSchedulerService"), "*.log" });
+                DataTable listed = (DataTable)typeof(LogManager.LogFileManager).GetField("_logFilesStructure", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(logManager);
+                Assert.Contains(listed.Rows.Cast<DataRow>(), row => row["FileName"].ToString() == "TORDARIXSchedulerService_" + DateTime.Today.ToString("yyyyMMdd") + ".log");
+            }
+            finally
+            {
+                logManager.Close();
+                AppContext.ApplicationLogPath = logPath;
+                AppContext.ApplicationLogFileName = logFileName;
+                AppContext.ApplicationName = applicationName;
             }
         }
     }
