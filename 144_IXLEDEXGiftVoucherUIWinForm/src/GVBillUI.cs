@@ -150,6 +150,10 @@ namespace IXLEDEX.GiftVoucher.UI.WinForm
 
         private void grdPayments_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
+            // The tender reaches the bill's payment line, and with it the bill's totals.
+            System.Data.DataRowView row = grdPayments.Rows[e.RowIndex].DataBoundItem as System.Data.DataRowView;
+            if (row != null && row.IsEdit)
+                row.EndEdit();
             ShowTotals();
         }
 

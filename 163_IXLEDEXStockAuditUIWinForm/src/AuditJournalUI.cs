@@ -650,11 +650,10 @@ namespace IXLEDEX.StockAudit.UI.WinForm
             // 
             // btnActivate
             // 
-            btnActivate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            btnActivate.Location = new System.Drawing.Point(266, 485);
-            btnActivate.Margin = new System.Windows.Forms.Padding(3, 10, 3, 10);
+            btnActivate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            btnActivate.Location = new System.Drawing.Point(452, 113);
             btnActivate.Name = "btnActivate";
-            btnActivate.Size = new System.Drawing.Size(100, 30);
+            btnActivate.Size = new System.Drawing.Size(100, 23);
             btnActivate.TabIndex = 5;
             btnActivate.Text = "Activate && Save";
             btnActivate.UseVisualStyleBackColor = true;
@@ -871,6 +870,7 @@ namespace IXLEDEX.StockAudit.UI.WinForm
             c1DockingTabPage1.BackColor = System.Drawing.Color.Linen;
             c1DockingTabPage1.Controls.Add(label8);
             c1DockingTabPage1.Controls.Add(chkPostStock);
+            c1DockingTabPage1.Controls.Add(btnActivate);
             c1DockingTabPage1.Controls.Add(lblstockPostingStatus);
             c1DockingTabPage1.Controls.Add(lblStockPostingStatusStatement);
             c1DockingTabPage1.Controls.Add(lnkConstructJournalName);
@@ -1244,7 +1244,6 @@ namespace IXLEDEX.StockAudit.UI.WinForm
             Controls.Add(btnPrintPreview);
             Controls.Add(tabctlSTF);
             Controls.Add(btnPostInventory);
-            Controls.Add(btnActivate);
             Controls.Add(btnOk);
             Controls.Add(btnClose);
             Controls.Add(btnVerify);

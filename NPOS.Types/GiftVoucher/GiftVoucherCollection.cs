@@ -85,6 +85,8 @@ namespace NPOS.Types.GiftVoucher
                 Columns.Add(_columnExpiresOn);
                 _columnValidUpto = new DataColumn("ValidUpto", typeof(DateTime));
                 Columns.Add(_columnValidUpto);
+                // The line remarks the bill's save writes with each voucher.
+                Columns.Add(new DataColumn("Remarks", typeof(string)));
             }
 
             protected GVLeavesDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)

@@ -17,7 +17,7 @@ namespace NPOS.Types.GiftVoucher
     /// <summary>
     /// Implemented by GVBillModel.
     /// </summary>
-    public interface IGVBill : IRootBusinessObject, ISavableBusinessObject, IDisposable
+    public interface IGVBill : IRootBusinessObject, ISavableBusinessObject, ICreationTrackingTarget, IModificationTrackingTarget, IDisposable
     {
         void ClearCreditNote();
         void AssignCustomer(CustomerInfo customerInfo, bool assignCustomerWithoutCard);

@@ -49,5 +49,20 @@ namespace NPOS.Types.GiftVoucher
         void UpdateGlobalCNAdjustmentInfoInWeb(GiftVoucherCollection.GlobalGVBillCNDataTable globalCNs, string storeCUID, int? lastBillId, string userName, string terminal);
         DataSet GetLastBillInCurrentTerminal(int terminalId);
         DataSet GetUDFInfo(ColumnList columnsToFetch, FilterCriteria criteria, SortOrder sortOrder);
+        int InsertGVBill(int billId, string billNo, DateTime billDate, int terminalId,
+            int possessionId, string customerId, int? salesPersonId, string remarks, int noOfPrints,
+            string discountId, string discountDesc, string discountbasis, decimal? discountFactor,
+            decimal grossAmt, decimal? discountAmt, decimal netAmt, string LPCardNo,
+            DataTable GVLeaves,
+            string UDFString1, string UDFString2, string UDFString3, string UDFString4,
+            string UDFString5, string UDFString6, string UDFString7, string UDFString8,
+            string UDFString9, string UDFString10, int? UDFNUM01, int? UDFNUM02,
+            int? UDFNUM03, int? UDFNUM04, int? UDFNUM05, DateTime? UDFDATE01,
+            DateTime? UDFDATE02, DateTime? UDFDATE03, DateTime? UDFDATE04, DateTime? UDFDATE05,
+            DateTime createdOn, int createdBy, DateTime lastModifiedOn, int lastModifiedBy, long dataVersion,
+            int? OTPCode, string customerMobileNo, int? OTPAuthorizedBy, string GUID, int docSchemeId);
+        void InsertGVBillMOP(int posGVBillId, DateTime billDate, DataTable GVBillMOPs, DataTable GVBillMOPDenos, int POSSessionId, string issuedSiteCUID, string CNRBillNo, int CNRStoreId, bool isNew, string WLTMobileNumber, string WLTOTP, string WalletRefNumber, string WLTResponse);
+        void UpdateGVLeavesStatus(int gvBillId, DateTime billDate, DataTable gvLeaves);
+        int InsertGVBillCN(string CNNo, DateTime CNDate, string customerId, string remarks, decimal amount, int CNIPOSGVBillId, int isGlobalCN, int isDownloaded, string globalPOSBillCNId, string globalPOSBillCNNO, int CNIStoreId, string CNIBillNO, int docSchemeId, int terminalId);
     }
 }

@@ -3149,6 +3149,64 @@ namespace IXLEDEX.GiftVoucher.Business
         }
 
         /// <summary>
+        /// Saves the bill through its data access: the header with its vouchers, the payment lines
+        /// with their denominations and, for a new bill, its vouchers marked issued. A new bill is
+        /// saved under a pseudo number and takes its real number once saved, so a failed save uses
+        /// up no number. A change refunded as a credit note (SaveWithCreditNote) is issued under
+        /// the credit note scheme's number.
+        /// </summary>
+        protected override void Save_Data()
+        {
+            bool isNew = IsNew;
+            if (isNew && !IsSessionActive())
+                throw new BLLException(String.Format(AppContext.ResourceManager.GetString("Generic_Invoice_SessionClosed")));
+
+            int terminalId = TerminalInfo.Get(Environment.MachineName).TerminalId;
+            if (isNew)
+                _GVBillNo = _billDocNumberGenerator.GeneratePseudoNumber();
+
+            int billId = _DAL.InsertGVBill(GVBillId, GVBillNo, BillDate, terminalId, SessionId,
+                Customer.HasValue ? Customer.CustomerId : null,
+                SalesPerson != null && SalesPerson.HasValue ? (int?)SalesPerson.SalesPersonId : null,
+                Remarks, NoOfPrints,
+                Discount != null && Discount.HasValue ? Discount.DiscountId : null,
+                Discount != null && Discount.HasValue ? Discount.DiscountDesc : null,
+                Discount != null && Discount.HasValue ? Discount.Basis : null,
+                DiscountFactor, GrossAmount, DiscountAmount, NetAmount,
+                Customer.HasValue && Customer.Card != null && Customer.Card.HasValue ? Customer.Card.CardNo : null,
+                _gvLeaves,
+                UDF1, UDF2, UDF3, UDF4, UDF5, UDF6, UDF7, UDF8, UDF9, UDF10,
+                UDFNUM01, UDFNUM02, UDFNUM03, UDFNUM04, UDFNUM05,
+                UDFDATE01, UDFDATE02, UDFDATE03, UDFDATE04, UDFDATE05,
+                CreatedOn, CreatorId, ModifiedOn, ModifierId, _timestamp,
+                _OTPCode, Customer.HasValue ? Customer.Mobile : null, _OTPAuthorizedBy, GUID,
+                _billDocNumberGenerator.SchemeId);
+
+            _DAL.InsertGVBillMOP(billId, BillDate, _gvBillMOPs, _gvBillMOPDenos, SessionId, _myStore.CUID, GVBillNo,
+                DBValueToCLRConverter.ToInt(_myStore.StoreId, 0), isNew, WalletMobile, WalletOTP, WalletRefNumber, WalletResponse);
+
+            if (isNew)
+            {
+                _DAL.UpdateGVLeavesStatus(billId, BillDate, _gvLeaves);
+                _GVBillNo = _billDocNumberGenerator.GenerateNextNumber("POSGVBill", "BillNo", BillDate, GVBillNo);
+                _GVBillId = billId;
+
+                if (_saveAsCreditNote && ChangeRefund > decimal.Zero)
+                {
+                    string cnNo = _creditNoteDocNumberGenerator.GeneratePseudoNumber();
+                    _gvBillCNId = _DAL.InsertGVBillCN(cnNo, BillDate, Customer.HasValue ? Customer.CustomerId : null, Remarks, ChangeRefund,
+                        billId, _isGlobalCN, 0, _globalPOSBillCNId, _globalPOSBillCNNo, DBValueToCLRConverter.ToInt(_myStore.StoreId, 0),
+                        GVBillNo, _creditNoteDocNumberGenerator.SchemeId, terminalId);
+                    _issuedCRNoteNo = _creditNoteDocNumberGenerator.GenerateNextNumber("POSBillCN", "CNNo", BillDate, cnNo);
+                    OnPropertyChanged("IssuedCRNoteNo");
+                }
+                DocNumberGenerator.ClearAllDocNumberCache(_docgenerator);
+                OnPropertyChanged("GVBillId");
+            }
+            OnPropertyChanged("GVBillNo");
+        }
+
+        /// <summary>
         /// After a successful save that produced a global credit note, the note is pushed to the
         /// web database. A failure does not undo the save. It is logged as a CNUPLOADWEB event and
         /// reported by throwing an AfterSaveException carrying the message under the key
