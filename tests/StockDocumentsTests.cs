@@ -211,7 +211,9 @@ namespace NPOS.Tests
 
                 Dialogs.CloseWhile(() => Views.Press(screen, "btnCloseSession"), shown);
 
-                Assert.Equal(new[] { "Closing amount saved successfully. ", "x" }, shown.Where(Dialogs.IsMessage).Select(Dialogs.MessageText));
+                // The drawer summary report that follows the Z-out is not asked about here.
+                Assert.Equal(new[] { "Closing amount saved successfully. ", "Do you want to close the session with the Z-out?", "The Z-out was completed." },
+                    shown.Where(Dialogs.IsMessage).Select(Dialogs.MessageText).Take(3));
                 Assert.Equal("C", TestData.Read("SELECT Status FROM POSSession WHERE Id = @Id", "@Id", session));
                 Assert.Equal(1500m, TestData.Read("SELECT sum(Amount) FROM BelroZaMOP WHERE POSSessionId = @Id AND Source = 'Closing'", "@Id", session));
             }

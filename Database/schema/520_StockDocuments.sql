@@ -111,11 +111,3 @@ INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DataType, DisplayOrd
     ) AS v (FieldName, DisplayName, DataType, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
      WHERE l.ListShortCode = 'PTCBillList';
 
--- The store's default stock points for stock posting (117 InventoryPostModel, 092 GoodReceiveModel):
--- chosen in the application settings, empty until then.
-INSERT INTO MDAppSetting (AppSettingShortCode, AppSettingName, Description, SettingGroup, DataType, Value,
-                          RefLookupType, RefValueCol, RefDisplayValueCol) VALUES
-    ('StockInLocation', 'Stock in location', 'Stock point that receives goods by default', 'Inventory', 'R', '',
-     'StockPointLookup', 'StockPointId', 'StockPointName'),
-    ('DamagedStockInLocation', 'Damaged stock in location', 'Stock point that receives damaged goods by default', 'Inventory', 'R', '',
-     'StockPointLookup', 'StockPointId', 'StockPointName');
