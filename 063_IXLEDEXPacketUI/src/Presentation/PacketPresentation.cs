@@ -332,9 +332,18 @@ namespace IXLEDEX.Packet.UI.Presentation
             _packet.AssignReplenishmentSource(DBValueToCLRConverter.ToString(lookupManager.GetSelection()[0]["StoreReplnSourceId"], ""), true);
         }
 
-        /// <summary>No lookup of return advices is registered for packets; nothing to pick from.</summary>
+        /// <summary>
+        /// Picks the return advice whose items are packed next: the packet's own advice lookup
+        /// (126 TransferOrderLookupReader) lists the source's advices with quantity still to pack.
+        /// </summary>
         public void LookupTransferOrder()
         {
+            LookupManager lookupManager = new LookupManager();
+            lookupManager.Show(new TransferOrderLookupReader(_packet.PacketDate, _packet.ReplenishmentSource.ReplenishmentSourceId), LookupSelectionModes.SingleRow);
+            if (lookupManager.GetSelection().Length <= 0)
+                return;
+            _selectedTransferOrder = DBValueToCLRConverter.ToString(lookupManager.GetSelection()[0]["GRTAdviceDocId"], "");
+            OnPropertyChanged("SelectedTransferOrder");
         }
 
         public void ResetSelectedGRTAdvice()
@@ -347,7 +356,7 @@ namespace IXLEDEX.Packet.UI.Presentation
         {
             PacketItemScannerPresentation scanModel = Unity.Instance.Resolve<PacketItemScannerPresentation>(
                 new ParameterOverride("showAvailableQty", true),
-                new ParameterOverride("GRTAdviceDocId", new InjectionParameter<string>(null)));
+                new ParameterOverride("GRTAdviceDocId", new InjectionParameter<string>(string.IsNullOrEmpty(_selectedTransferOrder) ? null : _selectedTransferOrder)));
             ViewPart view = Unity.Instance.Resolve<global::Common.ItemScan.UI.WinForm.ItemScannerUI>(
                 new ParameterOverride("pmodel", scanModel));
             RegionManager.Instance.GetRegion("ItemScan").AddView(view, "ItemScan");
