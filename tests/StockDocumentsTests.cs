@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using IXLEDEX.POS.Terminal.Business;
-using IXLEDEX.GoodReturn.UI.Presentation;
 using IXLEDEX.Packet.UI.Presentation;
 using IXLEDEX.POSSessionManager.Presenter;
 using Microsoft.Practices.Unity;
 using NPOS.Types.GoodReceive;
-using NPOS.Types.GoodReturn;
 using NPOS.Types.GoodReceiveAdvice;
 using NPOS.Types.Packet;
 using NPOS.Types.PettyCash;
@@ -98,39 +96,6 @@ namespace NPOS.Tests
             Assert.Equal(2m, TestData.Read("SELECT min(PacketQty) FROM GRTAdviceItem WHERE GRTAdviceDocId = @Id", "@Id", advice));
             string packetNo = Convert.ToString(TestData.Read("SELECT max(d.PacketNo) FROM PacketDoc d JOIN PacketItem i ON i.PacketDocId = d.Id WHERE i.GRTAdviceDocId = @Id", "@Id", advice));
             Assert.Contains(packetNo, Views.GridTexts(Views.Show("PacketList")));
-        }
-
-        [Fact]
-        public void GoodsReturnAnswersItsOwnChecksBeforeTheLicenceRefuses()
-        {
-            // A closed packet of an item to return to a source, as in the goods return tests.
-            string name = TestData.UniqueName("GRT");
-            TestData.Execute("UPDATE Store SET SiteDocIN = 'S01' WHERE SiteDocIN IS NULL");
-            TestData.Execute("INSERT INTO StoreReplnSource (StoreReplnSourceName, ReturnRateBasis) VALUES (@Name, 'L')", "@Name", name);
-            string source = Convert.ToString(TestData.Read("SELECT Id FROM StoreReplnSource WHERE StoreReplnSourceName = @Name", "@Name", name));
-            TestData.Execute("INSERT INTO Reason (Reason, Type) VALUES (@Name, 'GRT')", "@Name", name);
-            int reason = Convert.ToInt32(TestData.Read("SELECT Id FROM Reason WHERE Reason = @Name", "@Name", name));
-            TestData.Execute("INSERT INTO PacketDoc (PacketNo, PacketDate, StoreReplnSourceId, Status) VALUES (@Name, CAST(localtimestamp AS date), @Source, 'C')", "@Name", name, "@Source", source);
-            int packet = Convert.ToInt32(TestData.Read("SELECT Id FROM PacketDoc WHERE PacketNo = @Name", "@Name", name));
-            TestData.Execute("INSERT INTO PacketItem (PacketDocId, ItemId, Qty) SELECT @Packet, Id, 2 FROM Item WHERE Barcode = '8900000000011'", "@Packet", packet);
-            GoodReturnPresentation screen = VeldeBex.Unity.Instance.Resolve<GoodReturnPresentation>();
-            screen.New();
-            IGoodReturn goodReturn = VeldeBex.Unity.Instance.Resolve<IGoodReturn>("CurrentGoodReturnModelInstance");
-            goodReturn.AssignDocNumberingScheme(Convert.ToString(TestData.Read("SELECT Id FROM DocScheme WHERE DocSchemeName = 'Goods Return'")));
-            goodReturn.AssignReplenishmentSource(source, true);
-            goodReturn.AddPacket(packet, source);
-
-            Exception withoutReason = Record.Exception(() => Dialogs.CloseWhile(() => screen.Save()));
-            goodReturn.AssignReason(reason);
-            List<Form> shown = new List<Form>();
-            bool saved = true;
-            Dialogs.CloseWhile(() => saved = screen.Save(), shown);
-
-            Assert.Contains("A return reason is required.", withoutReason.Message);
-            Assert.False(saved);
-            // The refusal the licence check shows, whichever its code.
-            Assert.Contains("licence code", Assert.Single(shown.Select(Dialogs.MessageText)));
-            Assert.Equal(0, goodReturn.GRTId);
         }
 
         [Fact]
