@@ -107,6 +107,7 @@ namespace IXLEDEX.StockAudit.UI.WinForm
             // SaveEnabled gates OK together with the journal name, both audit dates and the name
             // link, so editing is possible only while saving is.
             WindowsHelper.AddDataBinding(btnOk, _pmodel, "Enabled", "SaveEnabled");
+            WindowsHelper.AddDataBinding(btnActivate, _pmodel, "Enabled", "ActivateEnabled");
 
             WindowsHelper.AddDataBinding(txtJournalName, _pmodel, "Enabled", "SaveEnabled");
             WindowsHelper.AddDataBinding(dtpAuditStrdate, _pmodel, "Enabled", "SaveEnabled");
@@ -229,6 +230,20 @@ namespace IXLEDEX.StockAudit.UI.WinForm
         }
 
 
+        private void btnActivate_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                // The journal stays open after its activation, as after a save.
+                _pmodel.Activate();
+            }
+            catch (Exception ex)
+            {
+                bool rethrow = ExceptionPolicy.HandleException(ex, "WinFormUIPolicy");
+                if (rethrow) throw;
+            }
+        }
+
         private void btnSelectAuditPlan_Click(object sender, EventArgs e)
         {
             try
@@ -335,6 +350,7 @@ namespace IXLEDEX.StockAudit.UI.WinForm
             btnVerify = new VeldeBex.Windows.Forms.Controls.VeldeBexC1Button();
             btnOk = new VeldeBex.Windows.Forms.Controls.VeldeBexC1Button();
             btnPostInventory = new VeldeBex.Windows.Forms.Controls.VeldeBexC1Button();
+            btnActivate = new VeldeBex.Windows.Forms.Controls.VeldeBexC1Button();
             btnSelectNumberingScheme = new VeldeBex.Windows.Forms.Controls.VeldeBexC1Button();
             dtpDocDate = new VeldeBex.Windows.Forms.Controls.VeldeBexDateTimeEdit();
             btnTransferTo = new VeldeBex.Windows.Forms.Controls.VeldeBexC1Button();
@@ -632,6 +648,19 @@ namespace IXLEDEX.StockAudit.UI.WinForm
             btnPostInventory.VisualStyleBaseStyle = C1.Win.C1Input.VisualStyle.Office2007Silver;
             btnPostInventory.Click += new System.EventHandler(btnPostInventory_Click);
             // 
+            // btnActivate
+            // 
+            btnActivate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            btnActivate.Location = new System.Drawing.Point(452, 113);
+            btnActivate.Name = "btnActivate";
+            btnActivate.Size = new System.Drawing.Size(100, 23);
+            btnActivate.TabIndex = 5;
+            btnActivate.Text = "Activate && Save";
+            btnActivate.UseVisualStyleBackColor = true;
+            btnActivate.VisualStyle = C1.Win.C1Input.VisualStyle.Office2007Silver;
+            btnActivate.VisualStyleBaseStyle = C1.Win.C1Input.VisualStyle.Office2007Silver;
+            btnActivate.Click += new System.EventHandler(btnActivate_Click);
+            // 
             // btnSelectNumberingScheme
             // 
             btnSelectNumberingScheme.Location = new System.Drawing.Point(336, 42);
@@ -841,6 +870,7 @@ namespace IXLEDEX.StockAudit.UI.WinForm
             c1DockingTabPage1.BackColor = System.Drawing.Color.Linen;
             c1DockingTabPage1.Controls.Add(label8);
             c1DockingTabPage1.Controls.Add(chkPostStock);
+            c1DockingTabPage1.Controls.Add(btnActivate);
             c1DockingTabPage1.Controls.Add(lblstockPostingStatus);
             c1DockingTabPage1.Controls.Add(lblStockPostingStatusStatement);
             c1DockingTabPage1.Controls.Add(lnkConstructJournalName);
@@ -1258,6 +1288,7 @@ namespace IXLEDEX.StockAudit.UI.WinForm
         private System.Windows.Forms.TextBox txtSchedule;
         private VeldeBex.Windows.Forms.Controls.VeldeBexC1Button btnOk;
         private VeldeBex.Windows.Forms.Controls.VeldeBexC1Button btnPostInventory;
+        private VeldeBex.Windows.Forms.Controls.VeldeBexC1Button btnActivate;
         private System.Windows.Forms.Label label15;
         private System.Windows.Forms.GroupBox groupBox1;
         private VeldeBex.Windows.Forms.Controls.VeldeBexC1Button btnSelectNumberingScheme;
