@@ -91,6 +91,8 @@ namespace NPOS.Tests
                 packet.AddItem(barcode, 2, false, advice);
 
             Assert.Equal(1, Dialogs.CloseWhile(() => screen.Save()));
+            // Closed as its view closes it: its item selection region goes with it.
+            screen.Dispose();
 
             Assert.Equal(2, Convert.ToInt32(TestData.Read("SELECT count(*) FROM PacketItem WHERE GRTAdviceDocId = @Id", "@Id", advice)));
             Assert.Equal(2m, TestData.Read("SELECT min(PacketQty) FROM GRTAdviceItem WHERE GRTAdviceDocId = @Id", "@Id", advice));
