@@ -32,6 +32,7 @@ CREATE TABLE MDMasterPolicy (
     CanChange int NOT NULL DEFAULT 1,
     CanDelegate int NOT NULL DEFAULT 0,
     Value citext,
+    DefaultValue citext,
     IsExtinct boolean NOT NULL DEFAULT false,
     LastModifiedById int,
     LastModifiedOn timestamp,

@@ -303,7 +303,8 @@ namespace VeldeBex.Core
 
         protected T GetProperty<T>(string propertyName, T field, T defaultValue)
         {
-            if (field == null)
+            // A date that was never set (DateTime.MinValue) falls back as a null does.
+            if (field == null || (field is DateTime && (DateTime)(object)field == default(DateTime)))
                 return defaultValue;
             return GetProperty(propertyName, field);
         }

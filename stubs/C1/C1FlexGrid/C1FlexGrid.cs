@@ -831,6 +831,33 @@ namespace C1.Win.C1FlexGrid
                 });
                 return;
             }
+            if (type == typeof(bool) && !(old is DataGridViewCheckBoxColumn))
+            {
+                // A bound column shown as a check box: a number field holds 1 for ticked, 0 for not.
+                Type fieldType = old.ValueType;
+                bool number = fieldType != null && fieldType != typeof(bool) && fieldType != typeof(string) && fieldType != typeof(object);
+                KeepCurrentCell(_dgv.CurrentCellAddress.X == index, () =>
+                {
+                    DataGridViewCheckBoxColumn check = new DataGridViewCheckBoxColumn
+                    {
+                        Name = old.Name,
+                        DataPropertyName = old.DataPropertyName,
+                        HeaderText = old.HeaderText,
+                        Width = old.Width,
+                        Visible = old.Visible,
+                        ReadOnly = old.ReadOnly,
+                        Tag = old.Tag
+                    };
+                    if (number)
+                    {
+                        check.TrueValue = Convert.ChangeType(1, fieldType, CultureInfo.InvariantCulture);
+                        check.FalseValue = Convert.ChangeType(0, fieldType, CultureInfo.InvariantCulture);
+                    }
+                    _dgv.Columns.RemoveAt(index);
+                    _dgv.Columns.Insert(index, check);
+                });
+                return;
+            }
             old.ValueType = type;
         }
 
