@@ -1,0 +1,10 @@
+-- Administration pages (issue 14). The database page: 132 Registrar.cs registers
+-- VeldeBex.SQLDBManager.UI.WinForm.DatabaseInfo as "DatabaseInfo", while the Administration tree
+-- (017 NPOSAdministration) asks for "NPOSDatabaseInfo": registered under the tree's name.
+INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
+    ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'VeldeBex.SQLDBManager.UI.WinForm.DatabaseInfo', 'VeldeBex.SQLDBManager.UI.WinForm', 'NPOSDatabaseInfo', 'TRANSIENT', 0, 'NPOS', 'registered in code by VeldeBex.Types.Registrar as DatabaseInfo');
+
+-- The data exchange dashboard's model (IDataExchangeDashboardModel, which 002's presentation and
+-- 133's views read), over 029's data access.
+INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
+    ('Common.Types.DataExchangeDashboard.IDataExchangeDashboardModel', 'Common.Types', 'Common.DataExchange.Business.DataExchangeDashboardModel', 'Common.DataExchange', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
