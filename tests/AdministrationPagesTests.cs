@@ -1,5 +1,12 @@
 using System;
+using System.Data;
+using System.Data.SqlClient;
 using System.Linq;
+using Microsoft.Practices.Unity;
+using VeldeBex.AppSettings.UI.WinForm.Presentation;
+using VeldeBex.Core;
+using VeldeBex.Lists.UI.WinForm.Presentation;
+using VeldeBex.Security.UI.WinForm.Presentation;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using VeldeBex.Windows.Forms.Composite;
@@ -40,6 +47,102 @@ namespace NPOS.Tests
                 "SELECT m.MenuName || ':' || o.AppOperationName FROM Role r JOIN RoleMenu rm ON rm.RoleId = r.Id" +
                 " JOIN MDMenu m ON m.Id = rm.MenuId JOIN RoleMenuOperation ro ON ro.RoleMenuId = rm.Id" +
                 " JOIN MDAppOperation o ON o.Id = ro.AppOperationId WHERE r.RoleName = @name", "@name", name)));
+        }
+
+        [Fact]
+        public void MasterPolicyValueIsSaved()
+        {
+            string days = new Random().Next(10, 99).ToString();
+            MasterPolicyPresentation screen = VeldeBex.Unity.Instance.Resolve<MasterPolicyPresentation>();
+            screen.Get();
+            Row(screen.SystemSettings, "PolicySettingCode", "CreditNoteExpiryDaysOthers")["Value"] = days;
+
+            int messages = Dialogs.CloseWhile(() => screen.Save());
+
+            Assert.Equal(1, messages);
+            Assert.Equal(days, Convert.ToString(TestData.Read(
+                "SELECT Value FROM MDMasterPolicy WHERE PolicySettingCode = 'CreditNoteExpiryDaysOthers'")));
+        }
+
+        [Fact]
+        public void RolePolicyValueIsSaved()
+        {
+            string name = TestData.UniqueName("Policy");
+            LocalPolicyPresentation screen = VeldeBex.Unity.Instance.Resolve<LocalPolicyPresentation>();
+            screen.New();
+            screen.Name = name;
+            BindingSource available = screen.AvailableUserSettings;
+            available.Position = available.Find("PolicySettingCode", "AllowCashRefund");
+            screen.AddUserSetting();
+            Row(screen.SelectedUserSettings, "PolicySettingCode", "AllowCashRefund")["Value"] = "False";
+
+            int messages = Dialogs.CloseWhile(() => screen.Save());
+
+            Assert.Equal(1, messages);
+            Assert.Equal("False", Convert.ToString(TestData.Read(
+                "SELECT d.Value FROM LocalPolicyDetails d JOIN LocalPolicy l ON l.Id = d.LocalPolicyId" +
+                " WHERE l.LocalPolicyName = @name AND d.PolicySettingCode = 'AllowCashRefund'", "@name", name)));
+        }
+
+        [Fact]
+        public void SettingIsSaved()
+        {
+            string folder = "/tmp/" + TestData.UniqueName("backups").Replace(" ", "");
+            ViewPart page = VeldeBex.Unity.Instance.Resolve<ViewPart>("AppSettings", new ParameterOverride("jobName", ""));
+            AppSettingsPresentation screen = VeldeBex.Unity.Instance.Resolve<AppSettingsPresentation>(new ParameterOverride("jobName", ""));
+            screen.Get();
+            Row(screen.BackupSettings, "AppSettingShortCode", "BackupCopyLocation")["Value"] = folder;
+
+            int messages = Dialogs.CloseWhile(() => screen.Save());
+
+            Assert.IsType<VeldeBex.AppSettings.UI.WinForm.AppSettings>(page);
+            Assert.Equal(1, messages);
+            Assert.Equal(folder, Convert.ToString(TestData.Read(
+                "SELECT Value FROM v_MDAppSetting WHERE AppSettingShortCode = 'BackupCopyLocation'")));
+        }
+
+        [Fact]
+        public void ListFieldWidthIsSaved()
+        {
+            int width = new Random().Next(20, 90);
+            ViewPart lists = Views.Show("Lists");
+            Assert.Contains("ReasonList", Views.GridTexts(lists));
+            FieldWidthPresentation screen = VeldeBex.Unity.Instance.Resolve<FieldWidthPresentation>();
+            screen.Get(new FilterCriteria("ListShortCode = 'ReasonList'"));
+            DataRow field = screen.ListDetail.Select("FieldName = 'Reason'")[0];
+            field["Width"] = width;
+
+            int messages = Dialogs.CloseWhile(() => screen.UpdateFieldWidth());
+
+            Assert.Equal(1, messages);
+            Assert.Equal(width, Convert.ToInt32(TestData.Read(
+                "SELECT d.Width FROM MDListDetail d JOIN MDList l ON l.Id = d.MDListId" +
+                " WHERE l.ListShortCode = 'ReasonList' AND d.FieldName = 'Reason'")));
+        }
+
+        [Fact]
+        public void DatabasePageShowsTheLastFullBackup()
+        {
+            string database = new SqlConnectionStringBuilder(VeldeBex.AppContext.ConnectionString).InitialCatalog;
+            int mediaSet = new Random().Next(100000, 900000);
+            TestData.Execute("INSERT INTO msdb.dbo.backupset (media_set_id, database_name, type, backup_start_date, backup_finish_date)" +
+                " VALUES (@media, @database, 'D', '2030-01-02T10:00:00', '2030-01-02T10:05:00')", "@media", mediaSet, "@database", database);
+            try
+            {
+                ViewPart page = Views.Show("NPOSDatabaseInfo");
+
+                Assert.Contains("2030", Views.Find<Label>(page, "lblLastFullBackupEndTime").Text);
+            }
+            finally
+            {
+                TestData.Execute("DELETE FROM msdb.dbo.backupset WHERE media_set_id = @media", "@media", mediaSet);
+            }
+        }
+
+        /// <summary>The row of the list whose column holds the value.</summary>
+        private static DataRowView Row(BindingSource list, string column, string value)
+        {
+            return list.List.Cast<DataRowView>().Single(r => string.Equals(Convert.ToString(r[column]), value, StringComparison.OrdinalIgnoreCase));
         }
 
         /// <summary>Types into the box and leaves it, as the user does (its binding writes the value).</summary>

@@ -8,10 +8,12 @@ CREATE TABLE IF NOT EXISTS MDList (
     ListShortCode citext NOT NULL UNIQUE,
     ListName citext NOT NULL,
     ViewName citext NOT NULL,
-    Description citext
+    Description citext,
+    LastModifiedById int,
+    LastModifiedOn timestamp
 );
 CREATE OR REPLACE VIEW v_MDList AS
-    SELECT l.*, l.Id AS ListId FROM MDList l;
+    SELECT l.*, l.Id AS ListId, u.UserName AS LastModifiedBy FROM MDList l LEFT JOIN AppUser u ON u.Id = l.LastModifiedById;
 
 -- Flags are integers (the list reader filters on AllowDisplay = 1, Mandatory = 1).
 CREATE TABLE IF NOT EXISTS MDListDetail (

@@ -8,3 +8,8 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
 -- 133's views read), over 029's data access.
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('Common.Types.DataExchangeDashboard.IDataExchangeDashboardModel', 'Common.Types', 'Common.DataExchange.Business.DataExchangeDashboardModel', 'Common.DataExchange', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
+
+-- The settings page ("AppSettings", named so by 132 Registrar.cs, resolved with a jobName argument
+-- by the Administration tree) and the settings model it reads.
+INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
+    ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'VeldeBex.AppSettings.UI.WinForm.AppSettings', 'VeldeBex.AppSettings.UI.WinForm', 'AppSettings', 'TRANSIENT', 0, 'NPOS', 'registered in code by VeldeBex.Types.Registrar');
