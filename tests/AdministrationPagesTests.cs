@@ -50,6 +50,20 @@ namespace NPOS.Tests
         }
 
         [Fact]
+        public void UserShowsTheRolePicked()
+        {
+            Panel root = Views.RootWindow();
+            ViewPart list = Views.Show("AppUserList");
+            Views.Press(list, "btnAdd");
+            ViewPart view = root.Controls.OfType<ViewPart>().Single();
+
+            // The role lookup opens on the roles; its first row, Administrator, is picked.
+            Dialogs.HandleWhile(() => Views.Press(view, "btnRoleLookup"), dialog => Views.Press(dialog, "&OK"), DialogResult.None);
+
+            Assert.Equal("Administrator", Views.Find<Control>(view, "txtRole").Text);
+        }
+
+        [Fact]
         public void MasterPolicyValueIsSaved()
         {
             string days = new Random().Next(10, 99).ToString();

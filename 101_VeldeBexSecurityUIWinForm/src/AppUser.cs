@@ -7,6 +7,7 @@ using Microsoft.Practices.EnterpriseLibrary.Validation.Integration.WinForms;
 
 using VeldeBex.Core;
 using VeldeBex.Security.UI.WinForm.Presentation;
+using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 using VeldeBex.Windows.Forms.Controls;
 
@@ -68,11 +69,11 @@ namespace VeldeBex.Security.UI.WinForm
             txtFullName.DataBindings.Add("Text", Model, "FullName");
             txtEmpNo.DataBindings.Add("Text", Model, "EmpNo");
             txtEmpNo.DataBindings.Add("Enabled", Model, "EmployeeNumberEnabled");
-            txtRole.DataBindings.Add("Text", Model, "Role.RoleName");
+            WindowsHelper.AddDataBinding(txtRole, Model, "Text", "Role.RoleName");
             txtAddress1.DataBindings.Add("Text", Model, "Address1");
             txtAddress2.DataBindings.Add("Text", Model, "Address2");
             txtAddress3.DataBindings.Add("Text", Model, "Address3");
-            txtCity.DataBindings.Add("Text", Model, "City.CityName");
+            WindowsHelper.AddDataBinding(txtCity, Model, "Text", "City.CityName");
             txtPIN.DataBindings.Add("Text", Model, "PIN");
             txtPhone1.DataBindings.Add("Text", Model, "Phone1");
             txtPhone2.DataBindings.Add("Text", Model, "Phone2");
