@@ -1123,6 +1123,17 @@ namespace C1.Win.C1FlexGrid
                     return;
                 }
             }
+            // A check box over a number field (Mono's check box cell ticks only a bool) is ticked for its true value (1).
+            DataGridViewCheckBoxColumn check = _dgv.Columns[e.ColumnIndex] as DataGridViewCheckBoxColumn;
+            if (check != null && check.TrueValue != null && e.Value is IConvertible && !(e.Value is bool))
+            {
+                bool ticked = Convert.ToDecimal(e.Value, CultureInfo.InvariantCulture) == Convert.ToDecimal(check.TrueValue, CultureInfo.InvariantCulture);
+                e.PaintBackground(e.ClipBounds, (e.State & DataGridViewElementStates.Selected) != 0);
+                Rectangle box = new Rectangle(e.CellBounds.X + (e.CellBounds.Width - 13) / 2, e.CellBounds.Y + (e.CellBounds.Height - 13) / 2, 13, 13);
+                ControlPaint.DrawCheckBox(e.Graphics, box, ticked ? ButtonState.Checked | ButtonState.Flat : ButtonState.Flat);
+                e.Handled = true;
+                return;
+            }
             RowInfo info = _dgv.Rows[e.RowIndex].Tag as RowInfo;
             if (info != null && info.IsNode && col == _tree.Column)
             {
