@@ -23,7 +23,7 @@ VALUES ('ST000001', 'Main Store', 'MAIN', 'HO000001', 'Head Office', 'Online', '
 
 -- This machine's till, the server of the store.
 INSERT INTO Terminal (TerminalName, TerminalInitial, IsActive, IsServer, POSMode, CreatedOn, LastModifiedOn)
-VALUES (:'machine', 'T1', 1, 1, 'Retail', localtimestamp(0), localtimestamp(0));
+VALUES (:'machine', 'T1', 1, 1, 'P', localtimestamp(0), localtimestamp(0));
 
 -- Document numbering schemes of a fresh store (part 035 reads them, part 066 numbers by them).
 -- Each scheme numbers one kind of document (MenuName, the names of the scheme screen's menu

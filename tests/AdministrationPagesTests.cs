@@ -50,6 +50,40 @@ namespace NPOS.Tests
         }
 
         [Fact]
+        public void SavedRoleOpensWithItsRight()
+        {
+            string name = TestData.UniqueName("Role");
+            Panel root = Views.RootWindow();
+            ViewPart list = Views.Show("SecurityRoleList");
+            Views.Press(list, "btnAdd");
+            ViewPart view = root.Controls.OfType<ViewPart>().Single();
+            Type(view, "txtName", name);
+            C1FlexGrid menus = Views.Find<C1FlexGrid>(view, "flxMenu");
+            Tick(menus, menus.FindRow("Administration", menus.Rows.Fixed, menus.Cols["MenuName"].Index, false, true, false), "Selected");
+            Dialogs.CloseWhile(() => Views.Press(view, "btnOK"));
+            view.HostRegion.RemoveView(view.RegisteredName);
+            list = Views.Show("SecurityRoleList");
+
+            Views.Open(list, "RoleName", name, "btnEdit");
+
+            view = root.Controls.OfType<ViewPart>().Single();
+            Assert.Equal(name, Views.Find<Control>(view, "txtName").Text);
+            menus = Views.Find<C1FlexGrid>(view, "flxMenu");
+            Assert.Equal(true, menus[menus.FindRow("Administration", menus.Rows.Fixed, menus.Cols["MenuName"].Index, false, true, false), "Selected"]);
+        }
+
+        [Fact]
+        public void TerminalOpensWithItsPOSMode()
+        {
+            Panel root = Views.RootWindow();
+            ViewPart list = Views.Show("Terminal");
+            Views.Press(list, "btnEdit");
+
+            ViewPart view = root.Controls.OfType<ViewPart>().Single();
+            Assert.Equal("Billing", Views.Find<ComboBox>(view, "cmbPOSMode").Text);
+        }
+
+        [Fact]
         public void UserShowsTheRolePicked()
         {
             Panel root = Views.RootWindow();

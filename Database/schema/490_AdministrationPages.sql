@@ -13,3 +13,17 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
 -- by the Administration tree) and the settings model it reads.
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'VeldeBex.AppSettings.UI.WinForm.AppSettings', 'VeldeBex.AppSettings.UI.WinForm', 'AppSettings', 'TRANSIENT', 0, 'NPOS', 'registered in code by VeldeBex.Types.Registrar');
+
+-- A stored role and a stored role policy read their creator's and last modifier's names
+-- (SecurityRoleModel, LocalPolicyModel).
+CREATE OR REPLACE VIEW v_Role AS
+    SELECT r.*, r.Id AS RoleId, l.LocalPolicyName, cu.UserName AS CreatedBy, mu.UserName AS LastModifiedBy
+      FROM Role r
+      LEFT JOIN LocalPolicy l ON l.Id = r.LocalPolicyId
+      LEFT JOIN AppUser cu ON cu.Id = r.CreatedById
+      LEFT JOIN AppUser mu ON mu.Id = r.LastModifiedById;
+CREATE OR REPLACE VIEW v_LocalPolicy AS
+    SELECT l.*, l.Id AS LocalPolicyId, cu.UserName AS CreatedBy, mu.UserName AS LastModifiedBy
+      FROM LocalPolicy l
+      LEFT JOIN AppUser cu ON cu.Id = l.CreatedById
+      LEFT JOIN AppUser mu ON mu.Id = l.LastModifiedById;
