@@ -150,6 +150,38 @@ namespace NPOS.Tests
         }
 
         [Fact]
+        public void ScheduledJobIsActivated()
+        {
+            ViewPart page = Views.Show("ServiceConfig");
+            try
+            {
+                Views.Open(page, "ServiceJobName", "Update Checker", "btnActivateJob");
+
+                Assert.Equal(1, Convert.ToInt32(TestData.Read("SELECT IsEnabled FROM v_MDServiceJob WHERE ServiceJobName = 'Update Checker'")));
+            }
+            finally
+            {
+                Views.Press(page, "btnDeactivateJob");
+            }
+        }
+
+        [Fact]
+        public void DataSyncJobScheduleIsSaved()
+        {
+            string schedule = "RECURRING|DAILY|1||DAILYRECURRING||" + new Random().Next(16, 59) + "|MINUTE|||15/12/2026|NOEND|";
+            AppSettingsPresentation screen = VeldeBex.Unity.Instance.Resolve<AppSettingsPresentation>(new ParameterOverride("jobName", "Data Sync"));
+            screen.Get();
+            Row(screen.DataSyncSettings, "AppSettingShortCode", "DataSyncSchedule")["Value"] = schedule;
+
+            int messages = Dialogs.CloseWhile(() => screen.Save());
+
+            Assert.Equal(1, messages);
+            Assert.Equal(0, screen.BackupSettings.Count);
+            Assert.Equal(schedule, Convert.ToString(TestData.Read(
+                "SELECT Value FROM v_MDAppSetting WHERE AppSettingShortCode = 'DataSyncSchedule'")));
+        }
+
+        [Fact]
         public void ListFieldWidthIsSaved()
         {
             int width = new Random().Next(20, 90);
