@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
 using VeldeBex.Windows.Forms.Composite;
 using Xunit;
 
@@ -53,6 +54,7 @@ namespace NPOS.Tests
                 dialog => Views.Press(dialog, "btnClose"), DialogResult.None);
 
             Assert.True(Usable(view.FindForm()));
+            Views.Press(view, "btnClose");
         }
 
         [Fact]
@@ -72,6 +74,80 @@ namespace NPOS.Tests
             });
 
             Assert.Equal(reason, Views.Find<Control>(goodReturn, "txtReason").Text);
+            Close(goodReturn);
+        }
+
+        [Fact]
+        public void GoodsReturnTakesAPacketAndComputesItsAmounts()
+        {
+            string name = TestData.UniqueName("GRP");
+            TestData.Execute("INSERT INTO StockPoint (StockPointName, Type) SELECT @Name, 'L' WHERE NOT EXISTS (SELECT 1 FROM StockPoint WHERE Type = 'L')", "@Name", name);
+            TestData.Execute("INSERT INTO StoreReplnSource (StoreReplnSourceName, ReturnRateBasis) VALUES (@Name, 'L')", "@Name", name);
+            string sourceId = Convert.ToString(TestData.Read("SELECT Id FROM StoreReplnSource WHERE StoreReplnSourceName = @Name", "@Name", name));
+            TestData.Execute("INSERT INTO Item (Id, Barcode, ItemName, MRP, RSP) VALUES (@Name, @Name, @Name, 100, 100)", "@Name", name);
+            TestData.Execute("INSERT INTO PacketDoc (PacketNo, PacketDate, StoreReplnSourceId, Status) VALUES (@Name, CAST(localtimestamp AS date), @Source, 'C')", "@Name", name, "@Source", sourceId);
+            TestData.Execute("INSERT INTO PacketItem (PacketDocId, ItemId, Qty) SELECT Id, @Name, 2 FROM PacketDoc WHERE PacketNo = @Name", "@Name", name);
+            Panel root = Views.RootWindow();
+            ViewPart list = Views.Show("GRTListView");
+            Dialogs.CloseWhile(() => Views.Press(list, "btnAdd"));
+            ViewPart goodReturn = root.Controls.OfType<ViewPart>().Single();
+            Dialogs.HandleWhile(() => Views.Press(goodReturn, "btnSelectReplenishmentSource"), lookup =>
+            {
+                Views.Find<TextBox>(lookup).Text = name;
+                Views.Find<Button>(lookup, "&OK").PerformClick();
+            });
+
+            // The packets are on their own tab, as the user goes to it.
+            Control selectPacket = Views.Find<Control>(goodReturn, "btnSelectPacket");
+            TabPage packetsTab = (TabPage)selectPacket.Parent;
+            ((TabControl)packetsTab.Parent).SelectedTab = packetsTab;
+            Dialogs.HandleWhile(() => Views.Press(goodReturn, "btnSelectPacket"), packets =>
+            {
+                Views.Press(packets, "btnMarkAll");
+                Views.Press(packets, "btnOK");
+            });
+
+            C1FlexGrid items = Views.Find<C1FlexGrid>(goodReturn, "flexItems");
+            Assert.Equal(items.Rows.Fixed + 1, items.Rows.Count);
+            Assert.Equal(200m, Convert.ToDecimal(items[items.Rows.Fixed, "BasicAmt"]));
+            Close(goodReturn);
+        }
+
+        /// <summary>The cycle count list sends AddNew; its screen starts a record on Add.</summary>
+        [Fact]
+        public void ListsAddOpensANewRecordInItsScreen()
+        {
+            Panel root = Views.RootWindow();
+            ViewPart list = Views.Show("AuditCountListView");
+
+            Dialogs.CloseWhile(() => Views.Press(list, "btnAdd"));
+
+            ViewPart count = root.Controls.OfType<ViewPart>().Single();
+            Assert.Equal("Open", Views.Find<Control>(count, "txtStatus").Text);
+            Views.Press(count, "btnCancel");
+        }
+
+        [Theory]
+        [InlineData("GRCListView")]
+        [InlineData("PTCBillList")]
+        public void NewRecordsScreenValidatesWithoutAnError(string listKey)
+        {
+            Panel root = Views.RootWindow();
+            ViewPart list = Views.Show(listKey);
+            Dialogs.CloseWhile(() => Views.Press(list, "btnAdd"));
+            ViewPart screen = root.Controls.OfType<ViewPart>().Single();
+
+            // The user leaves the boxes: each validates against its screen's presentation.
+            Exception error = Record.Exception(() => screen.ValidateChildren());
+
+            Assert.Null(error);
+            Close(screen);
+        }
+
+        /// <summary>Takes the screen out of its region, its changes given up, so the next test opens it anew.</summary>
+        private static void Close(ViewPart view)
+        {
+            view.HostRegion.RemoveView(view.RegisteredName, true);
         }
 
         /// <summary>Whether the window takes input (Mono's modal loop disables the other windows by their handles).</summary>
