@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -57,6 +58,7 @@ namespace NPOS.Tests
         public void SchedulerServiceFiresItsDataSyncJob()
         {
             // The Windows event log that the service's jobs write to: Mono keeps it in files there.
+            string logPath = AppContext.ApplicationLogPath, logFileName = AppContext.ApplicationLogFileName, applicationName = AppContext.ApplicationName;
             string eventLog = Path.Combine(Path.GetTempPath(), "npos-tests-eventlog-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + eventLog);
             VeldeBex.Scheduler.VeldeBexcheduler service = new VeldeBex.Scheduler.VeldeBexcheduler();
@@ -80,7 +82,92 @@ namespace NPOS.Tests
                 Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", null);
                 if (Directory.Exists(eventLog))
                     Directory.Delete(eventLog, true);
+                AppContext.ApplicationLogPath = logPath;
+                AppContext.ApplicationLogFileName = logFileName;
+                AppContext.ApplicationName = applicationName;
             }
+        }
+
+        [Fact]
+        public void CustomTypeRegistrarAddsTwoTypesAndListsThem()
+        {
+            // The registrar's start checks its database through the Oracle client, which hands
+            // this machine's data source on to PostgreSQL.
+            Assert.True((bool)Type.GetType("CustomTypeRegistrar.Program, CustomTypeRegistrar").GetMethod("IsDBAccessible", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null));
+
+            // On this store's SQL Server database the registrar's SQL data access adds and lists.
+            CustomTypeRegistrar.DAL.SQL.CustomTypeDataAccess dataAccess = new CustomTypeRegistrar.DAL.SQL.CustomTypeDataAccess();
+            string category = "Test " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            dataAccess.InsertCustomType("Store A", category, "VeldeBex.Core.IReportDataService", "VeldeBex", "A.Service", "A", "A", "TRANSIENT", 0, 0, "SideProgramsTests", "");
+            dataAccess.InsertCustomType("Store B", category, "VeldeBex.Core.IReportDataService", "VeldeBex", "B.Service", "B", "B", "TRANSIENT", 0, 0, "SideProgramsTests", "");
+            DataTable listed = dataAccess.GetType(category).Tables[0];
+            try
+            {
+                Assert.Equal(new[] { "Store A", "Store B" }, listed.Rows.Cast<DataRow>().Select(row => row["CustomerName"].ToString()).OrderBy(name => name));
+            }
+            finally
+            {
+                foreach (DataRow row in listed.Rows)
+                    dataAccess.DeleteCustomType(Convert.ToInt32(row["Id"]));
+            }
+        }
+
+        [Fact]
+        public void LogManagerListsTheLogTheSchedulerWrote()
+        {
+            string logPath = AppContext.ApplicationLogPath, logFileName = AppContext.ApplicationLogFileName, applicationName = AppContext.ApplicationName;
+            LogManager.LogFileManager logManager = new LogManager.LogFileManager();
+            try
+            {
+                // The scheduler service writes its log as it is made.
+                new VeldeBex.Scheduler.VeldeBexcheduler().Dispose();
+                logManager.Show();
+                System.Windows.Forms.Application.DoEvents();
+                // The folder the log manager's tree shows under its log root.
+                string root = (string)typeof(LogManager.LogFileManager).GetField("_tordarixLogRootFolderPath", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(logManager);
+                typeof(LogManager.LogFileManager).GetMethod("PrepareLogFileLists", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(logManager, new object[] { Path.Combine(root, "TORDARIXSchedulerService"), "*.log" });
+                DataTable listed = (DataTable)typeof(LogManager.LogFileManager).GetField("_logFilesStructure", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(logManager);
+                Assert.Contains(listed.Rows.Cast<DataRow>(), row => row["FileName"].ToString() == "TORDARIXSchedulerService_" + DateTime.Today.ToString("yyyyMMdd") + ".log");
+            }
+            finally
+            {
+                logManager.Close();
+                AppContext.ApplicationLogPath = logPath;
+                AppContext.ApplicationLogFileName = logFileName;
+                AppContext.ApplicationName = applicationName;
+            }
+        }
+
+        [Fact]
+        public void WebDBStatusUpdaterChangesARowsStatus()
+        {
+            // A data exchange row as the sync leaves it in the web database (served by the
+            // program's database here): uploaded, its signature the hash of 10 and its DxsendId.
+            VeldeBex.Core.DataAccessBaseSQL database = new VeldeBex.Core.DataAccessBaseSQL();
+            int id = Convert.ToInt32(database.GetDataSet("INSERT INTO DataExchange (DXSendId, SenderCUID, ReceiverCUID, Signature, CreatedOn) VALUES (4711, 'ST000001', 'HO000001', HASHBYTES('MD5', '104711'), GETDATE()); SELECT MAX(Id) FROM DataExchange").Tables[0].Rows[0][0]);
+            WebDBStatusUpdater.GIN11WEBDataSetTableAdapters.v_DataExchangeTableAdapter adapter = new WebDBStatusUpdater.GIN11WEBDataSetTableAdapters.v_DataExchangeTableAdapter();
+            adapter.Connection.ConnectionString = AppContext.ConnectionString;
+            Assert.Equal("UPLOADED", adapter.GetDataById(id).Rows[0]["StatusDisplay"]);
+
+            // "Manage Status" opens its dialog on the row; the user picks RESEND PENDING.
+            WebDBStatusUpdater.SignatureDecoder dialog = new WebDBStatusUpdater.SignatureDecoder(adapter, (WebDBStatusUpdater.GIN11WEBDataSet.v_DataExchangeRow)adapter.GetDataById(id).Rows[0]);
+            try
+            {
+                dialog.Show();
+                System.Windows.Forms.ComboBox status = (System.Windows.Forms.ComboBox)dialog.Controls.Find("cmbStatus", true)[0];
+                status.SelectedIndex = status.FindStringExact("RESEND PENDING");
+                ((System.Windows.Forms.Button)dialog.Controls.Find("btnChangeStatus", true)[0]).PerformClick();
+            }
+            finally
+            {
+                dialog.Close();
+            }
+            DataRow row = adapter.GetDataById(id).Rows[0];
+            System.Data.Common.DbCommand delete = database.POSDB.GetSqlStringCommand("DELETE FROM DataExchange WHERE Id = @Id");
+            database.POSDB.AddInParameter(delete, "Id", DbType.Int32, id);
+            database.POSDB.ExecuteNonQuery(delete);
+            Assert.Equal("RESEND PENDING", row["StatusDisplay"]);
+            Assert.Equal(40, Convert.ToInt32(row["Status"]));
         }
     }
 }
