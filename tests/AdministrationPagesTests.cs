@@ -182,6 +182,20 @@ namespace NPOS.Tests
         }
 
         [Fact]
+        public void DashboardShowsTheDataExchangeRows()
+        {
+            int session = new Random().Next(100000, 900000);
+            TestData.Execute("INSERT INTO DXSessionLog (Id, StartTime, EndTime, RunMode) VALUES (@session, GETDATE(), GETDATE(), 'TEST')", "@session", session);
+            TestData.Execute("INSERT INTO DXReceive (SenderCUID, WebDxId, DxReceiveSessionId, DxEvents, CreatedOn) VALUES ('HO000001', @session, @session, 'ITEMCHANGE', GETDATE())", "@session", session);
+            TestData.Execute("INSERT INTO DXReceiveData (DXReceiveId, FileData) SELECT Id, NULL FROM DXReceive WHERE WebDxId = @session", "@session", session);
+
+            ViewPart page = Views.Show("DataExchange");
+
+            Assert.Contains(session.ToString(), Views.GridTexts(Views.Find<C1FlexGrid>(page, "flexReceiveDataExchange").Parent));
+            Assert.Contains("Head Office", Views.GridTexts(Views.Find<C1FlexGrid>(page, "flexReceiveDataExchange").Parent));
+        }
+
+        [Fact]
         public void ListFieldWidthIsSaved()
         {
             int width = new Random().Next(20, 90);
