@@ -189,10 +189,18 @@ namespace NPOS.Tests
             TestData.Execute("INSERT INTO DXReceive (SenderCUID, WebDxId, DxReceiveSessionId, DxEvents, CreatedOn) VALUES ('HO000001', @session, @session, 'ITEMCHANGE', GETDATE())", "@session", session);
             TestData.Execute("INSERT INTO DXReceiveData (DXReceiveId, FileData) SELECT Id, NULL FROM DXReceive WHERE WebDxId = @session", "@session", session);
 
-            ViewPart page = Views.Show("DataExchange");
+            try
+            {
+                ViewPart page = Views.Show("DataExchange");
 
-            Assert.Contains(session.ToString(), Views.GridTexts(Views.Find<C1FlexGrid>(page, "flexReceiveDataExchange").Parent));
-            Assert.Contains("Head Office", Views.GridTexts(Views.Find<C1FlexGrid>(page, "flexReceiveDataExchange").Parent));
+                Assert.Contains(session.ToString(), Views.GridTexts(Views.Find<C1FlexGrid>(page, "flexReceiveDataExchange").Parent));
+                Assert.Contains("Head Office", Views.GridTexts(Views.Find<C1FlexGrid>(page, "flexReceiveDataExchange").Parent));
+            }
+            finally
+            {
+                TestData.Execute("DELETE FROM DXReceive WHERE WebDxId = @session", "@session", session);
+                TestData.Execute("DELETE FROM DXSessionLog WHERE Id = @session", "@session", session);
+            }
         }
 
         [Fact]
