@@ -88,6 +88,7 @@ namespace C1.Win.C1FlexGrid
             _dgv.CellFormatting += Dgv_CellFormatting;
             _dgv.CellPainting += Dgv_CellPainting;
             _dgv.CellMouseClick += Dgv_CellMouseClick;
+            _dgv.CellContentClick += Dgv_CellContentClick;
             _dgv.ColumnAdded += Dgv_ColumnAdded;
             _dgv.DataError += (s, e) => e.ThrowException = false;
             _dgv.DataBindingComplete += (s, e) => ApplyTreeVisibility();
@@ -1151,6 +1152,16 @@ namespace C1.Win.C1FlexGrid
                 }
                 e.Handled = true;
             }
+        }
+
+        /// <summary>
+        /// A click on a check box ends its edit at once, as the grid's own check boxes do (Mono's
+        /// check box cell ticks without saying its cell changed until the edit ends).
+        /// </summary>
+        private void Dgv_CellContentClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (_dgv.CurrentCell is DataGridViewCheckBoxCell && _dgv.IsCurrentCellInEditMode)
+                _dgv.EndEdit();
         }
 
         private void Dgv_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
