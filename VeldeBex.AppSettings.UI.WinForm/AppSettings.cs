@@ -52,16 +52,9 @@ namespace VeldeBex.AppSettings.UI.WinForm
             Bind(flxDataSyncSettings, Model.DataSyncSettings);
         }
 
-        /// <summary>Only a setting's value is edited; its name and description are shown beside it.</summary>
         private static void Bind(VeldeBexFlexGrid grid, BindingSource settings)
         {
             grid.SetDataBinding(settings, "");
-            for (int i = grid.Cols.Fixed; i < grid.Cols.Count; i++)
-            {
-                string name = grid.Cols[i].Name;
-                grid.Cols[i].Visible = name == "AppSettingName" || name == "Description" || name == "Value";
-                grid.Cols[i].AllowEditing = name == "Value";
-            }
         }
 
         protected override void ViewPart_Showing()

@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Types.AppSettings;
 using VeldeBex.Windows.Forms;
@@ -51,6 +52,9 @@ namespace VeldeBex.AppSettings.UI.WinForm.Presentation
         public void Get()
         {
             _settings.Get(null);
+            Describe(_settings.ApplicationSettings);
+            Describe(_settings.BackupSettings);
+            Describe(_settings.DataSyncSettings);
             string filter = string.IsNullOrEmpty(_jobName) ? null : "AppSettingGroup = '" + _jobName.Replace("'", "''") + "'";
             _applicationSettings.DataSource = _settings.ApplicationSettings;
             _applicationSettings.Filter = filter;
@@ -59,6 +63,21 @@ namespace VeldeBex.AppSettings.UI.WinForm.Presentation
             _dataSyncSettings.DataSource = _settings.DataSyncSettings;
             _dataSyncSettings.Filter = filter;
             OnDataBindingChanged();
+        }
+
+        /// <summary>A setting shows its name and description; only its value is edited.</summary>
+        private static void Describe(System.Data.DataTable settings)
+        {
+            foreach (System.Data.DataColumn column in settings.Columns)
+            {
+                bool shown = column.ColumnName == "AppSettingName" || column.ColumnName == "Description" || column.ColumnName == "Value";
+                Utilities.AddColumnProperty(column, ExtendedColumnProperties.Visible, shown);
+                Utilities.AddColumnProperty(column, ExtendedColumnProperties.ReadOnly, column.ColumnName != "Value");
+            }
+            Utilities.AddColumnProperty(settings.Columns["AppSettingName"], ExtendedColumnProperties.Caption, "Setting");
+            Utilities.AddColumnProperty(settings.Columns["AppSettingName"], ExtendedColumnProperties.WidthInPercentage, 30);
+            Utilities.AddColumnProperty(settings.Columns["Description"], ExtendedColumnProperties.WidthInPercentage, 40);
+            Utilities.AddColumnProperty(settings.Columns["Value"], ExtendedColumnProperties.WidthInPercentage, 30);
         }
 
         /// <summary>Saves the changed values, says so, and reads them again.</summary>
