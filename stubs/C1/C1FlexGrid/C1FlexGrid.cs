@@ -88,6 +88,7 @@ namespace C1.Win.C1FlexGrid
             _dgv.CellFormatting += Dgv_CellFormatting;
             _dgv.CellPainting += Dgv_CellPainting;
             _dgv.CellMouseClick += Dgv_CellMouseClick;
+            _dgv.CellContentClick += Dgv_CellContentClick;
             _dgv.ColumnAdded += Dgv_ColumnAdded;
             _dgv.DataError += (s, e) => e.ThrowException = false;
             _dgv.DataBindingComplete += (s, e) => ApplyTreeVisibility();
@@ -832,6 +833,33 @@ namespace C1.Win.C1FlexGrid
                 });
                 return;
             }
+            if (type == typeof(bool) && !(old is DataGridViewCheckBoxColumn))
+            {
+                // A bound column shown as a check box: a number field holds 1 for ticked, 0 for not.
+                Type fieldType = old.ValueType;
+                bool number = fieldType != null && fieldType != typeof(bool) && fieldType != typeof(string) && fieldType != typeof(object);
+                KeepCurrentCell(_dgv.CurrentCellAddress.X == index, () =>
+                {
+                    DataGridViewCheckBoxColumn check = new DataGridViewCheckBoxColumn
+                    {
+                        Name = old.Name,
+                        DataPropertyName = old.DataPropertyName,
+                        HeaderText = old.HeaderText,
+                        Width = old.Width,
+                        Visible = old.Visible,
+                        ReadOnly = old.ReadOnly,
+                        Tag = old.Tag
+                    };
+                    if (number)
+                    {
+                        check.TrueValue = Convert.ChangeType(1, fieldType, CultureInfo.InvariantCulture);
+                        check.FalseValue = Convert.ChangeType(0, fieldType, CultureInfo.InvariantCulture);
+                    }
+                    _dgv.Columns.RemoveAt(index);
+                    _dgv.Columns.Insert(index, check);
+                });
+                return;
+            }
             old.ValueType = type;
         }
 
@@ -1097,6 +1125,17 @@ namespace C1.Win.C1FlexGrid
                     return;
                 }
             }
+            // A check box over a number field (Mono's check box cell ticks only a bool) is ticked for its true value (1).
+            DataGridViewCheckBoxColumn check = _dgv.Columns[e.ColumnIndex] as DataGridViewCheckBoxColumn;
+            if (check != null && check.TrueValue != null && e.Value is IConvertible && !(e.Value is bool))
+            {
+                bool ticked = Convert.ToDecimal(e.Value, CultureInfo.InvariantCulture) == Convert.ToDecimal(check.TrueValue, CultureInfo.InvariantCulture);
+                e.PaintBackground(e.ClipBounds, (e.State & DataGridViewElementStates.Selected) != 0);
+                Rectangle box = new Rectangle(e.CellBounds.X + (e.CellBounds.Width - 13) / 2, e.CellBounds.Y + (e.CellBounds.Height - 13) / 2, 13, 13);
+                ControlPaint.DrawCheckBox(e.Graphics, box, ticked ? ButtonState.Checked | ButtonState.Flat : ButtonState.Flat);
+                e.Handled = true;
+                return;
+            }
             RowInfo info = _dgv.Rows[e.RowIndex].Tag as RowInfo;
             if (info != null && info.IsNode && col == _tree.Column)
             {
@@ -1113,6 +1152,16 @@ namespace C1.Win.C1FlexGrid
                 }
                 e.Handled = true;
             }
+        }
+
+        /// <summary>
+        /// A click on a check box ends its edit at once, as the grid's own check boxes do (Mono's
+        /// check box cell ticks without saying its cell changed until the edit ends).
+        /// </summary>
+        private void Dgv_CellContentClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (_dgv.CurrentCell is DataGridViewCheckBoxCell && _dgv.IsCurrentCellInEditMode)
+                _dgv.EndEdit();
         }
 
         private void Dgv_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
