@@ -21,6 +21,8 @@ using IXLEDEX.Security.Business;
 using NPOS.Types.MyStore;
 using IXLEDEX.DepRefBill.Business;
 using Common.DataSync.Business;
+using VeldeBex.Security.Business;
+using IXLEDEX.POS.Invoice.Business;
 
 namespace IXLEDEX.DepRefBill.Business
 {

@@ -21,6 +21,7 @@ using IXLEDEX.SharedBusiness.Business;
 
 using VeldeBex.Security.Business;
 using TerminalInfo = NPOS.Types.Terminal.TerminalInfo;
+using CreditNoteInfo = IXLEDEX.POS.Invoice.Business.CreditNoteInfo;
 
 namespace IXLEDEX.DepRefBill.Business
 {

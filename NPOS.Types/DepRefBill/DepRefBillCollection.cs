@@ -70,6 +70,8 @@ namespace NPOS.Types.DepRefBill
             private DataColumn _columnGVCategoryName;
             private DataColumn _columnIsRedeemed;
             private DataColumn _columnDataVersion;
+            private DataColumn _columnPOSDepRefBillId;
+            private DataColumn _columnPOSSettlementId;
 
             public DepRefBillMOPDenoDataTable()
             {
@@ -106,6 +108,10 @@ namespace NPOS.Types.DepRefBill
                 Columns.Add(_columnIsRedeemed);
                 _columnDataVersion = new DataColumn("DataVersion", typeof(long));
                 Columns.Add(_columnDataVersion);
+                _columnPOSDepRefBillId = new DataColumn("POSDepRefBillId", typeof(int));
+                Columns.Add(_columnPOSDepRefBillId);
+                _columnPOSSettlementId = new DataColumn("POSSettlementId", typeof(int));
+                Columns.Add(_columnPOSSettlementId);
             }
 
             protected DepRefBillMOPDenoDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
@@ -132,6 +138,8 @@ namespace NPOS.Types.DepRefBill
                 _columnGVCategoryName = Columns["GVCategoryName"];
                 _columnIsRedeemed = Columns["IsRedeemed"];
                 _columnDataVersion = Columns["DataVersion"];
+                _columnPOSDepRefBillId = Columns["POSDepRefBillId"];
+                _columnPOSSettlementId = Columns["POSSettlementId"];
             }
 
             public DataColumn SerialNoColumn { get { return _columnSerialNo; } }
@@ -150,6 +158,8 @@ namespace NPOS.Types.DepRefBill
             public DataColumn GVCategoryNameColumn { get { return _columnGVCategoryName; } }
             public DataColumn IsRedeemedColumn { get { return _columnIsRedeemed; } }
             public DataColumn DataVersionColumn { get { return _columnDataVersion; } }
+            public DataColumn POSDepRefBillIdColumn { get { return _columnPOSDepRefBillId; } }
+            public DataColumn POSSettlementIdColumn { get { return _columnPOSSettlementId; } }
 
             public int Count { get { return Rows.Count; } }
 
@@ -542,7 +552,7 @@ namespace NPOS.Types.DepRefBill
                 Columns.Add(_columnAllowMultiLine);
                 _columnRecordType = new DataColumn("RecordType", typeof(string));
                 Columns.Add(_columnRecordType);
-                _columnDebitNoteCustomerId = new DataColumn("DebitNoteCustomerId", typeof(int));
+                _columnDebitNoteCustomerId = new DataColumn("DebitNoteCustomerId", typeof(string));
                 Columns.Add(_columnDebitNoteCustomerId);
                 _columnCreditNoteCustomerId = new DataColumn("CreditNoteCustomerId", typeof(string));
                 Columns.Add(_columnCreditNoteCustomerId);
@@ -1339,9 +1349,9 @@ namespace NPOS.Types.DepRefBill
 
             public void SetRecordTypeNull() { this[_table.RecordTypeColumn] = Convert.DBNull; }
 
-            public int DebitNoteCustomerId
+            public string DebitNoteCustomerId
             {
-                get { return (int)this[_table.DebitNoteCustomerIdColumn]; }
+                get { return (string)this[_table.DebitNoteCustomerIdColumn]; }
                 set { this[_table.DebitNoteCustomerIdColumn] = value; }
             }
 

@@ -19,6 +19,15 @@ namespace NPOS.Types.DepRefBill
     /// </summary>
     public interface IDepRefBillBase : IRootBusinessObject, ISavableBusinessObject, IDisposable
     {
+        void AssignDebitNote(int posBillMOPId, int POSBillDNId);
+        void AddGiftVoucher(int posBillMOPId, string gvNo);
+        void RemoveGiftVoucher(string gvNo);
+        void RedeemGiftVouchers(int posBillMOPId);
+        DepRefBillCollection.DebitNotesDataTable GetDebitNotes(FilterCriteria criteria);
+        bool canPerformVoid(int depRefBillId, out string failureMessage);
+        void VoidBill(int depRefBillId, string reasonId, string remarks);
+        bool CanExecuteOperation(string appOperations);
+        void IncrementPrintCount(int billid, int noOfCopies);
         void RemoveCreditNote(int posBillMOPId);
         void RemoveDebitNote(int posBillMOPId);
         void RemoveRedemptionToken(int posBillMOPId);

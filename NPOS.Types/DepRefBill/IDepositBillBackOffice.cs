@@ -10,7 +10,7 @@ namespace NPOS.Types.DepRefBill
     /// <summary>
     /// A deposit bill taken in the Back Office (DepositBillBackOffice).
     /// </summary>
-    public interface IDepositBillBackOffice
+    public interface IDepositBillBackOffice : IDepRefBillBase
     {
         bool CanExecuteOperation(string appOperations);
     }

@@ -10,7 +10,7 @@ namespace NPOS.Types.DepRefBill
     /// <summary>
     /// A deposit bill taken at the till (DepositBillPOS).
     /// </summary>
-    public interface IDepositBillPOS
+    public interface IDepositBillPOS : IDepRefBillBase
     {
 
     }

@@ -9,7 +9,7 @@ namespace NPOS.Types.DepRefBill
     /// <summary>
     /// A refund bill made in the Back Office (RefundBillBackOffice).
     /// </summary>
-    public interface IRefundBillBackOffice
+    public interface IRefundBillBackOffice : IDepRefBillBase
     {
         bool CanExecuteOperation(string appOperations);
     }

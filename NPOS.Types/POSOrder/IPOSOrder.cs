@@ -38,6 +38,7 @@ namespace NPOS.Types.POSOrder
         decimal? GetSavedQty(ItemInfo item, out int savedStockPointId);
         CancelledOrderItemRow FindCancelItem(string barcode);
         bool CanExecuteOperation(string appOperations);
+        AvailableDocSchemesDataTable GetAvailableDocSchemes();
         bool IsLocked(int POSOrderID, out string message);
         void ItemIdWiseDictionaryUpdation(string itemId,decimal selectedRSP);
         bool IsChangedItemRateValid(string itemid,decimal editRate,decimal Rate,decimal priceChangeLimit,out decimal editPriceLimitMin,out decimal editPriceLimitMax,out decimal actualESP);

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Unity;
 using VeldeBex.Types;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Lookup;

@@ -35,7 +35,6 @@ using IXLEDEX.SharedUI;
 using IXLEDEX.Report.UI;
 using IXLEDEX.SharedUI.Presenter;
 using IXLEDEX.SharedBusiness.Business;
-using IXLEDEX.SharedUI.ModuleManager;
 using IXLEDEX.POSOrder.UI.Presentation;
 
 using AppContext = VeldeBex.AppContext;
@@ -775,7 +774,7 @@ namespace IXLEDEX.POSOrder.UI.Presenter
             {
                 POSOrderItemScannerPresentation pPresentation = Unity.Instance.Resolve<POSOrderItemScannerPresentation>(new ParameterOverride("showAvailableQty", false));
 
-                ViewPart itemPart = Unity.Instance.Resolve<Common.ItemScan.UI.ItemScannerUI>(new ParameterOverride("pmodel", pPresentation));
+                ViewPart itemPart = Unity.Instance.Resolve<global::Common.ItemScan.UI.ItemScannerUI>(new ParameterOverride("pmodel", pPresentation));
                 RegionManager.Instance.GetRegion("ItemScan").AddView(itemPart, "ItemScan");
                 RegionManager.Instance.GetRegion("ItemScan").ShowView("ItemScan");
                 CalculateTotals();
@@ -797,7 +796,7 @@ namespace IXLEDEX.POSOrder.UI.Presenter
             {
                 POSCancelOrderItemScannerPresentation pPresentation = Unity.Instance.Resolve<POSCancelOrderItemScannerPresentation>(new ParameterOverride("showAvailableQty", false));
 
-                ViewPart itemPart = Unity.Instance.Resolve<Common.ItemScan.UI.ItemScannerUI>(new ParameterOverride("pmodel", pPresentation));
+                ViewPart itemPart = Unity.Instance.Resolve<global::Common.ItemScan.UI.ItemScannerUI>(new ParameterOverride("pmodel", pPresentation));
                 RegionManager.Instance.GetRegion("ItemScan").AddView(itemPart, "ItemScan");
                 RegionManager.Instance.GetRegion("ItemScan").ShowView("ItemScan");
                 CalculateTotals();
@@ -1220,7 +1219,7 @@ namespace IXLEDEX.POSOrder.UI.Presenter
                 bool printPreview = false;
 
                 // Printing goes straight to the printer without a preview.
-                TerminalPrintManager.Print<IXLEDEX.Report.UI.ReportType>(ReportType.POSOrder, posOrderId, printPreview, noOfCopy);
+                TerminalPrintManager.Print(ReportType.POSOrder, posOrderId, printPreview, noOfCopy);
             }
             catch (Exception ex)
             {

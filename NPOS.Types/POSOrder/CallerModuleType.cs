@@ -1,0 +1,12 @@
+namespace NPOS.Types.POSOrder
+{
+    /// <summary>
+    /// Where a POS order is opened from: the Back Office, the POS, or the POS order list.
+    /// </summary>
+    public enum CallerModuleType
+    {
+        BackOffice,
+        POS,
+        POSOrder
+    }
+}
