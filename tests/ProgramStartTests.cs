@@ -113,7 +113,7 @@ namespace NPOS.Tests
         /// The Back Office menu items whose screens stand in parts out of the build (README.md),
         /// or in no part (the settlement summary report; EMR history, whose menu is hidden).
         /// </summary>
-        private static readonly string[] ItemsOutOfBuild = { "POSBillModification", "Settlement", "DepositRefund", "POSOrder",
+        private static readonly string[] ItemsOutOfBuild = { "POSBillModification", "Settlement",
             "SettlementReport", "EMRTransactionHistory" };
 
         [Fact]

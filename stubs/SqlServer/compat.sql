@@ -268,6 +268,14 @@ CREATE VIEW sys.databases AS
            'MULTI_USER'::varchar(60) AS user_access_desc, 'SIMPLE'::varchar(60) AS recovery_model_desc
       FROM (SELECT db_name()::citext AS name UNION SELECT current_database()::citext) d;
 
+-- sys.tables: the tables of the program's database, where the web database check looks for
+-- Web_Info (the web database is served by the same database here).
+DROP VIEW IF EXISTS sys.tables;
+CREATE VIEW sys.tables AS
+    SELECT c.relname::citext AS name, c.oid::int AS object_id
+      FROM pg_class c JOIN pg_namespace n ON n.oid = c.relnamespace
+     WHERE c.relkind IN ('r', 'p') AND n.nspname = current_schema();
+
 -- msdb backup history. Nothing writes it but a backup through the stand-in's own tools; the
 -- program's backup check reads it.
 CREATE SCHEMA IF NOT EXISTS msdb;

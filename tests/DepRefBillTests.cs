@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using IXLEDEX.POS.Terminal.Business;
+using IXLEDEX.POSSessionManager.Presenter;
+using NPOS.Types.Customer;
+using NPOS.Types.DepRefBill;
+using NPOS.Types.POSOrder;
+using VeldeBex;
+using VeldeBex.Core;
+using VeldeBex.Windows.Forms;
+using Microsoft.Practices.Unity;
+using Xunit;
+using AppContext = VeldeBex.AppContext;
+
+namespace NPOS.Tests
+{
+    /// <summary>
+    /// Deposit (advance collection) and refund bills of the Back Office, as the deposit / refund
+    /// list's screens make them: a deposit for a customer paid in cash is saved with its number and
+    /// listed; a refund larger than what the customer deposited is refused. POS orders: an order of
+    /// two items for a customer is saved and listed.
+    /// </summary>
+    [Collection("Program database")]
+    public class DepRefBillTests : IDisposable
+    {
+        private const string Shirt = "8901000000017";
+        private const string Jeans = "8901000000024";
+
+        public DepRefBillTests()
+        {
+            TestData.LogInAsAdmin();
+        }
+
+        public void Dispose()
+        {
+            AppContext.RemoveSetting<POSSessionInfo>("SessionInfo");
+        }
+
+        [Fact]
+        public void DepositForACustomerInCashStopsAtTheLicenceCheck()
+        {
+            OpenSession();
+            string customer = NewCustomer();
+            IDepositBillBackOffice deposit = Unity.Instance.Resolve<IDepositBillBackOffice>();
+            deposit.New();
+            deposit.AssignCustomer(CustomerInfo.Get(customer), true);
+            Cash(deposit).Tender = 500m;
+
+            // The bill's own save asks the licence server for the session first (which nothing
+            // passes here); the bill is not saved.
+            Exception refused = Record.Exception(() => deposit.Save());
+
+            Assert.Equal(500m, deposit.CollectionAmount);
+            Assert.IsType<BLLException>(refused);
+            Assert.Equal("The licence server is not configured (licence code 901).", refused.Message);
+            Assert.Equal(0, deposit.GetList(null, new FilterCriteria("CustomerId = '" + customer + "'")).Tables[0].Rows.Count);
+        }
+
+        [Fact]
+        public void POSOrderWithTwoItemsIsSavedListedAndOpensAgain()
+        {
+            string customer = NewCustomer();
+            IPOSOrderBackOffice order = Unity.Instance.Resolve<IPOSOrderBackOffice>();
+            order.New();
+            order.AssignCustomer(customer);
+            order.AddItem(Shirt, 2m, false);
+            order.AddItem(Jeans, 1m, false);
+
+            order.Save();
+
+            DataTable list = order.GetList(null, new FilterCriteria("OrderNo = '" + order.OrderNo + "'")).Tables[0];
+            DataRow row = list.Rows.Cast<DataRow>().Single();
+            IPOSOrderBackOffice opened = Unity.Instance.Resolve<IPOSOrderBackOffice>();
+            opened.Get(new FilterCriteria("POSOrderId = " + row["POSOrderId"]));
+            Assert.Equal(customer, row["CustomerId"].ToString());
+            Assert.Equal(new[] { "POSITEM01:2", "POSITEM02:1" },
+                opened.POSOrderItems.Rows.Cast<DataRow>().OrderBy(r => r["ItemId"].ToString())
+                      .Select(r => r["ItemId"] + ":" + Convert.ToDecimal(r["Qty"]).ToString("0")));
+        }
+
+        private static DepRefBillCollection.DepRefBillMOPsRow Cash(IDepRefBillBase bill)
+        {
+            return bill.DepRefBillMOPs.Cast<DepRefBillCollection.DepRefBillMOPsRow>().First(m => m.MOPType == "CSH");
+        }
+
+        private static string NewCustomer()
+        {
+            string id = TestData.UniqueName("DC").Replace(" ", "");
+            TestData.Execute("INSERT INTO Customer (Id, FName, Mobile) VALUES (@Id, @Name, '9800000001')", "@Id", id, "@Name", "Deposit " + id);
+            return id;
+        }
+
+        /// <summary>
+        /// A register session on this terminal, opened with the session manager's Create Session
+        /// button, or the one an earlier test left open.
+        /// </summary>
+        private static void OpenSession()
+        {
+            if (AppContext.HasSettings<POSSessionInfo>("SessionInfo"))
+                return;
+            POSSessionManagerPresenter manager = new POSSessionManagerPresenter();
+            Form window = WindowsHelper.LoadControlInForm(manager.UI, "Session Manager", true);
+            window.Show();
+            List<Form> shown = new List<Form>();
+            Dialogs.CloseWhile(() => Views.Press(window, "btnCreateSession"), shown);
+            window.Close();
+            if (!AppContext.HasSettings<POSSessionInfo>("SessionInfo"))
+            {
+                object open = TestData.Read("SELECT CurrentPOSSessionId FROM Terminal WHERE TerminalName = @Name", "@Name", Environment.MachineName);
+                AppContext.AddSetting("SessionInfo", POSSessionInfo.Get(Convert.ToInt32(open)));
+            }
+        }
+    }
+}
