@@ -1,6 +1,9 @@
 using System;
+using Microsoft.Practices.Unity;
+using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Windows.Forms.Composite;
+using NPOS.Types.DepRefBill;
 using NPOS.Types.POSOrder;
 
 namespace IXLEDEX.DepRefBill.UI
@@ -8,16 +11,15 @@ namespace IXLEDEX.DepRefBill.UI
     /// <summary>
     /// The Back Office deposit bill screen that the deposit / refund list opens (Take Deposit and
     /// Edit of a deposit). No part of the first commit holds it; written from its caller
-    /// (DepRefBillListPresentation.ShowDepositRefundUI).
+    /// (DepRefBillListPresentation.ShowDepositRefundUI) on the deposit model.
     /// </summary>
-    public partial class DepositBillBackOfficeUI : ViewPart
+    public partial class DepositBillBackOfficeUI : DepRefBillView
     {
-        private UserAction _action;
         private POSOrderInfo _posOrder;
 
         public DepositBillBackOfficeUI(UserAction action, POSOrderInfo posOrder)
+            : base(VeldeBex.Unity.Instance.Resolve<IDepositBillBackOffice>(), action, "Deposit Bill", "DepositBillAdded")
         {
-            _action = action;
             _posOrder = posOrder;
         }
     }
