@@ -129,11 +129,14 @@ namespace IXLEDEX.POSOrder.UI
             Caption(header, "Order No", 8, 8);
             txtOrderNo = Place(header, new TextEdit(), "txtOrderNo", 90, 8, 140);
             txtOrderNo.ReadOnly = true;
+            txtOrderNo.DataBindings.Add("Text", bsPOSOrderModel, "OrderNo", true, DataSourceUpdateMode.Never);
             Caption(header, "Order Date", 250, 8);
             xctlOrderDate = Place(header, new DateEdit(), "xctlOrderDate", 330, 8, 140);
             xctlOrderDate.Enabled = false;
+            xctlOrderDate.DataBindings.Add("EditValue", bsPOSOrderModel, "Orderdate", true, DataSourceUpdateMode.Never);
             Caption(header, "Due Date", 490, 8);
             xctlDueDate = Place(header, new DateEdit(), "xctlDueDate", 560, 8, 140);
+            xctlDueDate.DataBindings.Add("EditValue", bsPOSOrderModel, "OrderDueDate", true, DataSourceUpdateMode.OnPropertyChanged);
             Caption(header, "Customer", 8, 36);
             xctlCustomer = Place(header, new ButtonEdit(), "xctlCustomer", 90, 36, 240);
             xctlCustomer.Properties.Buttons.Add(new EditorButton());
