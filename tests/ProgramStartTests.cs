@@ -113,8 +113,7 @@ namespace NPOS.Tests
         /// The Back Office menu items whose screens stand in parts out of the build (README.md),
         /// or in no part (EMR history, whose menu is hidden).
         /// </summary>
-        private static readonly string[] ItemsOutOfBuild = { "DepositRefund", "POSOrder",
-            "EMRTransactionHistory" };
+        private static readonly string[] ItemsOutOfBuild = { "EMRTransactionHistory" };
 
         [Fact]
         public void BackOfficeMenuOpensEachItem()
