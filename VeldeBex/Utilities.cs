@@ -199,8 +199,8 @@ namespace VeldeBex
         public static string CreateSQLDateFilter(string columnName, string comparison, DateTime date, bool includeTime)
         {
             if (includeTime)
-                return columnName + " " + comparison + " " + CreateSQLDateString(date, true);
-            return "CONVERT(date, " + columnName + ") " + comparison + " " + CreateSQLDateString(date, false);
+                return " " + columnName + " " + comparison + " " + CreateSQLDateString(date, true);
+            return " CONVERT(date, " + columnName + ") " + comparison + " " + CreateSQLDateString(date, false);
         }
 
         public static string CreateSQLDateFilter(string columnName, string comparison, DateTime date)

@@ -156,6 +156,10 @@ namespace IXLEDEX.Report.UI
 
         private void radio_Click(object sender, EventArgs e)
         {
+            // The choice is written at once and the copies box reads the model again (Mono's
+            // Binding does not follow the model by itself).
+            ((RadioButton)sender).DataBindings["Checked"].WriteValue();
+            this.txtNoOfCopies.DataBindings["Enabled"].ReadValue();
             SendKeys.Send("+{TAB}");
             SendKeys.Send("{TAB}");
         }

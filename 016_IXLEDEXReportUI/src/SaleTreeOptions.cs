@@ -49,7 +49,6 @@ namespace IXLEDEX.Report.UI
             btnCancel.Click += new EventHandler(btnCancel_Click);
             rbtnView.CheckedChanged += new EventHandler(radio_CheckedChanged);
             rbtnPrint.CheckedChanged += new EventHandler(radio_CheckedChanged);
-            CancelButton = btnCancel;
 
             SetDataBinding();
         }
