@@ -266,7 +266,6 @@ namespace Common.ReportLayout.UI
             // 
             // panel1
             // 
-            this.panel1.AutoSize = true;
             this.panel1.Controls.Add(this.btnExportReport);
             this.panel1.Controls.Add(this.veldeBexC1Button1);
             this.panel1.Controls.Add(this.btnEdit);

@@ -150,3 +150,34 @@ CREATE FUNCTION sfp_BarcodeHistory(ItemId citext, StockPointId int)
      WHERE s.ItemId = $1 AND ($2 IS NULL OR s.StockPointId = $2)
      ORDER BY s.EntryDocDate, s.Id;
 $$;
+
+-- Customer outstanding statement: the credit notes issued to the customer (what the store owes
+-- the customer) between the dates. First result: an opening row (the balance of the credit notes
+-- issued before the range), then each credit note with its adjustments; second result: the credit
+-- notes of the range not yet fully adjusted.
+CREATE FUNCTION spGetCustomerOutStanding(STARTDATE timestamp, ENDDATE timestamp, CUSTOMERID citext)
+    RETURNS SETOF refcursor LANGUAGE plpgsql AS $$
+DECLARE
+    adjusted refcursor := 'adjusted';
+    unadjusted refcursor := 'unadjusted';
+BEGIN
+    OPEN adjusted FOR
+        SELECT 'Opening'::citext AS EntryType, NULL::citext AS CNNo, $1 AS CNDate, NULL::int AS CashierId,
+               NULL::int AS TerminalId, sum(c.Amount) AS Amount, sum(c.CNRAdjAmount) AS AdjustedAmount,
+               sum(c.Amount - c.CNRAdjAmount) AS Balance, NULL::citext AS Remarks
+          FROM POSBillCN c
+         WHERE c.CustomerId = $3 AND c.CNDate::date < $1::date
+        UNION ALL
+        SELECT 'CreditNote', c.CNNo, c.CNDate, NULL, c.TerminalId, c.Amount, c.CNRAdjAmount,
+               c.Amount - c.CNRAdjAmount, c.Remarks
+          FROM POSBillCN c
+         WHERE c.CustomerId = $3 AND c.CNDate::date BETWEEN $1::date AND $2::date;
+    RETURN NEXT adjusted;
+    OPEN unadjusted FOR
+        SELECT c.CNNo, c.CNDate, c.TerminalId, c.Amount, c.CNRAdjAmount AS AdjustedAmount,
+               c.Amount - c.CNRAdjAmount AS Balance, c.Remarks
+          FROM POSBillCN c
+         WHERE c.CustomerId = $3 AND c.CNDate::date BETWEEN $1::date AND $2::date AND c.Amount > c.CNRAdjAmount;
+    RETURN NEXT unadjusted;
+END;
+$$;
