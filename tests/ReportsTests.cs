@@ -4,8 +4,10 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Practices.Unity;
-using NPOS.Types.Analytics;
+using Common.PivotLayout.UI.Presenter;
+using DevExpress.XtraPivotGrid;
 using NPOS.Types.Report.BackOffice;
+using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 using Xunit;
 
@@ -69,12 +71,20 @@ namespace NPOS.Tests
         {
             string docNo = TestData.UniqueName("GRC");
             TestData.Execute("INSERT INTO Stock (StockType, EntryDocNo, EntryDocDate, StockPointId, ItemId, Qty, Amount)"
-                + " VALUES ('GRC', @DocNo, DATE '2026-10-05', 1, 'I1', 12, 600)", "@DocNo", docNo);
-            IAnalysisReportDataAccess analytics = VeldeBex.Unity.Instance.Resolve<IAnalysisReportDataAccess>();
+                + " VALUES ('GRC', @DocNo, now(), 1, 'I1', 12, 600)", "@DocNo", docNo);
+            int layout = Convert.ToInt32(TestData.Read("SELECT Id FROM PivotReportLayout WHERE ReportType = 'StockAnalysis'"));
+            // The parameter screen that the layout list's View button opens, with its dates on today.
+            PivotReportParameterPresenter parameters = new PivotReportParameterPresenter(layout, "Stock", "StockAnalysis");
+            Form window = WindowsHelper.LoadControlInForm(parameters.UI, "Parameter", true);
+            window.Show();
 
-            DataSet data = analytics.GetReportData("Stock", "StockAnalysis", new DateTime(2026, 10, 1), new DateTime(2026, 10, 31));
+            Views.Press(window, "&OK");
 
-            DataRow row = data.Tables[0].Rows.Cast<DataRow>().Single(r => (string)r["DocNo"] == docNo);
+            Form analytics = Application.OpenForms.Cast<Form>().Last(f => f.Text == "TORDARIX Analytics");
+            DataTable data = (DataTable)Views.Find<PivotGridControl>(analytics).DataSource;
+            analytics.Close();
+            window.Close();
+            DataRow row = data.Rows.Cast<DataRow>().Single(r => (string)r["DocNo"] == docNo);
             Assert.Equal(12m, row["Qty"]);
         }
 

@@ -42,6 +42,8 @@ namespace Common.PivotLayout.UI
             grpItemCriteria = new GroupControl { Text = "Item criteria", Location = new Point(8, 72), Size = new Size(454, 140) };
             rbtItemCriteria = NewRadioGroup(new Point(8, 20), "N", "None", "Y", "Criteria");
             rdSearchItemCriteria = NewRadioGroup(new Point(8, 52), "I", "Saved criteria", "A", "Ad hoc");
+            // A report runs over every item and site until criteria are chosen.
+            rdSearchItemCriteria.EditValue = "A";
             cmbItemCriteria = new ComboBoxEdit { Location = new Point(8, 86), Width = 250 };
             btnEditItemCriteria = new ButtonEdit { Location = new Point(264, 86), Width = 90 };
             btnManageAssortments = new SimpleButton { Text = "Manage", Location = new Point(360, 84) };
@@ -50,6 +52,7 @@ namespace Common.PivotLayout.UI
             grpSiteCriteria = new GroupControl { Text = "Site criteria", Location = new Point(8, 220), Size = new Size(454, 140) };
             rbtSiteCriteria = NewRadioGroup(new Point(8, 20), "N", "None", "Y", "Criteria");
             rdSiteSelection = NewRadioGroup(new Point(8, 52), "I", "Saved criteria", "A", "Ad hoc");
+            rdSiteSelection.EditValue = "A";
             cmbSiteCriteria = new ComboBoxEdit { Location = new Point(8, 86), Width = 250 };
             btnEditSiteCriteria = new SimpleButton { Text = "Edit", Location = new Point(264, 84) };
             btnSiteManageAssortments = new SimpleButton { Text = "Manage", Location = new Point(360, 84) };
@@ -65,6 +68,8 @@ namespace Common.PivotLayout.UI
             RadioGroup group = new RadioGroup { Location = location, Size = new Size(300, 28) };
             group.Properties.Items.Add(new RadioGroupItem(value1, text1));
             group.Properties.Items.Add(new RadioGroupItem(value2, text2));
+            // The presenter reads the choice as soon as it is built: the first one starts checked.
+            group.EditValue = value1;
             return group;
         }
     }

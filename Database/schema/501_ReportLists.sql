@@ -3,6 +3,9 @@
 -- Sale, Stock and POS buttons) a pivot report type over a view with a ReportDate, with one plain
 -- layout, as the head office sends them.
 
+-- The analytics read the store's name as Name (123's PivotLayoutDataAccess.GetStore).
+ALTER TABLE Store ADD COLUMN Name citext GENERATED ALWAYS AS (StoreName) STORED;
+
 -- Sales of items: the POS bills' stock ledger rows (sold quantity and amount positive).
 CREATE VIEW v_AnalyticsSale AS
     SELECT s.EntryDocDate::date AS ReportDate, s.EntryDocNo AS BillNo, p.StockPointName, i.Barcode, i.ItemName,
@@ -34,6 +37,12 @@ CREATE VIEW v_AnalyticsPOS AS
       FROM BelroZaMOP m
       JOIN POSSession s ON s.Id = m.POSSessionId
       LEFT JOIN Terminal t ON t.Id = s.TerminalId;
+
+-- The report type's filter codes (comma separated: I item, S site), which the parameter screen reads.
+ALTER TABLE PivotReportType ADD COLUMN Filter citext;
+DROP VIEW v_PivotReportType;
+CREATE VIEW v_PivotReportType AS
+    SELECT t.*, t.Id AS PivotReportTypeId FROM PivotReportType t;
 
 INSERT INTO PivotReportType (ReportType, Category, SubCategory, SourceType, SourceName, DisplayName) VALUES
     ('SaleAnalysis', 'Sale', 'SaleAnalysis', 'V', 'v_AnalyticsSale', 'Sale Analysis'),
