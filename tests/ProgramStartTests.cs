@@ -55,7 +55,7 @@ namespace NPOS.Tests
             LogInAsAdmin();
             MakeFirstFullBackup();
 
-            bool open = false, backOffice = false;
+            bool open = false, administration = false;
             int messages = 0;
             string[] missing = null;
             RunOnUIThread(() =>
@@ -68,7 +68,9 @@ namespace NPOS.Tests
                 });
                 open = !main.IsDisposed && main.Visible;
                 missing = new[] { "btnBackOffice", "btnAdmin", "btnPOS" }.Where(name => main.Controls.Find(name, true).Length == 0).ToArray();
-                backOffice = AllControls(main).OfType<NPOSBackOffice>().Any(view => view.Visible);
+                // This machine is the store server (the scheduler service is installed), so the
+                // admin's main form opens on the Administration area.
+                administration = AllControls(main).OfType<NPOSAdministration>().Any(view => view.Visible);
                 if (!main.IsDisposed)
                     main.Close();
             });
@@ -76,7 +78,7 @@ namespace NPOS.Tests
             Assert.Equal(0, messages);
             Assert.True(open);
             Assert.Empty(missing);
-            Assert.True(backOffice);
+            Assert.True(administration);
         }
 
         [Fact]
@@ -200,8 +202,8 @@ namespace NPOS.Tests
         {
             // The first full backup, at the file that the backup class of part 086 names at the
             // primary backup path. Administration -> System -> Database starts DBBackup, whose
-            // BackupManager refuses here: Mono has no service control manager, so no machine is
-            // detected as the server. The backup class's own data access takes it instead.
+            // BackupManager takes it only while the scheduler service is stopped (see
+            // SideProgramsTests); here the backup class's own data access takes it.
             IXLEDEX.SQLDBManager.Backup backup = new IXLEDEX.SQLDBManager.Backup();
             string fullBackupFile = Path.Combine(AppContext.ApplicationPath, "Backup", "POSFullBackup_" + MyStoreInfo.Get().CUID + ".bak");
             // Backup's constructor makes the folder only when the application setting
