@@ -50,6 +50,28 @@ namespace NPOS.Tests
         }
 
         [Fact]
+        public void SaleTreeShowsTheNetSaleOfASavedBill()
+        {
+            // A day of its own, so that no other bill counts in its figures.
+            DateTime day = new DateTime(2001, 1, 1).AddDays(new Random().Next(3000));
+            string billNo = TestData.UniqueName("B");
+            TestData.Execute("INSERT INTO POSBill (BillNo, BillDate, TerminalId, NetAmt, NetPayable, CreatedById) VALUES (@No, @Day::timestamp, 1, 1376.5, 1376.5, 1)",
+                "@No", billNo, "@Day", day.ToString("yyyy-MM-dd"));
+            TestData.Execute("INSERT INTO POSBillItem (POSBillId, SerialNo, ItemId, Qty, NetAmt, TaxAmt, TaxableAmt) SELECT Id, 1, 'POSITEM01', 3, 1376.5, 65.55, 1310.95 FROM POSBill WHERE BillNo = @No",
+                "@No", billNo);
+            ViewPart view = Views.Show("SaleTreeReportView");
+            foreach (C1.Win.C1Input.C1DateEdit date in Views.All(view).OfType<C1.Win.C1Input.C1DateEdit>())
+            {
+                date.Value = day;
+                date.DataBindings["Value"].WriteValue();
+            }
+
+            Views.Press(view, "&OK");
+
+            Assert.Contains("1376.5", ReportOutput());
+        }
+
+        [Fact]
         public void GoodsReceiveAdviceRegisterListsAnAdviceInTransit()
         {
             string adviceNo = TestData.UniqueName("ADV");

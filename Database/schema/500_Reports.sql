@@ -11,35 +11,13 @@ CREATE TABLE ReportHeaderFooter (
     Footer2 citext
 );
 
--- Drawer summary (POS Drawer Summary): one row per session (Source 'Session', the opening and
--- closing), per pay in / out and per payment drop, with the figures the report sums.
+-- Drawer summary (POS Drawer Summary): the session's head; v_DSBillSummaryStatistics
+-- (502_ReportsPOSBill.sql) gives one row per session, pay in / out, payment drop and bill.
 CREATE VIEW v_DSSessionHead AS
     SELECT s.Id AS SessionId, t.TerminalInitial, s.Status AS SessionStatus, s.OpenOn, s.OpenBy,
            s.ClosedOn, s.ClosedBy, coalesce(s.OpeningAmt, 0) AS OpeningAmt, coalesce(s.ClosingAmt, 0) AS ClosingAmt
       FROM v_POSSession s
       LEFT JOIN Terminal t ON t.Id = s.TerminalId;
-
-CREATE VIEW v_DSBillSummaryStatistics AS
-    SELECT h.*, d.Source::citext AS Source, d.SourceSubType::citext AS SourceSubType, d.CashierId,
-           u.UserName AS CashierName,
-           d.NoofBill, 0 AS NoOfItemSold, 0 AS NoOfItemReturned, 0 AS BillWithoutItem, 0 AS BillOnHold,
-           0 AS void, 0 AS NoofReprints, 0 AS NoofCreditNoteIssued, 0 AS NoofCreditNoteReceived,
-           0::numeric AS BasicAmt, 0::numeric AS ItemSales, 0::numeric AS ItemReturns, 0::numeric AS Discount,
-           0::numeric AS NetSale, 0::numeric AS Charge, 0::numeric AS Roundoff, 0::numeric AS NetPayable,
-           0::numeric AS ExTaxAmt, 0::numeric AS Tender, 0::numeric AS Change, 0::numeric AS Refund,
-           d.PayIn, d.PayOut, d.PayDrop, 0::numeric AS Receipt, 0::numeric AS Payment
-      FROM v_DSSessionHead h
-      JOIN (SELECT s.Id AS SessionId, 'Session' AS Source, '' AS SourceSubType, s.OpenById AS CashierId,
-                   0 AS NoofBill, 0::numeric AS PayIn, 0::numeric AS PayOut, 0::numeric AS PayDrop
-              FROM POSSession s
-            UNION ALL
-            SELECT b.POSSessionId, 'PayInOut', b.Type, b.CreatedById, 1,
-                   CASE WHEN b.Type = 'I' THEN b.Amount ELSE 0 END, CASE WHEN b.Type = 'O' THEN b.Amount ELSE 0 END, 0
-              FROM BelroZaInOut b
-            UNION ALL
-            SELECT p.POSSessionId, 'PayDrop', '', p.CreatedById, 1, 0, 0, abs(p.Amount)
-              FROM BelroZaDrop p) d ON d.SessionId = h.SessionId
-      LEFT JOIN AppUser u ON u.Id = d.CashierId;
 
 -- The note counts of a session's closing.
 CREATE VIEW v_DSClosingCashCount AS
@@ -83,20 +61,6 @@ CREATE VIEW v_DSActualvsClosing AS
            sum(CASE WHEN m.Source = 'Closing' THEN m.Amount ELSE 0 END) AS ActualAmt, m.MOPDesc AS MOPName
       FROM BelroZaMOP m
      GROUP BY m.POSSessionId, m.MOPDesc;
-
--- The session's figures in the order the report lists them.
-CREATE VIEW v_DSTenderSummary AS
-    SELECT s.SessionId, f.FieldName::citext AS FieldName, f.Value, f.Seq
-      FROM (SELECT SessionId, sum(PayIn) AS PayIn, sum(PayOut) AS PayOut, sum(PayDrop) AS PayDrop,
-                   sum(NetPayable) AS NetPayable, max(OpeningAmt) AS OpeningAmt, max(ClosingAmt) AS ClosingAmt
-              FROM v_DSBillSummaryStatistics GROUP BY SessionId) s
-     CROSS JOIN LATERAL (VALUES ('Opening', s.OpeningAmt, 1), ('Sales', s.NetPayable, 2), ('Pay In', s.PayIn, 3),
-                                ('Pay Out', s.PayOut, 4), ('Payment Drop', s.PayDrop, 5), ('Closing', s.ClosingAmt, 6))
-           AS f (FieldName, Value, Seq);
-
--- Discounts given in the session's bills, by kind (none outside bills).
-CREATE VIEW v_DSDiscountSummary AS
-    SELECT h.SessionId, ''::citext AS FieldName, 0::numeric AS Value FROM v_DSSessionHead h WHERE false;
 
 -- Goods receive advice register: the advices' items, DocStatus GIT while nothing is received yet
 -- (goods in transit), GRC once received.
