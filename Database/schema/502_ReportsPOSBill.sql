@@ -154,7 +154,9 @@ CREATE VIEW v_DayWiseOnlineSaleDetails AS
 CREATE VIEW v_POSBillVoid AS
     SELECT b.*, b.Id AS POSBillId, b.BillDate AS VoidBillDate FROM POSBill b WHERE false;
 CREATE VIEW v_POSBillHold AS
-    SELECT b.*, b.Id AS POSBillId, b.BillDate AS HeldBillDate FROM POSBill b WHERE false;
+    SELECT b.Id AS POSBillHoldId, b.BillNo, b.BillDate AS HeldBillDate, b.TerminalId, NULL::citext AS TerminalName,
+           b.NetPayable, 0::numeric AS NetQty
+      FROM POSBill b WHERE false;
 CREATE VIEW v_POSDepRefBill AS
     SELECT b.Id AS POSDepRefBillId, b.BillNo, b.BillDate, b.NetPayable AS Amount FROM POSBill b WHERE false;
 CREATE VIEW v_DayWiseVoidBillCollection AS
