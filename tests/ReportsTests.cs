@@ -110,6 +110,16 @@ namespace NPOS.Tests
             Assert.Equal(12m, row["Qty"]);
         }
 
+        [Fact]
+        public void ChoosingPrintOpensTheCopiesBox()
+        {
+            ViewPart view = Views.Show("DailySummaryReportView");
+
+            Views.Find<RadioButton>(view, "rbtnPrint").PerformClick();
+
+            Assert.True(Views.Find<Control>(view, "txtNoOfCopies").Enabled);
+        }
+
         /// <summary>The text of the report the stand-in viewer shows last; the viewer is closed.</summary>
         private static string ReportOutput()
         {

@@ -217,6 +217,10 @@ namespace IXLEDEX.Report.UI
 			// once.
 			SendKeys.Send("+{TAB}");
 			SendKeys.Send("{TAB}");
+			// The choice is written at once and the copies box reads the model again (Mono's
+			// Binding does not follow the model by itself).
+			((System.Windows.Forms.RadioButton)sender).DataBindings["Checked"].WriteValue();
+			this.txtNoOfCopies.DataBindings["Enabled"].ReadValue();
 		}
 
 		private void btnStockPoint_Click(object sender, System.EventArgs e)

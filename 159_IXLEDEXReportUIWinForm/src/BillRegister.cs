@@ -212,6 +212,10 @@ namespace IXLEDEX.Report.UI.WinForm
         {
             SendKeys.Send("+{TAB}");
             SendKeys.Send("{TAB}");
+            // The choice is written at once and the copies box reads the model again (Mono's
+            // Binding does not follow the model by itself).
+            ((System.Windows.Forms.RadioButton)sender).DataBindings["Checked"].WriteValue();
+            this.txtNoOfCopies.DataBindings["Enabled"].ReadValue();
         }
 
         private void btnCashier_Click(object sender, EventArgs e)

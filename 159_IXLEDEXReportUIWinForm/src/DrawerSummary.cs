@@ -183,6 +183,10 @@ namespace IXLEDEX.Report.UI.WinForm
             // value to the presentation model straight away, before the user moves on.
             System.Windows.Forms.SendKeys.Send("+{TAB}");
             System.Windows.Forms.SendKeys.Send("{TAB}");
+            // The choice is written at once and the copies box reads the model again (Mono's
+            // Binding does not follow the model by itself).
+            ((System.Windows.Forms.RadioButton)sender).DataBindings["Checked"].WriteValue();
+            this.txtNoOfCopies.DataBindings["Enabled"].ReadValue();
         }
     }
 }

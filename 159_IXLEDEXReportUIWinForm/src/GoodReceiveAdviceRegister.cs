@@ -191,6 +191,10 @@ namespace IXLEDEX.Report.UI.WinForm
             // this radio button reach its binding; both radio buttons share this handler.
             SendKeys.Send("+{TAB}");
             SendKeys.Send("{TAB}");
+            // The choice is written at once and the copies box reads the model again (Mono's
+            // Binding does not follow the model by itself).
+            ((System.Windows.Forms.RadioButton)sender).DataBindings["Checked"].WriteValue();
+            this.txtNoOfCopies.DataBindings["Enabled"].ReadValue();
         }
         #endregion
     }

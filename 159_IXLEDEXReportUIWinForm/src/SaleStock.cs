@@ -182,6 +182,10 @@ namespace IXLEDEX.Report.UI.WinForm
             // to the model at once rather than waiting for the user to leave the group.
             SendKeys.Send("+{TAB}");
             SendKeys.Send("{TAB}");
+            // The choice is written at once and the copies box reads the model again (Mono's
+            // Binding does not follow the model by itself).
+            ((System.Windows.Forms.RadioButton)sender).DataBindings["Checked"].WriteValue();
+            this.txtNoOfCopies.DataBindings["Enabled"].ReadValue();
         }
         protected override void Dispose(bool disposing)
         {
