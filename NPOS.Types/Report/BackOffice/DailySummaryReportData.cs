@@ -815,6 +815,11 @@ namespace NPOS.Types.Report.BackOffice
             public CashBookDataTable()
             {
                 TableName = "CashBook";
+                // The two sides of the cash book, as the daily summary's settlement fills them.
+                Columns.Add("Payment", typeof(string));
+                Columns.Add("PaidAmount", typeof(decimal));
+                Columns.Add("Receipt", typeof(string));
+                Columns.Add("ReceivedAmount", typeof(decimal));
             }
 
             protected CashBookDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
