@@ -58,8 +58,9 @@ namespace Common.PivotLayout.UI
             btnSiteManageAssortments = new SimpleButton { Text = "Manage", Location = new Point(360, 84) };
             grpSiteCriteria.Controls.AddRange(new Control[] { rbtSiteCriteria, rdSiteSelection, cmbSiteCriteria, btnEditSiteCriteria, btnSiteManageAssortments });
 
-            btnOk = new SimpleButton { Text = "&OK", Location = new Point(306, 380) };
-            btnCancel = new SimpleButton { Text = "&Cancel", Location = new Point(387, 380) };
+            // The presenter shortens the screen by the criteria groups it hides: the buttons keep to its bottom.
+            btnOk = new SimpleButton { Text = "&OK", Location = new Point(306, 380), Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
+            btnCancel = new SimpleButton { Text = "&Cancel", Location = new Point(387, 380), Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
             Controls.AddRange(new Control[] { grpItemCriteria, grpSiteCriteria, btnOk, btnCancel });
         }
 

@@ -48,10 +48,14 @@ INSERT INTO PivotReportType (ReportType, Category, SubCategory, SourceType, Sour
     ('SaleAnalysis', 'Sale', 'SaleAnalysis', 'V', 'v_AnalyticsSale', 'Sale Analysis'),
     ('StockAnalysis', 'Stock', 'StockAnalysis', 'V', 'v_AnalyticsStock', 'Stock Analysis'),
     ('POSAnalysis', 'POS', 'POSAnalysis', 'V', 'v_AnalyticsPOS', 'POS Analysis');
-INSERT INTO PivotReportLayout (ReportType, LayoutName, LayoutOwner, PageOrientation, PageSize, ShowGraph, LastModifiedOn) VALUES
-    ('SaleAnalysis', 'Sale by Item', 'HO', 'Landscape', 'A4', false, TIMESTAMP '2026-01-01'),
-    ('StockAnalysis', 'Stock Movement', 'HO', 'Landscape', 'A4', false, TIMESTAMP '2026-01-01'),
-    ('POSAnalysis', 'Till Collection', 'HO', 'Landscape', 'A4', false, TIMESTAMP '2026-01-01');
+-- Each layout's fields (rows and the figure summed), in the pivot grid stand-in's layout XML.
+INSERT INTO PivotReportLayout (ReportType, LayoutName, LayoutOwner, PageOrientation, PageSize, ShowGraph, LastModifiedOn, LayoutData) VALUES
+    ('SaleAnalysis', 'Sale by Item', 'HO', 'Landscape', 'A4', false, TIMESTAMP '2026-01-01',
+     '<PivotLayout><Field Name="fItemName" FieldName="ItemName" Caption="Item" Area="RowArea" AreaIndex="0" /><Field Name="fSaleQty" FieldName="SaleQty" Caption="Quantity" Area="DataArea" AreaIndex="0" /><Field Name="fSaleAmt" FieldName="SaleAmt" Caption="Amount" Area="DataArea" AreaIndex="1" /></PivotLayout>'),
+    ('StockAnalysis', 'Stock Movement', 'HO', 'Landscape', 'A4', false, TIMESTAMP '2026-01-01',
+     '<PivotLayout><Field Name="fStockType" FieldName="StockType" Caption="Document" Area="RowArea" AreaIndex="0" /><Field Name="fQty" FieldName="Qty" Caption="Quantity" Area="DataArea" AreaIndex="0" /><Field Name="fAmount" FieldName="Amount" Caption="Amount" Area="DataArea" AreaIndex="1" /></PivotLayout>'),
+    ('POSAnalysis', 'Till Collection', 'HO', 'Landscape', 'A4', false, TIMESTAMP '2026-01-01',
+     '<PivotLayout><Field Name="fSource" FieldName="Source" Caption="Source" Area="RowArea" AreaIndex="0" /><Field Name="fMOPDesc" FieldName="MOPDesc" Caption="Mode of payment" Area="ColumnArea" AreaIndex="0" /><Field Name="fAmount" FieldName="Amount" Caption="Amount" Area="DataArea" AreaIndex="0" /></PivotLayout>');
 
 INSERT INTO MDList (ListShortCode, ListName, ViewName) VALUES ('PivotLayoutList', 'Analytic Layouts', 'v_PivotReportLayout');
 INSERT INTO MDListDetail (MDListId, FieldName, DisplayName, DataType, DisplayOrder, AllowDisplay, Mandatory, ShowCheckbox, SortSequence, Width)
