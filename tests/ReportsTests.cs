@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Practices.Unity;
+using Common.PivotLayout.UI.Presenter;
+using DevExpress.XtraPivotGrid;
+using NPOS.Types.Report.BackOffice;
+using VeldeBex.Windows.Forms;
+using VeldeBex.Windows.Forms.Composite;
+using Xunit;
+
+namespace NPOS.Tests
+{
+    /// <summary>
+    /// The Back Office reports over documents of the store: each shows the figures of known
+    /// documents on the report stand-in's output (or in the data the report is given), and an
+    /// analytics layout runs over its source.
+    /// </summary>
+    [Collection("Program database")]
+    public class ReportsTests
+    {
+        public ReportsTests()
+        {
+            TestData.LogInAsAdmin();
+            // The reports show their amounts in the store's base currency, as the head office sends it.
+            TestData.Execute("INSERT INTO Currency (CurrencyName, ShortCode, IsBase) SELECT 'Rupee', 'INR', true WHERE NOT EXISTS (SELECT 1 FROM Currency WHERE IsBase)");
+        }
+
+        [Fact]
+        public void DrawerSummaryShowsThePayInOfItsSession()
+        {
+            string docNo = TestData.UniqueName("PI");
+            TestData.Execute("INSERT INTO POSSession (TerminalId, Status, OpenOn, OpenById, ClosedOn, ClosedById)"
+                + " SELECT min(Id), 'C', now(), 1, now(), 1 FROM Terminal");
+            int session = Convert.ToInt32(TestData.Read("SELECT max(Id) FROM POSSession"));
+            TestData.Execute("INSERT INTO BelroZaInOut (DocNo, DocDate, POSSessionId, Type, Remarks, Amount, CreatedById, CreatedOn)"
+                + " VALUES (@DocNo, now(), @Session, 'I', 'Float', 345.25, 1, now())", "@DocNo", docNo, "@Session", session);
+            ViewPart view = Views.Show("DrawerSummaryReportView");
+            Control box = Views.Find<Control>(view, "txtSession");
+            box.Text = session.ToString();
+            box.DataBindings["Text"].WriteValue();
+
+            Views.Press(view, "btnOK");
+
+            string output = ReportOutput();
+            Assert.Contains(docNo, output);
+            Assert.Contains("345.25", output);
+        }
+
+        [Fact]
+        public void SaleTreeShowsTheNetSaleOfASavedBill()
+        {
+            // A day of its own, so that no other bill counts in its figures.
+            DateTime day = new DateTime(2001, 1, 1).AddDays(new Random().Next(3000));
+            string billNo = TestData.UniqueName("B");
+            TestData.Execute("INSERT INTO POSBill (BillNo, BillDate, TerminalId, NetAmt, NetPayable, CreatedById) VALUES (@No, @Day::timestamp, 1, 1376.5, 1376.5, 1)",
+                "@No", billNo, "@Day", day.ToString("yyyy-MM-dd"));
+            TestData.Execute("INSERT INTO POSBillItem (POSBillId, SerialNo, ItemId, Qty, NetAmt, TaxAmt, TaxableAmt) SELECT Id, 1, 'POSITEM01', 3, 1376.5, 65.55, 1310.95 FROM POSBill WHERE BillNo = @No",
+                "@No", billNo);
+            ViewPart view = Views.Show("SaleTreeReportView");
+            foreach (C1.Win.C1Input.C1DateEdit date in Views.All(view).OfType<C1.Win.C1Input.C1DateEdit>())
+            {
+                date.Value = day;
+                date.DataBindings["Value"].WriteValue();
+            }
+
+            Views.Press(view, "&OK");
+
+            Assert.Contains("1376.5", ReportOutput());
+        }
+
+        [Fact]
+        public void GoodsReceiveAdviceRegisterListsAnAdviceInTransit()
+        {
+            string adviceNo = TestData.UniqueName("ADV");
+            TestData.Execute("INSERT INTO GRCAdviceDoc (GRCAdviceDocId, DocNo, DocDate, StoreReplnSourceId, StoreReplnSourceName, NetAmt, Status)"
+                + " VALUES (@Id, @Id, DATE '2026-11-20', '7', 'Warehouse', 480, 'N')", "@Id", adviceNo);
+            TestData.Execute("INSERT INTO GRCAdviceItem (GRCAdviceItemId, GRCAdviceDocId, ItemId, ItemName, SendQty, AdviceRate, AdviceAmt)"
+                + " VALUES (@Id || '-1', @Id, 'I1', 'Shirt', 4, 120, 480)", "@Id", adviceNo);
+            IBackOfficeReportModel reports = VeldeBex.Unity.Instance.Resolve<IBackOfficeReportModel>();
+
+            GoodReceiveAdviceReportData data = reports.GetGoodReceiveAdviceReportData(
+                new DateTime(2026, 11, 19), new DateTime(2026, 11, 21), "GIT", 7, true);
+
+            DataRow advice = data.dtGoodsReceiveAdviceRegister.Rows.Cast<DataRow>().Single(r => (string)r["GRCAdviceNo"] == adviceNo);
+            Assert.Equal(new object[] { "Shirt", 4m, 480m }, new[] { advice["ItemName"], advice["SendQty"], advice["AdviceAmt"] });
+        }
+
+        [Fact]
+        public void StockAnalysisLayoutRunsOverTheStockLedger()
+        {
+            string docNo = TestData.UniqueName("GRC");
+            TestData.Execute("INSERT INTO Stock (StockType, EntryDocNo, EntryDocDate, StockPointId, ItemId, Qty, Amount)"
+                + " VALUES ('GRC', @DocNo, now(), 1, 'I1', 12, 600)", "@DocNo", docNo);
+            int layout = Convert.ToInt32(TestData.Read("SELECT Id FROM PivotReportLayout WHERE ReportType = 'StockAnalysis'"));
+            // The parameter screen that the layout list's View button opens, with its dates on today.
+            PivotReportParameterPresenter parameters = new PivotReportParameterPresenter(layout, "Stock", "StockAnalysis");
+            Form window = WindowsHelper.LoadControlInForm(parameters.UI, "Parameter", true);
+            window.Show();
+
+            Views.Press(window, "&OK");
+
+            Form analytics = Application.OpenForms.Cast<Form>().Last(f => f.Text == "TORDARIX Analytics");
+            DataTable data = (DataTable)Views.Find<PivotGridControl>(analytics).DataSource;
+            analytics.Close();
+            window.Close();
+            DataRow row = data.Rows.Cast<DataRow>().Single(r => (string)r["DocNo"] == docNo);
+            Assert.Equal(12m, row["Qty"]);
+        }
+
+        [Fact]
+        public void ChoosingPrintOpensTheCopiesBox()
+        {
+            ViewPart view = Views.Show("DailySummaryReportView");
+
+            Views.Find<RadioButton>(view, "rbtnPrint").PerformClick();
+
+            Assert.True(Views.Find<Control>(view, "txtNoOfCopies").Enabled);
+        }
+
+        /// <summary>The text of the report the stand-in viewer shows last; the viewer is closed.</summary>
+        private static string ReportOutput()
+        {
+            Form viewer = Application.OpenForms.Cast<Form>().Last(f => f.GetType().Name == "CrystalReportViewer");
+            string text = string.Join("\n", Views.All(viewer).OfType<TextBox>().Select(t => t.Text));
+            viewer.Close();
+            return text;
+        }
+    }
+}
