@@ -94,7 +94,7 @@ namespace RFIDReader
             _serialPort.DataBits = DataBits;
             _serialPort.StopBits = StopBits;
             _serialPort.ReadTimeout = ReadTimeout;
-            _serialPort.ReceivedBytesThreshold = ReceivedBytesThresHold;
+            try { _serialPort.ReceivedBytesThreshold = ReceivedBytesThresHold; } catch (NotImplementedException) { } // Mono's SerialPort has no setter
             _serialPort.DtrEnable = DtrEnable;
             _serialPort.RtsEnable = RtsEnable;
             _serialPort.Open();
