@@ -1,15 +1,10 @@
 using C1.Win.C1FlexGrid;
 using DevExpress.XtraEditors;
 using VeldeBex;
-using VeldeBex.Credential.BusinessComponents;
-using VeldeBex.Credential.Common;
 using VeldeBex.EventBroker;
 using VeldeBex.Globalization;
-using VeldeBex.Logging;
 using VeldeBex.Reporting;
 using VeldeBex.Security.Business;
-using VeldeBex.SharedUI;
-using VeldeBex.Validation;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 using VeldeBex.Windows.Forms.Controls;
@@ -22,21 +17,17 @@ using IXLEDEX.POS.Terminal;
 using IXLEDEX.POSBillModification.UI;
 using IXLEDEX.POSOrder.UI;
 using IXLEDEX.Report.UI;
-using IXLEDEX.Security.UI;
 using IXLEDEX.SharedBusiness;
 using IXLEDEX.Terminal.UI;
 using NPOS.Types;
 using NPOS.Types.Customer;
-using NPOS.Types.POSBilling;
 using NPOS.Types.POSOrder;
 using NPOS.Types.Terminal;
-using IXLEDEX.Wallet.BusinessComponents;
 using IXLEDEX.Wallet.UI;
 using System;
 using System.Data.SqlClient;
 using System.Drawing;
 using System.Windows.Forms;
-using static IXLEDEX.Common.Enums;
 using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.POS.Invoice.UI

@@ -7,22 +7,14 @@ using VeldeBex;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 using VeldeBex.Windows.Forms.Controls;
-using VeldeBex.Utilities;
 using Newtonsoft.Json;
 using VeldeBex.EventBroker;
 using System.Drawing;
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using IXLEDEX.POS.Invoice.Business;
-using IXLEDEX.POS.Invoice.BusinessEntities;
 using IXLEDEX.Common;
-using IXLEDEX.POS.Invoice.Expression;
-using IXLEDEX.POS.Invoice.UI.Constants;
 using IXLEDEX.POS.Invoice.UI.Presentation;
-using IXLEDEX.POS.Invoice.UI.Application;
-using IXLEDEX.POS.Invoice.UI.EventDefs;
-using IXLEDEX.POS.Invoice.UI.ValidatorFactory;
-using IXLEDEX.POS.Invoice.UI.Validations;
 
 namespace IXLEDEX.POS.Invoice.UI
 {

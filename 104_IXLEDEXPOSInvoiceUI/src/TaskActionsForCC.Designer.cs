@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using NPOS.Types.Task;
 using VeldeBex.Windows.Forms.Composite;
 
 namespace IXLEDEX.POS.Invoice.UI

@@ -1,11 +1,8 @@
 using System;
 using System.Windows.Forms;
 using Microsoft.Practices.Unity;
-using NPOS.Types.Task;
 using IXLEDEX.POS.Invoice.Business;
 using NPOS.Types;
-using GSLBrowserControl;
-using NPOS.Types.Session;
 using IXLEDEX.POS.Invoice.UI.Presentation;
 
 namespace IXLEDEX.POS.Invoice.UI

@@ -1,7 +1,6 @@
 using VeldeBex;
 using VeldeBex.EventBroker;
 using IXLEDEX.POS.Invoice.Business;
-using IXLEDEX.POS.Invoice.UI.Views;
 using IXLEDEX.POS.Task.Business;
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.POSBillModification.UI;
@@ -14,7 +13,6 @@ using VeldeBex.Windows.Forms.Composite;
 using System.Data;
 using System.Drawing;
 using VeldeBex.Windows.Forms.Lookup;
-using NPOS.Types.CashDrawer;
 using VeldeBex.Core;
 using System.Windows.Forms;
 using NPOS.Types.DocNumberingScheme;

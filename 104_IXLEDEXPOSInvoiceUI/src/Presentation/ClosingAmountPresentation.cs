@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Microsoft.Practices.Unity;
 
 using VeldeBex;
-using VeldeBex.ExceptionManagement;
 using VeldeBex.Core;
 using VeldeBex.Windows.Forms;
 

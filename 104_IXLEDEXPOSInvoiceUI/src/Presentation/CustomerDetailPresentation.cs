@@ -6,7 +6,6 @@ using Microsoft.Practices.Unity;
 
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.ExceptionManagement;
 using VeldeBex.Types;
 using VeldeBex.Windows.Forms;
 

@@ -12,28 +12,15 @@ using IXLEDEX.POS.Terminal.Business;
 using DevExpress.XtraEditors.ViewInfo;
 using DBNull = System.DBNull;
 using System.Windows.Forms;
-using IXLEDEX.POS.Invoice.UI.Common;
-using IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 using C1.Win.C1FlexGrid;
-using VeldeBex.Exceptions;
-using IXLEDEX.POS.Invoice.UI.View.Class;
-using IXLEDEX.POS.Invoice.Business.POSBill;
-using IXLEDEX.POS.Invoice.UI.Handler;
 
 
 using System.Data;
 using DevExpress.XtraEditors.DXErrorProvider;
 using Microsoft.Practices.Unity;
 using Common.DataSync.Business;
-using Common.DataSync.UI.Presentation;
-using Common.DataSync.Security;
-using IXLEDEX.POS.Invoice.UI.View.Class.DepositRefund;
 using System.Data.SqlClient;
-using IXLEDEX.POS.Invoice.Business.POSBill.DepositRefund;
-using IXLEDEX.POS.Invoice.Business.Membership;
 using DevExpress.XtraEditors;
-using IXLEDEX.POS.Invoice.UI.View;
-using NPOSTSOutlet = IXLEDEX.POS.Invoice.Business.TransferStockIn;
 
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {

@@ -12,7 +12,6 @@ using IXLEDEX.POS.Invoice.Business;
 using IXLEDEX.POS.Invoice.UI;
 using VeldeBex;
 using VeldeBex.EventBroker;
-using VeldeBex.ExceptionManagement;
 using VeldeBex.Types;
 using IXLEDEX.POS.Invoice.UI.Presentation;
 using IXLEDEX.POS.Task.Business;

@@ -7,7 +7,6 @@ using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Windows.Forms;
 using VeldeBex.EventBroker;
-using VeldeBex.Customization;
 using VeldeBex.Security.Business;
 using VeldeBex.Reporting;
 using VeldeBex.Types;
@@ -18,19 +17,13 @@ using IXLEDEX.SharedBusiness;
 using IXLEDEX.Common;
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.POS.Invoice.Business;
-using IXLEDEX.POS.Invoice.UI.Common;
 using IXLEDEX.POSOrder.Business;
 using IXLEDEX.POS.Invoice.UI.Presenter;
 using IXLEDEX.Report.Business;
 using IXLEDEX.Report.UI;
-using IXLEDEX.Report.Types;
 using IXLEDEX.Customer.Business;
-using IXLEDEX.POS.PaymentDrop.Business;
 using IXLEDEX.DepRefBill.Business;
 using IXLEDEX.DepRefBill.UI;
-using IXLEDEX.POS.Invoice.Common;
-using IXLEDEX.POS.Invoice.UI.Presentation.Util;
-using IXLEDEX.POS.Invoice.UI.Controls;
 using NPOS.LicenseHelper;
 /// <summary>
 /// Representation Model of POS UI.

@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Practices.Unity;
 using VeldeBex.Windows.Forms;
-using VeldeBex.Windows.Forms.Validation;
-using VeldeBex.Validation;
 
 using VeldeBex.EventBroker;
 using VeldeBex.Windows.Forms.Composite;

@@ -14,7 +14,6 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 
 	using IXLEDEX.POS.Terminal.Business;
 	using IXLEDEX.POS.Invoice.Business;
-	using IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 	using IXLEDEX.POS.Invoice.UI.Presenter;
 	using NPOS.Types.PaymentDrop;
 	using PaymentDrop.UI.Presenter;

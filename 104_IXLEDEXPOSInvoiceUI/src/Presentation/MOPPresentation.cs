@@ -4,9 +4,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Windows.Forms;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Validation;
-using VeldeBex.Shell;
-using VeldeBex.Security.MVC;
 using VeldeBex.Security.Business;
 using VeldeBex.EventBroker;
 using Microsoft.Practices.Unity;
@@ -17,9 +14,7 @@ using IXLEDEX.POS.Task.Business;
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.Terminal.UI;
 using IXLEDEX.Customer.Business;
-using NPOS.CustomerUI;
 using TraceFormatter = IXLEDEX.Common.TraceFormatter;
-using DialogResult = IXLEDEX.Common.UI.DialogResult;
 using System.Diagnostics;
 using MessageBox=System.Windows.Forms.MessageBox;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
@@ -27,7 +22,6 @@ using IXLEDEX.PayInPayOut.Business;
 using IXLEDEX.PaymentDrop.Business;
 using IXLEDEX.Common.UI;
 using IXLEDEX.Wallet.UI;
-using NPOS.COUPON.UI;
 using IXLEDEX.Customer;
 
 namespace IXLEDEX.POS.Invoice.UI.Presentation

@@ -1,88 +1,32 @@
 using System;
 using System.Windows.Forms;
 using System.Data;
-using System.Printing;
 using System.Security.Principal;
 
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Core.Validation;
-using VeldeBex.Exceptions;
 using VeldeBex.Windows.Forms;
 using VeldeBex.EventBroker;
-using VeldeBex.DataAccessServices.InformationServicesWcf;
 
 using Microsoft.Practices.EnterpriseLibrary.Validation.Integration.WinForms;
 
 
 using Microsoft.Practices.Unity;
 using IXLEDEX.POS.Task.Business;
-using IXLEDEX.POS.Task.UI;
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.POS.Invoice.Business;
-using IXLEDEX.POS.Invoice.Common;
 using IXLEDEX.POS.Invoice.UI;
-using IXLEDEX.POS.Invoice.UI.View;
-using IXLEDEX.POS.Invoice.UI.Common;
 
 
-using IXLEDEX.POS.Invoice.UI.Domain;
-using IXLEDEX.POS.Wallet;
-using IXLEDEX.POS.ItemScan.UI;
-using IXLEDEX.POS.Invoice.Business.POSBill;
-using IXLEDEX.POS.Invoice.UI.Resources;
-using IXLEDEX.POS.Invoice.UI.View.Class;
-using IXLEDEX.POS.Invoice.Services;
-using IXLEDEX.POS.Invoice.Business.POSBill.PrintTemplateMessages;
 using IXLEDEX.Security;
-using IXLEDEX.SharedUI.Components;
-using IXLEDEX.POS.Invoice.UI.Helper;
-using IXLEDEX.SharedUI.Resources;
-using RFIDReaderLib;
-using IXLEDEX.POS.Invoice.UI.Presentation.EmailSms;
-using IXLEDEX.POS.Invoice.Business.EmailRptSch;
-using Microsoft.Reporting.WebForms;
 using System.Web.Configuration;
-using IXLEDEX.POS.Invoice.Business.VFDCloud;
-using IXLEDEX.POS.Invoice.UI.Presentation.VFDCloud;
-using IXLEDEX.POS.Invoice.UI.Presentation.ViewCNCRedemptionPresentationModel;
-using IXLEDEX.POS.Invoice.Business.POSBill.InventoryConfirmation;
-using IXLEDEX.POS.Invoice.UI.Presentation.Connector;
-using IXLEDEX.POS.Invoice.Business.POSBill.POSBTBillDetails;
 using DataTable = System.Data.DataTable;
 using System.Data.SqlClient;
-using IXLEDEX.POS.Invoice.UI.View.Class.TransferStockIn;
-using IXLEDEX.POS.Invoice.UI.View.Class.DepositRefund;
-using IXLEDEX.POS.Invoice.Business.POSBill.DepositRefund;
-using IXLEDEX.POS.Invoice.Business.Membership;
 using System.Net.NetworkInformation;
 using Common.DataSync.Business;
-using IXLEDEX.POS.Invoice.UI.View.Membership;
 using DevExpress.XtraEditors;
-using IXLEDEX.POS.Invoice.UI.View.MemberShip;
-using IXLEDEX.POS.Invoice.UI.Presentation.DailyAlter;
-using IXLEDEX.POS.Invoice.UI.Domain.Layaway;
-using IXLEDEX.POS.Invoice.Business.EmployeeDiscountType;
-using Common.ItemScan.UI.Common;
-using IXLEDEX.POS.Invoice.UI.Presentation.MultipleSizes;
-using IXLEDEX.POS.AssortmentPlan.UI.Presentation;
-using IXLEDEX.POS.Invoice.UI.Presentation.BnplIntegration;
-using IXLEDEX.POS.Invoice.UI.Presentation.TransferStockOut;
-using IXLEDEX.POS.Invoice.UI.Presentation.RFID;
-using IXLEDEX.POS.Invoice.UI.Presentation.UPIQRCODE;
-using IXLEDEX.POS.Invoice.Business.EmailSMS;
-using Common.DataSync.UI.Presentation;
-using IXLEDEX.POS.Invoice.Business.Layaway;
 using Newtonsoft.Json;
-using IXLEDEX.POS.Invoice.Business.Wallet;
-using IXLEDEX.POS.Invoice.UI.Presentation.ViewPointRedemption;
-using NPOSOrder.Business;
-using NPOSOrder.Common;
-using IXLEDEX.POS.Invoice.UI.Presentation.ItemRestriction;
-using IXLEDEX.POS.ItemScan.UI.Presentation.ItemRestriction;
-using IXLEDEX.POS.Invoice.UI.View.Class.LoyaltyIntegration;
 using VeldeBex.Types;
-using DealFailureReasonTypeTypes = IXLEDEX.POS.Invoice.Business.DealFailureReasonTypeTypes;
 
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {

@@ -13,7 +13,6 @@ using IXLEDEX.POS.Task.Business;
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.SharedBusiness.Business;
 using IXLEDEX.SharedUI.Presenter;
-using IXLEDEX.SharedUI.UserControls;
 using AppContext = VeldeBex.AppContext;
 
 namespace IXLEDEX.POS.Invoice.UI.Presentation

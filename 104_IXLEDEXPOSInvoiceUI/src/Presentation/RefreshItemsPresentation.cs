@@ -1,7 +1,6 @@
 using System;
 using Microsoft.Practices.Unity;
 using VeldeBex;
-using VeldeBex.ExceptionManagement;
 using VeldeBex.Windows.Forms;
 using IXLEDEX.POS.Invoice.Business;
 using IXLEDEX.POS.Invoice.UI.Presentation;

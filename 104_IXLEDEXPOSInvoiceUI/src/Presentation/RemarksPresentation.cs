@@ -12,7 +12,6 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 
 	using SharedTypes = NPOS.Types;
 	using IXLEDEX.POS.Invoice.Business;
-	using IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 	using IXLEDEX.POS.Task.Business;
 	using IXLEDEX.POS.Terminal.Business;
 	using BusinessEntities = IXLEDEX.POS.Task.Business;

@@ -11,7 +11,6 @@ using Microsoft.Practices.Unity;
 
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.POS.Invoice.Business;
-using IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 using IXLEDEX.POS.Task.Business;
 
 namespace IXLEDEX.POS.Invoice.UI.Presentation

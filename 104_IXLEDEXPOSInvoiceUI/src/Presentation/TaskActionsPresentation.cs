@@ -3,8 +3,6 @@ using Microsoft.Practices.Unity;
 using VeldeBex;
 using VeldeBex.EventBroker;
 using VeldeBex.Core;
-using VeldeBex.Presentation;
-using VeldeBex.Validation;
 using VeldeBex.Windows.Forms.Composite;
 using IXLEDEX.POS.Invoice.Business;
 using IXLEDEX.POS.Task.Business;

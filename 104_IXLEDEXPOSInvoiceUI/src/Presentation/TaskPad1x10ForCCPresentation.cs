@@ -10,7 +10,6 @@ using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 
 using IXLEDEX.Common;
-using NPOS.Types.Constants;
 using NPOS.Types.RegionNames;
 using NPOS.Types.Terminal;
 using IXLEDEX.POS.Invoice.Business;
@@ -18,7 +17,6 @@ using IXLEDEX.POS.Task.Business;
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.POS.Invoice.UI.Presenter;
 
-using Common.ItemScan.Types.Constants;
 using Microsoft.Practices.Unity;
 
 using AppContext = VeldeBex.AppContext;

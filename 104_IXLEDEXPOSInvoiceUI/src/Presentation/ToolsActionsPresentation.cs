@@ -2,8 +2,6 @@ using System;
 using Microsoft.Practices.Unity;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Presentation;
-using VeldeBex.Validation;
 using VeldeBex.EventBroker;
 using VeldeBex.Windows.Forms.Composite;
 using IXLEDEX.POS.Invoice.Business;

@@ -16,7 +16,6 @@ using VeldeBex.Windows.Forms.CompositeUI;
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 
-using IXLEDEX.POS.Invoice.UI.Properties;
 using IXLEDEX.POS.Invoice.Business;
 using IXLEDEX.POS.Terminal.UI;
 using IXLEDEX.POS.Task.Business;

@@ -8,9 +8,6 @@ using DevExpress.XtraGrid;
 
 using VeldeBex;
 using VeldeBex.EventBroker;
-using VeldeBex.Unity;
-using VeldeBex.Utilities;
-using VeldeBex.Validation;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.CompositeUI;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
@@ -18,18 +15,13 @@ using Microsoft.Practices.EnterpriseLibrary.Validation.CompositeValidation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Integration.WinForms;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using Microsoft.Practices.Unity;
-using VeldeBex.Windows.Forms.CommonUI;
 
 using IXLEDEX.POS.Invoice.Business;
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.Report.Business;
-using IXLEDEX.Report.Business.TemplateClasses;
-using IXLEDEX.Report.Business.TemplateWriterClasses;
-using IXLEDEX.SharedUI.Commands;
 using NPOS.Types;
 using IXLEDEX.POS.Invoice.UI;
 using IXLEDEX.POS.Task.Business;
-using IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 
 #endregion Using Directives
 

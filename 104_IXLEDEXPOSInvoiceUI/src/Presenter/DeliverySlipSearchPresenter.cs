@@ -19,7 +19,6 @@ using Microsoft.Practices.Unity;
 using IXLEDEX.Common;
 using IXLEDEX.POS.Invoice.Business;
 using IXLEDEX.POS.Invoice.DataAccess;
-using IXLEDEX.POS.Invoice.UI.View;
 using IXLEDEX.POS.Task.Business;
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.Report.UI;

@@ -11,7 +11,6 @@ using VeldeBex.Windows.Forms.CompositeUI;
 using Microsoft.Practices.Unity;
 
 using IXLEDEX.POS.Invoice.Business;
-using GSLBrowserControl;
 using IXLEDEX.Common;
 
 using AppContext = VeldeBex.AppContext;

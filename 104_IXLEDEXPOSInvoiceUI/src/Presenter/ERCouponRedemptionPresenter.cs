@@ -10,11 +10,8 @@ using VeldeBex.Core;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.CompositeUI;
 
-using NPOS.CORH.Business;
 using IXLEDEX.Common;
-using IXLEDEX.Common.ViewModel;
 using IXLEDEX.SharedBusiness;
-using IXLEDEX.SharedBusiness.BusinessFacade;
 
 using IXLEDEX.POS.Invoice.Business;
 using System.Data;

@@ -4,29 +4,20 @@ using VeldeBex.EventBroker;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.CompositeUI;
 using IXLEDEX.POS.Invoice.Business;
-using IXLEDEX.POS.Invoice.UI.View;
 using IXLEDEX.SharedUI;
-using IXLEDEX.SharedBusiness.UI;
-using IXLEDEX.SharedUI.CustomerDataEntry;
 using Microsoft.Practices.Unity;
-using EventActions = IXLEDEX.POS.Invoice.Business.EventActions;
 using Operations = IXLEDEX.POS.Invoice.Business.Operations;
-using NPOS.Types.Card;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using DevExpress.XtraEditors;
 using DevExpress.XtraSplashScreen;
-using IXLEDEX.SharedUI.BillCopyPrint;
 using IXLEDEX.CrystalReports;
-using NPOS.Business;
 using NPOS.LicenseHelper;
 using IXLEDEX.POS.Terminal.Business;
 
-using NPOS.Types.Tasks.States;
 using VeldeBex;
 using AppContext = VeldeBex.AppContext;
 using IXLEDEX.DepRefBill;
 using IXLEDEX.Common;
-using NPOS.ServiceClient;
 using IXLEDEX.POS.Invoice.UI.Presenter;
 
 namespace IXLEDEX.POS.Invoice.UI.Presenter

@@ -4,7 +4,6 @@ using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.CompositeUI;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using Newtonsoft.Json;
-using NPOS.ServiceClient;
 using IXLEDEX.SharedBusiness.Business;
 using IXLEDEX.POS.Invoice.Business;
 using IXLEDEX.POS.Invoice.UI;

@@ -1,7 +1,6 @@
 using VeldeBex;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.CompositeUI;
-using NPOS.ServiceClient;
 using IXLEDEX.SharedBusiness.Business;
 using NPOS.Types.MyStore;
 using System;

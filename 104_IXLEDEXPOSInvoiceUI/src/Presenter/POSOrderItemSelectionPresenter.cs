@@ -12,7 +12,6 @@ using VeldeBex.Windows.Forms.Lookup;
 using VeldeBex.Windows.Forms.CompositeUI;
 using VeldeBex.EventBroker;
 using IXLEDEX.POS.Invoice.Business;
-using IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 using IXLEDEX.Common;
 using NPOS.Types;
 using IXLEDEX.SharedBusiness;

@@ -15,8 +15,6 @@ using VeldeBex.Windows.Forms.CompositeUI;
 using VeldeBex.Types;
 using VeldeBex.Security;
 
-using Microsoft.Practices.ObjectBuilder;
-using IXLEDEX.SharedBusiness.BusinessFacade;
 using IXLEDEX.Common;
 using IXLEDEX.POS.Terminal.UI;
 

@@ -6,7 +6,6 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
 
     using VeldeBex;
     using VeldeBex.Core;
-    using VeldeBex.Data;
     using VeldeBex.Windows.Forms;
     using VeldeBex.Windows.Forms.CompositeUI;
     using VeldeBex.Windows.Forms.Lookup;

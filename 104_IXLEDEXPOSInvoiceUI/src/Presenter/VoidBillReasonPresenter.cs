@@ -3,7 +3,6 @@ using System.Data;
 using System.Linq;
 using Microsoft.Practices.Unity;
 using VeldeBex.Windows.Forms.CompositeUI;
-using VeldeBex.Windows.Forms.Validations;
 using DevExpress.XtraEditors;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using NPOS.Types.Reason;

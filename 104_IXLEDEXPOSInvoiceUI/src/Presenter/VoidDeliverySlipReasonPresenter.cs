@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using VeldeBex.Windows.Forms.CompositeUI;
 using VeldeBex.Windows.Forms;
-using IXLEDEX.POS.Invoice.UI.View;
 
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using NPOS.Types.Reason;
