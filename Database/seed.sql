@@ -419,3 +419,9 @@ INSERT INTO MDAppSetting (AppSettingShortCode, AppSettingName, Description, Sett
       FROM StockPoint p, (VALUES ('StockInLocation', 'Default stock in location'),
                                  ('DamagedStockInLocation', 'Default damaged stock location')) AS v (Code, Name)
      WHERE p.StockPointName = 'Shop Floor';
+
+-- issue 18: this till prints its POS bills in graphics mode with the invoice layout of
+-- 540_POSInvoiceLayout.sql.
+INSERT INTO TerminalReport (TerminalId, Category, PrintingMode, ReportLayoutId)
+    SELECT t.Id, 'Invoice', 'G', l.Id FROM Terminal t, ReportLayout l
+     WHERE t.TerminalName = :'machine' AND l.LayoutName = 'POSInvoice';

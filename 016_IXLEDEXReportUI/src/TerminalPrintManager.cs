@@ -2179,9 +2179,8 @@ namespace IXLEDEX.Report.UI
         private static void ExtractZipFile(string zipFile, string extractLocation)
         {
             // Path.Combine returns the second argument when it is rooted, so a full zip path is
-            // used as is. extractLocation must contain a backslash, or Substring receives -1 and
-            // throws.
-            string executeablePath = extractLocation.Substring(0, extractLocation.LastIndexOf("\\"));
+            // used as is.
+            string executeablePath = extractLocation.Substring(0, extractLocation.LastIndexOf(Path.DirectorySeparatorChar));
             string _zipFileFullPath = Path.Combine(executeablePath, zipFile);
 
             using (ZipFile zip = ZipFile.Read(_zipFileFullPath))

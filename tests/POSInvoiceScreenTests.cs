@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using IXLEDEX.POS.Invoice.Business;
+using IXLEDEX.POS.Invoice.DataAccess;
+using IXLEDEX.POS.Terminal.Business;
+using IXLEDEX.Report.UI;
+using IXLEDEX.POSSessionManager.Presenter;
+using NPOS.Types.ItemMaster;
+using VeldeBex;
+using VeldeBex.Core;
+using VeldeBex.Windows.Forms;
+using Microsoft.Practices.Unity;
+using Xunit;
+using AppContext = VeldeBex.AppContext;
+
+namespace NPOS.Tests
+{
+    /// <summary>
+    /// The invoice screen's print of a saved bill: the till's invoice layout, assigned in the seed,
+    /// is extracted as Program.Main extracts the report layouts, and the bill prints through it to
+    /// the report stand-in's output (offline, as the screen prints when no printer answers: the
+    /// export file of the offline reports folder). The invoice screen itself (104) is out of the
+    /// build.
+    /// </summary>
+    [Collection("Program database")]
+    public class POSInvoiceScreenTests : IDisposable
+    {
+        public POSInvoiceScreenTests()
+        {
+            TestData.LogInAsAdmin();
+        }
+
+        public void Dispose()
+        {
+            AppContext.RemoveSetting<POSSessionInfo>("SessionInfo");
+        }
+
+        [Fact]
+        public void SavedBillPrintsThroughTheTillsInvoiceLayout()
+        {
+            OpenSession();
+            IInvoice invoice = Unity.Instance.Resolve<IInvoice>();
+            invoice.New();
+            ItemInfo item = ItemInfo.Get("8901000000017", true);
+            decimal? mrp, rsp;
+            invoice.GetApplicablePrices(item, out rsp, out mrp);
+            string vfd;
+            invoice.AddItem(item, mrp, rsp, rsp, 1, out vfd, null, false);
+            invoice.POSBillMOPs.Single(m => m.MOPType == "CSH").Tender = invoice.NetPayable;
+            invoice.Save();
+            IInvoiceDataAccess data = Unity.Instance.Resolve<IInvoiceDataAccess>();
+            DataRow bill = data.GetInvoice(null, new FilterCriteria("BillNo = '" + invoice.BillNo + "'"), null).Tables[0].Rows[0];
+            int billId = Convert.ToInt32(bill["POSBillId"]);
+
+            // Program.Main's start: the offline reports folder, then the report layouts extracted.
+            Directory.CreateDirectory(AppContext.OfflineReportPath);
+            TerminalPrintManager.ExtractAllPOSReportLayouts();
+            TerminalPrintManager.SetOfflinePrintingMessageOff();
+            TerminalPrintManager.Print(ReportType.POSInvoice, billId, false);
+
+            string printed = File.ReadAllText(Path.Combine(AppContext.OfflineReportPath, "POSInvoice_" + billId + ".pdf"));
+            Assert.True(File.Exists(Path.Combine(AppContext.ReportLayoutPath, "POSInvoice.repx")));
+            Assert.Contains(invoice.BillNo, printed);
+            Assert.Contains("POSITEM01", printed);
+        }
+
+        /// <summary>A register session on this terminal, as the session manager's Create Session opens it.</summary>
+        private static void OpenSession()
+        {
+            if (AppContext.HasSettings<POSSessionInfo>("SessionInfo"))
+                return;
+            POSSessionManagerPresenter manager = new POSSessionManagerPresenter();
+            Form window = WindowsHelper.LoadControlInForm(manager.UI, "Session Manager", true);
+            window.Show();
+            Dialogs.CloseWhile(() => Views.Press(window, "btnCreateSession"), new List<Form>());
+            window.Close();
+            if (!AppContext.HasSettings<POSSessionInfo>("SessionInfo"))
+            {
+                object open = TestData.Read("SELECT CurrentPOSSessionId FROM Terminal WHERE TerminalName = @Name", "@Name", Environment.MachineName);
+                AppContext.AddSetting("SessionInfo", POSSessionInfo.Get(Convert.ToInt32(open)));
+            }
+        }
+    }
+}
