@@ -429,8 +429,8 @@ Go to System -> Database in Administration section (from Server machine) to perf
 
             if (string.IsNullOrEmpty(backupPath))
             {
-                fullBackupFile = Path.Combine(AppContext.ApplicationPath, "Backup\\POSFullBackup_" + GetStoreCUID() + ".zip");
-                diffBackupFile = Path.Combine(AppContext.ApplicationPath, "Backup\\POSDiffBackup_" + GetStoreCUID() + ".zip");
+                fullBackupFile = Path.Combine(AppContext.ApplicationPath, "Backup", "POSFullBackup_" + GetStoreCUID() + ".zip");
+                diffBackupFile = Path.Combine(AppContext.ApplicationPath, "Backup", "POSDiffBackup_" + GetStoreCUID() + ".zip");
             }
             else
             {
