@@ -281,19 +281,6 @@ namespace IXLEDEX.POS.Invoice.UI
         #endregion
 
 
-        #region Dispose
-
-        protected override void Dispose(bool disposing)
-        {
-            // components holds designer-created components and is null when the form has none.
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
-        #endregion
 
     }
 }

@@ -11,7 +11,7 @@ namespace IXLEDEX.POS.Invoice.UI
 	/// A side panel of till actions whose buttons follow the presentation model's flags, and which
 	/// forwards keys to the sale screen.
 	/// </summary>
-	public class TaskActionsForCC : VeldeBex.Windows.Forms.Composite.ViewPart
+	public partial class TaskActionsForCC : VeldeBex.Windows.Forms.Composite.ViewPart
 	{
 		#region Context
 

@@ -20,7 +20,7 @@ namespace IXLEDEX.POS.Invoice.UI
     {
         #region Constructor
         //Constructor for presenter
-        public TaskPad1x10ForDS(TaskPad1x10ForDSPresentation pmodel, DeliverySlip deliverySlipUI)
+        public TaskPad1x10ForDS(TaskPad1x10ForDSPresentation pmodel, Invoice deliverySlipUI)
         {
             InitializeComponent();
             _pmodel = pmodel;
@@ -32,7 +32,7 @@ namespace IXLEDEX.POS.Invoice.UI
         #endregion
 
         private TaskPad1x10ForDSPresentation _pmodel;
-        private DeliverySlip _deliverySlipUI;
+        private Invoice _deliverySlipUI;
       
         #region MethodsAndFunctions
 

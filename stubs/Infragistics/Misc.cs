@@ -1,6 +1,6 @@
 // Stand-in for Infragistics WinForms (not served): Infragistics.Win (Appearance, FontData,
 // GradientStyle) and Infragistics.Win.Misc (UltraGroupBox on GroupBox, GroupBoxViewStyle,
-// ContentPadding). The group box shows its caption and children; the content area's back colour
+// ContentPadding, UltraPopupControlContainer on a ToolStripDropDown). The group box shows its caption and children; the content area's back colour
 // and the header font come from the appearances.
 using System.ComponentModel;
 using System.Drawing;
@@ -133,6 +133,49 @@ namespace Infragistics.Win.Misc
                 if (value != null && !value.ForeColor.IsEmpty)
                     ForeColor = value.ForeColor;
             }
+        }
+    }
+
+    /// <summary>Shows a control as a drop-down popup at a screen point until closed.</summary>
+    public class UltraPopupControlContainer : Component
+    {
+        private ToolStripDropDown _dropDown;
+
+        public UltraPopupControlContainer()
+        {
+        }
+
+        public UltraPopupControlContainer(IContainer container)
+        {
+            if (container != null)
+                container.Add(this);
+        }
+
+        public event System.EventHandler Opened;
+
+        public Control PopupControl { get; set; }
+
+        public Size PreferredDropDownSize { get; set; }
+
+        public bool IsDisplayed
+        {
+            get { return _dropDown != null && _dropDown.Visible; }
+        }
+
+        public void Show(Control owner, Point location)
+        {
+            Close();
+            _dropDown = new ToolStripDropDown();
+            _dropDown.Padding = Padding.Empty;
+            _dropDown.Items.Add(new ToolStripControlHost(PopupControl) { Margin = Padding.Empty, Padding = Padding.Empty });
+            _dropDown.Opened += (s, e) => { if (Opened != null) Opened(this, e); };
+            _dropDown.Show(owner, owner != null ? owner.PointToClient(location) : location);
+        }
+
+        public void Close()
+        {
+            if (_dropDown != null)
+                _dropDown.Close();
         }
     }
 }

@@ -25,14 +25,15 @@ using IXLEDEX.Common;
 using IXLEDEX.POS.Task.Business;
 using Microsoft.Practices.Unity;
 using IXLEDEX.PaymentDrop.UI.Presenter;
-using RFIDReader.UI.Presenter;
-using RFIDReader.UI;
+using RFIDReader.UI.WinForm.Presenter;
+using RFIDReader.UI.WinForm;
 using IXLEDEX.SharedBusiness.Business;
 using IXLEDEX.SharedUI.Presenter;
 using IXLEDEX.POSOrder.UI.Presenter;
 using IXLEDEX.Customer.Business;
 using IXLEDEX.Security.Business;
 using static IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
+using CustomerModel = IXLEDEX.Customer.Business.CustomerModel;
 
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {

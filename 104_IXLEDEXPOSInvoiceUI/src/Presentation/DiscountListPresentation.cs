@@ -12,6 +12,7 @@ using IXLEDEX.POS.Task.Business;
 using IXLEDEX.POS.Terminal.Business;
 using NPOS.Types;
 
+using static IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
 	/// <summary>

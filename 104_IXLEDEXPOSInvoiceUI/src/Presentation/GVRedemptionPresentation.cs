@@ -22,6 +22,7 @@ using Common.DataSync.Business;
 using System.Data.SqlClient;
 using DevExpress.XtraEditors;
 
+using static IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     /// <summary>

@@ -226,7 +226,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 
         }
 
-        private void ShowMultiPriceUI(ItemMaster.ItemInfo item, DataTable applicablePrices)
+        private void ShowMultiPriceUI(NPOS.Types.ItemMaster.ItemInfo item, DataTable applicablePrices)
         {
 
 
@@ -258,7 +258,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             RegionManager.Instance.GetRegion("MultiPriceList").ShowView("MultiPriceListView");
         }
 
-        public void ShowAutoQtyPopupUI(ItemMaster.ItemInfo item, decimal? RSP, decimal qtyToShow, bool isInEditMode)
+        public void ShowAutoQtyPopupUI(NPOS.Types.ItemMaster.ItemInfo item, decimal? RSP, decimal qtyToShow, bool isInEditMode)
         {
             // The pop-up opens only for items flagged for automatic quantity entry, or when an
             // existing line is edited.

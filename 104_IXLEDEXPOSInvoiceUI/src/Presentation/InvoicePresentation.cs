@@ -20,6 +20,8 @@ using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.POS.Task.Business;
 using IXLEDEX.SharedUI.Presentation;
 using NPOS.Types.DepRefBill;
+using NPOS.Types.Customer;
+using NPOS.Types.Discount;
 using IXLEDEX.Report.UI.Presentation;
 using System.Timers;
 using System.ComponentModel;
@@ -35,7 +37,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
         #region Private Members
         private int _selectedItemSerial = 0;
         private int _billOnHoldOrNoOfTaggedDS;
-        private Types.ItemMaster.ItemInfo _item;
+        private NPOS.Types.ItemMaster.ItemInfo _item;
         private IInvoice _invoice;
         private ITask _task;
         private ICurrentTerminal _terminal;

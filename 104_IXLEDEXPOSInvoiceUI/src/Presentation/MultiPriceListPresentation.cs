@@ -28,6 +28,7 @@ using DevExpress.XtraEditors;
 using Newtonsoft.Json;
 using VeldeBex.Types;
 
+using static IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     /// <summary>

@@ -12,6 +12,7 @@ using IXLEDEX.POS.Invoice.UI;
 
 using IXLEDEX.POS.Task.Business;
 using IXLEDEX.POS.Terminal.Business;
+using NPOS.Types.Discount;
 
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {

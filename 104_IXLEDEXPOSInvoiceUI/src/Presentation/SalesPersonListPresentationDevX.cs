@@ -13,6 +13,7 @@ using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.POS.Invoice.Business;
 using IXLEDEX.POS.Task.Business;
 
+using static IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     /// <summary>

@@ -32,6 +32,7 @@ using static System.Windows.Forms.VisualStyles.VisualStyleElement.TaskbarClock;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Integration;
 using VeldeBex.Types;
 
+using static IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     /// <summary>

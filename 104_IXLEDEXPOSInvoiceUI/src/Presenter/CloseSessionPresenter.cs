@@ -19,6 +19,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Columns;
 using VeldeBex.EventBroker;
 using IXLEDEX.SharedUI.Presenter;
+using IXLEDEX.POSSessionManager.UI;
 namespace IXLEDEX.POS.Invoice.UI.Presenter
 {
     /// <summary>

@@ -25,6 +25,7 @@ using IXLEDEX.POS.Task.Business;
 
 #endregion Using Directives
 
+using static IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 namespace IXLEDEX.POS.Invoice.UI.Presenter
 {
     /// <summary>

@@ -6,6 +6,7 @@ using DevExpress.XtraEditors;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using VeldeBex.Security.Business;
 
+using IXLEDEX.SharedUI;
 namespace IXLEDEX.POS.Invoice.UI.Presenter
 {
 	/// <summary>

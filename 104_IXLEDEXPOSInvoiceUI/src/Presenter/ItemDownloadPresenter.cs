@@ -21,6 +21,8 @@ using System.Net.Http.Headers;
 using System.Text;
 using System.Windows.Forms;
 
+using IXLEDEX.ServiceClient;
+using IXLEDEX.SharedUI;
 namespace IXLEDEX.POS.Invoice.UI.Presenter
 {
     /// <summary>

@@ -9,6 +9,8 @@ using System.Data;
 using System.Net.Http;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
+using IXLEDEX.SharedUI;
+using IXLEDEX.ServiceClient;
 namespace IXLEDEX.POS.Invoice.UI.Presenter
 {
     /// <summary>

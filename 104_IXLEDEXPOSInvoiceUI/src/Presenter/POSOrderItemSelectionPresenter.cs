@@ -20,6 +20,7 @@ using IXLEDEX.POS.Task.Business;
 using NPOS.Types.ItemMaster;
 
 
+using static IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 namespace IXLEDEX.POS.Invoice.UI.Presenter
 {
     /// <summary>

@@ -32,6 +32,7 @@ using DevExpress.XtraEditors.Controls;
 
 #endregion Using Directives
 
+using static IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 namespace IXLEDEX.POS.Invoice.UI.Presenter
 {
     /// <summary>

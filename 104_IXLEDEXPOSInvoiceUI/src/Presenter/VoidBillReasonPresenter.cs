@@ -14,6 +14,7 @@ using VeldeBex;
 using VeldeBex.Types.Lookup;
 using VeldeBex.Windows.Forms.Lookup;
 
+using IXLEDEX.SharedUI;
 namespace IXLEDEX.POS.Invoice.UI.Presenter
 {
     /// <summary>
