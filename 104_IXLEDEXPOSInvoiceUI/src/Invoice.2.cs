@@ -30,6 +30,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using AppContext = VeldeBex.AppContext;
 
+using RegionNames = NPOS.Types.RegionNames;
 namespace IXLEDEX.POS.Invoice.UI
 {
     public partial class Invoice : VeldeBex.Windows.Forms.Composite.ViewPart

@@ -21,6 +21,7 @@ namespace IXLEDEX.POS.Invoice.UI
     using C1.Win.C1Sizer;
     using Infragistics.Win.Misc;
     using C1.Win.C1FlexGrid;
+    using RegionNames = NPOS.Types.RegionNames;
 
     public partial class Invoice : ViewPart
     {

@@ -18,6 +18,7 @@ using NPOS.Types.Terminal;
 using IXLEDEX.POS.Invoice.Business;
 using AppContext = VeldeBex.AppContext;
 
+using NPOS.Types.RegionNames;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     /// <summary>

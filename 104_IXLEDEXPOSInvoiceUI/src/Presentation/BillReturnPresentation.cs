@@ -16,6 +16,7 @@ using VeldeBex.Security.Business;
 using System.Linq;
 using AppContext = VeldeBex.AppContext;
 
+using NPOS.Types.RegionNames;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     /// <summary>

@@ -18,6 +18,7 @@ using System.Windows.Forms;
 using NPOS.Types.DocNumberingScheme;
 using VeldeBex.Types;
 
+using RegionNames = NPOS.Types.RegionNames;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     public class BillSearchPresentation : PresentationModelBase
@@ -364,7 +365,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             FilterCriteria criteria = new FilterCriteria("POSBillId = " + 10);
             UserAction action = new UserAction(UserActions.Open, criteria);
 
-            ViewPart part = VeldeBex.Unity.Instance.Resolve<IXLEDEX.POSBillModification.UI.UnsettledPOSBillUI>(new ParameterOverride("action", action));
+            ViewPart part = VeldeBex.Unity.Instance.Resolve<IXLEDEX.POSBillModification.UI.Views.UnsettledPOSBillUI>(new ParameterOverride("action", action));
             RegionManager.Instance.GetRegion(SystemRegions.RootUIWindow).AddView(part, "POSBillView");
             RegionManager.Instance.GetRegion(SystemRegions.RootUIWindow).ShowView("POSBillView");
         }

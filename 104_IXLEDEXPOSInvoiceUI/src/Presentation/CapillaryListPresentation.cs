@@ -13,6 +13,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
 
+using AppContext = VeldeBex.AppContext;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     public class CapillaryListPresentation : PresentationModelBase

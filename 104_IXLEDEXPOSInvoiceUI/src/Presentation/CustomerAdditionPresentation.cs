@@ -35,6 +35,7 @@ using IXLEDEX.Security.Business;
 using static IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 using CustomerModel = IXLEDEX.Customer.Business.CustomerModel;
 
+using CustomerInfo = NPOS.Types.Customer.CustomerInfo;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     public class CustomerAdditionPresentation : VeldeBex.Core.PresentationModelBase

@@ -13,6 +13,7 @@ using IXLEDEX.POS.Terminal.Business;
 using NPOS.Types;
 
 using static IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
+using NPOS.Types.Discount;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
 	/// <summary>
@@ -143,10 +144,10 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                     ParameterOverride itemSerialOverride = new ParameterOverride("itemSerial", _selectedItemSerial);
                     ViewPart v = Unity.Instance.Resolve<DiscountUI>(applyAtOverride, itemSerialOverride);
 
-                    RegionManager.Instance.GetRegion(Types.RegionNames.POSRegions.TaskPad).AddView(v, "DiscountUI");
+                    RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).AddView(v, "DiscountUI");
                 }
 
-                RegionManager.Instance.GetRegion(Types.RegionNames.POSRegions.TaskPad).ShowView("DiscountUI");
+                RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ShowView("DiscountUI");
                 
             }
             

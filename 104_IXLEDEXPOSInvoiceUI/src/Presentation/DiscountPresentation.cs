@@ -12,6 +12,7 @@ using IXLEDEX.POS.Terminal.Business;
 using NPOS.Types;
 
 using static IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
+using NPOS.Types.Discount;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
 	/// <summary>
@@ -163,12 +164,12 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             // "DiscountList" view.
             ViewPart v = Unity.Instance.Resolve<DiscountList>(applyAtOverride, itemSerialOverride);
 
-            if (!VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(Types.RegionNames.POSRegions.TaskPad).ContainsView("DiscountList"))
+            if (!VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ContainsView("DiscountList"))
             {
-                VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(Types.RegionNames.POSRegions.TaskPad).AddView(v, "DiscountList");
+                VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).AddView(v, "DiscountList");
             }
 
-            VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(Types.RegionNames.POSRegions.TaskPad).ShowView("DiscountList");
+            VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ShowView("DiscountList");
  
         }
         

@@ -193,9 +193,9 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
         {
             get
             {
-                if (_terminal.POSMode == Types.Terminal.POSMode.POSEOD)
+                if (_terminal.POSMode == NPOS.Types.Terminal.POSMode.POSEOD)
                     return _invoice.IsExecuteAllowed("POSHoldBillCancel");
-                else if (_terminal.POSMode == Types.Terminal.POSMode.TerminalEOD)
+                else if (_terminal.POSMode == NPOS.Types.Terminal.POSMode.TerminalEOD)
                     return _invoice.IsExecuteAllowed("HoldBillCancel");
                 else
                     return true;
@@ -335,7 +335,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                 l_holdBillId = VeldeBex.DBValueToCLRConverter.ToInt(holdBillRow["POSBillHoldId"], 0);
                 if (l_holdBillId > 0)
                 {
-                    if (this._terminal.POSMode != Types.Terminal.POSMode.Offline)
+                    if (this._terminal.POSMode != NPOS.Types.Terminal.POSMode.Offline)
                     {
                         if (_invoice.OnlinePrintingState)
                         {

@@ -24,6 +24,7 @@ using static IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 using NPOSTypes = NPOS.Types;
 using AppContext = VeldeBex.AppContext;
 
+using CustomerInfo = NPOS.Types.Customer.CustomerInfo;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     public partial class InvoicePresentation : PresentationModelBase

@@ -22,6 +22,7 @@ using IXLEDEX.POS.Invoice.UI.Presenter;
 using IXLEDEX.POSBillModification.UI;
 
 
+using RegionNames = NPOS.Types.RegionNames;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     public partial class InvoicePresentation : PresentationModelBase

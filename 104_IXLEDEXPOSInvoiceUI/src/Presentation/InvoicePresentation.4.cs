@@ -19,6 +19,7 @@ using NPOS.Types.Terminal;
 using AppContext = VeldeBex.AppContext;
 
 
+using RegionNames = NPOS.Types.RegionNames;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     public partial class InvoicePresentation : PresentationModelBase

@@ -395,7 +395,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             {
                 // With no item table, or an empty one, the screen shows no applicable promotion,
                 // even if the field still holds text from an earlier line.
-                if (((Types.POSBillItemDS.POSBillItemDataTable)_invoice.POSBillItems) == null || ((Types.POSBillItemDS.POSBillItemDataTable)_invoice.POSBillItems).Rows.Count == 0)
+                if (((POSBillItemCollection.POSBillItemDataTable)_invoice.POSBillItems) == null || ((POSBillItemCollection.POSBillItemDataTable)_invoice.POSBillItems).Rows.Count == 0)
                     return string.Empty;
                 else
                     return _applicableItemLevelPromotion;

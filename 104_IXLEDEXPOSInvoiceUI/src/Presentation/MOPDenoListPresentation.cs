@@ -13,6 +13,7 @@ using IXLEDEX.POS.Task.Business;
 using IXLEDEX.POS.Terminal.Business;
 using NPOS.Types;
 
+using AppContext = VeldeBex.AppContext;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     public class MOPDenoListPresentation: PresentationModelBase

@@ -20,6 +20,7 @@ using VeldeBex.Security.Business;
 using IXLEDEX.SharedUI.Presenter;
 using AppContext = VeldeBex.AppContext;
 
+using RegionNames = NPOS.Types.RegionNames;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     public partial class MOPPresentation : PresentationModelBase

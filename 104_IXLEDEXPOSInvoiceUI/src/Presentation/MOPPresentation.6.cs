@@ -20,6 +20,8 @@ using NPOS.Types.Terminal;
 using IXLEDEX.Wallet;
 using AppContext = VeldeBex.AppContext;
 
+using CustomerInfo = NPOS.Types.Customer.CustomerInfo;
+using RegionNames = NPOS.Types.RegionNames;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     public partial class MOPPresentation : PresentationModelBase

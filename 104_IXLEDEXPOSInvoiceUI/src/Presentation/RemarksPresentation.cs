@@ -1,3 +1,4 @@
+using static IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
 	using System;

@@ -17,6 +17,8 @@ using VeldeBex.Windows.Forms.Composite;
 using System.Linq;
 using System.Data.Linq.SqlClient;
 
+using AppContext = VeldeBex.AppContext;
+using RegionNames = NPOS.Types.RegionNames;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     public class ReturnItemListPresentation : PresentationModelBase

@@ -18,6 +18,7 @@ using NPOSTerminal = IXLEDEX.POS.Terminal.Business;
 
 
 
+using RegionNames = NPOS.Types.RegionNames;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     /// <summary>

@@ -19,6 +19,8 @@ using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.Report.UI;
 using NPOS.Types.RegionNames;
 
+using AppContext = VeldeBex.AppContext;
+using RegionNames = NPOS.Types.RegionNames;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     /// <summary>

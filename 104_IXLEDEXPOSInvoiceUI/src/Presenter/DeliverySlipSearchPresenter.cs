@@ -25,6 +25,7 @@ using IXLEDEX.Report.UI;
 using NPOS.Types.Reporting.POS;
 using NPOS.Types.Terminal;
 
+using CustomerInfo = NPOS.Types.Customer.CustomerInfo;
 namespace IXLEDEX.POS.Invoice.UI.Presenter
 {
     /// <summary>

@@ -266,7 +266,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
 				WindowsHelper.ShowMessage("No such delivery slip exists.", MessageBoxIcon.Error);
 				return;
 			}
-			IXLEDEX.POS.Invoice.Business.DiscountInfo discountInfo = IXLEDEX.POS.Invoice.Business.DiscountInfo.Get(discountId.ToString());
+			NPOS.Types.Discount.DiscountInfo discountInfo = NPOS.Types.Discount.DiscountInfo.Get(discountId.ToString());
 			decimal netAmount = Convert.ToDecimal(rows[0].DSNetAmt.ToString());
 			if (factorOverride < 0)
 			{
@@ -405,7 +405,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
 			if (selectedRows.Length == 0)
 				return;
 			int discountId = DBValueToCLRConverter.ToInt(selectedRows[0]["DiscountId"], 0);
-			IXLEDEX.POS.Invoice.Business.DiscountInfo discountInfo = IXLEDEX.POS.Invoice.Business.DiscountInfo.Get(discountId.ToString());
+			NPOS.Types.Discount.DiscountInfo discountInfo = NPOS.Types.Discount.DiscountInfo.Get(discountId.ToString());
 			this._discountId = discountId;
 			this._ui.btnEditDiscount.Text = discountInfo.DiscountDesc;
 			this._ui.txtDiscountFactor.Text = discountInfo.Factor.ToString();

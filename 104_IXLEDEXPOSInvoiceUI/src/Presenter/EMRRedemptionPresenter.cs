@@ -144,7 +144,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                 Logger.LogToFile("PointRedemption hidden field value: " + hiddenFieldValue);                
                 // The raw reply is logged against the invoice GUID before it is parsed. It is
                 // therefore recorded even when parsing then fails.
-                NPOS.Types.EMRIntegrator.APITransactionLogInfo _logAPITransaction = new Types.EMRIntegrator.APITransactionLogInfo
+                NPOS.Types.EMRIntegrator.APITransactionLogInfo _logAPITransaction = new NPOS.Types.EMRIntegrator.APITransactionLogInfo
                 {
                     APIName = "PointRedemption",
                     APIResponse = hiddenFieldValue,
@@ -297,7 +297,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
 
                 #region Log API response time
                 Logger.LogToFile("CouponRedemption hidden field value: " + hiddenFieldValue);                
-                NPOS.Types.EMRIntegrator.APITransactionLogInfo _logAPITransaction = new Types.EMRIntegrator.APITransactionLogInfo
+                NPOS.Types.EMRIntegrator.APITransactionLogInfo _logAPITransaction = new NPOS.Types.EMRIntegrator.APITransactionLogInfo
                 {
                     APIName = "CouponRedemption",
                     APIResponse = hiddenFieldValue,
@@ -679,7 +679,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                     WindowsHelper.ShowMessage(string.Format("Tordarix POS - Error\n\nCustomer has not been tagged for this transaction. "), MessageBoxIcon.Hand);
                     return;
                 }
-                NPOS.Types.EMRIntegrator.APITransactionLogInfo _logAPITransaction = new Types.EMRIntegrator.APITransactionLogInfo();
+                NPOS.Types.EMRIntegrator.APITransactionLogInfo _logAPITransaction = new NPOS.Types.EMRIntegrator.APITransactionLogInfo();
                 RedemptionType = RedemptionTypes.PointRedemption;
                 _EMRIntegrator.LoadSettings();
 
@@ -820,7 +820,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
 
                 string url = "";
                 string errorMessage = "";
-                NPOS.Types.EMRIntegrator.APITransactionLogInfo _logAPITransaction = new Types.EMRIntegrator.APITransactionLogInfo();
+                NPOS.Types.EMRIntegrator.APITransactionLogInfo _logAPITransaction = new NPOS.Types.EMRIntegrator.APITransactionLogInfo();
                 RedemptionType = RedemptionTypes.CouponRedemption;
                 _EMRIntegrator.LoadSettings();
 

@@ -21,6 +21,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
     using System.Data;
     using System.Linq;
     using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
+    using AppContext = VeldeBex.AppContext;
 
     #endregion
 
