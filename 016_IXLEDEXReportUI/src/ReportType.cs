@@ -20,6 +20,17 @@ namespace IXLEDEX.Report.UI
         StockPointTransfer,
         GoodsReceive,
         BelroZaInOut,
-        BelroZaDrop
+        BelroZaDrop,
+
+        // The names the invoice screen (104) prints by, for the documents above.
+        PosInvoiceReport = POSInvoice,
+        ReprintLastBill = POSInvoice,
+        Standard = POSInvoice,
+        Invoice = HoldPOSBill,
+        BillOnHold = HoldPOSBill,
+        BillHoldRecall = HoldPOSBill,
+        BillVoid = VoidPOSBill,
+        VoidPOSInvoice = VoidPOSBill,
+        VoidedDeliverySlip = DeliverySlipVoid
 	}
 }

@@ -34,6 +34,7 @@ using IXLEDEX.Customer.Business;
 using IXLEDEX.Security.Business;
 using static IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 using CustomerModel = IXLEDEX.Customer.Business.CustomerModel;
+using YesOrNo = VeldeBex.Core.YesNo;
 
 using CustomerInfo = NPOS.Types.Customer.CustomerInfo;
 namespace IXLEDEX.POS.Invoice.UI.Presentation

@@ -7,6 +7,7 @@ using IXLEDEX.POS.Invoice.Business;
 using IXLEDEX.POS.Task.Business;
 using IXLEDEX.POS.Terminal.Business;
 
+using Microsoft.Practices.Unity;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     /// <summary>

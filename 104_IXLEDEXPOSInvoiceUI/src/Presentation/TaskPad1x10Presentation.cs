@@ -37,6 +37,12 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
         private IInvoice _invoice;
         private IXLEDEX.POS.Task.Business.ITask _task;
         private ICurrentTerminal _terminal;
+
+        // Resolves from the application's container, with the given overrides.
+        private static T Resolve<T>(params ResolverOverride[] overrides)
+        {
+            return VeldeBex.Unity.Instance.Resolve<T>(overrides);
+        }
         #region Constructor / Initialization / Dispose (some things common across all presentation models)
 
         public TaskPad1x10Presentation()

@@ -4,6 +4,7 @@ using IXLEDEX.POS.Task.Business;
 using IXLEDEX.POS.Terminal.Business;
 using System;
 
+using Microsoft.Practices.Unity;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     /// <summary>

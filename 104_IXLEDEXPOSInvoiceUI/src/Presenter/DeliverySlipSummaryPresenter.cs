@@ -14,6 +14,7 @@ using IXLEDEX.POSOrder.UI;
 using VeldeBex.Security.Business;
 
 
+using Microsoft.Practices.Unity;
 namespace IXLEDEX.POS.Invoice.UI.Presenter
 {
     /// <summary>

@@ -13,6 +13,7 @@ using VeldeBex.Windows.Forms.Port;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using DevExpress.XtraEditors.Controls;
 
+using Microsoft.Practices.Unity;
 namespace IXLEDEX.POS.Invoice.UI.Presenter
 {
     /// <summary>
