@@ -19,6 +19,7 @@ using NPOS.Types.DocNumberingScheme;
 using VeldeBex.Types;
 
 using RegionNames = NPOS.Types.RegionNames;
+using VeldeBex.Windows.Forms;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     public class BillSearchPresentation : PresentationModelBase

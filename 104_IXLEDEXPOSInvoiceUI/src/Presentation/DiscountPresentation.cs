@@ -13,6 +13,7 @@ using NPOS.Types;
 
 using static IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 using NPOS.Types.Discount;
+using VeldeBex.Windows.Forms.Composite;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
 	/// <summary>

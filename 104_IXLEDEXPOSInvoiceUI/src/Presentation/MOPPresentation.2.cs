@@ -21,6 +21,7 @@ using IXLEDEX.POS.Terminal;
 using NPOS.Types;
 using NPOS.Types.EMRIntegrator;
 
+using IXLEDEX.GiftVoucher.UI;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     public partial class MOPPresentation : PresentationModelBase
