@@ -93,7 +93,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                         EMRIntegrator doctor = AppContext.Container.Resolve<EMRIntegrator>();
                         doctor.LoadSettings();
                         doctor.GetCustomerInfo(_invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber,
-                            _invoice.Customer.IsEmployee, ref errorMsg);
+                            _invoice.Customer.IsEmployee, out errorMsg);
                         if (!string.IsNullOrEmpty(errorMsg))
                             _invoice.Customer.EMRCustomerInfoDisplay = errorMsg;
                     }

@@ -614,9 +614,9 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                     string isdcode = VeldeBex.DBValueToCLRConverter.ToString(((DataRowView)_ISDBindingSource.Current).Row.ItemArray[2], "");
 
                     if (isNewCustomer)
-                        emrIntegrator.CreateCustomer(CustomerFName, CustomerLName, dob, PIN, Email, Mobile, isdcode, Gender, MembershipNumber, ref emrError);
+                        emrIntegrator.CreateCustomer(CustomerFName, CustomerLName, dob, PIN, Email, Mobile, isdcode, Gender, MembershipNumber, out emrError);
                     else
-                        emrIntegrator.UpdateCustomer(CustomerFName, CustomerLName, dob, PIN, Email, Mobile, isdcode, Gender, MembershipNumber, ref emrError);
+                        emrIntegrator.UpdateCustomer(CustomerFName, CustomerLName, dob, PIN, Email, Mobile, isdcode, Gender, MembershipNumber, out emrError);
 
                 }
                 else if (_invoice.ThirdPartyLoyalty == ThirdPartyLoyalty.EasyRewardz)
@@ -722,7 +722,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                     string customerInfo = "";
                     EMRIntegrator emrIntegrator = Unity.Instance.Resolve<EMRIntegrator>();
                     emrIntegrator.LoadSettings();
-                    emrIntegrator.GetCustomerInfo(cust.Mobile, cust.ISDCode, cust.MembershipNumber, cust.IsEmployee, ref customerInfo);
+                    emrIntegrator.GetCustomerInfo(cust.Mobile, cust.ISDCode, cust.MembershipNumber, cust.IsEmployee, out customerInfo);
                     if (!string.IsNullOrEmpty(customerInfo))
                         cust.EMRCustomerInfoDisplay = customerInfo;
                 }
@@ -878,7 +878,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                     string customerInfo = "";
                     EMRIntegrator emrIntegrator = Unity.Instance.Resolve<EMRIntegrator>();
                     emrIntegrator.LoadSettings();
-                    emrIntegrator.GetCustomerInfo(cust.Mobile, cust.ISDCode, cust.MembershipNumber, cust.IsEmployee, ref customerInfo);
+                    emrIntegrator.GetCustomerInfo(cust.Mobile, cust.ISDCode, cust.MembershipNumber, cust.IsEmployee, out customerInfo);
                     if (!string.IsNullOrEmpty(customerInfo))
                         cust.EMRCustomerInfoDisplay = customerInfo;
                 }

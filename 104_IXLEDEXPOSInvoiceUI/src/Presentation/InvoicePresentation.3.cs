@@ -87,7 +87,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                     // The response is passed by reference and starts empty, so the customer's
                     // existing EMR display is replaced only when the integrator returns a
                     // non-empty string.
-                    eMRIntegrator.GetCustomerInfo(_invoice.Customer.Mobile, _invoice.Customer.MembershipNumber, _invoice.Customer.ISDCode, _invoice.Customer.IsEmployee, ref emrResponseString);
+                    eMRIntegrator.GetCustomerInfo(_invoice.Customer.Mobile, _invoice.Customer.MembershipNumber, _invoice.Customer.ISDCode, _invoice.Customer.IsEmployee, out emrResponseString);
                     if (!string.IsNullOrEmpty(emrResponseString))
                         _invoice.Customer.EMRCustomerInfoDisplay = emrResponseString;
                 }

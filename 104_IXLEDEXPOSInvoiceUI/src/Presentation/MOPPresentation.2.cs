@@ -636,7 +636,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                         {
                             EMRIntegrator emrIntegrator = VeldeBex.Unity.Instance.Resolve<EMRIntegrator>();
                             emrIntegrator.LoadSettings();
-                            accruedPoints = emrIntegrator.AccruePoints(_invoice.GUID, _invoice.POSBillId.ToString(), _invoice.BillNo, _invoice.BillDate.ToString(), _invoice.NetPayable.ToString(), _invoice.DiscountAmt.ToString(), _invoice.Customer.CustomerName, _invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.EMail, _invoice.Customer.IsEmployee, jsonString, apiTransactionLogInfo, ref errorMessage);
+                            accruedPoints = emrIntegrator.AccruePoints(_invoice.GUID, _invoice.POSBillId.ToString(), _invoice.BillNo, _invoice.BillDate.ToString(), _invoice.NetPayable.ToString(), _invoice.DiscountAmt.ToString(), _invoice.Customer.CustomerName, _invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.EMail, _invoice.Customer.IsEmployee, jsonString, apiTransactionLogInfo, out errorMessage);
 
                             // The API log entry is written whether or not the accrual succeeded.
                             _invoice.InsertEMRAPITransactionLog(apiTransactionLogInfo);
@@ -1578,7 +1578,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                             {
 
                                 string ErrorString = string.Empty;
-                                if (_invoice.CanCreatePayDrop(ref ErrorString))
+                                if (_invoice.CanCreatePayDrop(out ErrorString))
                                 {
                                    
                                     OpenPayDrop();

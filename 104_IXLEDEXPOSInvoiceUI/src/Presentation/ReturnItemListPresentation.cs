@@ -97,7 +97,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                         string mCustomerInfo = "";
                         var integrator = Unity.Instance.Resolve<IXLEDEX.Common.EMRIntegrator>();
                         integrator.LoadSettings();
-                        integrator.GetCustomerInfo(_invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.IsEmployee, ref mCustomerInfo);
+                        integrator.GetCustomerInfo(_invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.IsEmployee, out mCustomerInfo);
 
                         // An empty reply leaves any display text already set in place.
                         if (!string.IsNullOrEmpty(mCustomerInfo))

@@ -631,7 +631,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                     // Customer loyalty details are refetched from EMR for the recalled customer.
                     // An error text is kept as the customer's display text instead of being shown
                     // in a message.
-                    emr.GetCustomerInfo(_invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.IsEmployee, ref errorMsg);
+                    emr.GetCustomerInfo(_invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.IsEmployee, out errorMsg);
                     if (!string.IsNullOrEmpty(errorMsg))
                         _invoice.Customer.EMRCustomerInfoDisplay = errorMsg;
                 }

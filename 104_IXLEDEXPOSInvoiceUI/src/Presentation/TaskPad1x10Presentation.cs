@@ -524,7 +524,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                     // EMR customer details are fetched again for the recalled customer. The
                     // display text is replaced only when the service returns something, so an
                     // empty reply keeps the old value.
-                    eMRIntegrator.GetCustomerInfo(_invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.IsEmployee, ref emrCustomerInfoDisplay);
+                    eMRIntegrator.GetCustomerInfo(_invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.IsEmployee, out emrCustomerInfoDisplay);
 
                     if (!string.IsNullOrEmpty(emrCustomerInfoDisplay))
                     {

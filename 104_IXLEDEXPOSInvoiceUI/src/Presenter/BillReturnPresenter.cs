@@ -172,7 +172,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                         // Settings are loaded on every click, before the lookup that depends on
                         // them.
                         _emrIntegrator.LoadSettings();
-                        _emrIntegrator.GetCustomerInfo(_invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.IsEmployee, ref _RAF);
+                        _emrIntegrator.GetCustomerInfo(_invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.IsEmployee, out _RAF);
                         if (!string.IsNullOrEmpty(_RAF))
                             _invoice.Customer.EMRCustomerInfoDisplay = _RAF;
                     }
@@ -203,7 +203,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                         EMRIntegrator _emrIntegrator;
                         _emrIntegrator = VeldeBex.Unity.Instance.Resolve<EMRIntegrator>();
                         _emrIntegrator.LoadSettings();
-                        _emrIntegrator.GetCustomerInfo(_invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.IsEmployee, ref _RAF);
+                        _emrIntegrator.GetCustomerInfo(_invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.IsEmployee, out _RAF);
                         if (!string.IsNullOrEmpty(_RAF))
                             _invoice.Customer.EMRCustomerInfoDisplay = _RAF;
                     }

@@ -702,7 +702,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter {
                                 if (IsSubmittedToEMR) {
                                     EMRIntegrator emrIntegrator = VeldeBex.Unity.Instance.Resolve<EMRIntegrator>();
                                     emrIntegrator.LoadSettings();
-                                    emrIntegrator.SubmitVoidBill(BillGuid, BillNo, BillDate, VoidDate, Mobile, ISDCode, MembershipNo, IsEmployee, logInfo, ref EMRResponse);
+                                    emrIntegrator.SubmitVoidBill(BillGuid, BillNo, BillDate, VoidDate, Mobile, ISDCode, MembershipNo, IsEmployee, logInfo, out EMRResponse);
                                     _invoice.InsertEMRAPITransactionLog(logInfo);
                                     if (string.IsNullOrEmpty(EMRResponse))
                                         Logger.LogToFile("VoidBill submission is not successful.");

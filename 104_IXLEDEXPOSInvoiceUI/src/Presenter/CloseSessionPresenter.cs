@@ -110,7 +110,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                 bool result = false;
                 // InsertCloseSessionDet reports success through result. The form closes only when
                 // result is true. Otherwise it stays open and shows no message.
-                _invoice.InsertCloseSessionDet(_sessionId, ref result);
+                _invoice.InsertCloseSessionDet(_sessionId, out result);
                 if (result == true)
                 {
                     WindowsHelper.ShowMessage("Closing amount saved successfully. ", MessageBoxIcon.Information);

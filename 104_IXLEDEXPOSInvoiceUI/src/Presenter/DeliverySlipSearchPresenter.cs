@@ -392,7 +392,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                                     var emrCustomerDisplay = "";
                                     var emr = Unity.Instance.Resolve<EMRIntegrator>();
                                     emr.LoadSettings();
-                                    emr.GetCustomerInfo(cust.Mobile, cust.ISDCode, cust.MembershipNumber, cust.IsEmployee, ref emrCustomerDisplay);
+                                    emr.GetCustomerInfo(cust.Mobile, cust.ISDCode, cust.MembershipNumber, cust.IsEmployee, out emrCustomerDisplay);
                                     if (!string.IsNullOrEmpty(emrCustomerDisplay))
                                         cust.EMRCustomerInfoDisplay = emrCustomerDisplay;
                                 }

@@ -703,7 +703,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                 {
                     // The partner call fills the URL, error text and mode through ref. Its log
                     // entry is written whether or not a URL came back.
-                    IsURLAvailable = _EMRIntegrator.GetPointRedemptionURL(_invoice.GUID, _invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.IsEmployee, _invoice.NetAmt, _logAPITransaction, ref url, ref errorMessage, ref redemptionMode);
+                    IsURLAvailable = _EMRIntegrator.GetPointRedemptionURL(_invoice.GUID, _invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.IsEmployee, _invoice.NetAmt, _logAPITransaction, out url, out errorMessage, out redemptionMode);
                     _invoice.InsertEMRAPITransactionLog(_logAPITransaction);
                     RedemptionMode = redemptionMode;
                 }
@@ -835,7 +835,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                     // The coupon URL request, unlike the point one, returns no redemption mode.
                     IsURLAvailable = _EMRIntegrator.GetCouponRedemptionURL(_invoice.GUID, _invoice.Customer.Mobile,
                         _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.IsEmployee, 
-                        _invoice.NetAmt, _logAPITransaction, ref url, ref errorMessage);
+                        _invoice.NetAmt, _logAPITransaction, out url, out errorMessage);
                     _invoice.InsertEMRAPITransactionLog(_logAPITransaction);
                 }
 
