@@ -1,11 +1,8 @@
 using System;
 using System.Windows.Forms;
 using Microsoft.Practices.Unity;
-using NPOS.Types.Task;
 using IXLEDEX.POS.Invoice.Business;
 using NPOS.Types;
-using GSLBrowserControl;
-using NPOS.Types.Session;
 using IXLEDEX.POS.Invoice.UI.Presentation;
 
 namespace IXLEDEX.POS.Invoice.UI
@@ -14,7 +11,7 @@ namespace IXLEDEX.POS.Invoice.UI
 	/// A side panel of till actions whose buttons follow the presentation model's flags, and which
 	/// forwards keys to the sale screen.
 	/// </summary>
-	public class TaskActionsForCC : VeldeBex.Windows.Forms.Composite.ViewPart
+	public partial class TaskActionsForCC : VeldeBex.Windows.Forms.Composite.ViewPart
 	{
 		#region Context
 

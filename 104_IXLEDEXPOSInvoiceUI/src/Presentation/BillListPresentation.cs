@@ -6,9 +6,6 @@ using Microsoft.Practices.Unity;
 using System.Windows.Forms;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Unity;
-using VeldeBex.Utils;
-using VeldeBex.Logging;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 using VeldeBex.Security.Business;
@@ -21,6 +18,7 @@ using NPOS.Types.Terminal;
 using IXLEDEX.POS.Invoice.Business;
 using AppContext = VeldeBex.AppContext;
 
+using NPOS.Types.RegionNames;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     /// <summary>

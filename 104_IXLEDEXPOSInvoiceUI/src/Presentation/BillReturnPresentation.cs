@@ -5,9 +5,6 @@ using Microsoft.Practices.Unity;
 using System.Windows.Forms;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Unity;
-using VeldeBex.Utils;
-using VeldeBex.Logging;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 using NPOS.Types;
@@ -19,6 +16,7 @@ using VeldeBex.Security.Business;
 using System.Linq;
 using AppContext = VeldeBex.AppContext;
 
+using NPOS.Types.RegionNames;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     /// <summary>
@@ -95,7 +93,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                         EMRIntegrator doctor = AppContext.Container.Resolve<EMRIntegrator>();
                         doctor.LoadSettings();
                         doctor.GetCustomerInfo(_invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber,
-                            _invoice.Customer.IsEmployee, ref errorMsg);
+                            _invoice.Customer.IsEmployee, out errorMsg);
                         if (!string.IsNullOrEmpty(errorMsg))
                             _invoice.Customer.EMRCustomerInfoDisplay = errorMsg;
                     }

@@ -1,7 +1,6 @@
 using VeldeBex;
 using VeldeBex.EventBroker;
 using IXLEDEX.POS.Invoice.Business;
-using IXLEDEX.POS.Invoice.UI.Views;
 using IXLEDEX.POS.Task.Business;
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.POSBillModification.UI;
@@ -14,12 +13,13 @@ using VeldeBex.Windows.Forms.Composite;
 using System.Data;
 using System.Drawing;
 using VeldeBex.Windows.Forms.Lookup;
-using NPOS.Types.CashDrawer;
 using VeldeBex.Core;
 using System.Windows.Forms;
 using NPOS.Types.DocNumberingScheme;
 using VeldeBex.Types;
 
+using RegionNames = NPOS.Types.RegionNames;
+using VeldeBex.Windows.Forms;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     public class BillSearchPresentation : PresentationModelBase
@@ -366,7 +366,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             FilterCriteria criteria = new FilterCriteria("POSBillId = " + 10);
             UserAction action = new UserAction(UserActions.Open, criteria);
 
-            ViewPart part = VeldeBex.Unity.Instance.Resolve<IXLEDEX.POSBillModification.UI.UnsettledPOSBillUI>(new ParameterOverride("action", action));
+            ViewPart part = VeldeBex.Unity.Instance.Resolve<IXLEDEX.POSBillModification.UI.Views.UnsettledPOSBillUI>(new ParameterOverride("action", action));
             RegionManager.Instance.GetRegion(SystemRegions.RootUIWindow).AddView(part, "POSBillView");
             RegionManager.Instance.GetRegion(SystemRegions.RootUIWindow).ShowView("POSBillView");
         }

@@ -22,27 +22,21 @@ using Microsoft.Practices.EnterpriseLibrary.Validation.Integration;
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.POS.Invoice.Business;
 using IXLEDEX.Common;
-using NPOS.Task.UI.Presenter;
 using IXLEDEX.POS.Task.Business;
 using Microsoft.Practices.Unity;
 using IXLEDEX.PaymentDrop.UI.Presenter;
-using RFIDReader.UI.Presenter;
-using RFIDReader.UI;
+using RFIDReader.UI.WinForm.Presenter;
+using RFIDReader.UI.WinForm;
 using IXLEDEX.SharedBusiness.Business;
-using IXLEDEX.POS.POSOrder.Business;
 using IXLEDEX.SharedUI.Presenter;
-using IXLEDEX.POS.Terminal.UI.Presenter;
 using IXLEDEX.POSOrder.UI.Presenter;
-using IXLEDEX.POS.POSUtility;
-using NPOS.SharedTypes;
-using IXLEDEX.POS.POSBillModification.UI.Presenter;
-using NPOS.SharedTypes.Converter;
 using IXLEDEX.Customer.Business;
-using IXLEDEX.SharedUI.Helpers;
-using IXLEDEX.Security.UI.Presenter;
 using IXLEDEX.Security.Business;
 using static IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
+using CustomerModel = IXLEDEX.Customer.Business.CustomerModel;
+using YesOrNo = VeldeBex.Core.YesNo;
 
+using CustomerInfo = NPOS.Types.Customer.CustomerInfo;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     public class CustomerAdditionPresentation : VeldeBex.Core.PresentationModelBase
@@ -620,9 +614,9 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                     string isdcode = VeldeBex.DBValueToCLRConverter.ToString(((DataRowView)_ISDBindingSource.Current).Row.ItemArray[2], "");
 
                     if (isNewCustomer)
-                        emrIntegrator.CreateCustomer(CustomerFName, CustomerLName, dob, PIN, Email, Mobile, isdcode, Gender, MembershipNumber, ref emrError);
+                        emrIntegrator.CreateCustomer(CustomerFName, CustomerLName, dob, PIN, Email, Mobile, isdcode, Gender, MembershipNumber, out emrError);
                     else
-                        emrIntegrator.UpdateCustomer(CustomerFName, CustomerLName, dob, PIN, Email, Mobile, isdcode, Gender, MembershipNumber, ref emrError);
+                        emrIntegrator.UpdateCustomer(CustomerFName, CustomerLName, dob, PIN, Email, Mobile, isdcode, Gender, MembershipNumber, out emrError);
 
                 }
                 else if (_invoice.ThirdPartyLoyalty == ThirdPartyLoyalty.EasyRewardz)
@@ -728,7 +722,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                     string customerInfo = "";
                     EMRIntegrator emrIntegrator = Unity.Instance.Resolve<EMRIntegrator>();
                     emrIntegrator.LoadSettings();
-                    emrIntegrator.GetCustomerInfo(cust.Mobile, cust.ISDCode, cust.MembershipNumber, cust.IsEmployee, ref customerInfo);
+                    emrIntegrator.GetCustomerInfo(cust.Mobile, cust.ISDCode, cust.MembershipNumber, cust.IsEmployee, out customerInfo);
                     if (!string.IsNullOrEmpty(customerInfo))
                         cust.EMRCustomerInfoDisplay = customerInfo;
                 }
@@ -884,7 +878,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                     string customerInfo = "";
                     EMRIntegrator emrIntegrator = Unity.Instance.Resolve<EMRIntegrator>();
                     emrIntegrator.LoadSettings();
-                    emrIntegrator.GetCustomerInfo(cust.Mobile, cust.ISDCode, cust.MembershipNumber, cust.IsEmployee, ref customerInfo);
+                    emrIntegrator.GetCustomerInfo(cust.Mobile, cust.ISDCode, cust.MembershipNumber, cust.IsEmployee, out customerInfo);
                     if (!string.IsNullOrEmpty(customerInfo))
                         cust.EMRCustomerInfoDisplay = customerInfo;
                 }

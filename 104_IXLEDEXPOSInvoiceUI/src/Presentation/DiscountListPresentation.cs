@@ -5,16 +5,15 @@ using Microsoft.Practices.Unity;
 using VeldeBex;
 using VeldeBex.EventBroker;
 using VeldeBex.Core;
-using VeldeBex.Presentation;
-using VeldeBex.Validation;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 using IXLEDEX.POS.Invoice.Business;
-using IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 using IXLEDEX.POS.Task.Business;
 using IXLEDEX.POS.Terminal.Business;
 using NPOS.Types;
 
+using static IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
+using NPOS.Types.Discount;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
 	/// <summary>
@@ -145,10 +144,10 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                     ParameterOverride itemSerialOverride = new ParameterOverride("itemSerial", _selectedItemSerial);
                     ViewPart v = Unity.Instance.Resolve<DiscountUI>(applyAtOverride, itemSerialOverride);
 
-                    RegionManager.Instance.GetRegion(Types.RegionNames.POSRegions.TaskPad).AddView(v, "DiscountUI");
+                    RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).AddView(v, "DiscountUI");
                 }
 
-                RegionManager.Instance.GetRegion(Types.RegionNames.POSRegions.TaskPad).ShowView("DiscountUI");
+                RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ShowView("DiscountUI");
                 
             }
             

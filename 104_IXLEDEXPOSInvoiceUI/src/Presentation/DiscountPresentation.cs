@@ -4,16 +4,16 @@ using System.Windows.Forms;
 using Microsoft.Practices.Unity;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Presentation;
-using VeldeBex.Validation;
 using VeldeBex.EventBroker;
 using VeldeBex.Windows.Forms;
 using IXLEDEX.POS.Invoice.Business;
-using IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 using IXLEDEX.POS.Task.Business;
 using IXLEDEX.POS.Terminal.Business;
 using NPOS.Types;
 
+using static IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
+using NPOS.Types.Discount;
+using VeldeBex.Windows.Forms.Composite;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
 	/// <summary>
@@ -165,12 +165,12 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             // "DiscountList" view.
             ViewPart v = Unity.Instance.Resolve<DiscountList>(applyAtOverride, itemSerialOverride);
 
-            if (!VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(Types.RegionNames.POSRegions.TaskPad).ContainsView("DiscountList"))
+            if (!VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ContainsView("DiscountList"))
             {
-                VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(Types.RegionNames.POSRegions.TaskPad).AddView(v, "DiscountList");
+                VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).AddView(v, "DiscountList");
             }
 
-            VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(Types.RegionNames.POSRegions.TaskPad).ShowView("DiscountList");
+            VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).ShowView("DiscountList");
  
         }
         

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Microsoft.Practices.Unity;
 using VeldeBex;
 using VeldeBex.Core;
-using VeldeBex.Validation;
 using VeldeBex.Types;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
@@ -14,17 +13,16 @@ using C1.Win.C1FlexGrid;
 using IXLEDEX.Common;
 using IXLEDEX.CrystalReports;
 using IXLEDEX.POS.Invoice.Business;
-using IXLEDEX.POS.Invoice.UI.Validators;
 using IXLEDEX.POS.Terminal.Business;
 using NPOS.Types;
 using NPOS.Types.ItemMaster;
 using IXLEDEX.Report.UI;
-using IXLEDEX.SharedBusiness.Rules;
 using IXLEDEX.POSOrder.UI;
 using IXLEDEX.POS.Invoice.UI.Presenter;
 using IXLEDEX.POSBillModification.UI;
 
 
+using RegionNames = NPOS.Types.RegionNames;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     public partial class InvoicePresentation : PresentationModelBase
@@ -89,7 +87,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                     // The response is passed by reference and starts empty, so the customer's
                     // existing EMR display is replaced only when the integrator returns a
                     // non-empty string.
-                    eMRIntegrator.GetCustomerInfo(_invoice.Customer.Mobile, _invoice.Customer.MembershipNumber, _invoice.Customer.ISDCode, _invoice.Customer.IsEmployee, ref emrResponseString);
+                    eMRIntegrator.GetCustomerInfo(_invoice.Customer.Mobile, _invoice.Customer.MembershipNumber, _invoice.Customer.ISDCode, _invoice.Customer.IsEmployee, out emrResponseString);
                     if (!string.IsNullOrEmpty(emrResponseString))
                         _invoice.Customer.EMRCustomerInfoDisplay = emrResponseString;
                 }

@@ -4,46 +4,36 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using GSLBrowserControl;
 using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Security;
-using VeldeBex.Validation;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 using VeldeBex.Windows.Forms.CompositeUI;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Integration.WinForms;
 using Microsoft.Practices.Unity;
-using IXLEDEX.CrystalReports.Business;
 using IXLEDEX.Customer.Business;
-using NPOS.CustomerRewards;
 using IXLEDEX.DepRefBill.Business;
 using NPOS.LicenseHelper;
-using NPOS.Payment.Business;
 using IXLEDEX.POS.Invoice.Business;
 using IXLEDEX.POS.Invoice.UI.Presenter;
 using IXLEDEX.POS.Task;
 using IXLEDEX.POS.Terminal.Business;
-using IXLEDEX.POS.UI;
 using IXLEDEX.Report.UI;
 using IXLEDEX.POSOrder.Business;
 using IXLEDEX.Security.Business;
-using IXLEDEX.Security.UI;
 using IXLEDEX.SharedBusiness;
 using IXLEDEX.SharedUI.Presenter;
 using IXLEDEX.Terminal.UI;
 using NPOS.Types;
 using C1.Win.C1Command;
 using RFIDReader;
-using NPOS.ServiceClient;
 using IXLEDEX.POSOrder.UI.Presenter;
 using IXLEDEX.PaymentDrop.UI;
 using IXLEDEX.DepRefBill;
 using IXLEDEX.DepRefBill.UI;
 using IXLEDEX.POSBillModification.UI;
-using IXLEDEX.POSBillModification.UI.Presenter;
-using VeldeBex.Utilities;
 using AppContext = VeldeBex.AppContext;
 using POSRegions = NPOS.Types.RegionNames.POSRegions;
 using POSMode = NPOS.Types.Terminal.POSMode;
@@ -236,7 +226,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 
         }
 
-        private void ShowMultiPriceUI(ItemMaster.ItemInfo item, DataTable applicablePrices)
+        private void ShowMultiPriceUI(NPOS.Types.ItemMaster.ItemInfo item, DataTable applicablePrices)
         {
 
 
@@ -268,7 +258,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             RegionManager.Instance.GetRegion("MultiPriceList").ShowView("MultiPriceListView");
         }
 
-        public void ShowAutoQtyPopupUI(ItemMaster.ItemInfo item, decimal? RSP, decimal qtyToShow, bool isInEditMode)
+        public void ShowAutoQtyPopupUI(NPOS.Types.ItemMaster.ItemInfo item, decimal? RSP, decimal qtyToShow, bool isInEditMode)
         {
             // The pop-up opens only for items flagged for automatic quantity entry, or when an
             // existing line is edited.

@@ -4,30 +4,24 @@ using VeldeBex;
 using VeldeBex.EventBroker;
 using VeldeBex.Core;
 using VeldeBex.Types;
-using VeldeBex.Types.Collections;
-using VeldeBex.Services;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
-using VeldeBex.Data.UI;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Integration.WinForms;
 using Microsoft.Practices.Unity;
 using C1.Win.C1Input;
 using NPOS.Types;
 using IXLEDEX.Common;
 using IXLEDEX.SharedUI;
-using IXLEDEX.Security.UI;
 using IXLEDEX.Security.Business;
 using IXLEDEX.SharedBusiness;
 using IXLEDEX.POS.Invoice.UI;
 using IXLEDEX.POS.Invoice.Business;
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.POS.Task.Business;
-using NPOS.Types.SequenceGenHandlerBase;
 using IXLEDEX.SharedUI.Presentation;
-using IXLEDEX.SharedUI.BusinessCalendar;
 using NPOS.Types.DepRefBill;
-using IXLEDEX.POS.Invoice.UI.Common;
-using IXLEDEX.POS.Invoice.UI.Controllers;
+using NPOS.Types.Customer;
+using NPOS.Types.Discount;
 using IXLEDEX.Report.UI.Presentation;
 using System.Timers;
 using System.ComponentModel;
@@ -43,7 +37,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
         #region Private Members
         private int _selectedItemSerial = 0;
         private int _billOnHoldOrNoOfTaggedDS;
-        private Types.ItemMaster.ItemInfo _item;
+        private NPOS.Types.ItemMaster.ItemInfo _item;
         private IInvoice _invoice;
         private ITask _task;
         private ICurrentTerminal _terminal;
@@ -401,7 +395,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             {
                 // With no item table, or an empty one, the screen shows no applicable promotion,
                 // even if the field still holds text from an earlier line.
-                if (((Types.POSBillItemDS.POSBillItemDataTable)_invoice.POSBillItems) == null || ((Types.POSBillItemDS.POSBillItemDataTable)_invoice.POSBillItems).Rows.Count == 0)
+                if (((POSBillItemCollection.POSBillItemDataTable)_invoice.POSBillItems) == null || ((POSBillItemCollection.POSBillItemDataTable)_invoice.POSBillItems).Rows.Count == 0)
                     return string.Empty;
                 else
                     return _applicableItemLevelPromotion;

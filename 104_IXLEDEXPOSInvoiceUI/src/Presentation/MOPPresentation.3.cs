@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Practices.Unity;
 using VeldeBex.Windows.Forms;
-using VeldeBex.Windows.Forms.Validation;
-using VeldeBex.Validation;
 
 using VeldeBex.EventBroker;
 using VeldeBex.Windows.Forms.Composite;
@@ -22,6 +20,7 @@ using VeldeBex.Security.Business;
 using IXLEDEX.SharedUI.Presenter;
 using AppContext = VeldeBex.AppContext;
 
+using RegionNames = NPOS.Types.RegionNames;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     public partial class MOPPresentation : PresentationModelBase

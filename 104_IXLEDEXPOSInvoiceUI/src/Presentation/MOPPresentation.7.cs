@@ -1,3 +1,4 @@
+using static IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
 	using System;
@@ -14,7 +15,6 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 
 	using IXLEDEX.POS.Terminal.Business;
 	using IXLEDEX.POS.Invoice.Business;
-	using IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 	using IXLEDEX.POS.Invoice.UI.Presenter;
 	using NPOS.Types.PaymentDrop;
 	using PaymentDrop.UI.Presenter;

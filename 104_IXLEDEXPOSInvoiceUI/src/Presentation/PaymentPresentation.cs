@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Microsoft.Practices.Unity;
 
 using VeldeBex;
-using VeldeBex.ExceptionManagement;
 using VeldeBex.Core;
 using VeldeBex.Windows.Forms;
 
@@ -13,6 +12,7 @@ using IXLEDEX.POS.Invoice.UI;
 
 using IXLEDEX.POS.Task.Business;
 using IXLEDEX.POS.Terminal.Business;
+using NPOS.Types.Discount;
 
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {

@@ -1,3 +1,4 @@
+using static IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
 	using System;
@@ -12,7 +13,6 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 
 	using SharedTypes = NPOS.Types;
 	using IXLEDEX.POS.Invoice.Business;
-	using IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 	using IXLEDEX.POS.Task.Business;
 	using IXLEDEX.POS.Terminal.Business;
 	using BusinessEntities = IXLEDEX.POS.Task.Business;

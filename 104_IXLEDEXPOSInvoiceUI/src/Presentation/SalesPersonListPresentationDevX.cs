@@ -11,9 +11,9 @@ using Microsoft.Practices.Unity;
 
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.POS.Invoice.Business;
-using IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 using IXLEDEX.POS.Task.Business;
 
+using static IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     /// <summary>

@@ -10,7 +10,6 @@ using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 
 using IXLEDEX.Common;
-using NPOS.Types.Constants;
 using NPOS.Types.RegionNames;
 using NPOS.Types.Terminal;
 using IXLEDEX.POS.Invoice.Business;
@@ -18,7 +17,6 @@ using IXLEDEX.POS.Task.Business;
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.POS.Invoice.UI.Presenter;
 
-using Common.ItemScan.Types.Constants;
 using Microsoft.Practices.Unity;
 
 using AppContext = VeldeBex.AppContext;
@@ -633,7 +631,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                     // Customer loyalty details are refetched from EMR for the recalled customer.
                     // An error text is kept as the customer's display text instead of being shown
                     // in a message.
-                    emr.GetCustomerInfo(_invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.IsEmployee, ref errorMsg);
+                    emr.GetCustomerInfo(_invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.IsEmployee, out errorMsg);
                     if (!string.IsNullOrEmpty(errorMsg))
                         _invoice.Customer.EMRCustomerInfoDisplay = errorMsg;
                 }

@@ -19,6 +19,8 @@ using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.Report.UI;
 using NPOS.Types.RegionNames;
 
+using AppContext = VeldeBex.AppContext;
+using RegionNames = NPOS.Types.RegionNames;
 namespace IXLEDEX.POS.Invoice.UI.Presentation
 {
     /// <summary>
@@ -35,6 +37,12 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
         private IInvoice _invoice;
         private IXLEDEX.POS.Task.Business.ITask _task;
         private ICurrentTerminal _terminal;
+
+        // Resolves from the application's container, with the given overrides.
+        private static T Resolve<T>(params ResolverOverride[] overrides)
+        {
+            return VeldeBex.Unity.Instance.Resolve<T>(overrides);
+        }
         #region Constructor / Initialization / Dispose (some things common across all presentation models)
 
         public TaskPad1x10Presentation()
@@ -516,7 +524,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                     // EMR customer details are fetched again for the recalled customer. The
                     // display text is replaced only when the service returns something, so an
                     // empty reply keeps the old value.
-                    eMRIntegrator.GetCustomerInfo(_invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.IsEmployee, ref emrCustomerInfoDisplay);
+                    eMRIntegrator.GetCustomerInfo(_invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.IsEmployee, out emrCustomerInfoDisplay);
 
                     if (!string.IsNullOrEmpty(emrCustomerInfoDisplay))
                     {

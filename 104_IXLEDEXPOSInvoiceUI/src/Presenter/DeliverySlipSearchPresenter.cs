@@ -19,13 +19,13 @@ using Microsoft.Practices.Unity;
 using IXLEDEX.Common;
 using IXLEDEX.POS.Invoice.Business;
 using IXLEDEX.POS.Invoice.DataAccess;
-using IXLEDEX.POS.Invoice.UI.View;
 using IXLEDEX.POS.Task.Business;
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.Report.UI;
 using NPOS.Types.Reporting.POS;
 using NPOS.Types.Terminal;
 
+using CustomerInfo = NPOS.Types.Customer.CustomerInfo;
 namespace IXLEDEX.POS.Invoice.UI.Presenter
 {
     /// <summary>
@@ -392,7 +392,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                                     var emrCustomerDisplay = "";
                                     var emr = Unity.Instance.Resolve<EMRIntegrator>();
                                     emr.LoadSettings();
-                                    emr.GetCustomerInfo(cust.Mobile, cust.ISDCode, cust.MembershipNumber, cust.IsEmployee, ref emrCustomerDisplay);
+                                    emr.GetCustomerInfo(cust.Mobile, cust.ISDCode, cust.MembershipNumber, cust.IsEmployee, out emrCustomerDisplay);
                                     if (!string.IsNullOrEmpty(emrCustomerDisplay))
                                         cust.EMRCustomerInfoDisplay = emrCustomerDisplay;
                                 }

@@ -11,7 +11,6 @@ using VeldeBex.Windows.Forms.CompositeUI;
 using Microsoft.Practices.Unity;
 
 using IXLEDEX.POS.Invoice.Business;
-using GSLBrowserControl;
 using IXLEDEX.Common;
 
 using AppContext = VeldeBex.AppContext;
@@ -145,7 +144,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                 Logger.LogToFile("PointRedemption hidden field value: " + hiddenFieldValue);                
                 // The raw reply is logged against the invoice GUID before it is parsed. It is
                 // therefore recorded even when parsing then fails.
-                NPOS.Types.EMRIntegrator.APITransactionLogInfo _logAPITransaction = new Types.EMRIntegrator.APITransactionLogInfo
+                NPOS.Types.EMRIntegrator.APITransactionLogInfo _logAPITransaction = new NPOS.Types.EMRIntegrator.APITransactionLogInfo
                 {
                     APIName = "PointRedemption",
                     APIResponse = hiddenFieldValue,
@@ -298,7 +297,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
 
                 #region Log API response time
                 Logger.LogToFile("CouponRedemption hidden field value: " + hiddenFieldValue);                
-                NPOS.Types.EMRIntegrator.APITransactionLogInfo _logAPITransaction = new Types.EMRIntegrator.APITransactionLogInfo
+                NPOS.Types.EMRIntegrator.APITransactionLogInfo _logAPITransaction = new NPOS.Types.EMRIntegrator.APITransactionLogInfo
                 {
                     APIName = "CouponRedemption",
                     APIResponse = hiddenFieldValue,
@@ -680,7 +679,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                     WindowsHelper.ShowMessage(string.Format("Tordarix POS - Error\n\nCustomer has not been tagged for this transaction. "), MessageBoxIcon.Hand);
                     return;
                 }
-                NPOS.Types.EMRIntegrator.APITransactionLogInfo _logAPITransaction = new Types.EMRIntegrator.APITransactionLogInfo();
+                NPOS.Types.EMRIntegrator.APITransactionLogInfo _logAPITransaction = new NPOS.Types.EMRIntegrator.APITransactionLogInfo();
                 RedemptionType = RedemptionTypes.PointRedemption;
                 _EMRIntegrator.LoadSettings();
 
@@ -704,7 +703,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                 {
                     // The partner call fills the URL, error text and mode through ref. Its log
                     // entry is written whether or not a URL came back.
-                    IsURLAvailable = _EMRIntegrator.GetPointRedemptionURL(_invoice.GUID, _invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.IsEmployee, _invoice.NetAmt, _logAPITransaction, ref url, ref errorMessage, ref redemptionMode);
+                    IsURLAvailable = _EMRIntegrator.GetPointRedemptionURL(_invoice.GUID, _invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.IsEmployee, _invoice.NetAmt, _logAPITransaction, out url, out errorMessage, out redemptionMode);
                     _invoice.InsertEMRAPITransactionLog(_logAPITransaction);
                     RedemptionMode = redemptionMode;
                 }
@@ -821,7 +820,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
 
                 string url = "";
                 string errorMessage = "";
-                NPOS.Types.EMRIntegrator.APITransactionLogInfo _logAPITransaction = new Types.EMRIntegrator.APITransactionLogInfo();
+                NPOS.Types.EMRIntegrator.APITransactionLogInfo _logAPITransaction = new NPOS.Types.EMRIntegrator.APITransactionLogInfo();
                 RedemptionType = RedemptionTypes.CouponRedemption;
                 _EMRIntegrator.LoadSettings();
 
@@ -836,7 +835,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                     // The coupon URL request, unlike the point one, returns no redemption mode.
                     IsURLAvailable = _EMRIntegrator.GetCouponRedemptionURL(_invoice.GUID, _invoice.Customer.Mobile,
                         _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.IsEmployee, 
-                        _invoice.NetAmt, _logAPITransaction, ref url, ref errorMessage);
+                        _invoice.NetAmt, _logAPITransaction, out url, out errorMessage);
                     _invoice.InsertEMRAPITransactionLog(_logAPITransaction);
                 }
 

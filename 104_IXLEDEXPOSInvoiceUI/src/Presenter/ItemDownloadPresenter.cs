@@ -4,7 +4,6 @@ using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.CompositeUI;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using Newtonsoft.Json;
-using NPOS.ServiceClient;
 using IXLEDEX.SharedBusiness.Business;
 using IXLEDEX.POS.Invoice.Business;
 using IXLEDEX.POS.Invoice.UI;
@@ -22,6 +21,8 @@ using System.Net.Http.Headers;
 using System.Text;
 using System.Windows.Forms;
 
+using IXLEDEX.ServiceClient;
+using IXLEDEX.SharedUI;
 namespace IXLEDEX.POS.Invoice.UI.Presenter
 {
     /// <summary>

@@ -1,7 +1,6 @@
 using VeldeBex;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.CompositeUI;
-using NPOS.ServiceClient;
 using IXLEDEX.SharedBusiness.Business;
 using NPOS.Types.MyStore;
 using System;
@@ -10,6 +9,8 @@ using System.Data;
 using System.Net.Http;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
+using IXLEDEX.SharedUI;
+using IXLEDEX.ServiceClient;
 namespace IXLEDEX.POS.Invoice.UI.Presenter
 {
     /// <summary>

@@ -6,7 +6,6 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
 
     using VeldeBex;
     using VeldeBex.Core;
-    using VeldeBex.Data;
     using VeldeBex.Windows.Forms;
     using VeldeBex.Windows.Forms.CompositeUI;
     using VeldeBex.Windows.Forms.Lookup;
@@ -22,6 +21,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
     using System.Data;
     using System.Linq;
     using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
+    using AppContext = VeldeBex.AppContext;
 
     #endregion
 

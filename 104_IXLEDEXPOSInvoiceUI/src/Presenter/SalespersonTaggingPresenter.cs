@@ -7,9 +7,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
 using VeldeBex;
 using VeldeBex.EventBroker;
-using VeldeBex.Unity;
-using VeldeBex.Utilities;
-using VeldeBex.Validation;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.CompositeUI;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
@@ -17,20 +14,15 @@ using Microsoft.Practices.EnterpriseLibrary.Validation.CompositeValidation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Integration.WinForms;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using Microsoft.Practices.Unity;
-using VeldeBex.Windows.Forms.CommonUI;
 using IXLEDEX.POS.Invoice.Business;
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.Report.Business;
-using IXLEDEX.Report.Business.TemplateClasses;
-using IXLEDEX.Report.Business.TemplateWriterClasses;
-using IXLEDEX.SharedUI.Commands;
 using NPOS.Types;
 using IXLEDEX.POS.Invoice.UI;
 using IXLEDEX.POS.Task.Business;
 using System.Drawing;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
-using IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 using IXLEDEX.ServiceClient;
 using System.Data.SqlClient;
 using DevExpress.Data;
@@ -40,6 +32,7 @@ using DevExpress.XtraEditors.Controls;
 
 #endregion Using Directives
 
+using static IXLEDEX.POS.Invoice.Business.POSBillItemCollection;
 namespace IXLEDEX.POS.Invoice.UI.Presenter
 {
     /// <summary>

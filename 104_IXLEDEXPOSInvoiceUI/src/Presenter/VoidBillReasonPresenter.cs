@@ -3,7 +3,6 @@ using System.Data;
 using System.Linq;
 using Microsoft.Practices.Unity;
 using VeldeBex.Windows.Forms.CompositeUI;
-using VeldeBex.Windows.Forms.Validations;
 using DevExpress.XtraEditors;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using NPOS.Types.Reason;
@@ -15,6 +14,7 @@ using VeldeBex;
 using VeldeBex.Types.Lookup;
 using VeldeBex.Windows.Forms.Lookup;
 
+using IXLEDEX.SharedUI;
 namespace IXLEDEX.POS.Invoice.UI.Presenter
 {
     /// <summary>
