@@ -150,23 +150,23 @@ CREATE VIEW v_DayWiseOnlineSaleSummary AS
 CREATE VIEW v_DayWiseOnlineSaleDetails AS
     SELECT b.BillDate::date AS CalendarDate, b.BillNo, b.NetPayable FROM POSBill b WHERE false;
 
--- Bills no part of this build writes: void, held, deposit / refund, delivery slip voids.
+-- Bills no part of this build writes: void, held, delivery slip voids.
 CREATE VIEW v_POSBillVoid AS
     SELECT b.*, b.Id AS POSBillId, b.BillDate AS VoidBillDate FROM POSBill b WHERE false;
 CREATE VIEW v_POSBillHold AS
     SELECT b.Id AS POSBillHoldId, b.BillNo, b.BillDate AS HeldBillDate, b.TerminalId, NULL::citext AS TerminalName,
            b.NetPayable, 0::numeric AS NetQty
       FROM POSBill b WHERE false;
-CREATE VIEW v_POSDepRefBill AS
-    SELECT b.Id AS POSDepRefBillId, b.BillNo, b.BillDate, b.NetPayable AS Amount FROM POSBill b WHERE false;
 CREATE VIEW v_DayWiseVoidBillCollection AS
-    SELECT v.BillDate, ''::citext AS Particulars, 0::numeric AS Amount FROM v_POSDepRefBill v;
+    SELECT b.BillDate, ''::citext AS Particulars, 0::numeric AS Amount FROM POSBill b WHERE false;
 CREATE VIEW v_DayWiseVoidDepRefBillCollection AS SELECT * FROM v_DayWiseVoidBillCollection;
 CREATE VIEW v_DayWiseDepRefBillCollection AS SELECT * FROM v_DayWiseVoidBillCollection;
+-- Deposit / refund bills (499).
 CREATE VIEW v_DayWiseDepRefBillSummary AS
-    SELECT v.BillDate::date AS CalendarDate, 0 AS NoOfBills, 0::numeric AS Amount FROM v_POSDepRefBill v;
+    SELECT v.BillDate::date AS CalendarDate, count(*)::int AS NoOfBills, sum(v.Amount) AS Amount
+      FROM v_POSDepRefBill v GROUP BY v.BillDate::date;
 CREATE VIEW v_DayWiseDuplicateDepRefBills AS
-    SELECT v.BillDate, v.BillNo, 0 AS NoOfPrints, v.Amount FROM v_POSDepRefBill v;
+    SELECT v.BillDate, v.BillNo, v.NoOfPrints, v.Amount FROM v_POSDepRefBill v WHERE v.NoOfPrints > 1;
 CREATE VIEW v_DaywiseDeliverySlipSummary AS
     SELECT d.SlipDate, d.SlipNo, d.NetQty, d.NoOfPrints FROM DeliverySlip d;
 CREATE VIEW v_DaywiseDeliverySlipVoidSummary AS
