@@ -106,7 +106,7 @@ namespace NPOS.Tests
             Assert.False(paid);
         }
 
-        private static IInvoice NewBill()
+        internal static IInvoice NewBill()
         {
             IInvoice invoice = Unity.Instance.Resolve<IInvoice>();
             invoice.New();
@@ -114,7 +114,7 @@ namespace NPOS.Tests
         }
 
         /// <summary>The item at its applicable price, as the presenter adds a scanned barcode.</summary>
-        private static void AddItem(IInvoice invoice, string barcode, decimal qty)
+        internal static void AddItem(IInvoice invoice, string barcode, decimal qty)
         {
             ItemInfo item = ItemInfo.Get(barcode, true);
             decimal? mrp, rsp;
@@ -123,7 +123,7 @@ namespace NPOS.Tests
             invoice.AddItem(item, mrp, rsp, rsp, qty, out vfd, null, false);
         }
 
-        private static POSBillItemCollection.POSBillMOP Cash(IInvoice invoice)
+        internal static POSBillItemCollection.POSBillMOP Cash(IInvoice invoice)
         {
             return invoice.POSBillMOPs.Single(m => m.MOPType == "CSH");
         }
@@ -132,7 +132,7 @@ namespace NPOS.Tests
         /// A register session on this terminal, opened with the session manager's Create Session
         /// button, or the one an earlier test left open.
         /// </summary>
-        private static void OpenSession()
+        internal static void OpenSession()
         {
             if (AppContext.HasSettings<POSSessionInfo>("SessionInfo"))
                 return;

@@ -173,10 +173,9 @@ $$;
 -- The day's held bills, pending and held delivery slips that a settlement refuses while they are
 -- open. They are the POS invoice's (part 093): the delivery slips (480) get the columns the
 -- settlement reads (the slip's terminal, stock point and the number of the bill that took it; no
--- slip amount is kept); where the hold tables are not here, their views are empty.
+-- slip amount (DSNetAmt) is the slip's own, 485); where the hold tables are not here, their views are empty.
 CREATE OR REPLACE VIEW v_DeliverySlip AS
-    SELECT d.*, d.Id AS DeliverySlipId, t.TerminalName, sp.StockPointName, b.BillNo AS POSBillNo,
-           NULL::numeric AS DSNetAmt
+    SELECT d.*, d.Id AS DeliverySlipId, t.TerminalName, sp.StockPointName, b.BillNo AS POSBillNo
       FROM DeliverySlip d
       LEFT JOIN Terminal t ON t.Id = d.TerminalId
       LEFT JOIN StockPoint sp ON sp.Id = d.StockPointId

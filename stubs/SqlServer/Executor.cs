@@ -324,6 +324,7 @@ namespace SqlServerStandIn
                     inArgs.Add(k);
             }
             int position = 0;
+            var more = new List<string>();
             foreach (ProcArg a in args)
             {
                 int idx = -1;
@@ -339,6 +340,13 @@ namespace SqlServerStandIn
                         bool outOnly = proc.ArgNames.Any(n => string.Equals(n, a.Name, StringComparison.OrdinalIgnoreCase));
                         if (outOnly && a.Output)
                             continue;
+                        // PostgreSQL takes at most 100 arguments: a procedure given more has a
+                        // last argument "more" (jsonb) that gets the others by name, as text.
+                        if (!outOnly && proc.ArgNames.Any(n => string.Equals(n, "more", StringComparison.OrdinalIgnoreCase)))
+                        {
+                            more.Add("'" + a.Name.ToLowerInvariant() + "', (" + a.Expr + ")::text");
+                            continue;
+                        }
                         _s.WriteError(8145, 16, "@" + a.Name + " is not a parameter for procedure " + name + ".");
                         _s.WriteDone(endToken, 0x0002, 0, null);
                         return false;
@@ -355,6 +363,8 @@ namespace SqlServerStandIn
                 string value = "(" + a.Expr + ")::" + proc.ArgTypes[idx];
                 callArgs.Add(a.Name != null ? "\"" + proc.ArgNames[idx] + "\" => " + value : value);
             }
+            if (more.Count > 0)
+                callArgs.Add("\"more\" => jsonb_build_object(" + string.Join(", ", more) + ")");
             string call = "\"" + proc.Name + "\"(" + string.Join(", ", callArgs) + ")";
             bool hasOut = proc.Modes.Any(m => m == "o" || m == "b");
 

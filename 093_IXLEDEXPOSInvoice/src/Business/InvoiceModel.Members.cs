@@ -402,20 +402,21 @@ namespace IXLEDEX.POS.Invoice.Business
         }
 
         /// <summary>
-        /// Saves the bill's lines as a delivery slip of this till (numbered by the till's scheme
-        /// from its id, as a bill is) and takes their stock out.
+        /// Saves the bill's lines as a delivery slip of this delivery slip till (numbered by its
+        /// delivery slip scheme from its id, as a bill is) and takes their stock out.
         /// </summary>
         public void IssueDeliverySlip(out int deliverySlipId, out string deliverySlipNo)
         {
             if (POSBillItems.Rows.Count == 0)
                 throw new BLLException(string.Format(AppContext.ResourceManager.GetString("Invoice_ItemNotAdded")));
 
-            deliverySlipNo = _billDocNumberGenerator.GeneratePseudoNumber();
+            deliverySlipNo = _deliverySlipDocNumberGenerator.GeneratePseudoNumber();
             deliverySlipId = _DAL.SaveAsDeliverySlip(deliverySlipNo, BillDate, _currentTerminal.TerminalId, _currentTerminal.StockPoint.StockPointId,
                 Remarks, NoOfPrints, MRPAmt, BasicAmt, PromoAmt, GrossAmt, IDiscountAmt, NetAmt, PromotionClearMode, ExTaxAmt,
                 ((VeldeBex.Security.BusinessUserBase)AppContext.User).UserId.ToInt(), AppContext.CurrentDate, POSBillItems,
-                _billDocNumberGenerator.SchemeId, Customer.CustomerId);
-            deliverySlipNo = _billDocNumberGenerator.GenerateNextNumber("DeliverySlip", "SlipNo", "Id", BillDate, deliverySlipId);
+                _deliverySlipDocNumberGenerator.SchemeId, Customer.CustomerId);
+            deliverySlipNo = _deliverySlipDocNumberGenerator.GenerateNextNumber("DeliverySlip", "SlipNo", "Id", BillDate, deliverySlipId);
+            IXLEDEX.DocNumbering.Business.DocNumberGenerator.ClearAllDocNumberCache(_docgenerator);
 
             DataTable errorItems, nonInventoryItems;
             if (!IXLEDEX.Inventory.Business.InventoryPostModel.Post(NPOS.Types.Inventory.StockEntryTypes.DELIVERYSLIP, deliverySlipId, deliverySlipNo, BillDate, out errorItems, out nonInventoryItems))
