@@ -295,8 +295,6 @@ namespace IXLEDEX.POS.Invoice.Business
                 row.DSNetAmt = DBValueToCLRConverter.ToDecimal(slip["DSNetAmt"], 0);
                 _posBillDeliverySlips.Rows.Add(row);
             }
-            ComputeBillLevelDiscount();
-            ComputeBillLevelTotal();
         }
 
         /// <summary>
