@@ -547,16 +547,18 @@ namespace IXLEDEX.POS.Invoice.Business
             return Math.Truncate(points / step) * Customer.Card.PointBenefit.AmountReward;
         }
 
-        /// <summary>What the bill still wants (net payable less paid) added to the payment line's tender.</summary>
+        /// <summary>
+        /// What the bill still wants (DueAmount) added to the payment line's tender, in the line's
+        /// currency (a foreign tender is taken at its ForexRate).
+        /// </summary>
         public void TenderPendingAmount(int posBillMOPId)
         {
             POSBillItemCollection.POSBillMOP[] mopRows = (POSBillItemCollection.POSBillMOP[])_posBillMOPs.Select("POSBillMOPId = " + posBillMOPId);
             if (mopRows.Length == 0)
                 throw new BLLException("Invalid mop id specified.");
-            decimal pending = NetPayable - PaidAmt;
-            if (pending <= 0)
+            if (DueAmount <= 0)
                 return;
-            mopRows[0].Tender = mopRows[0].Tender + pending;
+            mopRows[0].Tender = mopRows[0].Tender + (mopRows[0].ForexRate > 0.00M ? DueAmount / mopRows[0].ForexRate : DueAmount);
         }
 
         public bool CanClearPromotions()
