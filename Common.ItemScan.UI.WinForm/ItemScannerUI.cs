@@ -36,9 +36,9 @@ namespace Common.ItemScan.UI.WinForm
             DisplayName = "Item Scanning";
             Size = new Size(460, 230);
 
-            rdoAuto = new RadioButton { Text = "&Auto", Location = new Point(10, 8), AutoSize = true };
-            rdoFind = new RadioButton { Text = "&Find", Location = new Point(90, 8), AutoSize = true };
-            rdoManual = new RadioButton { Text = "&Manual", Location = new Point(170, 8), AutoSize = true };
+            rdoAuto = new RadioButton { Text = "&Auto", Location = new Point(10, 8), Width = 75 };
+            rdoFind = new RadioButton { Text = "&Find", Location = new Point(90, 8), Width = 75 };
+            rdoManual = new RadioButton { Text = "&Manual", Location = new Point(170, 8), Width = 90 };
             AddLabel("Barcode", 40);
             txtBarcode = new TextBox { Location = new Point(110, 37), Width = 250 };
             btnLookup = new Button { Text = "...", Location = new Point(365, 36), Width = 30 };
@@ -139,10 +139,12 @@ namespace Common.ItemScan.UI.WinForm
                     binding.WriteValue();
         }
 
-        /// <summary>Hands the scanned line to the presentation; a refused line is shown as a message.</summary>
+        /// <summary>
+        /// Hands the scanned line to the presentation; a refused line is shown as a message. The
+        /// barcode was written when it was entered (writing it again reloads the item and its quantity).
+        /// </summary>
         private void Accept()
         {
-            WriteValue(txtBarcode);
             WriteValue(txtQty);
             MethodInfo accept = _pmodel.GetType().GetMethod("Accept", Type.EmptyTypes);
             if (accept == null)

@@ -1,8 +1,15 @@
 using System;
 using System.Linq;
+using System.Data;
 using System.Reflection;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
+using Common.ItemScan.UI.WinForm;
+using IXLEDEX.BarcodePrinting.UI.WinForm.Presenter;
+using Microsoft.Practices.Unity;
+using NPOS.Types.BarcodePrinting;
+using VeldeBex.Windows.Forms;
+using VeldeBex.Windows.Forms.CompositeUI;
 using VeldeBex.Windows.Forms.Composite;
 using Xunit;
 
@@ -142,6 +149,45 @@ namespace NPOS.Tests
 
             Assert.Null(error);
             Close(screen);
+        }
+
+        /// <summary>The item scan window in manual mode: the quantity typed after the barcode is the one accepted.</summary>
+        [Fact]
+        public void ItemScannerInManualModeAcceptsTheTypedQuantity()
+        {
+            string item = TestData.UniqueName("SCN").Replace(" ", "");
+            TestData.Execute("INSERT INTO HSNSACMaster (HSNSACMasterId, HSNSACCode, Description) VALUES (@Id, '6109', 'T-shirts')", "@Id", item);
+            TestData.Execute("INSERT INTO Item (Id, Barcode, ItemName, MRP, RSP, HSNSACMasterId) VALUES (@Id, @Id, @Id, 80, 75, @Id)", "@Id", item);
+            using (PresenterBase presenter = VeldeBex.Unity.Instance.Resolve<PresenterBase>("BarcodePrinting"))
+            {
+                BarcodePrintingItemScannerPresentation scan = VeldeBex.Unity.Instance.Resolve<BarcodePrintingItemScannerPresentation>();
+                ViewPart view = VeldeBex.Unity.Instance.Resolve<ItemScannerUI>(new ParameterOverride("pmodel", scan));
+                Form window = WindowsHelper.LoadControlInForm(view, "Item Scanning", true);
+                window.Show();
+                scan.IsManualMode = true;
+                TextBox[] boxes = Views.All(view).OfType<TextBox>().ToArray();
+
+                // The barcode, Enter; the quantity, Enter.
+                var messages = new System.Collections.Generic.List<string>();
+                Dialogs.HandleWhile(() =>
+                {
+                    boxes[0].Text = item;
+                    PressEnter(boxes[0]);
+                    boxes[1].Text = "3";
+                    PressEnter(boxes[1]);
+                }, box => messages.Add(Dialogs.MessageText(box)));
+
+                Assert.Empty(messages);
+
+                DataTable labels = VeldeBex.Unity.Instance.Resolve<IBarcodePrintingModel>("CurrentBarcodePrintingModelInstance").SearchedItems;
+                Assert.Equal(3, Convert.ToInt32(labels.Rows.Cast<DataRow>().Single(r => item.Equals(r["BARCODE"]))["PrintQty"]));
+                window.Close();
+            }
+        }
+
+        private static void PressEnter(Control box)
+        {
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { new KeyEventArgs(Keys.Enter) });
         }
 
         /// <summary>Takes the screen out of its region, its changes given up, so the next test opens it anew.</summary>
