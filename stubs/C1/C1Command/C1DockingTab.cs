@@ -54,7 +54,7 @@ namespace C1.Win.C1Command
             if (_slidHidden)
             {
                 _slidHidden = false;
-                Width = _expandedWidth;
+                SetWidth(_expandedWidth);
             }
             foreach (TabPage page in TabPages) page.Visible = true;
         }
@@ -65,7 +65,14 @@ namespace C1.Win.C1Command
             if (!AutoHiding || _slidHidden) return;
             _expandedWidth = Width;
             _slidHidden = true;
-            Width = CollapsedWidth;
+            SetWidth(CollapsedWidth);
+        }
+
+        /// <summary>The dock that holds the tab takes its width (as C1's does), so the form's other areas take the room.</summary>
+        private void SetWidth(int width)
+        {
+            Width = width;
+            if (Parent is C1CommandDock) Parent.Width = width;
         }
 
         public void BeginInit()
