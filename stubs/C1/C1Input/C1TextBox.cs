@@ -316,6 +316,8 @@ namespace C1.Win.C1Input
                 _dropDown.Items.Add(new ToolStripControlHost(_calendar) { Padding = Padding.Empty, Margin = Padding.Empty, AutoSize = false, Size = _calendar.Size });
             }
             _dropDown.Show(this, new Point(0, Height));
+            // Shown, the month calendar takes the drop-down's font, and a larger size with it.
+            _calendar.Size = _dropDown.Items[0].Size = _calendar.MonthCalendar.Size;
         }
 
         protected override void OnKeyDown(KeyEventArgs e)
