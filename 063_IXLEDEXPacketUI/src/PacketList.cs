@@ -19,7 +19,7 @@ namespace IXLEDEX.Packet.UI
         private readonly VeldeBexC1Button btnVoid;
 
         public PacketList(PacketListPresentation pmodel)
-            : base(pmodel, "PacketList", DockStyle.Left, false)
+            : base(pmodel, "PacketList", DockStyle.Top, false)
         {
             Size = new Size(760, 480);
             SupportsSizing = true;

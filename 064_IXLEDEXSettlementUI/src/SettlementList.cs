@@ -17,7 +17,7 @@ namespace IXLEDEX.Settlement.UI
         private readonly VeldeBexC1Button btnViewAuditData;
 
         public SettlementList(SettlementListPresentation pmodel)
-            : base(pmodel, "SettlementList", DockStyle.Left, false)
+            : base(pmodel, "SettlementList", DockStyle.Top, false)
         {
             Size = new Size(760, 480);
             SupportsSizing = true;

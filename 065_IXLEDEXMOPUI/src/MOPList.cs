@@ -6,7 +6,7 @@ using IXLEDEX.MOP.UI.Presentation;
 namespace IXLEDEX.MOP.UI
 {
     /// <summary>
-    /// The mode of payment list (MOPListPresentation): the filter criteria on the left, the grid, and
+    /// The mode of payment list (MOPListPresentation): the filter criteria above the grid, and
     /// Edit, Refresh and Close. The view owns the presentation model and disposes it when it closes.
     /// </summary>
     public class MOPList : ListViewPart<MOPListPresentation>
@@ -14,7 +14,7 @@ namespace IXLEDEX.MOP.UI
         private Button btnEdit;
 
         public MOPList(MOPListPresentation pmodel)
-            : base(pmodel, "MOPList", DockStyle.Left, true)
+            : base(pmodel, "MOPList", DockStyle.Top, true)
         {
             AddButton<Button>("btnRefresh", "&Refresh", pmodel.Refresh);
             btnEdit = AddButton<Button>("btnEdit", "&Edit", pmodel.Edit);

@@ -6,7 +6,7 @@ using IXLEDEX.Currency.UI.Presentation;
 namespace IXLEDEX.Currency.UI
 {
     /// <summary>
-    /// The currency list (CurrencyListPresentation): the filter criteria on the left, the grid, and
+    /// The currency list (CurrencyListPresentation): the filter criteria above the grid, and
     /// Edit and Close. The view owns the presentation model and disposes it when it closes.
     /// </summary>
     public class CurrencyList : ListViewPart<CurrencyListPresentation>
@@ -14,7 +14,7 @@ namespace IXLEDEX.Currency.UI
         private Button btnEdit;
 
         public CurrencyList(CurrencyListPresentation pmodel)
-            : base(pmodel, "CurrencyList", DockStyle.Left, true)
+            : base(pmodel, "CurrencyList", DockStyle.Top, true)
         {
             btnEdit = AddButton<Button>("btnEdit", "&Edit", pmodel.Edit);
             AddCloseButton<Button>();
