@@ -208,7 +208,8 @@ namespace VeldeBex.Windows.Forms.Composite
 
         /// <summary>
         /// Mono's Panel shrinks below its size though its AutoSizeMode is GrowOnly (a button bar
-        /// collapses to a line); such a panel keeps the size it was given.
+        /// collapses to a line); such a panel keeps the size it was given, and one shrunk already
+        /// (in a split container's panel) grows back to hold its buttons where they stood.
         /// </summary>
         private static void KeepPanelSizes(Control parent)
         {
@@ -216,7 +217,22 @@ namespace VeldeBex.Windows.Forms.Composite
             {
                 if ((child.GetType() == typeof(Panel) || child is Controls.VeldeBexPanel) && child.AutoSize
                     && ((Panel)child).AutoSizeMode == AutoSizeMode.GrowOnly)
+                {
                     child.AutoSize = false;
+                    int[] tops = new int[child.Controls.Count];
+                    int bottom = 0;
+                    for (int i = 0; i < tops.Length; i++)
+                    {
+                        tops[i] = child.Controls[i].Top;
+                        bottom = Math.Max(bottom, child.Controls[i].Bottom + child.Controls[i].Margin.Bottom);
+                    }
+                    if (child.Height < bottom)
+                    {
+                        child.Height = bottom;
+                        for (int i = 0; i < tops.Length; i++)
+                            child.Controls[i].Top = tops[i];
+                    }
+                }
                 KeepPanelSizes(child);
             }
         }
