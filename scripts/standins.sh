@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts (or stops) what the program needs from stubs/ on this machine: PostgreSQL and the
 # SQL Server stand-in (stubs/SqlServer, built beforehand to bin/SqlServerStandIn), the licence
-# service and the scheduler service.
+# service and the scheduler service; it puts the printer's stand-in (stubs/Printer/lp) on the PATH.
 #   scripts/standins.sh start   creates the cluster and the database once, starts both, waits
 #   scripts/standins.sh stop    stops both
 # Settings: NPOS_PG_PORT (54329), NPOS_PGDATA (/tmp/npos-pgdata), NPOS_TDS_PORT (14330),
@@ -117,6 +117,16 @@ install_sc() {
   chmod +x "$bin/sc.exe"
 }
 
+# TextPrinter (VeldeBex.Windows.Forms) hands a raw print job to CUPS's lp command outside Windows:
+# where this machine has no lp of its own, the printer's stand-in (stubs/Printer/lp) is put on the
+# PATH as lp.
+install_lp() {
+  local bin=/usr/local/bin lp
+  lp=$(command -v lp || true)
+  if [ ! -w "$bin" ] || { [ -n "$lp" ] && ! grep -q stubs/Printer "$lp"; }; then return 0; fi
+  cp stubs/Printer/lp "$bin/lp"
+}
+
 start_scheduler() {
   local exe=$root/bin/VeldeBex.Scheduler/VeldeBex.Scheduler.exe
   install_sc
@@ -136,6 +146,7 @@ case "${1:-start}" in
     start_licence
     stamp_data_state
     start_scheduler
+    install_lp
     ;;
   stop)
     if [ -f "$sc_exe" ] && mono "$sc_exe" query "$scheduler" 2>/dev/null | grep -q Running; then

@@ -11,7 +11,6 @@ using Microsoft.Practices.Unity;
 using VeldeBex.Windows.Forms.Composite;
 using VeldeBex.Windows.Forms.CompositeUI;
 using Xunit;
-using AppContext = VeldeBex.AppContext;
 
 namespace NPOS.Tests
 {
@@ -84,7 +83,10 @@ namespace NPOS.Tests
             // printer's text with a field of each label.
             string controlFile = Path.Combine(Path.GetTempPath(), items[0] + ".ctl");
             File.WriteAllText(controlFile, "LPR2\n#1BARCODE# #1MRP#|#2BARCODE# #2MRP#\n");
-            string output = Path.Combine(AppContext.ApplicationTempPath, "BarcodePrint", "POSBarcodeTextFile.txt");
+            // The job lands in the printer stand-in's folder (stubs/Printer/lp).
+            string printer = Environment.GetEnvironmentVariable("NPOS_PRINTER_DIR")
+                             ?? Path.Combine(Environment.GetEnvironmentVariable("NPOS_RUNDIR") ?? "/tmp/npos-standins", "printer");
+            string[] jobs = Directory.Exists(printer) ? Directory.GetFiles(printer) : new string[0];
             using (PresenterBase presenter = VeldeBex.Unity.Instance.Resolve<PresenterBase>("BarcodePrinting"))
             {
                 BarcodePrintingItemScannerPresentation scan = VeldeBex.Unity.Instance.Resolve<BarcodePrintingItemScannerPresentation>();
@@ -112,7 +114,8 @@ namespace NPOS.Tests
                 });
             }
             File.Delete(controlFile);
-            Assert.Equal(items[0] + " 80.00|" + items[1] + " 80.00", File.ReadAllText(output).Trim());
+            string job = Directory.GetFiles(printer).Except(jobs).Single();
+            Assert.Equal(items[0] + " 80.00|" + items[1] + " 80.00", File.ReadAllText(job).Trim());
         }
 
         [Fact]
