@@ -4,10 +4,10 @@ using VeldeBex;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
-using IXLEDEX.POS.Invoice.UI.WinForm.Presentation;
+using IXLEDEX.POS.Invoice.UI.Presentation;
 
 
-namespace IXLEDEX.POS.Invoice.UI.WinForm {
+namespace IXLEDEX.POS.Invoice.UI {
 	public partial class DebitNoteList : ViewPart {
 		private DebitNoteListPresentation _pmodel = null;
 		private BindingSource _list = null;

@@ -6,9 +6,9 @@ using VeldeBex;
 using VeldeBex.EventBroker;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
-using IXLEDEX.POS.Invoice.UI.WinForm.Presentation;
+using IXLEDEX.POS.Invoice.UI.Presentation;
 
-namespace IXLEDEX.POS.Invoice.UI.WinForm
+namespace IXLEDEX.POS.Invoice.UI
 {
     public partial class ToolsActions : ViewPart
     {

@@ -1,4 +1,4 @@
-namespace IXLEDEX.POS.Invoice.UI.WinForm {
+namespace IXLEDEX.POS.Invoice.UI {
 	partial class DebitNoteList {
 		/// <summary>
 		/// Required designer variable.

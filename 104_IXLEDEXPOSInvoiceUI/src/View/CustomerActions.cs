@@ -4,16 +4,12 @@ using System.Windows.Forms;
 using VeldeBex;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
-using IXLEDEX.POS.Invoice.UI.WinForm.Presentation;
-using ALMEREL.Services.Types.Composite;
-using VeldeBex.Utility;
+using IXLEDEX.POS.Invoice.UI.Presentation;
 using IXLEDEX.POS.Invoice.Business;
-using IXLEDEX.POS.Invoice.UI.WinForm.ModalDialogs;
-using IXLEDEX.POS.Invoice.UI.WinForm.Helpers;
-using IXLEDEX.POS.Invoice.Business.Messages;
+using Microsoft.Practices.Unity;
 using IXLEDEX.POS.Terminal.Business;
 
-namespace IXLEDEX.POS.Invoice.UI.WinForm
+namespace IXLEDEX.POS.Invoice.UI
 {
     public partial class CustomerActions : ViewPart
     {

@@ -4,12 +4,12 @@ using System.Windows.Forms;
 using VeldeBex;
 
 using VeldeBex.Windows.Forms.Composite;
-using IXLEDEX.POS.Invoice.UI.WinForm.Presentation;
+using IXLEDEX.POS.Invoice.UI.Presentation;
 using VeldeBex.Windows.Forms;
 using IXLEDEX.POS.Invoice.Business;
 using Microsoft.Practices.Unity;
 
-namespace IXLEDEX.POS.Invoice.UI.WinForm
+namespace IXLEDEX.POS.Invoice.UI
 {
     public partial class ItemActions : ViewPart
     {

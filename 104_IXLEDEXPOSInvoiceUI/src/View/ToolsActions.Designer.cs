@@ -1,4 +1,4 @@
-namespace IXLEDEX.POS.Invoice.UI.WinForm
+namespace IXLEDEX.POS.Invoice.UI
 {
     partial class ToolsActions
     {

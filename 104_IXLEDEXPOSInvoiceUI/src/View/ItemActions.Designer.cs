@@ -1,6 +1,6 @@
 using VeldeBex.Windows.Forms.Controls;
 
-namespace IXLEDEX.POS.Invoice.UI.WinForm
+namespace IXLEDEX.POS.Invoice.UI
 {
     partial class ItemActions
     {

@@ -9,12 +9,13 @@ using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
-using IXLEDEX.POS.Invoice.UI.WinForm.Presentation;
+using IXLEDEX.POS.Invoice.UI.Presentation;
 using IXLEDEX.Common;
 using NPOS.Types;
 using NPOS.Types.ItemMaster;
+using AppContext = VeldeBex.AppContext;
 
-namespace IXLEDEX.POS.Invoice.UI.WinForm
+namespace IXLEDEX.POS.Invoice.UI
 {
 	/// <summary>
 	/// View part for changing an item's quantity. The numeric box, despite its name, is bound to

@@ -1,0 +1,35 @@
+using System.Windows.Forms;
+using VeldeBex;
+using VeldeBex.Core;
+using VeldeBex.Windows.Forms;
+using VeldeBex.Windows.Forms.Composite;
+using IXLEDEX.POS.Invoice.UI.Presentation;
+
+namespace IXLEDEX.POS.Invoice.UI
+{
+    /// <summary>
+    /// The view part of InvoicePresentation's customer addition, written from its callers: they resolve it through Unity
+    /// (the overrides reach its presentation model's constructor) and show it in a region; they
+    /// call nothing else of it.
+    /// </summary>
+    public class CustomerAdditionUI : ViewPart
+    {
+        private CustomerAdditionPresentation _pmodel;
+        private UserAction _action;
+
+        public CustomerAdditionUI(CustomerAdditionPresentation pmodel, UserAction action)
+        {
+            _pmodel = pmodel;
+            Name = "CustomerAdditionUI";
+            _action = action;
+        }
+
+        protected override void ViewPart_Closing()
+        {
+            if (_pmodel == null)
+                return;
+            _pmodel.Dispose();
+            _pmodel = null;
+        }
+    }
+}

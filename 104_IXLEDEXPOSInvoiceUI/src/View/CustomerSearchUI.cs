@@ -1,0 +1,22 @@
+using System.Windows.Forms;
+using VeldeBex;
+using VeldeBex.Windows.Forms;
+using VeldeBex.Windows.Forms.Composite;
+using IXLEDEX.POS.Invoice.UI.Presentation;
+
+namespace IXLEDEX.POS.Invoice.UI
+{
+    /// <summary>
+    /// The view part of the task pads' and InvoicePresentation's customer search, written from its callers: they resolve it through Unity
+    /// (the overrides reach its presentation model's constructor) and show it in a region; they
+    /// call nothing else of it.
+    /// </summary>
+    public class CustomerSearchUI : ViewPart
+    {
+
+        public CustomerSearchUI()
+        {
+            Name = "CustomerSearchUI";
+        }
+    }
+}
