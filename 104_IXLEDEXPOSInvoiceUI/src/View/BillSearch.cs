@@ -1,7 +1,9 @@
 using System.Windows.Forms;
 using VeldeBex;
+using VeldeBex.Core;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
+using VeldeBex.Windows.Forms.Controls;
 using IXLEDEX.POS.Invoice.UI.Presentation;
 
 namespace IXLEDEX.POS.Invoice.UI

@@ -3,6 +3,7 @@ using VeldeBex;
 using VeldeBex.Core;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
+using VeldeBex.Windows.Forms.Controls;
 using IXLEDEX.POS.Invoice.UI.Presentation;
 
 namespace IXLEDEX.POS.Invoice.UI
