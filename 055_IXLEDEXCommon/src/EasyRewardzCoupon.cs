@@ -19,6 +19,23 @@ namespace IXLEDEX.Common
         public decimal CouponDiscountActualAppliedValue { get; set; }
         public bool IsDiscountApplied { get; set; }
         public string DiscountNotAppliedReason { get; set; }
+
+        /// <summary>1 when EasyRewardz lets the bill also accrue points, 0 when not.</summary>
+        public int AllowAccrual { get; set; }
+        /// <summary>1 when EasyRewardz lets the bill also redeem points, 0 when not.</summary>
+        public int AllowRedemption { get; set; }
+        /// <summary>1 when the coupon needs the customer's OTP before its discount applies.</summary>
+        public int OTPRequired { get; set; }
+        public string OTP { get; set; }
+        public ERCouponOTPValidationStates OTPValidationState { get; set; }
+        public string RequestId { get; set; }
+    }
+
+    /// <summary>Whether the customer's OTP for a coupon was checked by EasyRewardz; unset until checked.</summary>
+    public enum ERCouponOTPValidationStates
+    {
+        Passed = 1,
+        Failed = 2
     }
 
     /// <summary>The EasyRewardz offer behind a coupon.</summary>
@@ -28,5 +45,9 @@ namespace IXLEDEX.Common
         public string Description { get; set; }
         public decimal? MinimumRedemptionValue { get; set; }
         public int AllowOnPromoItems { get; set; }
+        public int IsExtinct { get; set; }
+        public string IssueType { get; set; }
+        public string Name { get; set; }
+        public string Shortcode { get; set; }
     }
 }

@@ -191,7 +191,7 @@ namespace IXLEDEX.POS.Invoice.UI
                 || e.KeyCode == Keys.Escape)
             {
                 // The flag marks the call as keyboard-originated rather than a menu click.
-                _invoiceUI.HandleFunctionKeyPress(e.KeyCode, hasFunctionTriggeredThroughMenu: false);
+                _invoiceUI.HandleFunctionKeyPress(e.KeyCode, invokedFromMouseClick: false);
             }
         }
         #endregion ViewPart overrides

@@ -11,7 +11,9 @@ namespace IXLEDEX.POS.Invoice.Business
         Refund,
         NotAvailable,
         /// <summary>What the debit note check reads: an amount is still due.</summary>
-        Clear = Due
+        Clear = Due,
+        Insufficient = Due,
+        Zero = Paid
     }
 
     public enum CardStatus
@@ -37,6 +39,9 @@ namespace IXLEDEX.POS.Invoice.Business
         Scan,
         Pick,
         Void,
-        Reprint
+        Reprint,
+        None,
+        Add,
+        ConvertToSale
     }
 }

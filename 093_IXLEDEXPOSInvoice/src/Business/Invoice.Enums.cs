@@ -8,7 +8,8 @@ namespace IXLEDEX.POS.Invoice.Business
     {
         Capillary,
         EasyRewards,
-        None
+        None,
+        EasyRewardz = EasyRewards
     }
 
     public enum MOPEntryLockedReasons
@@ -26,7 +27,10 @@ namespace IXLEDEX.POS.Invoice.Business
         /// <summary>
         /// This is the only value meaning the payment row is editable.
         /// </summary>
-        NotLocked
+        NotLocked,
+        PromotionApplicable = LockedPromotionsApplied,
+        ModifyLockedModesByActivePromotion = LockedPromotionsApplied,
+        LockedBecausePromotion = LockedPromotionsApplied
     }
 
     /// <summary>
@@ -50,7 +54,12 @@ namespace IXLEDEX.POS.Invoice.Business
     {
         Entry,
         Payment,
-        Save
+        Save,
+        /// <summary>The payment screen's mode while it is open; Default is the entry mode it leaves.</summary>
+        NPOSTransaction = Payment,
+        Default = Entry,
+        Delete,
+        DeliverySlip
     }
 
     public enum Operations
@@ -75,7 +84,16 @@ namespace IXLEDEX.POS.Invoice.Business
     {
         EMR,
         ER,
-        None
+        None,
+        EasyRewardz = ER,
+        EASYREWARDZ = ER,
+        EASY_REWARDZ = ER,
+        NONE = None,
+        Nil = None,
+        /// <summary>In-store loyalty: no third-party program.</summary>
+        InStore = None,
+        /// <summary>The CRM whose customer the EMR integrator fetches.</summary>
+        ThirdPartyLoyaltyCRM = EMR
     }
 
     public delegate void PromoClearedInCurrentBillEventHandler(object sender, PromoClearedInCurrentBillEventArgs e);

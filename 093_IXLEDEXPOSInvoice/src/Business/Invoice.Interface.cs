@@ -39,6 +39,8 @@ namespace IXLEDEX.POS.Invoice.Business
         /// </summary>
         event AfterPromoItemSpliitingEventHandler AfterPromoItemSplitting;
         event EventHandler CashBalanceLimitCrossed;
+        /// <summary>Raised as the bill's save begins; a BeforeSaveException thrown by a handler stops the save.</summary>
+        event EventHandler BeforeSave;
         #region Properties
         int POSBillId{get;}
 		string BillNo{get;}
@@ -145,7 +147,7 @@ namespace IXLEDEX.POS.Invoice.Business
 			, Decimal? proposedRSP
 			, Decimal? qty 
 			, out string vfdOutput
-            , POSBillItemCollection.POSOrderItemsRow orderItem
+            , POSBillItemCollection.POSOrderItemsRow orderItem = null
 			, bool isBillPromoGetItem=false
             );
 		void AddItemComment(int itemSerial, string comment);

@@ -32,6 +32,8 @@ namespace IXLEDEX.POS.Invoice.Business
 		/// </summary>
 		protected override void Save_Data()
 		{
+            if (BeforeSave != null)
+                BeforeSave(this, EventArgs.Empty);
             //PSTrap: User Authorization Check
             chkUserAuthorization();
 			

@@ -56,6 +56,8 @@ namespace IXLEDEX.POS.Invoice.Business
 
         public event EventHandler CashBalanceLimitCrossed;
 
+        public event EventHandler BeforeSave;
+
         public event AfterPromoItemSpliitingEventHandler AfterPromoItemSplitting;
 
         public event EventHandler<GlobalEventArgs> ItemPromoResolving;

@@ -200,12 +200,12 @@ namespace IXLEDEX.POS.Invoice.Business
 
         public partial class POSBillDeliverySlipsRow
         {
-            public bool IsDiscountChangeableAtPOS
+            public int IsDiscountChangeableAtPOS
             {
-                get { DataColumn column = UIColumn(Table, "IsDiscountChangeableAtPOS", typeof(bool)); return IsNull(column) ? default(bool) : Convert.ToBoolean(this[column]); }
-                set { this[UIColumn(Table, "IsDiscountChangeableAtPOS", typeof(bool))] = value; }
+                get { DataColumn column = UIColumn(Table, "IsDiscountChangeableAtPOS", typeof(int)); return IsNull(column) ? default(int) : Convert.ToInt32(this[column]); }
+                set { this[UIColumn(Table, "IsDiscountChangeableAtPOS", typeof(int))] = value; }
             }
-            public void SetIsDiscountChangeableAtPOSNull() { this[UIColumn(Table, "IsDiscountChangeableAtPOS", typeof(bool))] = Convert.DBNull; }
+            public void SetIsDiscountChangeableAtPOSNull() { this[UIColumn(Table, "IsDiscountChangeableAtPOS", typeof(int))] = Convert.DBNull; }
         }
     }
 
@@ -218,12 +218,12 @@ namespace IXLEDEX.POS.Invoice.Business
                 get { DataColumn column = POSBillItemCollection.UIColumn(Table, "BARCODE", typeof(string)); return IsNull(column) ? string.Empty : Convert.ToString(this[column]); }
                 set { this[POSBillItemCollection.UIColumn(Table, "BARCODE", typeof(string))] = value; }
             }
-            public int DELIVERYSLIPID
+            public string DELIVERYSLIPID
             {
-                get { DataColumn column = POSBillItemCollection.UIColumn(Table, "DELIVERYSLIPID", typeof(int)); return IsNull(column) ? default(int) : Convert.ToInt32(this[column]); }
-                set { this[POSBillItemCollection.UIColumn(Table, "DELIVERYSLIPID", typeof(int))] = value; }
+                get { DataColumn column = POSBillItemCollection.UIColumn(Table, "DELIVERYSLIPID", typeof(string)); return IsNull(column) ? string.Empty : Convert.ToString(this[column]); }
+                set { this[POSBillItemCollection.UIColumn(Table, "DELIVERYSLIPID", typeof(string))] = value; }
             }
-            public bool IsDELIVERYSLIPIDNull() { return IsNull(POSBillItemCollection.UIColumn(Table, "DELIVERYSLIPID", typeof(int))); }
+            public bool IsDELIVERYSLIPIDNull() { return IsNull(POSBillItemCollection.UIColumn(Table, "DELIVERYSLIPID", typeof(string))); }
             public string DELIVERYSLIPITEMID
             {
                 get { DataColumn column = POSBillItemCollection.UIColumn(Table, "DELIVERYSLIPITEMID", typeof(string)); return IsNull(column) ? string.Empty : Convert.ToString(this[column]); }
@@ -240,26 +240,26 @@ namespace IXLEDEX.POS.Invoice.Business
                 set { this[POSBillItemCollection.UIColumn(Table, "LPDISCOUNTBENEFITID", typeof(string))] = value; }
             }
             public bool IsLPDISCOUNTBENEFITIDNull() { return IsNull(POSBillItemCollection.UIColumn(Table, "LPDISCOUNTBENEFITID", typeof(string))); }
-            public int POSBILLID
+            public string POSBILLID
             {
-                get { DataColumn column = POSBillItemCollection.UIColumn(Table, "POSBILLID", typeof(int)); return IsNull(column) ? default(int) : Convert.ToInt32(this[column]); }
-                set { this[POSBillItemCollection.UIColumn(Table, "POSBILLID", typeof(int))] = value; }
+                get { DataColumn column = POSBillItemCollection.UIColumn(Table, "POSBILLID", typeof(string)); return IsNull(column) ? string.Empty : Convert.ToString(this[column]); }
+                set { this[POSBillItemCollection.UIColumn(Table, "POSBILLID", typeof(string))] = value; }
             }
-            public int POSORDERID
+            public string POSORDERID
             {
-                get { DataColumn column = POSBillItemCollection.UIColumn(Table, "POSORDERID", typeof(int)); return IsNull(column) ? default(int) : Convert.ToInt32(this[column]); }
-                set { this[POSBillItemCollection.UIColumn(Table, "POSORDERID", typeof(int))] = value; }
+                get { DataColumn column = POSBillItemCollection.UIColumn(Table, "POSORDERID", typeof(string)); return IsNull(column) ? string.Empty : Convert.ToString(this[column]); }
+                set { this[POSBillItemCollection.UIColumn(Table, "POSORDERID", typeof(string))] = value; }
             }
-            public bool IsPOSORDERIDNull() { return IsNull(POSBillItemCollection.UIColumn(Table, "POSORDERID", typeof(int))); }
+            public bool IsPOSORDERIDNull() { return IsNull(POSBillItemCollection.UIColumn(Table, "POSORDERID", typeof(string))); }
             public string POSORDERITEMID
             {
                 get { DataColumn column = POSBillItemCollection.UIColumn(Table, "POSORDERITEMID", typeof(string)); return IsNull(column) ? string.Empty : Convert.ToString(this[column]); }
                 set { this[POSBillItemCollection.UIColumn(Table, "POSORDERITEMID", typeof(string))] = value; }
             }
-            public int POSSESSIONID
+            public string POSSESSIONID
             {
-                get { DataColumn column = POSBillItemCollection.UIColumn(Table, "POSSESSIONID", typeof(int)); return IsNull(column) ? default(int) : Convert.ToInt32(this[column]); }
-                set { this[POSBillItemCollection.UIColumn(Table, "POSSESSIONID", typeof(int))] = value; }
+                get { DataColumn column = POSBillItemCollection.UIColumn(Table, "POSSESSIONID", typeof(string)); return IsNull(column) ? string.Empty : Convert.ToString(this[column]); }
+                set { this[POSBillItemCollection.UIColumn(Table, "POSSESSIONID", typeof(string))] = value; }
             }
         }
     }

@@ -68,7 +68,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 
             DisplayName = "Add Customer";
 
-            _ISDTable = _customer.GetISDList().Tables[0];
+            _ISDTable = _customer.GetISDList(null).Tables[0];
             // CurrentChanged is hooked before DataSource is set so that the first ISD row
             // immediately sets ISDId.
             _ISDBindingSource = new BindingSource();

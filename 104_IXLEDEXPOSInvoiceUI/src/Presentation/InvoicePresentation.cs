@@ -936,6 +936,157 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             // the session.
             _terminal.RefreshSession();
         }
+
+        //This will clear dictionary Cache and invoice level dictionary
+        public void ClearDictionaryOnBillClear()
+        {
+            _invoice.clearDictionary();
+        }
+
+        public void OpenPayDrop()
+        {
+            try
+            {
+                PaymentDrop.UI.Presenter.PaymentDropPresenter pm = new PaymentDrop.UI.Presenter.PaymentDropPresenter(NPOS.Types.PaymentDrop.CallerModuleType.SalesInvoice);
+
+                if (!pm.CanOpenPaymentDrop())
+                    return;
+
+                pm.AddNew();
+                Form form = WindowsHelper.LoadControlInForm(pm.UI, "Payment Drop", true);
+                form.MaximizeBox = false;
+                form.MinimizeBox = false;
+                form.FormBorderStyle = FormBorderStyle.FixedSingle;
+                form.ShowDialog();
+
+                if (form.DialogResult == DialogResult.Cancel)
+                    WindowsHelper.UnloadControlFromForm(form, pm.UI);
+
+                form.Dispose();
+                pm.Dispose();
+            }
+            catch (Exception)
+            {
+             
+            }
+        }
+        #endregion
+
+        /// <summary>
+        /// "Policy" on the item means the terminal-wide NegativeStockCheckMode setting applies. Any
+        /// other value is the item's own mode and is returned as it is.
+        /// </summary>
+        private string DeriveNegativeStockMode(NPOS.Types.ItemMaster.ItemInfo item)
+        {
+            if (item.NegativeStockAlert == "Policy")
+                return VeldeBex.Security.Business.PolicySettingReader.Read("NegativeStockCheckMode").ToString();
+            return item.NegativeStockAlert;
+        }
+
+        /// <summary>
+        /// Splits a scanned string on the first character of separatorCharacter into a barcode and
+        /// a weight. A string without the separator counts as valid, with an empty barcode and a
+        /// weight of 0. Example: with "*", "123*1.5" gives barcode "123" and weight 1.5. "1*2*3"
+        /// fails, and so does "123*0".
+        /// </summary>
+        private bool IsScannedBarcodeValid(string scannedString, string separatorCharacter, out string barcode, out decimal weightedQty)
+        {
+            barcode = string.Empty;
+            weightedQty = 0;
+
+            // An empty separatorCharacter throws IndexOutOfRangeException here.
+            char delChar = separatorCharacter[0];
+
+            if (scannedString.IndexOf(delChar) < 0)
+                return true; //this is not a weight barcode
+
+            var scannedStrings = scannedString.Trim().Split(delChar);
+            if (scannedStrings.Length > 2) //check if it can be a valid weight barcode with a single delimiting character
+                return false;
+
+            barcode = scannedStrings[0];
+
+            string qty = scannedStrings[1];
+            // An empty weight part, as in "123*", is accepted with weight 0.
+            if (!string.IsNullOrEmpty(qty))
+            {
+                decimal temp;
+                if (!Decimal.TryParse(qty, out temp)) //barcode weight must be numeric
+                    return false;
+
+                weightedQty = DBValueToCLRConverter.ToDecimal(qty, 0);
+                if (weightedQty <= 0)
+                    return false;
+            }
+
+            return true;
+        }
+
+        private void HandleAutoQtyPopClosed(object sender, GlobalEventArgs e)
+        {
+            // EventData is "accepted,qty,rsp". For example, "1,2.5,99.00" sets the quantity to 2.5
+            // and the RSP override to 99.00. Fewer than three parts throws when the flag is 1.
+            string[] retVal = ((string)e.EventData).Split(',');
+
+            _priceAndQtyChangeAccepted = DBValueToCLRConverter.ToInt(retVal[0], 0);
+
+            if (_priceAndQtyChangeAccepted == 1)
+            {
+                // The RSP defaults to 0.00 when it cannot be converted. A rejected popup clears
+                // only the RSP override and keeps the current quantity.
+                _finalQty = DBValueToCLRConverter.ToDecimal(retVal[1]);
+                _finalRSP = DBValueToCLRConverter.ToDecimal(retVal[2], 0.00m);
+            }
+            else {
+                _finalRSP = null;
+            }
+
+        }
+
+        private void HandleMultiPriceListClosed(object sender, GlobalEventArgs e)
+        {
+            // EventData is "selected,rsp,mrp". For example, "1,120.00,150.00" marks a price as
+            // chosen with RSP 120 and MRP 150.
+            string[] retVal = ((string)e.EventData).Split(',');
+
+            _priceSelected = DBValueToCLRConverter.ToInt(retVal[0], 0);
+            _applicableRSP = DBValueToCLRConverter.ToDecimal(retVal[1]);
+            _applicableMRP = DBValueToCLRConverter.ToDecimal(retVal[2]);
+        }
+
+        #region Function buttons
+        /// <summary>
+        /// False while the payment screen is open (between MOPUIOpen and MOPUIClose): the view's
+        /// function keys and buttons wait for it.
+        /// </summary>
+        public bool FunctionButtonsEnabled
+        {
+            get { return _functionButtonsEnabled; }
+            private set
+            {
+                _functionButtonsEnabled = value;
+                OnPropertyChanged("FunctionButtonsEnabled");
+            }
+        }
+
+        private void HandleMOPUIOpen(object sender, GlobalEventArgs e)
+        {
+            FunctionButtonsEnabled = false;
+        }
+
+        private void HandleMOPUIClose(object sender, GlobalEventArgs e)
+        {
+            FunctionButtonsEnabled = true;
+        }
+
+        /// <summary>
+        /// The signed-in user changed, so the rights-based enabled states are read again.
+        /// </summary>
+        private void _invoice_UserSwitched(object sender, UserSwitchedEventArgs e)
+        {
+            _isUserSwitched = true;
+            OnDataBindingChanged();
+        }
         #endregion
     }
 }

@@ -1530,13 +1530,13 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                         "{0}",
                         TraceFormatter.Format(this, "Begin remove viewparts from Taskpad"));
 
-                    List<ViewPart> allViews = RegionManager.Instance.GetRegion(Regions.TASKPAD).GetAllViews();
+                    List<ViewPart> allViews = RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).GetAllViews();
                     foreach (ViewPart _viewPart in allViews)
                     {
                         // The three base task-pad views stay. Every other view added during this
                         // bill is removed.
                         if (_viewPart.RegisteredName != "TaskPad" && _viewPart.RegisteredName != "TaskPadForDS" && _viewPart.RegisteredName != "TaskPadForCC")
-                            RegionManager.Instance.GetRegion(Regions.TASKPAD).RemoveView(_viewPart.RegisteredName);
+                            RegionManager.Instance.GetRegion(NPOS.Types.RegionNames.POSRegions.TaskPad).RemoveView(_viewPart.RegisteredName);
                     }
 
                     _performanceTrace.TraceEvent(

@@ -807,7 +807,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                                 WindowsHelper.ShowMessage(string.Format(deletedPromotions), MessageBoxIcon.Hand);
                                 return;
                             }
-                            _invoice.ClearPromotions(Promotion.PromotionScopes.Bill);
+                            _invoice.ClearPromotions(Business.Promotion.PromotionScopes.Bill);
                         }
                         if (_invoice.MDiscountAmt > 0)
                             _invoice.ClearBillLevelDiscount();

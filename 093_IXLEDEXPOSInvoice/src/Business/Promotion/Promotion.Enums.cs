@@ -95,7 +95,9 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
     {
         ItemLevel,
         BillLevel,
-        Both
+        Both,
+        Item = ItemLevel,
+        Bill = BillLevel
     }
 
     public enum PromotionTargetTypes
