@@ -120,6 +120,72 @@ namespace NPOS.Tests
             Assert.True(Views.Find<Control>(view, "txtNoOfCopies").Enabled);
         }
 
+        [Fact]
+        public void PayInPrintShowsItsNumberAndAmount()
+        {
+            string docNo = TestData.UniqueName("PI");
+            TestData.Execute("INSERT INTO BelroZaInOut (DocNo, DocDate, TerminalId, Type, Remarks, Amount, CreatedById, CreatedOn)"
+                + " SELECT @DocNo, now(), min(Id), 'I', 'Float', 612.75, 1, now() FROM Terminal", "@DocNo", docNo);
+            int id = Convert.ToInt32(TestData.Read("SELECT Id FROM BelroZaInOut WHERE DocNo = @DocNo", "@DocNo", docNo));
+
+            string output = PreviewOutput(() => IXLEDEX.Report.UI.TerminalPrintManager.Preview(IXLEDEX.Report.UI.ReportType.BelroZaInOut, id));
+
+            Assert.Contains(docNo, output);
+            Assert.Contains("612.75", output);
+        }
+
+        [Fact]
+        public void PettyCashBillPrintShowsItsNumberAndAmount()
+        {
+            string billNo = TestData.UniqueName("PTC");
+            TestData.Execute("INSERT INTO PTCHead (Id, PTCHeadName, PTCHeadMode) SELECT 'TEA', 'Tea', 'E' WHERE NOT EXISTS (SELECT 1 FROM PTCHead WHERE Id = 'TEA')");
+            TestData.Execute("INSERT INTO PTCBill (BillNo, BillDate, TerminalId, PTCHeadId, Amount, CreatedById, CreatedOn)"
+                + " SELECT @No, now(), min(Id), 'TEA', 88.40, 1, now() FROM Terminal", "@No", billNo);
+            int id = Convert.ToInt32(TestData.Read("SELECT Id FROM PTCBill WHERE BillNo = @No", "@No", billNo));
+
+            string output = PreviewOutput(() => IXLEDEX.Report.UI.TerminalPrintManager.Preview(IXLEDEX.Report.UI.ReportType.PTCBill, id));
+
+            Assert.Contains(billNo, output);
+            Assert.Contains("88.4", output);
+        }
+
+        [Fact]
+        public void SettlementSummaryShowsASettledDay()
+        {
+            // A day of its own, settled, with a cash bill of its own.
+            DateTime day = new DateTime(2001, 1, 1).AddDays(new Random().Next(3000));
+            TestData.Execute("INSERT INTO MOP (MOPName, ShortCode, Type, CurrencyId) SELECT 'Cash', 'CSH', 'CSH', Id FROM Currency WHERE IsBase"
+                + " AND NOT EXISTS (SELECT 1 FROM v_MOP WHERE Type = 'CSH' AND IsBaseCurrency)");
+            TestData.Execute("INSERT INTO POSBillMOP (POSBillId, PaymentSource, BillDate, MOPId, BaseAmt) SELECT -505, 'POSBill', @Day::timestamp, min(MOPId), 731.25 FROM v_MOP WHERE Type = 'CSH' AND IsBaseCurrency",
+                "@Day", day.ToString("yyyy-MM-dd"));
+            TestData.Execute("INSERT INTO POSStlm (StlmFor, Status) VALUES (@Day::date, 'S')", "@Day", day.ToString("yyyy-MM-dd"));
+            ViewPart view = Views.Show("SettlementReportView");
+            C1.Win.C1Input.C1DateEdit date = Views.All(view).OfType<C1.Win.C1Input.C1DateEdit>().Single();
+            date.Value = day;
+            date.DataBindings["Value"].WriteValue();
+
+            Views.Press(view, "&OK");
+
+            Assert.Contains("731.25", ReportOutput());
+        }
+
+        /// <summary>The text of the report that the preview shows in its modal viewer; the viewer is closed.</summary>
+        private static string PreviewOutput(Action preview)
+        {
+            string output = null;
+            EventHandler idle = null;
+            idle = (s, e) =>
+            {
+                if (!Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "CrystalReportViewer" && f.Visible)) return;
+                Application.Idle -= idle;
+                output = ReportOutput();
+            };
+            Application.Idle += idle;
+            try { preview(); }
+            finally { Application.Idle -= idle; }
+            return output;
+        }
+
         /// <summary>The text of the report the stand-in viewer shows last; the viewer is closed.</summary>
         private static string ReportOutput()
         {
