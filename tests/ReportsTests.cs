@@ -159,14 +159,22 @@ namespace NPOS.Tests
             TestData.Execute("INSERT INTO POSBillMOP (POSBillId, PaymentSource, BillDate, MOPId, BaseAmt) SELECT -505, 'POSBill', @Day::timestamp, min(MOPId), 731.25 FROM v_MOP WHERE Type = 'CSH' AND IsBaseCurrency",
                 "@Day", day.ToString("yyyy-MM-dd"));
             TestData.Execute("INSERT INTO POSStlm (StlmFor, Status) VALUES (@Day::date, 'S')", "@Day", day.ToString("yyyy-MM-dd"));
-            ViewPart view = Views.Show("SettlementReportView");
-            C1.Win.C1Input.C1DateEdit date = Views.All(view).OfType<C1.Win.C1Input.C1DateEdit>().Single();
-            date.Value = day;
-            date.DataBindings["Value"].WriteValue();
+            try
+            {
+                ViewPart view = Views.Show("SettlementReportView");
+                C1.Win.C1Input.C1DateEdit date = Views.All(view).OfType<C1.Win.C1Input.C1DateEdit>().Single();
+                date.Value = day;
+                date.DataBindings["Value"].WriteValue();
 
-            Views.Press(view, "&OK");
+                Views.Press(view, "&OK");
 
-            Assert.Contains("731.25", ReportOutput());
+                Assert.Contains("731.25", ReportOutput());
+            }
+            finally
+            {
+                // The old day's bill and settlement would count in the other tests' settlement checks.
+                TestData.Execute("DELETE FROM POSBillMOP WHERE POSBillId = -505; DELETE FROM POSStlm WHERE StlmFor = @Day::date", "@Day", day.ToString("yyyy-MM-dd"));
+            }
         }
 
         /// <summary>The text of the report that the preview shows in its modal viewer; the viewer is closed.</summary>
