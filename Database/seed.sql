@@ -429,3 +429,7 @@ INSERT INTO MDAppSetting (AppSettingShortCode, AppSettingName, Description, Sett
 INSERT INTO TerminalReport (TerminalId, Category, PrintingMode, ReportLayoutId)
     SELECT t.Id, 'Invoice', 'G', l.Id FROM Terminal t, ReportLayout l
      WHERE t.TerminalName = :'machine' AND l.LayoutName = 'POSInvoice';
+
+-- issue 14b: the text policies (DataType S) come from the head office with the length their
+-- value may take (the master policy page refuses a longer text, and any text under MaxLength 0).
+UPDATE MDMasterPolicy SET MaxLength = 250 WHERE DataType = 'S' AND MaxLength = 0;

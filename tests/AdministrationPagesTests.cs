@@ -9,6 +9,7 @@ using VeldeBex.Lists.UI.WinForm.Presentation;
 using VeldeBex.Security.UI.WinForm.Presentation;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
+using Common.DataExchange.UI.Presenter;
 using VeldeBex.Windows.Forms.Composite;
 using Xunit;
 
@@ -238,6 +239,74 @@ namespace NPOS.Tests
             finally
             {
                 TestData.Execute("DELETE FROM msdb.dbo.backupset WHERE media_set_id = @media", "@media", mediaSet);
+            }
+        }
+
+        [Fact]
+        public void ListFilterIsSaved()
+        {
+            string reason = TestData.UniqueName("Reason");
+            int listId = Convert.ToInt32(TestData.Read("SELECT Id FROM MDList WHERE ListShortCode = 'ReasonList'"));
+            ListConfigPresentation list = VeldeBex.Unity.Instance.Resolve<ListConfigPresentation>();
+            list.Get(new FilterCriteria("ListId = " + listId));
+            // A new filter set, as the Add button opens it (AddSet: set -1).
+            FilterDefinitionPresentation set = VeldeBex.Unity.Instance.Resolve<FilterDefinitionPresentation>(new ParameterOverride("setId", -1));
+            set.AddFilterSetDetail();
+            DataRowView filter = (DataRowView)set.ListFiltersBindingsource.Current;
+            filter["FieldName"] = "Reason";
+            filter["Operator"] = "=";
+            filter["Expr1"] = reason;
+            set.Save();
+
+            try
+            {
+                int messages = Dialogs.CloseWhile(() => list.Save());
+
+                Assert.Equal(1, messages);
+                Assert.Equal("Reason =", Convert.ToString(TestData.Read(
+                    "SELECT FieldName || ' ' || Operator FROM v_ListPrefFilter WHERE ListId = @list AND Expr1 = @reason",
+                    "@list", listId, "@reason", reason)));
+            }
+            finally
+            {
+                TestData.Execute("DELETE FROM ListPrefFilter WHERE MDListId = @list", "@list", listId);
+            }
+        }
+
+        [Fact]
+        public void DashboardSiteSelectionListsTheSites()
+        {
+            string store = Convert.ToString(TestData.Read("SELECT CUID FROM Store"));
+            SiteSelectionPresenter sites = new SiteSelectionPresenter();
+
+            sites.LoadSiteData();
+
+            Assert.Contains(store, sites._sites.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["CUID"])));
+        }
+
+        [Fact]
+        public void TextPolicyValueIsSavedAndATooLongOneRefused()
+        {
+            string domain = TestData.UniqueName("sms").Replace(" ", "") + ".example.com";
+            MasterPolicyPresentation screen = VeldeBex.Unity.Instance.Resolve<MasterPolicyPresentation>();
+            screen.Get();
+            DataRowView policy = Row(screen.SystemSettings, "PolicySettingCode", "Email2SMSDomain");
+            try
+            {
+                policy["Value"] = domain;
+                int messages = Dialogs.CloseWhile(() => screen.Save());
+
+                Assert.Equal(1, messages);
+                Assert.Equal(domain, Convert.ToString(TestData.Read(
+                    "SELECT Value FROM MDMasterPolicy WHERE PolicySettingCode = 'Email2SMSDomain'")));
+                Row(screen.SystemSettings, "PolicySettingCode", "Email2SMSDomain")["Value"] = new string('x', 251);
+                Assert.ThrowsAny<Exception>(() => Dialogs.CloseWhile(() => screen.Save()));
+                Assert.Equal(domain, Convert.ToString(TestData.Read(
+                    "SELECT Value FROM MDMasterPolicy WHERE PolicySettingCode = 'Email2SMSDomain'")));
+            }
+            finally
+            {
+                TestData.Execute("UPDATE MDMasterPolicy SET Value = '' WHERE PolicySettingCode = 'Email2SMSDomain'");
             }
         }
 

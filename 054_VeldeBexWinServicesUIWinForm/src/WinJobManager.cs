@@ -160,7 +160,7 @@ namespace VeldeBex.WinServices.UI.WinForm
 			// Scheduling engine service grid.
 			flexList.SetDataBinding(_pmodel.List, "");
 
-			txtJobDescription.DataBindings.Add("Text", _pmodel, "JobDescription");
+			txtJobDescription.AddDataBinding(_pmodel, "Text", "JobDescription");
 
 			// Service status.
 			lblStatus.DataBindings.Add("Text", _pmodel, "ServiceStatusDisplay");

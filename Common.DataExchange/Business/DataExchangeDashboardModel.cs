@@ -80,13 +80,10 @@ namespace Common.DataExchange.Business
             return File.ReadAllText(logFileName);
         }
 
-        /// <summary>
-        /// The head office's site list: only 029's Oracle data access reads it (v_psite); the
-        /// store's SQL data access has none.
-        /// </summary>
+        /// <summary>The sites (v_psite), each with a Selected column for the site selection.</summary>
         public DataSet GetSites()
         {
-            throw new BLLException("The site list is kept at the head office only.");
+            return _DAL.GetSites();
         }
 
         public DataExchangeDashboardCollection.ReceiveDataDataTable GetReceiveData(ColumnList columnList, FilterCriteria criteria, SortOrder order)

@@ -97,6 +97,13 @@ namespace Common.DataExchange.DataAccess.SQL
             return retVal;
         }
 
+        public DataSet GetSites()
+        {
+            string query = "Select 0 as Selected,SiteCode, SiteName, CUID from v_psite where IsPublished = 'Y' and Isextinct = 0";
+            DataSet ds = POSDB.ExecuteDataSet(System.Data.CommandType.Text, query);
+            return ds;
+        }
+
         public DataSet GetOpenSessions(ColumnList columnList, FilterCriteria criteria, SortOrder order)
         {
             // Open sessions and the base log are both read from v_DxSessionLog. Only the caller's

@@ -138,7 +138,7 @@ namespace VeldeBex.Lists.Business
         private static FilterCriteria GetViewFilter(string listShortCode)
         {
             FilterCriteria fc = new FilterCriteria();
-            DataSet ds = _DAL.GetListFilter(null, new FilterCriteria("ListShortCode = '" + EscapeSqlLiteral(listShortCode) + "' AND IsCurrentFilter = 1"), null);
+            DataSet ds = _DAL.GetListCriteria(null, new FilterCriteria("ListShortCode = '" + EscapeSqlLiteral(listShortCode) + "' AND IsCurrentFilter = 1"), null);
             string Criteria = string.Empty;
 
             if (ds.Tables.Count > 0)

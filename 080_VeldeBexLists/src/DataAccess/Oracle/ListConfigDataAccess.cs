@@ -133,7 +133,7 @@ namespace VeldeBex.Lists.DataAccess.Oracle
         public DataSet GetListFilter(VeldeBex.Core.ColumnList columnsToFetch, VeldeBex.Core.FilterCriteria criteria, VeldeBex.Core.SortOrder sortOrder)
        {
             DataSet currentDataSet = null;
-            currentDataSet = GetDataSet("v_MDListCriteria", new VeldeBex.Core.ColumnList( "MDListId", "ListShortCode", "CriteriaName", "CriteriaQuery"), criteria, null);
+            currentDataSet = GetDataSet("v_ListPrefFilter", columnsToFetch, criteria, sortOrder);
             return currentDataSet;
         }
         public DataSet GetDistinctSetList(VeldeBex.Core.ColumnList columnsToFetch, VeldeBex.Core.FilterCriteria criteria, VeldeBex.Core.SortOrder sortOrder)
