@@ -1,10 +1,11 @@
 -- Administration leftovers (issue 14b).
 
 -- Lists > filter editing: 080's ListConfigDataAccess.Save writes each filter of the list's filter
--- sets through spListPrefFilterIns (its NewId out).
+-- sets through spListPrefFilterIns (its NewId out; the code names the creator "CreatedById " with a
+-- trailing space).
 CREATE FUNCTION spListPrefFilterIns(MDListId int, FieldName citext, Operator citext, LogicalOperator citext,
                                     SetJoinOperator citext, Expr1 citext, Expr2 citext, SetId int,
-                                    CreatedOn timestamp, CreatedById int, INOUT NewId int)
+                                    CreatedOn timestamp, "CreatedById " int, INOUT NewId int)
     LANGUAGE sql AS $$
     INSERT INTO ListPrefFilter (MDListId, FieldName, Operator, LogicalOperator, SetJoinOperator, Expr1, Expr2,
                                 SetId, CreatedOn, CreatedById)

@@ -529,7 +529,7 @@ namespace SqlServerStandIn
 
         public bool IsOutput { get { return (Status & 0x01) != 0; } }
 
-        /// <summary>The name without its '@' and trailing blanks (SQL Server ignores them), lower-cased.</summary>
-        public string Key { get { return Name.TrimStart('@').TrimEnd().ToLowerInvariant(); } }
+        /// <summary>The name without its '@', lower-cased.</summary>
+        public string Key { get { return Name.TrimStart('@').ToLowerInvariant(); } }
     }
 }
