@@ -11,9 +11,17 @@ bash scripts/standins.sh start
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 set +e
 # The views under test are WinForms controls: they need a display (Xvfb where there is none).
-if [ -n "${DISPLAY:-}" ]; then run=(mono); else run=(xvfb-run -a mono); fi
+if [ -n "${DISPLAY:-}" ]; then run=(timeout -k 10 1200 mono); else run=(timeout -k 10 1200 xvfb-run -a mono); fi
 "${run[@]}" "$runner" bin/NPOS.Tests/NPOS.Tests.dll -parallel none | tee /tmp/npos-tests.log
 rc=${PIPESTATUS[0]}
+# Mono's libgdiplus now and then aborts the whole runner in native code (seen: "corrupted size vs.
+# prev_size" in cairo) or leaves it hanging in its crash reporter (ended after 20 minutes); such a run
+# has no summary and is run once more.
+if ! grep -q "Total:" /tmp/npos-tests.log; then
+  echo "The test runner ended without its summary (exit $rc); running the tests once more."
+  "${run[@]}" "$runner" bin/NPOS.Tests/NPOS.Tests.dll -parallel none | tee /tmp/npos-tests.log
+  rc=${PIPESTATUS[0]}
+fi
 set -e
 count() { grep -oE "$1: [0-9]+" /tmp/npos-tests.log | awk '{s+=$2} END {print s+0}' || true; }
 total=$(count Total); failed=$(count Failed); errors=$(count Errors); skipped=$(count Skipped)
