@@ -14,5 +14,10 @@ namespace IXLEDEX.ServiceClient
         /// The item's stock at the stores in the same city as the store with the given CUID.
         /// </summary>
         ItemStock GetItemStockInSameCity(string barcode, string cuid, string accessKey);
+
+        /// <summary>
+        /// The item with its masters, for the till to save when the store lacks it.
+        /// </summary>
+        IXLEDEX.POS.Invoice.ItemMaster GetItemMaster(string barcode, string cuid, string accessKey);
     }
 }

@@ -44,10 +44,30 @@ namespace IXLEDEX.ServiceClient
             }
 
             /// <summary>
+            /// The answer's tables by their names; a table the answer lacks is left empty.
+            /// </summary>
+            public IXLEDEX.POS.Invoice.ItemMaster GetItemMaster(string barcode, string cuid, string accessKey)
+            {
+                DataSet data = Call("GetItemMaster", barcode, cuid, accessKey, new DataSet());
+                IXLEDEX.POS.Invoice.ItemMaster master = new IXLEDEX.POS.Invoice.ItemMaster();
+                foreach (System.Reflection.PropertyInfo table in typeof(IXLEDEX.POS.Invoice.ItemMaster).GetProperties())
+                {
+                    if (table.CanWrite)
+                        table.SetValue(master, data.Tables.Contains(table.Name) ? data.Tables[table.Name] : new DataTable(table.Name), null);
+                }
+                return master;
+            }
+
+            /// <summary>
             /// Posts the operation to the service and reads the returned data set; a service that
             /// does not answer throws a WebException to the caller.
             /// </summary>
             private ItemStock Call(string operation, string barcode, string cuid, string accessKey)
+            {
+                return Call(operation, barcode, cuid, accessKey, new ItemStock());
+            }
+
+            private T Call<T>(string operation, string barcode, string cuid, string accessKey, T stock) where T : DataSet
             {
                 if (string.IsNullOrEmpty(_address))
                     throw new InvalidOperationException("The item service address (policy setting 'ItemService') is not set.");
@@ -71,7 +91,6 @@ namespace IXLEDEX.ServiceClient
                     response.Load(stream);
                 }
 
-                ItemStock stock = new ItemStock();
                 XmlNode result = response.GetElementsByTagName(operation + "Result", ServiceNamespace)[0];
                 if (result == null)
                     throw new InvalidOperationException("The item service answered without " + operation + "Result.");

@@ -4,7 +4,8 @@ namespace NPOS.Types.Terminal
     /// Working mode of a till, stored in Terminal.POSMode as "P", "D" or "C". Several names stand
     /// for the same mode, as the callers spell it. A mode's name (ToString) is the module its
     /// rights are read from (POS, DeliverySlip, CollectionCentre); under Mono that name is the one
-    /// this order of the names gives.
+    /// this order of the names gives (its sort of the names by value is not stable: moving or adding
+    /// a name changes which alias ToString gives).
     /// </summary>
     public enum POSMode
     {
@@ -13,18 +14,20 @@ namespace NPOS.Types.Terminal
         Retail = 0,
         POSTerminal = 0,
         Standard = 0,
-        Sale = 0,
-        RETAIL = 0,
         POS = 0,
+        RETAIL = 0,
+        Sale = 0,
+        Normal = 0,
         /// <summary>"D": delivery slips only.</summary>
         DS = 1,
-        DeliverySlip = 1,
         DeliverySlipEntry = 1,
+        DeliverySlip = 1,
         /// <summary>"C": collection counter for delivery slips.</summary>
-        CollectionCentre = 2,
-        Collection = 2,
         Counter = 2,
+        Collection = 2,
+        CollectionCentre = 2,
         CC = 2,
+        ClickCollect = 2,
         SalesOrder = 3,
         Order = 4,
         PickAndPack = 5,
@@ -41,6 +44,20 @@ namespace NPOS.Types.Terminal
         NonMerchandise = 15,
         Store = 16,
         TENDER = 17,
-        MAXIMAL = 18
+        MAXIMAL = 18,
+        /// <summary>Modes the POS invoice screen (104) tests for and no terminal here is set to.</summary>
+        Sales = 19,
+        ManualItemSales = 20,
+        POSWithDS = 21,
+        POSWithoutDS = 22,
+        PoSTouch = 23,
+        WalkAround = 24,
+        BOS = 25,
+        POSEOD = 26,
+        TerminalEOD = 27,
+        Offline = 28,
+        CallCentre = 29,
+        F = 30,
+        L = 31
     }
 }

@@ -52,5 +52,11 @@ namespace IXLEDEX.POS.Invoice.Properties {
                 return ResourceManager.GetString("POSBillSearchQueryForOldUI", resourceCulture);
             }
         }
+
+        public static string POSBillSearchQuery {
+            get {
+                return ResourceManager.GetString("POSBillSearchQuery", resourceCulture);
+            }
+        }
     }
 }

@@ -656,6 +656,198 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             deliverySlipForm.Dispose();
         }
 
+        public void ShowDeliverySlipSearchToVoid()
+        {
+            ShowPresenterDialog(new DeliverySlipSearchPresenter("VOID"), "Search Delivery Slip");
+        }
+
+        public void ShowDeliverySlipSearchToReprint()
+        {
+            ShowPresenterDialog(new DeliverySlipSearchPresenter("REPRINT"), "Search Delivery Slip");
+        }
+
+        public void ShowDeliverySlipWiseDiscountUI()
+        {
+            DeliverySlipWiseDiscountPresenter presenter = new DeliverySlipWiseDiscountPresenter();
+            presenter.LoadValues();
+            ShowPresenterDialog(presenter, "Delivery Slip Wise Discount");
+        }
+
+        /// <summary>
+        /// As the collection centre's task pad does: the invoice's own check comes first.
+        /// </summary>
+        public void ShowDeliverySlipRemoveUI()
+        {
+            string validationMsg = string.Empty;
+            if (!_invoice.CanRemoveDeliverySlip(out validationMsg))
+            {
+                WindowsHelper.ShowMessage(validationMsg, MessageBoxIcon.Stop, MessageBoxButtons.OK);
+                return;
+            }
+            ShowPresenterDialog(new DeliverySlipRemovePresenter(), "Remove Delivery Slip");
+        }
+
+        /// <summary>
+        /// The order lines of the bill (those with an order number) are offered for selection.
+        /// </summary>
+        public void ShowOrderItemSelection()
+        {
+            POSBillItemCollection.POSBillItem[] orderItems = (POSBillItemCollection.POSBillItem[])_invoice.POSBillItems.Select("POSOrderNo is not null");
+            ShowPresenterDialog(new POSOrderItemSelectionPresenter(_invoice.Customer.CustomerId, orderItems), "Order Items");
+        }
+
+        /// <summary>
+        /// A new POS order, as the POS order list adds one, taken from the till.
+        /// </summary>
+        public void ShowPOSOrderUI()
+        {
+            POSOrderPresenter presenter = new POSOrderPresenter(NPOS.Types.POSOrder.CallerModuleType.POS);
+            if (!presenter.CanOpenPOSOrder(null))
+                return;
+            presenter.AddNew();
+            ShowPresenterDialog(presenter, "POS Order");
+        }
+
+        /// <summary>
+        /// The EasyRewardz points redemption for the tagged customer, as the payment screen opens it.
+        /// </summary>
+        public void ShowERRedemptionUI()
+        {
+            if (!_invoice.Customer.HasValue)
+            {
+                WindowsHelper.ShowMessage(string.Format(AppContext.ResourceManager.GetString("Invoice_NoCustomerAssigned")), MessageBoxIcon.Information);
+                return;
+            }
+            ShowPresenterDialog(new ERRedemptionPresenter(_invoice.NetPayable, _invoice.BillNo, _invoice.Customer.Mobile), "Easy Rewardz Redemption");
+            _invoice.AssignRedemptionAmount();
+        }
+
+        /// <summary>
+        /// Capillary redemption starts from the tagged customer's Capillary user; a customer the
+        /// service does not know stops it with CapillaryRedemptionException.
+        /// </summary>
+        public void ProcessCapillaryRedemption()
+        {
+            if (!_invoice.Customer.HasValue)
+            {
+                WindowsHelper.ShowMessage(string.Format(AppContext.ResourceManager.GetString("Invoice_NoCustomerAssigned")), MessageBoxIcon.Information);
+                return;
+            }
+            string capillaryReference;
+            if (string.IsNullOrEmpty(IXLEDEX.Common.CapillaryGVRedeemer.GetCustomer(_invoice.Customer.Mobile, out capillaryReference)))
+                throw new IXLEDEX.Common.CapillaryRedemptionException("No Capillary customer for " + _invoice.Customer.Mobile);
+            _invoice.AssignRedemptionAmount();
+        }
+
+        public IntegratedCRMs CurrentlyIntegratedCRM()
+        {
+            if (_invoice.ThirdPartyLoyalty == ThirdPartyLoyalty.ER)
+                return IntegratedCRMs.EasyRewardz;
+            if (_invoice.ThirdPartyLoyalty == ThirdPartyLoyalty.Capillary)
+                return IntegratedCRMs.Capillary;
+            return IntegratedCRMs.None;
+        }
+
+        public void ShowDelayedSearchItemList()
+        {
+            IXLEDEX.POS.Invoice.UI.Presenter.DelayedSearchItemListPresenter presenter = new IXLEDEX.POS.Invoice.UI.Presenter.DelayedSearchItemListPresenter();
+            presenter.Load();
+            ShowPresenterDialog(presenter, "Item Search");
+        }
+
+        /// <summary>
+        /// The promotion applied to the selected line, in full.
+        /// </summary>
+        public void ShowPromoDescription()
+        {
+            ShowPresenterDialog(new PromoDescriptionPresenter(AppliedItemLevelPromotion), "Promotion");
+        }
+
+        /// <summary>
+        /// The promotions that apply to the selected item.
+        /// </summary>
+        public void ShowApplicablePromoDetail()
+        {
+            PromoDetailPresenter presenter = new PromoDetailPresenter();
+            presenter.LoadApplicablePromos(_item == null ? null : _item.ItemId);
+            ShowPresenterDialog(presenter, "Applicable Promotions");
+        }
+
+        public void ShowCustomerProfile()
+        {
+            if (!CheckIfAnyCustomerIsTagged())
+                return;
+            ViewPart view = Unity.Instance.Resolve<CustomerDetails>();
+            Form form = WindowsHelper.LoadControlInForm(view, "Customer", true);
+            form.ShowDialog();
+            WindowsHelper.UnloadControlFromForm(form, view);
+            form.Dispose();
+        }
+
+        /// <summary>
+        /// The selected line's item image, under the "Display Item Image at POS" policy, as the
+        /// item list shows it.
+        /// </summary>
+        public void ViewImage()
+        {
+            if (_imageReader.ToUpper() == "NONE")
+            {
+                WindowsHelper.ShowMessage("User is not allowed to view the image as per policy [Display Item Image at POS].", MessageBoxIcon.Warning);
+                return;
+            }
+            POSBillItemCollection.POSBillItem[] rows = (POSBillItemCollection.POSBillItem[])_invoice.POSBillItems.Select("SerialNo = " + _selectedItemSerial);
+            if (rows.Length == 0) return;
+            NPOS.Types.ItemMaster.ItemInfo item = NPOS.Types.ItemMaster.ItemInfo.Get(rows[0].BarCode, true);
+            if (!item.HasValue) return;
+            System.Drawing.Image image = _itemImageReader.GetItemImage(item.ImageConvention, item.Barcode, item.ArticleId, item.Cat1, item.Cat2, item.Cat3, item.Cat4, item.Cat5, item.Cat6,
+                item.Desc1, item.Desc2, item.Desc3, item.Desc4, item.Desc5, item.Desc6, item.ItemId);
+            new IXLEDEX.SharedUI.xctlImageViewer(image, item.Barcode, item.RSP, item.MRP, item.ItemId, item.Division, item.Section, item.Department, item.Article).ShowDialog();
+        }
+
+        public void OpenCashDrawer()
+        {
+            _terminal.OpenCashDrawer();
+        }
+
+        /// <summary>
+        /// mode is "I" (pay in) or "O" (pay out), as the back office list passes it.
+        /// </summary>
+        public void OpenPayinPayout(string mode)
+        {
+            IXLEDEX.PayInPayOut.UI.Presenter.PayInPayOutPresenter presenter = new IXLEDEX.PayInPayOut.UI.Presenter.PayInPayOutPresenter(NPOS.Types.PayInPayOut.CallerModuleType.POS, mode);
+            if (!presenter.CanOpenPayInOut(null)) return;
+            presenter.AddNew();
+            ShowPresenterDialog(presenter, presenter.PaymentMode);
+        }
+
+        /// <summary>
+        /// True when a wallet payment has been made on the bill (a WLT line with its detail).
+        /// </summary>
+        public bool WLTPaymentCheckONBillClearOrHold()
+        {
+            return _invoice.POSBillMOPs.Select("MOPType = 'WLT' AND Detail IS NOT NULL").Length > 0;
+        }
+
+        /// <summary>
+        /// The F5 task actions read their enabled states anew after their popup is shown.
+        /// </summary>
+        public void SetPropertyValue()
+        {
+            OnDataBindingChanged();
+        }
+
+        private void ShowPresenterDialog(PresenterBase presenter, string caption)
+        {
+            Form form = (Form)WindowsHelper.LoadControlInForm(presenter.UI, caption, true);
+            form.MaximizeBox = false;
+            form.MinimizeBox = false;
+            form.FormBorderStyle = FormBorderStyle.FixedSingle;
+            form.ShowDialog();
+            WindowsHelper.UnloadControlFromForm(form, presenter.UI);
+            form.Dispose();
+            presenter.Dispose();
+        }
+
     }
 
 

@@ -1088,5 +1088,154 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             OnDataBindingChanged();
         }
         #endregion
+
+        #region Bill and broker event handlers
+        /// <summary>
+        /// Printing from the screen follows the PrinterOnOff right, as the task pads' hold prints do.
+        /// </summary>
+        public bool OnlinePrintingEnabled
+        {
+            get { return _invoice.IsExecuteAllowed("PrinterOnOff"); }
+        }
+
+        /// <summary>
+        /// The grid's current line is the selected item: its serial drives the item actions, its
+        /// promotion is shown, and the other views are told of the selection.
+        /// </summary>
+        private void _posBillItemsBindingSource_CurrentChanged(object sender, EventArgs e)
+        {
+            POSBillItemCollection.POSBillItem row = null;
+            if (_posBillItemsBindingSource.Current is System.Data.DataRowView)
+                row = ((System.Data.DataRowView)_posBillItemsBindingSource.Current).Row as POSBillItemCollection.POSBillItem;
+
+            _selectedItemSerial = row == null ? 0 : row.SerialNo;
+            AppliedItemLevelPromotion = (row == null || row.IsPromoNameNull()) ? string.Empty : row.PromoName;
+            OnItemSelectionChanged(this, new GlobalEventArgs(_selectedItemSerial));
+            OnDataBindingChanged();
+        }
+
+        private void _invoice_BillItemResequenced(object sender, BillItemsResequencedEventArgs e)
+        {
+            _posBillItemsBindingSource_CurrentChanged(_posBillItemsBindingSource, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// The customer display shows the bill's two VFD lines when a display port is configured.
+        /// </summary>
+        private void _invoice_VFDRefreshRequired(object sender, EventArgs e)
+        {
+            try
+            {
+                if (!string.IsNullOrEmpty(_terminal.VFDPort))
+                    VFDWriter.TwoLineWriter.WriteString(_invoice.VFDLine1, _invoice.VFDLine2);
+            }
+            catch (Exception ex) { Logger.LogError(ex); }
+        }
+
+        /// <summary>
+        /// The held bill picked in the held bill list (its id is the event data) is recalled.
+        /// </summary>
+        private void HandlePOSHoldBillSelected(object sender, GlobalEventArgs e)
+        {
+            _invoice.Recall(DBValueToCLRConverter.ToInt(e.EventData, 0));
+            BillsOnHoldOrNoOfTaggedDS = _terminal.GetNumberofBillsOnHold();
+            RefreshSelectedItem();
+        }
+
+        private void HandlePOSDiscountSelected(object sender, GlobalEventArgs e)
+        {
+            RefreshSelectedItem();
+        }
+
+        private void HandlePOSDiscountChanged(object sender, GlobalEventArgs e)
+        {
+            RefreshSelectedItem();
+        }
+
+        private void HandlePOSDiscountCleared(object sender, GlobalEventArgs e)
+        {
+            RefreshSelectedItem();
+        }
+
+        private void HandleSalesPersonSelected(object sender, GlobalEventArgs e)
+        {
+            RefreshSelectedItem();
+        }
+
+        private void HandleItemRemarksAdded(object sender, GlobalEventArgs e)
+        {
+            RefreshSelectedItem();
+        }
+
+        /// <summary>
+        /// The event data is the size the item list asks for; the task pad takes its width.
+        /// </summary>
+        private void HandleViewContainerSizeChangeRequested(object sender, GlobalEventArgs e)
+        {
+            if (e.EventData is System.Drawing.Size)
+                SetTaskPadWidth(((System.Drawing.Size)e.EventData).Width);
+        }
+
+        /// <summary>
+        /// A customer saved from the screen (its id is the event data) is assigned to the bill.
+        /// </summary>
+        private void HandleCustomerAdded(object sender, GlobalEventArgs e)
+        {
+            string customerId = DBValueToCLRConverter.ToString(e.EventData, string.Empty);
+            if (customerId == string.Empty)
+                return;
+            _invoice.AssignCustomer(CustomerInfo.Get(customerId), true);
+            OnPropertyChanged("AssignCustomerEnabled");
+            OnPropertyChanged("NewCustomerEnabled");
+            OnPropertyChanged("ClearCustomerEnabled");
+        }
+
+        private void HandleDeliverySlipPicked(object sender, GlobalEventArgs e)
+        {
+            RefreshDeliverySlipCount();
+        }
+
+        private void HandleDeliverySlipAdded(object sender, GlobalEventArgs e)
+        {
+            RefreshDeliverySlipCount();
+        }
+
+        private void HandleDeliverySlipRemoved(object sender, GlobalEventArgs e)
+        {
+            RefreshDeliverySlipCount();
+        }
+
+        private void HandleLastHeldBillRecalled(object sender, GlobalEventArgs e)
+        {
+            if (_terminal.POSMode == NPOS.Types.Terminal.POSMode.POS)
+                BillsOnHoldOrNoOfTaggedDS = _terminal.GetNumberofBillsOnHold();
+            RefreshSelectedItem();
+        }
+
+        /// <summary>
+        /// A task pad started a new bill; this screen follows the empty bill. (New() raises
+        /// BillCleared itself, so it is not called here.)
+        /// </summary>
+        private void HandleBillCleared(object sender, GlobalEventArgs e)
+        {
+            RefreshSelectedItem();
+        }
+
+        private void RefreshSelectedItem()
+        {
+            _posBillItemsBindingSource_CurrentChanged(_posBillItemsBindingSource, EventArgs.Empty);
+            ShowApplicablePromos();
+        }
+
+        /// <summary>
+        /// In sales order mode the header counter is the number of tagged delivery slips.
+        /// </summary>
+        private void RefreshDeliverySlipCount()
+        {
+            if (_terminal.POSMode == NPOS.Types.Terminal.POSMode.SalesOrder)
+                BillsOnHoldOrNoOfTaggedDS = _invoice.POSBillDeliverySlips.Count;
+            RefreshSelectedItem();
+        }
+        #endregion
     }
 }

@@ -43,6 +43,11 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
         {
             return VeldeBex.Unity.Instance.Resolve<T>(overrides);
         }
+
+        private static T Resolve<T>(string name, params ResolverOverride[] overrides)
+        {
+            return VeldeBex.Unity.Instance.Resolve<T>(name, overrides);
+        }
         #region Constructor / Initialization / Dispose (some things common across all presentation models)
 
         public TaskPad1x10Presentation()
