@@ -422,6 +422,49 @@ namespace IXLEDEX.POS.Invoice.UI
                     throw;
             }
         }
+
+        internal void ShowKeyBoardUI()
+        {
+            try
+            {
+                ShowKeyBoard();
+
+                if (ultraPopupControlContainer1.IsDisplayed) ultraPopupControlContainer1.Close();
+            }
+            catch (Exception ex)
+            {
+                bool rethrow = ExceptionPolicy.HandleException(ex, "WinFormUIPolicy");
+                if (rethrow) throw;
+            }
+        }
+
+      /// <summary>
+      /// Toggles an on-screen keyboard as a new last row of the bottom sizer. The bottom panel
+      /// grows or shrinks by the keyboard's height so the function buttons keep their size. The row
+      /// index is taken before any insert, so the keyboard row is always appended after the
+      /// existing rows.
+      /// </summary>
+      public  void ShowKeyBoard()
+        {
+            int i = c1SizerBottom.Grid.Rows.Count;
+            if (c1SizerBottom.Contains(keyBoard))
+            {
+                int temp = keyBoard.Height;
+                // Removing the last sizer row assumes the keyboard row is still the last one
+                // added.
+                c1SizerBottom.Grid.Rows.Remove(i - 1);
+                c1SizerBottom.Controls.Remove(keyBoard);
+                panelMainBottom.Height = panelMainBottom.Height - temp;
+            }
+            else
+            {
+                keyBoard = new OnScreenKeyboard();
+                panelMainBottom.Height = panelMainBottom.Height + keyBoard.Height;
+                c1SizerBottom.Grid.Rows.Insert(i);
+                c1SizerBottom.Grid.Rows[i].Size = keyBoard.Height;
+                c1SizerBottom.AddControl(keyBoard, i, 0, 0, c1SizerBottom.Grid.Columns.Count);
+            }
+        }
         /// <summary>
         /// Drawing on the parent form is suspended while the presenter shows the customer, so the
         /// layout changes are drawn once. ResumeDrawing is called on success and again in finally,

@@ -834,7 +834,6 @@ namespace IXLEDEX.POS.Invoice.UI
             // pictureBox1
             // 
             this.pictureBox1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.pictureBox1.Image = global::IXLEDEX.POS.Invoice.UI.WinForm.Properties.Resources.Banner_Flowing;
             this.pictureBox1.Location = new System.Drawing.Point(2, 2);
             this.pictureBox1.Margin = new System.Windows.Forms.Padding(0);
             this.pictureBox1.Name = "pictureBox1";

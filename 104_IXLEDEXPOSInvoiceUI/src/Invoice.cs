@@ -49,6 +49,7 @@ namespace IXLEDEX.POS.Invoice.UI
         #endregion
         #region fields
         private Form parentForm;
+        OnScreenKeyboard keyBoard;
         private InvoicePresentation _pmodel;
         ViewPart _itemActionsView;
         ViewPart _customerActionsView;

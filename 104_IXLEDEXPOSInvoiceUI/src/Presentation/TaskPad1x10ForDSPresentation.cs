@@ -386,7 +386,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             if (!RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).ContainsView("CustomerSearch"))
             {
                 //Implement actions definition for CustomerSearch Action
-                ViewPart thisView = Unity.Instance.Resolve<IXLEDEX.POS.Invoice.UI.Presentation.CustomerSearchUI>();
+                ViewPart thisView = Unity.Instance.Resolve<IXLEDEX.POS.Invoice.UI.CustomerSearchUI>();
                 RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).AddView(thisView, "CustomerSearch");
 
                 RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).ShowView("CustomerSearch");
