@@ -1089,7 +1089,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
         }
         #endregion
 
-        #region Bill and broker event handlers
+        #region Printing
         /// <summary>
         /// Printing from the screen follows the PrinterOnOff right, as the task pads' hold prints do.
         /// </summary>
