@@ -363,8 +363,332 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             // The setter raises a change notification so the held-bill or delivery-slip counter on
             // screen refreshes when the count changes.
             get { return _billOnHoldOrNoOfTaggedDS; }
-            private set { _billOnHoldOrNoOfTaggedDS = value; OnPropertyChanged("BillsOnHoldOrNoOfTaggedDS"); }
+            private set { _billOnHoldOrNoOfTaggedDS = value; OnPropertyChanged("BillsOnHoldOrNoOfTaggedDS"); OnPropertyChanged("BillsOnHoldOrTaggedDSText"); }
         }
+
+        /// <summary>
+        /// Caption beside the counter above: tagged delivery slips in sales order mode, held bills
+        /// otherwise (as the constructor counts them).
+        /// </summary>
+        public string BillsOnHoldOrTaggedDSText
+        {
+            get { return (_terminal.POSMode == NPOS.Types.Terminal.POSMode.SalesOrder) ? "Tagged delivery slips: " : "Bills on hold: "; }
+        }
+
+        #region Bound captions and enabled states
+        /// <summary>
+        /// The bill line selected in the grid, or null when none is.
+        /// </summary>
+        private POSBillItemCollection.POSBillItem SelectedBillItem
+        {
+            get
+            {
+                if (_invoice.POSBillItems == null || _selectedItemSerial <= 0)
+                    return null;
+                System.Data.DataRow[] rows = _invoice.POSBillItems.Select("SerialNo = " + _selectedItemSerial);
+                return rows.Length == 0 ? null : (POSBillItemCollection.POSBillItem)rows[0];
+            }
+        }
+
+        /// <summary>
+        /// True while the bill holds lines taken from a POS order; such a bill keeps its customer
+        /// and its sale/return mode.
+        /// </summary>
+        private bool BillHasPOSOrderItems
+        {
+            get { return _invoice.POSBillItems != null && _invoice.POSBillItems.Select("POSOrderId is not null and POSOrderId <> 0").Length > 0; }
+        }
+
+        // Captions of the control pad buttons F2 to F8 (as the task action pad gives them).
+        public string Button1_Text { get { return "F2" + Environment.NewLine + "Item"; } }
+        public string Button2_Text { get { return "F3" + Environment.NewLine + "Customer"; } }
+        public string Button3_Text { get { return "F4" + Environment.NewLine + "Bill"; } }
+        public string Button4_Text { get { return "F5" + Environment.NewLine + "Tasks"; } }
+        public string Button5_Text { get { return "F6" + Environment.NewLine + "Tools"; } }
+        public string Button6_Text { get { return "F7" + Environment.NewLine + "Return"; } }
+        public string Button7_Text { get { return "F8" + Environment.NewLine + "Payment"; } }
+
+        /// <summary>
+        /// The caption above the barcode box (the designer's text).
+        /// </summary>
+        public string CustomerText
+        {
+            get { return "Enter Barcode here:"; }
+        }
+
+        public bool CustomerOperationsEnabled
+        {
+            get { return FunctionButtonsEnabled && !BillHasPOSOrderItems; }
+        }
+
+        public bool ReturnOperationEnabled
+        {
+            get { return FunctionButtonsEnabled && _invoice.IsExecuteAllowed("AllowReturn"); }
+        }
+
+        /// <summary>
+        /// The slip/barcode scan choice and the line's slip number show where delivery slips are
+        /// tagged to the bill (sales order mode, as the constructor's counter).
+        /// </summary>
+        public bool DSOrBarcodeScanVisible
+        {
+            get { return _terminal.POSMode == NPOS.Types.Terminal.POSMode.SalesOrder; }
+        }
+
+        public bool BarcodeScanEnabled
+        {
+            get { return true; }
+        }
+
+        public bool DSNoVisible
+        {
+            get { return DSOrBarcodeScanVisible; }
+        }
+
+        /// <summary>
+        /// Caption of the selected line's document number: its POS order's, else its delivery slip's.
+        /// </summary>
+        public string DSOrOrderNoText
+        {
+            get
+            {
+                POSBillItemCollection.POSBillItem item = SelectedBillItem;
+                return (item != null && !item.IsNull("POSOrderNo")) ? "Order No.:" : "DS No.:";
+            }
+        }
+
+        public bool ItemRemoveEnabled
+        {
+            get { string reason; return SelectedBillItem != null && _invoice.CanRemoveItem(_selectedItemSerial, out reason); }
+        }
+
+        public bool ItemReturnEnabled
+        {
+            get { return SelectedBillItem != null && _invoice.IsExecuteAllowed("AllowReturn"); }
+        }
+
+        /// <summary>
+        /// The toggle's caption as its click handler compares it: "Sal&amp;e" on a return line
+        /// (negative quantity), "R&amp;eturn" otherwise.
+        /// </summary>
+        public string SaleReturnButtonText
+        {
+            get
+            {
+                POSBillItemCollection.POSBillItem item = SelectedBillItem;
+                return (item != null && item.Qty < 0) ? "Sal&e" : "R&eturn";
+            }
+        }
+
+        public bool ItemDiscountEnabled
+        {
+            get { return SelectedBillItem != null && Convert.ToBoolean(VeldeBex.Security.Business.PolicySettingReader.Read("AllowItemLevelDiscounting")); }
+        }
+
+        public bool ItemEditPriceEnabled
+        {
+            get { return SelectedBillItem != null && Convert.ToBoolean(VeldeBex.Security.Business.PolicySettingReader.Read("AllowPriceOverwrite")); }
+        }
+
+        public bool ItemEditQtyEnabled
+        {
+            get { string reason; return _invoice.CanEditItemQty(_selectedItemSerial, true, out reason); }
+        }
+
+        public bool PromoDescriptionEnabled
+        {
+            get { return !string.IsNullOrEmpty(AppliedItemLevelPromotion); }
+        }
+
+        public bool ApplicablePromoDescriptionEnabled
+        {
+            get { return !string.IsNullOrEmpty(ApplicableItemLevelPromotion); }
+        }
+
+        // Bill actions of the collection centre pad (short right names, as its task pad checks them).
+        public bool InvoiceDiscountEnabled
+        {
+            get { return Convert.ToBoolean(VeldeBex.Security.Business.PolicySettingReader.Read("AllowBillLevelDiscounting")); }
+        }
+
+        public bool VoidBillEnabled
+        {
+            get { return _invoice.IsExecuteAllowed("Void"); }
+        }
+
+        public bool BillReprintEnabled
+        {
+            get { return _invoice.IsExecuteAllowed("Reprint"); }
+        }
+
+        public bool BillReprintLastEnabled
+        {
+            get { return _invoice.IsExecuteAllowed("ReprintLast"); }
+        }
+
+        public bool IsUDFInfoEnabled
+        {
+            get { return _isUDFConfigured; }
+        }
+
+        public bool DSWiseDiscountEnabled
+        {
+            get { return _invoice.CanDiscountDeliverySlip(); }
+        }
+
+        public bool HoldOperationInCCEnabled
+        {
+            get { return _invoice.IsExecuteAllowed("Hold"); }
+        }
+
+        public bool RecallOperationInCCEnabled
+        {
+            get { return _invoice.IsExecuteAllowed("Hold"); }
+        }
+
+        // Task pad: session actions follow whether a session is open (as the session manager's).
+        public bool CreateSessionEnabled
+        {
+            get { return !_terminal.CurrentSession.HasValue; }
+        }
+
+        public bool CloseSessionEnabled
+        {
+            get { return _terminal.CurrentSession.HasValue; }
+        }
+
+        public bool AllowBlindSessionClosure
+        {
+            get { return _terminal.CurrentSession.HasValue && Convert.ToBoolean(VeldeBex.Security.Business.PolicySettingReader.Read("AllowBlindSessionClosure")); }
+        }
+
+        /// <summary>
+        /// The drawer summary's own checks: an open session, the policy, not a delivery slip terminal.
+        /// </summary>
+        public bool AllowDrawerSummaryView
+        {
+            get
+            {
+                return _terminal.CurrentSession.HasValue
+                    && Convert.ToBoolean(VeldeBex.Security.Business.PolicySettingReader.Read("AllowDrawerSummaryView"))
+                    && _terminal.POSMode != NPOS.Types.Terminal.POSMode.DeliverySlip;
+            }
+        }
+
+        /// <summary>
+        /// Amount entry needs an open session and the terminal's right (named by mode, as the
+        /// terminal checks it on saving).
+        /// </summary>
+        public bool OpeningAmountEntryEnabled
+        {
+            get { return _terminal.CurrentSession.HasValue && _terminal.IsExecuteAllowed(_terminal.POSMode == NPOS.Types.Terminal.POSMode.POS ? "POSOpeningAmtEntry" : "OpeningAmtEntry"); }
+        }
+
+        public bool ClosingAmountEntryEnabled
+        {
+            get { return _terminal.CurrentSession.HasValue && _terminal.IsExecuteAllowed(_terminal.POSMode == NPOS.Types.Terminal.POSMode.POS ? "POSClosingAmtEntry" : "ClosingAmtEntry"); }
+        }
+
+        /// <summary>
+        /// The online printing state: "Online Printing On" or "Online Printing Off".
+        /// </summary>
+        public string PrintButtonText
+        {
+            get { return _invoice.OnlinePrintingState ? "Online Printing On" : "Online Printing Off"; }
+        }
+
+        /// <summary>
+        /// What the return mode button does next: "Set Return Mode Off" in return mode, else
+        /// "Set Return Mode On".
+        /// </summary>
+        public string ReturnButtonText
+        {
+            get { return _invoice.ReturnMode ? "Set Return Mode Off" : "Set Return Mode On"; }
+        }
+
+        public bool ReturnModeEnabled
+        {
+            get { return !BillHasPOSOrderItems && _invoice.IsExecuteAllowed("AllowReturn"); }
+        }
+
+        public bool BelroZaInOutEnabled
+        {
+            get { return _invoice.IsExecuteAllowed("PayInOut"); }
+        }
+
+        public bool BelroZaDropEnabled
+        {
+            get { return _invoice.IsExecuteAllowed("PayDrop"); }
+        }
+
+        public bool DepositBillCreationAllowed
+        {
+            get { return VeldeBex.Security.AuthorizationRules.CanCreateObject(typeof(IXLEDEX.DepRefBill.Business.DepositBillPOS)); }
+        }
+
+        public bool TakeOrderEnabled
+        {
+            get { return _invoice.IsExecuteAllowed("POSOrder"); }
+        }
+
+        /// <summary>
+        /// Order items can be picked in sale mode with the POS order right.
+        /// </summary>
+        public bool OrderItemSelectionEnabled
+        {
+            get { return !_invoice.ReturnMode && _invoice.IsExecuteAllowed("POSOrder"); }
+        }
+
+        /// <summary>
+        /// Only a terminal with a cash drawer configured opens one.
+        /// </summary>
+        public bool CashDrawerOpenEnabled
+        {
+            get { return !string.IsNullOrEmpty(_terminal.CashDrawerIntegration); }
+        }
+
+        // Customer pad: a bill with POS order lines keeps its customer.
+        public bool AssignCustomerEnabled
+        {
+            get { string reason; return !BillHasPOSOrderItems && _invoice.CanAssignCustomer(out reason); }
+        }
+
+        public bool ClearCustomerEnabled
+        {
+            get { return AssignCustomerEnabled && _invoice.Customer.HasValue; }
+        }
+
+        public bool NewCustomerEnabled
+        {
+            get { string userName; return !BillHasPOSOrderItems && _invoice.CanCreateCustomer(out userName); }
+        }
+
+        // Item and tools pads.
+        public bool ItemListSearchEnabled
+        {
+            get { return _invoice.IsExecuteAllowed(_terminal.POSMode == NPOS.Types.Terminal.POSMode.POS ? "POSItemListSearch" : "ItemListSearch"); }
+        }
+
+        public bool AssignSalesPersonEnabled
+        {
+            get { return Convert.ToBoolean(VeldeBex.Security.Business.PolicySettingReader.Read("AllowSalesPersonTagging")); }
+        }
+
+        public bool ItemServiceEnabled
+        {
+            get { return true; }
+        }
+
+        public bool CalculatorEnabled
+        {
+            get { return true; }
+        }
+
+        public bool OnScreenKeyBoardEnabled
+        {
+            get { return true; }
+        }
+        #endregion
 
         /// <summary>
         /// Gets the POSB ill id.
