@@ -996,6 +996,242 @@ namespace IXLEDEX.POS.Invoice.UI
             this.ultraPopupControlContainer1.PreferredDropDownSize = new System.Drawing.Size(0, 0);
             this.ultraPopupControlContainer1.Opened += new System.EventHandler(this.ultraPopupControlContainer1_Opened);
             // 
+            // The controls 104's code reads that the layout above (152's) does not make, laid
+            // out plainly: the line buttons right of the bill's lines; the held bill count, sale
+            // and return amounts, promotion, remarks, delivery slip and bill discount fields
+            // below them; the scan mode beside the barcode box.
+            // 
+            this.panelRightItem = new System.Windows.Forms.Panel();
+            this.panelRightButtons = new DevExpress.XtraEditors.PanelControl();
+            this.btnItemRemove = new DevExpress.XtraEditors.SimpleButton();
+            this.btnItemEditQty = new DevExpress.XtraEditors.SimpleButton();
+            this.btnItemEditPrice = new DevExpress.XtraEditors.SimpleButton();
+            this.btnItemDiscount = new DevExpress.XtraEditors.SimpleButton();
+            this.btnItemSaleReturn = new DevExpress.XtraEditors.SimpleButton();
+            this.btnViewImage = new DevExpress.XtraEditors.SimpleButton();
+            this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();
+            this.lblHolBillOrTaggedDS = new System.Windows.Forms.Label();
+            this.lblBillsOnHoldOrTaggedDS = new System.Windows.Forms.Label();
+            this.label9 = new System.Windows.Forms.Label();
+            this.lblSaleAmt = new System.Windows.Forms.Label();
+            this.label15 = new System.Windows.Forms.Label();
+            this.lblReturnAmt = new System.Windows.Forms.Label();
+            this.pnlApplcblPromo = new System.Windows.Forms.Panel();
+            this.labelControl1 = new DevExpress.XtraEditors.LabelControl();
+            this.lblApplicablePromo = new DevExpress.XtraEditors.HyperLinkEdit();
+            this.pnlAppldPromo = new System.Windows.Forms.Panel();
+            this.labelControl2 = new DevExpress.XtraEditors.LabelControl();
+            this.label13 = new System.Windows.Forms.Label();
+            this.lblItemRemarks = new DevExpress.XtraEditors.HyperLinkEdit();
+            this.label14 = new System.Windows.Forms.Label();
+            this.lblReturnRemarks = new DevExpress.XtraEditors.LabelControl();
+            this.lblDSNo = new System.Windows.Forms.Label();
+            this.lblDeliverySlipNo = new System.Windows.Forms.Label();
+            this.label12 = new System.Windows.Forms.Label();
+            this.lblBillDiscountDetails = new System.Windows.Forms.Label();
+            this.lblCustomerName1 = new System.Windows.Forms.Label();
+            this.lblEMRCustomerInfo = new System.Windows.Forms.Label();
+            this.btnPrinterSettings = new C1.Win.C1Input.C1Button();
+            this.lblScan = new System.Windows.Forms.Label();
+            this.lblBarcode = new DevExpress.XtraEditors.LabelControl();
+            this.lblDeliverySlip = new DevExpress.XtraEditors.LabelControl();
+            this.radGroupBcodeDS = new DevExpress.XtraEditors.RadioGroup();
+            this.labelControl3 = new DevExpress.XtraEditors.LabelControl();
+            this.panelControl1 = new DevExpress.XtraEditors.PanelControl();
+            this.panelControl2 = new DevExpress.XtraEditors.PanelControl();
+            this.panelControl3 = new DevExpress.XtraEditors.PanelControl();
+            // 
+            // panelRightItem
+            // 
+            this.panelRightItem.Controls.Add(this.panelRightButtons);
+            this.panelRightItem.Dock = System.Windows.Forms.DockStyle.Right;
+            this.panelRightItem.Name = "panelRightItem";
+            this.panelRightItem.Width = 110;
+            this.panelRightMiddle.Controls.Add(this.panelRightItem);
+            // 
+            // panelRightButtons
+            // 
+            this.panelRightButtons.Controls.Add(this.btnItemRemove);
+            this.panelRightButtons.Controls.Add(this.btnItemEditQty);
+            this.panelRightButtons.Controls.Add(this.btnItemEditPrice);
+            this.panelRightButtons.Controls.Add(this.btnItemDiscount);
+            this.panelRightButtons.Controls.Add(this.btnItemSaleReturn);
+            this.panelRightButtons.Controls.Add(this.btnViewImage);
+            this.panelRightButtons.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panelRightButtons.Name = "panelRightButtons";
+            // 
+            // btnItemRemove
+            // 
+            this.btnItemRemove.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnItemRemove.Height = 40;
+            this.btnItemRemove.Name = "btnItemRemove";
+            this.btnItemRemove.Text = "Remove";
+            this.btnItemRemove.Click += new System.EventHandler(this.itemRemoveButton_Click);
+            // 
+            // btnItemEditQty
+            // 
+            this.btnItemEditQty.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnItemEditQty.Height = 40;
+            this.btnItemEditQty.Name = "btnItemEditQty";
+            this.btnItemEditQty.Text = "Quantity";
+            this.btnItemEditQty.Click += new System.EventHandler(this.itemEditQuantityButton_Click);
+            // 
+            // btnItemEditPrice
+            // 
+            this.btnItemEditPrice.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnItemEditPrice.Height = 40;
+            this.btnItemEditPrice.Name = "btnItemEditPrice";
+            this.btnItemEditPrice.Text = "Price";
+            this.btnItemEditPrice.Click += new System.EventHandler(this.itemEditPriceButton_Click);
+            // 
+            // btnItemDiscount
+            // 
+            this.btnItemDiscount.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnItemDiscount.Height = 40;
+            this.btnItemDiscount.Name = "btnItemDiscount";
+            this.btnItemDiscount.Text = "Discount";
+            this.btnItemDiscount.Click += new System.EventHandler(this.itemDiscountButton_Click);
+            // 
+            // btnItemSaleReturn
+            // 
+            this.btnItemSaleReturn.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnItemSaleReturn.Height = 40;
+            this.btnItemSaleReturn.Name = "btnItemSaleReturn";
+            this.btnItemSaleReturn.Text = "R&eturn";
+            this.btnItemSaleReturn.Click += new System.EventHandler(this.itemSaleReturnButton_Click);
+            // 
+            // btnViewImage
+            // 
+            this.btnViewImage.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnViewImage.Height = 40;
+            this.btnViewImage.Name = "btnViewImage";
+            this.btnViewImage.Text = "Image";
+            this.btnViewImage.Click += new System.EventHandler(this.btnViewImage_Click);
+            // 
+            // flowLayoutPanel1
+            // 
+            this.flowLayoutPanel1.Controls.Add(this.lblHolBillOrTaggedDS);
+            this.flowLayoutPanel1.Controls.Add(this.lblBillsOnHoldOrTaggedDS);
+            this.flowLayoutPanel1.Controls.Add(this.label9);
+            this.flowLayoutPanel1.Controls.Add(this.lblSaleAmt);
+            this.flowLayoutPanel1.Controls.Add(this.label15);
+            this.flowLayoutPanel1.Controls.Add(this.lblReturnAmt);
+            this.flowLayoutPanel1.Controls.Add(this.pnlApplcblPromo);
+            this.flowLayoutPanel1.Controls.Add(this.pnlAppldPromo);
+            this.flowLayoutPanel1.Controls.Add(this.label13);
+            this.flowLayoutPanel1.Controls.Add(this.lblItemRemarks);
+            this.flowLayoutPanel1.Controls.Add(this.label14);
+            this.flowLayoutPanel1.Controls.Add(this.lblReturnRemarks);
+            this.flowLayoutPanel1.Controls.Add(this.lblDSNo);
+            this.flowLayoutPanel1.Controls.Add(this.lblDeliverySlipNo);
+            this.flowLayoutPanel1.Controls.Add(this.label12);
+            this.flowLayoutPanel1.Controls.Add(this.lblBillDiscountDetails);
+            this.flowLayoutPanel1.Controls.Add(this.lblCustomerName1);
+            this.flowLayoutPanel1.Controls.Add(this.lblEMRCustomerInfo);
+            this.flowLayoutPanel1.Controls.Add(this.btnPrinterSettings);
+            this.flowLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.flowLayoutPanel1.Height = 56;
+            this.flowLayoutPanel1.Name = "flowLayoutPanel1";
+            this.panelRightMiddle.Controls.Add(this.flowLayoutPanel1);
+            this.lblHolBillOrTaggedDS.AutoSize = true;
+            this.lblHolBillOrTaggedDS.Name = "lblHolBillOrTaggedDS";
+            this.lblBillsOnHoldOrTaggedDS.AutoSize = true;
+            this.lblBillsOnHoldOrTaggedDS.Name = "lblBillsOnHoldOrTaggedDS";
+            this.label9.AutoSize = true;
+            this.label9.Name = "label9";
+            this.label9.Text = "Sale:";
+            this.lblSaleAmt.AutoSize = true;
+            this.lblSaleAmt.Name = "lblSaleAmt";
+            this.label15.AutoSize = true;
+            this.label15.Name = "label15";
+            this.label15.Text = "Return:";
+            this.lblReturnAmt.AutoSize = true;
+            this.lblReturnAmt.Name = "lblReturnAmt";
+            // 
+            // pnlApplcblPromo
+            // 
+            this.pnlApplcblPromo.Controls.Add(this.lblApplicablePromo);
+            this.pnlApplcblPromo.Controls.Add(this.labelControl1);
+            this.pnlApplcblPromo.Name = "pnlApplcblPromo";
+            this.pnlApplcblPromo.Size = new System.Drawing.Size(220, 22);
+            this.labelControl1.Location = new System.Drawing.Point(0, 3);
+            this.labelControl1.Name = "labelControl1";
+            this.labelControl1.Size = new System.Drawing.Size(90, 16);
+            this.labelControl1.Text = "Applicable promo:";
+            this.lblApplicablePromo.Location = new System.Drawing.Point(92, 0);
+            this.lblApplicablePromo.Name = "lblApplicablePromo";
+            this.lblApplicablePromo.Size = new System.Drawing.Size(126, 20);
+            this.lblApplicablePromo.OpenLink += new DevExpress.XtraEditors.Controls.OpenLinkEventHandler(this.lblApplicablePromo_OpenLink);
+            // 
+            // pnlAppldPromo
+            // 
+            this.pnlAppldPromo.Controls.Add(this.labelControl2);
+            this.pnlAppldPromo.Name = "pnlAppldPromo";
+            this.pnlAppldPromo.Size = new System.Drawing.Size(100, 22);
+            this.pnlAppldPromo.Visible = false;
+            this.labelControl2.Location = new System.Drawing.Point(0, 3);
+            this.labelControl2.Name = "labelControl2";
+            this.labelControl2.Size = new System.Drawing.Size(98, 16);
+            this.labelControl2.Text = "Promo applied";
+            this.label13.AutoSize = true;
+            this.label13.Name = "label13";
+            this.label13.Text = "Remarks:";
+            this.lblItemRemarks.Name = "lblItemRemarks";
+            this.lblItemRemarks.Size = new System.Drawing.Size(120, 20);
+            this.lblItemRemarks.Click += new System.EventHandler(this.lblItemRemarks_Click);
+            this.lblItemRemarks.OpenLink += new DevExpress.XtraEditors.Controls.OpenLinkEventHandler(this.lblItemRemarks_OpenLink);
+            this.label14.AutoSize = true;
+            this.label14.Name = "label14";
+            this.label14.Text = "Return reason:";
+            this.lblReturnRemarks.Name = "lblReturnRemarks";
+            this.lblReturnRemarks.Size = new System.Drawing.Size(120, 16);
+            this.lblReturnRemarks.Click += new System.EventHandler(this.lblReturnRemarks_Click);
+            this.lblDSNo.AutoSize = true;
+            this.lblDSNo.Name = "lblDSNo";
+            this.lblDeliverySlipNo.AutoSize = true;
+            this.lblDeliverySlipNo.Name = "lblDeliverySlipNo";
+            this.label12.AutoSize = true;
+            this.label12.Name = "label12";
+            this.label12.Text = "Bill discount:";
+            this.lblBillDiscountDetails.AutoSize = true;
+            this.lblBillDiscountDetails.Name = "lblBillDiscountDetails";
+            this.lblCustomerName1.AutoSize = true;
+            this.lblCustomerName1.Name = "lblCustomerName1";
+            this.lblEMRCustomerInfo.AutoSize = true;
+            this.lblEMRCustomerInfo.Name = "lblEMRCustomerInfo";
+            this.btnPrinterSettings.Name = "btnPrinterSettings";
+            this.btnPrinterSettings.Size = new System.Drawing.Size(75, 22);
+            this.btnPrinterSettings.Text = "Printer";
+            this.btnPrinterSettings.Click += new System.EventHandler(this.btnPrinterSettings_Click);
+            // 
+            // lblScan, radGroupBcodeDS, lblBarcode, lblDeliverySlip
+            // 
+            this.lblScan.AutoSize = true;
+            this.lblScan.Location = new System.Drawing.Point(3, 56);
+            this.lblScan.Name = "lblScan";
+            this.radGroupBcodeDS.Location = new System.Drawing.Point(180, 2);
+            this.radGroupBcodeDS.Name = "radGroupBcodeDS";
+            this.radGroupBcodeDS.Properties.Items.Add(new DevExpress.XtraEditors.Controls.RadioGroupItem(0, ""));
+            this.radGroupBcodeDS.Properties.Items.Add(new DevExpress.XtraEditors.Controls.RadioGroupItem(1, ""));
+            this.radGroupBcodeDS.Size = new System.Drawing.Size(40, 22);
+            this.radGroupBcodeDS.Visible = false;
+            this.lblBarcode.Location = new System.Drawing.Point(222, 5);
+            this.lblBarcode.Name = "lblBarcode";
+            this.lblBarcode.Text = "Barcode";
+            this.lblBarcode.Visible = false;
+            this.lblDeliverySlip.Location = new System.Drawing.Point(268, 5);
+            this.lblDeliverySlip.Name = "lblDeliverySlip";
+            this.lblDeliverySlip.Text = "Slip";
+            this.lblDeliverySlip.Visible = false;
+            this.panelLeftTop.Controls.Add(this.lblScan);
+            this.panelLeftTop.Controls.Add(this.radGroupBcodeDS);
+            this.panelLeftTop.Controls.Add(this.lblBarcode);
+            this.panelLeftTop.Controls.Add(this.lblDeliverySlip);
+            this.labelControl3.Name = "labelControl3";
+            this.panelControl1.Name = "panelControl1";
+            this.panelControl2.Name = "panelControl2";
+            this.panelControl3.Name = "panelControl3";
+            // 
             // Invoice
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
