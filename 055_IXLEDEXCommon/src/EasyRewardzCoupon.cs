@@ -6,6 +6,27 @@ namespace IXLEDEX.Common
     /// </summary>
     public class EasyRewardzCoupon
     {
+        /// <summary>
+        /// The coupon as EasyRewardz validated it: its activity id is the request the later coupon
+        /// calls go by, maxDiscountCapping the most it may discount.
+        /// </summary>
+        public EasyRewardzCoupon(string couponCode, int allowRedemption, string activityId, int minRedemptionValue, int allowAggregateRedemption,
+            string couponDiscountType, decimal couponDiscountValue, string posPromo, bool isAssortment, EasyRewardzCouponOffer erCouponOffer,
+            decimal maxDiscountCapping)
+        {
+            CouponCode = couponCode;
+            AllowRedemption = allowRedemption;
+            RequestId = activityId;
+            MinRedemptionValue = minRedemptionValue;
+            AllowAggregateRedemption = allowAggregateRedemption;
+            CouponDiscountType = couponDiscountType;
+            CouponDiscountValue = couponDiscountValue;
+            POSPromo = posPromo;
+            IsAssortment = isAssortment;
+            ERCouponOffer = erCouponOffer;
+            MaxValue = maxDiscountCapping;
+        }
+
         public string CouponCode { get; set; }
         public EasyRewardzCouponOffer ERCouponOffer { get; set; }
         /// <summary>"P" percent or "A" amount.</summary>
@@ -29,6 +50,11 @@ namespace IXLEDEX.Common
         public string OTP { get; set; }
         public ERCouponOTPValidationStates OTPValidationState { get; set; }
         public string RequestId { get; set; }
+        public int MinRedemptionValue { get; set; }
+        /// <summary>1 when EasyRewardz lets the coupon join other redemptions, 0 when not.</summary>
+        public int AllowAggregateRedemption { get; set; }
+        /// <summary>True when the store's offer for the coupon names item assortments.</summary>
+        public bool IsAssortment { get; set; }
     }
 
     /// <summary>Whether the customer's OTP for a coupon was checked by EasyRewardz; unset until checked.</summary>

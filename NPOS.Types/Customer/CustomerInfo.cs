@@ -57,6 +57,8 @@ namespace NPOS.Types.Customer
         public int IsEmployee { get { return DBValueToCLRConverter.ToInt(Value("IsEmployee"), 0); } }
         public int? ISDId { get { return DBValueToCLRConverter.ToNullableInt(Value("MDISDId")); } }
         public string ISDCode { get { return Text("ISDCode"); } }
+        /// <summary>The customer's GUID, which the wallet debits by; empty where the customer's row has none.</summary>
+        public string CustomerGUID { get { return Text("CustomerGUID"); } }
 
         /// <summary>The customer's loyalty card; HasValue is false when the customer holds none.</summary>
         public CardInfo Card { get { return _card; } }

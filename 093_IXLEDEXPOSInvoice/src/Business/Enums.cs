@@ -31,7 +31,9 @@ namespace IXLEDEX.POS.Invoice.Business
     public enum ClearMOPOptions
     {
         All,
-        PromoLockedMOPs
+        PromoLockedMOPs,
+        /// <summary>All, as the payment screen's Clear All names it.</summary>
+        ClearMOPAndCancelPromotionForItemsAndMemo = All
     }
 
     public enum DeliverySlipOperations

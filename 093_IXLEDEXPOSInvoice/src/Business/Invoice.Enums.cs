@@ -93,7 +93,13 @@ namespace IXLEDEX.POS.Invoice.Business
         /// <summary>In-store loyalty: no third-party program.</summary>
         InStore = None,
         /// <summary>The CRM whose customer the EMR integrator fetches.</summary>
-        ThirdPartyLoyaltyCRM = EMR
+        ThirdPartyLoyaltyCRM = EMR,
+        /// <summary>EMR as the payment view names it (its loyalty discount shown, as ResolveLoyaltyBenefit applies EMR's).</summary>
+        EMR_OFF = EMR,
+        /// <summary>EMR as the bill return names it (the EMR integrator fetches its customer).</summary>
+        GeniusSales = EMR,
+        /// <summary>The Capillary CRM; the "ThirdPartyLoyalty" policy names no text for it, so no bill takes it.</summary>
+        Capillary
     }
 
     public delegate void PromoClearedInCurrentBillEventHandler(object sender, PromoClearedInCurrentBillEventArgs e);

@@ -366,6 +366,7 @@ namespace IXLEDEX.POS.Invoice.Business
         bool IsCNIexists(int posbillid);
         bool IsPriceChangeLimitExceed(ItemInfo itemInfo, decimal popupRSP, decimal inputRSP, out string returnMessage);
         bool IsWalletPaymentDone(string walletShortCode, int POSBillId);
+        int GetCustomerDebitStatus();
         void RemoveBillPromoGetItems();
         decimal GetItemTaxRate(POSBillItemCollection.POSBillItem item, NPOS.Types.GST.TaxMethods method);
         void UpdateEMRInfoInPOSBill(decimal accruedPoints, string pointReferenceNo, string couponReferenceNo, string couponCode, int? allowAccrual, string tpLoyaltyProvider, int emrSubmitStatus);

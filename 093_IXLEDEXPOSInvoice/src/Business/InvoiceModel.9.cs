@@ -1064,6 +1064,14 @@ namespace IXLEDEX.POS.Invoice.Business
         }
 
         /// <summary>
+        /// 1 when the tagged customer holds a customer GUID for the wallet to debit by, else 0.
+        /// </summary>
+        public int GetCustomerDebitStatus()
+        {
+            return Customer.HasValue && !string.IsNullOrEmpty(Customer.CustomerGUID) ? 1 : 0;
+        }
+
+        /// <summary>
         /// Check for wallet payments while bill editing.
         /// </summary>
         /// <param name="walletShortCode"></param>

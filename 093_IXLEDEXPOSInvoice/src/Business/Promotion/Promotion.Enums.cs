@@ -97,7 +97,9 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
         BillLevel,
         Both,
         Item = ItemLevel,
-        Bill = BillLevel
+        Bill = BillLevel,
+        /// <summary>Item level, as the delivery slip summary's promotion clear names it.</summary>
+        PromotionsForItemHavingNoManualDiscount = ItemLevel
     }
 
     public enum PromotionTargetTypes

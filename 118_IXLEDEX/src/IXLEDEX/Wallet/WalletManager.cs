@@ -142,6 +142,14 @@ namespace IXLEDEX.Wallet
 			}
 		}
 
+		/// <summary>
+		/// None of the wallets here takes the customer's GUID: the withdrawal goes as without it.
+		/// </summary>
+		public void WithdrawMoney(string mobileNumber, decimal amount, string mopShortCode, string GUID, string customerGUID, out string returnMessage, out Dictionary<string, string> debitResponse, out bool isPaymentSuccessful)
+		{
+			WithdrawMoney(mobileNumber, amount, mopShortCode, GUID, out returnMessage, out debitResponse, out isPaymentSuccessful);
+		}
+
 		public void RefundMoney(string mobileNumber, decimal amount, string GUID, string withdrawRefNumber, string mopShortCode, out string returnMessage, out string refundRefId, out bool isSuccessful)
 		{
 			isSuccessful = false;
