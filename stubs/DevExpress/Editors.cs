@@ -76,6 +76,8 @@ namespace DevExpress.XtraEditors
         {
             _properties = properties ?? CreateRepositoryItem();
             _properties.PropertiesChanged += (s, e) => OnPropertiesChanged();
+            // The editors take a transparent back colour (layouts set it on hyperlink labels).
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
         }
 
         public event EventHandler EditValueChanged
