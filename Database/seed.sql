@@ -16,10 +16,10 @@ VALUES ('HO000001', 'Head Office', 'HO', '000', NULL, 'No');
 -- settlement threshold counts the unsettled days from it).
 INSERT INTO Store (CUID, StoreName, ShortName, ParentCUID, ParentName, ModeOfOperation, ModeOfOperationDisplay, OperationStartDate,
                    StartDate, IsFirstSyncDone, PriceType, PriceTypeDisplay, CityId, City, District, State,
-                   Country, CountryName, CreatedOn, LastModifiedOn)
+                   Country, CountryName, CreatedOn, LastModifiedOn, SiteDocIN)
 VALUES ('ST000001', 'Main Store', 'MAIN', 'HO000001', 'Head Office', 'Online', 'Online', CAST(localtimestamp AS date),
         date '2026-01-01', true, 'M', 'MRP', 1, 'Pune', 'Pune', 'Maharashtra', 'India', 'India',
-        localtimestamp(0), localtimestamp(0));
+        localtimestamp(0), localtimestamp(0), 'S01');
 
 -- This machine's till, the server of the store.
 INSERT INTO Terminal (TerminalName, TerminalInitial, IsActive, IsServer, POSMode, CreatedOn, LastModifiedOn)

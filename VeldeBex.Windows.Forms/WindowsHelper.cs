@@ -112,6 +112,42 @@ namespace VeldeBex.Windows.Forms
             return binding;
         }
 
+        /// <summary>
+        /// Mono's Binding ignores INotifyPropertyChanged: every binding made on the control, or on
+        /// a control later put inside it, reads its member again when its source says it changed.
+        /// </summary>
+        public static void FollowPropertyChanges(Control root)
+        {
+            root.ControlAdded += (sender, e) => FollowPropertyChanges(e.Control);
+            root.DataBindings.CollectionChanged += (sender, e) =>
+            {
+                Binding added = e.Element as Binding;
+                if (added != null && e.Action == CollectionChangeAction.Add)
+                    FollowPropertyChanges(added);
+            };
+            foreach (Binding binding in root.DataBindings)
+                FollowPropertyChanges(binding);
+            foreach (Control child in root.Controls)
+                FollowPropertyChanges(child);
+        }
+
+        private static void FollowPropertyChanges(Binding binding)
+        {
+            INotifyPropertyChanged source = binding.DataSource as INotifyPropertyChanged;
+            if (source == null) return;
+            string member = binding.BindingMemberInfo.BindingMember;
+            PropertyChangedEventHandler handler = null;
+            handler = (sender, e) =>
+            {
+                // A binding taken off its control stops following its source.
+                if (binding.Control == null || binding.Control.IsDisposed)
+                    source.PropertyChanged -= handler;
+                else if (binding.IsBinding && (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == member || member.StartsWith(e.PropertyName + ".")))
+                    binding.ReadValue();
+            };
+            source.PropertyChanged += handler;
+        }
+
         /// <summary>Removes every binding of the control and of all controls inside it.</summary>
         public static void ClearDataBinding(this Control control)
         {

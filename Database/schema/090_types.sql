@@ -41,7 +41,7 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
 
 -- 130_IXLEDEXPOSTerminal (IXLEDEX.POS.Terminal)
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
-    ('IXLEDEX.POS.Terminal.Business.ICurrentTerminal', 'IXLEDEX.POS.Terminal', 'IXLEDEX.POS.Terminal.Business.CurrentTerminalModel', 'IXLEDEX.POS.Terminal', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
+    ('IXLEDEX.POS.Terminal.Business.ICurrentTerminal', 'IXLEDEX.POS.Terminal', 'IXLEDEX.POS.Terminal.Business.CurrentTerminalModel', 'IXLEDEX.POS.Terminal', NULL, 'CONTAINERCONTROLLED', 0, 'NPOS', NULL),
     ('IXLEDEX.POS.Terminal.DataAccess.ITerminalDataAccess', 'IXLEDEX.POS.Terminal', 'IXLEDEX.POS.Terminal.DataAccess.SQL.TerminalDataAccess', 'IXLEDEX.POS.Terminal', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
 -- 016_IXLEDEXReportUI (IXLEDEX.Report.UI)
@@ -335,7 +335,7 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
 
 -- 093_IXLEDEXPOSInvoice (IXLEDEX.POS.Invoice)
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
-    ('IXLEDEX.POS.Invoice.Business.IInvoice', 'IXLEDEX.POS.Invoice', 'IXLEDEX.POS.Invoice.Business.InvoiceModel', 'IXLEDEX.POS.Invoice', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
+    ('IXLEDEX.POS.Invoice.Business.IInvoice', 'IXLEDEX.POS.Invoice', 'IXLEDEX.POS.Invoice.Business.InvoiceModel', 'IXLEDEX.POS.Invoice', NULL, 'CONTAINERCONTROLLED', 0, 'NPOS', NULL),
     ('IXLEDEX.POS.Invoice.Business.IPOSCustomer', 'IXLEDEX.POS.Invoice', 'IXLEDEX.POS.Invoice.Business.POSCustomer', 'IXLEDEX.POS.Invoice', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('IXLEDEX.POS.Invoice.DataAccess.IInvoiceDataAccess', 'IXLEDEX.POS.Invoice', 'IXLEDEX.POS.Invoice.DataAccess.SQL.InvoiceDataAccess', 'IXLEDEX.POS.Invoice', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('IXLEDEX.POS.Invoice.DataAccess.IPOSCustomerDataAccess', 'IXLEDEX.POS.Invoice', 'IXLEDEX.POS.Invoice.DataAccess.SQL.POSCustomerDataAccess', 'IXLEDEX.POS.Invoice', NULL, 'TRANSIENT', 0, 'NPOS', NULL),

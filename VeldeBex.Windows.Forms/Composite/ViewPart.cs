@@ -24,6 +24,7 @@ namespace VeldeBex.Windows.Forms.Composite
 
         public ViewPart()
         {
+            WindowsHelper.FollowPropertyChanges(this);
         }
 
         /// <summary>Raised when <see cref="DisplayName"/> changes (also lets bindings follow it).</summary>

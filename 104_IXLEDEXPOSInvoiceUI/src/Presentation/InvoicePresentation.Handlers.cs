@@ -37,6 +37,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                 LineLevelItemRSPFormatted = string.Empty;
                 ItemRemarksDisplay = string.Empty;
                 ReturnRemarksDisplay = string.Empty;
+                OnSelectedLineStateChanged();
                 return;
             }
 
@@ -52,6 +53,17 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             ReturnRemarksDisplay = DBValueToCLRConverter.ToString(row["ReturnReason"], "");
 
             OnItemSelectionChanged(this, new GlobalEventArgs(_selectedItemSerial));
+            OnSelectedLineStateChanged();
+        }
+
+        /// <summary>
+        /// The line buttons' states follow the selected line.
+        /// </summary>
+        private void OnSelectedLineStateChanged()
+        {
+            foreach (string property in new string[] { "ItemRemoveEnabled", "ItemReturnEnabled", "SaleReturnButtonText", "ItemDiscountEnabled",
+                "ItemEditPriceEnabled", "ItemEditQtyEnabled", "PromoDescriptionEnabled", "ApplicablePromoDescriptionEnabled", "ViewItemImageEnabled", "DSOrOrderNoText" })
+                OnPropertyChanged(property);
         }
 
         /// <summary>

@@ -1413,6 +1413,33 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
         }
         #endregion
 
+        #region Domain model binding
+        protected override void BindToDomainModels()
+        {
+            _invoice.PropertyChanged += new PropertyChangedEventHandler(_invoice_PropertyChanged);
+        }
+
+        protected override void UnbindFromDomainModels()
+        {
+            _invoice.PropertyChanged -= new PropertyChangedEventHandler(_invoice_PropertyChanged);
+        }
+
+        /// <summary>
+        /// The bound properties read straight from the invoice: its change is announced under its
+        /// own name, with the bill's totals the view shows formatted.
+        /// </summary>
+        private void _invoice_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            OnPropertyChanged(e.PropertyName);
+            OnPropertyChanged("NetPayable");
+            OnPropertyChanged("SaleQty");
+            OnPropertyChanged("ReturnQty");
+            OnPropertyChanged("SaleAmtDisplay");
+            OnPropertyChanged("ReturnAmtDisplay");
+            OnPropertyChanged("BillDiscountDetails");
+        }
+        #endregion
+
         #region Printing
         /// <summary>
         /// Printing from the screen follows the PrinterOnOff right, as the task pads' hold prints do.
