@@ -96,6 +96,8 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             _terminal = Unity.Instance.Resolve<ICurrentTerminal>();
             _posBillItemsBindingSource = new BindingSource();
             _posBillItemsBindingSource.CurrentChanged += new EventHandler(_posBillItemsBindingSource_CurrentChanged);
+            // Mono's BindingSource raises only PositionChanged when the bill's first line arrives.
+            _posBillItemsBindingSource.PositionChanged += new EventHandler(_posBillItemsBindingSource_CurrentChanged);
             _invoice.UserSwitched += new UserSwitchedEventHandler(_invoice_UserSwitched);
             _invoice.BillItemsResequenced += new BillItemsResequencedEventHandler(_invoice_BillItemResequenced);
             _invoice.VFDRefreshRequired += new EventHandler(_invoice_VFDRefreshRequired);

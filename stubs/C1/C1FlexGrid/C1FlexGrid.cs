@@ -1014,6 +1014,11 @@ namespace C1.Win.C1FlexGrid
             _inCurrentCellChange = true;
             try
             {
+                // Bound to a BindingSource, the grid's current row is the source's position.
+                BindingSource source = _dataSource as BindingSource;
+                int current = _dgv.CurrentCellAddress.Y;
+                if (source != null && current >= 0 && current < source.Count && source.Position != current)
+                    source.Position = current;
                 RaiseRowColChange();
             }
             finally
