@@ -127,6 +127,10 @@ namespace NPOS.Tests
         private static void TillMode(string mode)
         {
             TestData.Execute("UPDATE Terminal SET POSMode = @Mode WHERE TerminalName = @Name", "@Mode", mode, "@Name", Environment.MachineName);
+            // The program holds one terminal and one bill, made for the till's mode: after the
+            // change both are made anew, as when the program starts again.
+            Unity.Instance.Resolve<ICurrentTerminal>().RefreshCurrentTerminal();
+            Unity.Instance.RegisterType<IInvoice, InvoiceModel>(new ContainerControlledLifetimeManager());
         }
 
         /// <summary>The item's stock at the till's stock point.</summary>

@@ -5,6 +5,9 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using IXLEDEX.POS.Invoice.Business;
+using IXLEDEX.POS.Invoice.UI.Presentation;
+using Common.Types.ItemScan;
+using VeldeBex.Windows.Forms.Composite;
 using IXLEDEX.POS.Invoice.DataAccess;
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.Report.UI;
@@ -66,6 +69,32 @@ namespace NPOS.Tests
             Assert.True(File.Exists(Path.Combine(AppContext.ReportLayoutPath, "POSInvoice.repx")));
             Assert.Contains(invoice.BillNo, printed);
             Assert.Contains("POSITEM01", printed);
+        }
+
+        [Fact]
+        public void TwoScannedItemsListOnTheScreenAndAnUnknownCodeIsRefused()
+        {
+            ViewPart screen = Views.Show("POS");
+            InvoicePresentation presentation = Unity.Instance.Resolve<InvoicePresentation>();
+            ICurrentTerminal till = Unity.Instance.Resolve<ICurrentTerminal>();
+            till.RefreshCurrentTerminal();
+            if (!till.CurrentSession.HasValue)
+                Dialogs.CloseWhile(() => presentation.CreateSession());
+            Dialogs.CloseWhile(() => presentation.New());
+
+            foreach (string code in new[] { "8901000000017", "8901000000024" })
+            {
+                presentation.BarCode = code;
+                presentation.AddItem(false);
+            }
+            Application.DoEvents();
+
+            Assert.Contains("8901000000024", Views.GridTexts(screen));
+            Assert.Equal(1450m, Unity.Instance.Resolve<IInvoice>().NetPayable);
+            Assert.Equal(1450m.ToString(AppContext.NumberFormatAmount), presentation.SaleAmtDisplay);
+            presentation.BarCode = "1234567";
+            Assert.Throws<InvalidBarcodeException>(() => presentation.AddItem(false));
+            Assert.Equal(2, Unity.Instance.Resolve<IInvoice>().POSBillItems.Rows.Count);
         }
 
         /// <summary>A register session on this terminal, as the session manager's Create Session opens it.</summary>

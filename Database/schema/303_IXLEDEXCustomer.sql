@@ -85,9 +85,9 @@ CREATE FUNCTION spCustomerIns(CUID citext, TerminalId int, FName citext, MName c
                               Createdby citext, INOUT CustomerId citext DEFAULT NULL)
     LANGUAGE plpgsql AS $$
 DECLARE
-    next_no int;
+    next_no bigint;
 BEGIN
-    SELECT coalesce(max(substring(c.Id FROM '([0-9]+)$')::int), 0) + 1 INTO next_no FROM Customer c;
+    SELECT coalesce(max(substring(c.Id FROM '([0-9]+)$')::bigint), 0) + 1 INTO next_no FROM Customer c;
     CustomerId := lpad(next_no::text, 8, '0');
     INSERT INTO Customer (Id, CUID, TerminalId, FName, MName, LName, Address1, Address2, Address3, Pin, Phone1,
                           Phone2, Mobile, Email, DOB, DOA, SpouseName, Gender, Salutation, Profession, Religion,
