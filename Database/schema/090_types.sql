@@ -353,6 +353,7 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
 -- 104_IXLEDEXPOSInvoiceUI (IXLEDEX.POS.Invoice.UI)
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.POS.Invoice.UI.Invoice', 'IXLEDEX.POS.Invoice.UI', 'POS', 'TRANSIENT', 0, 'NPOS', NULL),
+    ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.POS.Invoice.UI.Invoice', 'IXLEDEX.POS.Invoice.UI', 'DELIVERYSLIP', 'TRANSIENT', 0, 'NPOS', 'the invoice screen on a delivery slip till (its task pad for slips)'),
     ('IXLEDEX.POS.Invoice.UI.Presentation.InvoicePresentation', 'IXLEDEX.POS.Invoice.UI', 'IXLEDEX.POS.Invoice.UI.Presentation.InvoicePresentation', 'IXLEDEX.POS.Invoice.UI', NULL, 'CONTAINERCONTROLLED', 0, 'NPOS', 'one presentation for the invoice screen and its action panels');
 
 -- 108_IXLEDEXItemPriceMgmt (IXLEDEX.ItemPriceMgmt)
