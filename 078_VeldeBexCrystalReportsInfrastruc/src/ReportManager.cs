@@ -36,8 +36,10 @@ namespace VeldeBex.CrystalReports.Infrastructure
             // Remove this setting from applcation settings
             AppContext.AppSettings.Settings.Remove("ReportTrace");
             // The key is removed and saved, so tracing lasts for this run only. It must be added
-            // again to trace the next run.
-            AppContext.CurrentConfiguration.Save(ConfigurationSaveMode.Modified);
+            // again to trace the next run. Saved only when it was there: Mono's Save writes an
+            // unchanged settings file anew without its sections.
+            if (_reportTrace)
+                AppContext.CurrentConfiguration.Save(ConfigurationSaveMode.Modified);
         }
 
         public static bool ReportTrace

@@ -26,6 +26,7 @@ namespace Common.PivotLayout.UI
             _pmodel = new PivotReportPresentation(pivotLayoutModel, layoutId, fromDate, toDate);
             Name = _pmodel.ReportDisplayName;
             DisplayName = _pmodel.ReportDisplayName;
+            Size = new System.Drawing.Size(800, 560);
 
             lblHeader = new Label { Dock = DockStyle.Top, Height = 54 };
             pnlCommands = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34, FlowDirection = FlowDirection.RightToLeft };

@@ -638,6 +638,16 @@ namespace DevExpress.XtraPivotGrid
             ApplyHeaders(result);
         }
 
+        /// <summary>Mono's grid makes its columns only once bound: the headers and formats follow then.</summary>
+        protected override void OnDataBindingComplete(DataGridViewBindingCompleteEventArgs e)
+        {
+            base.OnDataBindingComplete(e);
+            if (base.DataSource is DataTable)
+            {
+                ApplyHeaders((DataTable)base.DataSource);
+            }
+        }
+
         private void ApplyHeaders(DataTable result)
         {
             foreach (DataGridViewColumn c in Columns)

@@ -160,6 +160,15 @@ namespace NPOS.Types.Reporting.BackOffice.CustomerOutStanding
             public dtAdjustedCustomerOutStandingDataTable()
             {
                 TableName = "dtAdjustedCustomerOutStanding";
+                Columns.Add("EntryType", typeof(string));
+                Columns.Add("CNNo", typeof(string));
+                Columns.Add("CNDate", typeof(DateTime));
+                Columns.Add("CashierId", typeof(int));
+                Columns.Add("TerminalId", typeof(int));
+                Columns.Add("Amount", typeof(decimal));
+                Columns.Add("AdjustedAmount", typeof(decimal));
+                Columns.Add("Balance", typeof(decimal));
+                Columns.Add("Remarks", typeof(string));
             }
 
             protected dtAdjustedCustomerOutStandingDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
@@ -217,6 +226,13 @@ namespace NPOS.Types.Reporting.BackOffice.CustomerOutStanding
             public dtUnAdjustedCustomerOutStandingDataTable()
             {
                 TableName = "dtUnAdjustedCustomerOutStanding";
+                Columns.Add("CNNo", typeof(string));
+                Columns.Add("CNDate", typeof(DateTime));
+                Columns.Add("TerminalId", typeof(int));
+                Columns.Add("Amount", typeof(decimal));
+                Columns.Add("AdjustedAmount", typeof(decimal));
+                Columns.Add("Balance", typeof(decimal));
+                Columns.Add("Remarks", typeof(string));
             }
 
             protected dtUnAdjustedCustomerOutStandingDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
