@@ -177,6 +177,53 @@ namespace NPOS.Tests
             }
         }
 
+        [Fact]
+        public void TaxSummaryShowsTheTaxOfASavedBill()
+        {
+            // A day of its own, so that no other bill counts in its figures.
+            DateTime day = new DateTime(2001, 1, 1).AddDays(new Random().Next(3000));
+            string billNo = TestData.UniqueName("B");
+            TestData.Execute("INSERT INTO POSBill (BillNo, BillDate, TerminalId, NetAmt, NetPayable, CreatedById) VALUES (@No, @Day::timestamp, 1, 1280.5, 1280.5, 1)",
+                "@No", billNo, "@Day", day.ToString("yyyy-MM-dd"));
+            TestData.Execute("INSERT INTO POSBillItem (POSBillId, SerialNo, ItemId, Qty, NetAmt, TaxDescription, TaxPercent, TaxAmt, TaxableAmt)"
+                + " SELECT Id, 1, 'POSITEM01', 2, 1280.5, 'VAT 5%', 5, 60.98, 1219.52 FROM POSBill WHERE BillNo = @No", "@No", billNo);
+            NPOS.Types.Reporting.BackOffice.TaxSummary.TaxSummaryParam param = new NPOS.Types.Reporting.BackOffice.TaxSummary.TaxSummaryParam { BasedOn = "Daily", DateFrom = day, DateTo = day };
+
+            string output = PreviewOutput(() => VeldeBex.CrystalReports13.Infrastructure.ReportManager.Preview("TaxSummaryReport", param, true));
+
+            Assert.Contains("VAT 5%", output);
+            Assert.Contains("1219.52", output);
+            Assert.Contains("60.98", output);
+        }
+
+        [Fact]
+        public void CustomerOutstandingStatementShowsTheCreditNotesOfItsCustomer()
+        {
+            // A customer of its own: a credit note before the day (the opening) and one on the day, partly adjusted.
+            string customer = TestData.UniqueName("C");
+            DateTime day = new DateTime(2001, 1, 1).AddDays(new Random().Next(3000));
+            TestData.Execute("INSERT INTO POSBillCN (CNNo, CNDate, CustomerId, Amount, CNRAdjAmount, TerminalId) VALUES"
+                + " (@Customer || '-1', @Day::timestamp - interval '3 days', @Customer, 200, 50, 1), (@Customer || '-2', @Day::timestamp, @Customer, 300, 120, 1)",
+                "@Customer", customer, "@Day", day.ToString("yyyy-MM-dd"));
+            NPOS.Types.Reporting.BackOffice.CustomerOutStanding.CustomerOutStandingParam param
+                = new NPOS.Types.Reporting.BackOffice.CustomerOutStanding.CustomerOutStandingParam { CustomerId = customer, DateFrom = day, DateTo = day };
+
+            string output = PreviewOutput(() => VeldeBex.CrystalReports13.Infrastructure.ReportManager.Preview("CustomerOutstandingReport", param, true));
+
+            Assert.Contains("150.0000", output);
+            Assert.Contains(customer + "-2", output);
+            Assert.Contains("180.0000", output);
+        }
+
+        [Fact]
+        public void TheReportManagerKeepsTheSettingsFile()
+        {
+            // Its start removes the setting ReportTrace and saves the settings; the connections stay.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(VeldeBex.CrystalReports.Infrastructure.ReportManager).TypeHandle);
+
+            Assert.Contains("POSLiteSQL", System.IO.File.ReadAllText(VeldeBex.AppContext.ConfigFilePath));
+        }
+
         /// <summary>The text of the report that the preview shows in its modal viewer; the viewer is closed.</summary>
         private static string PreviewOutput(Action preview)
         {

@@ -583,7 +583,8 @@ namespace DevExpress.XtraPivotGrid
             {
                 result.Columns.Add(ck, typeof(decimal));
             }
-            bool grandColumn = OptionsView.ShowRowGrandTotals && colKeys.Count > 1;
+            // A row's grand total sums one data field over the column field values (never two fields' figures).
+            bool grandColumn = OptionsView.ShowRowGrandTotals && colFields.Count > 0 && dataFields.Count == 1 && colKeys.Count > 1;
             if (grandColumn)
             {
                 result.Columns.Add("Grand Total", typeof(decimal));
