@@ -383,6 +383,8 @@ namespace IXLEDEX.Report.UI.WinForm
             try
             {
                 _pmodel.LookupStockPoint();
+                // Mono's Binding does not follow the model: the box reads the picked value again.
+                txtStockPoint.DataBindings["Text"].ReadValue();
             }
             catch (Exception ex)
             {
@@ -396,6 +398,8 @@ namespace IXLEDEX.Report.UI.WinForm
             try
             {
                 _pmodel.LookupBarCode();
+                // Mono's Binding does not follow the model: the box reads the picked value again.
+                txtBarcode.DataBindings["Text"].ReadValue();
             }
             catch (Exception ex)
             {

@@ -223,6 +223,8 @@ namespace IXLEDEX.Report.UI.WinForm
             try
             {
                 _pmodel.LookupCashierId();
+                // Mono's Binding does not follow the model: the box reads the picked value again.
+                txtCahier.DataBindings["Text"].ReadValue();
             }
             catch (Exception ex)
             {
@@ -236,6 +238,8 @@ namespace IXLEDEX.Report.UI.WinForm
             try
             {
                 _pmodel.LookupTerminalId();
+                // Mono's Binding does not follow the model: the box reads the picked value again.
+                txtTerminal.DataBindings["Text"].ReadValue();
             }
             catch (Exception ex)
             {

@@ -175,6 +175,8 @@ namespace IXLEDEX.Report.UI.WinForm
         private void btnSession_Click(object sender, EventArgs e)
         {
             this._pmodel.LookupSession();
+            // Mono's Binding does not follow the model: the box reads the picked value again.
+            txtSession.DataBindings["Text"].ReadValue();
         }
 
         private void radio_Click(object sender, EventArgs e)

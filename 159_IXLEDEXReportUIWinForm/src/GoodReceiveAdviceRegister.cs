@@ -149,6 +149,8 @@ namespace IXLEDEX.Report.UI.WinForm
             try
             {
                 _pmodel.LookupReplenishmentId();
+                // Mono's Binding does not follow the model: the box reads the picked value again.
+                txtReplenishment.DataBindings["Text"].ReadValue();
             }
             catch (Exception ex)
             {

@@ -144,6 +144,8 @@ namespace IXLEDEX.Report.UI.WinForm
         private void btnStockPoint_Click(object sender, EventArgs e)
         {
             this._pmodel.LookupStockPoint();
+            // Mono's Binding does not follow the model: the box reads the picked value again.
+            txtStockPoint.DataBindings["Text"].ReadValue();
         }
 
         private void btnOK_Click(object sender, EventArgs e)
