@@ -469,9 +469,8 @@ namespace Common.ReportLayout.Business
         private void ExtractZipFile(string zipFile, string extractLocation)
         {
             // The zip is looked up in the parent of the extraction folder, where
-            // SetReportLayoutProperties writes it; the argument is only the file name. This
-            // assumes a backslash separator in extractLocation.
-            var i = extractLocation.LastIndexOf(@"\");
+            // SetReportLayoutProperties writes it; the argument is only the file name.
+            var i = extractLocation.LastIndexOf(Path.DirectorySeparatorChar);
             var t = extractLocation.Substring(0, i);
             string zipFileName = Path.Combine(t, zipFile);
 

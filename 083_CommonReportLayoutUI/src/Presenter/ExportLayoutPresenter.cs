@@ -173,8 +173,8 @@ namespace Common.ReportLayout.UI.Presenter
         private static void ExtractZipFile(string zipFile, string extractLocation)
         {
             // Takes the parent folder of the extract location, which is everything before the last
-            // backslash; a location without a backslash makes Substring throw.
-            string extractPath = extractLocation.Substring(0, extractLocation.LastIndexOf("\\"));
+            // separator; a location without one makes Substring throw.
+            string extractPath = extractLocation.Substring(0, extractLocation.LastIndexOf(Path.DirectorySeparatorChar));
             // When zipFile is already a full path, Path.Combine returns it unchanged, so the
             // parent folder has no effect here.
             string zip = Path.Combine(extractPath, zipFile);
