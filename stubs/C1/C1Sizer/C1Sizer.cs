@@ -419,7 +419,11 @@ namespace C1.Win.C1Sizer
             return starts;
         }
 
-        /// <summary>The first and last bands that a span from start to end covers.</summary>
+        /// <summary>
+        /// The first and last bands that a span from start to end covers: a band counts when the
+        /// span reaches more than a quarter into it (a control a few pixels into the next band
+        /// stays in its own).
+        /// </summary>
         private static void Cover(int[] starts, List<Band> bands, int start, int end, out int first, out int last)
         {
             first = 0;
@@ -427,7 +431,7 @@ namespace C1.Win.C1Sizer
             for (int i = 0; i < bands.Count; i++)
             {
                 int bandEnd = starts[i] + bands[i].RawSize;
-                if (start < bandEnd - 1)
+                if (start < bandEnd - Math.Max(1, bands[i].RawSize / 4))
                 {
                     first = i;
                     break;
@@ -435,7 +439,7 @@ namespace C1.Win.C1Sizer
             }
             for (int i = bands.Count - 1; i >= first; i--)
             {
-                if (end > starts[i] + 1)
+                if (end > starts[i] + Math.Max(1, bands[i].RawSize / 4))
                 {
                     last = i;
                     break;
