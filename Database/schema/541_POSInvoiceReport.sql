@@ -74,7 +74,7 @@ BEGIN
     OPEN c FOR SELECT l.* FROM v_LPCard l WHERE l.CardNo = $3;
     RETURN NEXT c;
     c := 'rs' || n; n := n + 1;
-    OPEN c FOR SELECT NULL::citext AS ItemId WHERE false;
+    OPEN c FOR SELECT il.* FROM v_Item_Lang il WHERE il.ItemId IN (SELECT b.ItemId FROM POSBillItem b WHERE b.POSBillId = $1);
     RETURN NEXT c;
     c := 'rs' || n; n := n + 1;
     OPEN c FOR SELECT oi.* FROM v_POSOrderItem oi WHERE false;
