@@ -115,6 +115,8 @@ namespace VeldeBex.Windows.Forms.Controls
                 if (forceBoolean == true) gridColumn.DataType = typeof(bool);
                 bool? columnReadOnly = ExtendedPropertyReader.GetBool(p, "ReadOnly");
                 if (columnReadOnly == true) gridColumn.AllowEditing = false;
+                // A column shown as fixed (the row's heading, e.g. the payment mode) shows and is not edited.
+                if (ExtendedPropertyReader.GetBool(p, "ShowAsFixed") == true) { gridColumn.Visible = true; gridColumn.AllowEditing = false; }
                 double? width = ExtendedPropertyReader.GetNumber(p, "WidthInPercentage");
                 if (width.HasValue && width.Value > 0) _widthPercentages[gridColumn.Name] = width.Value;
                 else if (width.HasValue && width.Value == 0) gridColumn.Visible = false;
