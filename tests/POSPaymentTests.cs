@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using IXLEDEX.POS.Invoice.Business;
+using IXLEDEX.POS.Invoice.UI;
+using IXLEDEX.POS.Terminal.Business;
+using VeldeBex;
+using VeldeBex.Windows.Forms.Composite;
+using Microsoft.Practices.Unity;
+using Xunit;
+using AppContext = VeldeBex.AppContext;
+
+namespace NPOS.Tests
+{
+    /// <summary>
+    /// The invoice screen's payment (F8), as the invoice presentation opens it: the payment view
+    /// resolved and shown in the task pad, on the screen's shared bill of two items. A tender short
+    /// of the total is refused with its message; a full one (cash and card) goes to the bill's save,
+    /// which asks the licence server for the session first (which nothing passes here): the bill is
+    /// not saved and stays on the screen.
+    /// </summary>
+    [Collection("Program database")]
+    public class POSPaymentTests : IDisposable
+    {
+        public POSPaymentTests()
+        {
+            TestData.LogInAsAdmin();
+        }
+
+        public void Dispose()
+        {
+            AppContext.RemoveSetting<POSSessionInfo>("SessionInfo");
+        }
+
+        [Fact]
+        public void ShortTenderIsRefusedAndAFullOneStopsAtTheLicenceCheck()
+        {
+            POSInvoiceTests.OpenSession();
+            IInvoice invoice = POSInvoiceTests.NewBill();
+            POSInvoiceTests.AddItem(invoice, "8901000000017", 1);
+            POSInvoiceTests.AddItem(invoice, "8901000000024", 1);
+            ViewPart payment = ShowPayment();
+            List<Form> shortShown = new List<Form>();
+            List<Form> fullShown = new List<Form>();
+
+            POSInvoiceTests.Cash(invoice).Tender = 1000m;
+            Dialogs.CloseWhile(() => Views.Press(payment, "btnSave"), shortShown);
+            invoice.POSBillMOPs.Single(m => m.MOPType == "EDC").Tender = invoice.DueAmount;
+            Dialogs.CloseWhile(() => Views.Press(payment, "btnSave"), fullShown);
+
+            Assert.Equal(new[] { "The amount tendered is not enough." }, shortShown.Select(Dialogs.MessageText));
+            Assert.Equal(new[] { "The licence server is not configured (licence code 901)." }, fullShown.Select(Dialogs.MessageText));
+            Assert.Equal(new object[] { 1450m, 1450m, 2, "" }, new object[] { invoice.NetPayable, invoice.PaidAmt, invoice.POSBillItems.Count, invoice.BillNo ?? "" });
+            payment.HostRegion.RemoveView(payment.RegisteredName, true);
+        }
+
+        /// <summary>The payment view in a task pad of the test's own, as F8 shows it.</summary>
+        private static ViewPart ShowPayment()
+        {
+            string regionName = NPOS.Types.RegionNames.POSRegions.TaskPad;
+            Form screen = new Form();
+            Panel taskPad = new Panel { Dock = DockStyle.Fill };
+            screen.Controls.Add(taskPad);
+            screen.Show();
+            if (RegionManager.Instance.ContainsRegion(regionName))
+                RegionManager.Instance.UnregisterRegion(regionName);
+            RegionManager.Instance.RegisterRegion(regionName, taskPad);
+            ViewPart view = Unity.Instance.Resolve<MOPUI>();
+            RegionManager.Instance.GetRegion(regionName).AddView(view, "MOPUI");
+            RegionManager.Instance.GetRegion(regionName).ShowView("MOPUI");
+            Application.DoEvents();
+            return view;
+        }
+    }
+}
