@@ -46,7 +46,7 @@ namespace NPOS.Tests
 
             POSInvoiceTests.Cash(invoice).Tender = 1000m;
             Dialogs.CloseWhile(() => Views.Press(payment, "btnSave"), shortShown);
-            invoice.POSBillMOPs.Single(m => m.MOPType == "EDC").Tender = invoice.DueAmount;
+            invoice.POSBillMOPs.Single(m => m.MOPShortCode == "EDC").Tender = invoice.DueAmount;
             Dialogs.CloseWhile(() => Views.Press(payment, "btnSave"), fullShown);
 
             Assert.Equal(new[] { "The amount tendered is not enough." }, shortShown.Select(Dialogs.MessageText));
