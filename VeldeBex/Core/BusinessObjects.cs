@@ -772,16 +772,16 @@ namespace VeldeBex.Core
         }
 
         /// <summary>
-        /// Saves the object; it is validated first (errors throw) unless <paramref name="validated"/>
-        /// says the caller has just done so. OnAfterSave follows Save_Data, with the outcome.
+        /// Saves the object; it is validated first (errors throw), also when <paramref name="validated"/>
+        /// says the caller has shown its warnings (the petty cash screen saves with true and checks
+        /// nothing itself). OnAfterSave follows Save_Data, with the outcome.
         /// </summary>
         public virtual void Save(bool validated)
         {
             bool wasNew = IsNew;
             if (wasNew ? !CanCreateObject() : !CanEditObject())
                 throw new BLLException(string.Format("You are not allowed to save {0}.", GetType().Name));
-            if (!validated)
-                Validate(true, false);
+            Validate(true, false);
             StampTracking(wasNew);
             Check_Constraints();
             try
