@@ -441,7 +441,17 @@ namespace C1.Win.C1FlexGrid
             _lastRow = -1;
             _lastCol = -1;
 
-            if (dataSource != null && BindingContext == null) BindingContext = new BindingContext();
+            // Mono's grid moves its current cell onto the designer's unbound rows when it first gets a
+            // binding context: no row or column change of this grid, which is not bound yet.
+            _keepingCurrentCell = true;
+            try
+            {
+                if (dataSource != null && BindingContext == null) BindingContext = new BindingContext();
+            }
+            finally
+            {
+                _keepingCurrentCell = false;
+            }
             _dgv.DataSource = null;
             _dgv.Columns.Clear();
             _dgv.Rows.Clear();
