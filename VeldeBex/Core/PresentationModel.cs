@@ -39,18 +39,19 @@ namespace VeldeBex
     /// AddNewRecord and EditRecord, its view handles NewItem and EditItem; the role list sends
     /// View, the role view handles ViewDetail; the policy list sends Modify, the stock audit list
     /// AddNew and EditExisting, the cycle count list AddNew and its view handles Add; the goods
-    /// receive list sends CreateObject and EditObject, its view handles New and Modify), so those
-    /// names are one value.
+    /// receive list sends CreateObject and EditObject, its view handles New and Modify; the invoice and
+    /// item lists open the quantity popup with AddNew/NewMode/AddItem and Edit/EditMode/EditQty, the
+    /// popup handles AddItem and Void), so those names are one value.
     /// </summary>
     public enum UserActions
     {
-        None, New, Edit, View, Get, Open, Delete, Read, Void, Show, NEW,
-        CreateNew, Retrieve, NewItem, EditView, Display, DetailEdit, AddItem, Write, Verify,
-        UpdateObject, ShowView, ShowCreateView, SaveAndNew, Save, Refresh, Print, OpenView, NewMode, Load, Link,
-        IdentifierSelected, GET, Find, FetchingByCriteria, Fetch, EditQty, EditMode, EditItem,
+        None, New, Edit, View, Get, Open, Delete, Read, Show, NEW,
+        CreateNew, Retrieve, NewItem, EditView, Display, DetailEdit, Write, Verify,
+        UpdateObject, ShowView, ShowCreateView, SaveAndNew, Save, Refresh, Print, OpenView, Load, Link,
+        IdentifierSelected, GET, Find, FetchingByCriteria, Fetch, EditItem,
         DetailAdd, Copy, Approve,
-        Create = New, AddNew = New, Add = New, CreateObject = New, AddNewRecord = NewItem,
-        Update = Edit, Modify = Edit, EditExisting = Edit, EditObject = Edit, EditRecord = EditItem,
+        Create = New, AddNew = New, Add = New, CreateObject = New, AddItem = New, NewMode = New, AddNewRecord = NewItem,
+        Update = Edit, Void = Edit, EditQty = Edit, EditMode = Edit, Modify = Edit, EditExisting = Edit, EditObject = Edit, EditRecord = EditItem,
         ViewDetail = View
     }
 }
