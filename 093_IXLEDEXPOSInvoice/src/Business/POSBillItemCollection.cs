@@ -6309,6 +6309,8 @@ namespace IXLEDEX.POS.Invoice.Business
             public DiscountsDataTable()
             {
                 TableName = "Discounts";
+                // The columns the discount lists select from v_Discount, there before the rows are copied in.
+                Columns.AddRange(new[] { new DataColumn("DiscountId", typeof(int)), new DataColumn("DiscountName", typeof(string)), new DataColumn("BasisDisplay", typeof(string)), new DataColumn("Factor", typeof(decimal)) });
             }
 
             protected DiscountsDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
