@@ -131,6 +131,11 @@ start_scheduler() {
   local exe=$root/bin/VeldeBex.Scheduler/VeldeBex.Scheduler.exe
   install_sc
   if [ ! -f "$exe" ] || [ ! -f "$sc_exe" ]; then return 0; fi
+  # A service left installed by another checkout (another program folder) is installed anew.
+  if mono "$sc_exe" query "$scheduler" >/dev/null 2>&1 && ! grep -qxF "BinPath=$exe" "$rundir/services/$scheduler.service" 2>/dev/null; then
+    mono "$sc_exe" stop "$scheduler" >/dev/null 2>&1 || true
+    mono "$sc_exe" delete "$scheduler" >/dev/null 2>&1 || true
+  fi
   if ! mono "$sc_exe" query "$scheduler" >/dev/null; then
     mono "$sc_exe" create "$scheduler" binPath= "$exe" DisplayName= "TORDARIX POS Scheduler" start= auto >/dev/null
   fi
