@@ -140,6 +140,9 @@ start_scheduler() {
     mono "$sc_exe" create "$scheduler" binPath= "$exe" DisplayName= "TORDARIX POS Scheduler" start= auto >/dev/null
   fi
   if ! mono "$sc_exe" query "$scheduler" | grep -q Running; then
+    # mono-service does not start over the lock file of a run that was killed.
+    local lock=$rundir/services/$scheduler.lock
+    if [ -f "$lock" ] && ! kill -0 "$(cat "$lock" 2>/dev/null)" 2>/dev/null; then rm -f "$lock"; fi
     mono "$sc_exe" start "$scheduler" >/dev/null
   fi
 }
