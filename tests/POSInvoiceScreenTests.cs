@@ -45,7 +45,7 @@ namespace NPOS.Tests
         [Fact]
         public void SavedBillPrintsThroughTheTillsInvoiceLayout()
         {
-            OpenSession();
+            POSInvoiceTests.OpenSession();
             IInvoice invoice = Unity.Instance.Resolve<IInvoice>();
             invoice.New();
             ItemInfo item = ItemInfo.Get("8901000000017", true);
@@ -95,23 +95,6 @@ namespace NPOS.Tests
             presentation.BarCode = "1234567";
             Assert.Throws<InvalidBarcodeException>(() => presentation.AddItem(false));
             Assert.Equal(2, Unity.Instance.Resolve<IInvoice>().POSBillItems.Rows.Count);
-        }
-
-        /// <summary>A register session on this terminal, as the session manager's Create Session opens it.</summary>
-        private static void OpenSession()
-        {
-            if (AppContext.HasSettings<POSSessionInfo>("SessionInfo"))
-                return;
-            POSSessionManagerPresenter manager = new POSSessionManagerPresenter();
-            Form window = WindowsHelper.LoadControlInForm(manager.UI, "Session Manager", true);
-            window.Show();
-            Dialogs.CloseWhile(() => Views.Press(window, "btnCreateSession"), new List<Form>());
-            window.Close();
-            if (!AppContext.HasSettings<POSSessionInfo>("SessionInfo"))
-            {
-                object open = TestData.Read("SELECT CurrentPOSSessionId FROM Terminal WHERE TerminalName = @Name", "@Name", Environment.MachineName);
-                AppContext.AddSetting("SessionInfo", POSSessionInfo.Get(Convert.ToInt32(open)));
-            }
         }
     }
 }

@@ -46,7 +46,7 @@ namespace NPOS.Tests
             ViewPart popup = Unity.Instance.Resolve<AutoQtyPopUpUI>(new ParameterOverride("itemInfo", ItemInfo.Get(line.BarCode)),
                 new ParameterOverride("RSP", line.ESP), new ParameterOverride("qtyToShow", line.Qty),
                 new ParameterOverride("itemSerial", line.SerialNo), new ParameterOverride("action", new UserAction(UserActions.Edit, null)));
-            Show(popup, "AutoQtyPopupView");
+            Views.Show(popup, "AutoQtyPopupView", "Tests.POSLineEdit.AutoQtyPopupView");
             Views.Find<TextBox>(popup, "txtQty").Text = "3";
             int messages = Dialogs.CloseWhile(() => Views.Press(popup, "btnOK"));
 
@@ -64,7 +64,7 @@ namespace NPOS.Tests
 
             // InvoicePresentation.ShowItemDiscount on a line with no discount: the item discount list.
             ViewPart list = Unity.Instance.Resolve<DiscountList>(new ParameterOverride("applyAt", "I"), new ParameterOverride("itemSerial", line.SerialNo));
-            Show(list, "DiscountList");
+            Views.Show(list, "DiscountList", "Tests.POSLineEdit.DiscountList");
             Views.Open(list, "DiscountName", "Item 10%", "btnSelect");
 
             Assert.Equal("Item 10%", line.IDiscountDesc);
@@ -74,50 +74,11 @@ namespace NPOS.Tests
         /// <summary>A bill of the two seeded items, one each, in an open register session.</summary>
         private static IInvoice NewBill()
         {
-            OpenSession();
-            IInvoice invoice = Unity.Instance.Resolve<IInvoice>();
-            invoice.New();
-            foreach (string barcode in new[] { "8901000000017", "8901000000024" })
-            {
-                ItemInfo item = ItemInfo.Get(barcode, true);
-                decimal? mrp, rsp;
-                invoice.GetApplicablePrices(item, out rsp, out mrp);
-                string vfd;
-                invoice.AddItem(item, mrp, rsp, rsp, 1, out vfd, null, false);
-            }
+            POSInvoiceTests.OpenSession();
+            IInvoice invoice = POSInvoiceTests.NewBill();
+            POSInvoiceTests.AddItem(invoice, "8901000000017", 1);
+            POSInvoiceTests.AddItem(invoice, "8901000000024", 1);
             return invoice;
-        }
-
-        private static void Show(ViewPart view, string name)
-        {
-            string regionName = "Tests.POSLineEdit." + name;
-            Form window = new Form();
-            Panel page = new Panel { Dock = DockStyle.Fill };
-            window.Controls.Add(page);
-            window.Show();
-            if (RegionManager.Instance.ContainsRegion(regionName))
-                RegionManager.Instance.UnregisterRegion(regionName);
-            RegionManager.Instance.RegisterRegion(regionName, page);
-            RegionManager.Instance.GetRegion(regionName).AddView(view, name);
-            RegionManager.Instance.GetRegion(regionName).ShowView(name);
-            Application.DoEvents();
-        }
-
-        /// <summary>A register session on this terminal, as the session manager's Create Session opens it.</summary>
-        private static void OpenSession()
-        {
-            if (AppContext.HasSettings<POSSessionInfo>("SessionInfo"))
-                return;
-            POSSessionManagerPresenter manager = new POSSessionManagerPresenter();
-            Form window = WindowsHelper.LoadControlInForm(manager.UI, "Session Manager", true);
-            window.Show();
-            Dialogs.CloseWhile(() => Views.Press(window, "btnCreateSession"), new List<Form>());
-            window.Close();
-            if (!AppContext.HasSettings<POSSessionInfo>("SessionInfo"))
-            {
-                object open = TestData.Read("SELECT CurrentPOSSessionId FROM Terminal WHERE TerminalName = @Name", "@Name", Environment.MachineName);
-                AppContext.AddSetting("SessionInfo", POSSessionInfo.Get(Convert.ToInt32(open)));
-            }
         }
     }
 }

@@ -58,19 +58,7 @@ namespace NPOS.Tests
         /// <summary>The payment view in a task pad of the test's own, as F8 shows it.</summary>
         private static ViewPart ShowPayment()
         {
-            string regionName = NPOS.Types.RegionNames.POSRegions.TaskPad;
-            Form screen = new Form();
-            Panel taskPad = new Panel { Dock = DockStyle.Fill };
-            screen.Controls.Add(taskPad);
-            screen.Show();
-            if (RegionManager.Instance.ContainsRegion(regionName))
-                RegionManager.Instance.UnregisterRegion(regionName);
-            RegionManager.Instance.RegisterRegion(regionName, taskPad);
-            ViewPart view = Unity.Instance.Resolve<MOPUI>();
-            RegionManager.Instance.GetRegion(regionName).AddView(view, "MOPUI");
-            RegionManager.Instance.GetRegion(regionName).ShowView("MOPUI");
-            Application.DoEvents();
-            return view;
+            return Views.Show(Unity.Instance.Resolve<MOPUI>(), "MOPUI", NPOS.Types.RegionNames.POSRegions.TaskPad);
         }
     }
 }

@@ -17,6 +17,19 @@ namespace NPOS.Tests
         public static ViewPart Show(string viewKey)
         {
             string regionName = "Tests.Page." + viewKey;
+            Page(regionName);
+            return ShowIn(VeldeBex.Unity.Instance.Resolve<ViewPart>(viewKey), viewKey, regionName);
+        }
+
+        /// <summary>The view, made by the test, on a page of its own registered as the region.</summary>
+        public static ViewPart Show(ViewPart view, string name, string regionName)
+        {
+            Page(regionName);
+            return ShowIn(view, name, regionName);
+        }
+
+        private static void Page(string regionName)
+        {
             Form main = new Form();
             Panel page = new Panel { Dock = DockStyle.Fill };
             main.Controls.Add(page);
@@ -25,9 +38,12 @@ namespace NPOS.Tests
             if (RegionManager.Instance.ContainsRegion(regionName))
                 RegionManager.Instance.UnregisterRegion(regionName);
             RegionManager.Instance.RegisterRegion(regionName, page);
-            ViewPart view = VeldeBex.Unity.Instance.Resolve<ViewPart>(viewKey);
-            RegionManager.Instance.GetRegion(regionName).AddView(view, viewKey);
-            RegionManager.Instance.GetRegion(regionName).ShowView(viewKey);
+        }
+
+        private static ViewPart ShowIn(ViewPart view, string name, string regionName)
+        {
+            RegionManager.Instance.GetRegion(regionName).AddView(view, name);
+            RegionManager.Instance.GetRegion(regionName).ShowView(name);
             Application.DoEvents();
             return view;
         }
