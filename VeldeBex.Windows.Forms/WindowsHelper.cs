@@ -101,14 +101,7 @@ namespace VeldeBex.Windows.Forms
             Binding existing = control.DataBindings[propertyName];
             if (existing != null) control.DataBindings.Remove(existing);
             Binding binding = control.DataBindings.Add(propertyName, dataSource, dataMember, formattingEnabled, updateMode);
-            // Mono's Binding ignores INotifyPropertyChanged: the box reads the member again when the source says it changed.
-            INotifyPropertyChanged source = dataSource as INotifyPropertyChanged;
-            if (source != null)
-                source.PropertyChanged += (sender, e) =>
-                {
-                    if (binding.IsBinding && (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == dataMember || dataMember.StartsWith(e.PropertyName + ".")))
-                        binding.ReadValue();
-                };
+            FollowPropertyChanges(binding);
             return binding;
         }
 
@@ -131,10 +124,16 @@ namespace VeldeBex.Windows.Forms
                 FollowPropertyChanges(child);
         }
 
+        /// <summary>The bindings already following their source (a binding made in a view part by AddDataBinding is seen twice).</summary>
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Binding, object> _following =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<Binding, object>();
+
         private static void FollowPropertyChanges(Binding binding)
         {
             INotifyPropertyChanged source = binding.DataSource as INotifyPropertyChanged;
-            if (source == null) return;
+            object followed;
+            if (source == null || _following.TryGetValue(binding, out followed)) return;
+            _following.Add(binding, null);
             string member = binding.BindingMemberInfo.BindingMember;
             PropertyChangedEventHandler handler = null;
             handler = (sender, e) =>
