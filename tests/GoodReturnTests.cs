@@ -1,7 +1,11 @@
 using System;
+using System.Data;
+using System.Linq;
 using System.Windows.Forms;
+using IXLEDEX.Packet.UI.Presentation;
 using Microsoft.Practices.Unity;
 using NPOS.Types.GoodReturn;
+using NPOS.Types.Packet;
 using VeldeBex.Windows.Forms.Composite;
 using Xunit;
 
@@ -12,7 +16,8 @@ namespace NPOS.Tests
     /// point to a replenishment source, for a reason; the saved return is listed in the Back Office
     /// goods return list. The screen's own save stops at the licence check (which nothing passes),
     /// so the return is made on the goods return model the screen edits, as the screen's lookups
-    /// and packet selection fill it. A return without a reason is refused by the model.
+    /// and packet selection fill it. A packet scanned and posted on the packet screen is taken too.
+    /// A return without a reason is refused by the model.
     /// </summary>
     [Collection("Program database")]
     public class GoodReturnTests
@@ -42,7 +47,7 @@ namespace NPOS.Tests
         [Fact]
         public void ReturnOfAClosedPacketIsSavedAndListed()
         {
-            IGoodReturn goodReturn = NewReturn();
+            IGoodReturn goodReturn = NewReturn(_packetId);
             goodReturn.AssignReason(_reasonId);
 
             int messages = Dialogs.CloseWhile(() => goodReturn.Save(false));
@@ -56,7 +61,7 @@ namespace NPOS.Tests
         [Fact]
         public void ReturnWithoutAReasonIsRefused()
         {
-            IGoodReturn goodReturn = NewReturn();
+            IGoodReturn goodReturn = NewReturn(_packetId);
 
             Exception error = Record.Exception(() => goodReturn.Save(false));
 
@@ -64,17 +69,52 @@ namespace NPOS.Tests
             Assert.Equal(0, goodReturn.GRTId);
         }
 
+        [Fact]
+        public void ReturnTakesAPacketScannedInAdhocModeAndPosted()
+        {
+            // The packet screen's presentation, its lookups' picks and its item scanner in Adhoc mode.
+            PacketPresentation screen = VeldeBex.Unity.Instance.Resolve<PacketPresentation>();
+            screen.New();
+            IPacket packet = VeldeBex.Unity.Instance.Resolve<IPacket>("CurrentPacketModelInstance");
+            packet.AssignDocNumberingScheme("Packet");
+            packet.AssignOutStockPoint(Convert.ToInt32(TestData.Read("SELECT Id FROM StockPoint WHERE StockPointName = 'Shop Floor'")), false);
+            packet.AssignReplenishmentSource(_sourceId, true);
+            screen.SelectedPKTCreationMode = "Adhoc";
+            PacketItemScannerPresentation scanner = VeldeBex.Unity.Instance.Resolve<PacketItemScannerPresentation>(
+                new ParameterOverride("showAvailableQty", true), new ParameterOverride("GRTAdviceDocId", new InjectionParameter<string>(null)));
+            foreach (string barcode in new[] { "8901000000017", "8901000000024" })
+            {
+                scanner.Barcode = barcode;
+                scanner.Accept();
+            }
+            scanner.Dispose();
+            Assert.Equal(1, Dialogs.CloseWhile(() => screen.Save()));
+            screen.Dispose();
+
+            // Opened again from the packet list and posted.
+            int packetId = Convert.ToInt32(TestData.Read("SELECT max(Id) FROM PacketDoc WHERE StoreReplnSourceId = @Source", "@Source", _sourceId));
+            screen = VeldeBex.Unity.Instance.Resolve<PacketPresentation>();
+            screen.Get(new VeldeBex.Core.FilterCriteria("PacketId= " + packetId));
+            Assert.Equal(0, Dialogs.CloseWhile(() => screen.Post(false)));
+            screen.Dispose();
+
+            IGoodReturn goodReturn = NewReturn(packetId);
+
+            Assert.Equal("C", TestData.Read("SELECT Status FROM PacketDoc WHERE Id = @Id", "@Id", packetId));
+            Assert.Equal(new[] { 1m, 1m }, goodReturn.GRTItems.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["ReturnQty"])));
+        }
+
         /// <summary>
         /// A new return on the goods return scheme, from the source, with the packet's items, as
         /// the screen's scheme and source lookups and its packet selection make it.
         /// </summary>
-        private IGoodReturn NewReturn()
+        private IGoodReturn NewReturn(int packetId)
         {
             IGoodReturn goodReturn = VeldeBex.Unity.Instance.Resolve<IGoodReturn>();
             goodReturn.New();
             goodReturn.AssignDocNumberingScheme(Convert.ToString(TestData.Read("SELECT Id FROM DocScheme WHERE DocSchemeName = 'Goods Return'")));
             goodReturn.AssignReplenishmentSource(_sourceId, true);
-            goodReturn.AddPacket(_packetId, _sourceId);
+            goodReturn.AddPacket(packetId, _sourceId);
             return goodReturn;
         }
     }

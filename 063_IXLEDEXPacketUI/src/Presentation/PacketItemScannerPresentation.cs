@@ -411,18 +411,18 @@ namespace IXLEDEX.Packet.UI.Presentation
             {
                 if (isInAddMode)
                 {
-                    // Only Outbound and GATGRT packets are handled; in any other creation mode
-                    // nothing is added or updated and no error is raised.
-                    if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Outbound)
+                    // Adhoc and Outbound packets take the item alone, Against and GATGRT packets
+                    // take it against the return advice picked on the packet screen.
+                    if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Outbound || _packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Adhoc)
                         _packet.AddItem(barCode, qty, false, null);
-                    else if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.GATGRT)
+                    else if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.GATGRT || _packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Against)
                         _packet.AddItem(barCode, qty, false, _GRTAdviceDocId);
                 }
                 else
                 {
-                    if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Outbound)
+                    if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Outbound || _packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Adhoc)
                         _packet.UpdateQuantity(barCode, qty, false, null);
-                    else if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.GATGRT)
+                    else if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.GATGRT || _packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Against)
                         _packet.UpdateQuantity(barCode, qty, false, _GRTAdviceDocId);
                 }
             }
@@ -464,16 +464,16 @@ namespace IXLEDEX.Packet.UI.Presentation
                             {
                                 if (isInAddMode)
                                 {
-                                    if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Outbound)
+                                    if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Outbound || _packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Adhoc)
                                         _packet.AddItem(barCode, qty, true, null);
-                                    else if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.GATGRT)
+                                    else if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.GATGRT || _packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Against)
                                         _packet.AddItem(barCode, qty, true, _GRTAdviceDocId);
                                 }
                                 else
                                 {
-                                    if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Outbound)
+                                    if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Outbound || _packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Adhoc)
                                         _packet.UpdateQuantity(barCode, qty, true, null);
-                                    else if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.GATGRT)
+                                    else if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.GATGRT || _packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Against)
                                         _packet.UpdateQuantity(barCode, qty, true, _GRTAdviceDocId);
                                 }
                             }
@@ -502,16 +502,16 @@ namespace IXLEDEX.Packet.UI.Presentation
                             {
                                 if (isInAddMode)
                                 {
-                                    if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Outbound)
+                                    if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Outbound || _packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Adhoc)
                                         _packet.AddItem(barCode, qty, true, null);
-                                    else if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.GATGRT)
+                                    else if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.GATGRT || _packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Against)
                                         _packet.AddItem(barCode, qty, true, _GRTAdviceDocId);
                                 }
                                 else
                                 {
-                                    if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Outbound)
+                                    if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Outbound || _packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Adhoc)
                                         _packet.UpdateQuantity(barCode, qty, true, null);
-                                    else if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.GATGRT)
+                                    else if (_packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.GATGRT || _packet.PacketCreationMode == NPOS.Types.Packet.PacketCreationMode.Against)
                                         _packet.UpdateQuantity(barCode, qty, true, _GRTAdviceDocId);
                                 }
                             }

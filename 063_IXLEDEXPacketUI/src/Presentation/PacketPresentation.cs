@@ -52,6 +52,7 @@ namespace IXLEDEX.Packet.UI.Presentation
             ApplicationEventBroker.Instance.RegisterPublisher("PacketUpdated", this, "PacketUpdated");
             ApplicationEventBroker.Instance.RegisterPublisher("PacketSaving", this, "PacketSaving");
             ApplicationEventBroker.Instance.RegisterSubscriber("ItemSelectionChanged", HandleItemSelectionChanged);
+            ApplicationEventBroker.Instance.RegisterSubscriber("SelectedItemPopulating", HandleSelectedItemPopulating);
 
             BindToDomainModels();
 
@@ -72,6 +73,7 @@ namespace IXLEDEX.Packet.UI.Presentation
             ApplicationEventBroker.Instance.UnregisterPublisher("PacketUpdated", this, "PacketUpdated");
             ApplicationEventBroker.Instance.UnregisterPublisher("PacketSaving", this, "PacketSaving");
             ApplicationEventBroker.Instance.UnregisterSubscriber("ItemSelectionChanged", HandleItemSelectionChanged);
+            ApplicationEventBroker.Instance.UnregisterSubscriber("SelectedItemPopulating", HandleSelectedItemPopulating);
 
             if (RegionManager.Instance.GetRegion("ItemScan").ContainsView("ItemScan"))
                 RegionManager.Instance.GetRegion("ItemScan").RemoveView("ItemScan");
@@ -282,12 +284,19 @@ namespace IXLEDEX.Packet.UI.Presentation
             return true;
         }
 
-        /// <summary>Shows why the packet cannot be posted; the model has no posting of its own.</summary>
+        /// <summary>Shows why the packet cannot be posted, else closes it through the model.</summary>
         public void Post(bool ignoreStock)
         {
             string reason;
             if (!_packet.CanPost(out reason))
+            {
                 WindowsHelper.ShowMessage(reason, MessageBoxIcon.Error);
+                return;
+            }
+            PacketModel.Post();
+            OnDataBindingChanged();
+            if (PacketUpdated != null)
+                PacketUpdated(this, new GlobalEventArgs(PacketDocId));
         }
 
         public void LookupDocScheme()
@@ -437,6 +446,23 @@ namespace IXLEDEX.Packet.UI.Presentation
             int i = _packetItems.Find("Barcode", e.EventData.ToString());
             if (i >= 0)
                 _packetItems.Position = i;
+        }
+
+        /// <summary>Adds an item picked in the item selection with its entered quantity; a failure goes back to the selection.</summary>
+        private void HandleSelectedItemPopulating(object sender, GlobalEventArgs e)
+        {
+            global::Common.Types.ItemSelection.PopulateItemEventArgs args = (global::Common.Types.ItemSelection.PopulateItemEventArgs)e.EventData;
+            try
+            {
+                _packet.AddItem(DBValueToCLRConverter.ToString(args.ItemRow["BarCode"], ""), DBValueToCLRConverter.ToDecimal(args.ItemRow["EntryQty"], 0m),
+                    true, string.IsNullOrEmpty(_selectedTransferOrder) ? null : _selectedTransferOrder);
+                args.IsPopulationSuccessful = true;
+            }
+            catch (Exception ex)
+            {
+                args.IsPopulationSuccessful = false;
+                args.ErrorReason = ex.Message;
+            }
         }
 
         #endregion

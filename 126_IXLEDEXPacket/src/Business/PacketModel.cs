@@ -730,6 +730,22 @@ namespace IXLEDEX.Packet.Business
             return true;
         }
 
+        /// <summary>
+        /// Closes the saved packet (status 'C'), after which a goods return can take it.
+        /// </summary>
+        public void Post()
+        {
+            string reason;
+            if (!CanPost(out reason))
+                throw new BLLException(reason);
+
+            BusinessUserBase user = AppContext.User as BusinessUserBase;
+            int closedBy = (user == null) ? 0 : user.UserId.GetValueOrDefault();
+            ((IXLEDEX.Packet.DataAccess.SQL.PacketDataAccess)_DAL).CloseDocument(PacketDocId, AppContext.CurrentDate, closedBy);
+
+            Refresh();
+        }
+
 		public void PopulateTaggedTransferOrders(string transferOrderId,string transferOrderNo)
 		{
 			if(!_taggedTransferOrders.ContainsKey(transferOrderId))
