@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using IXLEDEX.POS.Terminal.Business;
@@ -159,7 +160,7 @@ namespace NPOS.Tests
         public void PettyCashBillIsSavedAndListed()
         {
             string head = TestData.UniqueName("PTC");
-            TestData.Execute("INSERT INTO PTCHead (Id, PTCHeadName, PTCHeadMode) VALUES (@Name, @Name, 'E')", "@Name", head);
+            TestData.Execute("INSERT INTO PTCHead (Id, PTCHeadName, PTCHeadMode) VALUES (@Name, @Name, 'P')", "@Name", head);
             EndSession();
             Form screen = OpenSession();
             try
@@ -173,6 +174,38 @@ namespace NPOS.Tests
 
                 VeldeBex.Windows.Forms.Composite.ViewPart list = Views.Show("PTCBillList");
                 Assert.Contains(bill.BillNo, Views.GridTexts(list));
+            }
+            finally
+            {
+                screen.Close();
+                EndSession();
+            }
+        }
+
+        [Fact]
+        public void PettyCashPaymentAndReceiptGiveTheCashBooksBalance()
+        {
+            string payment = TestData.UniqueName("PTCP"), receipt = TestData.UniqueName("PTCR");
+            TestData.Execute("INSERT INTO PTCHead (Id, PTCHeadName, PTCHeadMode) VALUES (@P, @P, 'P'), (@R, @R, 'R')", "@P", payment, "@R", receipt);
+            EndSession();
+            Form screen = OpenSession();
+            try
+            {
+                decimal before = CashBookBalance(DailySummary());
+                foreach (string head in new[] { payment, receipt })
+                {
+                    IPTCBillModel bill = VeldeBex.Unity.Instance.Resolve<IPTCBillModel>();
+                    bill.New();
+                    bill.AssignPTCHead(head);
+                    bill.Amount = head == payment ? 75m : 200m;
+                    bill.Remarks = head;
+                    bill.Save();
+                }
+
+                NPOS.Types.Report.BackOffice.DailySummaryReportData summary = DailySummary();
+                Assert.Contains(summary.CashBook.Rows.Cast<DataRow>(), r => Convert.ToString(r["Payment"]) == "Petty Cash: " + payment && Convert.ToDecimal(r["PaidAmount"]) == 75m);
+                Assert.Contains(summary.CashBook.Rows.Cast<DataRow>(), r => Convert.ToString(r["Receipt"]) == "Petty Cash: " + receipt && Convert.ToDecimal(r["ReceivedAmount"]) == 200m);
+                Assert.Equal(before + 125m, CashBookBalance(summary));
             }
             finally
             {
@@ -234,6 +267,21 @@ namespace NPOS.Tests
             screen.Show();
             Dialogs.CloseWhile(() => Views.Press(screen, "btnCreateSession"));
             return screen;
+        }
+
+        /// <summary>Today's daily summary with its settlement section (the cash book), as the Back Office report reads it.</summary>
+        private static NPOS.Types.Report.BackOffice.DailySummaryReportData DailySummary()
+        {
+            return VeldeBex.Unity.Instance.Resolve<NPOS.Types.Report.BackOffice.IBackOfficeReportModel>().GetDailySummaryReportData(AppContext.CurrentDate,
+                false, false, false, false, false, false, false, false, false, false, false, false, false, false, false, false,
+                true, false, false, false, false, false, false, false, false, false, false, false, false, false, false);
+        }
+
+        /// <summary>The cash book's closing balance: "By Balance c/d" on the payment side is cash in hand.</summary>
+        private static decimal CashBookBalance(NPOS.Types.Report.BackOffice.DailySummaryReportData summary)
+        {
+            DataRow row = summary.CashBook.Rows.Cast<DataRow>().Single(r => Convert.ToString(r["Payment"]) == "By Balance c/d" || Convert.ToString(r["Receipt"]) == "By Balance c/d");
+            return Convert.ToString(row["Payment"]) == "By Balance c/d" ? Convert.ToDecimal(row["PaidAmount"]) : -Convert.ToDecimal(row["ReceivedAmount"]);
         }
 
         private static int StockPoint(string type)

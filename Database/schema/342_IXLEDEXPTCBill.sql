@@ -1,10 +1,10 @@
--- Petty cash bills (part 113 IXLEDEX.PTCBill): cash paid out of the till against a petty cash head
--- (PTCHeadMode "A": amount fixed by the head, else entered). A deleted bill is archived with its
--- payment lines in PTCBillVoid / PTCBillMOPVoid. Heads come from the head office.
+-- Petty cash bills (part 113 IXLEDEX.PTCBill): cash paid out of or into the till against a petty cash
+-- head (PTCHeadMode "P" payment, "R" receipt, "A" either, as the bill's type list reads them). A deleted
+-- bill is archived with its payment lines in PTCBillVoid / PTCBillMOPVoid. Heads come from the head office.
 CREATE TABLE PTCHead (
     Id citext PRIMARY KEY,
     PTCHeadName citext NOT NULL,
-    PTCHeadMode citext NOT NULL DEFAULT 'E',
+    PTCHeadMode citext NOT NULL DEFAULT 'P',
     Amount numeric(18, 4),
     IsExtinct int NOT NULL DEFAULT 0,
     LastModifiedOn timestamp

@@ -74,7 +74,8 @@ CREATE TABLE POSSTLMAUDIT (
 );
 
 -- The day's cash book and collections, one row per day, kind and mode of payment. Type
--- 'CashSummary': cash of the base currency (bills by their table, pay in and out, petty cash);
+-- 'CashSummary': cash of the base currency (bills by their table, pay in and out, petty cash by the
+-- bill's mode: its cash line's BaseAmt is a receipt's amount, a payment's amount negated);
 -- 'Collection': every other mode of payment of the bills. ReceiptPayment: R received, P paid;
 -- Amount is positive either way.
 CREATE VIEW v_StlmInfo AS
@@ -105,11 +106,11 @@ CREATE VIEW v_StlmInfo AS
          GROUP BY CAST(b.DocDate AS date), b.Type
         UNION ALL
         SELECT CAST(CAST(p.BillDate AS date) AS timestamp), 'CashSummary', 'PTCBill', m.MOPId, 'CSH', p.PTCHeadId,
-               'Petty Cash: ' || coalesce(h.PTCHeadName, p.PTCHeadId), -sum(coalesce(m.BaseAmt, 0)), 0, 200
+               'Petty Cash: ' || coalesce(h.PTCHeadName, p.PTCHeadId), sum(coalesce(m.BaseAmt, 0)), 0, 200
           FROM PTCBillMOP m
           JOIN PTCBill p ON p.Id = m.PTCBillId
           LEFT JOIN PTCHead h ON h.Id = p.PTCHeadId
-         GROUP BY CAST(p.BillDate AS date), m.MOPId, p.PTCHeadId, h.PTCHeadName
+         GROUP BY CAST(p.BillDate AS date), m.MOPId, p.PTCHeadId, h.PTCHeadName, p.PTCHeadMode
       ) x;
 
 -- The settlements list (SettlementListPresentation, list "SettlementList"), keyed by POSStlmId.
