@@ -47,7 +47,7 @@ namespace NPOS.Tests
         [Fact]
         public void ReturnOfAClosedPacketIsSavedAndListed()
         {
-            IGoodReturn goodReturn = NewReturn(_packetId);
+            IGoodReturn goodReturn = NewReturn();
             goodReturn.AssignReason(_reasonId);
 
             int messages = Dialogs.CloseWhile(() => goodReturn.Save(false));
@@ -61,7 +61,7 @@ namespace NPOS.Tests
         [Fact]
         public void ReturnWithoutAReasonIsRefused()
         {
-            IGoodReturn goodReturn = NewReturn(_packetId);
+            IGoodReturn goodReturn = NewReturn();
 
             Exception error = Record.Exception(() => goodReturn.Save(false));
 
@@ -98,9 +98,13 @@ namespace NPOS.Tests
             Assert.Equal(0, Dialogs.CloseWhile(() => screen.Post(false)));
             screen.Dispose();
 
-            IGoodReturn goodReturn = NewReturn(packetId);
+            // The return's packet selection lists it; picked, its items are the return's.
+            IGoodReturn goodReturn = VeldeBex.Unity.Instance.Resolve<IGoodReturn>();
+            goodReturn.New();
+            goodReturn.AssignReplenishmentSource(_sourceId, true);
+            Assert.Contains(goodReturn.GetAvailablePackets().Rows.Cast<DataRow>(), r => Convert.ToInt32(r["PacketDocId"]) == packetId);
+            goodReturn.AddPacket(packetId, _sourceId);
 
-            Assert.Equal("C", TestData.Read("SELECT Status FROM PacketDoc WHERE Id = @Id", "@Id", packetId));
             Assert.Equal(new[] { 1m, 1m }, goodReturn.GRTItems.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["ReturnQty"])));
         }
 
@@ -108,13 +112,13 @@ namespace NPOS.Tests
         /// A new return on the goods return scheme, from the source, with the packet's items, as
         /// the screen's scheme and source lookups and its packet selection make it.
         /// </summary>
-        private IGoodReturn NewReturn(int packetId)
+        private IGoodReturn NewReturn()
         {
             IGoodReturn goodReturn = VeldeBex.Unity.Instance.Resolve<IGoodReturn>();
             goodReturn.New();
             goodReturn.AssignDocNumberingScheme(Convert.ToString(TestData.Read("SELECT Id FROM DocScheme WHERE DocSchemeName = 'Goods Return'")));
             goodReturn.AssignReplenishmentSource(_sourceId, true);
-            goodReturn.AddPacket(packetId, _sourceId);
+            goodReturn.AddPacket(_packetId, _sourceId);
             return goodReturn;
         }
     }

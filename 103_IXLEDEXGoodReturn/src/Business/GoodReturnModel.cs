@@ -1797,7 +1797,7 @@ namespace IXLEDEX.GoodReturn.Business
 
             //Packets which are not allocated to any other document
             
-            string filter = string.Format("(GRTDocId is null or GRTDocId = " + this.GRTId + ") AND PacketDate <= {0} AND StoreReplnSourceId in ({1})" +
+            string filter = string.Format("(GRTDocId is null or GRTDocId = " + this.GRTId + ") AND CONVERT(date, PacketDate) <= {0} AND StoreReplnSourceId in ({1})" +
                 " AND Status = 'C'", Utilities.CreateSQLDateString(DocDate, false),
                 relatedReplnSourceIds);
 
