@@ -496,6 +496,7 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
 
 -- Registered in code by 132 Registrar.cs and 058 RegistrarNPOS.cs, whose RegisterTypes() no code
 -- path calls; kept inactive (Active false): set Active to true where the program does not call them.
+-- ISessionManager is left out: 058's SessionManager is a static class its callers call directly.
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Active, Remarks) VALUES
     ('VeldeBex.Types.Security.IAppUser', 'VeldeBex.Types', 'VeldeBex.Security.Business.AppUserModel', 'VeldeBex.Security', NULL, 'TRANSIENT', 0, 'NPOS', true, 'registered in code by VeldeBex.Types.Registrar'),
     ('VeldeBex.Types.Security.ISecurityRole', 'VeldeBex.Types', 'VeldeBex.Security.Business.SecurityRoleModel', 'VeldeBex.Security', NULL, 'TRANSIENT', 0, 'NPOS', true, 'registered in code by VeldeBex.Types.Registrar'),
@@ -521,7 +522,6 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
     ('VeldeBex.Types.WinServices.IWinServiceDataAccess', 'VeldeBex.Types', 'VeldeBex.WinServices.DataAccess.SQL.WinServiceDataAccess', 'VeldeBex.WinServices', NULL, 'TRANSIENT', 0, 'NPOS', true, 'registered in code by VeldeBex.Types.Registrar'),
     ('VeldeBex.Types.Lists.IListConfigDataAccess', 'VeldeBex.Types', 'VeldeBex.Lists.DataAccess.SQL.ListConfigDataAccess', 'VeldeBex.Lists', NULL, 'TRANSIENT', 0, 'NPOS', true, 'registered in code by VeldeBex.Types.Registrar'),
     ('Common.Types.DataSync.ISession', 'Common.Types', 'Common.DataSync.Business.Session', 'Common.DataSync', NULL, 'TRANSIENT', 0, 'NPOS', true, 'registered in code by Common.DataSync.Business.RegistrarNPOS'),
-    ('Common.Types.DataSync.ISessionManager', 'Common.Types', 'Common.DataSync.Business.SessionManager', 'Common.DataSync', NULL, 'CONTAINERCONTROLLED', 0, 'NPOS', true, 'registered in code by Common.DataSync.Business.RegistrarNPOS'),
     ('Common.Types.DataSync.IPeer', 'Common.Types', 'Common.DataSync.Business.Peer', 'Common.DataSync', NULL, 'TRANSIENT', 0, 'NPOS', true, 'registered in code by Common.DataSync.Business.RegistrarNPOS'),
     ('Common.Types.DataSync.IPeerManager', 'Common.Types', 'Common.DataSync.Business.PeerManagerNPOS', 'Common.DataSync', NULL, 'CONTAINERCONTROLLED', 0, 'NPOS', true, 'registered in code by Common.DataSync.Business.RegistrarNPOS'),
     ('Common.Types.DataSync.IQueuedPublisher', 'Common.Types', 'Common.DataSync.Business.QueuedPublisher', 'Common.DataSync', NULL, 'TRANSIENT', 0, 'NPOS', true, 'registered in code by Common.DataSync.Business.RegistrarNPOS'),
