@@ -29,8 +29,16 @@ namespace Common.DataExchangeDashboard.UI.WinForm.Presentation
         {
             _model = model;
             DisplayName = "Data Exchange";
-            if (Unity.Instance.IsRegistered<IParentChildDetectionService>())
-                _isServerMachine = Unity.Instance.Resolve<IParentChildDetectionService>().IsRunningAtParent();
+            if (Unity.Instance.IsRegistered<IServerMachineDetectionService>())
+                _isServerMachine = Unity.Instance.Resolve<IServerMachineDetectionService>().IsServerMachine();
+            // The views opened from the dashboard show in a modal window of their own region.
+            if (!RegionManager.Instance.ContainsRegion(RegionName))
+            {
+                Form window = new Form();
+                window.StartPosition = FormStartPosition.CenterScreen;
+                RegionManager.Instance.RegisterRegion(RegionName, window);
+                RegionManager.Instance.GetRegion(RegionName).AddBehavior(RegionBehaviorFactory.CreateWindowModalBehavior(true));
+            }
             BindToDomainModels();
             RefreshStatus();
         }
@@ -60,7 +68,7 @@ namespace Common.DataExchangeDashboard.UI.WinForm.Presentation
             get { return String.Format("{0} package(s) sent", _sendList.Count); }
         }
 
-        /// <summary>True on the machine that runs the data exchange (the parent).</summary>
+        /// <summary>True on the store server (the machine where the scheduler service is installed).</summary>
         public bool IsServerMachine
         {
             get { return _isServerMachine; }
@@ -157,6 +165,7 @@ namespace Common.DataExchangeDashboard.UI.WinForm.Presentation
         protected override void OnDispose()
         {
             UnbindFromDomainModels();
+            RegionManager.Instance.UnregisterRegion(RegionName);
             base.OnDispose();
         }
     }

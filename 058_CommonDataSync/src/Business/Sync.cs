@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using Common.Types.DataSync;
+using Common.DataSync.Infrastructure;
+using Microsoft.Practices.Unity;
 
 namespace Common.DataSync.Business
 {
@@ -27,6 +30,9 @@ namespace Common.DataSync.Business
                 OnSyncStatusUpdated("Tables left out: " + string.Join(", ", _noSyncTables));
 
             Session session = (Session)SessionManager.CreateSession(RunMode.Manual);
+            // The session's log row names the file its lines go to (the dashboard's Show logs reads it).
+            FlatFileLogger logger = (FlatFileLogger)VeldeBex.Unity.Instance.Resolve<ILogger>();
+            SessionManager.UpdateLogFile(Path.Combine(logger.LogFilePath, logger.LogFileName + ".log"), session.SessionID);
             OnSyncStatusUpdated(string.Format("Data exchange session {0} started.", session.SessionID));
             try
             {
@@ -39,6 +45,7 @@ namespace Common.DataSync.Business
             finally
             {
                 session.CloseSession();
+                logger.FlushToFile();
                 OnSyncStatusUpdated(string.Format("Data exchange session {0} closed.", session.SessionID));
             }
         }
