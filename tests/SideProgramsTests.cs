@@ -6,9 +6,12 @@ using System.Linq;
 using System.Reflection;
 using System.ServiceProcess;
 using System.Threading;
+using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
 using DBBackup.Business;
 using NPOS.Types.MyStore;
 using VeldeBex.Types;
+using VeldeBex.Windows.Forms.Composite;
 using Xunit;
 using AppContext = VeldeBex.AppContext;
 
@@ -168,6 +171,50 @@ namespace NPOS.Tests
             database.POSDB.ExecuteNonQuery(delete);
             Assert.Equal("RESEND PENDING", row["StatusDisplay"]);
             Assert.Equal(40, Convert.ToInt32(row["Status"]));
+        }
+
+        [Fact]
+        public void DataExchangeLogViewOpensForAReceivedPackage()
+        {
+            // A package received in a session whose log row names its file, as Synchronize Now's
+            // session records it.
+            TestData.LogInAsAdmin();
+            int session = new Random().Next(100000, 900000);
+            string logFile = Path.Combine(Path.GetTempPath(), "DX_" + session + "_M.log");
+            File.WriteAllText(logFile, "Receiver: Data receiving completed.");
+            TestData.Execute("INSERT INTO DXSessionLog (Id, StartTime, EndTime, RunMode, LogFile) VALUES (@session, GETDATE(), GETDATE(), 'M', @logFile)", "@session", session, "@logFile", logFile);
+            TestData.Execute("INSERT INTO DXReceive (SenderCUID, WebDxId, DxReceiveSessionId, DxEvents, CreatedOn) VALUES ('HO000001', @session, @session, 'ITEMCHANGE', GETDATE())", "@session", session);
+            TestData.Execute("INSERT INTO DXReceiveData (DXReceiveId, FileData) SELECT Id, NULL FROM DXReceive WHERE WebDxId = @session", "@session", session);
+            string shown = null;
+            try
+            {
+                ViewPart page = Views.Show("DataExchange");
+                C1FlexGrid grid = Views.Find<C1FlexGrid>(page, "flexReceiveDataExchange");
+                grid.Row = grid.FindRow(session.ToString(), grid.Rows.Fixed, grid.Cols["WebDxId"].Index, false, true, false);
+                Dialogs.HandleWhile(() => Views.Press(page, "btnShowReceiveLogs"), dialog => shown = Views.Find<TextBox>(dialog, "txtLog").Text);
+            }
+            finally
+            {
+                TestData.Execute("DELETE FROM DXReceive WHERE WebDxId = @session", "@session", session);
+                TestData.Execute("DELETE FROM DXSessionLog WHERE Id = @session", "@session", session);
+                File.Delete(logFile);
+            }
+            Assert.Equal("Receiver: Data receiving completed.", shown);
+        }
+
+        [Fact]
+        public void SynchronizeNowRunsASessionToItsEnd()
+        {
+            // The parent's web database is this machine's, as the settings file points it.
+            TestData.LogInAsAdmin();
+            ViewPart page = Views.Show("DataExchange");
+            string status = null;
+            Dialogs.HandleWhile(() => Views.Press(page, "btnSync"), dialog => status = Views.Find<TextBox>(dialog, "txtStatus").Text);
+
+            int session = Convert.ToInt32(TestData.Read("SELECT MAX(Id) FROM DXSessionLog WHERE RunMode = 'M'"));
+            Assert.Contains("Data exchange session " + session + " closed.", status);
+            Assert.Contains("Synchronization complete.", status);
+            Assert.IsType<DateTime>(TestData.Read("SELECT EndTime FROM DXSessionLog WHERE Id = @session", "@session", session));
         }
     }
 }
