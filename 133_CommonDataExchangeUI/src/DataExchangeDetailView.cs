@@ -21,6 +21,7 @@ namespace Common.DataExchange.UI
         private VeldeBexFlexGrid flexEvents;
         private VeldeBexFlexGrid flexTables;
         private VeldeBexC1Button btnViewData;
+        private VeldeBexC1Button btnClose;
 
         public DataExchangeDetailView(DataExchangeDetailViewPresentation pmodel, int dxId, string dxType)
         {
@@ -32,9 +33,13 @@ namespace Common.DataExchange.UI
             btnViewData = new VeldeBexC1Button { Name = "btnViewData", Text = "View Data", Dock = DockStyle.Bottom };
             btnViewData.Click += btnViewData_Click;
             flexTables.DoubleClickActionButton = btnViewData;
+            // A button with a DialogResult closes the window; the view leaves the region with it.
+            btnClose = new VeldeBexC1Button { Name = "btnClose", Text = "Close", DialogResult = DialogResult.Cancel, Dock = DockStyle.Bottom };
+            CancelButton = btnClose;
             Controls.Add(flexTables);
             Controls.Add(flexEvents);
             Controls.Add(btnViewData);
+            Controls.Add(btnClose);
             Size = new Size(720, 420);
             Name = _pmodel.DisplayName;
             _pmodel.DataBindingChanged += _pmodel_DataBindingChanged;
@@ -48,7 +53,15 @@ namespace Common.DataExchange.UI
 
         protected override void ViewPart_Showing()
         {
-            _pmodel.LoadDXEvents(_dxId, _dxType);
+            // A package that cannot be read is told in a message; the window opens empty.
+            try
+            {
+                _pmodel.LoadDXEvents(_dxId, _dxType);
+            }
+            catch (Exception ex)
+            {
+                if (ExceptionPolicy.HandleException(ex, "WinFormUIPolicy")) throw;
+            }
         }
 
         protected override void ViewPart_Closing()

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 using VeldeBex;
@@ -19,6 +20,7 @@ namespace Common.DataExchange.UI
         private readonly int _eventSequence;
         private readonly string _tableName;
         private VeldeBexFlexGrid flexData;
+        private VeldeBexC1Button btnClose;
 
         public DataExchangeEventData(DataExchangeEventDataPresentation pmodel, int eventSequence, string tableName)
         {
@@ -27,7 +29,12 @@ namespace Common.DataExchange.UI
             _tableName = tableName;
             flexData = new VeldeBexFlexGrid();
             flexData.Dock = DockStyle.Fill;
+            // A button with a DialogResult closes the window; the view leaves the region with it.
+            btnClose = new VeldeBexC1Button { Name = "btnClose", Text = "Close", DialogResult = DialogResult.Cancel, Dock = DockStyle.Bottom };
+            CancelButton = btnClose;
             Controls.Add(flexData);
+            Controls.Add(btnClose);
+            Size = new Size(640, 360);
             Name = _pmodel.DisplayName;
             _pmodel.DataBindingChanged += _pmodel_DataBindingChanged;
         }

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using VeldeBex.Windows.Forms.Composite;
+using VeldeBex.Windows.Forms.Controls;
 using Common.DataSync.Business;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 
@@ -16,11 +17,15 @@ namespace Common.DataExchange.UI
     public class DataSyncStatus : ViewPart
     {
         private TextBox txtStatus;
+        private VeldeBexC1Button btnClose;
 
         public DataSyncStatus()
         {
             txtStatus = new TextBox { Name = "txtStatus", Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill };
+            btnClose = new VeldeBexC1Button { Name = "btnClose", Text = "Close", DialogResult = DialogResult.Cancel, Dock = DockStyle.Bottom };
+            CancelButton = btnClose;
             Controls.Add(txtStatus);
+            Controls.Add(btnClose);
             Size = new Size(600, 320);
             DisplayName = "Data Synchronization";
         }

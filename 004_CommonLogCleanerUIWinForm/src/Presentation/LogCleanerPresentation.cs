@@ -182,8 +182,9 @@ namespace Common.LogCleaner.UI.WinForm.Presentation
             Utilities.AddColumnProperty(_logList, "Creation Date", ExtendedColumnProperties.Format, AppContext.ShortDateTimeFormat);
 
             _logListBindingSource.DataSource = _logList;
-            // Newest first. The sort is applied to the view, and the table keeps its file order.
-            _logListBindingSource.Sort = "Creation Date desc";
+            // Newest first. The sort is applied to the view, and the table keeps its file order (the
+            // table's own view: Mono's BindingSource sorts by no column name with a space).
+            _logList.DefaultView.Sort = "[Creation Date] desc";
 
             #endregion _logList
 
@@ -232,7 +233,7 @@ namespace Common.LogCleaner.UI.WinForm.Presentation
             Utilities.AddColumnProperty(_logErrorList, "Creation Date", ExtendedColumnProperties.Format, AppContext.ShortDateTimeFormat);
 
             _logErrorListBindingSource.DataSource = _logErrorList;
-            _logErrorListBindingSource.Sort = "Creation Date desc";
+            _logErrorList.DefaultView.Sort = "[Creation Date] desc";
 
             #endregion _logErrorList
         }
