@@ -37,6 +37,7 @@ namespace Common.ReportLayout.UI
             btnSave.Click += btnSave_Click;
             btnClose.Click += delegate { HostRegion.RemoveView(RegisteredName); };
             Controls.AddRange(new Control[] { txtLayoutName, lblDetails, btnLoad, btnSave, btnClose });
+            Size = new System.Drawing.Size(416, 156);
 
             Name = _pmodel.DisplayName;
             _pmodel.DataBindingChanged += _pmodel_DataBindingChanged;

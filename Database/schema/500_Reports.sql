@@ -65,7 +65,7 @@ CREATE VIEW v_DSActualvsClosing AS
 -- Goods receive advice register: the advices' items, DocStatus GIT while nothing is received yet
 -- (goods in transit), GRC once received.
 CREATE VIEW v_GoodsReceiveAdviceRegister AS
-    SELECT d.GRCAdviceDocId, d.DocNo AS GRCAdviceNo, d.DocDate AS GRCAdviceDate,
+    SELECT d.GRCAdviceDocId, d.DocNo AS GRCAdviceNo, d.DocDate::date AS GRCAdviceDate,
            nullif(d.StoreReplnSourceId, '')::int AS StoreReplnSourceId, d.StoreReplnSourceName,
            (CASE WHEN d.Status = 'N' THEN 'GIT' ELSE 'GRC' END)::citext AS DocStatus, d.Status,
            d.NetAmt AS AdviceNetAmt, d.Remarks,
@@ -98,9 +98,9 @@ CREATE FUNCTION sfSaleStockAnalysis(FromDate timestamp, ToDate timestamp, StockA
      GROUP BY s.ItemId, i.Barcode, i.ItemName, dv.Division, sc.Section, dp.Department, s.StockPointId, p.StockPointName;
 $$;
 
--- Barcode history: the stock ledger rows of one item, in one stock point or all (NULL), oldest
--- first, with the running balance.
-CREATE FUNCTION sfp_BarcodeHistory(ItemId citext, StockPointId int)
+-- Barcode history: the stock ledger rows of the item of a barcode, in one stock point or all (NULL),
+-- oldest first, with the running balance.
+CREATE FUNCTION sfp_BarcodeHistory(Barcode citext, StockPointId int)
     RETURNS TABLE (ItemId citext, Barcode citext, ItemName citext, StockPointId int, StockPointName citext,
                    StockType citext, SubStockType citext, EntryDocNo citext, EntryDocDate timestamp,
                    Qty numeric, Rate numeric, Amount numeric, Balance numeric)
@@ -111,7 +111,7 @@ CREATE FUNCTION sfp_BarcodeHistory(ItemId citext, StockPointId int)
       FROM Stock s
       LEFT JOIN Item i ON i.Id = s.ItemId
       LEFT JOIN StockPoint p ON p.Id = s.StockPointId
-     WHERE s.ItemId = $1 AND ($2 IS NULL OR s.StockPointId = $2)
+     WHERE i.Barcode = $1 AND ($2 IS NULL OR s.StockPointId = $2)
      ORDER BY s.EntryDocDate, s.Id;
 $$;
 

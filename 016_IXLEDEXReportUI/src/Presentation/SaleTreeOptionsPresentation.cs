@@ -39,8 +39,8 @@ namespace IXLEDEX.Report.UI.Presentation
         DataTable _groupLevelTable;
         BindingSource _groupLevelBindingSource;
         /// <summary>
-        /// Starts empty and stays empty until the binding source raises CurrentChanged, so a report
-        /// fired before that passes "" as the group level.
+        /// Set from the binding source's CurrentChanged, which its DataSource raises for the first
+        /// row (Division).
         /// </summary>
         private string _grpLevel = "";
         #endregion
@@ -168,7 +168,7 @@ namespace IXLEDEX.Report.UI.Presentation
             if ( _destination == "V")
             {
                 // The group level is one of the fixed strings in the level table, such as
-                // "Division", or "" if no row has been current yet.
+                // "Division".
                 SaleTreeReportData data = this._backofficeReport.GetSaleTreeReportData(_fromDate ,_toDate , _grpLevel);                
                 _crystalPrinter.ViewReport(
                     reportName: "Sale Tree",
@@ -218,15 +218,14 @@ namespace IXLEDEX.Report.UI.Presentation
 
         /// <summary>
         /// The table must exist before it becomes the DataSource, and the handler is attached
-        /// afterwards. That order means the first CurrentChanged may be raised before the handler
-        /// exists, so _grpLevel can stay "".
+        /// before, so the first CurrentChanged sets the default level.
         /// </summary>
         protected override void BindToDomainModels()
         {
             BuildGroupLevelDatatable();
             _groupLevelBindingSource = new BindingSource();
-            _groupLevelBindingSource.DataSource = _groupLevelTable;
             this._groupLevelBindingSource.CurrentChanged += new EventHandler(_groupLevelBindingSource_CurrentChanged);
+            _groupLevelBindingSource.DataSource = _groupLevelTable;
         }
 
         protected override void UnbindFromDomainModels()

@@ -511,8 +511,8 @@ namespace Common.PivotLayout.UI.Presenter
                 }
                 else
                 {
-                    // At the child the View path reuses the model from the constructor and does
-                    // not reload the layout with Get, unlike the other three paths.
+                    _pivotLayoutModel = Unity.Instance.Resolve<IPivotLayout>();
+                    _pivotLayoutModel.Get(new FilterCriteria("PivotReportLayoutId = " + _layoutId));
                     if (_lstFilters.Count == 0)
                     {
                         _pivotLayoutModel.LoadReportData(_fromDate, _toDate);

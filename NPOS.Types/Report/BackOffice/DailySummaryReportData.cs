@@ -1582,6 +1582,8 @@ namespace NPOS.Types.Report.BackOffice
             public v_DayWiseGVBillSummaryDataTable()
             {
                 TableName = "v_DayWiseGVBillSummary";
+                // One row a day: a second load of the view merges into it.
+                PrimaryKey = new DataColumn[] { Columns.Add("CalendarDate", typeof(DateTime)) };
             }
 
             protected v_DayWiseGVBillSummaryDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)

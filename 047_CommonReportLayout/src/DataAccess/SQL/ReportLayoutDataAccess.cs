@@ -120,9 +120,8 @@ namespace Common.ReportLayout.DataAccess.SQL
         /// <returns>byte[]</returns>
         public byte[] ExportAllocatedLayouts(string path, DataRow drowAllocatedLayouts)
         {
-            // The SQL Server implementation returns null here, so callers must handle a null
-            // result.
-            return null;
+            // RefCode in an allocation row holds the layout Id to export.
+            return GetLayoutData(DBValueToCLRConverter.ToInt(drowAllocatedLayouts["RefCode"]));
         }
 
 
@@ -132,8 +131,8 @@ namespace Common.ReportLayout.DataAccess.SQL
         /// <returns> System.Data.DataSet</returns>
         public DataSet GetAllocatedReportLayouts()
         {
-            // The SQL Server implementation returns null here rather than an empty data set.
-            return null;
+            // Only allocation rows whose type is RPL are returned.
+            return GetDataSet("psite_allocation_detail", null, new FilterCriteria("Allocation_Type = 'RPL'"), null);
         }
     }
 }
