@@ -89,6 +89,72 @@ namespace NPOS.Tests
         }
 
         [Fact]
+        public void GoodsReceiveAdviceRegisterToTodayListsAnAdviceOfToday()
+        {
+            string adviceNo = TestData.UniqueName("ADV");
+            TestData.Execute("INSERT INTO GRCAdviceDoc (GRCAdviceDocId, DocNo, DocDate, StoreReplnSourceId, StoreReplnSourceName, NetAmt, Status)"
+                + " VALUES (@Id, @Id, localtimestamp, '7', 'Warehouse', 240, 'N')", "@Id", adviceNo);
+            TestData.Execute("INSERT INTO GRCAdviceItem (GRCAdviceItemId, GRCAdviceDocId, ItemId, ItemName, SendQty, AdviceRate, AdviceAmt)"
+                + " VALUES (@Id || '-1', @Id, 'I1', 'Shirt', 2, 120, 240)", "@Id", adviceNo);
+            IBackOfficeReportModel reports = VeldeBex.Unity.Instance.Resolve<IBackOfficeReportModel>();
+
+            GoodReceiveAdviceReportData data = reports.GetGoodReceiveAdviceReportData(DateTime.Today, DateTime.Today, "GIT", 7, true);
+
+            Assert.Contains(adviceNo, data.dtGoodsReceiveAdviceRegister.Rows.Cast<DataRow>().Select(r => (string)r["GRCAdviceNo"]));
+        }
+
+        [Fact]
+        public void DailySummaryShowsTheGiftVoucherSummaryOnce()
+        {
+            // A day of its own, with one gift voucher bill.
+            DateTime day = new DateTime(2001, 1, 1).AddDays(new Random().Next(3000));
+            TestData.Execute("INSERT INTO POSGVBill (BillNo, BillDate, TerminalId, GrossAmt, NetAmt) VALUES (@No, @Day::timestamp, 1, 433.25, 433.25)",
+                "@No", TestData.UniqueName("GV"), "@Day", day.ToString("yyyy-MM-dd"));
+            ViewPart view = Views.Show("DailySummaryReportView");
+            C1.Win.C1Input.C1DateEdit date = Views.Find<C1.Win.C1Input.C1DateEdit>(view, "dtpBillDate");
+            date.Value = day;
+            date.DataBindings["Value"].WriteValue();
+
+            Views.Press(view, "btnOK");
+
+            List<string> lines = ReportOutput().Split('\n').Select(l => l.Trim()).ToList();
+            List<string> summary = lines.Skip(lines.IndexOf("v_DayWiseGVBillSummary")).TakeWhile(l => l.Length > 0).ToList();
+            Assert.Equal("(1 rows)", summary.Last());
+            Assert.Contains("433.25", summary[3]);
+        }
+
+        [Fact]
+        public void BarcodeHistoryShowsTheReceiptOfTheItemOfItsBarcode()
+        {
+            string docNo = TestData.UniqueName("GRC");
+            TestData.Execute("INSERT INTO Stock (StockType, EntryDocNo, EntryDocDate, StockPointId, ItemId, Qty, Rate, Amount)"
+                + " VALUES ('GRC', @DocNo, now(), 1, 'POSITEM01', 5, 450, 2250)", "@DocNo", docNo);
+            ViewPart view = Views.Show("BarcodeHistoryView");
+            Control box = Views.Find<Control>(view, "txtBarcode");
+            box.Text = "8901000000017";
+            box.DataBindings["Text"].WriteValue();
+
+            Views.Press(view, "btnOK");
+
+            string receipt = ReportOutput().Split('\n').Single(l => l.Contains(docNo));
+            Assert.Contains("2250", receipt);
+        }
+
+        [Fact]
+        public void ExportWritesTheAllocatedLayoutsFiles()
+        {
+            // The seeded POS invoice layout is allocated to the store (type RPL).
+            string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), TestData.UniqueName("Layouts"));
+            System.IO.Directory.CreateDirectory(folder);
+            Common.ReportLayout.UI.Presenter.ExportLayoutPresenter export = new Common.ReportLayout.UI.Presenter.ExportLayoutPresenter();
+            export.LayoutPath = folder;
+
+            Dialogs.CloseWhile(export.ExportLayouts);
+
+            Assert.True(System.IO.File.Exists(System.IO.Path.Combine(folder, "POSInvoice.rpt")));
+        }
+
+        [Fact]
         public void StockAnalysisLayoutRunsOverTheStockLedger()
         {
             string docNo = TestData.UniqueName("GRC");
