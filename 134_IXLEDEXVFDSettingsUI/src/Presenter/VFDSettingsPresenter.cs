@@ -589,10 +589,11 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
 
             if (frm.DialogResult == DialogResult.OK)
             {
-                // The result goes to the model rather than the text box. The text box follows it
-                // through the binding set in LoadVFDSettings. On Cancel the line keeps its earlier
-                // text.
+                // The result goes to the model rather than the text box. The text box reads it
+                // again through the binding set in LoadVFDSettings (Mono's BindingSource does not
+                // pass on the model's PropertyChanged). On Cancel the line keeps its earlier text.
                 _VFDSettingsModelModel.OnIdleLine1 = presenter.TagNameString;
+                _ui.bsVFDMaster.ResetBindings(false);
             }
         }
 
@@ -618,6 +619,7 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
             if (frm.DialogResult == DialogResult.OK)
             {
                 _VFDSettingsModelModel.OnIdleLine2 = presenter.TagNameString;
+                _ui.bsVFDMaster.ResetBindings(false);
             }
         }
 
@@ -645,6 +647,7 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
             if (frm.DialogResult == DialogResult.OK)
             {
                 _VFDSettingsModelModel.OnItemEntryLine1 = presenter.TagNameString;
+                _ui.bsVFDMaster.ResetBindings(false);
             }
         }
 
@@ -670,6 +673,7 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
             if (frm.DialogResult == DialogResult.OK)
             {
                 _VFDSettingsModelModel.OnItemEntryLine2 = presenter.TagNameString;
+                _ui.bsVFDMaster.ResetBindings(false);
             }
         }
 
@@ -695,6 +699,7 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
             if (frm.DialogResult == DialogResult.OK)
             {
                 _VFDSettingsModelModel.OnPaymentLine1 = presenter.TagNameString;
+                _ui.bsVFDMaster.ResetBindings(false);
             }
         }
 
@@ -720,6 +725,7 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
             if (frm.DialogResult == DialogResult.OK)
             {
                 _VFDSettingsModelModel.OnPaymentLine2 = presenter.TagNameString;
+                _ui.bsVFDMaster.ResetBindings(false);
             }
         }
 
@@ -745,6 +751,7 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
             if (frm.DialogResult == DialogResult.OK)
             {
                 _VFDSettingsModelModel.OnCustomerTagLine1 = presenter.TagNameString;
+                _ui.bsVFDMaster.ResetBindings(false);
             }
         }
 
@@ -770,6 +777,7 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
             if (frm.DialogResult == DialogResult.OK)
             {
                 _VFDSettingsModelModel.OnCustomerTagLine2 = presenter.TagNameString;
+                _ui.bsVFDMaster.ResetBindings(false);
             }
         }
 
@@ -795,6 +803,7 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
             if (frm.DialogResult == DialogResult.OK)
             {
                 _VFDSettingsModelModel.OnBillSaveLine1 = presenter.TagNameString;
+                _ui.bsVFDMaster.ResetBindings(false);
             }
         }
 
@@ -820,6 +829,7 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
             if (frm.DialogResult == DialogResult.OK)
             {
                 _VFDSettingsModelModel.OnBillSaveLine2 = presenter.TagNameString;
+                _ui.bsVFDMaster.ResetBindings(false);
             }
         }
         #endregion
