@@ -50,6 +50,7 @@ namespace DevExpress.XtraEditors
         private string _toolTip = "";
         private string _rawText = "";
         private bool _allowHtmlString;
+        private bool _measuring;
 
         public LabelControl()
         {
@@ -95,7 +96,7 @@ namespace DevExpress.XtraEditors
 
         public override string Text
         {
-            get { return _allowHtmlString ? _rawText : base.Text; }
+            get { return _allowHtmlString && !_measuring ? _rawText : base.Text; }
             set
             {
                 _rawText = value ?? "";
@@ -103,6 +104,14 @@ namespace DevExpress.XtraEditors
                 FitHeight();
                 Invalidate();
             }
+        }
+
+        /// <summary>An auto-sized label measures the text it shows (without its tags).</summary>
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            _measuring = true;
+            try { return base.GetPreferredSize(proposedSize); }
+            finally { _measuring = false; }
         }
 
         protected override void OnPaint(PaintEventArgs e)
