@@ -1087,6 +1087,23 @@ namespace DevExpress.XtraGrid.Views.Base
             MoveCurrentCell();
         }
 
+        /// <summary>
+        /// A check cell whose checked value need not be a bool (e.g. 1): Mono's cell shows only bool
+        /// and CheckState values as checked, so a value equal to TrueValue is shown as true.
+        /// </summary>
+        private class CheckEditCell : DataGridViewCheckBoxCell
+        {
+            protected override object GetValue(int rowIndex)
+            {
+                object value = base.GetValue(rowIndex);
+                if (value == null || value == DBNull.Value || value is bool || TrueValue == null || TrueValue is bool)
+                {
+                    return value;
+                }
+                return ImageComboBoxItemCollection.ValueEquals(value, TrueValue);
+            }
+        }
+
         private DataGridViewColumn CreateGridColumn(GridColumn c)
         {
             RepositoryItem edit = c.ColumnEdit;
@@ -1096,6 +1113,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (check != null)
             {
                 DataGridViewCheckBoxColumn cc = new DataGridViewCheckBoxColumn();
+                cc.CellTemplate = new CheckEditCell();
                 cc.TrueValue = check.ValueChecked;
                 cc.FalseValue = check.ValueUnchecked;
                 dc = cc;
