@@ -426,6 +426,9 @@ namespace IXLEDEX.POS.Invoice.Business
                 Columns.Add(_columnRefPOSBillCardNo);
                 _columnRefPOSBillCustomerId = new DataColumn("RefPOSBillCustomerId", typeof(string));
                 Columns.Add(_columnRefPOSBillCustomerId);
+                // A return line's source customer's name and its cleared slip number (AddReturnItem).
+                Columns.Add("RefPOSBillCustomerName", typeof(string));
+                Columns.Add("SlipNo", typeof(string));
                 _columnRefPOSBillItemId = new DataColumn("RefPOSBillItemId", typeof(int));
                 Columns.Add(_columnRefPOSBillItemId);
                 _columnReturnMode = new DataColumn("ReturnMode", typeof(int));
@@ -6714,6 +6717,15 @@ namespace IXLEDEX.POS.Invoice.Business
                 Columns.Add(_columnSALEFACTOR);
                 _columnBILLTYPE = new DataColumn("BILLTYPE", typeof(string));
                 Columns.Add(_columnBILLTYPE);
+                // What the return search's grid shows and, under the bill line's own names, the
+                // line that a return copies into the bill (its data is merged into these columns).
+                foreach (string name in new[] { "STORENAME", "POSBILLID", "POSSESSIONID", "POSORDERID", "POSORDERITEMID", "DELIVERYSLIPID", "DELIVERYSLIPITEMID", "LPDISCOUNTBENEFITID" })
+                    Columns.Add(name, typeof(string));
+                foreach (string name in new[] { "BILLNETAMT", "PRICE", "AVAILABLEQTY" })
+                    Columns.Add(name, typeof(decimal));
+                foreach (DataColumn column in new POSBillItemCollection.POSBillItemDataTable().Columns)
+                    if (!Columns.Contains(column.ColumnName))
+                        Columns.Add(column.ColumnName, column.DataType);
             }
 
             protected BillDetailDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)

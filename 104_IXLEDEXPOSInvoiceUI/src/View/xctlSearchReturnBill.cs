@@ -88,6 +88,9 @@ namespace IXLEDEX.POS.Invoice.UI
             gridSearchResults.Dock = DockStyle.Fill;
             gridSearchResults.MainView = gridViewSearchResults;
             gridViewSearchResults.GridControl = gridSearchResults;
+            // The grid reads the found bills again when the presenter puts them in the binding
+            // source (the DevExpress stand-in does not follow its source's list).
+            bindingSourceSearchResults.DataSourceChanged += (s, e) => gridSearchResults.DataSource = bindingSourceSearchResults;
             txtMobile.Name = "txtMobile";
             lblCaptionTxtMobile.AutoSize = true;
             lblCaptionTxtMobile.Margin = new Padding(3, 6, 0, 0);
