@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
+using IXLEDEX.DepRefBill.UI;
 using IXLEDEX.POS.Terminal.Business;
+using IXLEDEX.POSOrder.UI.Presenter;
 using IXLEDEX.POSSessionManager.Presenter;
 using NPOS.Types.Customer;
 using NPOS.Types.DepRefBill;
@@ -79,6 +81,38 @@ namespace NPOS.Tests
             Assert.Equal(new[] { "POSITEM01:2", "POSITEM02:1" },
                 opened.POSOrderItems.Rows.Cast<DataRow>().OrderBy(r => r["ItemId"].ToString())
                       .Select(r => r["ItemId"] + ":" + Convert.ToDecimal(r["Qty"]).ToString("0")));
+        }
+
+        [Fact]
+        public void POSOrdersDepositOpensTheDepositScreenForTheOrder()
+        {
+            OpenSession();
+            string customer = NewCustomer();
+            IPOSOrderBackOffice order = Unity.Instance.Resolve<IPOSOrderBackOffice>();
+            order.New();
+            order.AssignCustomer(customer);
+            order.AddItem(Shirt, 2m, false);
+            order.Save();
+            DataRow saved = order.GetList(null, new FilterCriteria("OrderNo = '" + order.OrderNo + "'")).Tables[0].Rows.Cast<DataRow>().Single();
+
+            // As the Back Office's order list opens the order; its Deposit opens the deposit screen
+            // in the program's root window.
+            Panel root = Views.RootWindow();
+            POSOrderPresenter presenter = new POSOrderPresenter(CallerModuleType.POSOrder);
+            presenter.Edit(Convert.ToInt32(saved["POSOrderId"]));
+            Form window = WindowsHelper.LoadControlInForm(presenter.UI, "POS Order", true);
+            window.Show();
+            TabControl tabs = Views.Find<TabControl>(window);
+            tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Name == "xtraTabDepositDetails");
+            List<Form> shown = new List<Form>();
+            Dialogs.CloseWhile(() => Views.Press(window, "btnDeposit"), shown);
+            window.Close();
+
+            Assert.Empty(shown.Select(Dialogs.MessageText));
+            Assert.Equal(new[] { "admin", "P" }, new[] { saved["CreatedBy"].ToString(), saved["Status"].ToString() });
+            Control deposit = Views.Find<DepositBillBackOfficeUI>(root);
+            Assert.Equal(customer, Views.Find<TextBox>(deposit, "txtCustomer").Text);
+            Assert.Equal("Amount: 900.00", Views.Find<Label>(deposit, "lblAmount").Text);
         }
 
         private static DepRefBillCollection.DepRefBillMOPsRow Cash(IDepRefBillBase bill)

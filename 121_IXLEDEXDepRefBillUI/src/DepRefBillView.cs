@@ -50,6 +50,22 @@ namespace IXLEDEX.DepRefBill.UI
             get { return _bill; }
         }
 
+        /// <summary>
+        /// A deposit against a POS order: the order tagged to the bill (its customer with it) and
+        /// its amount still to be paid tendered in cash.
+        /// </summary>
+        protected void TakeDepositFor(NPOS.Types.POSOrder.POSOrderInfo posOrder)
+        {
+            if (posOrder == null || !posOrder.HasValue)
+                return;
+            Run(() =>
+            {
+                ((IXLEDEX.DepRefBill.Business.DepRefBillBase)_bill).AssignPOSOrder(posOrder);
+                _bill.DepRefBillMOPs.Cast<DepRefBillCollection.DepRefBillMOPsRow>().First(m => m.MOPType == "CSH").Tender = posOrder.MaximumDepositAllowed;
+            });
+            ShowBill();
+        }
+
         private void InitializeComponent(string caption)
         {
             Panel header = new Panel { Dock = DockStyle.Top, Height = 72 };

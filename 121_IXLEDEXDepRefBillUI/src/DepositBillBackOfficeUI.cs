@@ -10,8 +10,9 @@ namespace IXLEDEX.DepRefBill.UI
 {
     /// <summary>
     /// The Back Office deposit bill screen that the deposit / refund list opens (Take Deposit and
-    /// Edit of a deposit). No part of the first commit holds it; written from its caller
-    /// (DepRefBillListPresentation.ShowDepositRefundUI) on the deposit model.
+    /// Edit of a deposit) and a POS order's Deposit in the Back Office. No part of the first commit
+    /// holds it; written from its callers (DepRefBillListPresentation.ShowDepositRefundUI,
+    /// POSOrderPresenter.OpenDepositBillUI) on the deposit model.
     /// </summary>
     public partial class DepositBillBackOfficeUI : DepRefBillView
     {
@@ -21,6 +22,7 @@ namespace IXLEDEX.DepRefBill.UI
             : base(VeldeBex.Unity.Instance.Resolve<IDepositBillBackOffice>(), action, "Deposit Bill", "DepositBillAdded")
         {
             _posOrder = posOrder;
+            TakeDepositFor(posOrder);
         }
     }
 }

@@ -12,7 +12,7 @@ namespace NPOS.Types.POSOrder
     /// <summary>
     /// A POS order being taken or edited (POSOrderModel).
     /// </summary>
-    public interface IPOSOrder : IRootBusinessObject, ISavableBusinessObject, IDisposable
+    public interface IPOSOrder : IRootBusinessObject, ISavableBusinessObject, ICreationTrackingTarget, IModificationTrackingTarget, IDisposable
     {
         void AddItem(string barCode);
         void AddItem(string barCode, decimal quantity, bool ignoreStock);

@@ -10,8 +10,10 @@ namespace NPOS.Types.POSOrder
         Issued,
         Processed,
         PartiallyCancelled,
-        Cancelled,
-        Closed,
-        Inactive
+        // The names the order's save writes its codes by (C, P, I); its load reads the same codes
+        // back under the names above.
+        Cancelled = Processed,
+        Closed = Confirmed,
+        Inactive = Issued
     }
 }
