@@ -230,6 +230,9 @@ namespace IXLEDEX.POSOrder.UI
             txtPendingPayment = Place(values, new TextEdit(), "txtPendingPayment", 600, 36, 100);
             Caption(values, "Pending Order Val.", 8, 64);
             txtPendingOrderVal = Place(values, new TextEdit(), "txtPendingOrderVal", 120, 64, 100);
+            // Deposit takes the pending payment that this tab computes, so it sits on the tab.
+            btnDeposit = new SimpleButton { Name = "btnDeposit", Text = "&Deposit", Width = 90, Location = new Point(610, 62) };
+            values.Controls.Add(btnDeposit);
             foreach (Control c in values.Controls)
                 if (c is TextEdit) ((TextEdit)c).ReadOnly = true;
             xtraTabDepositDetails.Controls.Add(xctlIssuedCreditNotes);
@@ -238,8 +241,7 @@ namespace IXLEDEX.POSOrder.UI
             FlowLayoutPanel footer = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 40, FlowDirection = FlowDirection.RightToLeft };
             btnCancel = new SimpleButton { Name = "btnCancel", Text = "&Cancel", Width = 90 };
             btnSave = new SimpleButton { Name = "btnSave", Text = "&Save", Width = 90 };
-            btnDeposit = new SimpleButton { Name = "btnDeposit", Text = "&Deposit", Width = 90 };
-            footer.Controls.AddRange(new Control[] { btnCancel, btnSave, btnDeposit });
+            footer.Controls.AddRange(new Control[] { btnCancel, btnSave });
 
             Controls.Add(xtraTabPOSOrder);
             Controls.Add(header);
