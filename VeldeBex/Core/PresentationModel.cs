@@ -38,21 +38,22 @@ namespace VeldeBex
     /// Create and Edit, the terminal view handles New and Update; the VFD list sends
     /// AddNewRecord and EditRecord, its view handles NewItem and EditItem; the role list sends
     /// View, the role view handles ViewDetail; the policy list sends Modify, the stock audit list
-    /// AddNew and EditExisting, the cycle count list AddNew and its view handles Add; the goods
+    /// AddNew and EditExisting, the cycle count list AddNew and its view handles Add, its Edit opens
+    /// the count's items, which load on Load; the lists list sends Get, the list's view handles Open; the goods
     /// receive list sends CreateObject and EditObject, its view handles New and Modify; the invoice and
     /// item lists open the quantity popup with AddNew/NewMode/AddItem and Edit/EditMode/EditQty, the
     /// popup handles AddItem and Void), so those names are one value.
     /// </summary>
     public enum UserActions
     {
-        None, New, Edit, View, Get, Open, Delete, Read, Show, NEW,
+        None, New, Edit, View, Open, Delete, Read, Show, NEW,
         CreateNew, Retrieve, NewItem, EditView, Display, DetailEdit, Write, Verify,
-        UpdateObject, ShowView, ShowCreateView, SaveAndNew, Save, Refresh, Print, OpenView, Load, Link,
+        UpdateObject, ShowView, ShowCreateView, SaveAndNew, Save, Refresh, Print, OpenView, Link,
         IdentifierSelected, GET, Find, FetchingByCriteria, Fetch, EditItem,
         DetailAdd, Copy, Approve,
         Create = New, AddNew = New, Add = New, CreateObject = New, AddItem = New, NewMode = New, AddNewRecord = NewItem,
-        Update = Edit, Void = Edit, EditQty = Edit, EditMode = Edit, Modify = Edit, EditExisting = Edit, EditObject = Edit, EditRecord = EditItem,
-        ViewDetail = View
+        Update = Edit, Void = Edit, EditQty = Edit, EditMode = Edit, Modify = Edit, EditExisting = Edit, EditObject = Edit, EditRecord = EditItem, Load = Edit,
+        ViewDetail = View, Get = Open
     }
 }
 
