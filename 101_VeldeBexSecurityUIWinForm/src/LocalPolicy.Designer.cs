@@ -140,7 +140,7 @@ namespace VeldeBex.Security.UI.WinForm
 
                 _pmodel.Save();
 
-                if (_action.Action == UserActions.View)
+                if (_action.Action == UserActions.View || _action.Action == UserActions.Modify)
                     this.HostRegion.RemoveView(this.RegisteredName);
 
                 if (_action.Action == UserActions.New)

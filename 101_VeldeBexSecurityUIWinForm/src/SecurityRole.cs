@@ -367,7 +367,7 @@ namespace VeldeBex.Security.UI.WinForm
                 this._pmodel.Save();
 
                 // Close current tab or start inserting another item.
-                if (_action.Action == UserActions.Edit) HostRegion.RemoveView(RegisteredName);
+                if (_action.Action == UserActions.Edit || _action.Action == UserActions.ViewDetail) HostRegion.RemoveView(RegisteredName);
 
                 if (_action.Action == UserActions.Add)
                 {
