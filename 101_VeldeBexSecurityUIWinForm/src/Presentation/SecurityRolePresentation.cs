@@ -153,7 +153,7 @@ namespace VeldeBex.Security.UI.WinForm.Presentation
             {
                 _selectedMenuId = value;
                 if (_selectedMenuId > 0)
-                    _roleMenu.Position = _roleMenu.Find("MenuId", _selectedMenuId);
+                    RoleMenu.Position = RoleMenu.Find("MenuId", _selectedMenuId);
             }
         }
 
