@@ -616,11 +616,12 @@ namespace VeldeBex.Core
         }
 
         /// <summary>
-        /// The row validators' results that refuse the row (besides Invalid); the others (Valid,
-        /// Fixed, KeyOrder, SmartControlLevel | RowLevel, ...) let it be saved.
+        /// The row validators' results that refuse the row (besides Invalid; Mark marks the row
+        /// invalid with its reason); the others (Valid, Fixed, KeyOrder, SmartControlLevel | RowLevel, ...) let it be saved.
         /// </summary>
         private const RowValidationResults RowFailures = RowValidationResults.Incomplete | RowValidationResults.UnFixable
-            | RowValidationResults.Append | RowValidationResults.BlockEntryValidationFailed | RowValidationResults.InvalidColumnValue;
+            | RowValidationResults.Append | RowValidationResults.BlockEntryValidationFailed | RowValidationResults.InvalidColumnValue
+            | RowValidationResults.Mark;
 
         private void ValidateRows(ValidationResults results)
         {
