@@ -117,15 +117,18 @@ namespace NPOS.Tests
         public void RolePolicyValueIsSaved()
         {
             string name = TestData.UniqueName("Policy");
-            LocalPolicyPresentation screen = VeldeBex.Unity.Instance.Resolve<LocalPolicyPresentation>();
-            screen.New();
-            screen.Name = name;
-            BindingSource available = screen.AvailableUserSettings;
-            available.Position = available.Find("PolicySettingCode", "AllowCashRefund");
-            screen.AddUserSetting();
-            Row(screen.SelectedUserSettings, "PolicySettingCode", "AllowCashRefund")["Value"] = "False";
+            int messages;
+            using (LocalPolicyPresentation screen = VeldeBex.Unity.Instance.Resolve<LocalPolicyPresentation>())
+            {
+                screen.New();
+                screen.Name = name;
+                BindingSource available = screen.AvailableUserSettings;
+                available.Position = available.Find("PolicySettingCode", "AllowCashRefund");
+                screen.AddUserSetting();
+                Row(screen.SelectedUserSettings, "PolicySettingCode", "AllowCashRefund")["Value"] = "False";
 
-            int messages = Dialogs.CloseWhile(() => screen.Save());
+                messages = Dialogs.CloseWhile(() => screen.Save());
+            }
 
             Assert.Equal(1, messages);
             Assert.Equal("False", Convert.ToString(TestData.Read(
@@ -243,26 +246,32 @@ namespace NPOS.Tests
         }
 
         [Fact]
-        public void ListFilterIsSaved()
+        public void ListFilterIsSavedThroughTheFieldList()
         {
             string reason = TestData.UniqueName("Reason");
             int listId = Convert.ToInt32(TestData.Read("SELECT Id FROM MDList WHERE ListShortCode = 'ReasonList'"));
-            ListConfigPresentation list = VeldeBex.Unity.Instance.Resolve<ListConfigPresentation>();
-            list.Get(new FilterCriteria("ListId = " + listId));
-            // A new filter set, as the Add button opens it (AddSet: set -1).
-            FilterDefinitionPresentation set = VeldeBex.Unity.Instance.Resolve<FilterDefinitionPresentation>(new ParameterOverride("setId", -1));
-            set.AddFilterSetDetail();
-            DataRowView filter = (DataRowView)set.ListFiltersBindingsource.Current;
-            filter["FieldName"] = "Reason";
-            filter["Operator"] = "=";
-            filter["Expr1"] = reason;
-            set.Save();
+            Panel root = Views.RootWindow();
+            ViewPart lists = Views.Show("Lists");
+            Views.Open(lists, "ListShortCode", "ReasonList", "btnEdit");
+            ViewPart config = root.Controls.OfType<ViewPart>().Single();
+            // Add Set opens the filter window: a filter row whose field is picked from the field list, then OK.
+            Dialogs.HandleWhile(() => Views.Press(config, "btnAddSet"), window =>
+            {
+                Views.Press(window, "btnAddFilterSet");
+                C1FlexGrid filters = Views.Find<C1FlexGrid>(window, "flxListFilter");
+                int row = filters.Rows.Count - 1;
+                filters[row, "FieldName"] = filters.Cols["FieldName"].ComboList.Split('|').Single(f => f == "Reason");
+                filters[row, "Operator"] = "=";
+                filters[row, "Expr1"] = reason;
+                Views.Press(window, "btnOK");
+            });
 
             try
             {
-                int messages = Dialogs.CloseWhile(() => list.Save());
+                int messages = Dialogs.CloseWhile(() => Views.Press(config, "btnOK"));
 
                 Assert.Equal(1, messages);
+                Assert.Empty(root.Controls.OfType<ViewPart>());
                 Assert.Equal("Reason =", Convert.ToString(TestData.Read(
                     "SELECT FieldName || ' ' || Operator FROM v_ListPrefFilter WHERE ListId = @list AND Expr1 = @reason",
                     "@list", listId, "@reason", reason)));
@@ -271,6 +280,42 @@ namespace NPOS.Tests
             {
                 TestData.Execute("DELETE FROM ListPrefFilter WHERE MDListId = @list", "@list", listId);
             }
+        }
+
+        [Fact]
+        public void RoleEditClosesOnOK()
+        {
+            string name = TestData.UniqueName("Role");
+            TestData.Execute("INSERT INTO Role (RoleName, CreatedOn) VALUES (@name, localtimestamp)", "@name", name);
+            Panel root = Views.RootWindow();
+            ViewPart list = Views.Show("SecurityRoleList");
+            Views.Open(list, "RoleName", name, "btnEdit");
+            ViewPart view = root.Controls.OfType<ViewPart>().Single();
+            Type(view, "txtDescription", name);
+
+            int messages = Dialogs.CloseWhile(() => Views.Press(view, "btnOK"));
+
+            Assert.Equal(1, messages);
+            Assert.Empty(root.Controls.OfType<ViewPart>());
+            Assert.Equal(name, Convert.ToString(TestData.Read("SELECT Description FROM Role WHERE RoleName = @name", "@name", name)));
+        }
+
+        [Fact]
+        public void RolePolicyValueMarkedByItsRuleIsRefused()
+        {
+            string name = TestData.UniqueName("Policy");
+            using (LocalPolicyPresentation screen = VeldeBex.Unity.Instance.Resolve<LocalPolicyPresentation>())
+            {
+                screen.New();
+                screen.Name = name;
+                BindingSource available = screen.AvailableUserSettings;
+                available.Position = available.Find("PolicySettingCode", "AllowBackDatedReprintPosBill");
+                screen.AddUserSetting();
+                Row(screen.SelectedUserSettings, "PolicySettingCode", "AllowBackDatedReprintPosBill")["Value"] = "xyz";
+
+                Assert.ThrowsAny<Exception>(() => Dialogs.CloseWhile(() => screen.Save()));
+            }
+            Assert.Equal(0, Convert.ToInt32(TestData.Read("SELECT count(*) FROM LocalPolicy WHERE LocalPolicyName = @name", "@name", name)));
         }
 
         [Fact]

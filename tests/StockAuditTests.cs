@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using IXLEDEX.StockAudit.UI.WinForm.Presentation;
 using Microsoft.Practices.Unity;
+using NPOS.Types.StockAudit;
 using VeldeBex.Windows.Forms.Composite;
 using Xunit;
 
@@ -58,6 +59,51 @@ namespace NPOS.Tests
 
             Assert.Contains("An audit plan is required.", error.Message);
             Assert.Equal(0, screen.AuditJournalId);
+        }
+
+        /// <summary>The list's Edit opens a count of an activated journal; two items scanned are counted and saved.</summary>
+        [Fact]
+        public void CycleCountOpenedFromTheListCountsTwoScannedItems()
+        {
+            string plan = TestData.UniqueName("Count");
+            TestData.Execute("INSERT INTO AuditPlan (AuditPlanName, AssortmentType) VALUES (@Name, 'I')", "@Name", plan);
+            TestData.Execute("INSERT INTO AuditPlanAssortment (AuditPlanId, ItemId, Barcode) SELECT p.Id, i.Id, i.Barcode FROM AuditPlan p, Item i"
+                + " WHERE p.AuditPlanName = @Name AND i.Barcode IN ('8900000000011', '8900000000028')", "@Name", plan);
+            TestData.Execute("INSERT INTO StockPoint (StockPointName, Type) SELECT @Name, 'S' WHERE NOT EXISTS (SELECT 1 FROM StockPoint WHERE Type = 'S')", "@Name", plan);
+            IStockAuditJournal journal = VeldeBex.Unity.Instance.Resolve<IStockAuditJournal>();
+            journal.New();
+            journal.AssignAuditPlan(plan);
+            journal.JournalName = plan;
+            journal.Save();
+            journal.ActivateJournal();
+            IStockAuditCount count = VeldeBex.Unity.Instance.Resolve<IStockAuditCount>();
+            count.New();
+            count.AssignAuditJournal(journal.Id);
+            count.AssignStockPoint(Convert.ToInt32(TestData.Read("SELECT min(Id) FROM StockPoint WHERE Type = 'S'")));
+            count.Save();
+            try
+            {
+                Panel root = Views.RootWindow();
+                ViewPart list = Views.Show("AuditCountListView");
+                Views.Open(list, "AuditCountId", count.Id.ToString(), "btnEdit");
+                ViewPart view = root.Controls.OfType<ViewPart>().Single();
+                StockAuditCountItemScannerPresentation scan = VeldeBex.Unity.Instance.Resolve<StockAuditCountItemScannerPresentation>();
+                foreach (string barcode in new[] { "8900000000011", "8900000000028" })
+                {
+                    scan.Barcode = barcode;
+                    scan.Accept();
+                }
+
+                int messages = Dialogs.CloseWhile(() => Views.Press(view, "btnOK"));
+
+                Assert.Equal(1, messages);
+                Assert.Equal(2, Convert.ToInt32(TestData.Read("SELECT count(*) FROM AuditCountItem WHERE AuditCountId = @Id AND PhyQty > 0", "@Id", count.Id)));
+            }
+            finally
+            {
+                // The other tests find the items out of any audit in progress, as after its close.
+                TestData.Execute("UPDATE AuditJournal SET Status = 'C' WHERE Id = @Id", "@Id", journal.Id);
+            }
         }
     }
 }
