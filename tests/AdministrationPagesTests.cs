@@ -268,6 +268,7 @@ namespace NPOS.Tests
 
             try
             {
+                Assert.Contains(Views.GridTexts(config), text => text.Contains(reason));
                 int messages = Dialogs.CloseWhile(() => Views.Press(config, "btnOK"));
 
                 Assert.Equal(1, messages);

@@ -115,9 +115,9 @@ namespace VeldeBex.Lists.UI.WinForm.Presentation
 
         public void AddSet()
         {
-            // A set id of -1 is passed to FilterDefinition for a new set. Existing sets have ids
-            // above zero.
-            int setId = -1;
+            // A set id of 0 is passed to FilterDefinition for a new set (the model's
+            // UpdateFilterSetDetail adds the set for 0). Existing sets have ids above zero.
+            int setId = 0;
 
             UserAction userAction = new UserAction(UserActions.DetailAdd, null);
 
