@@ -36,13 +36,10 @@ namespace VeldeBex.Types.Security
                 AddColumn("PolicySettingCode", typeof(string));
                 AddColumn("PolicySettingName", typeof(string));
                 AddColumn("PolicyGroup", typeof(string));
-                AddColumn("PolicyType", typeof(string));
                 AddColumn("DataType", typeof(string));
                 AddColumn("MaxLength", typeof(int));
-                AddColumn("MaxValue", typeof(decimal));
                 AddColumn("Precision", typeof(int));
                 AddColumn("ValidatefromList", typeof(string));
-                AddColumn("Mandatory", typeof(int));
                 AddColumn("CanChange", typeof(int));
                 AddColumn("CanDelegate", typeof(int));
                 AddColumn("Value", typeof(string));
@@ -54,13 +51,10 @@ namespace VeldeBex.Types.Security
             public DataColumn PolicySettingCodeColumn { get { return Columns["PolicySettingCode"]; } }
             public DataColumn PolicySettingNameColumn { get { return Columns["PolicySettingName"]; } }
             public DataColumn PolicyGroupColumn { get { return Columns["PolicyGroup"]; } }
-            public DataColumn PolicyTypeColumn { get { return Columns["PolicyType"]; } }
             public DataColumn DataTypeColumn { get { return Columns["DataType"]; } }
             public DataColumn MaxLengthColumn { get { return Columns["MaxLength"]; } }
-            public DataColumn MaxValueColumn { get { return Columns["MaxValue"]; } }
             public DataColumn PrecisionColumn { get { return Columns["Precision"]; } }
             public DataColumn ValidatefromListColumn { get { return Columns["ValidatefromList"]; } }
-            public DataColumn MandatoryColumn { get { return Columns["Mandatory"]; } }
             public DataColumn CanChangeColumn { get { return Columns["CanChange"]; } }
             public DataColumn CanDelegateColumn { get { return Columns["CanDelegate"]; } }
             public DataColumn ValueColumn { get { return Columns["Value"]; } }
@@ -80,13 +74,10 @@ namespace VeldeBex.Types.Security
             public string PolicySettingCode { get { return Get<string>("PolicySettingCode"); } set { Set("PolicySettingCode", value); } }
             public string PolicySettingName { get { return Get<string>("PolicySettingName"); } set { Set("PolicySettingName", value); } }
             public string PolicyGroup { get { return Get<string>("PolicyGroup"); } set { Set("PolicyGroup", value); } }
-            public string PolicyType { get { return Get<string>("PolicyType"); } set { Set("PolicyType", value); } }
             public string DataType { get { return Get<string>("DataType"); } set { Set("DataType", value); } }
             public int MaxLength { get { return Get<int>("MaxLength"); } set { Set("MaxLength", value); } }
-            public decimal MaxValue { get { return Get<decimal>("MaxValue"); } set { Set("MaxValue", value); } }
             public int Precision { get { return Get<int>("Precision"); } set { Set("Precision", value); } }
             public string ValidatefromList { get { return Get<string>("ValidatefromList"); } set { Set("ValidatefromList", value); } }
-            public int Mandatory { get { return Get<int>("Mandatory"); } set { Set("Mandatory", value); } }
             public int CanChange { get { return Get<int>("CanChange"); } set { Set("CanChange", value); } }
             public int CanDelegate { get { return Get<int>("CanDelegate"); } set { Set("CanDelegate", value); } }
             public string Value { get { return Get<string>("Value"); } set { Set("Value", value); } }
@@ -99,20 +90,14 @@ namespace VeldeBex.Types.Security
             public void SetPolicySettingNameNull() { SetNull("PolicySettingName"); }
             public bool IsPolicyGroupNull() { return IsNull("PolicyGroup"); }
             public void SetPolicyGroupNull() { SetNull("PolicyGroup"); }
-            public bool IsPolicyTypeNull() { return IsNull("PolicyType"); }
-            public void SetPolicyTypeNull() { SetNull("PolicyType"); }
             public bool IsDataTypeNull() { return IsNull("DataType"); }
             public void SetDataTypeNull() { SetNull("DataType"); }
             public bool IsMaxLengthNull() { return IsNull("MaxLength"); }
             public void SetMaxLengthNull() { SetNull("MaxLength"); }
-            public bool IsMaxValueNull() { return IsNull("MaxValue"); }
-            public void SetMaxValueNull() { SetNull("MaxValue"); }
             public bool IsPrecisionNull() { return IsNull("Precision"); }
             public void SetPrecisionNull() { SetNull("Precision"); }
             public bool IsValidatefromListNull() { return IsNull("ValidatefromList"); }
             public void SetValidatefromListNull() { SetNull("ValidatefromList"); }
-            public bool IsMandatoryNull() { return IsNull("Mandatory"); }
-            public void SetMandatoryNull() { SetNull("Mandatory"); }
             public bool IsCanChangeNull() { return IsNull("CanChange"); }
             public void SetCanChangeNull() { SetNull("CanChange"); }
             public bool IsCanDelegateNull() { return IsNull("CanDelegate"); }

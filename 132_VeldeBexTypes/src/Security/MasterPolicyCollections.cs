@@ -28,12 +28,9 @@ namespace VeldeBex.Types.Security
             public SettingsDataTable() : base("Settings")
             {
                 AddColumn("PolicySettingCode", typeof(string));
-                AddColumn("SYS_PolicySettingCode", typeof(string));
                 AddColumn("PolicySettingName", typeof(string));
                 AddColumn("Description", typeof(string));
                 AddColumn("PolicyGroup", typeof(string));
-                AddColumn("GroupDisplayOrder", typeof(int));
-                AddColumn("DisplayOrder", typeof(int));
                 AddColumn("PolicyType", typeof(string));
                 AddColumn("PolicyTypeDisplay", typeof(string));
                 AddColumn("DataType", typeof(string));
@@ -45,19 +42,13 @@ namespace VeldeBex.Types.Security
                 AddColumn("CanChange", typeof(int));
                 AddColumn("CanDelegate", typeof(int));
                 AddColumn("Value", typeof(string));
-                AddColumn("IsExtinct", typeof(bool));
-                AddColumn("LastModifiedById", typeof(int));
-                AddColumn("LastModifiedOn", typeof(DateTime));
                 AddColumn("DataVersion", typeof(long));
             }
 
             public DataColumn PolicySettingCodeColumn { get { return Columns["PolicySettingCode"]; } }
-            public DataColumn SYS_PolicySettingCodeColumn { get { return Columns["SYS_PolicySettingCode"]; } }
             public DataColumn PolicySettingNameColumn { get { return Columns["PolicySettingName"]; } }
             public DataColumn DescriptionColumn { get { return Columns["Description"]; } }
             public DataColumn PolicyGroupColumn { get { return Columns["PolicyGroup"]; } }
-            public DataColumn GroupDisplayOrderColumn { get { return Columns["GroupDisplayOrder"]; } }
-            public DataColumn DisplayOrderColumn { get { return Columns["DisplayOrder"]; } }
             public DataColumn PolicyTypeColumn { get { return Columns["PolicyType"]; } }
             public DataColumn PolicyTypeDisplayColumn { get { return Columns["PolicyTypeDisplay"]; } }
             public DataColumn DataTypeColumn { get { return Columns["DataType"]; } }
@@ -69,9 +60,6 @@ namespace VeldeBex.Types.Security
             public DataColumn CanChangeColumn { get { return Columns["CanChange"]; } }
             public DataColumn CanDelegateColumn { get { return Columns["CanDelegate"]; } }
             public DataColumn ValueColumn { get { return Columns["Value"]; } }
-            public DataColumn IsExtinctColumn { get { return Columns["IsExtinct"]; } }
-            public DataColumn LastModifiedByIdColumn { get { return Columns["LastModifiedById"]; } }
-            public DataColumn LastModifiedOnColumn { get { return Columns["LastModifiedOn"]; } }
             public DataColumn DataVersionColumn { get { return Columns["DataVersion"]; } }
 
             public Setting NewSetting() { return NewTypedRow(); }
@@ -84,12 +72,9 @@ namespace VeldeBex.Types.Security
             internal Setting(DataRowBuilder builder) : base(builder) { }
 
             public string PolicySettingCode { get { return Get<string>("PolicySettingCode"); } set { Set("PolicySettingCode", value); } }
-            public string SYS_PolicySettingCode { get { return Get<string>("SYS_PolicySettingCode"); } set { Set("SYS_PolicySettingCode", value); } }
             public string PolicySettingName { get { return Get<string>("PolicySettingName"); } set { Set("PolicySettingName", value); } }
             public string Description { get { return Get<string>("Description"); } set { Set("Description", value); } }
             public string PolicyGroup { get { return Get<string>("PolicyGroup"); } set { Set("PolicyGroup", value); } }
-            public int GroupDisplayOrder { get { return Get<int>("GroupDisplayOrder"); } set { Set("GroupDisplayOrder", value); } }
-            public int DisplayOrder { get { return Get<int>("DisplayOrder"); } set { Set("DisplayOrder", value); } }
             public string PolicyType { get { return Get<string>("PolicyType"); } set { Set("PolicyType", value); } }
             public string PolicyTypeDisplay { get { return Get<string>("PolicyTypeDisplay"); } set { Set("PolicyTypeDisplay", value); } }
             public string DataType { get { return Get<string>("DataType"); } set { Set("DataType", value); } }
@@ -101,25 +86,16 @@ namespace VeldeBex.Types.Security
             public int CanChange { get { return Get<int>("CanChange"); } set { Set("CanChange", value); } }
             public int CanDelegate { get { return Get<int>("CanDelegate"); } set { Set("CanDelegate", value); } }
             public string Value { get { return Get<string>("Value"); } set { Set("Value", value); } }
-            public bool IsExtinct { get { return Get<bool>("IsExtinct"); } set { Set("IsExtinct", value); } }
-            public int LastModifiedById { get { return Get<int>("LastModifiedById"); } set { Set("LastModifiedById", value); } }
-            public DateTime LastModifiedOn { get { return Get<DateTime>("LastModifiedOn"); } set { Set("LastModifiedOn", value); } }
             public long DataVersion { get { return Get<long>("DataVersion"); } set { Set("DataVersion", value); } }
 
             public bool IsPolicySettingCodeNull() { return IsNull("PolicySettingCode"); }
             public void SetPolicySettingCodeNull() { SetNull("PolicySettingCode"); }
-            public bool IsSYS_PolicySettingCodeNull() { return IsNull("SYS_PolicySettingCode"); }
-            public void SetSYS_PolicySettingCodeNull() { SetNull("SYS_PolicySettingCode"); }
             public bool IsPolicySettingNameNull() { return IsNull("PolicySettingName"); }
             public void SetPolicySettingNameNull() { SetNull("PolicySettingName"); }
             public bool IsDescriptionNull() { return IsNull("Description"); }
             public void SetDescriptionNull() { SetNull("Description"); }
             public bool IsPolicyGroupNull() { return IsNull("PolicyGroup"); }
             public void SetPolicyGroupNull() { SetNull("PolicyGroup"); }
-            public bool IsGroupDisplayOrderNull() { return IsNull("GroupDisplayOrder"); }
-            public void SetGroupDisplayOrderNull() { SetNull("GroupDisplayOrder"); }
-            public bool IsDisplayOrderNull() { return IsNull("DisplayOrder"); }
-            public void SetDisplayOrderNull() { SetNull("DisplayOrder"); }
             public bool IsPolicyTypeNull() { return IsNull("PolicyType"); }
             public void SetPolicyTypeNull() { SetNull("PolicyType"); }
             public bool IsPolicyTypeDisplayNull() { return IsNull("PolicyTypeDisplay"); }
@@ -142,12 +118,6 @@ namespace VeldeBex.Types.Security
             public void SetCanDelegateNull() { SetNull("CanDelegate"); }
             public bool IsValueNull() { return IsNull("Value"); }
             public void SetValueNull() { SetNull("Value"); }
-            public bool IsIsExtinctNull() { return IsNull("IsExtinct"); }
-            public void SetIsExtinctNull() { SetNull("IsExtinct"); }
-            public bool IsLastModifiedByIdNull() { return IsNull("LastModifiedById"); }
-            public void SetLastModifiedByIdNull() { SetNull("LastModifiedById"); }
-            public bool IsLastModifiedOnNull() { return IsNull("LastModifiedOn"); }
-            public void SetLastModifiedOnNull() { SetNull("LastModifiedOn"); }
             public bool IsDataVersionNull() { return IsNull("DataVersion"); }
             public void SetDataVersionNull() { SetNull("DataVersion"); }
         }
