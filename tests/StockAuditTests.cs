@@ -95,6 +95,7 @@ namespace NPOS.Tests
                 }
 
                 int messages = Dialogs.CloseWhile(() => Views.Press(view, "btnOK"));
+                Views.Press(view, "btnCancel");
 
                 Assert.Equal(1, messages);
                 Assert.Equal(2, Convert.ToInt32(TestData.Read("SELECT count(*) FROM AuditCountItem WHERE AuditCountId = @Id AND PhyQty > 0", "@Id", count.Id)));

@@ -120,6 +120,7 @@ namespace IXLEDEX.StockAudit.UI.WinForm.Presentation
             if (RegionManager.Instance.GetRegion("ItemSelection").ContainsView("ItemSelection"))
                 RegionManager.Instance.GetRegion("ItemSelection").RemoveView("ItemSelection");
                         RegionManager.Instance.UnregisterRegion("ItemSelection");
+            RegionManager.Instance.UnregisterRegion("ItemScan");
 
 
 
