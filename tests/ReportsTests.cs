@@ -204,7 +204,7 @@ namespace NPOS.Tests
         public void PettyCashBillPrintShowsItsNumberAndAmount()
         {
             string billNo = TestData.UniqueName("PTC");
-            TestData.Execute("INSERT INTO PTCHead (Id, PTCHeadName, PTCHeadMode) SELECT 'TEA', 'Tea', 'E' WHERE NOT EXISTS (SELECT 1 FROM PTCHead WHERE Id = 'TEA')");
+            TestData.Execute("INSERT INTO PTCHead (Id, PTCHeadName, PTCHeadMode) SELECT 'TEA', 'Tea', 'P' WHERE NOT EXISTS (SELECT 1 FROM PTCHead WHERE Id = 'TEA')");
             TestData.Execute("INSERT INTO PTCBill (BillNo, BillDate, TerminalId, PTCHeadId, Amount, CreatedById, CreatedOn)"
                 + " SELECT @No, now(), min(Id), 'TEA', 88.40, 1, now() FROM Terminal", "@No", billNo);
             int id = Convert.ToInt32(TestData.Read("SELECT Id FROM PTCBill WHERE BillNo = @No", "@No", billNo));

@@ -21,6 +21,7 @@ namespace NPOS.Types.Packet
         int Save(int packetDocId, string packetNo, DateTime packetDate, int outStockPointId, int inStockPointId, string ReplSourceId, string packetCreationMode, string remarks, DataTable Items, DateTime CreatedOn, int CreatedById, int modifiedBy, DateTime modifiedOn, long dataVersion, int docSchemeId, int terminalId, out Dictionary<int, string> failedRows);
         void Delete(int packetId);
         void VoidPacket(int packetId);
+        void CloseDocument(int packetDocId, DateTime closedOn, int closedBy);
         DataSet GetTransferDocs(string query);
         DataSet GetPendingPacketQty(ColumnList columns, FilterCriteria criteria, SortOrder sortorder);
     }

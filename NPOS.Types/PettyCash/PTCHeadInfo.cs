@@ -19,7 +19,7 @@ namespace NPOS.Types.PettyCash
 
         public string PTCName { get { return _ptcName; } }
 
-        /// <summary>"A" when the amount is fixed by the head, else the amount is entered.</summary>
+        /// <summary>The head's mode: "P" payment, "R" receipt, "A" either.</summary>
         public string Mode { get { return _mode; } }
 
         /// <summary>1 when the head has been made extinct, else 0.</summary>

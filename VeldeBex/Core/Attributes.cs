@@ -24,7 +24,7 @@ namespace VeldeBex.Core
 {
     /// <summary>
     /// Result of a row validator: Invalid, or a failure (Incomplete, UnFixable, Append,
-    /// BlockEntryValidationFailed, InvalidColumnValue) refuses the row; any other result lets it be saved.
+    /// BlockEntryValidationFailed, InvalidColumnValue, Mark) refuses the row; any other result lets it be saved.
     /// </summary>
     [Flags]
     public enum RowValidationResults

@@ -546,7 +546,8 @@ namespace VeldeBex.Core
         /// </summary>
         public bool CanEditColumn(string collectionName, string columnName)
         {
-            if (!CanEditObject())
+            // A new object's columns follow the right to create it, as its save does.
+            if (IsNew ? !CanCreateObject() : !CanEditObject())
                 return false;
             CollectionColumnAuthorizationMode mode = CollectionColumnAuthorizationMode.None;
             PropertyInfo property = GetType().GetProperty(collectionName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);

@@ -343,6 +343,8 @@ namespace DevExpress.XtraPrinting
             DataGridView grid = component as DataGridView;
             if (grid != null)
             {
+                // A grid never put on a form has no binding context, and so no rows.
+                if (grid.BindingContext == null) grid.BindingContext = new BindingContext();
                 List<DataGridViewColumn> cols = new List<DataGridViewColumn>();
                 foreach (DataGridViewColumn c in grid.Columns)
                 {

@@ -741,7 +741,7 @@ namespace IXLEDEX.Packet.Business
 
             BusinessUserBase user = AppContext.User as BusinessUserBase;
             int closedBy = (user == null) ? 0 : user.UserId.GetValueOrDefault();
-            ((IXLEDEX.Packet.DataAccess.SQL.PacketDataAccess)_DAL).CloseDocument(PacketDocId, AppContext.CurrentDate, closedBy);
+            _DAL.CloseDocument(PacketDocId, AppContext.CurrentDate, closedBy);
 
             Refresh();
         }
