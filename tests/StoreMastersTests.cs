@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using DevExpress.XtraTab;
 using IXLEDEX.BarcodePrinting.UI.WinForm.Presenter;
 using IXLEDEX.Customer.UI.WinForm.Presentation;
+using IXLEDEX.ItemPriceMgmt.UI.WinForm;
 using IXLEDEX.ItemPriceMgmt.UI.WinForm.Presentation;
 using IXLEDEX.SharedBusiness.Business;
 using Microsoft.Practices.Unity;
@@ -50,6 +51,31 @@ namespace NPOS.Tests
         }
 
         [Fact]
+        public void AllowLastBoxTakesAnEmptyBoxAndANumber()
+        {
+            string item = TestData.UniqueName("IN").Replace(" ", "");
+            TestData.Execute("INSERT INTO Item (Id, Barcode, ItemName, MRP, RSP) VALUES (@Id, @Id, @Id, 120, 110)", "@Id", item);
+            TestData.Execute("INSERT INTO ItemPrice (Id, ItemId, EffectiveDate, MRP, RSP, Applicable) VALUES " +
+                             "(@Id || '-1', @Id, timestamp '2026-01-01', 110, 100, 1), (@Id || '-2', @Id, timestamp '2026-06-01', 120, 110, 1)", "@Id", item);
+            using (ItemPriceMgmtPresentation screen = VeldeBex.Unity.Instance.Resolve<ItemPriceMgmtPresentation>())
+            {
+                ViewPart view = Views.Show(VeldeBex.Unity.Instance.Resolve<ItemPriceMgmtUI>(new ParameterOverride("pmodel", screen)), "ItemPriceView", "Tests.ItemPrice");
+                screen.LoadItem(item);
+                Control lastN = Views.Find<Control>(view, "txtLastN");
+
+                // The box left empty, then with the number of latest prices allowed: each leaves it.
+                lastN.Text = "";
+                Assert.True(view.ValidateChildren());
+                Assert.Null(screen.LastNPrice);
+                lastN.Text = "1";
+                Assert.True(view.ValidateChildren());
+                Views.Press(view, "btnLastApply");
+                Dialogs.CloseWhile(() => Views.Press(view, "btnSave"));
+            }
+            Assert.Equal(item + "-2", TestData.Read("SELECT string_agg(Id, ',') FROM ItemPrice WHERE ItemId = @Id AND Applicable = 1", "@Id", item));
+        }
+
+        [Fact]
         public void CustomerIsSavedAndListed()
         {
             string mobile = "9" + DateTime.Now.Ticks.ToString().Substring(9, 9);
@@ -76,8 +102,7 @@ namespace NPOS.Tests
             string[] items = { TestData.UniqueName("BL").Replace(" ", ""), TestData.UniqueName("BL").Replace(" ", "") };
             foreach (string item in items)
             {
-                TestData.Execute("INSERT INTO HSNSACMaster (HSNSACMasterId, HSNSACCode, Description) VALUES (@Id, '6205', 'Shirts')", "@Id", item);
-                TestData.Execute("INSERT INTO Item (Id, Barcode, ItemName, ShortName, MRP, RSP, HSNSACMasterId) VALUES (@Id, @Id, @Id, @Id, 80, 75, @Id)", "@Id", item);
+                TestData.Execute("INSERT INTO Item (Id, Barcode, ItemName, ShortName, MRP, RSP, HSNSACMasterId) VALUES (@Id, @Id, @Id, @Id, 80, 75, 6205)", "@Id", item);
             }
             // A control file of two labels a row: the first line names the count, the rest is the
             // printer's text with a field of each label.
@@ -123,9 +148,9 @@ namespace NPOS.Tests
         {
             // The item master's tree reads a division's id as a number.
             string division = new Random().Next(100000000, 999999999).ToString();
-            TestData.Execute("INSERT INTO Division (Id, DivisionName) VALUES (@Id, @Id)", "@Id", division);
+            TestData.Execute("INSERT INTO Division (Id, DivisionName) VALUES (@Id, @Name)", "@Id", division, "@Name", division);
             TestData.Execute("INSERT INTO Item (Id, Barcode, ItemName, DivisionId, MRP, RSP) VALUES " +
-                             "(@Id || '-1', @Id || '-1', 'Cheap', @Id, 60, 50), (@Id || '-2', @Id || '-2', 'Dear', @Id, 600, 500)", "@Id", division);
+                             "(@Name || '-1', @Name || '-1', 'Cheap', @Id, 60, 50), (@Name || '-2', @Name || '-2', 'Dear', @Id, 600, 500)", "@Id", division, "@Name", division);
             ItemSelectionModel selection = new ItemSelectionModel(true, false, true, false);
 
             selection.LoadItems(division, null, null, null, null, null, null, null, null, null, null, null, 0, null, null,

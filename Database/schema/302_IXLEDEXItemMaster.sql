@@ -1,7 +1,8 @@
 -- The item master (part 012 IXLEDEX.ItemMaster, screens of part 148), item price management
 -- (part 108, screen of part 149) and what barcode printing (part 030) reads of an item: the
 -- product groups, the items, their price chart and their GST rates by HSN/SAC code. Items come
--- from the head office; their keys are text.
+-- from the head office; their keys are text, but for the product groups' and the HSN/SAC codes' ids,
+-- which the screens compare with numbers.
 
 -- NPOS.Types declares IItemMasterDataAccess, IItemPriceMgmtDataAccess and IItemPriceMgmtModel now.
 UPDATE MDType SET Active = true, Remarks = NULL
@@ -9,7 +10,7 @@ UPDATE MDType SET Active = true, Remarks = NULL
                          'NPOS.Types.ItemPriceMgmt.IItemPriceMgmtModel');
 
 CREATE TABLE Division (
-    Id citext PRIMARY KEY,
+    Id int PRIMARY KEY,
     DivisionName citext NOT NULL,
     Alias citext
 );
@@ -17,8 +18,8 @@ CREATE VIEW v_Division AS
     SELECT d.*, d.Id AS DivisionId, d.DivisionName AS Division FROM Division d;
 
 CREATE TABLE Section (
-    Id citext PRIMARY KEY,
-    DivisionId citext REFERENCES Division (Id),
+    Id int PRIMARY KEY,
+    DivisionId int REFERENCES Division (Id),
     SectionName citext NOT NULL,
     Alias citext
 );
@@ -26,8 +27,8 @@ CREATE VIEW v_Section AS
     SELECT s.*, s.Id AS SectionId, s.SectionName AS Section FROM Section s;
 
 CREATE TABLE Department (
-    Id citext PRIMARY KEY,
-    SectionId citext REFERENCES Section (Id),
+    Id int PRIMARY KEY,
+    SectionId int REFERENCES Section (Id),
     DepartmentName citext NOT NULL,
     Alias citext
 );
@@ -36,7 +37,7 @@ CREATE VIEW v_Department AS
 
 CREATE TABLE Article (
     Id citext PRIMARY KEY,
-    DepartmentId citext REFERENCES Department (Id),
+    DepartmentId int REFERENCES Department (Id),
     ArticleName citext NOT NULL
 );
 
@@ -50,14 +51,14 @@ CREATE TABLE GSTRate (
     CessRate numeric(9,3) NOT NULL DEFAULT 0
 );
 CREATE TABLE HSNSACMaster (
-    HSNSACMasterId citext PRIMARY KEY,
+    HSNSACMasterId int PRIMARY KEY,
     HSNSACCode citext NOT NULL,
     Description citext
 );
 CREATE VIEW v_HSNSACMaster AS SELECT m.* FROM HSNSACMaster m;
 CREATE TABLE HSNSACDetail (
     HSNSACDetailId citext PRIMARY KEY,
-    HSNSACMasterId citext NOT NULL REFERENCES HSNSACMaster (HSNSACMasterId),
+    HSNSACMasterId int NOT NULL REFERENCES HSNSACMaster (HSNSACMasterId),
     EffectiveDate timestamp NOT NULL,
     GSTRateId citext REFERENCES GSTRate (GSTRateId),
     Remarks citext,
@@ -81,9 +82,9 @@ CREATE TABLE Item (
     Barcode citext NOT NULL UNIQUE,
     ItemName citext NOT NULL,
     ShortName citext,
-    DivisionId citext REFERENCES Division (Id),
-    SectionId citext REFERENCES Section (Id),
-    DepartmentId citext REFERENCES Department (Id),
+    DivisionId int REFERENCES Division (Id),
+    SectionId int REFERENCES Section (Id),
+    DepartmentId int REFERENCES Department (Id),
     ArticleId citext REFERENCES Article (Id),
     Cat1 citext, Cat2 citext, Cat3 citext, Cat4 citext, Cat5 citext, Cat6 citext, Cat7 citext, Cat8 citext,
     Desc1 citext, Desc2 citext, Desc3 citext, Desc4 citext, Desc5 citext, Desc6 citext,
@@ -101,7 +102,7 @@ CREATE TABLE Item (
     IsInventoryItem int NOT NULL DEFAULT 1,
     MultiPriceActionInPOS citext NOT NULL DEFAULT 'N',
     POSReturnBehavior citext,
-    HSNSACMasterId citext REFERENCES HSNSACMaster (HSNSACMasterId),
+    HSNSACMasterId int REFERENCES HSNSACMaster (HSNSACMasterId),
     ImageConvention citext,
     IsExtinct int NOT NULL DEFAULT 0,
     Generated timestamp,

@@ -14,7 +14,7 @@
 CREATE VIEW v_ItemListRow AS
     SELECT 0 AS Selected, i.*, 0.000::numeric(18,3) AS EntryQty, i.RSP AS EntryRate FROM v_Item i;
 
-CREATE FUNCTION sfGetItemList(DivisionId citext, SectionId citext, DepartmentId citext, ArticleId citext,
+CREATE FUNCTION sfGetItemList(DivisionId int, SectionId int, DepartmentId int, ArticleId citext,
                               Cat1 citext, Cat2 citext, Cat3 citext, Cat4 citext, Cat5 citext, Cat6 citext,
                               Cat7 citext, Cat8 citext, IsExactSearch int, MRPRangeFrom numeric,
                               MRPRangeTo numeric, RSPRangeFrom numeric, RSPRangeTo numeric, DocumentType citext,

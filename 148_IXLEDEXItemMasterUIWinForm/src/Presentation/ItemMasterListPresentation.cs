@@ -247,7 +247,8 @@ namespace IXLEDEX.ItemMaster.UI.WinForm.Presentation
             ViewPart itemMasterUI = Unity.Instance.Resolve<ItemMaster>(new ParameterOverride("action", action));
 
             // The view is added under the fixed name "ItemView", which OnDispose checks for and
-            // removes.
+            // removes; one left by a View that failed to load is removed first.
+            if (RegionManager.Instance.GetRegion("Item").ContainsView("ItemView")) RegionManager.Instance.GetRegion("Item").RemoveView("ItemView");
             RegionManager.Instance.GetRegion("Item").AddView(itemMasterUI, "ItemView");
             RegionManager.Instance.GetRegion("Item").ShowView("ItemView");
             itemMasterUI.Focus();
