@@ -299,7 +299,7 @@ namespace IXLEDEX.StockPoint.Business
 
 		/// <summary>
 		/// Expects at least one row in the first table and reads only Rows[0]. Null columns fall
-		/// back to the given defaults, for example Type becomes "Godown".
+		/// back to the given defaults, for example Type becomes "G" (Godown).
 		/// </summary>
 		private void Load(DataSet dsStockPoint)
 		{
@@ -307,7 +307,7 @@ namespace IXLEDEX.StockPoint.Business
 
 			_id = DBValueToCLRConverter.ToInt(row["StockPointId"],0);
 			_name = DBValueToCLRConverter.ToString(row["StockPointName"], "");
-			_type = DBValueToCLRConverter.ToString(row["Type"], "Godown");
+			_type = DBValueToCLRConverter.ToString(row["Type"], "G");
 			_isExtinct = DBValueToCLRConverter.ToBoolean(row["IsExtinct"]);            
             _timestamp = DBValueToCLRConverter.ToInt64(row["DataVersion"], 0);
 
