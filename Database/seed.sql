@@ -405,8 +405,8 @@ INSERT INTO Site (SiteKey, CUID, Name, Version, CP)
     UNION ALL SELECT 'MAIN', s.CUID, s.StoreName, si.Version, si.CP FROM Store s, SysInfo si;
 
 -- issue 15: the store's telephone country code, as the head office's sync sets it (MDISD, 510);
--- a new customer takes it.
-UPDATE Store SET MDISDId = (SELECT Id FROM MDISD WHERE ISDCode = '91');
+-- a new customer takes it. My Store shows the code itself (ISDCode).
+UPDATE Store SET MDISDId = (SELECT Id FROM MDISD WHERE ISDCode = '91'), ISDCode = '91';
 
 -- issue 17 (POS bills): the till sells from the shop floor, which holds stock of the two items
 -- of 489_IXLEDEXPOSBillSeed.sql (an opening stock entry); the stock postings go in to and
