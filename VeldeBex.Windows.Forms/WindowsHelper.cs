@@ -101,6 +101,13 @@ namespace VeldeBex.Windows.Forms
             Binding existing = control.DataBindings[propertyName];
             if (existing != null) control.DataBindings.Remove(existing);
             Binding binding = control.DataBindings.Add(propertyName, dataSource, dataMember, formattingEnabled, updateMode);
+            // Mono's Binding turns neither DBNull (an empty box) nor a number of another type into a nullable member.
+            binding.Parse += (sender, e) =>
+            {
+                Type underlying = Nullable.GetUnderlyingType(e.DesiredType);
+                if (underlying != null && e.Value != null && !(e.Value is string))
+                    e.Value = e.Value is DBNull ? null : Convert.ChangeType(e.Value, underlying);
+            };
             FollowPropertyChanges(binding);
             return binding;
         }
@@ -134,17 +141,30 @@ namespace VeldeBex.Windows.Forms
             object followed;
             if (source == null || _following.TryGetValue(binding, out followed)) return;
             _following.Add(binding, null);
-            string member = binding.BindingMemberInfo.BindingMember;
             PropertyChangedEventHandler handler = null;
             handler = (sender, e) =>
             {
                 // A binding taken off its control stops following its source.
                 if (binding.Control == null || binding.Control.IsDisposed)
                     source.PropertyChanged -= handler;
-                else if (binding.IsBinding && (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == member || member.StartsWith(e.PropertyName + ".")))
+                else if (binding.IsBinding && (string.IsNullOrEmpty(e.PropertyName) || Shows(binding.BindingManagerBase, e.PropertyName)))
                     binding.ReadValue();
             };
             source.PropertyChanged += handler;
+        }
+
+        /// <summary>
+        /// Whether a binding of the manager shows the member: as in .NET, a change of one member
+        /// that is shown refreshes every binding of its source.
+        /// </summary>
+        private static bool Shows(BindingManagerBase manager, string propertyName)
+        {
+            foreach (Binding shown in manager.Bindings)
+            {
+                string member = shown.BindingMemberInfo.BindingMember;
+                if (member == propertyName || member.StartsWith(propertyName + ".")) return true;
+            }
+            return false;
         }
 
         /// <summary>Removes every binding of the control and of all controls inside it.</summary>
