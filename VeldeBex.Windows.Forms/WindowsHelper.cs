@@ -141,30 +141,20 @@ namespace VeldeBex.Windows.Forms
             object followed;
             if (source == null || _following.TryGetValue(binding, out followed)) return;
             _following.Add(binding, null);
+            string member = binding.BindingMemberInfo.BindingMember;
             PropertyChangedEventHandler handler = null;
             handler = (sender, e) =>
             {
-                // A binding taken off its control stops following its source.
+                // A binding taken off its control stops following its source. One that only shows
+                // its member (it never writes back, so holds no edit) reads it on any change, as .NET
+                // refreshes a source's bindings; the others on a change of their own member.
                 if (binding.Control == null || binding.Control.IsDisposed)
                     source.PropertyChanged -= handler;
-                else if (binding.IsBinding && (string.IsNullOrEmpty(e.PropertyName) || Shows(binding.BindingManagerBase, e.PropertyName)))
+                else if (binding.IsBinding && (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == member || member.StartsWith(e.PropertyName + ".")
+                         || binding.DataSourceUpdateMode == DataSourceUpdateMode.Never))
                     binding.ReadValue();
             };
             source.PropertyChanged += handler;
-        }
-
-        /// <summary>
-        /// Whether a binding of the manager shows the member: as in .NET, a change of one member
-        /// that is shown refreshes every binding of its source.
-        /// </summary>
-        private static bool Shows(BindingManagerBase manager, string propertyName)
-        {
-            foreach (Binding shown in manager.Bindings)
-            {
-                string member = shown.BindingMemberInfo.BindingMember;
-                if (member == propertyName || member.StartsWith(propertyName + ".")) return true;
-            }
-            return false;
         }
 
         /// <summary>Removes every binding of the control and of all controls inside it.</summary>
