@@ -101,6 +101,13 @@ namespace VeldeBex.Windows.Forms
             Binding existing = control.DataBindings[propertyName];
             if (existing != null) control.DataBindings.Remove(existing);
             Binding binding = control.DataBindings.Add(propertyName, dataSource, dataMember, formattingEnabled, updateMode);
+            // Mono's Binding turns neither DBNull (an empty box) nor a number of another type into a nullable member.
+            binding.Parse += (sender, e) =>
+            {
+                Type underlying = Nullable.GetUnderlyingType(e.DesiredType);
+                if (underlying != null && e.Value != null && !(e.Value is string))
+                    e.Value = e.Value is DBNull ? null : Convert.ChangeType(e.Value, underlying);
+            };
             FollowPropertyChanges(binding);
             return binding;
         }
@@ -138,10 +145,13 @@ namespace VeldeBex.Windows.Forms
             PropertyChangedEventHandler handler = null;
             handler = (sender, e) =>
             {
-                // A binding taken off its control stops following its source.
+                // A binding taken off its control stops following its source. One that only shows
+                // its member (it never writes back, so holds no edit) reads it on any change, as .NET
+                // refreshes a source's bindings; the others on a change of their own member.
                 if (binding.Control == null || binding.Control.IsDisposed)
                     source.PropertyChanged -= handler;
-                else if (binding.IsBinding && (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == member || member.StartsWith(e.PropertyName + ".")))
+                else if (binding.IsBinding && (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == member || member.StartsWith(e.PropertyName + ".")
+                         || binding.DataSourceUpdateMode == DataSourceUpdateMode.Never))
                     binding.ReadValue();
             };
             source.PropertyChanged += handler;
