@@ -156,8 +156,8 @@ namespace NPOS.Tests
         public void ItemScannerInManualModeAcceptsTheTypedQuantity()
         {
             string item = TestData.UniqueName("SCN").Replace(" ", "");
-            TestData.Execute("INSERT INTO HSNSACMaster (HSNSACMasterId, HSNSACCode, Description) VALUES (@Id, '6109', 'T-shirts')", "@Id", item);
-            TestData.Execute("INSERT INTO Item (Id, Barcode, ItemName, MRP, RSP, HSNSACMasterId) VALUES (@Id, @Id, @Id, 80, 75, @Id)", "@Id", item);
+            TestData.Execute("INSERT INTO HSNSACMaster (HSNSACMasterId, HSNSACCode, Description) SELECT 6109, '6109', 'T-shirts' WHERE NOT EXISTS (SELECT 1 FROM HSNSACMaster WHERE HSNSACMasterId = 6109)");
+            TestData.Execute("INSERT INTO Item (Id, Barcode, ItemName, MRP, RSP, HSNSACMasterId) VALUES (@Id, @Id, @Id, 80, 75, 6109)", "@Id", item);
             using (PresenterBase presenter = VeldeBex.Unity.Instance.Resolve<PresenterBase>("BarcodePrinting"))
             {
                 BarcodePrintingItemScannerPresentation scan = VeldeBex.Unity.Instance.Resolve<BarcodePrintingItemScannerPresentation>();
