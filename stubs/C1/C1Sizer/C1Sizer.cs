@@ -189,13 +189,15 @@ namespace C1.Win.C1Sizer
 
     /// <summary>
     /// A panel that places its child controls on a grid of rows and columns. Each control keeps
-    /// the cells it covered at the first layout; fixed bands keep their size on resize and the
-    /// others share the rest in proportion to their sizes.
+    /// the cells it covered at the first layout and its place within them (in proportion to the
+    /// cells' size); fixed bands keep their size on resize and the others share the rest in
+    /// proportion to their sizes.
     /// </summary>
     public class C1Sizer : Panel, ISupportInitialize
     {
         private const int Spacing = 4;
         private readonly Dictionary<Control, Rectangle> _cells = new Dictionary<Control, Rectangle>();
+        private readonly Dictionary<Control, RectangleF> _places = new Dictionary<Control, RectangleF>();
         private string _gridDefinition = string.Empty;
         private bool _gridReady;
         private int _rowSlack;
@@ -247,6 +249,7 @@ namespace C1.Win.C1Sizer
         {
             EnsureGrid();
             _cells[control] = new Rectangle(col, row, Math.Max(1, colSpan), Math.Max(1, rowSpan));
+            _places.Remove(control);
             if (!Controls.Contains(control)) Controls.Add(control);
             PerformLayout();
         }
@@ -254,6 +257,7 @@ namespace C1.Win.C1Sizer
         protected override void OnControlRemoved(ControlEventArgs e)
         {
             _cells.Remove(e.Control);
+            _places.Remove(e.Control);
             base.OnControlRemoved(e);
         }
 
@@ -301,6 +305,10 @@ namespace C1.Win.C1Sizer
                     Control control = cell.Key;
                     if (control.Dock != DockStyle.None || control.Parent != this) continue;
                     Rectangle bounds = CellBounds(cell.Value, rowStarts, colStarts);
+                    RectangleF place;
+                    if (_places.TryGetValue(control, out place))
+                        bounds = Rectangle.FromLTRB(bounds.Left + (int)Math.Round(place.Left * bounds.Width), bounds.Top + (int)Math.Round(place.Top * bounds.Height),
+                            bounds.Left + (int)Math.Round(place.Right * bounds.Width), bounds.Top + (int)Math.Round(place.Bottom * bounds.Height));
                     if (bounds.Width > 0 && bounds.Height > 0) control.Bounds = bounds;
                 }
             }
@@ -332,6 +340,10 @@ namespace C1.Win.C1Sizer
                 Cover(rowStarts, Grid.Rows.List, control.Top, control.Bottom, out top, out bottom);
                 Cover(colStarts, Grid.Columns.List, control.Left, control.Right, out left, out right);
                 _cells[control] = new Rectangle(left, top, right - left + 1, bottom - top + 1);
+                Rectangle cells = CellBounds(_cells[control], rowStarts, colStarts);
+                if (cells.Width > 0 && cells.Height > 0)
+                    _places[control] = RectangleF.FromLTRB((float)(control.Left - cells.Left) / cells.Width, (float)(control.Top - cells.Top) / cells.Height,
+                        (float)(control.Right - cells.Left) / cells.Width, (float)(control.Bottom - cells.Top) / cells.Height);
             }
         }
 
@@ -467,6 +479,7 @@ namespace C1.Win.C1Sizer
             Grid.Rows.List.Clear();
             Grid.Columns.List.Clear();
             _cells.Clear();
+            _places.Clear();
             _gridReady = false;
             string[] parts = definition.Split('\t');
             ParseBands(Grid.Rows, parts.Length > 0 ? parts[0] : string.Empty);
