@@ -707,10 +707,6 @@ namespace IXLEDEX.POS.Invoice.Business
             }
         }
 
-        /// <summary>
-        /// This property and ExTaxAmt bypass GetProperty and SetProperty, so setting them raises no
-        /// property change and applies no authorization rules.
-        /// </summary>
         public decimal DueAmount
         {
             get
@@ -719,10 +715,14 @@ namespace IXLEDEX.POS.Invoice.Business
             }
             private set
             {
-                _dueAmt = value;
+                SetProperty("DueAmount", ref _dueAmt, value);
             }
         }
 
+        /// <summary>
+        /// Bypasses GetProperty and SetProperty, so setting it raises no property change and
+        /// applies no authorization rules.
+        /// </summary>
         public decimal ExTaxAmt
         {
             get
