@@ -96,5 +96,37 @@ namespace NPOS.Tests
             Assert.Throws<InvalidBarcodeException>(() => presentation.AddItem(false));
             Assert.Equal(2, Unity.Instance.Resolve<IInvoice>().POSBillItems.Rows.Count);
         }
+
+        [Fact]
+        public void SlipTillsPaymentKeyOpensTheSlipSummary()
+        {
+            POSInvoiceTests.OpenSession();
+            TillMode("D");
+            ViewPart screen = Views.Show("POS");
+            try
+            {
+                InvoicePresentation presentation = Unity.Instance.Resolve<InvoicePresentation>();
+                Dialogs.CloseWhile(() => presentation.New());
+                presentation.BarCode = "8901000000017";
+                presentation.AddItem(false);
+
+                Dialogs.CloseWhile(() => Views.Press(screen, "ControlPadButton7"));
+
+                Assert.NotNull(Views.Find<IXLEDEX.POS.Invoice.UI.xctlDeliverySlipPreviewUI>(screen));
+            }
+            finally
+            {
+                screen.HostRegion.RemoveView(screen.RegisteredName, true);
+                TillMode("P");
+            }
+        }
+
+        /// <summary>This till's mode (P billing, D delivery slips), its terminal and bill made anew for it.</summary>
+        private static void TillMode(string mode)
+        {
+            TestData.Execute("UPDATE Terminal SET POSMode = @Mode WHERE TerminalName = @Name", "@Mode", mode, "@Name", Environment.MachineName);
+            Unity.Instance.Resolve<ICurrentTerminal>().RefreshCurrentTerminal();
+            Unity.Instance.RegisterType<IInvoice, InvoiceModel>(new ContainerControlledLifetimeManager());
+        }
     }
 }

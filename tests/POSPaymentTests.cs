@@ -16,7 +16,7 @@ namespace NPOS.Tests
     /// <summary>
     /// The invoice screen's payment (F8), as the invoice presentation opens it: the payment view
     /// resolved and shown in the task pad, on the screen's shared bill of two items. A tender short
-    /// of the total is refused with its message; a full one (cash and card) goes to the bill's save,
+    /// of the total shows what is still due and is refused with its message; a full one (cash and card) goes to the bill's save,
     /// which asks the licence server for the session first (which nothing passes here): the bill is
     /// not saved and stays on the screen.
     /// </summary>
@@ -46,10 +46,12 @@ namespace NPOS.Tests
 
             POSInvoiceTests.Cash(invoice).Tender = 1000m;
             Dialogs.CloseWhile(() => Views.Press(payment, "btnSave"), shortShown);
+            string dueShown = Views.Find<Label>(payment, "lblDue").Text;
             invoice.POSBillMOPs.Single(m => m.MOPShortCode == "EDC").Tender = invoice.DueAmount;
             Dialogs.CloseWhile(() => Views.Press(payment, "btnSave"), fullShown);
 
             Assert.Equal(new[] { "The amount tendered is not enough." }, shortShown.Select(Dialogs.MessageText));
+            Assert.Equal("450.00", dueShown);
             Assert.Equal(new[] { "The licence server is not configured (licence code 901)." }, fullShown.Select(Dialogs.MessageText));
             Assert.Equal(new object[] { 1450m, 1450m, 2, "" }, new object[] { invoice.NetPayable, invoice.PaidAmt, invoice.POSBillItems.Count, invoice.BillNo ?? "" });
             payment.HostRegion.RemoveView(payment.RegisteredName, true);
