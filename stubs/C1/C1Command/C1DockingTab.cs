@@ -15,6 +15,7 @@ namespace C1.Win.C1Command
         private const int CollapsedWidth = 22;
         private int _expandedWidth;
         private bool _slidHidden;
+        private TabAlignment _expandedAlignment;
 
         public bool AutoHiding { get; set; }
 
@@ -54,6 +55,7 @@ namespace C1.Win.C1Command
             if (_slidHidden)
             {
                 _slidHidden = false;
+                Alignment = _expandedAlignment;
                 SetWidth(_expandedWidth);
             }
             foreach (TabPage page in TabPages) page.Visible = true;
@@ -65,6 +67,9 @@ namespace C1.Win.C1Command
             if (!AutoHiding || _slidHidden) return;
             _expandedWidth = Width;
             _slidHidden = true;
+            // The strip shows the tabs' captions down its edge, to click.
+            _expandedAlignment = Alignment;
+            Alignment = TabAlignment.Left;
             SetWidth(CollapsedWidth);
         }
 
