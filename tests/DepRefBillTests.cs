@@ -107,6 +107,8 @@ namespace NPOS.Tests
             List<Form> shown = new List<Form>();
             Dialogs.CloseWhile(() => Views.Press(window, "btnDeposit"), shown);
             window.Close();
+            // As the order list does when its window closes (the order's regions are let go).
+            presenter.Dispose();
 
             Assert.Empty(shown.Select(Dialogs.MessageText));
             Assert.Equal(new[] { "admin", "P" }, new[] { saved["CreatedBy"].ToString(), saved["Status"].ToString() });
