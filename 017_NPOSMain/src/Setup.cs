@@ -1079,10 +1079,6 @@ namespace NPOSMain
                     SqlConnection conn = new SqlConnection(AppContext.ConnectionString);
                     if (conn.State != ConnectionState.Open)
                         conn.Open();
-                    // Mono's SqlClient commits or rolls back through the enlisted connection when the
-                    // scope ends: the connection is closed once the transaction has completed.
-                    Transaction.Current.TransactionCompleted += (s, args) => conn.Close();
-
                     try
                     {
                         this.AppendStatusText("Starting store record creation...", true);
@@ -1103,6 +1099,9 @@ namespace NPOSMain
                     }
                     finally
                     {
+                        // Mono's SqlClient commits or rolls back through the enlisted connection when the
+                        // scope ends: the connection is closed once the transaction has completed.
+                        Transaction.Current.TransactionCompleted += (s, args) => conn.Close();
                     }
                 }
 
