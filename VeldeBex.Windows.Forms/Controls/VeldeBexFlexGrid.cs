@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
@@ -19,12 +20,16 @@ namespace VeldeBex.Windows.Forms.Controls
     {
         private readonly Dictionary<string, double> _widthPercentages = new Dictionary<string, double>();
         private DataTable _boundTable;
+        private int _groupCol = -1;
+        private Font _groupFont;
 
         public VeldeBexFlexGrid()
         {
             // Columns made again by the binding (e.g. when the grid first gets its form) take the
             // properties again.
             InnerGrid.DataBindingComplete += (s, e) => ApplyExtendedProperties();
+            InnerGrid.CellFormatting += InnerGrid_CellFormatting;
+            InnerGrid.RowPostPaint += InnerGrid_RowPostPaint;
         }
 
         /// <summary>The button a double-click on a data row clicks; null for none.</summary>
@@ -80,6 +85,12 @@ namespace VeldeBex.Windows.Forms.Controls
             DoubleClickActionButton.PerformClick();
         }
 
+        protected override void OnAfterDataRefresh(ListChangedEventArgs e)
+        {
+            base.OnAfterDataRefresh(e);
+            ApplyGroupRows();
+        }
+
         protected override void OnResize(EventArgs e)
         {
             base.OnResize(e);
@@ -121,7 +132,51 @@ namespace VeldeBex.Windows.Forms.Controls
                 if (width.HasValue && width.Value > 0) _widthPercentages[gridColumn.Name] = width.Value;
                 else if (width.HasValue && width.Value == 0) gridColumn.Visible = false;
             }
+            // The rows are grouped by the column the table's GroupBy names (as the grid's column
+            // index over the table's columns): the column is not shown, each group's first row
+            // carries its value in a band above it.
+            double? groupBy = ExtendedPropertyReader.GetNumber(tableProperties, "GroupBy");
+            int groupColumn = groupBy.HasValue ? (int)groupBy.Value - Cols.Fixed : -1;
+            _groupCol = groupColumn >= 0 && groupColumn < _boundTable.Columns.Count && Cols.Contains(_boundTable.Columns[groupColumn].ColumnName)
+                ? Cols[_boundTable.Columns[groupColumn].ColumnName].Index : -1;
+            if (_groupCol >= 0) Cols[_groupCol].Visible = false;
+            ApplyGroupRows();
             ApplyWidths();
+        }
+
+        private bool StartsGroup(int dgvRow)
+        {
+            if (_groupCol < 0 || dgvRow < 0 || dgvRow >= InnerGrid.Rows.Count) return false;
+            int column = _groupCol - Cols.Fixed;
+            return dgvRow == 0 || !Equals(InnerGrid.Rows[dgvRow].Cells[column].Value, InnerGrid.Rows[dgvRow - 1].Cells[column].Value);
+        }
+
+        /// <summary>A group's first row is twice as high: its band above, its cells below.</summary>
+        private void ApplyGroupRows()
+        {
+            if (_groupCol < 0) return;
+            int height = InnerGrid.RowTemplate.Height;
+            foreach (DataGridViewRow row in InnerGrid.Rows)
+            {
+                int wanted = StartsGroup(row.Index) ? 2 * height : height;
+                if (row.Height != wanted) row.Height = wanted;
+            }
+        }
+
+        private void InnerGrid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            if (!StartsGroup(e.RowIndex)) return;
+            e.CellStyle.Alignment = DataGridViewContentAlignment.BottomLeft;
+        }
+
+        private void InnerGrid_RowPostPaint(object sender, DataGridViewRowPostPaintEventArgs e)
+        {
+            if (!StartsGroup(e.RowIndex)) return;
+            if (_groupFont == null) _groupFont = new Font(InnerGrid.Font, FontStyle.Bold);
+            Rectangle band = new Rectangle(e.RowBounds.Left, e.RowBounds.Top, InnerGrid.ClientSize.Width, InnerGrid.RowTemplate.Height);
+            e.Graphics.FillRectangle(SystemBrushes.Control, band);
+            TextRenderer.DrawText(e.Graphics, Convert.ToString(InnerGrid.Rows[e.RowIndex].Cells[_groupCol - Cols.Fixed].Value), _groupFont,
+                band, SystemColors.ControlText, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
         }
 
         /// <summary>Sizes the columns that have a width percentage to that share of the client width.</summary>

@@ -33,9 +33,9 @@ namespace VeldeBex.Types.Security
         {
             public PolicySettingsDataTable() : base("PolicySettings")
             {
+                AddColumn("PolicyGroup", typeof(string));
                 AddColumn("PolicySettingCode", typeof(string));
                 AddColumn("PolicySettingName", typeof(string));
-                AddColumn("PolicyGroup", typeof(string));
                 AddColumn("DataType", typeof(string));
                 AddColumn("MaxLength", typeof(int));
                 AddColumn("Precision", typeof(int));

@@ -27,10 +27,10 @@ namespace VeldeBex.Types.Security
         {
             public SettingsDataTable() : base("Settings")
             {
+                AddColumn("PolicyGroup", typeof(string));
                 AddColumn("PolicySettingCode", typeof(string));
                 AddColumn("PolicySettingName", typeof(string));
                 AddColumn("Description", typeof(string));
-                AddColumn("PolicyGroup", typeof(string));
                 AddColumn("PolicyType", typeof(string));
                 AddColumn("PolicyTypeDisplay", typeof(string));
                 AddColumn("DataType", typeof(string));
