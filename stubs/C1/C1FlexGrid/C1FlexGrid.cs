@@ -7,6 +7,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
+using System.Reflection;
 using System.Windows.Forms;
 using GridBorderStyle = C1.Win.C1FlexGrid.Util.BaseControls.BorderStyleEnum;
 
@@ -19,6 +20,9 @@ namespace C1.Win.C1FlexGrid
     public class C1FlexGrid : Control, ISupportInitialize
     {
         private const int TreeGlyphSize = 9;
+
+        // Mono's grid shows whole columns from the one this field names.
+        private static readonly FieldInfo MonoFirstColumn = typeof(DataGridView).GetField("first_col_index", BindingFlags.Instance | BindingFlags.NonPublic);
 
         private readonly DataGridView _dgv;
         private readonly RowInfo _headerRowInfo = new RowInfo();
@@ -92,6 +96,8 @@ namespace C1.Win.C1FlexGrid
             _dgv.ColumnAdded += Dgv_ColumnAdded;
             _dgv.DataError += (s, e) => e.ThrowException = false;
             _dgv.DataBindingComplete += (s, e) => ApplyTreeVisibility();
+            foreach (Control bar in _dgv.Controls)
+                if (bar is HScrollBar) ((HScrollBar)bar).Scroll += HorizontalBar_Scroll;
 
             _dgv.KeyDown += (s, e) => OnKeyDown(e);
             _dgv.KeyUp += (s, e) => OnKeyUp(e);
@@ -1016,6 +1022,33 @@ namespace C1.Win.C1FlexGrid
             if (e.ListChangedType == ListChangedType.ItemAdded || e.ListChangedType == ListChangedType.Reset)
                 foreach (DataGridViewRow row in _dgv.Rows) if (row.Height != _defaultRowSize && row.Tag == null) row.Height = _defaultRowSize;
             OnAfterDataRefresh(e);
+        }
+
+        /// <summary>
+        /// The horizontal scroll bar moves the columns: Mono's grid takes its first shown column
+        /// from the bar's value over all columns, hidden ones too, and its bar reaches only as far
+        /// as the columns overhang, so a wide first column never scrolled. The value's share of the
+        /// bar picks the first shown of the visible columns, the last so far that the rest fit.
+        /// </summary>
+        private void HorizontalBar_Scroll(object sender, ScrollEventArgs e)
+        {
+            ScrollBar bar = (ScrollBar)sender;
+            int max = bar.Maximum - bar.LargeChange + 1;
+            if (MonoFirstColumn == null || max <= 0) return;
+            System.Collections.Generic.List<DataGridViewColumn> shown = new System.Collections.Generic.List<DataGridViewColumn>();
+            foreach (DataGridViewColumn column in _dgv.Columns) if (column.Visible) shown.Add(column);
+            shown.Sort((a, b) => a.DisplayIndex.CompareTo(b.DisplayIndex));
+            int last = shown.Count - 1, rest = 0;
+            while (last > 0 && rest + shown[last].Width <= bar.LargeChange) rest += shown[last--].Width;
+            if (rest > 0) last++;
+            int lastLeft = 0;
+            for (int i = 0; i < last; i++) lastLeft += shown[i].Width;
+            long target = (long)Math.Min(e.NewValue, max) * lastLeft / max;
+            int first = 0, left = 0;
+            while (first < last && left + shown[first].Width <= target) left += shown[first++].Width;
+            if (first >= shown.Count) return;
+            MonoFirstColumn.SetValue(_dgv, shown[first].DisplayIndex);
+            _dgv.Invalidate();
         }
 
         private void Dgv_CurrentCellChanged(object sender, EventArgs e)
