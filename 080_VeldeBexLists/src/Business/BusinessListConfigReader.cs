@@ -146,6 +146,9 @@ namespace VeldeBex.Lists.Business
                     Criteria = DBValueToCLRConverter.ToString(ds.Tables[0].Rows[0]["CriteriaQuery"], string.Empty);
 
             fc.Add(Criteria);
+            DataSet filters = _DAL.GetListFilter(null, new FilterCriteria("ListShortCode = '" + EscapeSqlLiteral(listShortCode) + "'"), null);
+            if (filters.Tables[0].Rows.Count > 0)
+                fc.Add(GetFilterString(filters));
             return fc;
         }
 
