@@ -38,6 +38,7 @@ namespace VeldeBex.Windows.Forms.Controls
 
         public override void SetDataBinding(object dataSource, string dataMember)
         {
+            _groupCol = -1;
             base.SetDataBinding(dataSource, dataMember);
             _boundTable = TableOf(dataSource, dataMember);
             ApplyExtendedProperties();
