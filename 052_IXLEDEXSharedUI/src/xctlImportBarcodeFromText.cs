@@ -109,9 +109,11 @@ namespace IXLEDEX.SharedUI
             btnCancel.TabIndex = 3;
             btnCancel.Text = "&Cancel";
 
-            panelBottom.Controls.AddRange(new Control[] { label2, btnLoad, btnCancel });
+            // The panel is sized before the buttons are added: their Bottom|Right anchors keep the
+            // distances to the panel's edges as they are when added.
             panelBottom.Dock = DockStyle.Bottom;
-            panelBottom.Height = 44;
+            panelBottom.Size = new Size(570, 44);
+            panelBottom.Controls.AddRange(new Control[] { label2, btnLoad, btnCancel });
 
             Controls.Add(xtraGridItemInfo);
             Controls.Add(panelTop);
