@@ -546,9 +546,6 @@ namespace VeldeBex.Core
         /// </summary>
         public bool CanEditColumn(string collectionName, string columnName)
         {
-            // A new object's columns follow the right to create it, as its save does.
-            if (IsNew ? !CanCreateObject() : !CanEditObject())
-                return false;
             CollectionColumnAuthorizationMode mode = CollectionColumnAuthorizationMode.None;
             PropertyInfo property = GetType().GetProperty(collectionName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (property != null)
@@ -557,6 +554,10 @@ namespace VeldeBex.Core
                 if (attributes.Length > 0)
                     mode = ((DefaultColumnAuthorizationModeAttribute)attributes[0]).Mode;
             }
+            // A new object's columns follow the right to create it, as its save does; a
+            // collection marked ColumnEditable follows its column rules alone.
+            if (mode != CollectionColumnAuthorizationMode.ColumnEditable && (IsNew ? !CanCreateObject() : !CanEditObject()))
+                return false;
             bool editableByDefault = mode == CollectionColumnAuthorizationMode.None || mode == CollectionColumnAuthorizationMode.AllowedExcept
                 || mode == CollectionColumnAuthorizationMode.ColumnEditable || mode == CollectionColumnAuthorizationMode.InheritTypeAuthorizationRules
                 || mode == CollectionColumnAuthorizationMode.RelyOnTableMemberAttribute;
@@ -725,6 +726,9 @@ namespace VeldeBex.Core
             // Get_Data sees the object as loaded, not new, so models that add a blank row for
             // a new object do not add one here.
             IsNew = false;
+            // The instance rules are cleared before the load, so a read-only mark the load
+            // makes (a closed document) stays.
+            AuthorizationRules.ClearInstanceRules();
             Loading = true;
             try
             {
@@ -735,7 +739,8 @@ namespace VeldeBex.Core
                 Loading = false;
             }
             AcceptChanges();
-            ResetInstanceRules();
+            AddMemberAuthorizationRulesForType();
+            AddMemberAuthorizationRulesForInstance();
             AcquireLock();
         }
 
