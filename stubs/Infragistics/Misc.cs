@@ -167,6 +167,9 @@ namespace Infragistics.Win.Misc
             Close();
             _dropDown = new ToolStripDropDown();
             _dropDown.Padding = Padding.Empty;
+            // The control keeps its own font (a drop-down's larger default font rescaled it after
+            // its caller had placed the popup by its height).
+            _dropDown.Font = PopupControl.Font;
             _dropDown.Items.Add(new ToolStripControlHost(PopupControl) { Margin = Padding.Empty, Padding = Padding.Empty });
             _dropDown.Opened += (s, e) => { if (Opened != null) Opened(this, e); };
             _dropDown.Show(owner, owner != null ? owner.PointToClient(location) : location);
