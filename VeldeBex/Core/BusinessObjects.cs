@@ -140,7 +140,16 @@ namespace VeldeBex.Core
         /// </summary>
         private void EnsureTypeRules()
         {
-            Type type = GetType();
+            EnsureObjectRules(GetType());
+            AddMemberAuthorizationRulesForType();
+        }
+
+        /// <summary>
+        /// Runs the type's static AddObjectAuthorizationRules once per type (also for the static
+        /// checks, before any object of the type is made).
+        /// </summary>
+        internal static void EnsureObjectRules(Type type)
+        {
             bool first;
             lock (_typeRulesAdded)
                 first = _typeRulesAdded.Add(type);
@@ -156,7 +165,6 @@ namespace VeldeBex.Core
                     }
                 }
             }
-            AddMemberAuthorizationRulesForType();
         }
 
         protected AuthorizationRules AuthorizationRules

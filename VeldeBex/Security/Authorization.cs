@@ -90,6 +90,7 @@ namespace VeldeBex.Security
         /// </summary>
         private static bool IsAllowed(Type objectType, ObjectAction action)
         {
+            VeldeBex.Core.BusinessObjectBase.EnsureObjectRules(objectType);
             HashSet<string> denied = null, allowed = null;
             lock (_allowed)
             {
