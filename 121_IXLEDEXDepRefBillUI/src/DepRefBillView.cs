@@ -40,7 +40,12 @@ namespace IXLEDEX.DepRefBill.UI
             if (action != null && action.Action == UserActions.Edit && action.ActionData is FilterCriteria)
                 _bill.Get((FilterCriteria)action.ActionData);
             else
+            {
                 _bill.New();
+                // A new bill starts with the customer its caller names (the till's tagged customer).
+                if (action != null && action.ActionData is string)
+                    Run(() => _bill.AssignCustomer(CustomerInfo.Get((string)action.ActionData), true));
+            }
             Name = caption;
             ShowBill();
         }
@@ -85,7 +90,8 @@ namespace IXLEDEX.DepRefBill.UI
             grdMOPs.Columns.Add(new DataGridViewTextBoxColumn { Name = "MOPDesc", DataPropertyName = "MOPDesc", HeaderText = "Mode of Payment", ReadOnly = true, Width = 220 });
             grdMOPs.Columns.Add(new DataGridViewTextBoxColumn { Name = "Tender", DataPropertyName = "Tender", HeaderText = "Tender", Width = 120 });
             grdMOPs.Columns.Add(new DataGridViewTextBoxColumn { Name = "Detail", DataPropertyName = "Detail", HeaderText = "Detail", Width = 220 });
-            grdMOPs.CellEndEdit += new DataGridViewCellEventHandler(grdMOPs_CellEndEdit);
+            // The bill recomputes its amount when a tender's row is committed (after the cell's edit ends).
+            _bill.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(Bill_PropertyChanged);
 
             FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 40, FlowDirection = FlowDirection.RightToLeft };
             btnCancel = new Button { Name = "btnCancel", Text = "&Cancel", Width = 90 };
@@ -137,9 +143,10 @@ namespace IXLEDEX.DepRefBill.UI
             ShowBill();
         }
 
-        private void grdMOPs_CellEndEdit(object sender, DataGridViewCellEventArgs e)
+        private void Bill_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            lblAmount.Text = "Amount: " + _bill.CollectionAmount.ToString(AppContext.NumberFormatAmount);
+            if (e.PropertyName == "CollectionAmount")
+                lblAmount.Text = "Amount: " + _bill.CollectionAmount.ToString(AppContext.NumberFormatAmount);
         }
 
         private void btnSave_Click(object sender, EventArgs e)
