@@ -6027,6 +6027,17 @@ namespace IXLEDEX.POS.Invoice.Business
             public BillSearchListDataTable()
             {
                 TableName = "BillSearchList";
+                // The columns the bill searches select (a return search also the bill's customer
+                // and card), so that the bills read fill them.
+                Columns.Add("Selection", typeof(bool));
+                Columns.Add("POSBillId", typeof(int));
+                Columns.Add("BillNo", typeof(string));
+                Columns.Add("BillDate", typeof(DateTime));
+                Columns.Add("BillTime", typeof(DateTime));
+                Columns.Add("NetAmt", typeof(decimal));
+                Columns.Add("TerminalName", typeof(string));
+                Columns.Add("Customer", typeof(string));
+                Columns.Add("Card No.", typeof(string));
             }
 
             protected BillSearchListDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
@@ -6485,6 +6496,15 @@ namespace IXLEDEX.POS.Invoice.Business
             public ReturnItemsDataTable()
             {
                 TableName = "ReturnItems";
+                // The bill line's columns that GetBillItemsForReturn reads.
+                Columns.Add("ItemId", typeof(string));
+                Columns.Add("BarCode", typeof(string));
+                Columns.Add("ItemName", typeof(string));
+                Columns.Add("Qty", typeof(decimal));
+                Columns.Add("ESP", typeof(decimal));
+                Columns.Add("POSBillItemId", typeof(int));
+                Columns.Add("Remarks", typeof(string));
+                Columns.Add("POSReturnBehavior", typeof(string));
             }
 
             protected ReturnItemsDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
