@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using IXLEDEX.POS.Invoice.Business;
+using IXLEDEX.POS.Invoice.UI;
+using IXLEDEX.POS.Invoice.UI.Presentation;
+using IXLEDEX.POS.Terminal.Business;
+using Microsoft.Practices.Unity;
+using VeldeBex;
+using VeldeBex.Windows.Forms.Composite;
+using Xunit;
+using AppContext = VeldeBex.AppContext;
+
+namespace NPOS.Tests
+{
+    /// <summary>
+    /// The invoice screen's searches in its task pad: Ctrl 2's bill search finds a saved bill by
+    /// its number and returns its item into the new bill (bill list, bill return, return item
+    /// list); the customer search finds a customer by mobile and tags it to the bill.
+    /// </summary>
+    [Collection("Program database")]
+    public class POSSearchTests : IDisposable
+    {
+        private const string Shirt = "8901000000017";
+
+        public POSSearchTests()
+        {
+            TestData.LogInAsAdmin();
+        }
+
+        public void Dispose()
+        {
+            AppContext.RemoveSetting<POSSessionInfo>("SessionInfo");
+        }
+
+        [Fact]
+        public void BillSearchFindsASavedBillAndItsItemIsReturnedIntoTheNewBill()
+        {
+            POSInvoiceTests.OpenSession();
+            IInvoice invoice = POSInvoiceTests.NewBill();
+            POSInvoiceTests.AddItem(invoice, Shirt, 1);
+            POSInvoiceTests.Cash(invoice).Tender = invoice.NetPayable;
+            invoice.Save();
+            string billNo = invoice.BillNo;
+            List<Form> shown = new List<Form>();
+            string[] listed;
+
+            ViewPart screen = Views.Show("POS");
+            try
+            {
+                InvoicePresentation presentation = Unity.Instance.Resolve<InvoicePresentation>();
+                Dialogs.CloseWhile(() => presentation.New());
+                presentation.ShowBillSearchForReturnBillItems();
+                BillSearch search = Views.Find<BillSearch>(screen);
+                Views.Find<TextBox>(search, "txtBillNo").Text = billNo;
+                Dialogs.CloseWhile(() => Views.Press(search, "btnSearch"), shown);
+                BillList list = Views.Find<BillList>(screen);
+                listed = Views.GridTexts(list).ToArray();
+                Dialogs.CloseWhile(() => Views.Press(list, "btnAction"), shown);
+                Dialogs.CloseWhile(() => Views.Press(Views.Find<BillReturn>(screen), "btnReturnItems"), shown);
+                Dialogs.CloseWhile(() => Views.Press(Views.Find<ReturnItemList>(screen), "btnReturn"), shown);
+            }
+            finally
+            {
+                screen.HostRegion.RemoveView(screen.RegisteredName, true);
+            }
+
+            Assert.Empty(shown.Select(Dialogs.MessageText));
+            Assert.Equal(new[] { billNo }, listed.Where(t => t == billNo));
+            POSBillItemCollection.POSBillItem line = invoice.POSBillItems.Cast<POSBillItemCollection.POSBillItem>().Single();
+            Assert.Equal(new object[] { "POSITEM01", -1m, billNo },
+                new object[] { line["ItemId"].ToString(), Convert.ToDecimal(line["Qty"]), line["RefBillNo"].ToString() });
+        }
+
+        [Fact]
+        public void CustomerFoundByMobileIsTaggedToTheBill()
+        {
+            string id = TestData.UniqueName("SC").Replace(" ", "");
+            string mobile = "97" + (DateTime.Now.Ticks % 100000000).ToString("D8");
+            TestData.Execute("INSERT INTO Customer (Id, FName, Mobile) VALUES (@Id, @Name, @Mobile)", "@Id", id, "@Name", "Search " + id, "@Mobile", mobile);
+            POSInvoiceTests.OpenSession();
+            List<Form> shown = new List<Form>();
+            string[] listed, columns;
+
+            ViewPart screen = Views.Show("POS");
+            try
+            {
+                InvoicePresentation presentation = Unity.Instance.Resolve<InvoicePresentation>();
+                Dialogs.CloseWhile(() => presentation.New());
+                presentation.ShowCustomerSearchUI();
+                CustomerSearchUI search = Views.Find<CustomerSearchUI>(screen);
+                Views.Find<TextBox>(search, "txtMobile").Text = mobile;
+                Dialogs.CloseWhile(() => Views.Press(search, "btnSearch"), shown);
+                listed = Views.GridTexts(search).ToArray();
+                C1.Win.C1FlexGrid.C1FlexGrid grid = Views.Find<C1.Win.C1FlexGrid.C1FlexGrid>(search);
+                columns = grid.Cols.Cast<C1.Win.C1FlexGrid.Column>().Where(c => c.Visible && c.Index >= grid.Cols.Fixed).Select(c => c.Caption).ToArray();
+                Dialogs.CloseWhile(() => Views.Press(search, "btnTag"), shown);
+            }
+            finally
+            {
+                screen.HostRegion.RemoveView(screen.RegisteredName, true);
+            }
+
+            Assert.Empty(shown.Select(Dialogs.MessageText));
+            Assert.Equal(new[] { "Name", "Mobile", "Card No.", "Location" }, columns);
+            Assert.Equal(new[] { "Search " + id, mobile, "Local" }, listed.Intersect(new[] { "Search " + id, mobile, "Local" }));
+            Assert.Equal(id, Unity.Instance.Resolve<IInvoice>().Customer.CustomerId);
+        }
+    }
+}
