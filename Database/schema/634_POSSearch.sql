@@ -40,3 +40,15 @@ CREATE OR REPLACE VIEW v_POSBillItem AS
       JOIN POSBill b ON b.Id = bi.POSBillId
       LEFT JOIN v_Item i ON i.ItemId = bi.ItemId
       LEFT JOIN DeliverySlip ds ON ds.Id = bi.DeliverySlipId;
+
+-- A reprint (BillSearchPresenter.ReprintPOSBill) counts the bill's printed copies and records who
+-- reprinted it, when and how many copies.
+CREATE FUNCTION spPOSBillPrintCountUpd(POSBillId int, Count int) RETURNS void
+    LANGUAGE sql AS $$
+    UPDATE POSBill b SET PrintCount = b.PrintCount + $2 WHERE b.Id = $1;
+$$;
+
+CREATE FUNCTION spPOSReprintBillAuditIns(POSBillId int, ReprintBy int, ReprintOn timestamp, NoOfPrints int, INOUT NewId int)
+    LANGUAGE sql AS $$
+    INSERT INTO POSReprintBillAudit (POSBillId, ReprintBy, ReprintOn, NoOfPrints) VALUES ($1, $2, $3, $4) RETURNING Id;
+$$;

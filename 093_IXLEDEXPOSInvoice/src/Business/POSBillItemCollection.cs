@@ -6619,6 +6619,15 @@ namespace IXLEDEX.POS.Invoice.Business
             public VoidBillSearchListDataTable()
             {
                 TableName = "VoidBillSearchList";
+                // The columns the void bill searches select, so that the void bills read fill them.
+                Columns.Add("Selection", typeof(bool));
+                Columns.Add("POSBillVoidId", typeof(int));
+                Columns.Add("VoidBillNo", typeof(string));
+                Columns.Add("VoidBillDate", typeof(DateTime));
+                Columns.Add("BillDate", typeof(DateTime));
+                Columns.Add("BillTime", typeof(DateTime));
+                Columns.Add("NetAmt", typeof(decimal));
+                Columns.Add("TerminalName", typeof(string));
             }
 
             protected VoidBillSearchListDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)

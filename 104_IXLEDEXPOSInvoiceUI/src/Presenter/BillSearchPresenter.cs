@@ -84,6 +84,8 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter {
 
             _billList = new BillSearchListDataTable();
             _voidBillList = new VoidBillSearchListDataTable();
+            _ui.xctlBillList.DataSource = _billList;
+            _ui.xctlVoidBill.DataSource = _voidBillList;
 
             _ui.xctlBillList.TabStop = false;
             this._ui.KeyDown += new KeyEventHandler(_ui_KeyDown);
