@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using IXLEDEX.POS.Invoice.Business;
 using IXLEDEX.POS.Invoice.UI;
 using IXLEDEX.POS.Invoice.UI.Presentation;
 using IXLEDEX.POS.Terminal.Business;
+using IXLEDEX.Report.UI;
 using Microsoft.Practices.Unity;
 using VeldeBex;
 using VeldeBex.Windows.Forms.Composite;
@@ -17,7 +19,8 @@ namespace NPOS.Tests
     /// <summary>
     /// The invoice screen's searches in its task pad: Ctrl 2's bill search finds a saved bill by
     /// its number and returns its item into the new bill (bill list, bill return, return item
-    /// list); the customer search finds a customer by mobile and tags it to the bill.
+    /// list); the customer search finds a customer by mobile and tags it to the bill; Ctrl 9's
+    /// reprint search finds a saved bill and reprints it.
     /// </summary>
     [Collection("Program database")]
     public class POSSearchTests : IDisposable
@@ -106,6 +109,50 @@ namespace NPOS.Tests
             Assert.Equal(new[] { "Name", "Mobile", "Card No.", "Location" }, columns);
             Assert.Equal(new[] { "Search " + id, mobile, "Local" }, listed.Intersect(new[] { "Search " + id, mobile, "Local" }));
             Assert.Equal(id, Unity.Instance.Resolve<IInvoice>().Customer.CustomerId);
+        }
+
+        [Fact]
+        public void ReprintSearchFindsASavedBillAndReprintsIt()
+        {
+            POSInvoiceTests.OpenSession();
+            IInvoice invoice = POSInvoiceTests.NewBill();
+            POSInvoiceTests.AddItem(invoice, Shirt, 1);
+            POSInvoiceTests.Cash(invoice).Tender = invoice.NetPayable;
+            invoice.Save();
+            string billNo = invoice.BillNo;
+            int billId = Convert.ToInt32(TestData.Read("SELECT Id FROM POSBill WHERE BillNo = @BillNo", "@BillNo", billNo));
+            string printed = Path.Combine(AppContext.OfflineReportPath, "POSInvoice_" + billId + ".pdf");
+            Directory.CreateDirectory(AppContext.OfflineReportPath);
+            File.Delete(printed);
+            TerminalPrintManager.ExtractAllPOSReportLayouts();
+            List<Form> shown = new List<Form>();
+            object listed = null;
+
+            TerminalPrintManager.SetOfflinePrintingMessageOff();
+            // No printer here: the till's Online Print On/Off prints to the offline reports folder.
+            invoice.SetPrinterState();
+            try
+            {
+                InvoicePresentation presentation = Unity.Instance.Resolve<InvoicePresentation>();
+                Dialogs.HandleWhile(() => presentation.ShowBillSearchForReprintBill(), dialog =>
+                {
+                    xctlBillSearch search = Views.Find<xctlBillSearch>(dialog);
+                    search.txtBillNo.Text = billNo;
+                    Dialogs.CloseWhile(() => Views.Press(search, "btnSearch"), shown);
+                    listed = search.gvBillList.GetRowCellValue(0, "BillNo");
+                    Dialogs.CloseWhile(() => Views.Press(search, "btnBillOperations"), shown);
+                }, DialogResult.Cancel);
+            }
+            finally
+            {
+                invoice.SetPrinterState();
+            }
+
+            Assert.Empty(shown.Where(Dialogs.IsMessage).Select(Dialogs.MessageText));
+            Assert.Equal(billNo, listed);
+            Assert.Contains(billNo, File.ReadAllText(printed));
+            Assert.Equal(1, Convert.ToInt32(TestData.Read("SELECT PrintCount FROM POSBill WHERE Id = @Id", "@Id", billId)));
+            Assert.Equal(1, Convert.ToInt32(TestData.Read("SELECT COUNT(*) FROM POSReprintBillAudit WHERE POSBillId = @Id", "@Id", billId)));
         }
     }
 }
