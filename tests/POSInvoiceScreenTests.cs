@@ -75,26 +75,33 @@ namespace NPOS.Tests
         public void TwoScannedItemsListOnTheScreenAndAnUnknownCodeIsRefused()
         {
             ViewPart screen = Views.Show("POS");
-            InvoicePresentation presentation = Unity.Instance.Resolve<InvoicePresentation>();
-            ICurrentTerminal till = Unity.Instance.Resolve<ICurrentTerminal>();
-            till.RefreshCurrentTerminal();
-            if (!till.CurrentSession.HasValue)
-                Dialogs.CloseWhile(() => presentation.CreateSession());
-            Dialogs.CloseWhile(() => presentation.New());
-
-            foreach (string code in new[] { "8901000000017", "8901000000024" })
+            try
             {
-                presentation.BarCode = code;
-                presentation.AddItem(false);
-            }
-            Application.DoEvents();
+                InvoicePresentation presentation = Unity.Instance.Resolve<InvoicePresentation>();
+                ICurrentTerminal till = Unity.Instance.Resolve<ICurrentTerminal>();
+                till.RefreshCurrentTerminal();
+                if (!till.CurrentSession.HasValue)
+                    Dialogs.CloseWhile(() => presentation.CreateSession());
+                Dialogs.CloseWhile(() => presentation.New());
 
-            Assert.Contains("8901000000024", Views.GridTexts(screen));
-            Assert.Equal(1450m, Unity.Instance.Resolve<IInvoice>().NetPayable);
-            Assert.Equal(1450m.ToString(AppContext.NumberFormatAmount), presentation.SaleAmtDisplay);
-            presentation.BarCode = "1234567";
-            Assert.Throws<InvalidBarcodeException>(() => presentation.AddItem(false));
-            Assert.Equal(2, Unity.Instance.Resolve<IInvoice>().POSBillItems.Rows.Count);
+                foreach (string code in new[] { "8901000000017", "8901000000024" })
+                {
+                    presentation.BarCode = code;
+                    presentation.AddItem(false);
+                }
+                Application.DoEvents();
+
+                Assert.Contains("8901000000024", Views.GridTexts(screen));
+                Assert.Equal(1450m, Unity.Instance.Resolve<IInvoice>().NetPayable);
+                Assert.Equal(1450m.ToString(AppContext.NumberFormatAmount), presentation.SaleAmtDisplay);
+                presentation.BarCode = "1234567";
+                Assert.Throws<InvalidBarcodeException>(() => presentation.AddItem(false));
+                Assert.Equal(2, Unity.Instance.Resolve<IInvoice>().POSBillItems.Rows.Count);
+            }
+            finally
+            {
+                screen.HostRegion.RemoveView(screen.RegisteredName, true);
+            }
         }
 
         [Fact]

@@ -55,6 +55,8 @@ namespace NPOS.Tests
             Assert.Equal(new[] { "The licence server is not configured (licence code 901)." }, fullShown.Select(Dialogs.MessageText));
             Assert.Equal(new object[] { 1450m, 1450m, 2, "" }, new object[] { invoice.NetPayable, invoice.PaidAmt, invoice.POSBillItems.Count, invoice.BillNo ?? "" });
             payment.HostRegion.RemoveView(payment.RegisteredName, true);
+            // The test's own task pad gives up its name to the invoice screen's.
+            RegionManager.Instance.UnregisterRegion(NPOS.Types.RegionNames.POSRegions.TaskPad);
         }
 
         /// <summary>The payment view in a task pad of the test's own, as F8 shows it.</summary>
