@@ -77,6 +77,39 @@ namespace NPOS.Tests
         }
 
         [Fact]
+        public void ReturnAllItemsTakesBackTheBillsItemsWhoseReturnIsAllowed()
+        {
+            POSInvoiceTests.OpenSession();
+            IInvoice invoice = POSInvoiceTests.NewBill();
+            POSInvoiceTests.AddItem(invoice, Shirt, 1);
+            POSInvoiceTests.Cash(invoice).Tender = invoice.NetPayable;
+            invoice.Save();
+            string billNo = invoice.BillNo;
+            List<Form> shown = new List<Form>();
+
+            ViewPart screen = Views.Show("POS");
+            try
+            {
+                InvoicePresentation presentation = Unity.Instance.Resolve<InvoicePresentation>();
+                Dialogs.CloseWhile(() => presentation.New());
+                presentation.ShowBillSearchForReturnBillItems();
+                BillSearch search = Views.Find<BillSearch>(screen);
+                Views.Find<TextBox>(search, "txtBillNo").Text = billNo;
+                Dialogs.CloseWhile(() => Views.Press(search, "btnSearch"), shown);
+                Dialogs.CloseWhile(() => Views.Press(Views.Find<BillList>(screen), "btnAction"), shown);
+                Dialogs.CloseWhile(() => Views.Press(Views.Find<BillReturn>(screen), "btnReturnAll"), shown);
+            }
+            finally
+            {
+                screen.HostRegion.RemoveView(screen.RegisteredName, true);
+            }
+
+            // An item's return behaviour is P (allowed) unless the item says otherwise.
+            Assert.Empty(shown.Select(Dialogs.MessageText));
+            Assert.Equal(-1m, Convert.ToDecimal(invoice.POSBillItems.Cast<POSBillItemCollection.POSBillItem>().Single()["Qty"]));
+        }
+
+        [Fact]
         public void CustomerFoundByMobileIsTaggedToTheBill()
         {
             string id = TestData.UniqueName("SC").Replace(" ", "");

@@ -101,7 +101,7 @@ CREATE TABLE Item (
     NegativeStockAlert citext,
     IsInventoryItem int NOT NULL DEFAULT 1,
     MultiPriceActionInPOS citext NOT NULL DEFAULT 'N',
-    POSReturnBehavior citext,
+    POSReturnBehavior citext DEFAULT 'P',
     HSNSACMasterId int REFERENCES HSNSACMaster (HSNSACMasterId),
     ImageConvention citext,
     IsExtinct int NOT NULL DEFAULT 0,
