@@ -604,6 +604,9 @@ namespace IXLEDEX.POSOrder.UI.Presenter
                     noOfCopy = Convert.ToInt32(PolicySettingReader.Read("NoOfPOSOrderCopiesToPrint"));
 
                 _POSOrder.Save();
+                // The save gives the order its number: the bound boxes read the order again (Mono's
+                // BindingSource does not follow the order's PropertyChanged).
+                _ui.bsPOSOrderModel.ResetBindings(false);
 
                 WindowsHelper.ShowMessage(string.Format(@"POS Order No. '{0}' generated successfully.", _POSOrder.OrderNo), 
                     MessageBoxIcon.Information, 
