@@ -23,7 +23,7 @@ namespace NPOS.Tests
     /// Deposit (advance collection) and refund bills of the Back Office, as the deposit / refund
     /// list's screens make them: a deposit for a customer paid in cash is saved with its number and
     /// listed; a refund larger than what the customer deposited is refused. POS orders: an order of
-    /// two items for a customer is saved and listed.
+    /// two items for a customer is saved on the order screen (which shows its number) and listed.
     /// </summary>
     [Collection("Program database")]
     public class DepRefBillTests : IDisposable
@@ -65,13 +65,18 @@ namespace NPOS.Tests
         public void POSOrderWithTwoItemsIsSavedListedAndOpensAgain()
         {
             string customer = NewCustomer();
-            IPOSOrderBackOffice order = Unity.Instance.Resolve<IPOSOrderBackOffice>();
-            order.New();
+            // Saved on the order screen, whose Order No box shows the number when the save says it.
+            POSOrderPresenter presenter = new POSOrderPresenter(CallerModuleType.BackOffice);
+            presenter.AddNew();
+            IPOSOrderBackOffice order = (IPOSOrderBackOffice)Unity.Instance.Resolve<IPOSOrder>("CurrentPOSOrderModelInstance");
             order.AssignCustomer(customer);
             order.AddItem(Shirt, 2m, false);
             order.AddItem(Jeans, 1m, false);
-
-            order.Save();
+            Form window = WindowsHelper.LoadControlInForm(presenter.UI, "POS Order", true);
+            window.Show();
+            List<string> numbers = new List<string>();
+            Dialogs.HandleWhile(() => Views.Press(window, "btnSave"), box => numbers.Add(Views.Find<TextBox>(presenter.UI, "txtOrderNo").Text));
+            presenter.Dispose();
 
             DataTable list = order.GetList(null, new FilterCriteria("OrderNo = '" + order.OrderNo + "'")).Tables[0];
             DataRow row = list.Rows.Cast<DataRow>().Single();
@@ -81,6 +86,7 @@ namespace NPOS.Tests
             Assert.Equal(new[] { "POSITEM01:2", "POSITEM02:1" },
                 opened.POSOrderItems.Rows.Cast<DataRow>().OrderBy(r => r["ItemId"].ToString())
                       .Select(r => r["ItemId"] + ":" + Convert.ToDecimal(r["Qty"]).ToString("0")));
+            Assert.Equal(order.OrderNo, numbers.First());
         }
 
         [Fact]
