@@ -187,5 +187,48 @@ namespace NPOS.Tests
             Assert.Equal(1, Convert.ToInt32(TestData.Read("SELECT PrintCount FROM POSBill WHERE Id = @Id", "@Id", billId)));
             Assert.Equal(1, Convert.ToInt32(TestData.Read("SELECT COUNT(*) FROM POSReprintBillAudit WHERE POSBillId = @Id", "@Id", billId)));
         }
+
+        [Fact]
+        public void ReprintSearchFindsAVoidBillAndReprintsIt()
+        {
+            POSInvoiceTests.OpenSession();
+            IInvoice invoice = POSInvoiceTests.NewBill();
+            POSInvoiceTests.AddItem(invoice, Shirt, 1);
+            POSInvoiceTests.Cash(invoice).Tender = invoice.NetPayable;
+            invoice.Save();
+            string billNo = invoice.BillNo;
+            int billId = invoice.GetBillId(billNo);
+            invoice.VoidBill(billId, "CUSTCHANGE", "Customer changed his mind");
+            List<Form> shown = new List<Form>();
+            object listed = null;
+
+            TestData.Execute("UPDATE MDMasterPolicy SET Value = 'True' WHERE PolicySettingCode = 'AllowVoidBillPrinting'");
+            VeldeBex.Security.Business.PolicySettingReader.Reload();
+            invoice.SetPrinterState();
+            try
+            {
+                InvoicePresentation presentation = Unity.Instance.Resolve<InvoicePresentation>();
+                Dialogs.HandleWhile(() => presentation.ShowBillSearchForReprintBill(), dialog =>
+                {
+                    xctlBillSearch search = Views.Find<xctlBillSearch>(dialog);
+                    search.radVoidPOSBill.Checked = true;
+                    search.txtBillNo.Text = billNo;
+                    Dialogs.CloseWhile(() => Views.Press(search, "btnSearch"), shown);
+                    listed = search.gvVoidBillList.GetRowCellValue(0, "VoidBillNo");
+                    Dialogs.CloseWhile(() => Views.Press(search, "btnBillOperations"), shown);
+                }, DialogResult.Cancel);
+            }
+            finally
+            {
+                invoice.SetPrinterState();
+                TestData.Execute("UPDATE MDMasterPolicy SET Value = 'False' WHERE PolicySettingCode = 'AllowVoidBillPrinting'");
+                VeldeBex.Security.Business.PolicySettingReader.Reload();
+            }
+
+            // This till has no void bill layout: the void bill prints in text mode, offline only its message.
+            Assert.Equal(billNo, listed);
+            Assert.Equal(new[] { AppContext.ResourceManager.GetString("Invoice_OfflinePrintingInTextMode") },
+                shown.Where(Dialogs.IsMessage).Select(Dialogs.MessageText));
+        }
     }
 }

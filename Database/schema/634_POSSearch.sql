@@ -52,3 +52,11 @@ CREATE FUNCTION spPOSReprintBillAuditIns(POSBillId int, ReprintBy int, ReprintOn
     LANGUAGE sql AS $$
     INSERT INTO POSReprintBillAudit (POSBillId, ReprintBy, ReprintOn, NoOfPrints) VALUES ($1, $2, $3, $4) RETURNING Id;
 $$;
+
+-- Ctrl 9's void choice (radVoidPOSBill) lists a voided bill (InvoiceModel.VoidBill moves the bill
+-- into POSBillVoid) with its terminal when one of its lines in v_POSBillItemVoid matches the item.
+DROP VIEW v_POSBillVoid;
+CREATE VIEW v_POSBillVoid AS
+    SELECT v.*, t.TerminalName FROM POSBillVoid v LEFT JOIN Terminal t ON t.Id = v.TerminalId;
+CREATE VIEW v_POSBillItemVoid AS
+    SELECT vi.*, i.Barcode FROM POSBillItemVoid vi LEFT JOIN v_Item i ON i.ItemId = vi.ItemId;
