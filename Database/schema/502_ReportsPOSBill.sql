@@ -150,9 +150,10 @@ CREATE VIEW v_DayWiseOnlineSaleSummary AS
 CREATE VIEW v_DayWiseOnlineSaleDetails AS
     SELECT b.BillDate::date AS CalendarDate, b.BillNo, b.NetPayable FROM POSBill b WHERE false;
 
--- Bills no part of this build writes: void, held, delivery slip voids.
+-- A voided bill (InvoiceModel.VoidBill moves the bill into POSBillVoid) with its terminal.
 CREATE VIEW v_POSBillVoid AS
-    SELECT b.*, b.Id AS POSBillId, b.BillDate AS VoidBillDate FROM POSBill b WHERE false;
+    SELECT v.*, t.TerminalName FROM POSBillVoid v LEFT JOIN Terminal t ON t.Id = v.TerminalId;
+-- Bills no part of this build writes: held, delivery slip voids.
 CREATE VIEW v_POSBillHold AS
     SELECT b.Id AS POSBillHoldId, b.BillNo, b.BillDate AS HeldBillDate, b.TerminalId, NULL::citext AS TerminalName,
            b.NetPayable, 0::numeric AS NetQty

@@ -53,10 +53,7 @@ CREATE FUNCTION spPOSReprintBillAuditIns(POSBillId int, ReprintBy int, ReprintOn
     INSERT INTO POSReprintBillAudit (POSBillId, ReprintBy, ReprintOn, NoOfPrints) VALUES ($1, $2, $3, $4) RETURNING Id;
 $$;
 
--- Ctrl 9's void choice (radVoidPOSBill) lists a voided bill (InvoiceModel.VoidBill moves the bill
--- into POSBillVoid) with its terminal when one of its lines in v_POSBillItemVoid matches the item.
-DROP VIEW v_POSBillVoid;
-CREATE VIEW v_POSBillVoid AS
-    SELECT v.*, t.TerminalName FROM POSBillVoid v LEFT JOIN Terminal t ON t.Id = v.TerminalId;
+-- Ctrl 9's void choice (radVoidPOSBill) lists a voided bill (v_POSBillVoid, 502) when one of its
+-- lines in v_POSBillItemVoid matches the item.
 CREATE VIEW v_POSBillItemVoid AS
     SELECT vi.*, i.Barcode FROM POSBillItemVoid vi LEFT JOIN v_Item i ON i.ItemId = vi.ItemId;
