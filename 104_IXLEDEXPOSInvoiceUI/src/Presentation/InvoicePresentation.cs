@@ -625,7 +625,13 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 
         public bool DepositBillCreationAllowed
         {
-            get { return VeldeBex.Security.AuthorizationRules.CanCreateObject(typeof(IXLEDEX.DepRefBill.Business.DepositBillPOS)); }
+            // The deposit bill's rules name the roles of a billing or collection till only
+            // (DepositBillPOS.AddObjectAuthorizationRules); a delivery slip till takes no deposit.
+            get
+            {
+                return (_terminal.POSMode == NPOS.Types.Terminal.POSMode.POS || _terminal.POSMode == NPOS.Types.Terminal.POSMode.CollectionCentre)
+                    && VeldeBex.Security.AuthorizationRules.CanCreateObject(typeof(IXLEDEX.DepRefBill.Business.DepositBillPOS));
+            }
         }
 
         public bool TakeOrderEnabled
