@@ -40,11 +40,7 @@ namespace NPOS.Tests
         [Fact]
         public void BillSearchFindsASavedBillAndItsItemIsReturnedIntoTheNewBill()
         {
-            POSInvoiceTests.OpenSession();
-            IInvoice invoice = POSInvoiceTests.NewBill();
-            POSInvoiceTests.AddItem(invoice, Shirt, 1);
-            POSInvoiceTests.Cash(invoice).Tender = invoice.NetPayable;
-            invoice.Save();
+            IInvoice invoice = SavedBill();
             string billNo = invoice.BillNo;
             List<Form> shown = new List<Form>();
             string[] listed;
@@ -52,15 +48,7 @@ namespace NPOS.Tests
             ViewPart screen = Views.Show("POS");
             try
             {
-                InvoicePresentation presentation = Unity.Instance.Resolve<InvoicePresentation>();
-                Dialogs.CloseWhile(() => presentation.New());
-                presentation.ShowBillSearchForReturnBillItems();
-                BillSearch search = Views.Find<BillSearch>(screen);
-                Views.Find<TextBox>(search, "txtBillNo").Text = billNo;
-                Dialogs.CloseWhile(() => Views.Press(search, "btnSearch"), shown);
-                BillList list = Views.Find<BillList>(screen);
-                listed = Views.GridTexts(list).ToArray();
-                Dialogs.CloseWhile(() => Views.Press(list, "btnAction"), shown);
+                listed = OpenBillReturn(screen, billNo, shown);
                 Dialogs.CloseWhile(() => Views.Press(Views.Find<BillReturn>(screen), "btnReturnItems"), shown);
                 Dialogs.CloseWhile(() => Views.Press(Views.Find<ReturnItemList>(screen), "btnReturn"), shown);
             }
@@ -79,24 +67,14 @@ namespace NPOS.Tests
         [Fact]
         public void ReturnAllItemsTakesBackTheBillsItemsWhoseReturnIsAllowed()
         {
-            POSInvoiceTests.OpenSession();
-            IInvoice invoice = POSInvoiceTests.NewBill();
-            POSInvoiceTests.AddItem(invoice, Shirt, 1);
-            POSInvoiceTests.Cash(invoice).Tender = invoice.NetPayable;
-            invoice.Save();
+            IInvoice invoice = SavedBill();
             string billNo = invoice.BillNo;
             List<Form> shown = new List<Form>();
 
             ViewPart screen = Views.Show("POS");
             try
             {
-                InvoicePresentation presentation = Unity.Instance.Resolve<InvoicePresentation>();
-                Dialogs.CloseWhile(() => presentation.New());
-                presentation.ShowBillSearchForReturnBillItems();
-                BillSearch search = Views.Find<BillSearch>(screen);
-                Views.Find<TextBox>(search, "txtBillNo").Text = billNo;
-                Dialogs.CloseWhile(() => Views.Press(search, "btnSearch"), shown);
-                Dialogs.CloseWhile(() => Views.Press(Views.Find<BillList>(screen), "btnAction"), shown);
+                OpenBillReturn(screen, billNo, shown);
                 Dialogs.CloseWhile(() => Views.Press(Views.Find<BillReturn>(screen), "btnReturnAll"), shown);
             }
             finally
@@ -147,11 +125,7 @@ namespace NPOS.Tests
         [Fact]
         public void ReprintSearchFindsASavedBillAndReprintsIt()
         {
-            POSInvoiceTests.OpenSession();
-            IInvoice invoice = POSInvoiceTests.NewBill();
-            POSInvoiceTests.AddItem(invoice, Shirt, 1);
-            POSInvoiceTests.Cash(invoice).Tender = invoice.NetPayable;
-            invoice.Save();
+            IInvoice invoice = SavedBill();
             string billNo = invoice.BillNo;
             int billId = Convert.ToInt32(TestData.Read("SELECT Id FROM POSBill WHERE BillNo = @BillNo", "@BillNo", billNo));
             string printed = Path.Combine(AppContext.OfflineReportPath, "POSInvoice_" + billId + ".pdf");
@@ -191,11 +165,7 @@ namespace NPOS.Tests
         [Fact]
         public void ReprintSearchFindsAVoidBillAndReprintsIt()
         {
-            POSInvoiceTests.OpenSession();
-            IInvoice invoice = POSInvoiceTests.NewBill();
-            POSInvoiceTests.AddItem(invoice, Shirt, 1);
-            POSInvoiceTests.Cash(invoice).Tender = invoice.NetPayable;
-            invoice.Save();
+            IInvoice invoice = SavedBill();
             string billNo = invoice.BillNo;
             int billId = invoice.GetBillId(billNo);
             invoice.VoidBill(billId, "CUSTCHANGE", "Customer changed his mind");
@@ -229,6 +199,32 @@ namespace NPOS.Tests
             Assert.Equal(billNo, listed);
             Assert.Equal(new[] { AppContext.ResourceManager.GetString("Invoice_OfflinePrintingInTextMode") },
                 shown.Where(Dialogs.IsMessage).Select(Dialogs.MessageText));
+        }
+
+        /// <summary>A saved bill of one shirt paid in cash, in a session opened for it.</summary>
+        private static IInvoice SavedBill()
+        {
+            POSInvoiceTests.OpenSession();
+            IInvoice invoice = POSInvoiceTests.NewBill();
+            POSInvoiceTests.AddItem(invoice, Shirt, 1);
+            POSInvoiceTests.Cash(invoice).Tender = invoice.NetPayable;
+            invoice.Save();
+            return invoice;
+        }
+
+        /// <summary>Ctrl 2 on a new bill: the bill searched by its number, its return opened from the bill list; gives the list's texts.</summary>
+        private static string[] OpenBillReturn(ViewPart screen, string billNo, List<Form> shown)
+        {
+            InvoicePresentation presentation = Unity.Instance.Resolve<InvoicePresentation>();
+            Dialogs.CloseWhile(() => presentation.New());
+            presentation.ShowBillSearchForReturnBillItems();
+            BillSearch search = Views.Find<BillSearch>(screen);
+            Views.Find<TextBox>(search, "txtBillNo").Text = billNo;
+            Dialogs.CloseWhile(() => Views.Press(search, "btnSearch"), shown);
+            BillList list = Views.Find<BillList>(screen);
+            string[] listed = Views.GridTexts(list).ToArray();
+            Dialogs.CloseWhile(() => Views.Press(list, "btnAction"), shown);
+            return listed;
         }
     }
 }
