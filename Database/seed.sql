@@ -399,10 +399,11 @@ INSERT INTO MDAppSetting (AppSettingShortCode, AppSettingName, Description, Sett
 UPDATE MDAppSetting SET AppSettingCategory = 'BACKUP' WHERE AppSettingShortCode = 'BackupCopyLocation';
 
 -- issue 13: the web database's sites (served by this database): the head office and this store,
--- which the Web DB Status Updater's sender and receiver lookups list.
-INSERT INTO Site (SiteKey, CUID, Name, Version, CP)
-    SELECT 'HO', p.CUID, p.Name, si.Version, p.CP FROM StoreParent p, SysInfo si
-    UNION ALL SELECT 'MAIN', s.CUID, s.StoreName, si.Version, si.CP FROM Store s, SysInfo si;
+-- which the Web DB Status Updater's sender and receiver lookups list; the store's site names its
+-- parent, which sends it the head office's packages.
+INSERT INTO Site (SiteKey, CUID, Name, Version, CP, ParentCUID)
+    SELECT 'HO', p.CUID, p.Name, si.Version, p.CP, NULL FROM StoreParent p, SysInfo si
+    UNION ALL SELECT 'MAIN', s.CUID, s.StoreName, si.Version, si.CP, s.ParentCUID FROM Store s, SysInfo si;
 
 -- issue 15: the store's telephone country code, as the head office's sync sets it (MDISD, 510);
 -- a new customer takes it. My Store shows the code itself (ISDCode).

@@ -68,7 +68,7 @@ namespace Common.Types.DataSync
         public const int SEND_TO_PEER_COMPLETE = 20;
         public const int PROCESS_SUCCESS = 30;
         public const int RESEND = 40;
-        public const int FAILED = 50;
+        public const int FAILED = -10;
         public const int PROCESS_FAILED = FAILED;
         public const int RESOLVED = 60;
 

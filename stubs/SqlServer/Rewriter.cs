@@ -163,7 +163,9 @@ namespace SqlServerStandIn
                 {
                     int j = i + 2;
                     while (j < n && Uri.IsHexDigit(sql[j])) j++;
-                    list.Add(new Tok(TokKind.Raw, "'\\x" + sql.Substring(i + 2, j - i - 2) + "'::bytea"));
+                    // An odd number of digits is read as if a 0 led them (0x0 is one zero byte).
+                    string hex = sql.Substring(i + 2, j - i - 2);
+                    list.Add(new Tok(TokKind.Raw, "'\\x" + (hex.Length % 2 == 1 ? "0" : "") + hex + "'::bytea"));
                     i = j;
                     continue;
                 }

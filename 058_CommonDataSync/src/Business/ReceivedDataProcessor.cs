@@ -141,8 +141,8 @@ namespace Common.DataSync.Business
                         byte[] recByteStream = _DAL.GetBinaryDataFromDXReceive(receiveId);
 
                         fileNames = null;
-                        string receiveFolderPath = VeldeBex.AppContext.ApplicationTempPath + @"\DataExchange\Receive\";
-                        string tempRecFolderForSender = VeldeBex.AppContext.ApplicationTempPath + @"\DataExchange\Receive\" + dxReceiveInfo.Sender.PeerCUID;
+                        string receiveFolderPath = Path.Combine(VeldeBex.AppContext.ApplicationTempPath, "DataExchange", "Receive");
+                        string tempRecFolderForSender = Path.Combine(receiveFolderPath, dxReceiveInfo.Sender.PeerCUID);
                         string tempfileName = dxReceiveInfo.Sender.PeerCUID + ".zip";
                         // The sender folder is wiped and recreated, so files extracted from an
                         // earlier package are never replayed.
@@ -165,7 +165,7 @@ namespace Common.DataSync.Business
                         _logger.Log(3, "ReceivedDataProcessor: Extracting zip file...");
                         ExtractZipFile(tempfileName, tempRecFolderForSender);
 
-                        fileNames = Directory.GetFiles(tempRecFolderForSender + "\\", "*.xml");
+                        fileNames = Directory.GetFiles(tempRecFolderForSender, "*.xml");
                         // sort the filenames to pick up the events in the order they were uploaded in
                         Array.Sort(fileNames);
                         // An empty package is only logged. It still goes through the transaction
@@ -364,7 +364,7 @@ namespace Common.DataSync.Business
         {
             // The zip is written one level above the sender folder. Example: for
             // "...\Receive\ABC", the path becomes "...\Receive\ABC.zip".
-            string tempExtractionFolder = extractLocation.Substring(0, extractLocation.LastIndexOf(@"\"));
+            string tempExtractionFolder = Path.GetDirectoryName(extractLocation);
 
             string zipFileName = Path.Combine(tempExtractionFolder, zipFile);
 

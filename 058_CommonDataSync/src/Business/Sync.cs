@@ -9,8 +9,8 @@ namespace Common.DataSync.Business
 {
     /// <summary>
     /// The first synchronization of a new store with its parent (step 3 of Setup): one manual data
-    /// exchange session that receives what the parent has uploaded for this store and processes
-    /// it. Progress is reported through SyncStatusUpdated; a failure is thrown to the caller.
+    /// exchange session that receives what the parent has uploaded for this store, processes it and
+    /// brings the statuses of both sides up to date, so that a package is applied once. Progress is reported through SyncStatusUpdated; a failure is thrown to the caller.
     /// </summary>
     public class Sync
     {
@@ -41,6 +41,8 @@ namespace Common.DataSync.Business
                 new Receiver().Receive(session, null, false);
                 OnSyncStatusUpdated("Processing the received data...");
                 new ReceivedDataProcessor().Process(session);
+                OnSyncStatusUpdated("Updating the data exchange status...");
+                new StatusSynchronizer().Sync(session);
             }
             finally
             {

@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+using VeldeBex.Windows.Forms.Composite;
+using Xunit;
+using AppContext = VeldeBex.AppContext;
+
+namespace NPOS.Tests
+{
+    /// <summary>
+    /// The data exchange with the head office: a package the head office's stand-in stages for this
+    /// store is received, applied and acknowledged by Synchronize Now's session (the data exchange
+    /// dashboard's, as Setup's step 3 runs it), once.
+    /// </summary>
+    [Collection("Program database")]
+    public class DataExchangeTests
+    {
+        public DataExchangeTests()
+        {
+            TestData.LogInAsAdmin();
+        }
+
+        /// <summary>One event of a package: its name and a table of the rows its handler reads.</summary>
+        public static KeyValuePair<string, DataSet> Event(string name, string table, string[] columns, params object[][] rows)
+        {
+            DataSet data = new DataSet();
+            DataTable rowsTable = data.Tables.Add(table);
+            foreach (string column in columns)
+                rowsTable.Columns.Add(column);
+            foreach (object[] row in rows)
+                rowsTable.Rows.Add(row);
+            return new KeyValuePair<string, DataSet>(name, data);
+        }
+
+        /// <summary>Stages the package for this store (ST000001) and returns its web row's id.</summary>
+        public static int Stage(params KeyValuePair<string, DataSet>[] events)
+        {
+            return HeadOffice.Stager.Stage(AppContext.WebConnectionString, "ST000001", events);
+        }
+
+        /// <summary>Synchronize Now on the data exchange dashboard; returns the session's status lines.</summary>
+        public static string Synchronize()
+        {
+            ViewPart page = Views.Show("DataExchange");
+            string status = null;
+            Dialogs.HandleWhile(() => Views.Press(page, "btnSync"), dialog => status = Views.Find<TextBox>(dialog, "txtStatus").Text);
+            return status;
+        }
+
+        [Fact]
+        public void SynchronizeNowAppliesAStagedReasonPackageOnce()
+        {
+            int id = Convert.ToInt32(TestData.Read("SELECT ISNULL(MAX(Id), 0) + 1 FROM Reason"));
+            string first = TestData.UniqueName("Reason"), second = TestData.UniqueName("Reason");
+            int upload = Stage(Event("REASON", "Reason", new[] { "ReasonId", "Reason", "Type", "IsExtinct" },
+                new object[] { id, first, "GRT", 0 }, new object[] { id + 1, second, "POSRT", 0 }));
+
+            string status = Synchronize();
+            Assert.Contains("Synchronization complete.", status);
+            Assert.Subset(new HashSet<string>(Views.GridTexts(Views.Show("ReasonListView"))), new HashSet<string> { first, second, "Goods Return" });
+            // The web row is signed processed (30), as the head office decodes it.
+            Assert.Equal(1, Convert.ToInt32(TestData.Read("SELECT COUNT(*) FROM DataExchange WHERE Id = @upload AND Signature = HASHBYTES('MD5', '30' + LTRIM(RTRIM(STR(DXSendId))))", "@upload", upload)));
+
+            // The package is acknowledged: a second session receives nothing again.
+            TestData.Execute("UPDATE Reason SET Reason = 'changed at the store' WHERE Id = @id", "@id", id);
+            Synchronize();
+            Assert.Equal(1, Convert.ToInt32(TestData.Read("SELECT COUNT(*) FROM DXReceive WHERE WebDxId = @upload", "@upload", upload)));
+            Assert.Equal("changed at the store", TestData.Read("SELECT Reason FROM Reason WHERE Id = @id", "@id", id));
+        }
+    }
+}
