@@ -68,5 +68,28 @@ namespace NPOS.Tests
             Assert.Equal(1, Convert.ToInt32(TestData.Read("SELECT COUNT(*) FROM DXReceive WHERE WebDxId = @upload", "@upload", upload)));
             Assert.Equal("changed at the store", TestData.Read("SELECT Reason FROM Reason WHERE Id = @id", "@id", id));
         }
+
+        [Fact]
+        public void SetupsFirstSynchronizationCompletesOnAStagedPackage()
+        {
+            // A store server whose first synchronization has not been received: Setup's step 3
+            // runs the session on the upload staged for it, and any error it logs is shown.
+            TestData.Execute("DELETE FROM DXReceive");
+            int id = Convert.ToInt32(TestData.Read("SELECT ISNULL(MAX(Id), 0) + 1 FROM Reason"));
+            Stage(Event("REASON", "Reason", new[] { "ReasonId", "Reason", "Type", "IsExtinct" }, new object[] { id, TestData.UniqueName("Reason"), "NOS", 0 }));
+            NPOSMain.Setup setup = new NPOSMain.Setup();
+            try
+            {
+                setup.Show();
+                Application.DoEvents();
+                Assert.Equal(0, Dialogs.CloseWhile(() => Views.Press(setup, "btnStep3")));
+                Assert.Equal("Completed", Views.Find<Label>(setup, "lblStep3").Text);
+                Assert.True(setup.IsSetupComplete());
+            }
+            finally
+            {
+                setup.Close();
+            }
+        }
     }
 }

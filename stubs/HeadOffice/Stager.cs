@@ -1,10 +1,10 @@
 // Stand-in for the head office, a host that is not rebuilt. It stages an upload for a store in the
 // web database as the head office's data exchange leaves one for the store to receive: one package
 // of the events it is given, each a DataSet of the rows its handler reads.
-//   mono HeadOffice.exe <store CUID> <EVENT>=<rows.xml> [<EVENT>=<rows.xml> ...]
-// rows.xml is a DataSet's XML (its tables named as the event's handler reads them, e.g. Reason with
-// ReasonId, Reason, Type, IsExtinct). The web database is the connection WebDB of VeldeBex.config
-// beside the program.
+//   mono HeadOffice.exe <store CUID> <EVENT>=<table file>[,<table file>...] [<EVENT>=... ...]
+// A table file is tab-separated text named after the table the event's handler reads (Reason.txt),
+// its first line the column names (ReasonId, Reason, Type, IsExtinct), a row a line. The web database
+// is the connection WebDB of VeldeBex.config beside the program.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -21,16 +21,25 @@ namespace HeadOffice
         {
             if (args.Length < 2)
             {
-                Console.Error.WriteLine("usage: HeadOffice.exe <store CUID> <EVENT>=<rows.xml> [<EVENT>=<rows.xml> ...]");
+                Console.Error.WriteLine("usage: HeadOffice.exe <store CUID> <EVENT>=<table file>[,<table file>...] [<EVENT>=... ...]");
                 return 2;
             }
             List<KeyValuePair<string, DataSet>> events = new List<KeyValuePair<string, DataSet>>();
             for (int i = 1; i < args.Length; i++)
             {
-                string[] eventFile = args[i].Split(new[] { '=' }, 2);
+                string[] eventFiles = args[i].Split(new[] { '=' }, 2);
                 DataSet rows = new DataSet();
-                rows.ReadXml(eventFile[1]);
-                events.Add(new KeyValuePair<string, DataSet>(eventFile[0], rows));
+                foreach (string tableFile in eventFiles[1].Split(','))
+                {
+                    string[] lines = File.ReadAllLines(tableFile);
+                    DataTable table = rows.Tables.Add(Path.GetFileNameWithoutExtension(tableFile));
+                    foreach (string column in lines[0].Split('\t'))
+                        table.Columns.Add(column);
+                    for (int line = 1; line < lines.Length; line++)
+                        if (lines[line].Length > 0)
+                            table.Rows.Add(lines[line].Split('\t'));
+                }
+                events.Add(new KeyValuePair<string, DataSet>(eventFiles[0], rows));
             }
             ExeConfigurationFileMap map = new ExeConfigurationFileMap { ExeConfigFilename = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "VeldeBex.config") };
             string web = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None).ConnectionStrings.ConnectionStrings["WebDB"].ConnectionString;

@@ -383,6 +383,7 @@ namespace Common.DataSync.DataAccess.SQL
                 DbConnection transactionScopeConnection = POSDB.CreateConnection();
                 if (!(transactionScopeConnection.State == ConnectionState.Open))
                     transactionScopeConnection.Open();
+                CloseWhenTransactionCompletes(transactionScopeConnection);
 
                 string currentSignature = VeldeBex.DBValueToCLRConverter.ToString(status, string.Empty) + VeldeBex.DBValueToCLRConverter.ToString(dxSendId, string.Empty);
 
@@ -471,6 +472,7 @@ namespace Common.DataSync.DataAccess.SQL
                 DbConnection transactionScopeConnection = POSDB.CreateConnection();
                 if (!(transactionScopeConnection.State == ConnectionState.Open))
                     transactionScopeConnection.Open();
+                CloseWhenTransactionCompletes(transactionScopeConnection);
 
                 try
                 {
@@ -597,8 +599,6 @@ namespace Common.DataSync.DataAccess.SQL
                 {
                     // The connection is closed here because it was opened by hand and is not owned
                     // by the scope. It is closed before the scope is disposed.
-                    if ((transactionScopeConnection != null) && (transactionScopeConnection.State == ConnectionState.Open))
-                        transactionScopeConnection.Close();
                     _logger.IndentLevel--;
                 }
             }
@@ -620,6 +620,7 @@ namespace Common.DataSync.DataAccess.SQL
                 DbConnection transactionScopeConnection = POSDB.CreateConnection();
                 if (!(transactionScopeConnection.State == ConnectionState.Open))
                     transactionScopeConnection.Open();
+                CloseWhenTransactionCompletes(transactionScopeConnection);
 
                 try
                 {
@@ -729,8 +730,6 @@ namespace Common.DataSync.DataAccess.SQL
                 }
                 finally
                 {
-                    if ((transactionScopeConnection != null) && (transactionScopeConnection.State == ConnectionState.Open))
-                        transactionScopeConnection.Close();
                     _logger.IndentLevel--;
                 }
             }
@@ -761,6 +760,7 @@ namespace Common.DataSync.DataAccess.SQL
                 DbConnection transactionScopeConnection = POSDB.CreateConnection();
                 if (!(transactionScopeConnection.State == ConnectionState.Open))
                     transactionScopeConnection.Open();
+                CloseWhenTransactionCompletes(transactionScopeConnection);
 
                 try
                 {
@@ -886,8 +886,6 @@ namespace Common.DataSync.DataAccess.SQL
                 }
                 finally
                 {
-                    if ((transactionScopeConnection != null) && (transactionScopeConnection.State == ConnectionState.Open))
-                        transactionScopeConnection.Close();
                     _logger.IndentLevel--;
                 }
             }
@@ -921,6 +919,7 @@ namespace Common.DataSync.DataAccess.SQL
                 DbConnection transactionScopeConnection = POSDB.CreateConnection();
                 if (!(transactionScopeConnection.State == ConnectionState.Open))
                     transactionScopeConnection.Open();
+                CloseWhenTransactionCompletes(transactionScopeConnection);
 
                 try
                 {
@@ -1046,8 +1045,6 @@ namespace Common.DataSync.DataAccess.SQL
                 }
                 finally
                 {
-                    if ((transactionScopeConnection != null) && (transactionScopeConnection.State == ConnectionState.Open))
-                        transactionScopeConnection.Close();
                     _logger.IndentLevel--;
                 }
             }
@@ -1074,6 +1071,7 @@ namespace Common.DataSync.DataAccess.SQL
                 DbConnection transactionScopeConnection = WebDB.CreateConnection();
                 if (!(transactionScopeConnection.State == ConnectionState.Open))
                     transactionScopeConnection.Open();
+                CloseWhenTransactionCompletes(transactionScopeConnection);
 
                 try
                 {
@@ -1197,8 +1195,6 @@ namespace Common.DataSync.DataAccess.SQL
                 }
                 finally
                 {
-                    if ((transactionScopeConnection != null) && (transactionScopeConnection.State == ConnectionState.Open))
-                        transactionScopeConnection.Close();
                     _logger.IndentLevel--;
                 }
             }
@@ -1229,6 +1225,7 @@ namespace Common.DataSync.DataAccess.SQL
                 DbConnection transactionScopeConnection = WebDB.CreateConnection();
                 if (!(transactionScopeConnection.State == ConnectionState.Open))
                     transactionScopeConnection.Open();
+                CloseWhenTransactionCompletes(transactionScopeConnection);
 
                 try
                 {
@@ -1360,8 +1357,6 @@ namespace Common.DataSync.DataAccess.SQL
                 }
                 finally
                 {
-                    if ((transactionScopeConnection != null) && (transactionScopeConnection.State == ConnectionState.Open))
-                        transactionScopeConnection.Close();
                     _logger.IndentLevel--;
                 }
             }
@@ -1371,6 +1366,17 @@ namespace Common.DataSync.DataAccess.SQL
         {
             string updateQuery = "UPDATE " + targetTabletToUpdate + " SET DXSEND_ID = " + dxSendId + " WHERE " + targetTableJoinColumn + " = '" + EscapeSqlLiteral(joinColumnValue) + "'";
             RunLoggedExecuteNonQuery_Local(updateQuery);
+        }
+
+        /// <summary>
+        /// Mono's SqlClient commits or rolls back through the enlisted connection when its scope
+        /// ends, and a Close inside a completed scope throws there: a connection opened in a scope
+        /// is closed once the scope's transaction has completed (where a close stood in the finally
+        /// blocks).
+        /// </summary>
+        private static void CloseWhenTransactionCompletes(DbConnection connection)
+        {
+            Transaction.Current.TransactionCompleted += (sender, e) => connection.Close();
         }
 
         /// <summary>
@@ -1536,6 +1542,7 @@ namespace Common.DataSync.DataAccess.SQL
                 DbConnection transactionScopeConnection = WebDB.CreateConnection();
                 if (!(transactionScopeConnection.State == ConnectionState.Open))
                     transactionScopeConnection.Open();
+                CloseWhenTransactionCompletes(transactionScopeConnection);
 
                 try
                 {
@@ -1563,8 +1570,6 @@ namespace Common.DataSync.DataAccess.SQL
                 }
                 finally
                 {
-                    if ((transactionScopeConnection != null) && (transactionScopeConnection.State == ConnectionState.Open))
-                        transactionScopeConnection.Close();
                     _logger.IndentLevel--;
                 }
             }
@@ -1582,6 +1587,7 @@ namespace Common.DataSync.DataAccess.SQL
                 DbConnection transactionScopeConnection = POSDB.CreateConnection();
                 if (!(transactionScopeConnection.State == ConnectionState.Open))
                     transactionScopeConnection.Open();
+                CloseWhenTransactionCompletes(transactionScopeConnection);
 
                 try
                 {
@@ -1623,8 +1629,6 @@ namespace Common.DataSync.DataAccess.SQL
                 }
                 finally
                 {
-                    if ((transactionScopeConnection != null) && (transactionScopeConnection.State == ConnectionState.Open))
-                        transactionScopeConnection.Close();
                     _logger.IndentLevel--;
                 }
             }
@@ -1771,6 +1775,7 @@ namespace Common.DataSync.DataAccess.SQL
                     transactionScopeConnection = localDb.CreateConnection();
                     if (!(transactionScopeConnection.State == ConnectionState.Open))
                         transactionScopeConnection.Open();
+                    CloseWhenTransactionCompletes(transactionScopeConnection);
 
                     try
                     {
@@ -1825,8 +1830,6 @@ namespace Common.DataSync.DataAccess.SQL
                     }
                     finally
                     {
-                        if ((transactionScopeConnection != null) && (transactionScopeConnection.State == ConnectionState.Open))
-                            transactionScopeConnection.Close();
                         _logger.IndentLevel--;
                     }
                 }
@@ -2514,6 +2517,7 @@ namespace Common.DataSync.DataAccess.SQL
                 DbConnection transactionScopeConnection = WebDB.CreateConnection();
                 if (!(transactionScopeConnection.State == ConnectionState.Open))
                     transactionScopeConnection.Open();
+                CloseWhenTransactionCompletes(transactionScopeConnection);
                 try
                 {
                     #region Insert File
@@ -2606,8 +2610,6 @@ namespace Common.DataSync.DataAccess.SQL
                 }
                 finally
                 {
-                    if ((transactionScopeConnection != null) && (transactionScopeConnection.State == ConnectionState.Open))
-                        transactionScopeConnection.Close();
                     _logger.IndentLevel--;
                 }
             }
