@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using IXLEDEX.POS.Invoice.Business;
 using IXLEDEX.POS.Invoice.DataAccess;
+using IXLEDEX.POS.Invoice.UI.Presentation;
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.POSSessionManager.Presenter;
 using IXLEDEX.Wallet;
@@ -104,6 +105,50 @@ namespace NPOS.Tests
 
             Assert.Equal(new[] { "This wallet payment is not licensed. Please contact your head office." }, shown.Select(Dialogs.MessageText));
             Assert.False(paid);
+        }
+
+        [Fact]
+        public void VATBillLineCarriesTheTaxInItsPrice()
+        {
+            OpenSession();
+            IInvoice invoice = NewBill();
+            AddItem(invoice, Jeans, 1);
+            Cash(invoice).Tender = invoice.NetPayable;
+
+            invoice.Save();
+
+            // VAT5 is 5% of a price that includes it: 1000 holds 47.62.
+            Assert.Equal("5.00 47.62", TestData.Read("SELECT round(bi.TaxPercent, 2) || ' ' || round(bi.TaxAmt, 2) FROM POSBillItem bi"
+                + " JOIN POSBill b ON b.Id = bi.POSBillId WHERE b.BillNo = @No", "@No", invoice.BillNo));
+        }
+
+        [Fact]
+        public void QuantityPopupShowsTheStockOfTheScannedItem()
+        {
+            OpenSession();
+            IInvoice invoice = NewBill();
+            AddItem(invoice, Shirt, 1);
+            decimal stock = Convert.ToDecimal(TestData.Read("SELECT sum(s.Qty) FROM Stock s JOIN Terminal t ON t.POSStockPointId = s.StockPointId"
+                + " WHERE t.TerminalName = @Name AND s.ItemId = 'POSITEM01'", "@Name", Environment.MachineName));
+
+            // As the invoice presentation opens it for a scanned item; the line's 1 is no longer in stock.
+            AutoQtyPopupPresentation popup = new AutoQtyPopupPresentation(ItemInfo.Get(Shirt), 450m, 1m, 0, new UserAction(UserActions.Add, null));
+
+            Assert.Equal(stock - 1, popup.StockQty);
+        }
+
+        [Fact]
+        public void TillCollectionShowsTheCashOfASavedBill()
+        {
+            OpenSession();
+            IInvoice invoice = NewBill();
+            AddItem(invoice, Shirt, 1);
+            Cash(invoice).Tender = invoice.NetPayable;
+            invoice.Save();
+
+            DataRow row = ReportsTests.Analytics("POS", "POSAnalysis").Rows.Cast<DataRow>().Single(r => r["EntryNo"].ToString() == invoice.BillNo);
+
+            Assert.Equal(new object[] { "POSBill", "Cash", 450m }, new[] { row["Source"], row["MOPDesc"], row["Amount"] });
         }
 
         internal static IInvoice NewBill()

@@ -160,20 +160,25 @@ namespace NPOS.Tests
             string docNo = TestData.UniqueName("GRC");
             TestData.Execute("INSERT INTO Stock (StockType, EntryDocNo, EntryDocDate, StockPointId, ItemId, Qty, Amount)"
                 + " VALUES ('GRC', @DocNo, now(), 1, 'I1', 12, 600)", "@DocNo", docNo);
-            int layout = Convert.ToInt32(TestData.Read("SELECT Id FROM PivotReportLayout WHERE ReportType = 'StockAnalysis'"));
-            // The parameter screen that the layout list's View button opens, with its dates on today.
-            PivotReportParameterPresenter parameters = new PivotReportParameterPresenter(layout, "Stock", "StockAnalysis");
+
+            DataRow row = Analytics("Stock", "StockAnalysis").Rows.Cast<DataRow>().Single(r => (string)r["DocNo"] == docNo);
+
+            Assert.Equal(12m, row["Qty"]);
+        }
+
+        /// <summary>The data of the report type's layout, run from its parameter screen (the layout list's View) on today.</summary>
+        internal static DataTable Analytics(string category, string reportType)
+        {
+            int layout = Convert.ToInt32(TestData.Read("SELECT Id FROM PivotReportLayout WHERE ReportType = @Type", "@Type", reportType));
+            PivotReportParameterPresenter parameters = new PivotReportParameterPresenter(layout, category, reportType);
             Form window = WindowsHelper.LoadControlInForm(parameters.UI, "Parameter", true);
             window.Show();
-
             Views.Press(window, "&OK");
-
             Form analytics = Application.OpenForms.Cast<Form>().Last(f => f.Text == "TORDARIX Analytics");
             DataTable data = (DataTable)Views.Find<PivotGridControl>(analytics).DataSource;
             analytics.Close();
             window.Close();
-            DataRow row = data.Rows.Cast<DataRow>().Single(r => (string)r["DocNo"] == docNo);
-            Assert.Equal(12m, row["Qty"]);
+            return data;
         }
 
         [Fact]

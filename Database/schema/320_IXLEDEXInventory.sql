@@ -27,13 +27,13 @@ CREATE VIEW v_Stock AS
       FROM Stock s
       LEFT JOIN StockPoint p ON p.Id = s.StockPointId;
 
--- Stock in hand by item and stock point. Barcode is the item id until the item master's table
--- is there to give the item's barcode.
+-- Stock in hand by item and stock point, with the item's barcode (the item id for a row of no item).
 CREATE VIEW v_TotalStockPosition AS
-    SELECT s.ItemId::citext AS Barcode, s.ItemId, s.StockPointId, p.StockPointName, sum(s.Qty) AS Qty
+    SELECT coalesce(i.Barcode, s.ItemId) AS Barcode, s.ItemId, s.StockPointId, p.StockPointName, sum(s.Qty) AS Qty
       FROM Stock s
       LEFT JOIN StockPoint p ON p.Id = s.StockPointId
-     GROUP BY s.ItemId, s.StockPointId, p.StockPointName;
+      LEFT JOIN Item i ON i.Id = s.ItemId
+     GROUP BY s.ItemId, i.Barcode, s.StockPointId, p.StockPointName;
 
 CREATE FUNCTION spStockIns(EntryId int, DetailEntryId int, StockType citext, SYS_StockSubType citext,
                            EntryDocNo citext, EntryDocDate timestamp, StockPointId int, ItemId citext,

@@ -36,7 +36,16 @@ CREATE VIEW v_AnalyticsPOS AS
            m.Source, m.EntryNo, m.MOPDesc, m.Amount
       FROM BelroZaMOP m
       JOIN POSSession s ON s.Id = m.POSSessionId
-      LEFT JOIN Terminal t ON t.Id = s.TerminalId;
+      LEFT JOIN Terminal t ON t.Id = s.TerminalId
+    UNION ALL
+    SELECT coalesce(m.BillDate, s.OpenOn)::date, t.TerminalName, m.POSSessionId, m.PaymentSource,
+           coalesce(b.BillNo, g.BillNo, d.BillNo), m.MOPDesc, m.BaseAmt
+      FROM POSBillMOP m
+      JOIN POSSession s ON s.Id = m.POSSessionId
+      LEFT JOIN Terminal t ON t.Id = s.TerminalId
+      LEFT JOIN POSBill b ON b.Id = m.POSBillId AND m.PaymentSource = 'POSBill'
+      LEFT JOIN POSGVBill g ON g.Id = m.POSBillId AND m.PaymentSource = 'POSGVBill'
+      LEFT JOIN POSDepRefBill d ON d.Id = m.POSBillId AND m.PaymentSource = 'POSDepRefBill';
 
 -- The report type's filter codes (comma separated: I item, S site), which the parameter screen reads.
 ALTER TABLE PivotReportType ADD COLUMN Filter citext;

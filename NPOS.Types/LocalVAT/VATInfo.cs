@@ -51,8 +51,9 @@ namespace NPOS.Types.LocalVAT
         }
 
         /// <summary>
-        /// The rate of the VAT code's slab that holds the amount, and the slab's description; 0
-        /// and an unchanged description when no slab holds it.
+        /// The VAT code's own rate when its slabs do not apply (RangeAppl not 1); else the rate of
+        /// the slab that holds the amount, and the slab's description; 0 and an unchanged
+        /// description when no slab holds it.
         /// </summary>
         public static decimal GetEffectiveRate(string vatId, decimal amount, ref string description)
         {
@@ -60,6 +61,9 @@ namespace NPOS.Types.LocalVAT
                 return 0m;
 
             ILocalVATDataAccess dataAccess = VeldeBex.Unity.Instance.Resolve<ILocalVATDataAccess>();
+            DataSet vat = dataAccess.GetLocalVATs(null, new FilterCriteria("VATId = '" + vatId.Replace("'", "''") + "'"), null);
+            if (vat.Tables.Count > 0 && vat.Tables[0].Rows.Count > 0 && DBValueToCLRConverter.ToInt(vat.Tables[0].Rows[0]["RangeAppl"], 0) != 1)
+                return DBValueToCLRConverter.ToDecimal(vat.Tables[0].Rows[0]["Rate"], 0m);
             DataSet ds = dataAccess.GetVATRange(null, new FilterCriteria("VATId = '" + vatId.Replace("'", "''") + "'"), new SortOrder("RangeFrom"));
             if (ds.Tables.Count == 0)
                 return 0m;

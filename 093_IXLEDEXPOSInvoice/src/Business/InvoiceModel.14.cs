@@ -180,10 +180,10 @@ namespace IXLEDEX.POS.Invoice.Business
                     {
                         bool isTaxComputationRequired = false;
                         string taxComputationSource = "NONE";
-                        // A price that includes tax forces ChargeTaxExtra on and takes the GST
-                        // rate from the item; otherwise an extra charge set by a promotion is
+                        // A price that does not include tax forces ChargeTaxExtra on and takes
+                        // the item's tax rate; otherwise an extra charge set by a promotion is
                         // honoured.
-                        if (searchResult[0].IsPriceIncludesTax == 1)
+                        if (searchResult[0].IsPriceIncludesTax == 0)
                         {
                             isTaxComputationRequired = true;
                             taxComputationSource = "ITEM";
