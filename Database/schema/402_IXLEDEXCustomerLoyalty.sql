@@ -35,7 +35,8 @@ CREATE TABLE LPBenefitExpDetail (
 );
 CREATE VIEW v_LPBenefitExpDetail AS SELECT d.*, d.Id AS LPBenefitExpDetailId FROM LPBenefitExpDetail d;
 
--- Status: "I" issued, others as the head office sends them.
+-- Status: "A" available (sent by the head office, offered by the card lookup), "I" issued, others
+-- as the head office sends them.
 CREATE TABLE LPCard (
     Id citext PRIMARY KEY,
     Seq int,
@@ -54,7 +55,8 @@ CREATE TABLE LPCard (
 );
 CREATE VIEW v_LPCard AS
     SELECT c.*, c.Id AS CardNo, c.Id AS LPCardId,
-           trim(concat_ws(' ', cu.FName, cu.MName, cu.LName))::citext AS CustomerName
+           trim(concat_ws(' ', cu.FName, cu.MName, cu.LName))::citext AS CustomerName,
+           CASE c.Status WHEN 'A' THEN 'Available' WHEN 'I' THEN 'Issued' ELSE c.Status END::citext AS StatusDisplay
       FROM LPCard c
       LEFT JOIN Customer cu ON cu.Id = c.CustomerId;
 
@@ -121,11 +123,27 @@ CREATE FUNCTION spDxLPBenefitExpDetailIns(LPBenefitExpDetailId citext, LPBenefit
     VALUES ($1, $2, $3, $4, $5, $6, $7, $8, $9, $10, $11, $12, $13, $14, $15, $16, $17, $18, $19, $20, $21);
 $$;
 
-CREATE FUNCTION spDxLPCardIns(CardNo citext, Seq int, Status citext, IssuedOn date, ValidityInMonths int,
-                              ValidUpto date, CustomerId citext) RETURNS void
+-- Called with the card's issue details, or with its holder's details (the head office's CARDSEND),
+-- as spDxLPCardUpd.
+CREATE FUNCTION spDxLPCardIns(CardNo citext, Seq int DEFAULT NULL, Status citext DEFAULT NULL,
+                              IssuedOn date DEFAULT NULL, ValidityInMonths int DEFAULT NULL,
+                              ValidUpto date DEFAULT NULL, CustomerId citext DEFAULT NULL,
+                              Salutation citext DEFAULT NULL, FName citext DEFAULT NULL, MName citext DEFAULT NULL,
+                              LName citext DEFAULT NULL, Profession citext DEFAULT NULL, Religion citext DEFAULT NULL,
+                              Gender citext DEFAULT NULL, DOB date DEFAULT NULL, SpouseName citext DEFAULT NULL,
+                              DOA date DEFAULT NULL, Address citext DEFAULT NULL, District citext DEFAULT NULL,
+                              City citext DEFAULT NULL, PIN citext DEFAULT NULL, State citext DEFAULT NULL,
+                              Country citext DEFAULT NULL, Phone1 citext DEFAULT NULL, Phone2 citext DEFAULT NULL,
+                              Mobile citext DEFAULT NULL, Email citext DEFAULT NULL, Membersince date DEFAULT NULL,
+                              Remarks citext DEFAULT NULL, ReceiveMessage int DEFAULT NULL,
+                              PrefCommunicationmode citext DEFAULT NULL) RETURNS void
     LANGUAGE sql AS $$
-    INSERT INTO LPCard (Id, Seq, Status, IssuedOn, ValidityInMonths, ValidUpto, CustomerId)
-    VALUES ($1, $2, $3, $4, $5, $6, $7);
+    INSERT INTO LPCard (Id, Seq, Status, IssuedOn, ValidityInMonths, ValidUpto, CustomerId, Salutation, FName, MName,
+                        LName, Profession, Religion, Gender, DOB, SpouseName, DOA, Address, District, City, PIN,
+                        State, Country, Phone1, Phone2, Mobile, Email, MemberSince, Remarks, ReceiveMessage,
+                        PrefCommunicationMode)
+    VALUES ($1, $2, $3, $4, $5, $6, $7, $8, $9, $10, $11, $12, $13, $14, $15, $16, $17, $18, $19, $20, $21, $22,
+            $23, $24, $25, $26, $27, $28, $29, $30, $31);
 $$;
 
 -- Called with the card's issue details, or with its holder's details (from the head office); a
@@ -174,10 +192,11 @@ BEGIN
 END $$;
 
 CREATE FUNCTION spDxLPCardBenefitIns(CardNo citext, LPBenefitId citext, LPCardBenefitDetailId citext,
-                                     EffectiveFrom date, IsActive int, ValidUpto date DEFAULT NULL) RETURNS void
+                                     EffectiveFrom date, IsActive int, ValidUpto date DEFAULT NULL,
+                                     INOUT NewId int DEFAULT NULL)
     LANGUAGE sql AS $$
     INSERT INTO LPCardBenefit (CardNo, LPBenefitId, LPCardBenefitDetailId, EffectiveFrom, ValidUpto, IsActive)
-    VALUES ($1, $2, $3, $4, $6, coalesce($5, 1));
+    VALUES ($1, $2, $3, $4, $6, coalesce($5, 1)) RETURNING Id;
 $$;
 
 CREATE FUNCTION spDxLPCardBenefitUpd(CardNo citext, LPBenefitId citext, EffectiveFrom date, ValidUpto date) RETURNS void
