@@ -76,6 +76,13 @@ CREATE OR REPLACE FUNCTION datediff(part text, a timestamp, b timestamp) RETURNS
         WHEN 'millisecond' THEN floor(extract(epoch FROM $3 - $2) * 1000)::int
         ELSE ($3::date - $2::date) END $$;
 
+-- A number as a date is that many days after 1900-01-01: DATEADD(dd, 0, DATEDIFF(dd, 0, GETDATE()))
+-- is today at midnight.
+CREATE OR REPLACE FUNCTION datediff(part text, a int, b timestamp) RETURNS int
+    LANGUAGE sql IMMUTABLE AS $$ SELECT datediff($1, timestamp '1900-01-01' + make_interval(days => $2), $3) $$;
+CREATE OR REPLACE FUNCTION dateadd(part text, n numeric, d int) RETURNS timestamp
+    LANGUAGE sql IMMUTABLE AS $$ SELECT dateadd($1, $2, timestamp '1900-01-01' + make_interval(days => $3)) $$;
+
 CREATE OR REPLACE FUNCTION datepart(part text, d timestamp) RETURNS int
     LANGUAGE sql IMMUTABLE AS $$
     SELECT CASE tsql_datepart_unit($1)
