@@ -56,6 +56,18 @@ namespace NPOS.Tests
         }
 
         [Fact]
+        public void SavedBillNamesItsCreator()
+        {
+            IInvoice invoice = POSInvoiceTests.NewBill();
+            POSInvoiceTests.AddItem(invoice, Jeans, 1);
+            POSInvoiceTests.Cash(invoice).Tender = invoice.NetPayable;
+
+            invoice.Save();
+
+            Assert.Equal("admin", TestData.Read("SELECT u.UserName FROM POSBill b JOIN AppUser u ON u.Id = b.CreatedById WHERE b.BillNo = @No", "@No", invoice.BillNo));
+        }
+
+        [Fact]
         public void DeliverySlipIssuedIsAddedToABill()
         {
             decimal stockBefore = Stock("POSITEM02");

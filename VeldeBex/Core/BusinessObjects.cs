@@ -819,7 +819,9 @@ namespace VeldeBex.Core
 
         /// <summary>
         /// Fills the creation (new objects) and modification fields with the logged-in user and
-        /// the server date.
+        /// the server date: the members of ICreationTrackingTarget and IModificationTrackingTarget,
+        /// found by name, as the models that hold them without naming the interfaces (roles,
+        /// users, role policies, the POS bill) mean them too.
         /// </summary>
         private void StampTracking(bool wasNew)
         {
@@ -830,25 +832,27 @@ namespace VeldeBex.Core
             Loading = true;
             try
             {
-                ICreationTrackingTarget created = this as ICreationTrackingTarget;
-                if (created != null && wasNew)
+                if (wasNew)
                 {
-                    created.CreatorId = userId;
-                    created.CreatorName = userName;
-                    created.CreatedOn = now;
+                    Stamp("CreatorId", userId);
+                    Stamp("CreatorName", userName);
+                    Stamp("CreatedOn", now);
                 }
-                IModificationTrackingTarget modified = this as IModificationTrackingTarget;
-                if (modified != null)
-                {
-                    modified.ModifierId = userId;
-                    modified.ModifierName = userName;
-                    modified.ModifiedOn = now;
-                }
+                Stamp("ModifierId", userId);
+                Stamp("ModifierName", userName);
+                Stamp("ModifiedOn", now);
             }
             finally
             {
                 Loading = false;
             }
+        }
+
+        private void Stamp(string propertyName, object value)
+        {
+            PropertyInfo property = GetType().GetProperty(propertyName, BindingFlags.Instance | BindingFlags.Public);
+            if (property != null && property.GetSetMethod() != null && property.PropertyType.IsInstanceOfType(value))
+                property.SetValue(this, value, null);
         }
 
         public void Delete()
