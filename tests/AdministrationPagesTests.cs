@@ -320,6 +320,22 @@ namespace NPOS.Tests
         }
 
         [Fact]
+        public void EditedRolePolicyValueMarkedByItsRuleIsRefused()
+        {
+            string name = TestData.UniqueName("Policy");
+            TestData.Execute("INSERT INTO LocalPolicy (LocalPolicyName) VALUES (@name)", "@name", name);
+            TestData.Execute("INSERT INTO LocalPolicyDetails (LocalPolicyId, PolicySettingCode, Value) SELECT Id, 'AllowBackDatedReprintPosBill', '5' FROM LocalPolicy WHERE LocalPolicyName = @name", "@name", name);
+            using (LocalPolicyPresentation screen = VeldeBex.Unity.Instance.Resolve<LocalPolicyPresentation>())
+            {
+                screen.Get(new FilterCriteria("LocalPolicyName = '" + name + "'"));
+                Row(screen.SelectedUserSettings, "PolicySettingCode", "AllowBackDatedReprintPosBill")["Value"] = "xyz";
+
+                Assert.ThrowsAny<Exception>(() => Dialogs.CloseWhile(() => screen.Save()));
+            }
+            Assert.Equal("5", TestData.Read("SELECT d.Value FROM LocalPolicyDetails d JOIN LocalPolicy l ON l.Id = d.LocalPolicyId WHERE l.LocalPolicyName = @name", "@name", name));
+        }
+
+        [Fact]
         public void DashboardSiteSelectionListsTheSites()
         {
             string store = Convert.ToString(TestData.Read("SELECT CUID FROM Store"));

@@ -648,7 +648,8 @@ namespace VeldeBex.Core
                     continue;
                 foreach (DataRow row in table.Rows)
                 {
-                    if (row.RowState != DataRowState.Added && row.RowState != DataRowState.Modified)
+                    // A loaded row whose edit is still open (its Proposed value) is saved as edited.
+                    if (row.RowState != DataRowState.Added && row.RowState != DataRowState.Modified && !row.HasVersion(DataRowVersion.Proposed))
                         continue;
                     object[] args = new object[] { row, null };
                     RowValidationResults result = (RowValidationResults)method.Invoke(this, args);
