@@ -8,7 +8,9 @@ using IXLEDEX.POS.Invoice.Business;
 using IXLEDEX.POS.Invoice.UI.Presentation;
 using IXLEDEX.POS.Terminal.Business;
 using NPOS.Types.Customer;
+using NPOS.Types.POSOrder;
 using VeldeBex;
+using VeldeBex.Core;
 using VeldeBex.Windows.Forms.Composite;
 using Microsoft.Practices.Unity;
 using Xunit;
@@ -69,6 +71,27 @@ namespace NPOS.Tests
                 AppContext.DefaultObjectAuthorizationMode = mode;
                 screen.HostRegion.RemoveView(screen.RegisteredName, true);
             }
+        }
+
+        [Fact]
+        public void CancelledDepositReleasesItsPOSOrder()
+        {
+            POSInvoiceTests.OpenSession();
+            string customer = TestData.UniqueName("TO").Replace(" ", "");
+            TestData.Execute("INSERT INTO Customer (Id, FName, Mobile) VALUES (@Id, @Name, '9800000004')", "@Id", customer, "@Name", "Order " + customer);
+            IPOSOrder order = Unity.Instance.Resolve<IPOSOrderPOS>();
+            order.New();
+            order.AssignCustomer(customer);
+            order.AddItem("8901000000017", 1m, false);
+            order.Save();
+            ViewPart deposit = Views.Show(new DepositBillPOSUI(new UserAction(UserActions.AddNew, null), POSOrderInfo.Get(order.OrderId)), "DepositBillPOSUI", SystemRegions.RootUIWindow);
+            string message;
+            bool lockedWhileOpen = order.IsLocked(order.OrderId, out message);
+
+            Views.Press(deposit, "btnCancel");
+
+            Assert.True(lockedWhileOpen);
+            Assert.False(order.IsLocked(order.OrderId, out message), message);
         }
     }
 }

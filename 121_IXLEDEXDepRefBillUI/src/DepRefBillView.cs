@@ -166,5 +166,14 @@ namespace IXLEDEX.DepRefBill.UI
         {
             HostRegion.RemoveView(RegisteredName);
         }
+
+        /// <summary>
+        /// A closed screen (cancelled, saved or stopped by the licence check) disposes its bill,
+        /// which lets go of the locks it took (the POS order's).
+        /// </summary>
+        protected override void ViewPart_Closing()
+        {
+            _bill.Dispose();
+        }
     }
 }
