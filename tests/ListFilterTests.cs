@@ -25,16 +25,8 @@ namespace NPOS.Tests
         {
             string kept = TestData.UniqueName("LF").Replace(" ", ""), other = TestData.UniqueName("LF").Replace(" ", "");
             TestData.Execute("INSERT INTO Customer (Id, FName, Mobile) VALUES (@kept, @kept, '9800000002'), (@other, @other, '9800000003')", "@kept", kept, "@other", other);
-            IListConfig config = VeldeBex.Unity.Instance.Resolve<IListConfig>();
-            config.Get(new FilterCriteria("ListShortCode = 'CustomerList'"));
-            FilterSetDetailDataTable filter = new FilterSetDetailDataTable();
-            FilterSetDetailRow row = filter.NewFilterSetDetailRow();
-            row.FieldName = "CustomerId";
-            row.Operator = "=";
-            row.Expr1 = kept;
-            row.DataType = "varchar";
-            filter.AddFilterSetDetailRow(row);
-            config.UpdateFilterSetDetail(0, filter);
+            IListConfig config = CustomerListConfig();
+            config.UpdateFilterSetDetail(0, Filter("CustomerId", "=", kept));
             config.Save();
             try
             {
@@ -48,6 +40,49 @@ namespace NPOS.Tests
                 TestData.Execute("DELETE FROM ListPrefFilter WHERE MDListId = @list", "@list", config.Id);
                 VeldeBex.CacheManager.Instance.RemoveFromCache("CustomerList");
             }
+        }
+
+        /// <summary>The list configuration's Remove Set, then OK, as the filter settings window does.</summary>
+        [Fact]
+        public void RemovedFilterSetLeavesTheOthers()
+        {
+            IListConfig config = CustomerListConfig();
+            config.UpdateFilterSetDetail(0, Filter("City", "Is Not Empty", ""));
+            config.UpdateFilterSetDetail(0, Filter("Mobile", "Is Not Empty", ""));
+            config.Save();
+            try
+            {
+                IListConfig saved = CustomerListConfig();
+                saved.RemoveFilterSet(1);
+                saved.Save();
+
+                Assert.Equal("Mobile", TestData.Read("SELECT string_agg(FieldName, ',') FROM ListPrefFilter WHERE MDListId = @list", "@list", config.Id));
+            }
+            finally
+            {
+                TestData.Execute("DELETE FROM ListPrefFilter WHERE MDListId = @list", "@list", config.Id);
+                VeldeBex.CacheManager.Instance.RemoveFromCache("CustomerList");
+            }
+        }
+
+        private static IListConfig CustomerListConfig()
+        {
+            IListConfig config = VeldeBex.Unity.Instance.Resolve<IListConfig>();
+            config.Get(new FilterCriteria("ListShortCode = 'CustomerList'"));
+            return config;
+        }
+
+        /// <summary>A filter set of one row, as the filter window gives it.</summary>
+        private static FilterSetDetailDataTable Filter(string field, string op, string value)
+        {
+            FilterSetDetailDataTable filter = new FilterSetDetailDataTable();
+            FilterSetDetailRow row = filter.NewFilterSetDetailRow();
+            row.FieldName = field;
+            row.Operator = op;
+            row.Expr1 = value;
+            row.DataType = "varchar";
+            filter.AddFilterSetDetailRow(row);
+            return filter;
         }
     }
 }

@@ -263,7 +263,7 @@ namespace VeldeBex.Lists.Business
                 setId = newSetId;
             }
 
-            foreach (FilterSetRow filterSet in FilterSet)
+            foreach (FilterSetRow filterSet in FilterSet.Select())
             {
                 using (base.BusinessCodeContext)
                 {
@@ -835,7 +835,7 @@ namespace VeldeBex.Lists.Business
         private void UpdateSetJoinOperatorInFilters()
         {
             DataRow[] drSrcFilterSets;
-            foreach (FilterSetRow filterSet in this._filterSet)
+            foreach (FilterSetRow filterSet in this._filterSet.Select())
             {
                 drSrcFilterSets = (DataRow[])
                 this._filterSetDetail.Select("SetId = " + filterSet.SetId);

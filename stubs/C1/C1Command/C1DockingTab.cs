@@ -100,6 +100,13 @@ namespace C1.Win.C1Command
 
         public bool CaptionVisible { get; set; } = true;
 
+        /// <summary>
+        /// Kept by the page, not given to its TabPage: Mono's layout moves a control anchored to no
+        /// edge up and left by half the padding at each pass (List Configuration's Add / Edit /
+        /// Remove Set buttons went under its expression box); no padded page docks a control.
+        /// </summary>
+        public new Padding Padding { get; set; }
+
         private bool _tabVisible = true;
         private TabControl _hiddenFrom;
         private int _hiddenIndex;

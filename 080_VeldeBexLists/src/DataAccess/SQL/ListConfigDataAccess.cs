@@ -183,7 +183,7 @@ namespace VeldeBex.Lists.DataAccess.SQL
                 Delete( VeldeBex.DBValueToCLRConverter.ToInt(deletedSet["ListPrefFilterId"],0));
             }
 
-            foreach (DataRow currentDataRow in filterSetDetail.Rows)
+            foreach (DataRow currentDataRow in filterSetDetail.Select())
             {
                 currentSql = "spListPrefFilterIns";
                 IdbCommand = POSDB.GetStoredProcCommand(currentSql);
