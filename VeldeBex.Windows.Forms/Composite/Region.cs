@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using VeldeBex.EventBroker;
 
@@ -38,6 +39,10 @@ namespace VeldeBex.Windows.Forms.Composite
         private readonly Dictionary<ViewPart, Form> _viewForms = new Dictionary<ViewPart, Form>();
         private readonly Dictionary<ViewPart, TabPage> _viewPages = new Dictionary<ViewPart, TabPage>();
         private ViewPart _activeView;
+
+        // Mono keeps here, in the form, the controls whose validation a click on a control that causes
+        // none (Cancel) put off, and validates them when the form next selects a control.
+        private static readonly FieldInfo MonoPendingValidation = typeof(ContainerControl).GetField("pending_validation_chain", BindingFlags.Instance | BindingFlags.NonPublic);
 
         public Region(string name, Control host)
         {
@@ -220,6 +225,9 @@ namespace VeldeBex.Windows.Forms.Composite
             {
                 _viewForms.Remove(view);
                 form.Controls.Remove(view);
+                // The window forgets them with the view (the next view shown in it ran the closed
+                // one's checks: the user window's unique name check failed in Lists' Edit).
+                if (MonoPendingValidation != null) MonoPendingValidation.SetValue(form, null);
                 // A modal window ends its ShowDialog only by Close() (Mono leaves its owner disabled otherwise).
                 if (form.Modal)
                 {
