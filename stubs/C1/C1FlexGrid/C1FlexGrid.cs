@@ -1204,12 +1204,19 @@ namespace C1.Win.C1FlexGrid
 
         /// <summary>
         /// A click on a check box ends its edit at once, as the grid's own check boxes do (Mono's
-        /// check box cell ticks without saying its cell changed until the edit ends).
+        /// check box cell ticks without saying its cell changed until the edit ends). Where the edit
+        /// was refused (a row or grid that allows none, BeforeEdit's Cancel), Mono's cell ticked all
+        /// the same: it shows its value again.
         /// </summary>
         private void Dgv_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
             if (_dgv.CurrentCell is DataGridViewCheckBoxCell && _dgv.IsCurrentCellInEditMode)
                 _dgv.EndEdit();
+            else if (_dgv.CurrentCell is DataGridViewCheckBoxCell)
+            {
+                ((IDataGridViewEditingCell)_dgv.CurrentCell).EditingCellValueChanged = false;
+                _dgv.InvalidateCell(_dgv.CurrentCell);
+            }
         }
 
         private void Dgv_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
