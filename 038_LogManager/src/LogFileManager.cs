@@ -116,6 +116,10 @@ namespace LogManager
             _actionMenu.Rows.Add(menuRow);
 
             bsActionMenu.DataSource = _actionMenu;
+            // Mono's grid keeps reading the rows through the fields of the designer's source, a
+            // type (its rows showed no text): bound again, it reads the table's.
+            grdActionMenu.DataSource = null;
+            grdActionMenu.DataSource = bsActionMenu;
         }
 
         /// <summary>
