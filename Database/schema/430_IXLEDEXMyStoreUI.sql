@@ -38,7 +38,13 @@ CREATE TABLE StoreReplnSource (
     PacketCreationMode citext,
     IsExtinct boolean NOT NULL DEFAULT false,
     CreatedOn timestamp,
-    LastModifiedOn timestamp
+    LastModifiedOn timestamp,
+    -- As the head office sends them (084).
+    ShortName citext,
+    IncludeTaxInCost int,
+    CSTNo citext,
+    LSTNo citext,
+    GSTINDate date
 );
 -- StoreReplnSourceId is the int Id here: the reports filter it unquoted (= 5), GoodReturnModel
 -- compares TransitViaStoreReplnSourceId with it, others quote it ('5'). The columns are listed for
@@ -51,7 +57,8 @@ CREATE VIEW v_StoreReplnSource AS
            s.ReturnRateBasis, s.ReturnPriceListId, s.FormApplicable, s.PacketCreationMode, s.IsExtinct,
            s.CreatedOn, s.LastModifiedOn,
            CASE s.ReturnRateBasis WHEN 'L' THEN 'As per Last Received Price' WHEN 'P' THEN 'As per Price List'
-                                  WHEN 'N' THEN 'None' ELSE '' END::citext AS ReturnRateBasisDisplay
+                                  WHEN 'N' THEN 'None' ELSE '' END::citext AS ReturnRateBasisDisplay,
+           s.ShortName, s.IncludeTaxInCost, s.CSTNo, s.LSTNo, s.GSTINDate
       FROM StoreReplnSource s;
 -- A source's default terms (charges and taxes) by operation level, from the data sync (084
 -- deletes them by StoreReplnSourceId); the goods return (103) reads them by the quoted id.
