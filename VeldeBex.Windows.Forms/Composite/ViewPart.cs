@@ -78,13 +78,16 @@ namespace VeldeBex.Windows.Forms.Composite
             get { return false; }
         }
 
-        /// <summary>The focused control, looked up through nested containers.</summary>
+        /// <summary>
+        /// The focused control, looked up through nested containers; the grid stand-in's own
+        /// DataGridView, which takes the grid's focus, stands for the grid.
+        /// </summary>
         public Control GetActiveControl()
         {
             Control control = ActiveControl;
             while (control is ContainerControl && ((ContainerControl)control).ActiveControl != null)
                 control = ((ContainerControl)control).ActiveControl;
-            return control;
+            return control != null && control.Parent is C1.Win.C1FlexGrid.C1FlexGrid ? control.Parent : control;
         }
 
         #region Data binding

@@ -147,9 +147,8 @@ namespace Common.DataSync.Business
                 // stop sorting by number. Example: "S1_R2_000042_POSBILL.xml".
                 fileName = _sender.PeerCUID + "_" + _receiver.PeerCUID + "_" + _sequence.ToString().PadLeft(6, '0') + "_" + _eventName + ".xml";
                 // WriteSchema stores the column types and DateTimeMode with the data, which Load
-                // needs for its ReadSchema read. The path is built with a backslash, so folder
-                // should not end with one.
-                _data.WriteXml(folder + "\\" + fileName, XmlWriteMode.WriteSchema);
+                // needs for its ReadSchema read.
+                _data.WriteXml(Path.Combine(folder, fileName), XmlWriteMode.WriteSchema);
             }
             catch (Exception exc)
             {

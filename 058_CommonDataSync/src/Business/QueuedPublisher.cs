@@ -81,7 +81,7 @@ namespace Common.DataSync.Business
                 _logger.IndentLevel++;
 
                 //Check the <baseFolder>\Send exists or not
-                string baseSendFolderPath = VeldeBex.AppContext.ApplicationTempPath + "\\DataExchange\\Send\\";
+                string baseSendFolderPath = Path.Combine(VeldeBex.AppContext.ApplicationTempPath, "DataExchange", "Send");
 
                 DirectoryInfo baseSendFolder = new DirectoryInfo(baseSendFolderPath);
 
@@ -116,7 +116,7 @@ namespace Common.DataSync.Business
                 }
 
                 //Create Destination folder
-                string destFolder = baseSendFolderPath + _destinationPeer.PeerCUID;
+                string destFolder = Path.Combine(baseSendFolderPath, _destinationPeer.PeerCUID);
                 _logger.Log($"QueuedPublisher: Creating folder to store XML files at {destFolder}");
                 // The folder is named after the receiver, and the zip is later named the same way,
                 // for example "<CUID>.zip".

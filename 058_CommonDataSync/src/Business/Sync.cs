@@ -8,9 +8,10 @@ using Microsoft.Practices.Unity;
 namespace Common.DataSync.Business
 {
     /// <summary>
-    /// The first synchronization of a new store with its parent (step 3 of Setup): one manual data
-    /// exchange session that receives what the parent has uploaded for this store, processes it and
-    /// brings the statuses of both sides up to date, so that a package is applied once. Progress is reported through SyncStatusUpdated; a failure is thrown to the caller.
+    /// A manual data exchange session of the store with its parent (Synchronize Now, and step 3 of
+    /// Setup, the first synchronization): it sends the store's events not yet sent, receives what
+    /// the parent has uploaded for this store, processes it and brings the statuses of both sides up
+    /// to date, so that a package is sent and applied once. Progress is reported through SyncStatusUpdated; a failure is thrown to the caller.
     /// </summary>
     public class Sync
     {
@@ -37,6 +38,8 @@ namespace Common.DataSync.Business
             try
             {
                 session.InitializeSession();
+                OnSyncStatusUpdated("Sending data to the parent...");
+                Transmit(session);
                 OnSyncStatusUpdated("Receiving data from the parent...");
                 new Receiver().Receive(session, null, false);
                 OnSyncStatusUpdated("Processing the received data...");
@@ -50,6 +53,29 @@ namespace Common.DataSync.Business
                 logger.FlushToFile();
                 OnSyncStatusUpdated(string.Format("Data exchange session {0} closed.", session.SessionID));
             }
+        }
+
+        /// <summary>
+        /// Gathers the events not yet sent into one package for the parent, kept as a local send,
+        /// then uploads the sends not yet uploaded to the web database.
+        /// </summary>
+        private static void Transmit(Session session)
+        {
+            PeerManagerNPOS peerManager = new PeerManagerNPOS();
+            foreach (IPeer peer in peerManager.GetPeers())
+            {
+                if (peer == null)
+                    continue;
+                int maxEventTrackId;
+                List<IDataExchangeEvent> events = new UnpublishedEventsNPOS().Retrieve(session, peer, out maxEventTrackId,
+                    peerManager.GetLastSendDataStatus(peer.PeerCUID));
+                if (events.Count == 0)
+                    continue;
+                QueuedPublisher publisher = new QueuedPublisher();
+                events.ForEach(publisher.Enqueue);
+                publisher.Publish(session, maxEventTrackId);
+            }
+            new Transmitter().Transmit(session);
         }
 
         private void OnSyncStatusUpdated(string status)

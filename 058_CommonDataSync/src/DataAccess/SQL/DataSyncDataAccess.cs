@@ -471,6 +471,9 @@ namespace Common.DataSync.DataAccess.SQL
                 DbConnection transactionScopeConnection = POSDB.CreateConnection();
                 if (!(transactionScopeConnection.State == ConnectionState.Open))
                     transactionScopeConnection.Open();
+                // Mono's SqlClient commits or rolls back through the enlisted connection when the
+                // scope ends: the connection is closed once the transaction has completed.
+                Transaction.Current.TransactionCompleted += (sender, args) => transactionScopeConnection.Close();
 
                 try
                 {
@@ -595,10 +598,6 @@ namespace Common.DataSync.DataAccess.SQL
                 }
                 finally
                 {
-                    // The connection is closed here because it was opened by hand and is not owned
-                    // by the scope. It is closed before the scope is disposed.
-                    if ((transactionScopeConnection != null) && (transactionScopeConnection.State == ConnectionState.Open))
-                        transactionScopeConnection.Close();
                     _logger.IndentLevel--;
                 }
             }
@@ -1074,6 +1073,9 @@ namespace Common.DataSync.DataAccess.SQL
                 DbConnection transactionScopeConnection = WebDB.CreateConnection();
                 if (!(transactionScopeConnection.State == ConnectionState.Open))
                     transactionScopeConnection.Open();
+                // Mono's SqlClient commits or rolls back through the enlisted connection when the
+                // scope ends: the connection is closed once the transaction has completed.
+                Transaction.Current.TransactionCompleted += (sender, args) => transactionScopeConnection.Close();
 
                 try
                 {
@@ -1197,8 +1199,6 @@ namespace Common.DataSync.DataAccess.SQL
                 }
                 finally
                 {
-                    if ((transactionScopeConnection != null) && (transactionScopeConnection.State == ConnectionState.Open))
-                        transactionScopeConnection.Close();
                     _logger.IndentLevel--;
                 }
             }
@@ -1536,6 +1536,9 @@ namespace Common.DataSync.DataAccess.SQL
                 DbConnection transactionScopeConnection = WebDB.CreateConnection();
                 if (!(transactionScopeConnection.State == ConnectionState.Open))
                     transactionScopeConnection.Open();
+                // Mono's SqlClient commits or rolls back through the enlisted connection when the
+                // scope ends: the connection is closed once the transaction has completed.
+                Transaction.Current.TransactionCompleted += (sender, args) => transactionScopeConnection.Close();
 
                 try
                 {
@@ -1563,8 +1566,6 @@ namespace Common.DataSync.DataAccess.SQL
                 }
                 finally
                 {
-                    if ((transactionScopeConnection != null) && (transactionScopeConnection.State == ConnectionState.Open))
-                        transactionScopeConnection.Close();
                     _logger.IndentLevel--;
                 }
             }
