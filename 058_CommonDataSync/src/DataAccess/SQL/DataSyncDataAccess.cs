@@ -597,8 +597,6 @@ namespace Common.DataSync.DataAccess.SQL
                 }
                 finally
                 {
-                    // The connection is closed here because it was opened by hand and is not owned
-                    // by the scope. It is closed before the scope is disposed.
                     _logger.IndentLevel--;
                 }
             }
