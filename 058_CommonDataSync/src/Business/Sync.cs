@@ -11,7 +11,8 @@ namespace Common.DataSync.Business
     /// A manual data exchange session of the store with its parent (Synchronize Now, and step 3 of
     /// Setup, the first synchronization): it sends the store's events not yet sent, receives what
     /// the parent has uploaded for this store, processes it and brings the statuses of both sides up
-    /// to date, so that a package is sent and applied once. Progress is reported through SyncStatusUpdated; a failure is thrown to the caller.
+    /// to date, so that a package is sent and applied once. Progress is reported through
+    /// SyncStatusUpdated; a failure is thrown to the caller.
     /// </summary>
     public class Sync
     {
