@@ -24,6 +24,7 @@ CREATE TABLE PivotReportLayout (
     ChartLayoutData text,
     LastModifiedById int,
     LastModifiedOn timestamp,
+    ParentLayoutId int,
     UNIQUE (ReportType, LayoutName)
 );
 CREATE VIEW v_PivotReportLayout AS
@@ -33,9 +34,10 @@ CREATE VIEW v_PivotReportLayout AS
       LEFT JOIN PivotReportType t ON t.ReportType = l.ReportType
       LEFT JOIN AppUser mu ON mu.Id = l.LastModifiedById;
 
-CREATE FUNCTION spDxPivotReportLayoutDel(PivotReportLayoutId citext) RETURNS void
+-- A layout by its id (123's Delete) or by the head office's layout id (084's RemoveParentLayout).
+CREATE FUNCTION spDxPivotReportLayoutDel(PivotReportLayoutId citext DEFAULT NULL, ParentLayoutId int DEFAULT NULL) RETURNS void
     LANGUAGE sql AS $$
-    DELETE FROM PivotReportLayout WHERE Id = $1::int;
+    DELETE FROM PivotReportLayout WHERE Id = $1::int OR ParentLayoutId = $2;
 $$;
 
 -- Saved filter criteria (FilterType 'S' site, others item) and their values.
