@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Text;
 using Xunit;
 using static NPOS.Tests.DataExchangeTests;
 
@@ -34,7 +33,7 @@ namespace NPOS.Tests
                 Event("MOPCHANGE", "MOP", new[] { "MOPId", "MOPName", "Shortcode", "Type", "CurrencyId", "DisplayOrder", "IsExtinct", "AllowMultiLine", "PreventOverTendering", "IsDenoApplicable",
                         "IsSettlementApplicable", "MOPCCComPercent", "BlockPromotionMode", "RESTRICTBENEFIT", "ALLOWNEGATIVETENDER", "ALLOWGLOBALISSUERECEIVE", "MOP_WALLET_CONFIG",
                         "SITE_WALLET_CONFIG", "PluginAssemblyName", "PlugInClassName", "PlugInMethodName", "IsCountApplicable" },
-                    new[] { new object[] { mop, name + suffix, "DX1", "CSH", inr, 8, 0 }, new object[] { mop + 1, name, "DX2", "CSH", inr, 9, 0 } }.Take(2 - extinct).ToArray()),
+                    new[] { new object[] { mop, name + suffix, "DX1", "CHQ", inr, 8, 0 }, new object[] { mop + 1, name, "DX2", "CHQ", inr, 9, 0 } }.Take(2 - extinct).ToArray()),
                 With(Event("CURRENCYCHANGE", "Currency", new[] { "CurrencyId", "Name", "Shortcode", "Symbol", "ExchangeRate", "IsExtinct", "IsBase", "DecimalSymbol", "DecimalPlace", "ShowInMillions" },
                         new object[] { currency, name + suffix, "DXC", "D", 80, 0 }),
                     "CurrencyDeno", new[] { "CurrencyId", "Denomination", "PerUnitValue" }, new object[] { currency, "Note", 10 + extinct }),
@@ -80,13 +79,15 @@ namespace NPOS.Tests
         {
             int layout = Next("ReportLayout"), pivot = Convert.ToInt32(TestData.Read("SELECT ISNULL(MAX(ParentLayoutId), 0) + 1 FROM PivotReportLayout"));
             string name = TestData.UniqueName("Layout");
+            // A layout's data is the zip the till extracts, here the seed's invoice layout.
+            byte[] zip = (byte[])TestData.Read("SELECT LayoutData FROM v_ReportLayout WHERE LayoutName = 'POSInvoice'");
             Func<string, int, KeyValuePair<string, DataSet>[]> layouts = (suffix, extinct) =>
             {
                 KeyValuePair<string, DataSet> report = Event("REPORTLAYOUTCHANGE", "ReportLayout", new[] { "LayoutId", "LayoutName", "Category", "Extinct", "PrintingMode", "PrintingVersion", "ReportType",
                     "LayoutOwner", "TextReportDLLName", "TextReportClassName", "TEXTREPORTPAGEBREAKAT" });
                 report.Value.Tables[0].Columns.Add("LayoutData", typeof(byte[])).SetOrdinal(0);
-                report.Value.Tables[0].Rows.Add(Encoding.UTF8.GetBytes(name + suffix), layout, name + suffix, "Invoice", 0, "G", "2.0", "POSInvoice");
-                report.Value.Tables[0].Rows.Add(Encoding.UTF8.GetBytes(name), layout + 1, name + " 2", "Invoice", extinct, "T", "2.0", "POSInvoice");
+                report.Value.Tables[0].Rows.Add(zip, layout, name + suffix, "Invoice", 0, "G", "2.0", "POSInvoice");
+                report.Value.Tables[0].Rows.Add(zip, layout + 1, name + " 2", "Invoice", extinct, "T", "2.0", "POSInvoice");
                 return new[] { report, Event("PIVOTLAYOUTCHANGE", "PivotReportLayout", new[] { "ParentLayoutId", "SubCategory", "LayoutName", "LayoutData", "PageOrientation", "PageSize", "ShowGraph", "ChartLayoutData" },
                     new object[] { pivot, "SaleAnalysis", name + suffix, "<PivotLayout />", "Landscape", "A4", 0 }) };
             };
@@ -95,7 +96,7 @@ namespace NPOS.Tests
             Sync(layouts(" new", 1));
             Assert.Equal(name + " new/0/POSInvoice " + name + " 2/1/POSInvoice", TestData.Read("SELECT (SELECT LayoutName + '/' + CAST(Extinct AS varchar(1)) + '/' + ReportType FROM v_ReportLayout WHERE LayoutId = @id)"
                 + " + ' ' + (SELECT LayoutName + '/' + CAST(Extinct AS varchar(1)) + '/' + ReportType FROM v_ReportLayout WHERE LayoutId = @id + 1)", "@id", layout));
-            Assert.Equal(name + " new", Encoding.UTF8.GetString((byte[])TestData.Read("SELECT LayoutData FROM ReportLayoutData WHERE LayoutId = @id", "@id", layout)));
+            Assert.Equal(zip, (byte[])TestData.Read("SELECT LayoutData FROM ReportLayoutData WHERE LayoutId = @id", "@id", layout));
             Assert.Equal(name + " new/Sale Analysis", TestData.Read("SELECT LayoutName + '/' + DisplayName FROM v_PivotReportLayout WHERE ParentLayoutId = @id", "@id", pivot));
             Assert.Contains(name + " new", Views.GridTexts(Views.Show("ReportLayoutListView")));
         }
