@@ -9,7 +9,10 @@ CREATE TABLE AuditPlan (
     AssortmentType citext,
     PostStock int NOT NULL DEFAULT 0,
     IsExtinct int NOT NULL DEFAULT 0,
-    LastModifiedOn timestamp
+    LastModifiedOn timestamp,
+    -- The head office's id of the plan and its settings (data sync, 664_DxStock.sql).
+    ParentId citext UNIQUE, AuditPlanBasis citext, AuditPlanMode citext, IsMandatory int NOT NULL DEFAULT 0,
+    CreatedOn timestamp, CreatedById int, LastModifiedById int
 );
 CREATE VIEW v_AuditPlan AS SELECT p.*, p.Id AS AuditPlanId FROM AuditPlan p;
 
@@ -19,7 +22,8 @@ CREATE TABLE AuditPlanAssortment (
     Division citext, Section citext, Department citext, Article citext,
     Cat1 citext, Cat2 citext, Cat3 citext, Cat4 citext, Cat5 citext, Cat6 citext,
     ItemId citext,
-    Barcode citext
+    Barcode citext,
+    AuditPlanParentId citext
 );
 CREATE VIEW v_AuditPlanAssortment AS
     SELECT a.*, a.Id AS AuditPlanAssortmentId, p.AuditPlanName
