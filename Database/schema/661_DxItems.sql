@@ -92,12 +92,15 @@ CREATE FUNCTION spDxItemUpdBatch(ItemTableVar jsonb) RETURNS void
            LastModifiedOn = EXCLUDED.LastModifiedOn;
 $$;
 
+-- A price of an item the store does not hold yet waits for a later call (SITEPUBLISH passes all its
+-- prices after each of its item passes).
 CREATE FUNCTION spDxItemPriceInsUpdBatch(ItemPriceTableVar jsonb) RETURNS void
     LANGUAGE sql AS $$
     INSERT INTO ItemPrice (Id, ItemId, EffectiveDate, MRP, RSP, IsExtinct, LastModifiedOn)
     SELECT r ->> 0, r ->> 1, (r ->> 2)::timestamp, (r ->> 3)::numeric, (r ->> 4)::numeric,
            coalesce((r ->> 5)::int, 0), localtimestamp(0)
       FROM jsonb_array_elements($1) r
+     WHERE EXISTS (SELECT 1 FROM Item i WHERE i.Id = r ->> 1)
     ON CONFLICT (Id) DO UPDATE SET
            ItemId = EXCLUDED.ItemId, EffectiveDate = EXCLUDED.EffectiveDate, MRP = EXCLUDED.MRP, RSP = EXCLUDED.RSP,
            IsExtinct = EXCLUDED.IsExtinct, LastModifiedOn = EXCLUDED.LastModifiedOn, DataVersion = ItemPrice.DataVersion + 1;
