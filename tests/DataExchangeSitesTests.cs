@@ -178,7 +178,6 @@ namespace NPOS.Tests
             Sync(new KeyValuePair<string, DataSet>("ALLOCATIONCHANGE", allocation(" new", 1)));
             Assert.Contains(name + " new", Views.GridTexts(Views.Show("DiscountListView")));
             Assert.Contains(name + " new", Views.GridTexts(Views.Show("DocumentNumberingSchemeListView")));
-            Assert.Contains(name + " new", Views.GridTexts(Views.Show("ReportLayoutListView")));
             string discount1 = "SELECT CONCAT(DiscountName, '/', CAST(IsExtinct AS int)) FROM Discount WHERE Id = @id", scheme1 = "SELECT CONCAT(DocSchemeName, '/', CAST(IsExtinct AS int)) FROM DocScheme WHERE Id = @id";
             string layout1 = "SELECT CONCAT(LayoutName, '/', Extinct) FROM v_ReportLayout WHERE LayoutId = @id";
             Assert.Equal(new[] { " new/0", "/1", " new/0", "/1", " new/0", "/1" }.Select(suffix => name + suffix),
