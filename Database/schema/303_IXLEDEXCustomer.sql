@@ -88,7 +88,7 @@ DECLARE
     next_no bigint;
 BEGIN
     SELECT coalesce(max(substring(c.Id FROM '([0-9]+)$')::bigint), 0) + 1 INTO next_no FROM Customer c;
-    CustomerId := lpad(next_no::text, 8, '0');
+    CustomerId := lpad(next_no::text, greatest(8, length(next_no::text)), '0');
     INSERT INTO Customer (Id, CUID, TerminalId, FName, MName, LName, Address1, Address2, Address3, Pin, Phone1,
                           Phone2, Mobile, Email, DOB, DOA, SpouseName, Gender, Salutation, Profession, Religion,
                           City, District, State, Country, PANNo, AllowCreditSale, GSTIN, GSTDate, GSTStateCode,

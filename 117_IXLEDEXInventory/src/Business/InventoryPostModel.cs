@@ -310,6 +310,7 @@ namespace IXLEDEX.Inventory.Business
                 case StockEntryTypes.OUTADJUSTMENT:
                     _EntryType = "ADJO";
                     break;
+                case StockEntryTypes.OPENING:
                 case StockEntryTypes.OpeningStock:
                 case StockEntryTypes.OPNSTOCK:
                     _EntryType = "OPN";
