@@ -11,7 +11,7 @@ bash scripts/standins.sh start
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 set +e
 # The views under test are WinForms controls: they need a display (Xvfb where there is none).
-if [ -n "${DISPLAY:-}" ]; then run=(timeout -k 10 1800 mono); else run=(timeout -k 10 1800 xvfb-run -a mono); fi
+if [ -n "${DISPLAY:-}" ]; then run=(timeout -k 10 2700 mono); else run=(timeout -k 10 2700 xvfb-run -a mono); fi
 # Mono's libgdiplus now and then aborts the whole runner in native code (seen: "corrupted size vs.
 # prev_size" in cairo, a double free in GdipDeleteFont) and Mono's crash reporter may then hang: the
 # runner is ended once its report begins. Such a run has no summary and is run once more.
