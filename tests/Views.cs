@@ -61,9 +61,6 @@ namespace NPOS.Tests
         /// </summary>
         public static void Open(Control list, string column, string text, string button)
         {
-            // The window is laid out, as a user sees it, before its row is picked: Mono's grid, picking a row
-            // below its shown rows before that, scrolls from the row before the first.
-            Application.DoEvents();
             C1FlexGrid grid = Find<C1FlexGrid>(list);
             grid.Row = grid.FindRow(text, grid.Rows.Fixed, grid.Cols[column].Index, false, true, false);
             Press(list, button);
