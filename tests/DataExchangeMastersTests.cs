@@ -101,19 +101,6 @@ namespace NPOS.Tests
             Assert.Contains(name + " new", Views.GridTexts(Views.Show("ReportLayoutListView")));
         }
 
-        /// <summary>Stages the package and applies it by Synchronize Now; the session must complete.</summary>
-        private static void Sync(params KeyValuePair<string, DataSet>[] events)
-        {
-            Stage(events);
-            Assert.Contains("Synchronization complete.", Synchronize());
-        }
-
-        /// <summary>The next id of a table, as the head office's next row would have it.</summary>
-        private static int Next(string table)
-        {
-            return Convert.ToInt32(TestData.Read("SELECT ISNULL(MAX(Id), 0) + 1 FROM " + table));
-        }
-
         /// <summary>Another table of the event's rows.</summary>
         private static KeyValuePair<string, DataSet> With(KeyValuePair<string, DataSet> dxEvent, string table, string[] columns, params object[][] rows)
         {

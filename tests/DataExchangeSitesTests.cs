@@ -186,13 +186,6 @@ namespace NPOS.Tests
                 + " ' ', (SELECT COUNT(*) FROM ReportHeaderFooter WHERE Category = @code), ' ', (SELECT MailSubject FROM MailEventConfig WHERE EventName = @code))", discount, "@pivot", pivot, "@code", code));
         }
 
-        /// <summary>Stages the package and applies it by Synchronize Now; the session must complete.</summary>
-        private static void Sync(params KeyValuePair<string, DataSet>[] events)
-        {
-            Stage(events);
-            Assert.Contains("Synchronization complete.", Synchronize());
-        }
-
         /// <summary>The store's address as My Store shows it.</summary>
         private static string StoreAddress()
         {
@@ -206,12 +199,6 @@ namespace NPOS.Tests
         private static string Read(string sql, object id, params object[] parameters)
         {
             return Convert.ToString(TestData.Read(sql, new object[] { "@id", id }.Concat(parameters).ToArray()));
-        }
-
-        /// <summary>The next id of a table, as the head office's next row would have it.</summary>
-        private static int Next(string table, string column = "Id")
-        {
-            return Convert.ToInt32(TestData.Read("SELECT ISNULL(MAX(" + column + "), 0) + 1 FROM " + table));
         }
 
         /// <summary>The store's rows that the SQL reads, as a package's table of the name.</summary>

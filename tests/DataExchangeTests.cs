@@ -48,6 +48,19 @@ namespace NPOS.Tests
             return status;
         }
 
+        /// <summary>Stages the package and applies it by Synchronize Now; the session must complete.</summary>
+        public static void Sync(params KeyValuePair<string, DataSet>[] events)
+        {
+            Stage(events);
+            Assert.Contains("Synchronization complete.", Synchronize());
+        }
+
+        /// <summary>The next id of a table, as the head office's next row would have it.</summary>
+        public static int Next(string table, string column = "Id")
+        {
+            return Convert.ToInt32(TestData.Read("SELECT ISNULL(MAX(" + column + "), 0) + 1 FROM " + table));
+        }
+
         [Fact]
         public void SynchronizeNowAppliesAStagedReasonPackageOnce()
         {
