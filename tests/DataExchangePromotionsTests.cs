@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Xunit;
+using static NPOS.Tests.DataExchangeTests;
 
 namespace NPOS.Tests
 {
@@ -82,21 +83,6 @@ namespace NPOS.Tests
                 new object[] { card, "A", 1, "Asha", lastName });
             Add(data, "LPBENEFITEXPDETAIL", "LPBENEFITEXPDETAILID");
             return Add(data, "LPCARDBENEFIT", "CARDNO BENEFITID LPCARDBENEFITDETAILID EFFECTIVEFROM ISACTIVE", benefits);
-        }
-
-        private static DataSet Add(DataSet data, string table, string columns, params object[][] rows)
-        {
-            DataTable added = data.Tables.Add(table);
-            foreach (string column in columns.Split(' '))
-                added.Columns.Add(column);
-            foreach (object[] row in rows)
-                added.Rows.Add(row);
-            return data;
-        }
-
-        private static KeyValuePair<string, DataSet> Event(string name, DataSet data)
-        {
-            return new KeyValuePair<string, DataSet>(name, data);
         }
     }
 }

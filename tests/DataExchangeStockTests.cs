@@ -5,6 +5,7 @@ using System.Data.Common;
 using System.Linq;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static NPOS.Tests.DataExchangeTests;
 
 namespace NPOS.Tests
 {
@@ -111,21 +112,6 @@ namespace NPOS.Tests
         {
             DataSet data = Add(new DataSet(), "DayStlmParamACC", "DAYSTLMPARAMACCID NAME SIGN DISPLAYORDER AUTO ISMANDATORY IsExtinct", new object[] { id, name, "-", 1, 0, 1, extinct });
             return Add(data, "DayStlmParamOTH", "DAYSTLMPARAMOTHID NAME TYPE LENGTH PRECISION ISMANDATORY IsExtinct ListVALUES VALIDATELIST", new object[] { id, name, "List", 10, 0, 0, extinct, "Sunny,Rainy", 1 });
-        }
-
-        private static DataSet Add(DataSet data, string table, string columns, params object[][] rows)
-        {
-            DataTable added = data.Tables.Add(table);
-            foreach (string column in columns.Split(' '))
-                added.Columns.Add(column);
-            foreach (object[] row in rows)
-                added.Rows.Add(row);
-            return data;
-        }
-
-        private static KeyValuePair<string, DataSet> Event(string name, DataSet data)
-        {
-            return new KeyValuePair<string, DataSet>(name, data);
         }
     }
 }

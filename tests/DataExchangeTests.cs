@@ -24,13 +24,24 @@ namespace NPOS.Tests
         /// <summary>One event of a package: its name and a table of the rows its handler reads.</summary>
         public static KeyValuePair<string, DataSet> Event(string name, string table, string[] columns, params object[][] rows)
         {
-            DataSet data = new DataSet();
-            DataTable rowsTable = data.Tables.Add(table);
-            foreach (string column in columns)
-                rowsTable.Columns.Add(column);
-            foreach (object[] row in rows)
-                rowsTable.Rows.Add(row);
+            return Event(name, Add(new DataSet(), table, string.Join(" ", columns), rows));
+        }
+
+        /// <summary>One event of a package: its name and the tables its handler reads.</summary>
+        public static KeyValuePair<string, DataSet> Event(string name, DataSet data)
+        {
             return new KeyValuePair<string, DataSet>(name, data);
+        }
+
+        /// <summary>Adds a table of the columns (named, space-separated) and rows to the event's data.</summary>
+        public static DataSet Add(DataSet data, string table, string columns, params object[][] rows)
+        {
+            DataTable added = data.Tables.Add(table);
+            foreach (string column in columns.Split(' '))
+                added.Columns.Add(column);
+            foreach (object[] row in rows)
+                added.Rows.Add(row);
+            return data;
         }
 
         /// <summary>Stages the package for this store (ST000001) and returns its web row's id.</summary>

@@ -56,9 +56,6 @@ namespace NPOS.Tests
             TestData.Execute("INSERT INTO StoreReplnSource (StoreReplnSourceName, City) VALUES (@Name, 'Nashik')", "@Name", source);
             ModalRootWindow();
             ViewPart view = Views.Show("MyStoreView");
-            // The window is laid out, as a user sees it, before its row is picked: Mono's grid, picking a row
-            // below its shown rows before that, scrolls from the row before the first.
-            Application.DoEvents();
 
             Dialogs.HandleWhile(() => Views.Open(view, "StoreReplnSourceName", source, "btnView"),
                 dialog => Views.Press(dialog, "btnClose"), DialogResult.None);

@@ -42,6 +42,8 @@ namespace NPOS.Tests
 
         private static ViewPart ShowIn(ViewPart view, string name, string regionName)
         {
+            // The page's window is as big as the view's design, as the program's window shows it.
+            RegionManager.Instance.GetRegion(regionName).Host.FindForm().ClientSize = view.Size;
             RegionManager.Instance.GetRegion(regionName).AddView(view, name);
             RegionManager.Instance.GetRegion(regionName).ShowView(name);
             Application.DoEvents();
