@@ -104,9 +104,7 @@ namespace NPOS.Tests
         /// <summary>Another table of the event's rows.</summary>
         private static KeyValuePair<string, DataSet> With(KeyValuePair<string, DataSet> dxEvent, string table, string[] columns, params object[][] rows)
         {
-            DataTable rowsTable = Event(null, table, columns, rows).Value.Tables[0];
-            rowsTable.DataSet.Tables.Remove(rowsTable);
-            dxEvent.Value.Tables.Add(rowsTable);
+            Add(dxEvent.Value, table, string.Join(" ", columns), rows);
             return dxEvent;
         }
     }
