@@ -3,8 +3,10 @@
 // of the events it is given, each a DataSet of the rows its handler reads.
 //   mono HeadOffice.exe <store CUID> <EVENT>=<table file>[,<table file>...] [<EVENT>=... ...]
 // A table file is tab-separated text named after the table the event's handler reads (Reason.txt),
-// its first line the column names (ReasonId, Reason, Type, IsExtinct), a row a line. The web database
-// is the connection WebDB of VeldeBex.config beside the program.
+// its first line the column names (ReasonId, Reason, Type, IsExtinct), a row a line. An empty field is
+// sent as null, as a head-office package leaves a null column out. A column named @Name (@LayoutData)
+// holds bytes: each of its fields names a file whose bytes are sent. The web database is the
+// connection WebDB of VeldeBex.config beside the program.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -21,7 +23,10 @@ namespace HeadOffice
         {
             if (args.Length < 2)
             {
-                Console.Error.WriteLine("usage: HeadOffice.exe <store CUID> <EVENT>=<table file>[,<table file>...] [<EVENT>=... ...]");
+                Console.Error.WriteLine("usage: HeadOffice.exe <store CUID> <EVENT>=<table file>[,<table file>...] [<EVENT>=... ...]\n"
+                    + "  a table file: tab-separated text named after the table (Reason.txt), its first line the column\n"
+                    + "  names, a row a line; an empty field is sent as null; a column named @Name holds bytes, each\n"
+                    + "  field naming the file whose bytes it sends");
                 return 2;
             }
             List<KeyValuePair<string, DataSet>> events = new List<KeyValuePair<string, DataSet>>();
@@ -34,10 +39,20 @@ namespace HeadOffice
                     string[] lines = File.ReadAllLines(tableFile);
                     DataTable table = rows.Tables.Add(Path.GetFileNameWithoutExtension(tableFile));
                     foreach (string column in lines[0].Split('\t'))
-                        table.Columns.Add(column);
+                        if (column.StartsWith("@"))
+                            table.Columns.Add(column.Substring(1), typeof(byte[]));
+                        else
+                            table.Columns.Add(column);
                     for (int line = 1; line < lines.Length; line++)
                         if (lines[line].Length > 0)
-                            table.Rows.Add(lines[line].Split('\t'));
+                        {
+                            string[] fields = lines[line].Split('\t');
+                            object[] values = new object[fields.Length];
+                            for (int c = 0; c < fields.Length; c++)
+                                if (fields[c].Length > 0)
+                                    values[c] = table.Columns[c].DataType == typeof(byte[]) ? File.ReadAllBytes(fields[c]) : (object)fields[c];
+                            table.Rows.Add(values);
+                        }
                 }
                 events.Add(new KeyValuePair<string, DataSet>(eventFiles[0], rows));
             }
