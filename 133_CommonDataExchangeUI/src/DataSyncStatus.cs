@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
+using VeldeBex;
+using VeldeBex.EventBroker;
 using VeldeBex.Windows.Forms.Composite;
 using VeldeBex.Windows.Forms.Controls;
 using Common.DataSync.Business;
@@ -12,7 +14,8 @@ namespace Common.DataExchange.UI
 {
     /// <summary>
     /// Synchronize Now: one manual data exchange session with the parent, as Setup's step runs it
-    /// (058's Sync), its status lines shown up to the session's end or the error that stopped it.
+    /// (058's Sync), its status lines and the errors it logs shown up to the session's end or the
+    /// error that stopped it.
     /// </summary>
     public class DataSyncStatus : ViewPart
     {
@@ -34,16 +37,24 @@ namespace Common.DataExchange.UI
         {
             Sync sync = new Sync(new List<string>());
             sync.SyncStatusUpdated += (sender, e) => AppendStatusText(e.Status);
+            // The errors the session logs (and goes on after) are shown as Setup's step 3 shows them.
+            bool syncError = false;
+            EventHandler<GlobalEventArgs> logError = (sender, e) => { syncError = true; AppendStatusText("ERROR: " + e.EventData.ToString().TrimEnd()); };
+            ApplicationEventBroker.Instance.RegisterSubscriber("AfterLogError", logError);
             AppendStatusText("Starting synchronization with parent...");
             try
             {
                 sync.Execute(null);
-                AppendStatusText("Synchronization complete.");
+                AppendStatusText(syncError ? "Synchronization completed with Errors. Please see log file." : "Synchronization complete.");
             }
             catch (Exception ex)
             {
                 AppendStatusText("ERROR: " + ex.Message);
                 if (ExceptionPolicy.HandleException(ex, "WinFormUIPolicy")) throw;
+            }
+            finally
+            {
+                ApplicationEventBroker.Instance.UnregisterSubscriber("AfterLogError", logError);
             }
         }
 
