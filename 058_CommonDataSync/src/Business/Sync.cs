@@ -32,9 +32,7 @@ namespace Common.DataSync.Business
                 OnSyncStatusUpdated("Tables left out: " + string.Join(", ", _noSyncTables));
 
             Session session = (Session)SessionManager.CreateSession(RunMode.Manual);
-            // The session's log row names the file its lines go to (the dashboard's Show logs reads it).
             FlatFileLogger logger = (FlatFileLogger)VeldeBex.Unity.Instance.Resolve<ILogger>();
-            SessionManager.UpdateLogFile(Path.Combine(logger.LogFilePath, logger.LogFileName + ".log"), session.SessionID);
             OnSyncStatusUpdated(string.Format("Data exchange session {0} started.", session.SessionID));
             try
             {
@@ -52,6 +50,9 @@ namespace Common.DataSync.Business
             {
                 session.CloseSession();
                 logger.FlushToFile();
+                // The session's log row names the file its lines went to (the dashboard's Show logs
+                // reads it), as the session leaves it: a logged error renames it ..._Error.log.
+                SessionManager.UpdateLogFile(Path.Combine(logger.LogFilePath, logger.LogFileName + ".log"), session.SessionID);
                 OnSyncStatusUpdated(string.Format("Data exchange session {0} closed.", session.SessionID));
             }
         }
