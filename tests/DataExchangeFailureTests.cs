@@ -36,7 +36,6 @@ namespace NPOS.Tests
             finally
             {
                 // The failed receive would hold back every later package from the head office.
-                TestData.Execute("DELETE FROM DXReceiveData WHERE DXReceiveId IN (SELECT Id FROM DXReceive WHERE WebDxId = @upload)", "@upload", upload);
                 TestData.Execute("DELETE FROM DXReceive WHERE WebDxId = @upload", "@upload", upload);
             }
             Assert.Contains("ERROR: Column 'Type' does not belong to table Reason.", status);
