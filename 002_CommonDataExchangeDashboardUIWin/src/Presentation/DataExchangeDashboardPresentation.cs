@@ -127,12 +127,22 @@ namespace Common.DataExchangeDashboard.UI.WinForm.Presentation
 
         public void ViewSendManageStatus()
         {
-            ShowView("DataExchangeManageStatus", new ParameterOverride("dxType", "DxSend"));
+            ShowManageStatus("DxSend");
         }
 
         public void ViewReceiveMangeStatus()
         {
-            ShowView("DataExchangeManageStatus", new ParameterOverride("dxType", "DxReceive"));
+            ShowManageStatus("DxReceive");
+        }
+
+        /// <summary>Opens Manage Status on the package selected in the list of dxType; the lists then show its status.</summary>
+        private void ShowManageStatus(string dxType)
+        {
+            DataRowView row = (dxType == "DxReceive" ? _receiveList : _sendList).Current as DataRowView;
+            if (row == null)
+                return;
+            ShowView("DataExchangeManageStatus", new ParameterOverride("dxType", dxType), new ParameterOverride("dxId", DBValueToCLRConverter.ToInt(row[dxType + "Id"], 0)));
+            RefreshStatus();
         }
 
         /// <summary>
