@@ -398,16 +398,22 @@ INSERT INTO MDAppSetting (AppSettingShortCode, AppSettingName, Description, Sett
 -- backup tab).
 UPDATE MDAppSetting SET AppSettingCategory = 'BACKUP' WHERE AppSettingShortCode = 'BackupCopyLocation';
 
--- issue 13: the web database's sites (served by this database): the head office and this store,
--- which the Web DB Status Updater's sender and receiver lookups list; the store's site names its
--- parent, which sends it the head office's packages.
-INSERT INTO Site (SiteKey, CUID, Name, Version, CP, ParentCUID)
-    SELECT 'HO', p.CUID, p.Name, si.Version, p.CP, NULL FROM StoreParent p, SysInfo si
-    UNION ALL SELECT 'MAIN', s.CUID, s.StoreName, si.Version, si.CP, s.ParentCUID FROM Store s, SysInfo si;
-
 -- issue 15: the store's telephone country code, as the head office's sync sets it (MDISD, 510);
 -- a new customer takes it. My Store shows the code itself (ISDCode).
 UPDATE Store SET MDISDId = (SELECT Id FROM MDISD WHERE ISDCode = '91'), ISDCode = '91';
+
+-- issue 13: the web database's sites (served by this database): the head office and this store,
+-- which the Web DB Status Updater's sender and receiver lookups list; the store's site names its
+-- parent, which sends it the head office's packages. issue 41: the head office publishes the
+-- store's site with the store's own values in the columns Setup's step 1 reads (630_Setup.sql),
+-- and the site's parent (v_SiteParent) as the store's parent.
+INSERT INTO Site (SiteKey, CUID, Name, Version, CP, ParentCUID, StoreId, ShortName, StoreStartDate, GSTStateCode,
+                  GSTINNo, GSTINDate, SiteDocIN, MDISDId)
+    SELECT 'HO', p.CUID, p.Name, si.Version, p.CP, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL
+      FROM StoreParent p, SysInfo si
+    UNION ALL SELECT 'MAIN', s.CUID, s.StoreName, si.Version, si.CP, s.ParentCUID, s.Id, s.ShortName, s.StartDate,
+                     s.GSTStateCode, s.GSTIN, s.GSTINDate, s.SiteDocIN, s.MDISDId FROM Store s, SysInfo si;
+INSERT INTO SiteParent (CUID, Name, CP, Version) SELECT p.CUID, p.Name, p.CP, si.Version FROM StoreParent p, SysInfo si;
 
 -- issue 17 (POS bills): the till sells from the shop floor, which holds stock of the two items
 -- of 489_IXLEDEXPOSBillSeed.sql (an opening stock entry); the stock postings go in to and
