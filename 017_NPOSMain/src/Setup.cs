@@ -1079,6 +1079,9 @@ namespace NPOSMain
                     SqlConnection conn = new SqlConnection(AppContext.ConnectionString);
                     if (conn.State != ConnectionState.Open)
                         conn.Open();
+                    // Mono's SqlClient commits or rolls back through the enlisted connection when the
+                    // scope ends: the connection is closed once the transaction has completed.
+                    Transaction.Current.TransactionCompleted += (s, args) => conn.Close();
                     try
                     {
                         this.AppendStatusText("Starting store record creation...", true);
@@ -1099,9 +1102,6 @@ namespace NPOSMain
                     }
                     finally
                     {
-                        // Mono's SqlClient commits or rolls back through the enlisted connection when the
-                        // scope ends: the connection is closed once the transaction has completed.
-                        Transaction.Current.TransactionCompleted += (s, args) => conn.Close();
                     }
                 }
 
