@@ -115,5 +115,44 @@ namespace NPOS.Tests
                 setup.Close();
             }
         }
+
+        [Fact]
+        public void SetupsFirstStepCreatesTheStoreOnAServerWithoutOne()
+        {
+            // A new store server (README): the seed's store, its parent and receive rows kept aside and
+            // removed, the published site unclaimed. Step 1 creates the store from the site and claims it;
+            // the head office then stages for it and step 3 completes. The seed's rows come back after.
+            string columns = (string)TestData.Read("SELECT string_agg(column_name, ', ') FROM information_schema.columns WHERE table_name = 'store' AND is_generated = 'NEVER'");
+            TestData.Execute("SELECT * INTO SetupStore FROM Store; SELECT * INTO SetupParent FROM StoreParent; DELETE FROM Store; DELETE FROM StoreParent;"
+                + " DELETE FROM DXReceive; UPDATE Site SET CP = NULL WHERE SiteKey = 'MAIN'");
+            NPOSMain.Setup setup = new NPOSMain.Setup(), next = new NPOSMain.Setup();
+            try
+            {
+                setup.Show();
+                Application.DoEvents();
+                Views.Find<TextBox>(setup, "txtSiteKey").Text = "MAIN";
+                Views.Find<TextBox>(setup, "txtWebConfigFile").Text = AppContext.ConfigFilePath;
+                Views.Find<TextBox>(setup, "txtLicenseKey").Text = "licence";
+                Assert.Equal(0, Dialogs.CloseWhile(() => Views.Press(setup, "btnStep1")));
+                Assert.Equal("Completed", Views.Find<Label>(setup, "lblStep1").Text);
+                Assert.Equal("1/MAIN/Head Office/Head Office/000/3651", TestData.Read("SELECT CAST(s.Id AS varchar(10)) + '/' + s.SiteKey + '/' + s.ParentName + '/' + p.Name"
+                    + " + '/' + (SELECT CP FROM Site WHERE SiteKey = 'MAIN') + '/' + (SELECT CAST(COUNT(*) AS varchar(10)) FROM POSCalendar) FROM Store s JOIN StoreParent p ON p.CUID = s.ParentCUID"));
+
+                Stage(Event("REASON", "Reason", new[] { "ReasonId", "Reason", "Type", "IsExtinct" }, new object[] { Next("Reason"), TestData.UniqueName("Reason"), "NOS", 0 }));
+                next.Show();
+                Application.DoEvents();
+                Assert.Equal(0, Dialogs.CloseWhile(() => Views.Press(next, "btnStep3")));
+                Assert.Equal("Completed", Views.Find<Label>(next, "lblStep3").Text);
+                Assert.True(next.IsSetupComplete());
+            }
+            finally
+            {
+                setup.Close();
+                next.Close();
+                TestData.Execute("DELETE FROM Store; DELETE FROM StoreParent; DELETE FROM POSCalendar; INSERT INTO StoreParent SELECT * FROM SetupParent");
+                TestData.Execute("INSERT INTO Store (" + columns + ") SELECT " + columns + " FROM SetupStore; DROP TABLE SetupStore; DROP TABLE SetupParent;"
+                    + " UPDATE Site SET CP = (SELECT CP FROM SysInfo), VersionUpdated = 0 WHERE SiteKey = 'MAIN'");
+            }
+        }
     }
 }
