@@ -67,11 +67,12 @@ CREATE OR REPLACE VIEW v_ItemPrice AS
       JOIN Item i ON i.Id = p.ItemId;
 
 -- The customer's loyalty card's validity (the reports' customer lookup reads it); a middle name
--- left empty by the customer screen adds no space to the name.
+-- left empty by the customer screen adds no space to the name; the ISD's country (the till's
+-- customer reads it).
 CREATE OR REPLACE VIEW v_Customer AS
     SELECT c.*, c.Id AS CustomerId,
            trim(concat_ws(' ', c.FName, nullif(c.MName, ''), c.LName))::citext AS CustomerName,
-           i.ISDCode, g.StateName AS GSTStateName, g.Abbreviation, lc.ValidUpto AS LPCardValidUpto
+           i.ISDCode, g.StateName AS GSTStateName, g.Abbreviation, lc.ValidUpto AS LPCardValidUpto, i.CountryName
       FROM Customer c
       LEFT JOIN MDISD i ON i.Id = c.MDISDId
       LEFT JOIN GSTState g ON g.StateCode = c.GSTStateCode

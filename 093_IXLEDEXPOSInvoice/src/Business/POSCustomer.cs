@@ -1576,7 +1576,7 @@ namespace IXLEDEX.POS.Invoice.Business
             // A new customer is built by querying an id of -1, which matches no row; Get_Data then
             // adds one blank row so Load can read defaults from the same column layout as a stored
             // customer.
-            Get_Data(new FilterCriteria(Customers.Fields.CustomerId + " = -1"));
+            Get_Data(new FilterCriteria(Customers.Fields.CustomerId + " = '-1'"));
         }
 
         /// <summary>
