@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using IXLEDEX.POS.Invoice.Business;
+using IXLEDEX.POS.Invoice.UI;
 using IXLEDEX.POS.Invoice.UI.Presentation;
 using Common.Types.ItemScan;
 using VeldeBex.Windows.Forms.Composite;
@@ -126,6 +127,43 @@ namespace NPOS.Tests
                 screen.HostRegion.RemoveView(screen.RegisteredName, true);
                 TillMode("P");
             }
+        }
+
+        [Fact]
+        public void CustomerAddedAtTheTillIsCarriedByTheSavedBill()
+        {
+            string name = TestData.UniqueName("AC").Replace(" ", "");
+            string mobile = "98" + (DateTime.Now.Ticks % 100000000).ToString("D8");
+            POSInvoiceTests.OpenSession();
+            List<string> shown = new List<string>();
+            ViewPart screen = Views.Show("POS");
+            try
+            {
+                InvoicePresentation presentation = Unity.Instance.Resolve<InvoicePresentation>();
+                Dialogs.CloseWhile(() => presentation.New());
+                presentation.ShowCustomer();
+                CustomerAdditionUI addition = Views.Find<CustomerAdditionUI>(screen);
+                Views.Find<TextBox>(addition, "txtFName").Text = name;
+                Views.Find<TextBox>(addition, "txtLName").Text = "Till";
+                Views.Find<TextBox>(addition, "txtMobile").Text = "98765";
+                Dialogs.HandleWhile(() => Views.Press(addition, "btnSave"), d => shown.Add(Dialogs.MessageText(d)), DialogResult.Yes);
+                Views.Find<TextBox>(addition, "txtMobile").Text = mobile;
+                Dialogs.HandleWhile(() => Views.Press(addition, "btnSave"), d => shown.Add(Dialogs.MessageText(d)), DialogResult.Yes);
+            }
+            finally
+            {
+                screen.HostRegion.RemoveView(screen.RegisteredName, true);
+            }
+            IInvoice invoice = Unity.Instance.Resolve<IInvoice>();
+            POSInvoiceTests.AddItem(invoice, "8901000000017", 1);
+            POSInvoiceTests.AddItem(invoice, "8901000000024", 1);
+            POSInvoiceTests.Cash(invoice).Tender = invoice.NetPayable;
+            invoice.Save();
+
+            Assert.Contains("Mobile no length is not valid", shown[0]);
+            Assert.Equal(name, TestData.Read("SELECT FName FROM Customer WHERE Mobile = @Mobile", "@Mobile", mobile));
+            Assert.Equal(TestData.Read("SELECT Id FROM Customer WHERE Mobile = @Mobile", "@Mobile", mobile),
+                TestData.Read("SELECT CustomerId FROM POSBill WHERE BillNo = @BillNo", "@BillNo", invoice.BillNo));
         }
 
         /// <summary>This till's mode (P billing, D delivery slips), its terminal and bill made anew for it.</summary>
