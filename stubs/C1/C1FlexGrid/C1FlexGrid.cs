@@ -1021,6 +1021,13 @@ namespace C1.Win.C1FlexGrid
         {
             if (e.ListChangedType == ListChangedType.ItemAdded || e.ListChangedType == ListChangedType.Reset)
                 foreach (DataGridViewRow row in _dgv.Rows) if (row.Height != _defaultRowSize && row.Tag == null) row.Height = _defaultRowSize;
+            // Mono's grid, losing a row, keeps its current cell's old address (and hands that row to
+            // its source) while it shows the cell where it now stands: set there again, and handed on.
+            if (e.ListChangedType == ListChangedType.ItemDeleted && _dgv.CurrentCell != null)
+            {
+                _dgv.CurrentCell = _dgv.CurrentCell;
+                Dgv_CurrentCellChanged(_dgv, EventArgs.Empty);
+            }
             OnAfterDataRefresh(e);
         }
 
