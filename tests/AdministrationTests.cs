@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
 using VeldeBex.Windows.Forms.Composite;
 using Xunit;
 
@@ -51,6 +53,38 @@ namespace NPOS.Tests
                     dialog => shown.Add(Dialogs.IsMessage(dialog) ? Dialogs.MessageText(dialog) : dialog.Text), DialogResult.Cancel);
 
             Assert.Equal(new[] { "ListConfigUI", "ListConfigUI" }, shown);
+        }
+
+        /// <summary>
+        /// A list's filter sets, the first removed (Remove Set): the set that took its row, as the grid
+        /// shows it, is the one Edit Set opens.
+        /// </summary>
+        [Fact]
+        public void ListsEditSetOpensTheShownSetAfterRemoveSet()
+        {
+            int listId = Convert.ToInt32(TestData.Read("SELECT Id FROM MDList WHERE ListShortCode = 'CustomerList'"));
+            string[] fields = { "City", "Mobile", "CustomerName" };
+            for (int set = 1; set <= fields.Length; set++)
+                TestData.Execute("INSERT INTO ListPrefFilter (MDListId, SetId, SetJoinOperator, FieldName, Operator, Expr1) VALUES (@list, @set, @join, @field, 'Is Not Empty', '')",
+                    "@list", listId, "@set", set, "@join", set == 1 ? "" : "AND", "@field", fields[set - 1]);
+            try
+            {
+                Panel root = Views.RootWindow();
+                Views.Open(Views.Show("Lists"), "ListShortCode", "CustomerList", "btnEdit");
+                ViewPart config = root.Controls.OfType<ViewPart>().Single();
+                Views.Open(config, "SetId", "1", "btnRemoveSet");
+                C1FlexGrid sets = Views.Find<C1FlexGrid>(config);
+                string opened = null;
+                Dialogs.HandleWhile(() => Views.Press(config, "btnEditSet"),
+                    window => opened = opened ?? Views.GridTexts(window).FirstOrDefault(fields.Contains), DialogResult.Cancel);
+
+                Assert.Equal("2", Convert.ToString(sets[sets.Row, "SetId"]));
+                Assert.Equal("Mobile", opened);
+            }
+            finally
+            {
+                TestData.Execute("DELETE FROM ListPrefFilter WHERE MDListId = @list", "@list", listId);
+            }
         }
     }
 }

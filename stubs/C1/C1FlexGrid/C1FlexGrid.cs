@@ -1021,8 +1021,9 @@ namespace C1.Win.C1FlexGrid
         {
             if (e.ListChangedType == ListChangedType.ItemAdded || e.ListChangedType == ListChangedType.Reset)
                 foreach (DataGridViewRow row in _dgv.Rows) if (row.Height != _defaultRowSize && row.Tag == null) row.Height = _defaultRowSize;
-            // Mono's grid, losing a row, keeps its current cell's old address (and hands that row to
-            // its source) while it shows the cell where it now stands: set there again, and handed on.
+            // Mono's grid, losing its current row, moves to the next row by that row's index before the
+            // removal, keeps that index and hands it to its source (one row past the one it shows):
+            // the current cell is set again where it stands, and handed on.
             if (e.ListChangedType == ListChangedType.ItemDeleted && _dgv.CurrentCell != null)
             {
                 _dgv.CurrentCell = _dgv.CurrentCell;
