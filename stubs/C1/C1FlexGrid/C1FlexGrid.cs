@@ -1021,6 +1021,14 @@ namespace C1.Win.C1FlexGrid
         {
             if (e.ListChangedType == ListChangedType.ItemAdded || e.ListChangedType == ListChangedType.Reset)
                 foreach (DataGridViewRow row in _dgv.Rows) if (row.Height != _defaultRowSize && row.Tag == null) row.Height = _defaultRowSize;
+            // Mono's grid, losing its current row, moves to the next row by that row's index before the
+            // removal, keeps that index and hands it to its source (one row past the one it shows):
+            // the current cell is set again where it stands, and handed on.
+            if (e.ListChangedType == ListChangedType.ItemDeleted && _dgv.CurrentCell != null)
+            {
+                _dgv.CurrentCell = _dgv.CurrentCell;
+                Dgv_CurrentCellChanged(_dgv, EventArgs.Empty);
+            }
             OnAfterDataRefresh(e);
         }
 
