@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using VeldeBex.Windows.Forms.Composite;
@@ -7,7 +8,8 @@ namespace NPOS.Tests
 {
     /// <summary>
     /// A head-office package whose handler fails: Synchronize Now's window tells the error the
-    /// session logs, and the dashboard's Show logs opens that session's log.
+    /// session logs, and the dashboard's Show logs opens that session's log; the failed receive holds
+    /// back every later package until support resolves it with Manage Status.
     /// </summary>
     [Collection("Program database")]
     public class DataExchangeFailureTests
@@ -20,9 +22,7 @@ namespace NPOS.Tests
         [Fact]
         public void AFailedPackageIsToldInTheWindowAndItsSessionsLogOpens()
         {
-            // REASON's handler reads a Type column the package lacks.
-            int upload = DataExchangeTests.Stage(DataExchangeTests.Event("REASON", "Reason", new[] { "ReasonId", "Reason", "IsExtinct" },
-                new object[] { DataExchangeTests.Next("Reason"), TestData.UniqueName("Reason"), 0 }));
+            int upload = StageFailing(DataExchangeTests.Next("Reason"));
             string status, log = null;
             try
             {
@@ -41,6 +41,48 @@ namespace NPOS.Tests
             Assert.Contains("ERROR: Column 'Type' does not belong to table Reason.", status);
             Assert.Contains("Synchronization completed with Errors. Please see log file.", status);
             Assert.Contains("Message: Column 'Type' does not belong to table Reason.", log);
+        }
+
+        [Fact]
+        public void ManageStatusMarksAFailedReceiveProcessedAndTheNextSessionAppliesALaterPackage()
+        {
+            int id = DataExchangeTests.Next("Reason");
+            int failed = StageFailing(id);
+            try
+            {
+                DataExchangeTests.Synchronize();
+                string receive = Convert.ToString(TestData.Read("SELECT Id FROM DXReceive WHERE WebDxId = @failed", "@failed", failed));
+
+                // Receive tab: the failed row, right-click > Manage Status, status 30 with the program's password, Update.
+                ViewPart page = Views.Show("DataExchange");
+                C1FlexGrid grid = Views.Find<C1FlexGrid>(page, "flexReceiveDataExchange");
+                Assert.Equal("FAILED", grid[grid.FindRow(receive, grid.Rows.Fixed, grid.Cols["DxReceiveId"].Index, false, true, false), "StatusDisplay"]);
+                grid.Row = grid.FindRow(receive, grid.Rows.Fixed, grid.Cols["DxReceiveId"].Index, false, true, false);
+                Dialogs.HandleWhile(() => grid.ContextMenuStrip.Items["cntbtnManageReceiveStatus"].PerformClick(), window =>
+                {
+                    Views.Find<Control>(window, "txtStatus").Text = "30";
+                    Views.Find<Control>(window, "txtPassword").Text = "<STATUS_MANAGEMENT_PASSWORD>";
+                    Dialogs.CloseWhile(() => Views.Press(window, "btnUpdate"));
+                }, DialogResult.None);
+                Assert.Equal("PROCESSED", grid[grid.FindRow(receive, grid.Rows.Fixed, grid.Cols["DxReceiveId"].Index, false, true, false), "StatusDisplay"]);
+
+                // The next session applies a later package.
+                string later = TestData.UniqueName("Reason");
+                DataExchangeTests.Sync(DataExchangeTests.Event("REASON", "Reason", new[] { "ReasonId", "Reason", "Type", "IsExtinct" }, new object[] { id, later, "GRT", 0 }));
+                Assert.Equal(later, TestData.Read("SELECT Reason FROM Reason WHERE Id = @id", "@id", id));
+            }
+            finally
+            {
+                // A receive left failed would hold back the later test classes' packages (a processed one may go too).
+                TestData.Execute("DELETE FROM DXReceive WHERE WebDxId = @failed", "@failed", failed);
+            }
+        }
+
+        /// <summary>Stages a REASON package without the Type column its handler reads.</summary>
+        private static int StageFailing(int id)
+        {
+            return DataExchangeTests.Stage(DataExchangeTests.Event("REASON", "Reason", new[] { "ReasonId", "Reason", "IsExtinct" },
+                new object[] { id, TestData.UniqueName("Reason"), 0 }));
         }
     }
 }
