@@ -20,7 +20,8 @@ namespace NPOS.Tests
     /// The invoice screen's searches in its task pad: Ctrl 2's bill search finds a saved bill by
     /// its number and returns its item into the new bill (bill list, bill return, return item
     /// list); the customer search finds a customer by mobile and tags it to the bill; Ctrl 9's
-    /// reprint search finds a saved bill and reprints it.
+    /// reprint search finds a saved bill and reprints it; F2 Item's Search By Name lists the items
+    /// whose name holds the typed words.
     /// </summary>
     [Collection("Program database")]
     public class POSSearchTests : IDisposable
@@ -199,6 +200,30 @@ namespace NPOS.Tests
             Assert.Equal(billNo, listed);
             Assert.Equal(new[] { AppContext.ResourceManager.GetString("Invoice_OfflinePrintingInTextMode") },
                 shown.Where(Dialogs.IsMessage).Select(Dialogs.MessageText));
+        }
+
+        [Fact]
+        public void ItemSearchByNameListsTheItemsHoldingTheWords()
+        {
+            string[] listed;
+
+            ViewPart screen = Views.Show("POS");
+            try
+            {
+                // F2 Item > Search By Name, as its button opens the item list in the task pad.
+                Unity.Instance.Resolve<InvoicePresentation>().ShowItemList();
+                ItemListDevX list = Views.Find<ItemListDevX>(screen);
+                Views.Find<Control>(list, "txtFind").Text = "shirt white";
+                Views.Press(list, "btnFind");
+                DevExpress.XtraGrid.Views.Grid.GridView grid = Views.Find<DevExpress.XtraGrid.GridControl>(list).MainView as DevExpress.XtraGrid.Views.Grid.GridView;
+                listed = Enumerable.Range(0, grid.RowCount).Select(r => Convert.ToString(grid.GetRowCellValue(r, "ItemName"))).ToArray();
+            }
+            finally
+            {
+                screen.HostRegion.RemoveView(screen.RegisteredName, true);
+            }
+
+            Assert.Equal(new[] { "Cotton Shirt White" }, listed);
         }
 
         /// <summary>A saved bill of one shirt paid in cash, in a session opened for it.</summary>

@@ -911,16 +911,64 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private bool MatchesFind(object row)
         {
-            string text = _findText.Trim();
-            foreach (string field in FindFields())
+            foreach (KeyValuePair<bool, string> term in FindTerms(_findText))
             {
-                string value = Convert.ToString(GetMemberValue(row, field), CultureInfo.CurrentCulture);
-                if (value.IndexOf(text, StringComparison.CurrentCultureIgnoreCase) >= 0)
+                bool found = false;
+                foreach (string field in FindFields())
                 {
-                    return true;
+                    string value = Convert.ToString(GetMemberValue(row, field), CultureInfo.CurrentCulture);
+                    if (value.IndexOf(term.Value, StringComparison.CurrentCultureIgnoreCase) >= 0)
+                    {
+                        found = true;
+                        break;
+                    }
+                }
+                if (found != term.Key)
+                {
+                    return false;
                 }
             }
-            return false;
+            return true;
+        }
+
+        /// <summary>
+        /// The find text's terms as the find panel reads them: words or quoted phrases, each to be
+        /// found in a searched column (true; a '+' before one says so too), one with a '-' before
+        /// it not to be found (false). The callers' "red"+"pen" asks for both words.
+        /// </summary>
+        private static List<KeyValuePair<bool, string>> FindTerms(string text)
+        {
+            List<KeyValuePair<bool, string>> terms = new List<KeyValuePair<bool, string>>();
+            int i = 0;
+            while (i < text.Length)
+            {
+                if (char.IsWhiteSpace(text[i]))
+                {
+                    i++;
+                    continue;
+                }
+                bool wanted = text[i] != '-';
+                if (text[i] == '+' || text[i] == '-')
+                {
+                    i++;
+                }
+                bool quoted = i < text.Length && text[i] == '"';
+                int start = quoted ? ++i : i;
+                while (i < text.Length && (quoted ? text[i] != '"' : !char.IsWhiteSpace(text[i]) && text[i] != '"'))
+                {
+                    i++;
+                }
+                string word = text.Substring(start, i - start).Trim();
+                if (quoted && i < text.Length)
+                {
+                    i++;
+                }
+                if (word.Length > 0)
+                {
+                    terms.Add(new KeyValuePair<bool, string>(wanted, word));
+                }
+            }
+            return terms;
         }
 
         private IEnumerable<string> FindFields()
@@ -944,10 +992,9 @@ namespace DevExpress.XtraGrid.Views.Base
                     parts.Add("(" + CriteriaToRowFilter(criteria) + ")");
                 }
             }
-            string text = _findText.Trim();
-            if (text.Length > 0)
+            foreach (KeyValuePair<bool, string> term in FindTerms(_findText))
             {
-                string like = EscapeLike(text);
+                string like = EscapeLike(term.Value);
                 List<string> any = new List<string>();
                 foreach (string field in FindFields())
                 {
@@ -958,7 +1005,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 }
                 if (any.Count > 0)
                 {
-                    parts.Add("(" + string.Join(" OR ", any) + ")");
+                    parts.Add((term.Key ? "(" : "NOT (") + string.Join(" OR ", any) + ")");
                 }
             }
             return string.Join(" AND ", parts);
