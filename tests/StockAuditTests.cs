@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using IXLEDEX.StockAudit.UI.WinForm.Presentation;
@@ -12,7 +13,8 @@ namespace NPOS.Tests
     /// <summary>
     /// Stock audit journals: from the Back Office journal list a new journal is made for an audit
     /// plan (from the head office) chosen in the plan lookup, saved and listed; a journal without
-    /// a plan is refused by the model.
+    /// a plan is refused by the model. An audit plan viewed from the Audit Plan list shows its name
+    /// and criteria.
     /// </summary>
     [Collection("Program database")]
     public class StockAuditTests
@@ -46,6 +48,25 @@ namespace NPOS.Tests
 
             Assert.Equal(1, messages);
             Assert.Contains(plan + " journal", Views.GridTexts(list));
+        }
+
+        [Fact]
+        public void PlanViewedFromTheListShowsItsNameAndCriteria()
+        {
+            string plan = TestData.UniqueName("View");
+            TestData.Execute("INSERT INTO AuditPlan (AuditPlanName, AssortmentType) VALUES (@Name, 'C')", "@Name", plan);
+            TestData.Execute("INSERT INTO AuditPlanAssortment (AuditPlanId, Division, Section) SELECT Id, 'Apparel', 'Shirts' FROM AuditPlan WHERE AuditPlanName = @Name", "@Name", plan);
+            Panel root = Views.RootWindow();
+            ViewPart list = Views.Show("AuditPlanList");
+
+            List<Form> shown = new List<Form>();
+
+            Dialogs.CloseWhile(() => Views.Open(list, "AuditPlanName", plan, "btnView"), shown);
+
+            ViewPart view = root.Controls.OfType<ViewPart>().Single();
+            Assert.Empty(shown.Select(Dialogs.MessageText));
+            Assert.Equal(new[] { plan, "Division: Apparel; Section: Shirts" },
+                new[] { Views.Find<Control>(view, "txtAuditPlanName").Text, Views.Find<Control>(view, "txtAssortmentCriteria").Text });
         }
 
         [Fact]

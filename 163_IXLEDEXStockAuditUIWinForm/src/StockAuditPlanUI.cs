@@ -103,10 +103,11 @@ namespace IXLEDEX.StockAudit.UI.WinForm
             // With no action, nothing is loaded and the controls stay empty.
             if (_action != null)
             {
-                // Both actions load the same way. ActionData must be a FilterCriteria or the cast
+                // These actions load the same way. ActionData must be a FilterCriteria or the cast
                 // throws. Any other action leaves the model unloaded.
                 switch (this._action.Action)
                 {
+                    case UserActions.View:
                     case UserActions.ShowCreateView:
                         this._pmodel.Get((FilterCriteria)this._action.ActionData);
                         break;

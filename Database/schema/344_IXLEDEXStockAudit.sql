@@ -12,7 +12,8 @@ CREATE TABLE AuditPlan (
     LastModifiedOn timestamp,
     -- The head office's id of the plan and its settings (data sync, 664_DxStock.sql).
     ParentId citext UNIQUE, AuditPlanBasis citext, AuditPlanMode citext, IsMandatory int NOT NULL DEFAULT 0,
-    CreatedOn timestamp, CreatedById int, LastModifiedById int
+    CreatedOn timestamp, CreatedById int, LastModifiedById int,
+    DataVersion bigint NOT NULL DEFAULT 1
 );
 CREATE VIEW v_AuditPlan AS SELECT p.*, p.Id AS AuditPlanId FROM AuditPlan p;
 
