@@ -14,13 +14,15 @@ using NPOS.Types.PettyCash;
 using NPOS.Types.StockAudit;
 using NPOS.Types.StockPointTransfer;
 using VeldeBex.Windows.Forms;
+using VeldeBex.Windows.Forms.Composite;
 using Xunit;
 using AppContext = VeldeBex.AppContext;
 
 namespace NPOS.Tests
 {
     /// <summary>
-    /// The store's stock and cash documents: a packet made against a goods return advice, a stock
+    /// The store's stock and cash documents: a packet made against a goods return advice, an advice
+    /// completed from its view once its items are returned, a stock
     /// point transfer, a cycle count of an activated audit journal, a petty cash bill and the
     /// close of a register session. Each works on two items of the seed where it takes items; the
     /// head office's documents (the advice, the audit plan) are written as the sync writes them.
@@ -99,6 +101,29 @@ namespace NPOS.Tests
             Assert.Equal(2m, TestData.Read("SELECT min(PacketQty) FROM GRTAdviceItem WHERE GRTAdviceDocId = @Id", "@Id", advice));
             string packetNo = Convert.ToString(TestData.Read("SELECT max(d.PacketNo) FROM PacketDoc d JOIN PacketItem i ON i.PacketDocId = d.Id WHERE i.GRTAdviceDocId = @Id", "@Id", advice));
             Assert.Contains(packetNo, Views.GridTexts(Views.Show("PacketList")));
+        }
+
+        [Fact]
+        public void ReturnAdviceCompletedFromItsViewIsClosedAndItsEventRecorded()
+        {
+            // An advice whose two items were packed and returned by a posted goods return.
+            string advice = TestData.UniqueName("GRTC");
+            TestData.Execute("INSERT INTO GRTAdviceDoc (GRTAdviceDocId, DocNo, DocDate, DueDate) VALUES (@Id, @Id, localtimestamp, localtimestamp + interval '5 day')", "@Id", advice);
+            TestData.Execute("INSERT INTO GRTAdviceItem (GRTAdviceItemId, GRTAdviceDocId, ItemId, Barcode, ItemName, OrderQty, PacketQty, TransferredQty)"
+                + " SELECT @Id || Id, @Id, Id, Barcode, ItemName, 2, 2, 2 FROM Item WHERE Barcode IN ('8900000000011', '8900000000028')", "@Id", advice);
+            TestData.Execute("INSERT INTO GRTDoc (DocNo, Status) VALUES (@Id, 'C')", "@Id", advice);
+            TestData.Execute("INSERT INTO GRTItem (GRTDocId, GRTAdviceItemId, ItemId, ReturnQty) SELECT d.Id, a.GRTAdviceItemId, a.ItemId, 2"
+                + " FROM GRTDoc d, GRTAdviceItem a WHERE d.DocNo = @Id AND a.GRTAdviceDocId = @Id", "@Id", advice);
+            List<Form> shown = new List<Form>();
+
+            // Goods Return Advice's View, then its Complete.
+            ViewPart list = Views.Show("TransferOrderList");
+            Dialogs.HandleWhile(() => Views.Open(list, "GRTAdviceDocId", advice, "btnView"),
+                dialog => Dialogs.CloseWhile(() => Views.Press(dialog, "Co&mplete"), shown), DialogResult.Cancel);
+
+            Assert.Equal(new[] { "GRT Advice has been completed successfully." }, shown.Where(Dialogs.IsMessage).Select(Dialogs.MessageText));
+            Assert.Equal("C", TestData.Read("SELECT Status FROM GRTAdviceDoc WHERE GRTAdviceDocId = @Id", "@Id", advice));
+            Assert.Equal(1, Convert.ToInt32(TestData.Read("SELECT count(*) FROM EventTrack WHERE SYS_EventType = 'TRANSFERORDERCLOSE' AND RefCode = @Id", "@Id", advice)));
         }
 
         [Fact]
