@@ -110,10 +110,12 @@ CREATE TABLE Item (
     LastReturn timestamp,
     LastSale timestamp,
     LastAdjustment timestamp,
-    LastModifiedOn timestamp
+    LastModifiedOn timestamp,
+    -- The item's id under the name the till's stock lookup reads from Item (093/096 ItemLocalStockModel).
+    ItemId citext GENERATED ALWAYS AS (Id) STORED
 );
 CREATE VIEW v_Item AS
-    SELECT i.*, i.Id AS ItemId,
+    SELECT i.*,
            dv.DivisionName AS Division, dv.Alias AS DivisionAlias,
            sc.SectionName AS Section, sc.Alias AS SectionAlias,
            dp.DepartmentName AS Department, dp.Alias AS DepartmentAlias,

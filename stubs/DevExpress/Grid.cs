@@ -126,9 +126,23 @@ namespace DevExpress.XtraGrid
             get { return _dataSource; }
             set
             {
+                if (_dataSource is BindingSource)
+                {
+                    ((BindingSource)_dataSource).DataSourceChanged -= BindingSourceDataSourceChanged;
+                }
                 _dataSource = value;
+                if (value is BindingSource)
+                {
+                    ((BindingSource)value).DataSourceChanged += BindingSourceDataSourceChanged;
+                }
                 Rebind();
             }
+        }
+
+        /// <summary>A binding source given its list later (by a presenter's load) shows it, with its columns.</summary>
+        private void BindingSourceDataSourceChanged(object sender, EventArgs e)
+        {
+            Rebind();
         }
 
         public new string DataMember
