@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
 using VeldeBex.Windows.Forms.Composite;
 using Xunit;
 using AppContext = VeldeBex.AppContext;
@@ -91,6 +93,23 @@ namespace NPOS.Tests
             Synchronize();
             Assert.Equal(1, Convert.ToInt32(TestData.Read("SELECT COUNT(*) FROM DXReceive WHERE WebDxId = @upload", "@upload", upload)));
             Assert.Equal("changed at the store", TestData.Read("SELECT Reason FROM Reason WHERE Id = @id", "@id", id));
+        }
+
+        [Fact]
+        public void ViewDataOfAPickedPackageShowsItsFirstTablesRows()
+        {
+            string name = TestData.UniqueName("Reason");
+            int upload = Stage(Event("REASON", "Reason", new[] { "ReasonId", "Reason", "Type", "IsExtinct" }, new object[] { Next("Reason"), name, "GRT", 0 }));
+            Assert.Contains("Synchronization complete.", Synchronize());
+
+            // Receive tab: the package's row, View Data; in its window the first table is current, and View Data shows its rows.
+            ViewPart page = Views.Show("DataExchange");
+            C1FlexGrid grid = Views.Find<C1FlexGrid>(page, "flexReceiveDataExchange");
+            grid.Row = grid.FindRow(upload.ToString(), grid.Rows.Fixed, grid.Cols["WebDxId"].Index, false, true, false);
+            List<string> rows = null;
+            Dialogs.HandleWhile(() => Views.Press(page, "btnViewData"), window => Dialogs.HandleWhile(() => Views.Press(window, "btnViewData"),
+                data => rows = data == window ? rows : Views.GridTexts(data).ToList()));
+            Assert.Contains(name, rows);
         }
 
         [Fact]

@@ -49,6 +49,11 @@ namespace Common.DataExchange.UI
         {
             flexEvents.SetDataBinding(_pmodel.EventList, "");
             flexTables.SetDataBinding(_pmodel.TableList, "");
+            // Mono's binding source raises no CurrentChanged when the first row comes into an empty
+            // list (the model adds its rows one by one): a reset hands the presentation its current
+            // event and table, which View Data opens.
+            _pmodel.EventList.ResetBindings(false);
+            _pmodel.TableList.ResetBindings(false);
         }
 
         protected override void ViewPart_Showing()
