@@ -378,6 +378,7 @@ namespace SqlServerStandIn
                 {
                     if (cur.Count > 0) all.Add(cur);
                     cur = new List<Tok>();
+                    insertHasBody = updateHasSet = withHasBody = false;
                     continue;
                 }
                 if (depth == 0 && cur.Count > 0 && t.Kind == TokKind.Word && StatementStarts.Contains(t.Text))
