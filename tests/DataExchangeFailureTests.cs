@@ -56,8 +56,8 @@ namespace NPOS.Tests
                 // Receive tab: the failed row, right-click > Manage Status, status 30 with the program's password, Update.
                 ViewPart page = Views.Show("DataExchange");
                 C1FlexGrid grid = Views.Find<C1FlexGrid>(page, "flexReceiveDataExchange");
-                Assert.Equal("FAILED", grid[grid.FindRow(receive, grid.Rows.Fixed, grid.Cols["DxReceiveId"].Index, false, true, false), "StatusDisplay"]);
                 grid.Row = grid.FindRow(receive, grid.Rows.Fixed, grid.Cols["DxReceiveId"].Index, false, true, false);
+                Assert.Equal("FAILED", grid[grid.Row, "StatusDisplay"]);
                 Dialogs.HandleWhile(() => grid.ContextMenuStrip.Items["cntbtnManageReceiveStatus"].PerformClick(), window =>
                 {
                     Views.Find<Control>(window, "txtStatus").Text = "30";

@@ -911,48 +911,27 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private bool MatchesFind(object row)
         {
-            foreach (KeyValuePair<bool, string> term in FindTerms(_findText))
-            {
-                bool found = false;
-                foreach (string field in FindFields())
-                {
-                    string value = Convert.ToString(GetMemberValue(row, field), CultureInfo.CurrentCulture);
-                    if (value.IndexOf(term.Value, StringComparison.CurrentCultureIgnoreCase) >= 0)
-                    {
-                        found = true;
-                        break;
-                    }
-                }
-                if (found != term.Key)
-                {
-                    return false;
-                }
-            }
-            return true;
+            return FindTerms(_findText).All(term => FindFields().Any(field =>
+                Convert.ToString(GetMemberValue(row, field), CultureInfo.CurrentCulture).IndexOf(term, StringComparison.CurrentCultureIgnoreCase) >= 0));
         }
 
         /// <summary>
-        /// The find text's terms as the find panel reads them: words or quoted phrases, each to be
-        /// found in a searched column (true; a '+' before one says so too), one with a '-' before
-        /// it not to be found (false). The callers' "red"+"pen" asks for both words.
+        /// The find text's terms as the find panel reads them: words or quoted phrases (a '+' before
+        /// one changes nothing), each to be found in a searched column. The callers' "red"+"pen"
+        /// asks for both words.
         /// </summary>
-        private static List<KeyValuePair<bool, string>> FindTerms(string text)
+        private static List<string> FindTerms(string text)
         {
-            List<KeyValuePair<bool, string>> terms = new List<KeyValuePair<bool, string>>();
+            List<string> terms = new List<string>();
             int i = 0;
             while (i < text.Length)
             {
-                if (char.IsWhiteSpace(text[i]))
+                if (char.IsWhiteSpace(text[i]) || text[i] == '+')
                 {
                     i++;
                     continue;
                 }
-                bool wanted = text[i] != '-';
-                if (text[i] == '+' || text[i] == '-')
-                {
-                    i++;
-                }
-                bool quoted = i < text.Length && text[i] == '"';
+                bool quoted = text[i] == '"';
                 int start = quoted ? ++i : i;
                 while (i < text.Length && (quoted ? text[i] != '"' : !char.IsWhiteSpace(text[i]) && text[i] != '"'))
                 {
@@ -965,7 +944,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 }
                 if (word.Length > 0)
                 {
-                    terms.Add(new KeyValuePair<bool, string>(wanted, word));
+                    terms.Add(word);
                 }
             }
             return terms;
@@ -992,9 +971,9 @@ namespace DevExpress.XtraGrid.Views.Base
                     parts.Add("(" + CriteriaToRowFilter(criteria) + ")");
                 }
             }
-            foreach (KeyValuePair<bool, string> term in FindTerms(_findText))
+            foreach (string term in FindTerms(_findText))
             {
-                string like = EscapeLike(term.Value);
+                string like = EscapeLike(term);
                 List<string> any = new List<string>();
                 foreach (string field in FindFields())
                 {
@@ -1005,7 +984,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 }
                 if (any.Count > 0)
                 {
-                    parts.Add((term.Key ? "(" : "NOT (") + string.Join(" OR ", any) + ")");
+                    parts.Add("(" + string.Join(" OR ", any) + ")");
                 }
             }
             return string.Join(" AND ", parts);
