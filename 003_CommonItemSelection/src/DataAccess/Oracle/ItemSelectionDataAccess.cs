@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using VeldeBex;
 using VeldeBex.Core;
 using Common.Types.ItemSelection;
@@ -111,14 +112,14 @@ namespace Common.ItemSelection.DataAccess.Oracle
         }
 
         /// <summary>
-        /// Null values become the keyword null; others use ToString, so number formatting follows
-        /// the current culture.
+        /// Null values become the keyword null; others are formatted with the invariant culture,
+        /// so the decimal separator is always a point.
         /// </summary>
         private string ReturnNullableNumber(object value)
         {
             if (value == null)
                 return "null";
-            return value.ToString();
+            return Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 
         public DataSet GetDivisions(ColumnList columnsToFetch, FilterCriteria criteria, SortOrder sortOrder)
