@@ -159,6 +159,29 @@ namespace NPOS.Tests
             Assert.Equal(new[] { division + "-2" }, selection.SelectedItems.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["ItemId"]));
         }
 
+        [Fact]
+        public void ItemSelectionTakesADecimalPriceUnderACommaCulture()
+        {
+            string division = new Random().Next(100000000, 999999999).ToString();
+            TestData.Execute("INSERT INTO Division (Id, DivisionName) VALUES (@Id, @Name)", "@Id", division, "@Name", division);
+            TestData.Execute("INSERT INTO Item (Id, Barcode, ItemName, DivisionId, MRP, RSP) VALUES " +
+                             "(@Name || '-1', @Name || '-1', 'Cheap', @Id, 60, 50), (@Name || '-2', @Name || '-2', 'Dear', @Id, 600, 500)", "@Id", division, "@Name", division);
+            ItemSelectionModel selection = new ItemSelectionModel(true, false, true, false);
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                selection.LoadItems(division, null, null, null, null, null, null, null, null, null, null, null, 0, null, null,
+                                    99.5m, null, null, null, 0, null, null, null, null, null, 0);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            Assert.Equal(new[] { division + "-2" }, selection.SelectedItems.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["ItemId"]));
+        }
+
         /// <summary>
         /// Runs the action; each modal dialog that it opens (not one open before) is answered with
         /// what the handler, which may first work in it, returns.

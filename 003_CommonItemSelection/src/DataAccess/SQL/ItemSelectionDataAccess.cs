@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Data.SqlClient;
 using VeldeBex;
 using VeldeBex.Core;
@@ -118,14 +119,14 @@ namespace Common.ItemSelection.DataAccess.SQL
         }
 
         /// <summary>
-        /// Null nullables become the keyword null; other values use ToString, so decimals follow
-        /// the current culture's format.
+        /// Null nullables become the keyword null; other values are formatted with the invariant
+        /// culture, so decimals always use a period.
         /// </summary>
         private string ReturnNullableNumber(object value)
         {
             if (value == null)
                 return "null";
-            return value.ToString();
+            return Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 
         public DataSet GetDivisions(ColumnList columnsToFetch, FilterCriteria criteria, SortOrder sortOrder)

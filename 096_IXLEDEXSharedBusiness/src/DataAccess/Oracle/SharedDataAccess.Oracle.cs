@@ -139,14 +139,15 @@ namespace IXLEDEX.SharedBusiness.DataAccess.Oracle
         }
 
         /// <summary>
-        /// Only a null reference becomes SQL null. Other values use their ToString text.
+        /// Only a null reference becomes SQL null. Other values use their invariant-culture text,
+        /// so a decimal keeps its point.
         /// </summary>
         private String ReturnNullableNumber(object value)
         {
             if (value == null)
                 return "null";
             else
-                return value.ToString();
+                return Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         #endregion

@@ -138,7 +138,7 @@ namespace IXLEDEX.SharedBusiness.DataAccess.SQL
         {
             if (value == null)
                 return "null";
-            return value.ToString();
+            return Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
         }
         private string EscapeQuotes(string value)
         {
