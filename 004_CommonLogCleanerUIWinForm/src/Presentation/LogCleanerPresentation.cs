@@ -91,8 +91,8 @@ namespace Common.LogCleaner.UI.WinForm.Presentation
             string fileName = "";
             // Only ticked rows are taken. The filter runs before any deletion, so later row.Delete
             // calls do not change the arrays being looped over.
-            DataRow[] deleteRowsList = _logList.Select("Selection=1");
-            DataRow[] deleteErrorRowsList = _logErrorList.Select("Selection=1");
+            DataRow[] deleteRowsList = _logList.Select("Selection=true");
+            DataRow[] deleteErrorRowsList = _logErrorList.Select("Selection=true");
 
             foreach (DataRow row in deleteRowsList)
             {
@@ -128,7 +128,7 @@ namespace Common.LogCleaner.UI.WinForm.Presentation
             DataTable tempTableLog = new DataTable();
             tempTableLog.Columns.Add("Id");
             tempTableLog.Columns.Add("Name");
-            tempTableLog.Columns.Add("Creation Date");
+            tempTableLog.Columns.Add("Creation Date", typeof(DateTime));
 
             int rowIndex = 0;
 
@@ -156,7 +156,7 @@ namespace Common.LogCleaner.UI.WinForm.Presentation
 
             _logList = tempTableLog;
             // The selection column is added after the rows exist, so each row is set to false
-            // explicitly. CleanLogs filters on Selection=1.
+            // explicitly. CleanLogs filters on Selection=true.
             _logList.Columns.Add("Selection", typeof(bool));
             // Moved to the first position so the tick box shows as the leftmost column.
             _logList.Columns["Selection"].SetOrdinal(0);
@@ -193,7 +193,7 @@ namespace Common.LogCleaner.UI.WinForm.Presentation
             DataTable tempTableLogError = new DataTable();
             tempTableLogError.Columns.Add("Id");
             tempTableLogError.Columns.Add("Name");
-            tempTableLogError.Columns.Add("Creation Date");
+            tempTableLogError.Columns.Add("Creation Date", typeof(DateTime));
 
             rowIndex = 0;
             if (dLog.GetFiles().Length > 0)
