@@ -1323,10 +1323,9 @@ namespace Common.PivotLayoutManager.Business
 
             string layoutData = DBValueToCLRConverter.ToString(pivotReportLayouts.Rows[0]["LayoutData"]);
 
-            // The layout text is encoded as ASCII, so any character outside ASCII in the stored
-            // XML becomes '?' before the grid restores it. An empty stored layout gives a
-            // zero-length stream, and the grid then keeps its default layout.
-            Stream st = new MemoryStream(System.Text.Encoding.ASCII.GetBytes(layoutData));
+            // The layout text is encoded as UTF-8 before the grid restores it. An empty stored
+            // layout gives a zero-length stream, and the grid then keeps its default layout.
+            Stream st = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(layoutData));
             st.Seek(0, SeekOrigin.Begin);
 
             if (st.Length > 0)
@@ -1338,7 +1337,7 @@ namespace Common.PivotLayoutManager.Business
 
             string chartLayoutData = DBValueToCLRConverter.ToString(pivotReportLayouts.Rows[0]["ChartLayoutData"]);
 
-            Stream str = new MemoryStream(System.Text.Encoding.ASCII.GetBytes(chartLayoutData));
+            Stream str = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(chartLayoutData));
             if (str.Length > 0)
             {
                 _chart.LoadFromStream(str);

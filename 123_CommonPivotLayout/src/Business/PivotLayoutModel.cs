@@ -1364,9 +1364,9 @@ namespace Common.PivotLayout.Business
 
             string layoutData = DBValueToCLRConverter.ToString(pivotReportLayouts.Rows[0]["LayoutData"], "");
 
-            // The stored layout text is turned into bytes with ASCII, so any non-ASCII character,
-            // such as an accented caption, becomes '?' before the grid restores it.
-            System.IO.Stream resultStream = new System.IO.MemoryStream(System.Text.Encoding.ASCII.GetBytes(layoutData));
+            // The stored layout text is turned into bytes with UTF-8, so a non-ASCII character,
+            // such as an accented caption, reaches the grid as it was saved.
+            System.IO.Stream resultStream = new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(layoutData));
             resultStream.Seek(0, System.IO.SeekOrigin.Begin);
 
             // An empty LayoutData gives a zero-length stream. In that case the new grid keeps its
@@ -1382,7 +1382,7 @@ namespace Common.PivotLayout.Business
 
 
             string chartLayout = DBValueToCLRConverter.ToString(pivotReportLayouts.Rows[0]["ChartLayoutData"], "");
-            System.IO.Stream chartResultStream = new System.IO.MemoryStream(System.Text.Encoding.ASCII.GetBytes(chartLayout));
+            System.IO.Stream chartResultStream = new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(chartLayout));
 
             if (chartResultStream.Length > 0)
             {
