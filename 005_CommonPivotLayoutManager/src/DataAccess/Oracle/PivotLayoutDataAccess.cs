@@ -140,8 +140,13 @@ namespace Common.PivotLayoutManager.DataAccess.Oracle
         public int Import(string subCategory, string layoutName, string pageOrientation, string pageSize, string layoutOwner, string layoutData)
         {
             DbConnection conn = null;
+            global::Oracle.DataAccess.Client.OracleCommand objCommand = null;
+            global::Oracle.DataAccess.Types.OracleBlob blob = null;
 
             conn = this.POSDB.CreateConnection();
+
+            try
+            {
 
             int id;
 
@@ -181,7 +186,7 @@ namespace Common.PivotLayoutManager.DataAccess.Oracle
                 // are sent as bind parameters.
                 string query = string.Format("INSERT into PIVOTREPORTLAYOUT (LAYOUTID, SubCategory, LayoutName, PageSize, PageOrientation, LAYOUTOWNER, LastModifiedById, LastModifiedOn, LayoutData) VALUES ({0}, :SubCategory, :LayoutName, :PageSize, :PageOrientation, :LayoutOwner, {1}, TO_DATE('{2}', 'YYYYMMDD'), :BlobParameter)", ++id, user.UserId, filterTill.ToString("yyyyMMdd"));
 
-                global::Oracle.DataAccess.Client.OracleCommand objCommand = new global::Oracle.DataAccess.Client.OracleCommand(query, (global::Oracle.DataAccess.Client.OracleConnection)conn);
+                objCommand = new global::Oracle.DataAccess.Client.OracleCommand(query, (global::Oracle.DataAccess.Client.OracleConnection)conn);
                 // A null argument is stored as an empty string, not as NULL.
                 objCommand.Parameters.Add("SubCategory", subCategory ?? string.Empty);
                 objCommand.Parameters.Add("LayoutName", layoutName ?? string.Empty);
@@ -194,7 +199,7 @@ namespace Common.PivotLayoutManager.DataAccess.Oracle
 
                 // A temporary LOB on the same connection as the command, so that it can be bound
                 // as the parameter value.
-                global::Oracle.DataAccess.Types.OracleBlob blob = new global::Oracle.DataAccess.Types.OracleBlob((global::Oracle.DataAccess.Client.OracleConnection)conn);
+                blob = new global::Oracle.DataAccess.Types.OracleBlob((global::Oracle.DataAccess.Client.OracleConnection)conn);
 
                 int left = 0;
                 int chunkSize = 0;
@@ -235,6 +240,13 @@ namespace Common.PivotLayoutManager.DataAccess.Oracle
 
                 return id;
             }
+            }
+            finally
+            {
+                if (blob != null) blob.Dispose();
+                if (objCommand != null) objCommand.Dispose();
+                conn.Dispose();
+            }
         }
 
         /// <summary>
@@ -244,8 +256,14 @@ namespace Common.PivotLayoutManager.DataAccess.Oracle
         public int Import(string subCategory, string layoutName, string pageOrientation, string pageSize, string layoutOwner, string layoutData, int showGraph, string chartLayoutData)
         {
             DbConnection conn = null;
+            global::Oracle.DataAccess.Client.OracleCommand objCommand = null;
+            global::Oracle.DataAccess.Types.OracleBlob blob = null;
+            global::Oracle.DataAccess.Types.OracleBlob blob1 = null;
 
             conn = this.POSDB.CreateConnection();
+
+            try
+            {
 
             int id;
 
@@ -283,7 +301,7 @@ namespace Common.PivotLayoutManager.DataAccess.Oracle
                 string query = string.Format("INSERT into PIVOTREPORTLAYOUT (LAYOUTID, SubCategory, LayoutName, PageSize, PageOrientation, LAYOUTOWNER, LastModifiedById, LastModifiedOn, ShowGraph, LayoutData, ChartLayoutData) VALUES ({0}, :SubCategory, :LayoutName, :PageSize, :PageOrientation, :LayoutOwner, {1}, TO_DATE('{2}', 'YYYYMMDD'), {3}, :BlobParameter1, :BlobParameter2)",
                 ++id, user.UserId, filterTill.ToString("yyyyMMdd"), showGraph);
 
-                global::Oracle.DataAccess.Client.OracleCommand objCommand = new global::Oracle.DataAccess.Client.OracleCommand(query, (global::Oracle.DataAccess.Client.OracleConnection)conn);
+                objCommand = new global::Oracle.DataAccess.Client.OracleCommand(query, (global::Oracle.DataAccess.Client.OracleConnection)conn);
                 objCommand.Parameters.Add("SubCategory", subCategory ?? string.Empty);
                 objCommand.Parameters.Add("LayoutName", layoutName ?? string.Empty);
                 objCommand.Parameters.Add("PageSize", pageSize ?? string.Empty);
@@ -303,7 +321,7 @@ namespace Common.PivotLayoutManager.DataAccess.Oracle
                 global::Oracle.DataAccess.Client.OracleParameter blobParameter =
                     new global::Oracle.DataAccess.Client.OracleParameter(":blob1", global::Oracle.DataAccess.Client.OracleDbType.Blob, ParameterDirection.Input);
 
-                global::Oracle.DataAccess.Types.OracleBlob blob = new global::Oracle.DataAccess.Types.OracleBlob((global::Oracle.DataAccess.Client.OracleConnection)conn);
+                blob = new global::Oracle.DataAccess.Types.OracleBlob((global::Oracle.DataAccess.Client.OracleConnection)conn);
 
                 //Convert file layoutData to bytearray
                 Byte[] layoutDataBuffer = Encoding.ASCII.GetBytes(layoutData);
@@ -341,7 +359,7 @@ namespace Common.PivotLayoutManager.DataAccess.Oracle
                     left = 0;
                     chunkSize = 0;
 
-                    global::Oracle.DataAccess.Types.OracleBlob blob1 = new global::Oracle.DataAccess.Types.OracleBlob((global::Oracle.DataAccess.Client.OracleConnection)conn);
+                    blob1 = new global::Oracle.DataAccess.Types.OracleBlob((global::Oracle.DataAccess.Client.OracleConnection)conn);
 
                     //Convert file layoutData to bytearray
                     Byte[] layoutDataBuffer1 = Encoding.ASCII.GetBytes(chartLayoutData);
@@ -382,6 +400,14 @@ namespace Common.PivotLayoutManager.DataAccess.Oracle
             } 
 
             return id;
+            }
+            finally
+            {
+                if (blob1 != null) blob1.Dispose();
+                if (blob != null) blob.Dispose();
+                if (objCommand != null) objCommand.Dispose();
+                conn.Dispose();
+            }
         }
 
         /// <summary>
@@ -401,8 +427,14 @@ namespace Common.PivotLayoutManager.DataAccess.Oracle
         public void Save(int layoutId, string subCategory, string layoutName, string pageOrientation, string pageSize, string layoutData, int showGraph, string chartLayoutData)
         {
             DbConnection conn = null;
+            global::Oracle.DataAccess.Client.OracleCommand objCommand = null;
+            global::Oracle.DataAccess.Types.OracleBlob blob = null;
+            global::Oracle.DataAccess.Types.OracleBlob blob1 = null;
 
             conn = this.POSDB.CreateConnection();
+
+            try
+            {
 
             if (conn.State != ConnectionState.Open) conn.Open();
 
@@ -420,7 +452,7 @@ namespace Common.PivotLayoutManager.DataAccess.Oracle
                 // same order as their placeholders, then the two BLOBs.
                 string query = string.Format("UPDATE PIVOTREPORTLAYOUT set LayoutName = :LayoutName, PageOrientation = :PageOrientation, PageSize = :PageSize, LastModifiedById = {0}, LastModifiedOn = TO_DATE('{1}', 'YYYYMMDD'), ShowGraph = {2}, LayoutData = :blob1, ChartLayoutData = :blob2 WHERE LayoutId = {3}", user.UserId, filterTill.ToString("yyyyMMdd"), showGraph, layoutId);
 
-                global::Oracle.DataAccess.Client.OracleCommand objCommand = new global::Oracle.DataAccess.Client.OracleCommand(query, (global::Oracle.DataAccess.Client.OracleConnection)conn);
+                objCommand = new global::Oracle.DataAccess.Client.OracleCommand(query, (global::Oracle.DataAccess.Client.OracleConnection)conn);
                 // A null argument is stored as an empty string.
                 objCommand.Parameters.Add("LayoutName", layoutName ?? string.Empty);
                 objCommand.Parameters.Add("PageOrientation", pageOrientation ?? string.Empty);
@@ -437,7 +469,7 @@ namespace Common.PivotLayoutManager.DataAccess.Oracle
                 global::Oracle.DataAccess.Client.OracleParameter blobParameter =
                     new global::Oracle.DataAccess.Client.OracleParameter(":blob1", global::Oracle.DataAccess.Client.OracleDbType.Blob, ParameterDirection.Input);
 
-                global::Oracle.DataAccess.Types.OracleBlob blob = new global::Oracle.DataAccess.Types.OracleBlob((global::Oracle.DataAccess.Client.OracleConnection)conn);
+                blob = new global::Oracle.DataAccess.Types.OracleBlob((global::Oracle.DataAccess.Client.OracleConnection)conn);
 
                 //Convert file layoutData to bytearray
                 Byte[] layoutDataBuffer = Encoding.ASCII.GetBytes(layoutData);
@@ -474,7 +506,7 @@ namespace Common.PivotLayoutManager.DataAccess.Oracle
                     left = 0;
                     chunkSize = 0;
 
-                    global::Oracle.DataAccess.Types.OracleBlob blob1 = new global::Oracle.DataAccess.Types.OracleBlob((global::Oracle.DataAccess.Client.OracleConnection)conn);
+                    blob1 = new global::Oracle.DataAccess.Types.OracleBlob((global::Oracle.DataAccess.Client.OracleConnection)conn);
 
                     //Convert file layoutData to bytearray
                     Byte[] layoutDataBuffer1 = Encoding.ASCII.GetBytes(chartLayoutData);
@@ -511,6 +543,14 @@ namespace Common.PivotLayoutManager.DataAccess.Oracle
 
                 scope.Complete();
             } 
+            }
+            finally
+            {
+                if (blob1 != null) blob1.Dispose();
+                if (blob != null) blob.Dispose();
+                if (objCommand != null) objCommand.Dispose();
+                conn.Dispose();
+            }
         }
 
         public DataSet GetLayoutList(ColumnList columnsToFetch, FilterCriteria criteria, SortOrder sortOrder)
