@@ -46,8 +46,7 @@ namespace Common.PivotLayoutManager.UI.WinForm.Presentation
 
             _chartTypeBindingSource = new BindingSource();
             // The chart type list holds the ViewType enum names as strings.
-            // GetChartSeriesTemplateViewType must have a case for each name a user can pick, or
-            // the chart view is set to null.
+            // GetChartSeriesTemplateViewType maps each name a user can pick to a new chart view.
             string[] charttype = Enum.GetNames(typeof(ViewType));
             foreach (String s in charttype)
             {
@@ -505,10 +504,11 @@ namespace Common.PivotLayoutManager.UI.WinForm.Presentation
             var criteria = new VeldeBex.Core.FilterCriteria(_selectedPivotGridField.FieldName.Trim());
             VeldeBex.Core.UserAction action = new VeldeBex.Core.UserAction(VeldeBex.UserActions.Update, criteria);
             VeldeBex.Windows.Forms.Composite.ViewPart currentView = VeldeBex.Unity.Instance.Resolve<PivotLayoutCalculatedFieldDetails>(new Microsoft.Practices.Unity.ParameterOverride("action", action));
-            // If the region already holds the editor view, the view resolved above is not added
-            // and the existing one is shown, with whatever action it was created with.
-            if (!VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion("PivotCalculatedFields").ContainsView("PivotCalculatedFieldsView"))
-                VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion("PivotCalculatedFields").AddView(currentView, "PivotCalculatedFieldsView");
+            // If the region already holds an editor view, it is replaced by the view resolved
+            // above, so the editor always opens for the selected field.
+            if (VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion("PivotCalculatedFields").ContainsView("PivotCalculatedFieldsView"))
+                VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion("PivotCalculatedFields").RemoveView("PivotCalculatedFieldsView");
+            VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion("PivotCalculatedFields").AddView(currentView, "PivotCalculatedFieldsView");
             
             VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion("PivotCalculatedFields").ShowView("PivotCalculatedFieldsView");
             // Lets bound controls re-read the field state after the modal editor has returned.
@@ -620,6 +620,8 @@ namespace Common.PivotLayoutManager.UI.WinForm.Presentation
             if (_pivotLayout == null)
                 return;
 
+            _pivotLayout.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(_pivotLayout_PropertyChanged);
+
             _pivotGridFieldsBindingSource.DataSource = _pivotLayout.PivotGrid.Fields;
             // The list is ordered by field name whatever order the grid keeps its fields in.
             _pivotGridFieldsBindingSource.Sort = "FieldName";
@@ -670,7 +672,8 @@ namespace Common.PivotLayoutManager.UI.WinForm.Presentation
 
         /// <summary>
         /// Maps a ViewType name to a new series view. "Bar" and "RangeBar" map to side by side
-        /// views, the same as "SideBySideRangeBar". Any name without a case returns null.
+        /// views, the same as "SideBySideRangeBar", and "Gantt" to the side by side Gantt view. Any
+        /// name without a case returns null.
         /// </summary>
         public SeriesViewBase GetChartSeriesTemplateViewType(String viewType)
         {
@@ -740,6 +743,7 @@ namespace Common.PivotLayoutManager.UI.WinForm.Presentation
                     return new SideBySideFullStackedBarSeriesView();
                 case "SideBySideFullStackedBar3D":
                     return new SideBySideFullStackedBar3DSeriesView();
+                case "Gantt":
                 case "SideBySideGantt":
                     return new SideBySideGanttSeriesView();
                 case "SideBySideRangeBar":

@@ -740,6 +740,7 @@ namespace Common.PivotLayout.UI.Presentation
             // Without a layout there is no field collection or chart to bind to.
             if (_pivotLayout == null) return; // nothing to bind
 
+            _pivotLayout.PropertyChanged += _pivotLayout_PropertyChanged;
 
             PivotGridFieldsBindingSource.DataSource = _pivotLayout.PivotGrid.Fields;
             // The field list is sorted by name for display. The grid's own field order is
@@ -809,7 +810,8 @@ namespace Common.PivotLayout.UI.Presentation
         {
             // Keys are the names listed by Enum.GetNames(typeof(ViewType)), so they must match
             // those names exactly, including case. "RangeBar" and "SideBySideRangeBar" both
-            // produce a SideBySideRangeBarSeriesView. Any other string returns null.
+            // produce a SideBySideRangeBarSeriesView, "Gantt" and "SideBySideGantt" a
+            // SideBySideGanttSeriesView. Any other string returns null.
             switch (viewType)
             {
                 case "Area":
@@ -876,6 +878,7 @@ namespace Common.PivotLayout.UI.Presentation
                     return new SideBySideFullStackedBarSeriesView();
                 case "SideBySideFullStackedBar3D":
                     return new SideBySideFullStackedBar3DSeriesView();
+                case "Gantt":
                 case "SideBySideGantt":
                     return new SideBySideGanttSeriesView();
                 case "SideBySideRangeBar":
@@ -981,8 +984,7 @@ namespace Common.PivotLayout.UI.Presentation
         private void _chartTypeBindingSource_CurrentChanged(object sender, EventArgs e)
         {
             // The chosen name is turned into a new series view and assigned to the chart's series
-            // template. An enum name with no case in GetChartSeriesTemplateViewType comes back as
-            // null, and that null is what gets assigned.
+            // template; every ViewType name has a case in GetChartSeriesTemplateViewType.
             _pivotLayout.Chart.SeriesTemplate.View = GetChartSeriesTemplateViewType(_chartTypeBindingSource.Current.ToString());
         }
 
