@@ -64,11 +64,11 @@ namespace Common.ReportLayoutManager.Business
             else
             {
                 
-                // The category is compared against UPPER(Category) without being upper-cased here,
-                // so only an upper-case category matches; single quotes are doubled so the value
+                // The category is upper-cased here and compared against UPPER(Category), so the match
+                // ignores case; single quotes are doubled so the value
                 // stays inside the SQL literal.
                 ReportLayout = this._DAL.GetLayoutList(new ColumnList("LayoutId", "LayoutName","PrintingModeDisplay"),
-                                                       new FilterCriteria("Extinct = 0 AND UPPER(Category) = '" + this._reportCategory.Replace("'", "''") + "'"),
+                                                       new FilterCriteria("Extinct = 0 AND UPPER(Category) = '" + this._reportCategory.ToUpperInvariant().Replace("'", "''") + "'"),
                                                        new SortOrder("LayoutName"));
             }
 
