@@ -136,6 +136,7 @@ namespace Common.ReportLayoutManager.DataAccess.Oracle
                     sql = "Delete from ReportLayout where LayoutId = " + layoutId;
                     cmd = POSDB.GetSqlStringCommand(sql);
                     POSDB.ExecuteNonQuery(cmd);
+                    throw;
                 }
 
 
