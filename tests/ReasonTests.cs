@@ -11,8 +11,8 @@ namespace NPOS.Tests
     /// <summary>
     /// The reason master is read-only here (its reasons come from the head office through the data
     /// sync; its model has no data-access save and its screen no OK button): the list shows the
-    /// reasons, Edit opens a reason in its view with its values, and a reason without a name is
-    /// refused by the model's validation.
+    /// reasons, Edit opens a reason in its view with its values, Refresh drops a reason the source
+    /// no longer lists, and a reason without a name is refused by the model's validation.
     /// </summary>
     [Collection("Program database")]
     public class ReasonTests
@@ -36,6 +36,21 @@ namespace NPOS.Tests
             ViewPart reason = root.Controls.OfType<ViewPart>().Single();
             Assert.Equal(name, Views.Find<Control>(reason, "txtReason").Text);
             Assert.Equal("Goods Return", Views.Find<Control>(reason, "cmbReasonType").Text);
+        }
+
+        [Fact]
+        public void RefreshDropsAReasonNoLongerListed()
+        {
+            string name = TestData.UniqueName("Reason");
+            TestData.Execute("INSERT INTO Reason (Reason, Type) VALUES (@Name, 'GRT')", "@Name", name);
+            ReasonListPresentation list = VeldeBex.Unity.Instance.Resolve<ReasonListPresentation>();
+            Func<bool> listed = () => list.List.List.Cast<System.Data.DataRowView>().Any(r => name.Equals(r["Reason"]));
+            Assert.True(listed());
+
+            TestData.Execute("UPDATE Reason SET IsExtinct = true WHERE Reason = @Name", "@Name", name);
+            list.Refresh();
+
+            Assert.False(listed());
         }
 
         [Fact]

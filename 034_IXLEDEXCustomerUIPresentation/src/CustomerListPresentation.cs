@@ -169,9 +169,10 @@ namespace IXLEDEX.Customer.UI.Presentation
         public void Refresh()
         {
             // Merges a fresh query into the existing DataSet rather than replacing it, so the
-            // binding source and current row are kept. With preserveChanges false, incoming values
+            // binding source is kept. With preserveChanges false, incoming values
             // overwrite local ones. Columns absent from the list schema are ignored. Requires List
             // to have been read first, otherwise _customerList is null.
+            _customerList.Clear();
             _customerList.Merge(_customerModel.GetList(listConfig.Columns, listConfig.Criteria, listConfig.SortOrder), false, MissingSchemaAction.Ignore);
         }
 

@@ -108,6 +108,7 @@ namespace IXLEDEX.GoodReceiveAdvice.UI.Presentation
         {
             // Merge with preserveChanges false overwrites matching rows with the fetched values;
             // MissingSchemaAction.Ignore drops any column not already in the list.
+            _adviceList.Clear();
             _adviceList.Merge(((IRootBusinessObject)_adviceModel).GetList(this.listConfig.Columns, this.listConfig.Criteria, this.listConfig.SortOrder),
                 false, MissingSchemaAction.Ignore);
         }

@@ -121,6 +121,7 @@ namespace IXLEDEX.GoodReceiveAdvice.UI.WinForm.Presentation
             // preserveChanges is false, so fetched values overwrite matching rows. Columns not
             // already in the schema are ignored. This assumes List has been read at least once,
             // because _adviceList is null until then.
+            _adviceList.Clear();
             _adviceList.Merge(_adviceModel.GetList(listConfig.Columns, listConfig.Criteria, listConfig.SortOrder), false, MissingSchemaAction.Ignore);
         }
 

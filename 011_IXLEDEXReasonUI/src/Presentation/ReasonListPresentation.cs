@@ -27,6 +27,7 @@ namespace IXLEDEX.Reason.UI.Presentation
         private int _selectedReasonId;
 
         private ConfiguredList listConfig;
+        private FilterCriteria _activeCriteria;
         private FilterCriteriaBuilderManagerPresenter _listFilterCriteriaBuilderManagerPresenter;
 
         public ReasonListPresentation(IReasonModel reasonModel)
@@ -93,10 +94,11 @@ namespace IXLEDEX.Reason.UI.Presentation
 
         public void Refresh()
         {
-            // Merges fresh rows into the existing DataSet so the binding source and current row
-            // survive. It needs the key set in PrepareList to match rows, throws if List was never
-            // read, and rows deleted at the source stay on screen.
-            _reasonList.Merge(_reasonModel.GetList(listConfig.Columns, listConfig.Criteria, listConfig.SortOrder), false, MissingSchemaAction.Ignore); 
+            // Reloads rows for the active criteria into the existing DataSet so the binding source
+            // survives. It needs the key set in PrepareList to match rows and throws if List was never
+            // read.
+            _reasonList.Tables[0].Clear();
+            _reasonList.Merge(_reasonModel.GetList(listConfig.Columns, _activeCriteria, listConfig.SortOrder), false, MissingSchemaAction.Ignore); 
         }
 
         public void NewFilterCriteria(Panel panel)
@@ -157,6 +159,7 @@ namespace IXLEDEX.Reason.UI.Presentation
             }
             else
                 _reasonList = _reasonModel.GetList(listConfig.Columns, criteria, listConfig.SortOrder);
+            _activeCriteria = criteria;
 
             // Captions, formats, checkbox display and width percentages come from the "ReasonList"
             // configuration, keyed by column name.

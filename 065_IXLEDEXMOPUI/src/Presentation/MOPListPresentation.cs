@@ -105,6 +105,7 @@ namespace IXLEDEX.MOP.UI.Presentation
             // Merges a fresh query into the loaded set, matching rows on the MOPId key set in
             // PrepareList. New columns are ignored and local changes are overwritten. List must be
             // read first, since _mopList is null until then.
+            _mopList.Clear();
             _mopList.Merge(_mopModel.GetList(listConfig.Columns, listConfig.Criteria, listConfig.SortOrder), false, MissingSchemaAction.Ignore);
         }
 

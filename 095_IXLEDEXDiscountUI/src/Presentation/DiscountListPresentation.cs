@@ -79,6 +79,7 @@ namespace IXLEDEX.Discount.UI.Presentation
         /// <summary>Reads the rows again into the same table, so the grid keeps its binding.</summary>
         public void Refresh()
         {
+            _discountList.Clear();
             _discountList.Merge(_discountModel.GetList(_listConfig.Columns, _listConfig.Criteria, _listConfig.SortOrder),
                 false, MissingSchemaAction.Ignore);
         }

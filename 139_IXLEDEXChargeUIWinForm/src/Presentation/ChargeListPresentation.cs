@@ -117,6 +117,7 @@ namespace IXLEDEX.Charge.UI.WinForm.Presentation
             // Rows are merged by the ChargeId primary key set in PrepareList, so changed rows
             // update in place; columns not in the list schema are ignored. This needs List to have
             // been read first, since _chargeList stays null until then.
+            _chargeList.Clear();
             _chargeList.Merge(_chargeModel.GetList(listConfig.Columns, listConfig.Criteria, listConfig.SortOrder), false, MissingSchemaAction.Ignore);
         }
 

@@ -202,6 +202,7 @@ namespace IXLEDEX.Customer.UI.WinForm.Presentation
         {
             // Rows are matched on the CustomerId primary key; preserveChanges false lets fetched
             // values overwrite local ones, and unknown columns are ignored.
+            _customerList.Clear();
             _customerList.Merge(_customerModel.GetList(listConfig.Columns,
                 listConfig.Criteria, listConfig.SortOrder), false, MissingSchemaAction.Ignore);
         }

@@ -97,6 +97,7 @@ namespace IXLEDEX.DocNumberingScheme.UI.WinForm.Presentation
             // values overwrite local ones, and MissingSchemaAction.Ignore drops any columns the
             // first load did not have. Calling this before List has been read dereferences a null
             // DataSet.
+            _docNumberingList.Clear();
             _docNumberingList.Merge(_docNumberingModel.GetList(listConfig.Columns, listConfig.Criteria, listConfig.SortOrder), false, MissingSchemaAction.Ignore);
         }
         #endregion

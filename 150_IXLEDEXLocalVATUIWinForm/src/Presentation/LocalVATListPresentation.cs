@@ -109,6 +109,7 @@ namespace IXLEDEX.LocalVAT.UI.WinForm.Presentation
             // ignores columns not already in the table. Rows are matched through the primary key
             // set in PrepareList. This needs List to have been read first, or _localVATList is
             // null.
+            _localVATList.Clear();
             _localVATList.Merge(_localVATModel.GetList(listConfig.Columns, listConfig.Criteria, listConfig.SortOrder), false, MissingSchemaAction.Ignore);
         }
         #region PresentationModelBase methods

@@ -196,6 +196,7 @@ namespace IXLEDEX.Promotion.UI.WinForm.Presentation
             // binding source and grid keep their reference. Rows match on the PromoApplicableId
             // primary key set in PrepareList, and columns not already in the schema are ignored.
             // This needs PrepareList to have run first.
+            _promoList.Clear();
             _promoList.Merge(_promotionModel.GetList(listConfig.Columns, listConfig.Criteria, listConfig.SortOrder), false, MissingSchemaAction.Ignore);
         }
 

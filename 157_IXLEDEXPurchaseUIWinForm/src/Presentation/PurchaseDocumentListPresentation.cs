@@ -105,6 +105,7 @@ namespace IXLEDEX.Purchase.UI.WinForm.Presentation
             // Refresh assumes List has already been read; before that _purchaseDocumentList is
             // null. Merging with preserveChanges false lets server values overwrite local ones,
             // and new columns are ignored so the configured column properties stay intact.
+            _purchaseDocumentList.Clear();
             _purchaseDocumentList.Merge(_purchaseDocumentViewModel.GetList(listConfig.Columns, listConfig.Criteria, listConfig.SortOrder), false, MissingSchemaAction.Ignore);
         }
 

@@ -86,9 +86,9 @@ namespace IXLEDEX.Reason.UI.WinForm.Presentation
 
         public void Refresh()
         {
-            // Merges fresh rows into the loaded data set instead of rebinding, keeping the grid's
-            // binding and current row. Merge matches rows by the primary key set in PrepareList,
-            // so existing reasons are updated in place; new columns are ignored.
+            // Reloads the rows into the loaded data set instead of rebinding, keeping the grid's
+            // binding; rows no longer listed at the source leave the list. New columns are ignored.
+            _reasonList.Tables[0].Clear();
             _reasonList.Merge(_reasonModel.GetList(listConfig.Columns,
                             listConfig.Criteria, listConfig.SortOrder), false, MissingSchemaAction.Ignore);
         }
