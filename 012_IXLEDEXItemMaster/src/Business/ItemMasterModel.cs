@@ -663,11 +663,11 @@ namespace IXLEDEX.ItemMaster.Business
             // Get item details from DataAccessObject based on ItemId
             DataSet dstItems = _DAL.GetItems(null, criteria, null);
 
-            // Only the first row of the first table is read, so the criteria must match at least
-            // one item; an empty result throws here rather than returning an empty model. A
+            // Only the first row of the first table is read; when the query returns no rows the
+            // id is taken as empty. A
             // missing or null HSNSACMasterId becomes an empty string, which skips every HSN/SAC
             // lookup below.
-            HSNSACMasterId = DBValueToCLRConverter.ToString(dstItems.Tables[0].Rows[0]["HSNSACMasterId"], "");
+            HSNSACMasterId = dstItems.Tables[0].Rows.Count > 0 ? DBValueToCLRConverter.ToString(dstItems.Tables[0].Rows[0]["HSNSACMasterId"], "") : "";
 
             // When the item has no HSN/SAC master, the three HSN data sets stay null, and Load
             // then leaves the HSN code, description and both detail tables untouched.
