@@ -153,8 +153,8 @@ namespace VeldeBex.CrystalReports13.Infrastructure
                     Trace(string.Format("About to show viewer in modal window."));
 
                     // ShowDialog blocks until the viewer closes. In the non-modal branch Show
-                    // returns immediately, so the "Viewer closed" trace and the Dispose below run
-                    // while the window may still be open.
+                    // returns immediately, so the "Viewer closed" trace runs while the window may
+                    // still be open, and the window disposes itself when it is closed.
                     viewer.ShowDialog();
                 }
                 else
@@ -166,7 +166,8 @@ namespace VeldeBex.CrystalReports13.Infrastructure
 
                 Trace(string.Format("Viewer closed."));
 
-                viewer.Dispose();
+                if (showAsModal)
+                    viewer.Dispose();
                 #endregion
             }
 
@@ -246,7 +247,7 @@ namespace VeldeBex.CrystalReports13.Infrastructure
             {
                 Trace(string.Format("Start print with Async and Await."));
 
-                // PrintAsync is async void. It returns to this method at its first await, so the
+                // PrintAsync prints through an async void lambda. It returns to this method at its first await, so the
                 // "Finished" trace below can be written before printing completes. Exceptions
                 // raised after that point do not reach this caller.
                 PrintAsync(reportName, "", reportParam, 1, "", "", "P", false, "", false);
@@ -573,7 +574,7 @@ namespace VeldeBex.CrystalReports13.Infrastructure
         /// its label. Exceptions thrown before the first await go to the caller; later ones are
         /// raised on the synchronization context.
         /// </summary>
-        public static async void PrintAsync(string reportName, string reportFile, IReportParameter reportParam,
+        public static void PrintAsync(string reportName, string reportFile, IReportParameter reportParam,
             int noOfCopies, string printerName, string paperSize, string paperOrientation, bool generatePDF,
             string pdfFilePath, params object[] contextInfo)
         {
@@ -698,6 +699,8 @@ namespace VeldeBex.CrystalReports13.Infrastructure
                 reportDoc.PrintOptions.PaperOrientation = paperOrientation == "P" ? CrystalDecisions.Shared.PaperOrientation.Portrait : CrystalDecisions.Shared.PaperOrientation.Landscape;
             }
 
+            Action printAction = async () =>
+            {
             PrintSettings.PrintCountDataTable printCountDataTable = new PrintSettings.PrintCountDataTable();
 
             for (int currentCopy = 1; currentCopy <= noOfCopies; currentCopy++)
@@ -793,6 +796,9 @@ namespace VeldeBex.CrystalReports13.Infrastructure
                 reportDoc.Close();
                 reportDoc.Dispose();
             }
+            };
+
+            printAction();
         }
 
         /// <summary>
@@ -905,6 +911,9 @@ namespace VeldeBex.CrystalReports13.Infrastructure
 
                     // Only the PDF branch handles a .repx layout. Excel, Word and both text
                     // formats are exported through the Crystal document.
+                    if (xtraReportDoc != null && exportFormat != ExportFormats.PDF)
+                        throw new BLLException(string.Format("Export format {0} is not supported for report file {1}.", exportFormat, rptFile));
+
                     if (exportFormat == ExportFormats.Excel)
                         reportDoc.ExportToDisk(ExportFormatType.Excel, exportFile);
                     else if ((exportFormat == ExportFormats.PDF) )
@@ -1033,6 +1042,8 @@ namespace VeldeBex.CrystalReports13.Infrastructure
             int tryCount = 1;
             int maxCount = 5;
             bool performCleanup = true;
+            try
+            {
             // The increment clause runs only when an attempt fails without breaking. It logs the
             // number of the attempt about to start, so the log shows "Try 2" through "Try 5". At
             // most 5 attempts are made.
@@ -1222,6 +1233,11 @@ namespace VeldeBex.CrystalReports13.Infrastructure
 
                     break;
                 }
+            }
+            }
+            finally
+            {
+                File.Delete(reportPrintFilePath);
             }
         }
 
