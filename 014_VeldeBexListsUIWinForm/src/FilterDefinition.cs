@@ -131,7 +131,7 @@ namespace VeldeBex.Lists.UI.WinForm
 
             foreach (System.Data.DataRow dr in dt.Rows)
             {
-                CellStyle cs = flxListFilter.Styles.Add("dataType");
+                CellStyle cs = flxListFilter.Styles.Add("dataType" + rowIndex);
 
                 if (dataType.ToLower().Equals("varchar") || dataType.ToLower().Contains("char"))
                 {
@@ -160,7 +160,7 @@ namespace VeldeBex.Lists.UI.WinForm
                 }
 
                 CellRange range = flxListFilter.GetCellRange(rowIndex, flxListFilter.Cols["Expr1"].Index);
-                range.Style = flxListFilter.Styles["dataType"];
+                range.Style = flxListFilter.Styles["dataType" + rowIndex];
             }
         }
 
