@@ -144,6 +144,7 @@ namespace VeldeBex.Lists.UI.WinForm.Presentation
             // Assigned after all column properties are set, so the table carries them when it is
             // bound.
             _listFields.DataSource = _listConfig.ListDetail;
+            _listConfig.PropertyChanged += new PropertyChangedEventHandler(_customer_PropertyChanged);
             // Exposes this model to other resolvers under this name. With an externally controlled
             // lifetime the container does not dispose it; UnbindFromDomainModels does.
             Unity.Instance.RegisterInstance<IListConfig>("ListConfigModelInstance", _listConfig, new ExternallyControlledLifetimeManager());
