@@ -112,7 +112,7 @@ namespace VeldeBex.Lists.UI.WinForm.Presentation
             rowFilterSetDetail.Expr1 = "";
             rowFilterSetDetail.Expr2 = "";
             rowFilterSetDetail.ListId = _listConfig.Id;
-            // Pre-increment: the first call on a fresh presenter yields 1, the next yields 2.
+            // Pre-increment: yields one more than the highest id so far, so 1 for an empty set.
             rowFilterSetDetail.ListPrefFilterId = ++_maxSetDetailId;
             rowFilterSetDetail.FieldName = "";
             _filterSetDetail.AddFilterSetDetailRow(rowFilterSetDetail);
@@ -308,6 +308,8 @@ namespace VeldeBex.Lists.UI.WinForm.Presentation
                 // call. ToTable copies the matching rows, so edits stay local until Save.
                 _listConfig.FilterSetDetail.DefaultView.RowFilter = "SetId = " + _setId;
                 _filterSetDetail.Merge(_listConfig.FilterSetDetail.DefaultView.ToTable());
+                foreach (DataRow r in _filterSetDetail.Rows)
+                    _maxSetDetailId = Math.Max(_maxSetDetailId, DBValueToCLRConverter.ToInt(r["ListPrefFilterId"], 0));
             }
 
             _filterSetDetail.AddTableProperty(ExtendedTableProperties.EditOnRequestOff, true);
