@@ -158,9 +158,9 @@ namespace VeldeBex.Lists.UI.WinForm.Presentation
 
         public void BuildFilterString()
         {
-            // Assigns the field directly, so clearing the text raises no PropertyChanged. Only the
-            // appended parts notify through the property.
-            _filterListText = "";
+            // Clears the text through the property, so PropertyChanged is raised even when no set
+            // remains. The appended parts also notify through the property.
+            FilterListText = "";
 
             // Rows are taken in SetId order, so the text follows set order. Each set adds
             // "operator (expression) ". For example, sets 1 "A=1" with operator "AND" and 2 "B=2"
