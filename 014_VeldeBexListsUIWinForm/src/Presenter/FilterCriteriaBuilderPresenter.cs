@@ -179,6 +179,11 @@ namespace VeldeBex.Lists.UI.WinForm.Presenter
                 if (_filterCriteriaBuilderModel.ModuleListCriteria.Rows.Count != 0)
                 {
                     ModuleListCriteria_Row[] criterion = (ModuleListCriteria_Row[])_filterCriteriaBuilderModel.ModuleListCriteria.Select("IsCurrentFilter = 1");
+                    if (criterion.Length == 0)
+                    {
+                        WindowsHelper.ShowMessage("There is no default filter criteria selected, Please select one filter criteria.", MessageBoxIcon.Stop);
+                        return;
+                    }
                     if (criterion.Length > 1)
                     {
                         WindowsHelper.ShowMessage("Only one criterion can be marked as default.", MessageBoxIcon.Stop);
@@ -327,8 +332,8 @@ namespace VeldeBex.Lists.UI.WinForm.Presenter
         {
             try
             {
-                if (_isParsedValid == false)
-                    _ui.btnParse.PerformClick();
+                _isParsedValid = false;
+                _ui.btnParse.PerformClick();
 
                 if (_isParsedValid == false)
                     return;
@@ -714,6 +719,11 @@ namespace VeldeBex.Lists.UI.WinForm.Presenter
         }
         private void btnEditCriteria_Click(object sender, EventArgs e)
         {
+            if (_ui.gridViewCriteriaList.GetRowCellValue(_ui.gridViewCriteriaList.FocusedRowHandle, "Id") == null)
+            {
+                WindowsHelper.ShowMessage("Please select criteria to edit.", MessageBoxIcon.Stop);
+                return;
+            }
             _ui.btnClear.PerformClick();
             _ui.txtCriteriaId.Text = _ui.gridViewCriteriaList.GetRowCellValue(_ui.gridViewCriteriaList.FocusedRowHandle, "Id").ToString();
             _ui.txtCriteriaName.Text = _ui.gridViewCriteriaList.GetRowCellValue(_ui.gridViewCriteriaList.FocusedRowHandle, "CriteriaName").ToString();
