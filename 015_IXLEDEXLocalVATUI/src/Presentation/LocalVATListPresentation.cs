@@ -26,6 +26,7 @@ namespace IXLEDEX.LocalVAT.UI.Presentation
         private BindingSource _localVATListBindingSource;
         private string _selectedId;
         private ConfiguredList listConfig;
+        private FilterCriteria _currentCriteria;
         private FilterCriteriaBuilderManagerPresenter _listFilterCriteriaBuilderManagerPresenter;
 
         public LocalVATListPresentation(ILocalVAT localVATModel)
@@ -108,7 +109,8 @@ namespace IXLEDEX.LocalVAT.UI.Presentation
         }
         
         /// <summary>
-        /// Merges fresh rows into the loaded DataSet and keeps its schema; this relies on the
+        /// Clears the loaded table and merges fresh rows for the active criteria into the DataSet,
+        /// keeping its schema; this relies on the
         /// primary key set in PrepareList so that rows match up. It throws if the list has not been
         /// loaded yet.
         /// </summary>
@@ -116,7 +118,8 @@ namespace IXLEDEX.LocalVAT.UI.Presentation
         {
             // preserveChanges false: incoming values replace current ones. Ignore: columns the
             // DataSet does not have are dropped.
-            _localVATList.Merge(_localVATModel.GetList(listConfig.Columns, listConfig.Criteria, listConfig.SortOrder), false, MissingSchemaAction.Ignore);
+            _localVATList.Tables[0].Clear();
+            _localVATList.Merge(_localVATModel.GetList(listConfig.Columns, _currentCriteria, listConfig.SortOrder), false, MissingSchemaAction.Ignore);
         }
             
         public void NewFilterCriteria(Panel panel)
@@ -183,6 +186,7 @@ namespace IXLEDEX.LocalVAT.UI.Presentation
             }
             else
                 _localVATList = _localVATModel.GetList(listConfig.Columns, criteria, listConfig.SortOrder);
+            _currentCriteria = criteria;
 
             // Only table 0 gets captions, formats and widths from the list configuration.
             foreach (DataColumn column in _localVATList.Tables[0].Columns)
