@@ -105,8 +105,16 @@ namespace IXLEDEX.Report.UI
                     // seconds.
                     client.Timeout = 30000;
                     
-                    client.Send(message);
-                    return true;
+                    try
+                    {
+                        client.Send(message);
+                        return true;
+                    }
+                    finally
+                    {
+                        message.Dispose();
+                        client.Dispose();
+                    }
                 }
                 else
                 {
@@ -178,6 +186,7 @@ namespace IXLEDEX.Report.UI
                     // The handler is attached to a client created for this call, so handlers never
                     // build up across calls.
                     client.SendCompleted += new SendCompletedEventHandler(SendCompletedCallback);
+                    client.SendCompleted += (s, e) => { message.Dispose(); client.Dispose(); };
                     String userState = "Text Local";
 
                     // Returns before delivery. The outcome reaches only the log, through
