@@ -104,9 +104,8 @@ namespace IXLEDEX.Report.UI.Presenter
 
         private void PrintGraphics_v2_0()
         {
-            // As on the tax screen, this compares the first item's value and not the selection, so
-            // the mode branch does not follow what the user picked.
-            if (_ui.rgMode.Properties.Items[0].Value.ToString() == "1")
+            // The mode branch follows the item the user selected, previewing in View mode.
+            if (_ui.rgMode.Properties.Items[_ui.rgMode.SelectedIndex].Description.ToUpper() == "VIEW")
             {
                 ReportManager.Preview("CustomerOutstandingReport", this._customerParam, true);
             }
@@ -141,7 +140,7 @@ namespace IXLEDEX.Report.UI.Presenter
         private bool Validate()
         {
             // Check if zero in case of print mode
-            if (DBValueToCLRConverter.ToInt(_ui.rgMode.Properties.Items[1].Value, 0) == 1)
+            if (_ui.rgMode.Properties.Items[_ui.rgMode.SelectedIndex].Description.ToUpper() != "VIEW")
             {
                 if (!(int.Parse(_ui.spinNoOfCopies.Value.ToString()) > 0))
                 {
