@@ -143,9 +143,8 @@ namespace IXLEDEX.Report.UI.Presenter
 
         private void PrintGraphics_v2_0()
         {
-            // This tests the value of the first mode item, not the selected index. The branch
-            // therefore depends only on how the items are configured.
-            if (_ui.rgMode.Properties.Items[0].Value.ToString() == "1")
+            // This tests the value of the currently selected mode item.
+            if (_ui.rgMode.Properties.Items[_ui.rgMode.SelectedIndex].Value.ToString() == "1")
             {
                 ReportManager.Preview("TaxSummaryReport", this._taxSummaryParam, true);
             }
@@ -160,10 +159,10 @@ namespace IXLEDEX.Report.UI.Presenter
         private bool Validate()
         {
             // Check if zero in case of print mode
-            if (DBValueToCLRConverter.ToInt(_ui.rgMode.Properties.Items[1].Value, 0) == 1)
+            if (_ui.rgMode.Properties.Items[_ui.rgMode.SelectedIndex].Description.ToUpper() != "VIEW")
             {
-                // This is reached only when the second mode item's value converts to 1. Zero or a
-                // negative copy count is then rejected before any date check runs.
+                // This is reached when a mode other than View is selected. Zero or a negative
+                // copy count is then rejected before any date check runs.
                 if (!(int.Parse(_ui.spinNoOfCopies.Value.ToString()) > 0))
                 {
                     WindowsHelper.ShowMessage("No of copies should be graeter than zero in printing mode.", MessageBoxIcon.Error);
