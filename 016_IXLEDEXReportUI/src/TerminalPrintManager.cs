@@ -1684,9 +1684,9 @@ namespace IXLEDEX.Report.UI
                         reportPath = Path.Combine(SystemReportPath, "POSDefaultOrder.rpt");
                     else
                     {
-                        // Even when a specific template is picked, the path is built from the
-                        // assigned layout's name, not from the picked one.
-                        string reportFileFullPath = _currentTerminal.POSOrderReportSettings.ReportLayout.LayoutName + (_currentTerminal.POSOrderReportSettings.ReportLayout.ReportType == "RPT" ? ".rpt" : ".repx");
+                        // When a specific template is picked, the path is built from the picked
+                        // layout's name.
+                        string reportFileFullPath = reportFile + ".rpt";
                         reportPath = Path.Combine(printingMode == "G" ? ReportLayoutPath : CustomAssemblyPath, reportFileFullPath);
                     }
                 }
@@ -2265,13 +2265,17 @@ namespace IXLEDEX.Report.UI
 
             string destinationFilePath = "";
 
-            // Every file that does not end in ".repx", including DLLs, is copied under the ".rpt"
-            // name, so later files overwrite earlier ones.
+            // DLLs are copied under the ".dll" name. Every other file that does not end in ".repx"
+            // is copied under the ".rpt" name, so later files overwrite earlier ones.
             foreach (string fileName in dllAndRPTFileNames)
             {
                 if (fileName.EndsWith(".repx"))
                 {
                     destinationFilePath = Path.Combine(destinationFolderPath, posReportLayoutName + ".repx");
+                }
+                else if (fileName.EndsWith(".dll", StringComparison.OrdinalIgnoreCase))
+                {
+                    destinationFilePath = Path.Combine(destinationFolderPath, posReportLayoutName + ".dll");
                 }
                 else
                 {
@@ -2345,11 +2349,12 @@ namespace IXLEDEX.Report.UI
                 printingVersion = DBValueToCLRConverter.ToString(row["PrintingVersion"], "");
                 printingModePath = DBValueToCLRConverter.ToString(row["ReportType"], "");
 
-                // Text layouts are checked on disk: version 2.0 appends the ReportType value to
-                // the name, and 1.0 appends ".dll". Other versions check the bare name.
+                // Text layouts are checked on disk: version 2.0 appends a dot and the lowercased
+                // ReportType value to the name, and 1.0 appends ".dll". Other versions check the
+                // bare name.
                 if (printingMode == "T")
                     if (printingVersion == "2.0")
-                        layoutName += printingModePath;
+                        layoutName += "." + printingModePath.ToLower();
                     else if (printingVersion == "1.0")
                         layoutName += ".dll";
 
@@ -2360,8 +2365,8 @@ namespace IXLEDEX.Report.UI
                         validDt.ImportRow(row);
                     }
                 }
-
-                validDt.ImportRow(row);
+                else
+                    validDt.ImportRow(row);
 
             }
 
@@ -2453,7 +2458,7 @@ namespace IXLEDEX.Report.UI
 
                 if (printingMode == "T")
                     if (printingVersion == "2.0")
-                        layoutName += printingModePath;
+                        layoutName += "." + printingModePath.ToLower();
                     else if (printingVersion == "1.0")
                         layoutName += ".dll";
 
@@ -2466,10 +2471,10 @@ namespace IXLEDEX.Report.UI
                 }
 
                 // For orders, graphics layouts are listed only if the file exists in the report
-                // layout folder, named with the ReportType value appended.
+                // layout folder, named with a dot and the lowercased ReportType value appended.
                 if (printingMode == "G")
                 {
-                    if (File.Exists(Path.Combine(AppContext.ReportLayoutPath, layoutName + printingModePath)))
+                    if (File.Exists(Path.Combine(AppContext.ReportLayoutPath, layoutName + "." + printingModePath.ToLower())))
                     {
                         validDt.ImportRow(row);
                     }
