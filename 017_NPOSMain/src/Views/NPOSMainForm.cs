@@ -1650,6 +1650,8 @@ namespace NPOSMain.Views
 
             // An admin-only user on a non-server machine has no usable screen, so the application
             // exits after a warning.
+            try
+            {
             if (isAdmin)
                 if (_serverMachineDetectionService.IsServerMachine())
                     ShowAdmin();
@@ -1673,6 +1675,13 @@ namespace NPOSMain.Views
                     ShowBackOffice();
                 else if (((NPOSUser)AppContext.User).HasPOSRights())
                     ShowPOS(_terminalInfo);
+            }
+            catch (Exception ex)
+            {
+                bool rethrow = ExceptionPolicy.HandleException(ex, "WinFormUIPolicy");
+                if (rethrow)
+                    throw;
+            }
         }
 
         /// <summary>
