@@ -292,10 +292,10 @@ namespace VeldeBex.Security.Business
         /// <returns></returns>
         public bool IsSiteUserCentrallyManaged()
         {
-            IParentChildDetectionService parentChildDetectionService = Unity.Instance.Resolve<IParentChildDetectionService>();
+            IParentChildDetectionService parentChildDetectionService = Unity.Instance.IsRegistered<IParentChildDetectionService>() ? Unity.Instance.Resolve<IParentChildDetectionService>() : null;
             // At the parent the site is never treated as centrally managed, so the store table is
             // not read there.
-            if (parentChildDetectionService.IsRunningAtParent() == true)
+            if (parentChildDetectionService != null && parentChildDetectionService.IsRunningAtParent() == true)
             {
                 return false;
             }
