@@ -129,17 +129,19 @@ namespace VeldeBex.Security.Business
             //Load all system policy setting 
             ds = _DAL.GetMasterPolicy(null, new FilterCriteria("PolicyType = 'S'"), null);
             // New dictionaries are built on each load, and for a repeated code the last row wins.
-            _systemSettings = new Dictionary<string, string>();
-            _systemSettingDataTypes = new Dictionary<string, string>();
+            Dictionary<string, string> systemSettings = new Dictionary<string, string>();
+            Dictionary<string, string> systemSettingDataTypes = new Dictionary<string, string>();
             foreach (DataRow drow in ds.Tables[0].Rows)
             {
                 settingCode = DBValueToCLRConverter.ToString(drow["PolicySettingCode"], "");
                 settingValue = DBValueToCLRConverter.ToString(drow["Value"], "");
                 settingDataType = GetDataType(drow);
 
-                _systemSettings[settingCode] = settingValue;
-                _systemSettingDataTypes[settingCode] = settingDataType;
+                systemSettings[settingCode] = settingValue;
+                systemSettingDataTypes[settingCode] = settingDataType;
             }
+            _systemSettingDataTypes = systemSettingDataTypes;
+            _systemSettings = systemSettings;
         }
         #endregion
     }
