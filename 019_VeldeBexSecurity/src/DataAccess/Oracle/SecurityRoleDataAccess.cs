@@ -90,7 +90,7 @@ namespace VeldeBex.Security.DataAccess.Oracle
                 POSDB.AddInParameter(cmd, "ModifiedOn", DbType.DateTime, modifiedOn);
                 // The update passes the caller's dataVersion back to spRoleUpd, so it should be
                 // the value read with the role.
-                POSDB.AddInParameter(cmd, "DataVersion", DbType.Binary, dataVersion);
+                POSDB.AddInParameter(cmd, "DataVersion", DbType.Int64, dataVersion);
             }
             //INSERT
             else
