@@ -253,7 +253,7 @@ namespace IXLEDEX.StockAudit.Business
                     // Item does not exist in this count, create and add this item and finish.
                     StockAuditCollection.AuditCountItemCollectionRow newRow = this._auditCountItems.NewAuditCountItemCollectionRow();
                     newRow.AuditCountId = this._auditCountId;
-                    // Pre-increment hands out ids 1, 2, 3 and so on in this session, so every new
+                    // Pre-increment continues from the highest id loaded, so every new
                     // row gets a distinct local id.
                     newRow.AuditCountItemId = ++this._maxAuditCountItemId;
                     newRow.ItemId = item.ItemId;
@@ -803,6 +803,7 @@ namespace IXLEDEX.StockAudit.Business
             // Item rows are rebuilt from the database result into the typed table this object
             // keeps for its whole lifetime.
             Utilities.BuildTypedDataTable(this._auditCountItems, dstAuditCountItems.Tables[0], false);
+            this._maxAuditCountItemId = DBValueToCLRConverter.ToInt(this._auditCountItems.Compute("MAX(AuditCountItemId)", ""), 0);
 
             if (!this.IsNew)
             {
