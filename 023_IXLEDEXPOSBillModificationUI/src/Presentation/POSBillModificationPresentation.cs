@@ -1884,6 +1884,7 @@ namespace IXLEDEX.POSBillModification.UI.Presentation
                     // denomination totals are summed with this same filter, so it must be set
                     // before they are recomputed.
                     _mopDenoBindingSource.Filter = "POSBillMOPID = " + posbillMOPId;
+                    MOPDenoEnabledForCapillary = true;
                     string strCapillaryConfig = System.IO.Path.Combine(VeldeBex.AppContext.ApplicationPath, "Capillary.config");
 
                     if (System.IO.File.Exists(strCapillaryConfig))
@@ -1891,8 +1892,8 @@ namespace IXLEDEX.POSBillModification.UI.Presentation
                         string code = GetURLFromConfig("MOPShortCode");
                         if (code == VeldeBex.DBValueToCLRConverter.ToString(row["MOPShortCode"],""))
                         {
-                    // Only switches the flag off; nothing in this handler sets it back to true, so
-                    // once a matching payment row has been visited it stays false for later rows.
+                    // Switches the flag off for the matching payment row; it is set back to true
+                    // above whenever another payment row is selected.
                     MOPDenoEnabledForCapillary = false;
                 }
                     }
