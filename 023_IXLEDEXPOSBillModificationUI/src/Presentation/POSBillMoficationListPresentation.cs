@@ -224,7 +224,7 @@ namespace IXLEDEX.POSBillModification.UI.Presentation
         {
             int POSBillId;
             // The event data arrives as text. Anything that does not parse as an int is ignored.
-            if (int.TryParse(e.EventData.ToString(), out POSBillId))
+            if (_posBillList != null && int.TryParse(e.EventData.ToString(), out POSBillId))
             {
                 FilterCriteria criteria = new FilterCriteria("POSBillId = " + POSBillId);
                 DataSet posBill = _posBillModificationModel.GetList(listConfig.Columns, criteria, null);
