@@ -159,12 +159,22 @@ namespace IXLEDEX.GoodReturn.UI
         }
 
 		/// <summary>
-		/// Unlike the other buttons, this handler runs without the WinFormUIPolicy wrapper, so an
-		/// exception from Delete is not passed through the policy here.
+		/// Like the other buttons, this handler passes an exception from Delete through the
+		/// WinFormUIPolicy.
 		/// </summary>
 		private void btnDelete_Click(object sender, System.EventArgs e)
 		{
-			_pmodel.Delete();
+            try
+            {
+                _pmodel.Delete();
+            }
+            catch (Exception ex)
+            {
+                // Call Exception Manager for handling unhandled exceptions.
+                bool rethrow = ExceptionPolicy.HandleException(ex, "WinFormUIPolicy");
+                if (rethrow)
+                    throw;
+            }
 		}
 
 		private void btnPrintReport_Click(object sender, EventArgs e)
