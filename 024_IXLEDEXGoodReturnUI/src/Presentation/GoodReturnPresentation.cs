@@ -458,9 +458,7 @@ namespace IXLEDEX.GoodReturn.UI.Presentation
                 // whenever the lookup is cancelled or the selection is rejected.
                 _lastSelectedReplenishmentSourceId = string.Empty;
 
-                // The source is reset before the lookup is shown. The null and HasValue checks
-                // below read this object after the reset.
-                ReplenishmentSource.Reset();
+                // The null and HasValue checks below read the source currently on the document.
 
                 ILookupReader lookupReaderInstance = Unity.Instance.Resolve<ILookupReader>(
                    ApplicationLookups.ReplenishmentSourceLookup,
@@ -822,10 +820,11 @@ namespace IXLEDEX.GoodReturn.UI.Presentation
                     new ParameterOverride("nonInventoryItems", nonInventoryItems),
                     new ParameterOverride("docNumber", this.DocNo));
 
-                // The summary view is added only the first time. On later failures the view that
-                // is already registered is shown again, and the newly resolved view is not added.
-                if (!RegionManager.Instance.GetRegion("InventoryPostSummary").ContainsView("InventoryPostSummaryView"))
-                    RegionManager.Instance.GetRegion("InventoryPostSummary").AddView(inventoryPostSummary, "InventoryPostSummaryView");
+                // A summary view left from an earlier failure is removed, so the newly resolved
+                // view is the one that is shown.
+                if (RegionManager.Instance.GetRegion("InventoryPostSummary").ContainsView("InventoryPostSummaryView"))
+                    RegionManager.Instance.GetRegion("InventoryPostSummary").RemoveView("InventoryPostSummaryView");
+                RegionManager.Instance.GetRegion("InventoryPostSummary").AddView(inventoryPostSummary, "InventoryPostSummaryView");
 
                 RegionManager.Instance.GetRegion("InventoryPostSummary").ShowView("InventoryPostSummaryView");
             }
@@ -1517,7 +1516,7 @@ namespace IXLEDEX.GoodReturn.UI.Presentation
                 NPOS.Types.GoodReturn.GRTCollection.GRTPacketsRow packetRow = (NPOS.Types.GoodReturn.GRTCollection.GRTPacketsRow)((DataRowView)_grtPackets.Current).Row;
 
                 // The id is joined into the filter text as a number. The item grid stays filtered
-                // to the last selected packet until another packet becomes current.
+                // to this packet until another packet, or no packet, becomes current.
                 _grtItems.Filter = "PacketDocId = " + packetRow.PacketDocId;
 
                 _currentPacketId = packetRow.PacketDocId;
@@ -1525,9 +1524,9 @@ namespace IXLEDEX.GoodReturn.UI.Presentation
             }
             else
             {
-                // When no packet is current, the id is cleared but the item filter is left
-                // unchanged.
+                // When no packet is current, the id and the item filter are cleared.
                 _currentPacketId = 0;
+                _grtItems.RemoveFilter();
             }
         }
     }
