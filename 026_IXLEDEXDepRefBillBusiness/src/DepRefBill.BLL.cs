@@ -388,8 +388,8 @@ namespace IXLEDEX.DepRefBill.Business
         public void VoidBill(int depRefBillId, string reasonId, string remarks)
         {
             // The checks below run in order and any failure throws before anything is written.
-            // Writes happen only after all of them pass: the global-note void flag, the wallet
-            // refund, then SaveAsVoidBill.
+            // Writes happen only after all of them pass: the wallet refund, the global-note void
+            // flag, then SaveAsVoidBill.
             if (!CanExecuteOperation("Void"))
                 throw new BLLException(string.Format(AppContext.ResourceManager.GetString("Generic_AuthorizedOperationExceptions"), "Void bill"));
 
@@ -418,6 +418,7 @@ namespace IXLEDEX.DepRefBill.Business
             // If credit note issued in pos bill does not have any adjustment, allow Void, else disallow.
 
             string CNRBillNo = string.Empty;
+            string globalCNIdToVoid = null;
 
             if (dsCreditNotes.Tables[0].Rows.Count > 0)
             {
@@ -465,9 +466,9 @@ namespace IXLEDEX.DepRefBill.Business
                         if (cnrAdjAmt == cnamt) throw new BLLException("The credit note issued against this bill is already adjusted. Cannot void bill.");
                     }
 
-                    // This marks the global note void in the web database before the local save.
-                    // If a later step throws, the web note stays marked.
-                    _DAL.UpdateVoidInfoInGlobalCN_Web(strGlobalCNId);
+                    // The global note is marked void in the web database only after all later
+                    // checks and the wallet refund have passed, just before the local save.
+                    globalCNIdToVoid = strGlobalCNId;
                 }
                 else
                 {
@@ -588,6 +589,9 @@ namespace IXLEDEX.DepRefBill.Business
         
             }
 
+
+            if (globalCNIdToVoid != null)
+                _DAL.UpdateVoidInfoInGlobalCN_Web(globalCNIdToVoid);
 
             DateTime voidDate = AppContext.CurrentDate;
             int userId = DBValueToCLRConverter.ToInt(((NPOSUser)AppContext.User).UserId);
