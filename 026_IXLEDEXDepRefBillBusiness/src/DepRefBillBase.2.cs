@@ -338,6 +338,8 @@ namespace IXLEDEX.DepRefBill.Business
 
             // Compute token value
             decimal value = GetTokenValue(points, out failureReason);
+            if (!string.IsNullOrEmpty(failureReason))
+                throw new BLLException(failureReason);
 
             // Update redemption in web db
             try

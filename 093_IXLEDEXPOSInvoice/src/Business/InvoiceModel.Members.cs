@@ -505,6 +505,8 @@ namespace IXLEDEX.POS.Invoice.Business
                 throw new BLLException(failureReason);
 
             decimal value = GetTokenValue(points, out failureReason);
+            if (!string.IsNullOrEmpty(failureReason))
+                throw new BLLException(failureReason);
             try
             {
                 _DAL.UpdateRedemptionInWeb(Customer.Card.CardNo, points);
