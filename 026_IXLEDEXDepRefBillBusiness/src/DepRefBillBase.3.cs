@@ -794,9 +794,9 @@ namespace IXLEDEX.DepRefBill.Business
 
             UDFInformationModel udfInformationModel = new UDFInformationModel();
             if (udfInformationModel.IsUDFEntryRequired("POSDEPREFBILL", columnValues) == true)
-                return true;
-            else
                 return false;
+            else
+                return true;
 
             #endregion UDF Validation
         }
