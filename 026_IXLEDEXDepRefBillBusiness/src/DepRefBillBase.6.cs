@@ -160,7 +160,7 @@ namespace IXLEDEX.DepRefBill.Business
 		/// <summary>
 		/// Renumbers every MOP row 1, 2, 3… in row order. Outside a load, deno rows are also moved
 		/// from their MOP's old id to its new one, for MOPs with IsDenoApplicable = 1 only. A
-		/// repeated old id among those MOPs makes SortedDictionary.Add throw.
+		/// repeated old id among those MOPs (a copied line) keeps the first line's new id.
 		/// </summary>
 		private void GeneratePseudoDepRefBillMOPIds(bool isInLoadMethod)
 		{
@@ -182,7 +182,7 @@ namespace IXLEDEX.DepRefBill.Business
 						{
 							oldMOPId = mop.POSBillMOPId;
 							mop.POSBillMOPId = ++pseudoPosBillMOPId;
-							if (mop.IsDenoApplicable == 1)
+							if (mop.IsDenoApplicable == 1 && !oldNewVouchers.ContainsKey(oldMOPId))
 								oldNewVouchers.Add(oldMOPId, mop.POSBillMOPId); 
 						}
 						else
@@ -190,19 +190,23 @@ namespace IXLEDEX.DepRefBill.Business
 					#endregion
 					#region Now Obtain the pair of values from SortedDictionary and Reverse the object and make a list
 					}
-					// Old ids are visited from highest to lowest. Each Select matches on the deno
-					// rows' current ids, so a deno row already moved to a new id equal to a
-					// still-pending old id would be selected and moved a second time. The order of
-					// these passes therefore matters.
+					// Old ids are visited from highest to lowest. All deno rows are selected by
+					// their old ids before any row is moved, so a row moved to a new id equal to a
+					// still-pending old id is not selected and moved a second time.
 					List<KeyValuePair<int, int>> newPOSBillMOP = oldNewVouchers.ToList();
 					newPOSBillMOP.Reverse();
 
+					List<DepRefBillCollection.DepRefBillMOPDenoRow[]> mopVoucherSets = new List<DepRefBillCollection.DepRefBillMOPDenoRow[]>();
 					foreach (KeyValuePair<int, int> oldNewVoucherIds in newPOSBillMOP)
 					{
 						DepRefBillCollection.DepRefBillMOPDenoRow[] mopVouchers = (DepRefBillCollection.DepRefBillMOPDenoRow[])
 														 _depRefBillMOPDenos.Select("POSBillMOPId = " + oldNewVoucherIds.Key);
-						foreach (DepRefBillCollection.DepRefBillMOPDenoRow mopDenoRow in mopVouchers)
-						    mopDenoRow.POSBillMOPId =  oldNewVouchers[oldNewVoucherIds.Key];
+						mopVoucherSets.Add(mopVouchers);
+					}
+					for (int setIndex = 0; setIndex < mopVoucherSets.Count; setIndex++)
+					{
+						foreach (DepRefBillCollection.DepRefBillMOPDenoRow mopDenoRow in mopVoucherSets[setIndex])
+						    mopDenoRow.POSBillMOPId =  newPOSBillMOP[setIndex].Value;
 					}	
 					#endregion
 				}

@@ -1877,7 +1877,7 @@ namespace IXLEDEX.POSBillModification.Business {
                             MopRow.POSBillMOPId = ++sequence;
                             // The old and new id of each denomination MOP are recorded so its
                             // denomination rows can be moved to the new id.
-                            if (MopRow.IsDenoApplicable == 1)
+                            if (MopRow.IsDenoApplicable == 1 && !MOPwithDenominations.ContainsKey(currentPOSBillMOPId))
                                 MOPwithDenominations.Add(currentPOSBillMOPId, MopRow.POSBillMOPId);
                         }
                         else {
@@ -1885,16 +1885,18 @@ namespace IXLEDEX.POSBillModification.Business {
                         }
                     }
                     List<KeyValuePair<int, int>> MOPwithDenominationsToFix = MOPwithDenominations.ToList();
-                    // Old ids are remapped from highest to lowest. After an insert, old 4 becomes
-                    // 5 and old 3 becomes 4; doing 4 first keeps the rows just moved to 4 from
-                    // being picked up again when old 3 is processed.
+                    // Old ids are remapped from highest to lowest. All denominations are selected
+                    // by their old ids before any is moved, so a row moved to an id that is still
+                    // pending (after an insert or a removal) is not picked up again.
                     MOPwithDenominationsToFix.Reverse();
+                    List<POSModifiableBillCollection.POSBillMOPDenosRow[]> mopDenoSets = new List<POSModifiableBillCollection.POSBillMOPDenosRow[]>();
+                    foreach (KeyValuePair<int, int> item in MOPwithDenominationsToFix)
+                        mopDenoSets.Add((POSModifiableBillCollection.POSBillMOPDenosRow[])_posBillMOPDenos.Select("POSBillMOPId = " + item.Key));
 
                     // Give the changed POSBillMOPId to those denominations also
-                    foreach (KeyValuePair<int, int> item in MOPwithDenominationsToFix) {
-                        POSModifiableBillCollection.POSBillMOPDenosRow[] mopDenos = (POSModifiableBillCollection.POSBillMOPDenosRow[])_posBillMOPDenos.Select("POSBillMOPId = " + item.Key);
-                        foreach (POSModifiableBillCollection.POSBillMOPDenosRow mopDeno in mopDenos)
-                            mopDeno.POSBillMOPId = MOPwithDenominations[item.Key];
+                    for (int setIndex = 0; setIndex < mopDenoSets.Count; setIndex++) {
+                        foreach (POSModifiableBillCollection.POSBillMOPDenosRow mopDeno in mopDenoSets[setIndex])
+                            mopDeno.POSBillMOPId = MOPwithDenominationsToFix[setIndex].Value;
                     }
                 }
             }
