@@ -501,15 +501,15 @@ namespace IXLEDEX.DepRefBill.Business
             if (!customerInfo.HasValue)
                 return;
 
-            // Credit notes and loyalty benefits belong to the previous customer, so they are
-            // cleared before a new one can be tagged.
-            ClearCreditNote();
-            ClearAllLoyaltyBenefitsFromCurrentBill();
-
             // A bill loaded with a card number already tagged keeps its customer, so reassigning
             // is refused.
             if (!String.IsNullOrEmpty(_oldCardNo))
                 throw new BLLException(String.Format("Customer is already tagged in this bill, cannot be reassigned."));
+
+            // Credit notes and loyalty benefits belong to the previous customer, so they are
+            // cleared before a new one can be tagged.
+            ClearCreditNote();
+            ClearAllLoyaltyBenefitsFromCurrentBill();
 
             if (!customerInfo.Card.HasValue)
             {

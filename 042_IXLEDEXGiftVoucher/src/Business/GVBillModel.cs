@@ -1024,12 +1024,12 @@ namespace IXLEDEX.GiftVoucher.Business
             if (!customerInfo.HasValue)
                 return;
 
-            ClearCreditNote();
-            ClearAllLoyaltyBenefitsFromCurrentBill();
-
             //DbC
             if (!string.IsNullOrEmpty(_oldCardNo))
                 throw new BLLException(string.Format("Customer is already tagged in this GV bill, cannot be reassigned." ));
+
+            ClearCreditNote();
+            ClearAllLoyaltyBenefitsFromCurrentBill();
 
             // A Customer with NO Card has been supplied
             if (!customerInfo.Card.HasValue)
