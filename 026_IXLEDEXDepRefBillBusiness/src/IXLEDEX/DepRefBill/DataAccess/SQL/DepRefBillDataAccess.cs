@@ -87,10 +87,9 @@ namespace IXLEDEX.DepRefBill.DataAccess.SQL
             // new ShadowRedeemed value.
             using (TransactionScope trans = TransactionScopeFactory.CreateTransactionScope())
             {
-                // The points value is formatted into the SQL text, so it uses the decimal's
-                // current-culture string. A culture with a comma decimal separator would produce
-                // invalid SQL.
-                sql = string.Format("Update LPCardPoint set ShadowRedeemed = IsNull(ShadowRedeemed, 0) + {0} where CardNo = @CardNo", points);
+                // The points value is formatted into the SQL text with the invariant culture, so
+                // the decimal separator is always a point.
+                sql = string.Format(System.Globalization.CultureInfo.InvariantCulture, "Update LPCardPoint set ShadowRedeemed = IsNull(ShadowRedeemed, 0) + {0} where CardNo = @CardNo", points);
                 dbCommand = webdb.GetSqlStringCommand(sql);
                 webdb.AddInParameter(dbCommand, "CardNo", DbType.String, cardNo);
                 webdb.ExecuteNonQuery(dbCommand);
@@ -1608,9 +1607,8 @@ namespace IXLEDEX.DepRefBill.DataAccess.SQL
 
         public void UpdateDepositBillAmount(int billId, decimal amount)
         {
-            // The amount is formatted with the current culture, so the same decimal separator rule
-            // as in UpdateRedemptionInWeb applies.
-            POSDB.ExecuteNonQuery(CommandType.Text, "update POSDepRefBill set Amount = " + amount + " where Id = " + billId);
+            // The amount is formatted with the invariant culture, as in UpdateRedemptionInWeb.
+            POSDB.ExecuteNonQuery(CommandType.Text, "update POSDepRefBill set Amount = " + amount.ToString(System.Globalization.CultureInfo.InvariantCulture) + " where Id = " + billId);
         }
 
         private DataSet GetAdjustedCreditNotes(int POSBillCNId, int? CNRPOSBillId)
@@ -2160,6 +2158,8 @@ namespace IXLEDEX.DepRefBill.DataAccess.SQL
 
             SqlDatabase webdb = new SqlDatabase(AppContext.WebConnectionString);
 
+            try
+            {
             using (TransactionScope trans = TransactionScopeFactory.CreateTransactionScope(TransactionScopeOption.RequiresNew))
             {
                 con = webdb.CreateConnection();
@@ -2189,6 +2189,12 @@ namespace IXLEDEX.DepRefBill.DataAccess.SQL
 
                 trans.Complete();
 
+            }
+            }
+            finally
+            {
+                if (con != null && con.State == ConnectionState.Open)
+                    con.Close();
             }
         }
         public DataSet GetLastBillInCurrentTerminal(int terminalId)
