@@ -84,7 +84,7 @@ namespace TORDARIX.Report.DataAccess.Oracle
             }
 
             // A missing or unparsable "CommandTimeout" setting falls back to 300 seconds.
-            String strCmdTimeOut = AppContext.AppSettings.Settings["CommandTimeout"].Value;
+            String strCmdTimeOut = AppContext.AppSettings.Settings["CommandTimeout"] != null ? AppContext.AppSettings.Settings["CommandTimeout"].Value : null;
             int commandTimeOut = 300;
 
             if(!string.IsNullOrEmpty(strCmdTimeOut)) 
@@ -139,6 +139,8 @@ namespace TORDARIX.Report.DataAccess.Oracle
 
             OracleConnection objMainConnection = new OracleConnection(AppContext.ConnectionString);
             objMainConnection.Open();
+            try
+            {
             objOracleCmd.Connection = objMainConnection;
 
             OracleDataAdapter adp = new OracleDataAdapter(objOracleCmd);
@@ -213,6 +215,11 @@ namespace TORDARIX.Report.DataAccess.Oracle
 
                 dsData.Tables.Remove("Table");
             }
+            }
+            finally
+            {
+                objMainConnection.Dispose();
+            }
 
             PrintSettings.PrintCountDataTable dtblPrintCount = new PrintSettings.PrintCountDataTable();
 
@@ -231,15 +238,17 @@ namespace TORDARIX.Report.DataAccess.Oracle
 
         public DataTable GetLayoutData(int layoutId)
         {
-            OracleConnection objMainConnection = new OracleConnection(TORDARIX.Report.Infrastructure.AppContext.ConnectionString);
-            objMainConnection.Open();
             DataSet dsData = new DataSet();
-            // The layout id is an int, so concatenating it cannot inject text into the query.
-            OracleCommand objOracleCmd = new OracleCommand("SELECT * FROM MENUDOCREPORT WHERE Code =" + layoutId);
-            objOracleCmd.Connection = objMainConnection;
-            objOracleCmd.CommandType = CommandType.Text;
-            OracleDataAdapter adp = new OracleDataAdapter(objOracleCmd);
-            adp.Fill(dsData);
+            using (OracleConnection objMainConnection = new OracleConnection(TORDARIX.Report.Infrastructure.AppContext.ConnectionString))
+            {
+                objMainConnection.Open();
+                // The layout id is an int, so concatenating it cannot inject text into the query.
+                OracleCommand objOracleCmd = new OracleCommand("SELECT * FROM MENUDOCREPORT WHERE Code =" + layoutId);
+                objOracleCmd.Connection = objMainConnection;
+                objOracleCmd.CommandType = CommandType.Text;
+                OracleDataAdapter adp = new OracleDataAdapter(objOracleCmd);
+                adp.Fill(dsData);
+            }
             // Returns every MENUDOCREPORT column for the matching code; the table is empty if no
             // row matches.
             return dsData.Tables[0];
@@ -252,22 +261,24 @@ namespace TORDARIX.Report.DataAccess.Oracle
         {
             try
             {
-                OracleConnection objMainConnection = new OracleConnection(TORDARIX.Report.Infrastructure.AppContext.ConnectionString);
-                objMainConnection.Open();
-                DataSet dset = new DataSet();
+                using (OracleConnection objMainConnection = new OracleConnection(TORDARIX.Report.Infrastructure.AppContext.ConnectionString))
+                {
+                    objMainConnection.Open();
+                    DataSet dset = new DataSet();
 
-                OracleCommand objOracleCmd = new OracleCommand(query);
-                objOracleCmd.Connection = objMainConnection;
-                objOracleCmd.CommandType = CommandType.Text;
-                // Metadata and lookup queries get a fixed 600 second timeout, independent of the
-                // configured CommandTimeout.
-                objOracleCmd.CommandTimeout = 600;
-                if (parameters != null)
-                    objOracleCmd.Parameters.AddRange(parameters);
-                
-                OracleDataAdapter adp = new OracleDataAdapter(objOracleCmd);
-                adp.Fill(dset);
-                return dset;
+                    OracleCommand objOracleCmd = new OracleCommand(query);
+                    objOracleCmd.Connection = objMainConnection;
+                    objOracleCmd.CommandType = CommandType.Text;
+                    // Metadata and lookup queries get a fixed 600 second timeout, independent of the
+                    // configured CommandTimeout.
+                    objOracleCmd.CommandTimeout = 600;
+                    if (parameters != null)
+                        objOracleCmd.Parameters.AddRange(parameters);
+
+                    OracleDataAdapter adp = new OracleDataAdapter(objOracleCmd);
+                    adp.Fill(dset);
+                    return dset;
+                }
             }
             catch (Exception)
             {
@@ -295,16 +306,18 @@ namespace TORDARIX.Report.DataAccess.Oracle
 
         private void LoadCompanyDataTable(CommonReportData.V_ADMCMPDataTable dtblCompany)
         {
-            OracleConnection objMainConnection = new OracleConnection(TORDARIX.Report.Infrastructure.AppContext.ConnectionString);
-            objMainConnection.Open();
             DataSet dsData = new DataSet();
-            OracleCommand objOracleCmd = new OracleCommand("SELECT * FROM V_ADMCMP");
-            
-            objOracleCmd.Connection = objMainConnection;
-            objOracleCmd.CommandType = CommandType.Text;
-            OracleDataAdapter adp = new OracleDataAdapter(objOracleCmd);
+            using (OracleConnection objMainConnection = new OracleConnection(TORDARIX.Report.Infrastructure.AppContext.ConnectionString))
+            {
+                objMainConnection.Open();
+                OracleCommand objOracleCmd = new OracleCommand("SELECT * FROM V_ADMCMP");
 
-            adp.Fill(dsData);
+                objOracleCmd.Connection = objMainConnection;
+                objOracleCmd.CommandType = CommandType.Text;
+                OracleDataAdapter adp = new OracleDataAdapter(objOracleCmd);
+
+                adp.Fill(dsData);
+            }
             // Copies the V_ADMCMP rows into the typed company table used by the reports.
             Utilities.BuildTypedDataTable(dtblCompany, dsData.Tables[0]);
         }
