@@ -198,8 +198,8 @@ namespace TORDARIX.Report
             }
             Trace(string.Format("Setting printer settings in report document..."));
 
-            // This branch keys on the field, which LoadReportDocument sets only for .repx files.
-            if (_xtraReportDoc != null)
+            // This branch keys on the local, which is set only for .repx files.
+            if (XtraReportDoc != null)
             {
                 Trace(string.Format("Setting printername '{0}' in report document...", paperOrientation));
                 XtraReportDoc.PrinterName = printerSettings.PrinterName;
@@ -248,7 +248,7 @@ namespace TORDARIX.Report
                 Trace(string.Format("Assiging PrintCount to datasource..."));
 
 
-                if (_xtraReportDoc != null)
+                if (XtraReportDoc != null)
                 {
                     DataSet XtraReportdataSetObj = (DataSet)XtraReportDoc.DataSource;
                     // The XtraReport data source must be a DataSet that has a "PrintCount" table.
@@ -305,6 +305,7 @@ namespace TORDARIX.Report
             {
                 rep.Close();
                 rep.Dispose();
+                _reportDoc = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
             }
             #endregion
         }
@@ -422,6 +423,7 @@ namespace TORDARIX.Report
                     // can be used again.
                     ReportDoc.Close();
                     ReportDoc.Dispose();
+                    _reportDoc = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                 }
                 catch (Exception err)
                 {
@@ -553,6 +555,7 @@ namespace TORDARIX.Report
                     Trace(string.Format("Report exported."));
                     ReportDoc.Close();
                     ReportDoc.Dispose();
+                    _reportDoc = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                 }
                 catch (Exception err)
                 {
@@ -684,7 +687,7 @@ namespace TORDARIX.Report
                 throw new Exception(string.Format("Report data source name '{0}' cannot be more than 28 characters.", reportDataSourceName));
 
 
-            System.Data.DataSet IncumbencyReportDs = _DALORA.GetReportData(reportDataSourceName, inputParams);
+            System.Data.DataSet IncumbencyReportDs = _dbType == DBTypes.Oracle ? _DALORA.GetReportData(reportDataSourceName, inputParams) : _DALSQL.GetReportData(reportDataSourceName, inputParams);
             #endregion
             // ".repx" is tested before ".rpt". A name with neither extension fetches data but
             // binds nothing.
@@ -750,7 +753,7 @@ namespace TORDARIX.Report
                 throw new Exception(string.Format("Report data source name '{0}' cannot be more than 28 characters.", reportDataSourceName));
 
 
-            System.Data.DataSet IncumbencyReportDs = _DALORA.GetReportData(reportDataSourceName, inputParams);
+            System.Data.DataSet IncumbencyReportDs = _dbType == DBTypes.Oracle ? _DALORA.GetReportData(reportDataSourceName, inputParams) : _DALSQL.GetReportData(reportDataSourceName, inputParams);
             #endregion
             return IncumbencyReportDs;
         }
