@@ -8,6 +8,7 @@ using Oracle.ManagedDataAccess.Types;
 using System;
 using System.Data;
 using System.Data.Common;
+using System.Globalization;
 using System.Transactions;
 using AppContext = VeldeBex.AppContext;
 using ColumnList = VeldeBex.Core.ColumnList;
@@ -24,6 +25,11 @@ namespace Common.DataExchange.DataAccess.Oracle
             _queryReader = new QueryReaderALMEREL();
             string connString = AppContext.WebConnectionString;
             WebDB = new SqlDatabase(connString);
+        }
+
+        private static string ToOracleDate(DateTime value)
+        {
+            return "TO_DATE('" + value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "', 'YYYY-MM-DD HH24:MI:SS')";
         }
 
         public DataExchangeDashboardCollection.ReceiveDataDataTable GetReceiveData(ColumnList columnList, FilterCriteria criteria, SortOrder order)
@@ -49,7 +55,7 @@ namespace Common.DataExchange.DataAccess.Oracle
             // The last-week window is taken from local time, and TRUNC moves its start back to
             // midnight of that day.
             DateTime oneWeekbackDate = DateTime.Now.AddDays(-7);
-            FilterCriteria criteria1 = new FilterCriteria("LASTMODIFIEDON >= TRUNC('" + oneWeekbackDate + "')");
+            FilterCriteria criteria1 = new FilterCriteria("LASTMODIFIEDON >= TRUNC(" + ToOracleDate(oneWeekbackDate) + ")");
 
             string sqlText = _queryReader.ReadDXReceiveQuery(string.Empty, columnList1, criteria1, order);
 
@@ -84,7 +90,7 @@ namespace Common.DataExchange.DataAccess.Oracle
             );
 
             DateTime oneWeekbackDate = DateTime.Now.AddDays(-7);
-            FilterCriteria criteria1 = new FilterCriteria("LASTMODIFIEDON >= TRUNC('" + oneWeekbackDate + "')");
+            FilterCriteria criteria1 = new FilterCriteria("LASTMODIFIEDON >= TRUNC(" + ToOracleDate(oneWeekbackDate) + ")");
 
             string sqlText = _queryReader.ReadDXSendQuery(string.Empty, columnList1, criteria1, order);
 
@@ -116,9 +122,9 @@ namespace Common.DataExchange.DataAccess.Oracle
                 "DxEvents"
             );
 
-            // Both bounds are truncated to midnight. Rows ending later on the dateTo day fall
-            // outside the range, because such a value is greater than TRUNC(dateTo).
-            FilterCriteria criteria1 = new FilterCriteria("SendSessionEndTime >= TRUNC('" + dateFrom + "') AND SendSessionEndTime <= TRUNC('" + dateTo + "')");
+            // Both bounds are truncated to midnight. Rows ending any time on the dateTo day are
+            // included, because the upper bound is midnight of the following day.
+            FilterCriteria criteria1 = new FilterCriteria("SendSessionEndTime >= TRUNC(" + ToOracleDate(dateFrom) + ") AND SendSessionEndTime < TRUNC(" + ToOracleDate(dateTo) + ") + 1");
             string sqlText = _queryReader.ReadDXSendQuery(string.Empty, columnList1, criteria1, new SortOrder("DxSendId DESC"));
 
             DataExchangeDashboardCollection.SendDataDataTable resultTable = new DataExchangeDashboardCollection.SendDataDataTable();
@@ -148,8 +154,8 @@ namespace Common.DataExchange.DataAccess.Oracle
                 "DxEvents"
             );
 
-            // The same midnight truncation of dateTo applies to receive session end times.
-            FilterCriteria criteria1 = new FilterCriteria("ReceiveSessionEndTime >= TRUNC('" + dateFrom + "') AND ReceiveSessionEndTime <= TRUNC('" + dateTo + "')");
+            // The same bounds apply to receive session end times: the whole dateTo day is included.
+            FilterCriteria criteria1 = new FilterCriteria("ReceiveSessionEndTime >= TRUNC(" + ToOracleDate(dateFrom) + ") AND ReceiveSessionEndTime < TRUNC(" + ToOracleDate(dateTo) + ") + 1");
             string sqlText = _queryReader.ReadDXReceiveQuery(string.Empty, columnList1, criteria1, new SortOrder("DxReceiveId DESC"));
 
             DataExchangeDashboardCollection.ReceiveDataDataTable resultTable = new DataExchangeDashboardCollection.ReceiveDataDataTable();
@@ -396,7 +402,7 @@ namespace Common.DataExchange.DataAccess.Oracle
                     // TRUNC then drops the time of day, so the boundary falls at midnight of that
                     // date.
                     DateTime oneWeekbackDate = DateTime.Now.AddDays(-daysToKeep);
-                    FilterCriteria criteria = new FilterCriteria("LASTMODIFIEDON > TRUNC('" + oneWeekbackDate + "')");
+                    FilterCriteria criteria = new FilterCriteria("LASTMODIFIEDON > TRUNC(" + ToOracleDate(oneWeekbackDate) + ")");
 
                     // Rows whose LASTMODIFIEDON is later than the cutoff are kept; every other
                     // DxSend row is targeted. Child data rows are deleted before their parent so
@@ -454,7 +460,7 @@ namespace Common.DataExchange.DataAccess.Oracle
                 try
                 {
                     DateTime oneWeekbackDate = DateTime.Now.AddDays(-daysToKeep);
-                    FilterCriteria criteria = new FilterCriteria("LASTMODIFIEDON > TRUNC('" + oneWeekbackDate + "')");
+                    FilterCriteria criteria = new FilterCriteria("LASTMODIFIEDON > TRUNC(" + ToOracleDate(oneWeekbackDate) + ")");
 
                     query = $"DELETE FROM DxReceiveData WHERE DxReceiveId IN (SELECT Id FROM DxReceive WHERE Id NOT IN (SELECT Id FROM DxReceive WHERE{criteria}))";
                     OracleCommand command = new OracleCommand(query, (OracleConnection)connection);
@@ -481,7 +487,7 @@ namespace Common.DataExchange.DataAccess.Oracle
             DateTime oneWeekbackDate = DateTime.Now.AddDays(-daysToKeep);
             // Status 30 is excluded from the results. Only send rows whose session ended before
             // midnight of the cutoff day are returned.
-            string filter = "status != 30 and SendSessionEndTime < TRUNC('" + oneWeekbackDate + "')";
+            string filter = "status != 30 and SendSessionEndTime < TRUNC(" + ToOracleDate(oneWeekbackDate) + ")";
 
             string sqlText = _queryReader.ReadDXSendQuery(string.Empty, null, new FilterCriteria(filter), null);
 
@@ -492,7 +498,7 @@ namespace Common.DataExchange.DataAccess.Oracle
         {
             DateTime oneWeekbackDate = DateTime.Now.AddDays(-daysToKeep);
             // The receive side uses the same rule, based on ReceiveSessionEndTime.
-            string filter = "status != 30 and ReceiveSessionEndTime < TRUNC('" + oneWeekbackDate + "')";
+            string filter = "status != 30 and ReceiveSessionEndTime < TRUNC(" + ToOracleDate(oneWeekbackDate) + ")";
             string sqlText = _queryReader.ReadDXReceiveQuery(string.Empty, null, new FilterCriteria(filter), null);
 
             return GetDataSet(sqlText);
