@@ -131,15 +131,17 @@ namespace Common.DataExchange.DataAccess.SQL
 
         public byte[] GetBinaryDataFromDXSend(int dxSendId)
         {
+            SqlConnection conn = null;
+            SqlDataReader dataReader = null;
             try
             {
 
                 string dbStr = "Select FileData from v_DXSendData where DXSendId = " + dxSendId;
 
-                SqlConnection conn = (SqlConnection)POSDB.CreateConnection();
+                conn = (SqlConnection)POSDB.CreateConnection();
                 SqlCommand cmd = new SqlCommand(dbStr, conn);
                 conn.Open();
-                SqlDataReader dataReader = cmd.ExecuteReader();
+                dataReader = cmd.ExecuteReader();
                 dataReader.Read();
                 MemoryStream stream = new MemoryStream();
                 long offset = 0;
@@ -170,21 +172,26 @@ namespace Common.DataExchange.DataAccess.SQL
             }
             finally
             {
-
+                if (dataReader != null)
+                    dataReader.Dispose();
+                if (conn != null)
+                    conn.Dispose();
             }
         }
 
         public byte[] GetBinaryDataFromDXReceive(int dxReceiveId)
         {
+            SqlConnection conn = null;
+            SqlDataReader dataReader = null;
             try
             {
 
                 string dbStr = "Select FileData from v_DXReceiveData where DXReceiveId = " + dxReceiveId;
 
-                SqlConnection conn = (SqlConnection)POSDB.CreateConnection();
+                conn = (SqlConnection)POSDB.CreateConnection();
                 SqlCommand cmd = new SqlCommand(dbStr, conn);
                 conn.Open();
-                SqlDataReader dataReader = cmd.ExecuteReader();
+                dataReader = cmd.ExecuteReader();
                 dataReader.Read();
                 MemoryStream stream = new MemoryStream();
                 long offset = 0;
@@ -211,7 +218,10 @@ namespace Common.DataExchange.DataAccess.SQL
             }
             finally
             {
-
+                if (dataReader != null)
+                    dataReader.Dispose();
+                if (conn != null)
+                    conn.Dispose();
             }
         }
 
