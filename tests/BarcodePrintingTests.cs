@@ -46,6 +46,26 @@ namespace NPOS.Tests
         }
 
         [Fact]
+        public void ScannedItemTakesItsPriceAsOnTheChosenDate()
+        {
+            string item = TestData.UniqueName("BP").Replace(" ", "");
+            // An item whose till takes the latest price, priced 100/90 ten days ago and 120/110 two days ago.
+            TestData.Execute("INSERT INTO HSNSACMaster (HSNSACMasterId, HSNSACCode, Description) SELECT 6109, '6109', 'T-shirts' WHERE NOT EXISTS (SELECT 1 FROM HSNSACMaster WHERE HSNSACMasterId = 6109)");
+            TestData.Execute("INSERT INTO Item (Id, Barcode, ItemName, MRP, RSP, HSNSACMasterId, MultiPriceActionInPOS) VALUES (@Id, @Id, @Id, 120, 110, 6109, 'L')", "@Id", item);
+            TestData.Execute("INSERT INTO ItemPrice (Id, ItemId, EffectiveDate, MRP, RSP) VALUES (@Id || '-1', @Id, CURRENT_DATE - 10, 100, 90), (@Id || '-2', @Id, CURRENT_DATE - 2, 120, 110)", "@Id", item);
+            using (PresenterBase presenter = VeldeBex.Unity.Instance.Resolve<PresenterBase>("BarcodePrinting"))
+            {
+                IBarcodePrintingModel model = VeldeBex.Unity.Instance.Resolve<IBarcodePrintingModel>("CurrentBarcodePrintingModelInstance");
+
+                model.LoadScannedItem(item, 1, VeldeBex.AppContext.CurrentDate.Date.AddDays(-5));
+
+                DataRow label = model.SearchedItems.Rows.Cast<DataRow>().Single(r => item.Equals(r["BARCODE"]));
+                Assert.Equal(100m, label["MRP"]);
+                Assert.Equal(90m, label["RSP"]);
+            }
+        }
+
+        [Fact]
         public void UnknownBarcodeIsRefused()
         {
             string barcode = "X" + Guid.NewGuid().ToString("N").Substring(0, 10);

@@ -120,7 +120,7 @@ namespace IXLEDEX.BarcodePrinting.Business
                         }
                         else if (itemInfo.MultiPriceActionInPOS.ToUpper() == "L")
                         {
-                            masterPriceRuleTable = GetApplicablePricesList(itemInfo, out singlePriceRSP, out singlePriceMRP, VeldeBex.AppContext.CurrentDate);
+                            masterPriceRuleTable = GetApplicablePricesList(itemInfo, out singlePriceRSP, out singlePriceMRP, pricesAsOnDate.Value);
                             if (masterPriceRuleTable == null)
                             {
                                 item.MRP = DBValueToCLRConverter.ToDecimal(singlePriceMRP, itemInfo.MRP);
@@ -384,7 +384,7 @@ namespace IXLEDEX.BarcodePrinting.Business
                             "ELSE (CASE WHEN" +
                                     "(Select count(MRP) from ItemPrice Where ItemId = v_Item.ItemId and ISNULL(Applicable, 0) = 1 and " +
                                         "(CONVERT(date,EffectiveDate)= " +
-                                            "(select MAX(CONVERT(date,EffectiveDate)) from itemprice where CONVERT(date,EffectiveDate)<= " + pricesAsOnDateString + "))) >1 " +
+                                            "(select MAX(CONVERT(date,EffectiveDate)) from itemprice where ItemId = v_Item.ItemId and ISNULL(Applicable, 0) = 1 and CONVERT(date,EffectiveDate)<= " + pricesAsOnDateString + "))) >1 " +
                                 "THEN NULL " +
                                 "ELSE" +
                                     "(Select top 1 MRP " +
@@ -402,7 +402,7 @@ namespace IXLEDEX.BarcodePrinting.Business
                             "ELSE (CASE WHEN" +
                                     "(Select count(RSP) from ItemPrice Where ItemId = v_Item.ItemId and ISNULL(Applicable, 0) = 1 and " +
                                         "(CONVERT(date,EffectiveDate)= " +
-                                            "(select MAX(CONVERT(date,EffectiveDate)) from itemprice where CONVERT(date,EffectiveDate)<= " + pricesAsOnDateString + "))) >1 " +
+                                            "(select MAX(CONVERT(date,EffectiveDate)) from itemprice where ItemId = v_Item.ItemId and ISNULL(Applicable, 0) = 1 and CONVERT(date,EffectiveDate)<= " + pricesAsOnDateString + "))) >1 " +
                                 "THEN NULL " +
                                 "ELSE" +
                                     "(Select top 1 RSP " +
