@@ -99,14 +99,15 @@ namespace Common.DataSync.DataAccess.Oracle
         }
 
         /// <summary>
-        /// Sets ISSERVER to 1 or 0 on the row whose TERMINALCODE matches. With a null id the
-        /// concatenation ends in "TERMINALCODE = ", which is not valid SQL.
+        /// Sets ISSERVER to 1 or 0 on the row whose TERMINALCODE matches. A null id is passed as
+        /// a database null parameter, so no row matches it.
         /// </summary>
         public void MarkCurrentTerminalAsServer(int? currentTerminalId, bool isServer)
         {
             int negaTerIdentifyVal = isServer ? 1 : 0;
-            string query = "UPDATE ADMTERMINAL SET ISSERVER = " + negaTerIdentifyVal + " WHERE TERMINALCODE = " + currentTerminalId;
+            string query = "UPDATE ADMTERMINAL SET ISSERVER = " + negaTerIdentifyVal + " WHERE TERMINALCODE = :p_terminalcode";
             DbCommand dbCommand = POSDB.GetSqlStringCommand(query);
+            POSDB.AddInParameter(dbCommand, "p_terminalcode", DbType.Int32, (object)currentTerminalId ?? DBNull.Value);
             POSDB.ExecuteNonQuery(dbCommand);
         }
 

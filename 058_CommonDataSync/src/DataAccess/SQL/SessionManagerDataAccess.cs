@@ -96,11 +96,11 @@ namespace Common.DataSync.DataAccess.SQL
         public void MarkCurrentTerminalAsServer(int? currentTerminalId, System.Boolean isServer)
         {
             int serverFlag = isServer ? 1 : 0;
-            // The values are concatenated rather than parameterised; a null currentTerminalId
-            // concatenates as an empty string, leaving "TerminalId = " with nothing after it, so
-            // the statement fails to parse.
-            string sql = "UPDATE v_Terminal SET IsServer = " + serverFlag + " WHERE TerminalId = " + currentTerminalId;
+            // A null currentTerminalId is passed as a database null parameter, so no row matches
+            // it.
+            string sql = "UPDATE v_Terminal SET IsServer = " + serverFlag + " WHERE TerminalId = @TerminalId";
             DbCommand command = POSDB.GetSqlStringCommand(sql);
+            POSDB.AddInParameter(command, "@TerminalId", DbType.Int32, (object)currentTerminalId ?? DBNull.Value);
             POSDB.ExecuteNonQuery(command);
         }
 

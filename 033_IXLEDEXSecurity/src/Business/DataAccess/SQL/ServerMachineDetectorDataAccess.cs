@@ -1,5 +1,7 @@
 using VeldeBex.Core;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using System;
+using System.Data;
 using System.Data.Common;
 
 namespace IXLEDEX.Security.Business.DataAccess.SQL
@@ -10,10 +12,11 @@ namespace IXLEDEX.Security.Business.DataAccess.SQL
         {
             DbCommand cmd;
             int serverFlag = isServer ? 1 : 0;
-            // The flag is stored as 1 or 0. A null terminal id turns into an empty value in the
-            // SQL text, which leaves a malformed WHERE clause.
-            string query = "update v_Terminal set IsServer = " + serverFlag + " where TerminalId = " + currentTerminalId;
+            // The flag is stored as 1 or 0. A null terminal id is passed as a database null
+            // parameter, so no row matches it.
+            string query = "update v_Terminal set IsServer = " + serverFlag + " where TerminalId = @TerminalId";
             cmd = POSDB.GetSqlStringCommand(query);
+            POSDB.AddInParameter(cmd, "@TerminalId", DbType.Int32, (object)currentTerminalId ?? DBNull.Value);
             POSDB.ExecuteNonQuery(cmd);
         }
 
