@@ -173,7 +173,7 @@ namespace IXLEDEX.Customer.UI.Presentation
             // overwrite local ones. Columns absent from the list schema are ignored. Requires List
             // to have been read first, otherwise _customerList is null.
             _customerList.Clear();
-            _customerList.Merge(_customerModel.GetList(listConfig.Columns, listConfig.Criteria, listConfig.SortOrder), false, MissingSchemaAction.Ignore);
+            _customerList.Merge(_customerModel.GetList(listConfig.Columns, _listCriteria, listConfig.SortOrder), false, MissingSchemaAction.Ignore);
         }
 
         public void Download()
@@ -317,6 +317,7 @@ namespace IXLEDEX.Customer.UI.Presentation
             }
             else
                 _customerList = _customerModel.GetList(listConfig.Columns, criteria, listConfig.SortOrder);
+            _listCriteria = criteria;
 
             foreach (DataColumn column in _customerList.Tables[0].Columns)
             {
@@ -371,6 +372,7 @@ namespace IXLEDEX.Customer.UI.Presentation
         private string _selectedCustomerId;
 
         private ConfiguredList listConfig;
+        private FilterCriteria _listCriteria;
         private FilterCriteriaBuilderManagerPresenter _listFilterCriteriaBuilderManagerPresenter;
     }
 }
