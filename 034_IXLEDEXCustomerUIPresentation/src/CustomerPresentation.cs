@@ -652,6 +652,7 @@ namespace IXLEDEX.Customer.UI.Presentation
             ValidationResults vr = _customer.Validate(true, false);
             if (!WindowsHelper.AcknowledgeWarnings(vr))
                 return false;
+            bool isNewCustomer = _customer.IsNew;
             _customer.Save(true);
             
             // Events are raised only after the save succeeds. With no New or Get beforehand, no
@@ -682,8 +683,8 @@ namespace IXLEDEX.Customer.UI.Presentation
                     }
                     EMRIntegrator emrIntegrator = VeldeBex.Unity.Instance.Resolve<IXLEDEX.Common.EMRIntegrator>();
                     emrIntegrator.LoadSettings();
-                    // _lastAction is read without a null check here, unlike above.
-                    if (_lastAction.Action == UserActions.Create)
+                    // With no New or Get beforehand, the model's state before the save decides.
+                    if (_lastAction != null ? _lastAction.Action == UserActions.Create : isNewCustomer)
                         emrIntegrator.CreateCustomer(CustomerFName, CustomerLName, strDOB, PIN, Email, Mobile, _customer.ISDCode, Gender, MembershipNumber, ref nposstrErrorMessage);
                     else
                         emrIntegrator.UpdateCustomer(CustomerFName, CustomerLName, strDOB, PIN, Email, Mobile, _customer.ISDCode, Gender, MembershipNumber, ref nposstrErrorMessage);
@@ -729,6 +730,10 @@ namespace IXLEDEX.Customer.UI.Presentation
                 else
                     WindowsHelper.ShowMessage("Customer saved successfully and registered/updated in 'EasyRewardz'.", MessageBoxIcon.Information, MessageBoxButtons.OK);
             }
+            else if (_customer.ThirdPartyLoyalty == NPOS.Types.Customer.ThirdPartyLoyalty.GSL && !string.IsNullOrEmpty(gslstrErrorMessage))
+            {
+                WindowsHelper.ShowMessage("Customer saved successfully but not registered/updated in 'GSL'." + Environment.NewLine + "Reason : " + gslstrErrorMessage, MessageBoxIcon.Information, MessageBoxButtons.OK);
+            }
             else
             {
                 WindowsHelper.ShowSaveSuccessful();
@@ -744,6 +749,16 @@ namespace IXLEDEX.Customer.UI.Presentation
                     _customer = VeldeBex.Unity.Instance.Resolve<ICustomer>();
                     _customer.New();
                     BindToDomainModels();
+                    CurrentDiscountBenefitName = "";
+                    CurrentDiscountBenefitEffectiveFrom = "";
+                    IsCurrentDiscountBenefitActive = "";
+                    CurrentPointBenefitName = "";
+                    CurrentPointBenefitEffectiveFrom = "";
+                    IsCurrentPointBenefitActive = "";
+                    NextDiscountBenefitName = "";
+                    NextDiscountBenefitEffectiveFrom = "";
+                    NextPointBenefitName = "";
+                    NextPointBenefitEffectiveFrom = "";
                     OnDataBindingChanged();
                 }
             }

@@ -537,6 +537,16 @@ namespace IXLEDEX.Customer.UI.WinForm.Presentation
 					_customer = Unity.Instance.Resolve<ICustomer>();
 					_customer.New();
 					BindToDomainModels();
+					CurrentDiscountBenefitName = "";
+					CurrentDiscountBenefitEffectiveFrom = "";
+					IsCurrentDiscountBenefitActive = "";
+					CurrentPointBenefitName = "";
+					CurrentPointBenefitEffectiveFrom = "";
+					IsCurrentPointBenefitActive = "";
+					NextDiscountBenefitName = "";
+					NextDiscountBenefitEffectiveFrom = "";
+					NextPointBenefitName = "";
+					NextPointBenefitEffectiveFrom = "";
 					OnDataBindingChanged();
 				}
 			}
