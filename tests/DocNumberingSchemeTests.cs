@@ -63,6 +63,18 @@ namespace NPOS.Tests
             }
         }
 
+        [Fact]
+        public void SampleNumberExpandsEveryKeywordOfItsPrefix()
+        {
+            string name = NewScheme();
+            IDocNumberingScheme scheme = VeldeBex.Unity.Instance.Resolve<IDocNumberingScheme>();
+            scheme.Get(new FilterCriteria("DocSchemeName = '" + name + "'"));
+
+            scheme.PrefixFormat = "[DD]-[MON]-";
+
+            Assert.Equal(AppContext.CurrentDate.ToString("dd") + "-" + AppContext.CurrentDate.ToString("MMM") + "-00042", scheme.SampleDocNo);
+        }
+
         /// <summary>A scheme (prefix INV-, from 42, five digits padded with 0) as the head office sends it.</summary>
         private static string NewScheme()
         {

@@ -408,25 +408,24 @@ namespace IXLEDEX.DocNumberingScheme.Business
                 GenerateSampleDocNo();
         }
         /// <summary>
-        /// Checks keywords in the order DD, DAY, MON, YY, YYYY and replaces only the first one
-        /// found. For example, "[DD]-[MON]" becomes "07-[MON]". Values come from
+        /// Checks keywords in the order DD, DAY, MON, YY, YYYY and replaces every one
+        /// found. For example, in "[DD]-[MON]" both the day and the month are replaced. Values come from
         /// AppContext.CurrentDate, and the "dddd" and "MMM" names follow the current culture.
         /// </summary>
         private string GetStringFromKeyword(string format)
         {
             // Optional prefix & suffix
             if (format.Contains("[DD]"))
-                return format.Replace("[DD]", AppContext.CurrentDate.ToString("dd"));
-            else if (format.Contains("[DAY]"))
-                return format.Replace("[DAY]", AppContext.CurrentDate.ToString("dddd"));
-            else if (format.Contains("[MON]"))
-                return format.Replace("[MON]", AppContext.CurrentDate.ToString("MMM"));
-            else if (format.Contains("[YY]"))
-                return format.Replace("[YY]", AppContext.CurrentDate.ToString("yy"));
-            else if (format.Contains("[YYYY]"))
-                return format.Replace("[YYYY]", AppContext.CurrentDate.ToString("yyyy"));
-            else
-                return format;
+                format = format.Replace("[DD]", AppContext.CurrentDate.ToString("dd"));
+            if (format.Contains("[DAY]"))
+                format = format.Replace("[DAY]", AppContext.CurrentDate.ToString("dddd"));
+            if (format.Contains("[MON]"))
+                format = format.Replace("[MON]", AppContext.CurrentDate.ToString("MMM"));
+            if (format.Contains("[YY]"))
+                format = format.Replace("[YY]", AppContext.CurrentDate.ToString("yy"));
+            if (format.Contains("[YYYY]"))
+                format = format.Replace("[YYYY]", AppContext.CurrentDate.ToString("yyyy"));
+            return format;
 
         }
         #endregion private methods
