@@ -16,6 +16,7 @@ namespace VeldeBex.AppSettings.Business
     public static class AppSettingsReader
     {
         private static Dictionary<string, Setting> _settings;
+        private static readonly object _settingsLock = new object();
 
         #region Ctor and Intializers
         static AppSettingsReader()
@@ -36,7 +37,10 @@ namespace VeldeBex.AppSettings.Business
         {
             // Throws BLLException for a code that is not cached or a DataType that is not
             // recognised. Date and time values can also throw from DateTime.Parse.
-            return GetSettingValue(appSettingCode);
+            lock (_settingsLock)
+            {
+                return GetSettingValue(appSettingCode);
+            }
         }
 
         /// <summary>
@@ -46,7 +50,10 @@ namespace VeldeBex.AppSettings.Business
         {
             // Entries are overwritten by code but never cleared. A code removed from the view
             // keeps its last cached value until the process restarts.
-            ReadAppSettings();
+            lock (_settingsLock)
+            {
+                ReadAppSettings();
+            }
         }
         #endregion
 
