@@ -135,6 +135,10 @@ namespace IXLEDEX.Charge.Business
         /// </summary>
         private void Load(DataSet dsCharge)
         {
+            if (IsNew && dsCharge.Tables[0].Rows.Count == 0)
+            {
+                return;
+            }
             DataRow dr = dsCharge.Tables[0].Rows[0];
             _chargeId = DBValueToCLRConverter.ToString(dr["ChargeId"]);
             _name = DBValueToCLRConverter.ToString(dr["ChargeName"]);
