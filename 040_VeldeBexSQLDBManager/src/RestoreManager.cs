@@ -71,15 +71,24 @@ namespace VeldeBex.SQLDBManager
                 string ldfPath = Path.Combine(POSLiteSQLServer.Information.MasterDBLogPath, databaseName + ".ldf");
 
                 DataTable dt = res.ReadFileList(POSLiteSQLServer);
+                int dataIndex = 0;
+                int logIndex = 0;
                 foreach (DataRow dr in dt.Rows)
                 {
-                    // Every data-type file is moved to the same mdf path. A backup with more than
-                    // one data or log file therefore maps several files to one path, and the
-                    // restore then fails.
+                    // The first data file goes to the mdf path and the first log file to the ldf
+                    // path; any further files get a numbered name so that no two share a path.
                     if (dr["Type"].ToString() == "D")
-                        res.RelocateFiles.Add(new RelocateFile(dr["LogicalName"].ToString(), mdfPath));
+                    {
+                        string dataPath = dataIndex == 0 ? mdfPath : Path.Combine(POSLiteSQLServer.Information.MasterDBPath, databaseName + "_" + dataIndex + ".ndf");
+                        dataIndex++;
+                        res.RelocateFiles.Add(new RelocateFile(dr["LogicalName"].ToString(), dataPath));
+                    }
                     if (dr["Type"].ToString() == "L")
-                        res.RelocateFiles.Add(new RelocateFile(dr["LogicalName"].ToString(), ldfPath));
+                    {
+                        string logPath = logIndex == 0 ? ldfPath : Path.Combine(POSLiteSQLServer.Information.MasterDBLogPath, databaseName + "_" + logIndex + ".ldf");
+                        logIndex++;
+                        res.RelocateFiles.Add(new RelocateFile(dr["LogicalName"].ToString(), logPath));
+                    }
                 }
 
                 res.UnloadTapeAfter = true;
@@ -154,9 +163,9 @@ namespace VeldeBex.SQLDBManager
                 BackupDeviceItem bdItem = new BackupDeviceItem(backupPath, DeviceType.File);
                 res.Devices.Add(bdItem);
                 string commandResult;
-                // Only the latest backup set in the file is verified; the failure text in
+                // The backup in the given file is verified; the failure text in
                 // commandResult is discarded, so callers receive only true or false.
-                bool verifyResult = res.SqlVerifyLatest(POSLiteSQLServer, SqlVerifyAction.Verify, out commandResult);
+                bool verifyResult = res.SqlVerify(POSLiteSQLServer, out commandResult);
                 return verifyResult;
             }
             catch (Exception ex)

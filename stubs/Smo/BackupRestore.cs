@@ -279,6 +279,29 @@ namespace Microsoft.SqlServer.Management.Smo
             }
         }
 
+        /// <summary>
+        /// Checks the backup on the media (RESTORE VERIFYONLY). False with the server's message
+        /// when the check fails.
+        /// </summary>
+        public bool SqlVerify(Server srv, out string errorMessage)
+        {
+            errorMessage = string.Empty;
+            try
+            {
+                SqlCommand command = new SqlCommand();
+                string sql = "RESTORE VERIFYONLY FROM " + DeviceClause(command);
+                List<string> options = new List<string>();
+                AddCommonOptions(options);
+                Run(srv, "Verify", sql, command, options);
+                return true;
+            }
+            catch (FailedOperationException ex)
+            {
+                errorMessage = ex.GetBaseException().Message;
+                return false;
+            }
+        }
+
         private DataTable Read(Server srv, string what)
         {
             SqlCommand command = new SqlCommand();
