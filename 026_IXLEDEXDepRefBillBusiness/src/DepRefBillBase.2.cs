@@ -583,8 +583,8 @@ namespace IXLEDEX.DepRefBill.Business
                 throw new BLLException(
                     string.Format("No amount has been tendered in this MOP. Cannot update."));
 
-            // Card number checks and the update itself only run when a digit count to capture is
-            // configured and positive; otherwise the call changes nothing.
+            // Card number checks only run when a digit count to capture is configured and
+            // positive; the card details are stored either way.
             if (_cardNoDigitsToCapture.HasValue && _cardNoDigitsToCapture.Value > 0)
             {
                 if (string.IsNullOrEmpty(cardNumber))
@@ -629,30 +629,30 @@ namespace IXLEDEX.DepRefBill.Business
                         string.Format(VeldeBex.AppContext.ResourceManager.GetString("Invoice_MOP_CardNoIsDuplicate"),
                         cardNumber, _row.MOPName));
                 }
+            }
 
-                using (this.BypassAuthorizationChecks)
+            using (this.BypassAuthorizationChecks)
+            {
+                _MOPRows[0].CCNo = cardNumber;
+                _MOPRows[0].CCValidUpto = validUpto;
+
+                // Terminal response fields are stored only when TPEDC is 1; any other value
+                // stores 0 and clears them so stale terminal data is not kept.
+                if (TPEDC != null && TPEDC == 1)
                 {
-                    _MOPRows[0].CCNo = cardNumber;
-                    _MOPRows[0].CCValidUpto = validUpto;
-
-                    // Terminal response fields are stored only when TPEDC is 1; any other value
-                    // stores 0 and clears them so stale terminal data is not kept.
-                    if (TPEDC != null && TPEDC == 1)
-                    {
-                        _MOPRows[0].TPEDC = TPEDC.Value;
-                        _MOPRows[0].TPEDCResponse = tpResponseString;
-                        _MOPRows[0].TpEDCBankName = tpEDCBankName;
-                        _MOPRows[0].TpEDCCardType = tpEDCCardType;
-                        _MOPRows[0].TpBillRefNumber = tpBillRefNumber;
-                    }
-                    else
-                    {
-                        _MOPRows[0].TPEDC = 0;
-                        _MOPRows[0].SetTPEDCResponseNull();
-                        _MOPRows[0].SetTpEDCBankNameNull();
-                        _MOPRows[0].SetTpEDCCardTypeNull();
-                        _MOPRows[0].SetTpBillRefNumberNull();
-                    }
+                    _MOPRows[0].TPEDC = TPEDC.Value;
+                    _MOPRows[0].TPEDCResponse = tpResponseString;
+                    _MOPRows[0].TpEDCBankName = tpEDCBankName;
+                    _MOPRows[0].TpEDCCardType = tpEDCCardType;
+                    _MOPRows[0].TpBillRefNumber = tpBillRefNumber;
+                }
+                else
+                {
+                    _MOPRows[0].TPEDC = 0;
+                    _MOPRows[0].SetTPEDCResponseNull();
+                    _MOPRows[0].SetTpEDCBankNameNull();
+                    _MOPRows[0].SetTpEDCCardTypeNull();
+                    _MOPRows[0].SetTpBillRefNumberNull();
                 }
             }
         }

@@ -297,7 +297,7 @@ namespace IXLEDEX.GiftVoucher.Business
         {
             get
             {
-                return GetProperty("TotalNoOfGVs", 1, 0);
+                return GetProperty("TotalNoOfGVs", _totalNoOfGVs, 0);
             }
             private set
             {
@@ -1860,6 +1860,8 @@ namespace IXLEDEX.GiftVoucher.Business
             }
 
             decimal tokenValue = GetTokenValue(points, out failureReason);
+            if (!string.IsNullOrEmpty(failureReason))
+                throw new BLLException(failureReason);
 
             try
             {
@@ -2108,28 +2110,29 @@ namespace IXLEDEX.GiftVoucher.Business
 
                 }
 
-                using (BypassAuthorizationChecks)
-                {
-                    mopRows[0].CCNo = cardNumber;
-                    mopRows[0].CCValidUpto = validUpto;
+            }
 
-                    // Terminal fields are kept only when TPEDC is 1. Any other value clears them.
-                    if (TPEDC != null && TPEDC.Value == 1)
-                    {
-                        mopRows[0].TPEDC = TPEDC.Value;
-                        mopRows[0].TpEDCResponse = TPResponseString;
-                        mopRows[0].TpEDCBankName = TpEDCBankName;
-                        mopRows[0].TpEDCCardType = TpEDCCardType;
-                        mopRows[0].TpBillRefNumber = TpBillRefNumber;
-                    }
-                    else
-                    {
-                        mopRows[0].TPEDC = 0;
-                        mopRows[0].SetTpEDCResponseNull();
-                        mopRows[0].SetTpEDCBankNameNull();
-                        mopRows[0].SetTpEDCCardTypeNull();
-                        mopRows[0].SetTpBillRefNumberNull();
-                    }
+            using (BypassAuthorizationChecks)
+            {
+                mopRows[0].CCNo = cardNumber;
+                mopRows[0].CCValidUpto = validUpto;
+
+                // Terminal fields are kept only when TPEDC is 1. Any other value clears them.
+                if (TPEDC != null && TPEDC.Value == 1)
+                {
+                    mopRows[0].TPEDC = TPEDC.Value;
+                    mopRows[0].TpEDCResponse = TPResponseString;
+                    mopRows[0].TpEDCBankName = TpEDCBankName;
+                    mopRows[0].TpEDCCardType = TpEDCCardType;
+                    mopRows[0].TpBillRefNumber = TpBillRefNumber;
+                }
+                else
+                {
+                    mopRows[0].TPEDC = 0;
+                    mopRows[0].SetTpEDCResponseNull();
+                    mopRows[0].SetTpEDCBankNameNull();
+                    mopRows[0].SetTpEDCCardTypeNull();
+                    mopRows[0].SetTpBillRefNumberNull();
                 }
             }
         }
@@ -3763,7 +3766,7 @@ namespace IXLEDEX.GiftVoucher.Business
                         {
                             previousValue = row.POSBillMOPId;
                             row.POSBillMOPId = ++dummyPOSBillMOPId;
-                            if (row.IsDenoApplicable == 1)
+                            if (row.IsDenoApplicable == 1 && !mopMappings.ContainsKey(previousValue))
                                 mopMappings.Add(previousValue, row.POSBillMOPId);
                         }
                         else
@@ -3773,19 +3776,19 @@ namespace IXLEDEX.GiftVoucher.Business
                     }
                     // Now fix the destination child rows.
                     List<KeyValuePair<int, int>> mappingInfo = mopMappings.ToList();
-                    // The mappings are applied from the highest old id down. Renumbering only ever
-                    // lowers or keeps an id, so this order means a child row that was just moved
-                    // to a new id is not picked up again by a later Select on an old id. For
-                    // example, with mappings 3→2 and 2→1, doing 2→1 first and then 3→2 keeps the
-                    // two sets of children apart. Doing them in ascending order would send both
-                    // sets to 1.
+                    // The child rows of every old id are collected before any of them is moved,
+                    // so a child row that was just moved to a new id is not picked up again for
+                    // another old id, whichever way the ids have shifted.
                     mappingInfo.Reverse();
+                    Dictionary<int, GiftVoucherCollection.GVBillMOPDenoRow[]> denosByOldId = new Dictionary<int, GiftVoucherCollection.GVBillMOPDenoRow[]>();
+                    foreach (KeyValuePair<int, int> mapping in mappingInfo)
+                        denosByOldId[mapping.Key] = (GiftVoucherCollection.GVBillMOPDenoRow[])_gvBillMOPDenos.Select("POSBillMOPId = " + mapping.Key);
 
                     foreach (KeyValuePair<int, int> mapping in mappingInfo)
                     {
                         GiftVoucherCollection.GVBillMOPDenoRow[] billMopDenos;
 
-                        billMopDenos = (GiftVoucherCollection.GVBillMOPDenoRow[])_gvBillMOPDenos.Select("POSBillMOPId = " + mapping.Key);
+                        billMopDenos = denosByOldId[mapping.Key];
                         foreach (GiftVoucherCollection.GVBillMOPDenoRow billMopDeno in billMopDenos)
                             billMopDeno.POSBillMOPId = mopMappings[mapping.Key];
                     }
