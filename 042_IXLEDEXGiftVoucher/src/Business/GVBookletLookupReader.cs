@@ -71,9 +71,10 @@ namespace IXLEDEX.GiftVoucher.Business
             Utilities.AddColumnProperty(ds.Tables[0], "Selected", ExtendedColumnProperties.WidthInPercentage, 10);
             Utilities.AddColumnProperty(ds.Tables[0], "GVBOOKLETNO", ExtendedColumnProperties.WidthInPercentage, 90);
 
-            // Moves the selection column to the front. This assumes the withSelection path,
+            // Moves the selection column to the front. Only the withSelection path has it,
             // because without it the table has no "Selected" column and the indexer returns null.
-            ds.Tables[0].Columns["Selected"].SetOrdinal(0);
+            if (withSelection)
+                ds.Tables[0].Columns["Selected"].SetOrdinal(0);
            
             return ds;
         }
