@@ -42,6 +42,33 @@ namespace NPOS.Tests
             Assert.Equal(0, Convert.ToInt32(TestData.Read("SELECT COUNT(*) FROM GVLeaves WHERE GVBookletNo = @Booklet", "@Booklet", booklet)));
         }
 
+        [Fact]
+        public void LooseVoucherSearchListsNoBookletLeaves()
+        {
+            string booklet = NewBooklet();
+            string loose = TestData.UniqueName("GV").Replace(" ", "");
+            TestData.Execute("INSERT INTO GVLeaves (GVNo, Value, Seq, GVCategoryName, IsIssued) VALUES (@No, 500, 1, 'Festive', 0)", "@No", loose);
+            PresenterBase screen = VeldeBex.Unity.Instance.Resolve<PresenterBase>("GVRevert");
+            Form window = WindowsHelper.LoadControlInForm(screen.UI, "GVRevert", true);
+            window.Show();
+            try
+            {
+                Views.Find<RadioButton>(window, "rdoWithUDF").Checked = true;
+                Views.Press(window, "btnSearch");
+                List<string> listed = Views.Find<DataGridView>(window, "grdLeaves").Rows.Cast<DataGridViewRow>()
+                    .Select(r => Convert.ToString(r.Cells["GVNo"].Value)).ToList();
+
+                Assert.Contains(loose, listed);
+                Assert.DoesNotContain(booklet + "-1", listed);
+            }
+            finally
+            {
+                window.Close();
+                screen.Dispose();
+                TestData.Execute("DELETE FROM GVLeaves WHERE GVNo = @No OR GVBookletNo = @Booklet", "@No", loose, "@Booklet", booklet);
+            }
+        }
+
         /// <summary>A booklet of two unsold vouchers in the store's stock, as the head office sends it.</summary>
         private static string NewBooklet()
         {

@@ -162,10 +162,9 @@ namespace IXLEDEX.GiftVoucher.Business
             string sql;
             GVRevertCollection.GVRevertDataTable dtGV = new GVRevertCollection.GVRevertDataTable();
 
-            // AND binds tighter than OR, so the filter reads as IsIssued = 0 OR (IsIssued IS NULL
-            // AND GVBookletNo IS NULL). Leaves with IsIssued = 0 are returned even if they belong
-            // to a booklet.
-            sql = "SELECT  0 as GVSelection, GVLeavesId, GVCategoryName, GVNo, GVNoUDF, Value, Seq, IsIssued, GVBookletNo From GVLeaves Where IsIssued = 0 or IsIssued is null  and GVBookletNo is null";
+            // The OR is parenthesised, so the filter reads as (IsIssued = 0 OR IsIssued IS NULL)
+            // AND GVBookletNo IS NULL. Leaves that belong to a booklet are not returned.
+            sql = "SELECT  0 as GVSelection, GVLeavesId, GVCategoryName, GVNo, GVNoUDF, Value, Seq, IsIssued, GVBookletNo From GVLeaves Where (IsIssued = 0 or IsIssued is null)  and GVBookletNo is null";
             DataSet ds = _DAL.GetGVLeaves(sql);
             Utilities.BuildTypedDataTable(dtGV, ds.Tables[0], true);
             return dtGV;
