@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
+using System.Text;
 using VeldeBex;
 using VeldeBex.Core;
 
@@ -292,11 +294,11 @@ namespace IXLEDEX.GiftVoucher.Business
                 // to match.
                 response = response.Replace("\\", "");
                 response = response.Replace("\"\"", "");
+                string quotedResponse = response;
                 response = response.Replace("\"", "");
 
-                // The fields are positional. A comma inside any field shifts every later field by
-                // one.
-                string[] cardDetails = response.Split(',');
+                // The fields are positional. A comma inside a quoted field does not split it.
+                string[] cardDetails = SplitQuoted(quotedResponse);
                 Logger.LogToFile("Card Details length " + cardDetails.Length);
                 if (cardDetails.Length < 2)
                     throw new BLLException("Not a valid plutus response.");
@@ -424,6 +426,27 @@ namespace IXLEDEX.GiftVoucher.Business
         #endregion           
 
         #region Private Methods and Constructor
+        private static string[] SplitQuoted(string text)
+        {
+            List<string> fields = new List<string>();
+            StringBuilder field = new StringBuilder();
+            bool inQuotes = false;
+            foreach (char c in text)
+            {
+                if (c == '"')
+                    inQuotes = !inQuotes;
+                else if (c == ',' && !inQuotes)
+                {
+                    fields.Add(field.ToString());
+                    field.Length = 0;
+                }
+                else
+                    field.Append(c);
+            }
+            fields.Add(field.ToString());
+            return fields.ToArray();
+        }
+
         /// <summary>
         /// The constructor is private, so instances come only from Start.
         /// </summary>
