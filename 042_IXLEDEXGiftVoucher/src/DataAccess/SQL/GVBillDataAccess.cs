@@ -1350,6 +1350,8 @@ namespace IXLEDEX.GiftVoucher.DataAccess.SQL
             SqlDatabase dbCloudLink = new SqlDatabase(AppContext.WebConnectionString);
             bool isSuccessful = false;
 
+            try
+            {
             using (TransactionScope ts = TransactionScopeFactory.CreateTransactionScope(TransactionScopeOption.RequiresNew))
             {
                 dbConnection = dbCloudLink.CreateConnection();
@@ -1376,6 +1378,12 @@ namespace IXLEDEX.GiftVoucher.DataAccess.SQL
 
                 isSuccessful = true;
                 ts.Complete();
+            }
+            }
+            finally
+            {
+                if (dbConnection != null && dbConnection.State == ConnectionState.Open)
+                    dbConnection.Close();
             }
 
             #endregion
