@@ -574,6 +574,12 @@ namespace IXLEDEX.GoodReceive.UI.Presentation
 
             GRCDocumentCollection.GRCItemsDataTable packetItems = null;
             packetItems = _GRC.GetPacketItemsFromAdvice(packetNo);
+            if (packetItems.Rows.Count == 0)
+            {
+                _unreconciledItems.Clear();
+                _scannedPacketNo = "";
+                return 0;
+            }
 
             // ====
             // Check if stock counting is in progress for any itms in this packet
@@ -586,6 +592,8 @@ namespace IXLEDEX.GoodReceive.UI.Presentation
                 if (openJAssstmntDomain.IsStockCountingInProgress(packetItem.ItemId) == true)
                 {
                     WindowsHelper.ShowMessage(string.Format("Stock counting of one or more items in packet '{0}' is in progress. Can not reconcile packet.", packetNo), MessageBoxIcon.Exclamation, MessageBoxButtons.OK);
+                    _unreconciledItems.Clear();
+                    _scannedPacketNo = "";
                     // A result of 0 makes the property-changed handler clear ScannedPacketNo.
                     return 0; ;
                 }

@@ -353,6 +353,8 @@ namespace IXLEDEX.GoodReceive.UI.Presenter
             GRCDocumentCollection.GRCItemsDataTable lstUReconcileItems = null;
 
             lstUReconcileItems = _GRC.GetPacketItemsFromAdvice(packetNo);
+            if (lstUReconcileItems.Rows.Count == 0)
+                return 0;
 
             IOpenJournalAssortments _Assortment = Unity.Instance.Resolve<IOpenJournalAssortments>();
             foreach (GRCDocumentCollection.GRCItem item in lstUReconcileItems)
