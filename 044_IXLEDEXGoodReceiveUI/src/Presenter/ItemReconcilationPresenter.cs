@@ -131,7 +131,7 @@ namespace IXLEDEX.GoodReceive.UI.Presenter
                 _ui.txtScanQty.Enabled = true;
                 _ui.rbtnManual.Enabled = true;
 
-                _ui.gridView1.Columns["DamageQty"].OptionsColumn.AllowEdit = true;
+                _ui.gridView1.Columns["DamageQty"].OptionsColumn.AllowEdit = Convert.ToBoolean(VeldeBex.Security.Business.PolicySettingReader.Read(PolicyOptionKeys.AllowDamagedGoodsReceive));
                 _ui.gridView1.Columns["ReceiveQty"].OptionsColumn.AllowEdit = true;
             }
             else
@@ -779,6 +779,8 @@ namespace IXLEDEX.GoodReceive.UI.Presenter
 
         void txtScanQty_KeyDown(object sender, KeyEventArgs e)
         {
+            try
+            {
             if (this._ui.rbtnAutomatic.Checked) return;
 
             if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Tab)
@@ -820,6 +822,13 @@ namespace IXLEDEX.GoodReceive.UI.Presenter
             if (e.Shift)
             {
                 _ui.txtItemBarcode.SelectAll();
+            }
+            }
+            catch (Exception ex)
+            {
+                bool reThrow = ExceptionPolicy.HandleException(ex, "WinFormUIPolicy");
+                if (reThrow)
+                    throw;
             }
         }
 
