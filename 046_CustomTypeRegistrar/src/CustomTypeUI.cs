@@ -190,7 +190,7 @@ namespace CustomTypeRegistrar
                 // that row; 0 means a new registration and takes the insert path.
                 if (_code > 0)
                 {
-                    exitcode = UpdateCustomType(_code);
+                    exitcode = ValidateCustomType() && UpdateCustomType(_code);
                     if (exitcode)
                     {
                         VeldeBex.Windows.Forms.WindowsHelper.ShowMessage("Records updated successfully.", MessageBoxIcon.Information);
@@ -435,7 +435,7 @@ namespace CustomTypeRegistrar
                         // namespace or its name contains "DataService".
                         if (itemType.FullName.Contains("DataService") )
                         {
-                            Type instance = currentAssembly.GetType(itemType.Namespace + "." + itemType.Name);
+                            Type instance = itemType;
                             type = instance.ToString();
                             // The concrete assembly name is the module file name without its
                             // extension, e.g. "Reports.Services.dll" gives "Reports.Services".
