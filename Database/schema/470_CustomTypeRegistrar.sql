@@ -1,5 +1,5 @@
 -- The Custom Type Registrar's keys (046): its SQL Server data access inserts a new row with
--- Id = MAX(Code) + 1 and no Code, its Oracle data access with Code = MAX(Code) + 1 and no Id, and
+-- Id = MAX(Id) + 1 and no Code, its Oracle data access with Code = MAX(Code) + 1 and no Id, and
 -- each edits and deletes by its own key. A row's Code is its Id when none is given, so the next
 -- MAX(Code) + 1 is free for both.
 CREATE FUNCTION CustomTypeCode() RETURNS trigger

@@ -19,7 +19,7 @@ namespace CustomTypeRegistrar.DAL.SQL
         {
             int code = 0;
             DataSet ds = new DataSet();
-            const string rSQL = @"SELECT MAX(CODE) as ID FROM CustomType";
+            const string rSQL = @"SELECT MAX(ID) as ID FROM CustomType";
             ds = GetDataSet(rSQL);
             code = DBValueToCLRConverter.ToInt(ds.Tables[0].Rows[0][0], 0);
             code++;
