@@ -71,7 +71,7 @@ namespace CustomTypeRegistrar.Utils
             {
                 uniqueEmailStr = rawEmailList
                                 .Split(';')             // Splits the input into parts separated by ';'
-                                .Where(i => !string.IsNullOrEmpty(i))       // Select strings that are not empty
+                                .Where(i => !string.IsNullOrWhiteSpace(i))       // Select strings that are not empty
                                 .Select(i => i.Trim())      // Trim trailing spaces        
                                 .Distinct()     // Remove duplicate strings
                                 .DefaultIfEmpty(string.Empty)
@@ -96,7 +96,7 @@ namespace CustomTypeRegistrar.Utils
             {
                 List<string> emailList = customEmails
                                             .Split(';')                     // Splits the input into parts separated by ';'
-                                            .Where(i => !string.IsNullOrEmpty(i))       // Select strings that are not empty
+                                            .Where(i => !string.IsNullOrWhiteSpace(i))       // Select strings that are not empty
                                             .Select(i => i.Trim())         // Trim trailing spaces
                                             .Distinct()                    // Remove duplicate strings
                                             .ToList();                     // Convert IEnumerable of string to List of string
