@@ -43,6 +43,7 @@ namespace Common.ReportLayout.Business
         Image _preview = null;
         DateTime _modifiedOn = DateTime.Now;
         Nullable<int> _pageBreakAt;
+        bool _savedAsNew;
 
         ReportLayoutManagerCollection.ReportLayoutDataTable _reportLayout = null;
         IReportLayoutDataAccess _DAL;
@@ -359,6 +360,7 @@ namespace Common.ReportLayout.Business
         protected override void Save_Data() 
         {            
             int newLayoutId = 0;
+            _savedAsNew = this.IsNew;
             // LayoutData is not passed here. It is written separately in the AfterSave handler
             // once the row has an id.
             newLayoutId = _DAL.Save(Id, Category, LayoutName, PrintingMode, DllName, ClassName, LayoutOwner, 
@@ -436,9 +438,9 @@ namespace Common.ReportLayout.Business
         }
 
         /// <summary>
-        /// If the layout data fails to save, the row just written is deleted and Id is reset to 0.
-        /// The record is then not left without its package, and the failure shows only as Id being
-        /// 0, not as an exception.
+        /// If the layout data of a new layout fails to save, the row just written is deleted and Id
+        /// is reset to 0. The record is then not left without its package, and the failure shows
+        /// only as Id being 0, not as an exception. For an existing layout the exception is passed on.
         /// </summary>
         private void ReportLayoutModel_AfterSave(object sender, EventArgs e)
         {
@@ -451,6 +453,8 @@ namespace Common.ReportLayout.Business
                 }
                 catch (Exception)
                 {
+                    if (!_savedAsNew)
+                        throw;
                     _DAL.DeleteLayout(Id);
                     _id = 0;
                     OnPropertyChanged("Id");
