@@ -121,6 +121,8 @@ namespace Common.ReportLayout.DataAccess.Oracle
             // can take place in a single transaction.
             string sqlCommand = "";
             OracleConnection cnn = null;
+            try
+            {
             // The delete and insert below share one connection inside this scope, so both are
             // committed only when Complete is called.
             using (TransactionScope scope = TransactionScopeFactory.CreateTransactionScope())
@@ -182,16 +184,16 @@ namespace Common.ReportLayout.DataAccess.Oracle
                 }
                 catch (Exception)
                 {
-                    // Delete the entire row in case of database error regardless of whether the layout data is created
-                    // for the first time or updated.
-                    DbCommand cmd2 = null;
-                    // On any failure the whole layout row is deleted, for new and existing layouts
-                    // alike, and the exception is not rethrown, so callers see no error.
-                    sqlCommand = "Delete from ReportLayout where LayoutId = :p_layoutid";
-                    cmd2 = POSDB.GetSqlStringCommand(sqlCommand);
-                    POSDB.AddInParameter(cmd2, "p_layoutid", DbType.Int32, layoutId);
-                    POSDB.ExecuteNonQuery(cmd2);
+                    // The layout row is left as it is and the exception is rethrown to the
+                    // caller, which removes the row of a new layout.
+                    throw;
                 }
+            }
+            }
+            finally
+            {
+                if (cnn != null)
+                    cnn.Dispose();
             }
         }
 
