@@ -155,6 +155,17 @@ namespace NPOS.Tests
         }
 
         [Fact]
+        public void NewReportLayoutStartsWithoutData()
+        {
+            // Report Layouts' New: the new layout has no row yet, so it has no layout data.
+            Common.Types.ReportLayout.IReportLayout layout = VeldeBex.Unity.Instance.Resolve<Common.Types.ReportLayout.IReportLayout>();
+            layout.New();
+
+            Assert.Equal(0, layout.Id);
+            Assert.Null(layout.LayoutData);
+        }
+
+        [Fact]
         public void StockAnalysisLayoutRunsOverTheStockLedger()
         {
             string docNo = TestData.UniqueName("GRC");

@@ -44,19 +44,23 @@ namespace Common.ReportLayout.DataAccess.SQL
         public byte[] GetLayoutData(int layoutId)
         {
             byte[] array = null; 
+            SqlConnection cnn = null;
+            SqlDataReader reader = null;
             try
             {
                 // The query reads the view, so the returned bytes are whatever the view exposes
                 // for the layout's LayoutData.
                 string sqlCommand = "Select LayoutData from v_ReportLayout where LayoutId = @LayoutId";
-                SqlConnection cnn = (SqlConnection)POSDB.CreateConnection();
+                cnn = (SqlConnection)POSDB.CreateConnection();
                 SqlCommand cmd = new SqlCommand(sqlCommand, cnn);
                 cmd.Parameters.AddWithValue("@LayoutId", layoutId);
                 cnn.Open();
-                SqlDataReader reader = cmd.ExecuteReader();
-                // The result of Read is not checked; with no matching row the following GetBytes
-                // call throws.
-                reader.Read();
+                reader = cmd.ExecuteReader();
+                // With no matching row or a null LayoutData value, null is returned.
+                if (!reader.Read() || reader.IsDBNull(0))
+                {
+                    return null;
+                }
 
                 MemoryStream stream = new MemoryStream();
                 
@@ -84,7 +88,8 @@ namespace Common.ReportLayout.DataAccess.SQL
              }
             finally
             {
-
+                if (reader != null) reader.Dispose();
+                if (cnn != null) cnn.Dispose();
             }
         }
 
