@@ -376,7 +376,7 @@ namespace IXLEDEX.StockPointTransfer.UI.Presentation
             // Clears the backing field directly so that Load is not triggered and the item fields
             // are not wiped.
             _barCode = "";
-            OnPropertyChanged("ScannedBarcode");
+            OnPropertyChanged("Barcode");
             Qty = 00.00M;
         }
 

@@ -301,9 +301,9 @@ namespace IXLEDEX.POSOrder.UI.Presentation
             }
 
             // The backing field is cleared directly, bypassing Barcode's setter so no reload
-            // happens; only "ScannedBarcode" is announced.
+            // happens; "Barcode" is announced.
             _barCode = "";
-            OnPropertyChanged("ScannedBarcode");
+            OnPropertyChanged("Barcode");
             Qty = 0.00M;
         }
 

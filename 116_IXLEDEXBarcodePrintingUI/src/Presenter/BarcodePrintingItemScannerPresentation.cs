@@ -357,10 +357,9 @@ namespace IXLEDEX.BarcodePrinting.UI.Presenter
                 UpsertScanItem(true, Barcode, Qty);
             }
             // The field is written directly, bypassing the Barcode setter, so no reload happens;
-            // the notification name "ScannedBarcode" differs from "Barcode", so listeners bound to
-            // Barcode are not told of this change.
+            // listeners bound to Barcode are told of this change.
             _barCode = "";
-            OnPropertyChanged("ScannedBarcode");
+            OnPropertyChanged("Barcode");
             Qty = 0.00M;
         }
 
