@@ -239,7 +239,10 @@ namespace IXLEDEX.StockPoint.UI.Presentation
 		private void _stockPointListBindingSource_CurrentChanged(object sender, EventArgs e)
 		{
 			if (_stockPointListBindingSource.Current == null)
+			{
+				SelectedStockPointId = 0;
 				return;
+			}
 
 			var row = ((DataRowView)_stockPointListBindingSource.Current).Row;
 

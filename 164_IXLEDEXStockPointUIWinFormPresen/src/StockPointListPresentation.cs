@@ -207,7 +207,11 @@ namespace IXLEDEX.StockPoint.UI.WinForm.Presentation
 
         private void _stockPointListBindingSource_CurrentChanged(object sender, EventArgs e)
         {
-            if (_stockPointListBindingSource.Current == null) return;
+            if (_stockPointListBindingSource.Current == null)
+            {
+                SelectedStockPointId = 0;
+                return;
+            }
             DataRow row = ((DataRowView)_stockPointListBindingSource.Current).Row;
             // A DBNull Id becomes 0, which counts as no selection.
             SelectedStockPointId = DBValueToCLRConverter.ToInt(row["StockPointId"], 0);
