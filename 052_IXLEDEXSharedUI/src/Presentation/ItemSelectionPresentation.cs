@@ -1066,9 +1066,9 @@ namespace IXLEDEX.SharedUI.Presentation
                 }
             }
 
-            // In bulk mode, one event carries a distinct table of the chosen rows; the whole
-            // result is then cleared whether or not the receiver took them. Example: 3 rows with
-            // the same barcode and quantity become a single row, while MaxLength still reports 3.
+            // In bulk mode, one event carries a table of the chosen rows; the whole result is then
+            // cleared whether or not the receiver took them. Rows with quantities are kept one for
+            // one, while a barcode-only selection is made distinct.
             if (_populateAllAtOnce)
             {
                 DataView dv = _itemSelection.SelectedItems.DefaultView;
@@ -1083,7 +1083,7 @@ namespace IXLEDEX.SharedUI.Presentation
                 {
                     // Only Barcode and EntryQty go across; any other column the receiver needs
                     // must be looked up again from the barcode.
-                    e = new PopulateAllItemEventArgs(dv.ToTable(true, new string[] { "Barcode", "EntryQty" }));
+                    e = new PopulateAllItemEventArgs(dv.ToTable(false, new string[] { "Barcode", "EntryQty" }));
                     e.MaxLength = selectedRowCount;
                     GlobalEventArgs args = new GlobalEventArgs(e);
                     OnPopulatingSelectedItem(this, args);
