@@ -61,6 +61,7 @@ namespace IXLEDEX.SharedUI.Presenter
 
             _ui.txtCreditNoteNo.KeyDown += new System.Windows.Forms.KeyEventHandler(txtCreditNoteNo_KeyDown);
             _ui.txtCreditNoteNo.Enter += new System.EventHandler(txtCreditNoteNo_Enter);
+            _ui.txtCreditNoteNo.TextChanged += new System.EventHandler(txtCreditNoteNo_TextChanged);
 
             _ui.btnOK.Click += new EventHandler(btnOK_Click);
             _ui.btnCancel.Click += new EventHandler(btnCancel_Click);
@@ -116,6 +117,7 @@ namespace IXLEDEX.SharedUI.Presenter
                     // The previous note and its shown details are cleared first, so a failed scan
                     // never leaves an older note ready to be accepted by OK.
                     _loadedCreditNote = null;
+                    dstGlobalCreditNote = null;
                     ClearUI();
 
                     if (String.IsNullOrEmpty(_ui.txtCreditNoteNo.Text))
@@ -324,8 +326,8 @@ namespace IXLEDEX.SharedUI.Presenter
 
                     }
 
-                    // After a scan that failed, this DataSet can still hold an earlier result, and
-                    // it is accepted here. Only row 0 is read; a DataSet with no rows would throw
+                    // A scan clears this DataSet first, so it never holds an earlier scan's
+                    // result. Only row 0 is read; a DataSet with no rows would throw
                     // and end up in the handler below.
                     if (dstGlobalCreditNote != null)
                     {
@@ -379,6 +381,11 @@ namespace IXLEDEX.SharedUI.Presenter
         private void txtCreditNoteNo_Enter(object sender, EventArgs e)
         {
             _ui.txtCreditNoteNo.SelectAll();
+        }
+
+        private void txtCreditNoteNo_TextChanged(object sender, EventArgs e)
+        {
+            _CNNoteScanned = false;
         }
 
         private void btnCreditNotes_Click(object sender, EventArgs e)
@@ -567,6 +574,7 @@ namespace IXLEDEX.SharedUI.Presenter
                 {
                     // A failure loading the chosen local note is logged and shown, and the
                     // selected id and number are reset to 0 and null.
+                    _loadedCreditNote = null;
                     try
                     {
                         _loadedCreditNote = _creditNoteModel.GetCreditNoteForRedeem_Local(SelectedCreditNoteId, _customerId, _billType);
@@ -581,8 +589,8 @@ namespace IXLEDEX.SharedUI.Presenter
                         SelectedCreditNoteNo = null;
                     }
 
-                    // _loadedCreditNote is not cleared before the load above, so after a failed
-                    // load this block can still copy a note loaded earlier.
+                    // _loadedCreditNote is cleared before the load above, so after a failed
+                    // load this block never copies a note loaded earlier.
                     if (_loadedCreditNote != null)
                     {
                         SelectedCreditNoteId = DBValueToCLRConverter.ToInt(_loadedCreditNote.POSBillCNId, 0);
@@ -593,6 +601,11 @@ namespace IXLEDEX.SharedUI.Presenter
                         EncryptedOTP = _loadedCreditNote.EncryptedOTP;
 
 
+                    }
+                    else
+                    {
+                        SelectedCreditNoteId = 0;
+                        SelectedCreditNoteNo = null;
                     }
 
 
