@@ -368,6 +368,8 @@ namespace IXLEDEX.SharedUI.Presenter
             {
                 _ui.txtGSTState.Text = string.Empty;
                 this._customer.GSTState = null;
+                this._customer.GSTIN = string.Empty;
+                GSTStateCode = string.Empty;
                 _ui.dtpGSTDate.EditValue = null;
 
             }
