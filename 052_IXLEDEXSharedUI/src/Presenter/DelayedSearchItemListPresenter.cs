@@ -235,7 +235,10 @@ namespace IXLEDEX.SharedUI.Presenter
         /// </summary>
         void linqInstantFeedbackSource1_DismissQueryable(object sender, GetQueryableEventArgs e)
         {
-            ((ItemListWithStockDataContext)e.Tag).Dispose();
+            ItemListWithStockDataContext ctx = (ItemListWithStockDataContext)e.Tag;
+            if (ReferenceEquals(ctx, dc))
+                dc = null;
+            ctx.Dispose();
         }
         void linqInstantFeedbackSource1_GetQueryable(object sender, GetQueryableEventArgs e)
         {
@@ -294,8 +297,7 @@ namespace IXLEDEX.SharedUI.Presenter
                         }
                     }
                     // The shared context is handed over as the tag, so DismissQueryable disposes
-                    // it. A later query then reuses the disposed instance, because dc is not set
-                    // back to null.
+                    // it and sets dc back to null, so a later query creates a new context.
                     e.Tag = dc;
                 }
             }

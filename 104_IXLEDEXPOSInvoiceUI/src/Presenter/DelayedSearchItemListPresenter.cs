@@ -247,7 +247,10 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
         #region UI Event Handlers
         private void linqInstantFeedbackSource1_DismissQueryable(object sender, DevExpress.Data.Linq.GetQueryableEventArgs e)
         {
-            ((ItemListWithStockDataContext)e.Tag).Dispose();
+            ItemListWithStockDataContext ctx = (ItemListWithStockDataContext)e.Tag;
+            if (ReferenceEquals(ctx, dc))
+                dc = null;
+            ctx.Dispose();
         }
         private void btnViewItem_Click(object sender, EventArgs e)
         {
