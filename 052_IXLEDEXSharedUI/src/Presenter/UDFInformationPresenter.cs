@@ -1029,7 +1029,7 @@ namespace IXLEDEX.SharedUI.Presenter
             {
                 inputMask = _UDFModel.GetInputMaskValues(configuredsUDFColumnName);
                 // No mask, whether null or empty, means no format check for this field.
-                if (!string.IsNullOrEmpty(inputMask))
+                if (!string.IsNullOrEmpty(inputMask) && _ui.txtEditUDF1.EditValue != null)
                 {
                     if (!_UDFModel.IsInputMaskChecked(inputMask, _ui.txtEditUDF1.EditValue.ToString()))
                     {
@@ -1049,7 +1049,7 @@ namespace IXLEDEX.SharedUI.Presenter
             if (_UDFModel.IsVisible(configuredsUDFColumnName))
             {
                 inputMask = _UDFModel.GetInputMaskValues(configuredsUDFColumnName);
-                if(!string.IsNullOrEmpty(inputMask))
+                if(!string.IsNullOrEmpty(inputMask) && _ui.txtEditUDF2.EditValue != null)
                 {
                     if (!_UDFModel.IsInputMaskChecked(inputMask, _ui.txtEditUDF2.EditValue.ToString()))
                     {
@@ -1067,7 +1067,7 @@ namespace IXLEDEX.SharedUI.Presenter
             if (_UDFModel.IsVisible(configuredsUDFColumnName))
             {
                 inputMask = _UDFModel.GetInputMaskValues(configuredsUDFColumnName);
-                if(!string.IsNullOrEmpty(inputMask))
+                if(!string.IsNullOrEmpty(inputMask) && _ui.txtEditUDF3.EditValue != null)
                 {
                     if (!_UDFModel.IsInputMaskChecked(inputMask, _ui.txtEditUDF3.EditValue.ToString()))
                     {
@@ -1107,7 +1107,7 @@ namespace IXLEDEX.SharedUI.Presenter
             if (_UDFModel.IsVisible(configuredsUDFColumnName))
             {
                 inputMask = _UDFModel.GetInputMaskValues(configuredsUDFColumnName);
-                if (!string.IsNullOrEmpty(inputMask))
+                if (!string.IsNullOrEmpty(inputMask) && _ui.txtEditUDF5.EditValue != null)
                 {
                     if (!_UDFModel.IsInputMaskChecked(inputMask, _ui.txtEditUDF5.EditValue.ToString()))
                     {
@@ -1125,7 +1125,7 @@ namespace IXLEDEX.SharedUI.Presenter
             if (_UDFModel.IsVisible(configuredsUDFColumnName))
             {
                 inputMask = _UDFModel.GetInputMaskValues(configuredsUDFColumnName);
-                if (!string.IsNullOrEmpty(inputMask))
+                if (!string.IsNullOrEmpty(inputMask) && _ui.txtEditUDF6.EditValue != null)
                 {
                     if (!_UDFModel.IsInputMaskChecked(inputMask, _ui.txtEditUDF6.EditValue.ToString()))
                     {
@@ -1143,7 +1143,7 @@ namespace IXLEDEX.SharedUI.Presenter
             if (_UDFModel.IsVisible(configuredsUDFColumnName))
             {
                 inputMask = _UDFModel.GetInputMaskValues(configuredsUDFColumnName);
-                if (!string.IsNullOrEmpty(inputMask))
+                if (!string.IsNullOrEmpty(inputMask) && _ui.txtEditUDF7.EditValue != null)
                 {
                     if (!_UDFModel.IsInputMaskChecked(inputMask, _ui.txtEditUDF7.EditValue.ToString()))
                     {
@@ -1161,7 +1161,7 @@ namespace IXLEDEX.SharedUI.Presenter
             if (_UDFModel.IsVisible(configuredsUDFColumnName))
             {
                 inputMask = _UDFModel.GetInputMaskValues(configuredsUDFColumnName);
-                if (!string.IsNullOrEmpty(inputMask))
+                if (!string.IsNullOrEmpty(inputMask) && _ui.txtEditUDF8.EditValue != null)
                 {
                     if (!_UDFModel.IsInputMaskChecked(inputMask, _ui.txtEditUDF8.EditValue.ToString()))
                     {
@@ -1179,7 +1179,7 @@ namespace IXLEDEX.SharedUI.Presenter
             if (_UDFModel.IsVisible(configuredsUDFColumnName))
             {
                 inputMask = _UDFModel.GetInputMaskValues(configuredsUDFColumnName);
-                if (!string.IsNullOrEmpty(inputMask))
+                if (!string.IsNullOrEmpty(inputMask) && _ui.txtEditUDF9.EditValue != null)
                 {
                     if (!_UDFModel.IsInputMaskChecked(inputMask, _ui.txtEditUDF9.EditValue.ToString()))
                     {
@@ -1197,7 +1197,7 @@ namespace IXLEDEX.SharedUI.Presenter
             if (_UDFModel.IsVisible(configuredsUDFColumnName))
             {
                 inputMask = _UDFModel.GetInputMaskValues(configuredsUDFColumnName);
-                if (!string.IsNullOrEmpty(inputMask))
+                if (!string.IsNullOrEmpty(inputMask) && _ui.txtEditUDF10.EditValue != null)
                 {
                     if (!_UDFModel.IsInputMaskChecked(inputMask, _ui.txtEditUDF10.EditValue.ToString()))
                     {
