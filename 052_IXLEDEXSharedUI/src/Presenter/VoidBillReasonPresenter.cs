@@ -60,6 +60,7 @@ namespace IXLEDEX.SharedUI.Presenter
                 // lookup.
                 ReasonInfo selInfo = ReasonInfo.Get(DBValueToCLRConverter.ToInt(drSelected["ReasonId"], 0));
                 SelectedReasonId = selInfo.ReasonId;
+                SelectedReason = selInfo.ReasonName;
                 _ui.txtReason.Text = selInfo.ReasonName;
                 // Focus moves to remarks only when the selected reason has an id.
                 if (!string.IsNullOrEmpty(SelectedReasonId))

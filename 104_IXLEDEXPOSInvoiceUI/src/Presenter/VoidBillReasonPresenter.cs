@@ -63,6 +63,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                 // ReasonInfo.Get.
                 ReasonInfo selectedReason = ReasonInfo.Get(DBValueToCLRConverter.ToInt(SelectedRow["ReasonId"], 0));
                 this.SelectedReasonId = selectedReason.ReasonId;
+                this.SelectedReason = selectedReason.ReasonName;
                 _ui.txtReason.Text = selectedReason.ReasonName;
 
                 //Goto remarks control if user has valide a reason

@@ -56,8 +56,7 @@ namespace IXLEDEX.POS.Invoice.UI.WinForm.Presenter
 
 
         /// <summary>
-        /// Nothing in this presenter assigns this property, so it stays null. Read the reason text
-        /// from the lookup's ReasonInfo instead.
+        /// The name of the reason picked from the lookup.
         /// </summary>
         public string SelectedReason
         {
@@ -106,6 +105,7 @@ namespace IXLEDEX.POS.Invoice.UI.WinForm.Presenter
                 // from the same record.
                 ReasonInfo reasonInfo = ReasonInfo.Get(VeldeBex.DBValueToCLRConverter.ToInt(row["ReasonId"]));
                 SelectedReasonId = reasonInfo.ReasonId;
+                SelectedReason = reasonInfo.ReasonName;
                 _ui.txtReason.Text = reasonInfo.ReasonName;
 
                 // Focus moves to remarks only when a usable id came back, so the cashier can type
