@@ -292,7 +292,7 @@ namespace Common.DataSync.Infrastructure
                     _filePath, exStackTrace),
                     EventLogEntryType.Error);
             }
-            finally
+            catch (Exception)
             {
             }
 
