@@ -149,7 +149,7 @@ namespace VeldeBex.WinServices.UI.WinForm.Presentation
 		public void ViewJobLog(string jobName)
 		{
 			Form jobSettingForm = Unity.Instance.Resolve<Form>("AppSettingsUI",
-				new ParameterOverride("jobName", "Backup"));
+				new ParameterOverride("jobName", jobName));
 			jobSettingForm.ShowDialog();
 		}
 
