@@ -32,7 +32,10 @@ namespace IXLEDEX.Common
             _client.DefaultRequestHeaders.Accept.Clear();
             _client.DefaultRequestHeaders.Clear();
 
-            _client.BaseAddress = new Uri(url);
+            if (_client.BaseAddress == null)
+            {
+                _client.BaseAddress = new Uri(url);
+            }
             _client.DefaultRequestHeaders.Add("datasync_api_key", apiKey);
             _client.DefaultRequestHeaders.Add("x_request_id", requestID.ToString());
             _client.DefaultRequestHeaders.Add("x_serial", serial);
