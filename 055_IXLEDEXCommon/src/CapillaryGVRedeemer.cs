@@ -1,6 +1,7 @@
 using VeldeBex;
 using VeldeBex.Windows.Forms;
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -154,16 +155,16 @@ namespace IXLEDEX.Common
                     {
                         pattern = "<current_value>(.*)</current_value>";
                         Match r1 = Regex.Match(strout, pattern);
-                        // Convert.ToDecimal uses the current culture; a value such as "12.50"
-                        // parses differently where the comma is the decimal separator, and
+                        // Convert.ToDecimal uses the invariant culture, so a value such as "12.50"
+                        // parses the same whatever the machine's decimal separator, and
                         // non-numeric text throws FormatException.
                         if (r1.Length > 0)
-                            currentValue = Convert.ToDecimal(r1.Groups[1].Value);
+                            currentValue = Convert.ToDecimal(r1.Groups[1].Value, CultureInfo.InvariantCulture);
 
                         pattern = "<lifetime_value>(.*)</lifetime_value>";
                         Match r2 = Regex.Match(strout, pattern);
                         if (r2.Length > 0)
-                            lifetimeValue = Convert.ToDecimal(r2.Groups[1].Value);
+                            lifetimeValue = Convert.ToDecimal(r2.Groups[1].Value, CultureInfo.InvariantCulture);
                     }
                     else
                     {
