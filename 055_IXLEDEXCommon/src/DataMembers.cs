@@ -461,6 +461,7 @@ Please go to System -> Database in Administration section to perform a full back
                     failureMessage = string.Format(@"According to the information from the database, the last full backup date is '{0}' but the differential backup file generated at the same timewas not found in the primary backup path. It appears that the differential backup file is missing. It is risky to continue without a backup and you should take a FULL backup immediately.
 
 Please go to System -> Database in Administration section to perform a full backup.", lastBackupDate.Value.Date);
+                    return false;
                 }
             }
             else
