@@ -39,7 +39,7 @@ namespace IXLEDEX.Common
         }
         public void UpdateEInvoiceGenerationStatus(String documentType, DateTime documentDate, String documentNumber, String requestString, String responseString, String statusRequest, String StatusResponse, String status, DateTime createdOn, int createdBy, DateTime LastUpdatedOn)
         {
-            DbCommand command = POSDB.GetSqlStringCommand(@"UPDATE POSBILL SET EMRBillSubmitRef = @DocType,
+            DbCommand command = POSDB.GetSqlStringCommand(@"UPDATE Einvoice_SubmitLog SET
                                                                DocType = @DocType,
                                                                DocDate = @DocDate,
                                                                DocNo = @DocNo,
