@@ -40,6 +40,7 @@ namespace IXLEDEX.Common
         string _baseURL = string.Empty;
         private bool _isSettingsLoaded = false;
         MyStoreInfo _storeInfo;
+        int _tokenRetries = 0;
         #endregion
 
         #region Constructor
@@ -504,15 +505,16 @@ namespace IXLEDEX.Common
                             break;
                         case "4011":// Authentication issue - token has been expired.
                             Trace("Tordarix EMR - Error \n\nCustomer creation failed in Third Party due to authentication failure. Please try after some time.");
-                            if (count <= 2)
+                            if (_tokenRetries <= 2)
                             {
                                 // On 4011 the cached token is dropped and the whole call repeats,
                                 // so the repeat generates a new token. The repeat writes
                                 // returnString directly into this call's out parameter.
                                 AppContext.RemoveSetting<string>("EMRTOKEN");
-                                // count is local, so the repeated call starts its own count at 0.
+                                // The repeat depth is kept per instance, so nested repeats share it.
+                                _tokenRetries++;
                                 CreateCustomer( customerFirstName, customerLastName, dateOfBirth, PIN, email, mobile, ISDCode, gender, membershipNumber, out returnString);
-                                count++;
+                                _tokenRetries--;
                             }
                             Trace("Tordarix EMR - Error \n\nCustomer creation failed in Third Party. Please try after some time.");
                             break;
@@ -679,11 +681,12 @@ namespace IXLEDEX.Common
                         case "4011":  // Auth error 
                             // On 4011 the cached token is removed and the update is sent again
                             // with a new token. returnString comes from the repeated call.
-                            if (count <= 2)
+                            if (_tokenRetries <= 2)
                             {
                                 AppContext.RemoveSetting<string>("EMRTOKEN");
+                                _tokenRetries++;
                                 UpdateCustomer(customerFirstName, customerLastName, dateOfBirth, PIN, email, mobile, ISDCode, gender, membershipNumber, out returnString);
-                                count++;
+                                _tokenRetries--;
                             }
                             Trace("Tordarix EMR - Error \n\n Customer update failed in Third Party server. Please try after some time.");
                             break;
@@ -867,11 +870,12 @@ namespace IXLEDEX.Common
                         case "4011":
                             // On 4011 the cached token is dropped and the search repeats. The
                             // repeat fills responseDataTable and returnString for this caller.
-                            if (count <= 2)
+                            if (_tokenRetries <= 2)
                             {
                                 AppContext.RemoveSetting<string>("EMRTOKEN");
+                                _tokenRetries++;
                                 SearchCustomer(customerFirstName, customerLastName, mobile, ISDCode, membershipNumber, out responseDataTable, out returnString);
-                                count++;
+                                _tokenRetries--;
                             }
                             Trace("Could not search for the customer. Repeatative attempt failed!");
                             break;
@@ -1107,12 +1111,14 @@ namespace IXLEDEX.Common
                         case "4011":
                             // On 4011 the token is dropped and the request repeated with the same
                             // log object. The repeat's URL and mode are written into the out
-                            // values, but this call still returns false.
-                            if (count <= 2)
+                            // values, and this call returns the repeat's result.
+                            if (_tokenRetries <= 2)
                             {
                                 AppContext.RemoveSetting<string>("EMRTOKEN");
-                                GetPointRedemptionURL(GUID, mobile, ISDCode, membershipNumber, isEmployee, netAmount, apiTransactionLogInfo, out responseRedUrl, out returnString, out redemptionMode);
-                                count++;
+                                _tokenRetries++;
+                                bool repeated = GetPointRedemptionURL(GUID, mobile, ISDCode, membershipNumber, isEmployee, netAmount, apiTransactionLogInfo, out responseRedUrl, out returnString, out redemptionMode);
+                                _tokenRetries--;
+                                return repeated;
                             }
                             Trace("Tordarix EMR - Error \n\nPoint redemption failed in Third Party server. Please try after some time.");
                             return false;
@@ -1289,13 +1295,15 @@ namespace IXLEDEX.Common
                             return true;
                         case "4011":
                             // On 4011 the token is dropped and the request repeated with the same
-                            // log object. The repeat's URL is written into responseRedUrl, but
-                            // this call still returns false.
-                            if (count <= 2)
+                            // log object. The repeat's URL is written into responseRedUrl, and
+                            // this call returns the repeat's result.
+                            if (_tokenRetries <= 2)
                             {
                                 AppContext.RemoveSetting<string>("EMRTOKEN");
-                                GetCouponRedemptionURL(GUID, mobile, ISDCode, membershipNumber, isEmployee, netAmount, apiTransactionLogInfo, out responseRedUrl, out returnString);
-                                count++;
+                                _tokenRetries++;
+                                bool repeated = GetCouponRedemptionURL(GUID, mobile, ISDCode, membershipNumber, isEmployee, netAmount, apiTransactionLogInfo, out responseRedUrl, out returnString);
+                                _tokenRetries--;
+                                return repeated;
                             }
                             Trace("Tordarix EMR - Error \n\nCoupon redemption failed in Third Party. Please try after some time.");
                             return false;
@@ -1505,11 +1513,12 @@ namespace IXLEDEX.Common
                         case "4011":
                             // On 4011 the cached token is dropped and the clear is sent again. The
                             // repeated call fills responseString and returnString.
-                            if (count <= 2)
+                            if (_tokenRetries <= 2)
                             {
                                 AppContext.RemoveSetting<string>("EMRTOKEN");
+                                _tokenRetries++;
                                 ClearPointRedemption(out responseString, out returnString);
-                                count++;
+                                _tokenRetries--;
                             }
                             Trace("Tordarix POS - Error \n\nAttempts to clear points failed due to network issues.");
                             break;
@@ -1851,13 +1860,14 @@ namespace IXLEDEX.Common
 
                         case "4011":
                             // On 4011 the token is dropped and the bill resubmitted with the same
-                            // log object. The points returned by the repeat are not assigned to
+                            // log object. The points returned by the repeat are assigned to
                             // pointAmount here.
-                            if (count <= 2)
+                            if (_tokenRetries <= 2)
                             {
                                 AppContext.RemoveSetting<string>("EMRTOKEN");
-                                AccruePoints(GUID, BillId, BillNo, Billdate, NetPayable, DiscAmt, CustomerName, CustomerMobile, ISDCode, membershipNumber, CustomerEmail, isEmployee, BillDetJSONString, apiTransactionLogInfo, out returnString);
-                                count++;
+                                _tokenRetries++;
+                                pointAmount = AccruePoints(GUID, BillId, BillNo, Billdate, NetPayable, DiscAmt, CustomerName, CustomerMobile, ISDCode, membershipNumber, CustomerEmail, isEmployee, BillDetJSONString, apiTransactionLogInfo, out returnString);
+                                _tokenRetries--;
                             }
                             Trace("Tordarix EMR - Error \n\nPoints could not be accrued due to repetitive attempts");
                             break;
@@ -2293,6 +2303,8 @@ namespace IXLEDEX.Common
                                 // Remove token from settings and try again
                                 AppContext.RemoveSetting<string>("EMRTOKEN");
                                 ++count;
+                                if (count > 3)
+                                    return;
                                 // This blocks the calling thread for one second per retry. When
                                 // called from a form, the window stops responding for that time.
                                 Thread.Sleep(1000);     // Wait for 1 second and try again
@@ -2470,6 +2482,8 @@ namespace IXLEDEX.Common
                                 // Remove token from settings and try again
                                 AppContext.RemoveSetting<string>("EMRTOKEN");
                                 ++count;
+                                if (count > 3)
+                                    return;
                                 Thread.Sleep(1000);     // Wait for 1 second and try again
                             }
                             else if (responseObj.Error.ErrorCode == "652") // INVALID BILL
@@ -2562,7 +2576,7 @@ namespace IXLEDEX.Common
             if (!string.IsNullOrEmpty(innerBase))
                 err += innerBase;
             // ToString on the response gives its type name, not the body.
-            err += "Response: " + webEx.Response.ToString();
+            err += "Response: " + webEx.Response?.ToString();
 
             if (webEx.Data != null)
             {
