@@ -33,6 +33,10 @@ namespace IXLEDEX.Common
                     {
                         strReturn = strReturn + crypto_key.Substring(serchindex, 1);
                     }
+                    else
+                    {
+                        strReturn = strReturn + ichar;
+                    }
                 }
             }
 
@@ -67,6 +71,10 @@ namespace IXLEDEX.Common
                     if (serchindex >= 0)
                     {
                         strReturn = strReturn + alphabet.Substring(serchindex, 1);
+                    }
+                    else
+                    {
+                        strReturn = strReturn + ichar;
                     }
                 }
             }
