@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Net.Http;
 using System.Threading;
@@ -7,6 +8,7 @@ namespace IXLEDEX.Common
 {
     public static class FileLocker
     {
+        private static readonly ConcurrentDictionary<string, FileStream> heldLocks = new ConcurrentDictionary<string, FileStream>();
         public static void AcquireLock(string filePath, long? retryCount = null, int? retryIntervalInMiliSecons = null)
         {
             int currentAttempt = 1;
@@ -20,10 +22,9 @@ namespace IXLEDEX.Common
             {
                 try
                 {
-                    using (FileStream inputStream = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
-                    {
-                        break;
-                    };
+                    FileStream inputStream = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
+                    heldLocks[filePath] = inputStream;
+                    break;
                 }
                 catch (IOException)
                 {
@@ -40,6 +41,12 @@ namespace IXLEDEX.Common
 
         public static void ReleaseLock(string filePath)
         {
+            FileStream heldStream;
+            if (heldLocks.TryRemove(filePath, out heldStream))
+            {
+                heldStream.Dispose();
+                return;
+            }
             using (FileStream inputStream = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
             {
 
