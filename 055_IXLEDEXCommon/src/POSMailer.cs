@@ -55,7 +55,10 @@ namespace IXLEDEX.Common
                     // logged, and turns into a false return rather than reaching the caller.
                     if (string.IsNullOrEmpty(_sender) || string.IsNullOrEmpty(_receiver)) throw new Exception("Sender and reciever not properly configured for sending mail.");
 
-                    MailMessage message = new MailMessage(_sender , _receiver);
+                    MailMessage message = null;
+                    try
+                    {
+                    message = new MailMessage(_sender , _receiver);
                     message.Subject = mailSubject;
                     message.Body = mailBody;
                     if (!string.IsNullOrEmpty(cc))
@@ -81,6 +84,13 @@ namespace IXLEDEX.Common
                     smtpClient.Send(message);
 
                     return true;
+                    }
+                    finally
+                    {
+                        if (message != null)
+                            message.Dispose();
+                        smtpClient.Dispose();
+                    }
                 }
                 else
                 {
