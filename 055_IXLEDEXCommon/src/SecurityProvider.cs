@@ -51,7 +51,7 @@ namespace IXLEDEX.Common
             {
                 using (CryptoStream cs = new CryptoStream(ms, new TripleDESCryptoServiceProvider().CreateEncryptor(key, iv), CryptoStreamMode.Write))
                 {
-                    byte[] toEncrypt = new ASCIIEncoding().GetBytes(data);
+                    byte[] toEncrypt = new UTF8Encoding().GetBytes(data);
                     cs.Write(toEncrypt, 0, toEncrypt.Length);
                     cs.FlushFinalBlock();
                 }
@@ -65,8 +65,8 @@ namespace IXLEDEX.Common
             {
                 using (CryptoStream cs = new CryptoStream(ms, new TripleDESCryptoServiceProvider().CreateDecryptor(key, iv), CryptoStreamMode.Read))
                 {
-                    StreamReader sr = new StreamReader(cs, new ASCIIEncoding());
-                    return sr.ReadLine();
+                    StreamReader sr = new StreamReader(cs, new UTF8Encoding());
+                    return sr.ReadToEnd();
                 }
             }
         }
