@@ -274,7 +274,8 @@ namespace Common.DataSync.Business
                         finally
                         {
                             //Delete the file since it is no longer needed
-                            System.IO.File.Delete(System.IO.Path.Combine(System.IO.Path.Combine(VeldeBex.AppContext.ApplicationTempPath,"CustomPatch"), "CustomDataGathered.bin"));
+                            var gatheredBinPath = System.IO.Path.Combine(System.IO.Path.Combine(VeldeBex.AppContext.ApplicationTempPath,"CustomPatch"), "CustomDataGathered.bin");
+                            if (System.IO.File.Exists(gatheredBinPath)) System.IO.File.Delete(gatheredBinPath);
                         }
 
                         try
