@@ -29,8 +29,8 @@ namespace Common.DataSync.Business
         private IPeerManager _peerManager;
         private List<IDataExchangeEvent> _eventList; //hold events to publish
         /// <summary>
-        /// Not reset between Publish calls, so event names from earlier batches stay in the list
-        /// and are stored again with later sends.
+        /// Not reset between Publish calls; FlushQueue clears it before the instance is reused
+        /// for a new batch.
         /// </summary>
         private List<string> _distinctEventList = new List<string>();
         private string _distinctEventString = "";
@@ -289,6 +289,8 @@ namespace Common.DataSync.Business
         public void FlushQueue()
         {
             _eventList.Clear();
+            _distinctEventList.Clear();
+            _distinctEventString = "";
         }
     }
 }
