@@ -78,6 +78,27 @@ namespace NPOS.Tests
             }
         }
 
+        [Fact]
+        public void AFailedPackagesSettlementRemovalLeavesTheSettledDaysAndEvents()
+        {
+            // A settled day of the future and the store's unsent settlement event; the package that
+            // would reopen them fails on its next event, so nothing of it is applied.
+            TestData.Execute("INSERT INTO POSStlm (StlmFor, Status) VALUES ('2030-01-02', 'S'); INSERT INTO EventTrack (SYS_EventType) VALUES ('SETTLEMENT')");
+            int track = Convert.ToInt32(TestData.Read("SELECT MAX(Id) FROM EventTrack WHERE SYS_EventType = 'SETTLEMENT'"));
+            int failed = DataExchangeTests.Stage(DataExchangeTests.Event("STLMREMOVE", DataExchangeTests.Add(new System.Data.DataSet(), "POSStlm", "STLMFOR", new object[] { "01-Jan-30" })),
+                DataExchangeTests.Event("REASON", "Reason", new[] { "ReasonId", "Reason", "IsExtinct" }, new object[] { DataExchangeTests.Next("Reason"), TestData.UniqueName("Reason"), 0 }));
+            try
+            {
+                Assert.Contains("Synchronization completed with Errors. Please see log file.", DataExchangeTests.Synchronize());
+                Assert.Equal("S 1", TestData.Read("SELECT Status || ' ' || (SELECT COUNT(*) FROM EventTrack WHERE Id = @track) FROM POSStlm WHERE StlmFor = '2030-01-02'", "@track", track));
+            }
+            finally
+            {
+                TestData.Execute("DELETE FROM DXReceive WHERE WebDxId = @failed", "@failed", failed);
+                TestData.Execute("DELETE FROM POSStlm WHERE StlmFor = '2030-01-02'; DELETE FROM EventTrack WHERE Id = @track", "@track", track);
+            }
+        }
+
         /// <summary>Stages a REASON package without the Type column its handler reads.</summary>
         private static int StageFailing(int id)
         {

@@ -191,6 +191,7 @@ namespace Common.DataSync.Business
                             // failure outside the transaction.
                             using (System.Transactions.TransactionScope ts = TransactionScopeFactory.CreateTransactionScope())
                             {
+                                bool packageRemovesSettlement = false;
                                 for (int i = 0; i < fileNames.Length; i++)
                                 {
                                     string fileName = fileNames[i];
@@ -206,11 +207,6 @@ namespace Common.DataSync.Business
                                             revertedSiteCodes.Add(siteCode);
                                     }
 
-                                    // This flag stays set for the rest of the run once any package
-                                    // contains this event. It is also set before the skip check.
-                                    if (_event.EventName == "STLMREMOVE")
-                                        removeSettlement = true;
-
                                     if (_currentSession.IsSupportMode)
                                     {
                                         // Check if sequence is matching with sequence in skip list. If matching,Set next and continue
@@ -220,6 +216,11 @@ namespace Common.DataSync.Business
                                             continue;
                                         }
                                     }
+
+                                    // This flag is set after the skip check and carried to the run
+                                    // only once the package transaction completes.
+                                    if (_event.EventName == "STLMREMOVE")
+                                        packageRemovesSettlement = true;
 
                                     _logger.Log(3, string.Format("Getting event handler for {0}...", _event.EventName));
                                     IDXEventHandler eventHandler = null;
@@ -258,6 +259,8 @@ namespace Common.DataSync.Business
                                 // status and the event data commit together. Without this call,
                                 // disposing the scope rolls both back.
                                 ts.Complete();
+                                if (packageRemovesSettlement)
+                                    removeSettlement = true;
                                 _logger.Log(3, string.Format("Event data is successfully commited. DXReceive...", dxReceiveInfo.Sender.PeerName));
                             }
                         }
