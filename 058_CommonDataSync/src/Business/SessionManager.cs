@@ -498,8 +498,10 @@ namespace Common.DataSync.Business
             try
             {
                 db = new SqlDatabase(AppContext.WebConnectionString);
-                DbConnection conn = db.CreateConnection();
-                conn.Open();
+                using (DbConnection conn = db.CreateConnection())
+                {
+                    conn.Open();
+                }
                 haveWebConnection = true;
             }
             catch (Exception ex)
