@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Transactions;
 using Common.Types.DataSync;
@@ -407,7 +408,25 @@ namespace Common.DataSync.Business
                 else
                 {
                     _logger.Log(LogLevel.VERBOSE, $"WebEventUpdater: Updating CN details...", true);
+                    Dictionary<string, decimal> cnAdjTotals = new Dictionary<string, decimal>();
+                    // A credit note with several queued events gathers its adjustments once per
+                    // event; each adjustment is counted and inserted once.
+                    HashSet<string> cnAdjIds = new HashSet<string>();
+                    List<DataRow> cnAdjRows = new List<DataRow>();
                     foreach (DataRow r in dstEventData.Tables["GlobalPOSBillCNAdj"].Rows)
+                    {
+                        if (!cnAdjIds.Add(DBValueToCLRConverter.ToString(r["GlobalPOSBillCNAdjId"], "")))
+                            continue;
+                        cnAdjRows.Add(r);
+                        string cnId = DBValueToCLRConverter.ToString(r["GlobalPOSBillCNId"], "");
+                        if (!cnAdjTotals.ContainsKey(cnId))
+                        {
+                            _DAL.DeleteCNAdjDetail_Web(cnId);
+                            cnAdjTotals[cnId] = 0m;
+                        }
+                        cnAdjTotals[cnId] += DBValueToCLRConverter.ToDecimal(r["CNRAmount"], 0m);
+                    }
+                    foreach (DataRow r in cnAdjRows)
                     {
                         string globalPOSBillCNId = DBValueToCLRConverter.ToString(r["GlobalPOSBillCNId"], "");
                         string globalPOSBillCNAdjId = DBValueToCLRConverter.ToString(r["GlobalPOSBillCNAdjId"], "");
@@ -420,12 +439,11 @@ namespace Common.DataSync.Business
                         string cniBillNo = DBValueToCLRConverter.ToString(r["CNIBILLNO"], "");
                         int cnrStoreId = DBValueToCLRConverter.ToInt(r["CNRSTOREID"], 0);
                         string cnrBillNo = DBValueToCLRConverter.ToString(r["CNRBILLNO"], "");
-                        // Existing adjustments are deleted before each insert, so only the last
-                        // row per credit note id remains.
-                        _DAL.DeleteCNAdjDetail_Web(globalPOSBillCNId);
+                        // Existing adjustments were deleted once per credit note id above, so
+                        // every row in the batch is kept.
                         _logger.Log(LogLevel.VERBOSE, $"WebEventUpdater: Inserting POSBillCNAdj details...", true);
                         _DAL.InsertPOSBillCNAdj_Web(globalPOSBillCNId, globalPOSBillCNAdjId, date, cnrCU, cnrStoreId, cnrBillNo, BillId, billType, amount, cniStoreId, cniBillNo);
-                        _DAL.UpdateGlobalPOSBillCN_Web(globalPOSBillCNId, amount);
+                        _DAL.UpdateGlobalPOSBillCN_Web(globalPOSBillCNId, cnAdjTotals[globalPOSBillCNId]);
                     }
                 }
                 ts.Complete();
