@@ -373,14 +373,16 @@ namespace Common.DataSync.DataAccess.Oracle
                 _logger.Log(Levels.SPInfo, $"DataSyncDataAccess: Reading chunk data for DataFile from WebDataExchange. Buffer size is {_WebDBBufferLength}...", true);
                 _logger.Log(Levels.SPInfo, $"DataSyncDataAccess: Creating WebDB connection...", true);
 
-                SqlConnection connection = (SqlConnection)WebDB.CreateConnection();
-                SqlCommand cmd = new SqlCommand(qryText, connection);
+                using (SqlConnection connection = (SqlConnection)WebDB.CreateConnection())
+                using (SqlCommand cmd = new SqlCommand(qryText, connection))
+                {
                 cmd.CommandTimeout = this._commandTimeout;
 
                 connection.Open();
                 _logger.Log(Levels.SPInfo, $"DataSyncDataAccess: WebDB connection established.", true);
 
-                SqlDataReader reader = cmd.ExecuteReader();
+                using (SqlDataReader reader = cmd.ExecuteReader())
+                {
                 // Only the first row is used. GetBytes reads column 0 of that row.
                 reader.Read();
 
@@ -418,6 +420,8 @@ namespace Common.DataSync.DataAccess.Oracle
                     stream.Dispose();
 
                     return bytes;
+                }
+                }
                 }
             }
             finally

@@ -1389,7 +1389,8 @@ namespace Common.DataSync.DataAccess.SQL
                 string sqlCommand = "Select FileData from v_DataExchangeFile where DataExchangeId = " + webDXId;
                 _logger.Log(LogCategory.Debug, string.Format("DataSyncDataAccess: Reading chunk data for DataFile from WebDataExchange. Buffer size is {0}...", _WebDBBufferLength), true);
                 _logger.Log(LogCategory.Debug, string.Format("DataSyncDataAccess: Creating WebDB connection..."), true);
-                SqlConnection readerConnection = (SqlConnection)WebDB.CreateConnection();
+                using (SqlConnection readerConnection = (SqlConnection)WebDB.CreateConnection())
+                {
                 SqlCommand readCommand = new SqlCommand(sqlCommand, readerConnection);
                 readCommand.CommandTimeout = _commandTimeout;
                 readerConnection.Open();
@@ -1431,6 +1432,7 @@ namespace Common.DataSync.DataAccess.SQL
                 _logger.Log(LogCategory.Debug, string.Format("DataSyncDataAccess: Total retrieved {0} bytes.", rawData.Length), true);
                 ms.Dispose();
                 return rawData;
+                }
             }
             finally
             {
@@ -1450,7 +1452,8 @@ namespace Common.DataSync.DataAccess.SQL
                 string sqlCommand = "Select DataFile from v_CustomPatchData where PatchId = " + patchId;
                 _logger.Log(LogCategory.Debug, string.Format("DataSyncDataAccess: Reading chunk data for DataFile from WebDataExchange. Buffer size is {0}...", _WebDBBufferLength), true);
                 _logger.Log(LogCategory.Debug, string.Format("DataSyncDataAccess: Creating WebDB connection..."), true);
-                SqlConnection readerConnection = (SqlConnection)WebDB.CreateConnection();
+                using (SqlConnection readerConnection = (SqlConnection)WebDB.CreateConnection())
+                {
                 SqlCommand readCommand = new SqlCommand(sqlCommand, readerConnection);
                 readCommand.CommandTimeout = _commandTimeout;
                 readerConnection.Open();
@@ -1484,6 +1487,7 @@ namespace Common.DataSync.DataAccess.SQL
                 _logger.Log(LogCategory.Debug, string.Format("DataSyncDataAccess: Total retrieved {0} bytes.", rawData.Length), true);
                 ms.Dispose();
                 return rawData;
+                }
             }
             finally
             {
@@ -1502,7 +1506,8 @@ namespace Common.DataSync.DataAccess.SQL
                 _logger.IndentLevel++;
                 string Query = "Select FileData from v_DXReceiveData where DXReceiveId=" + dxReceiveId;
                 _logger.Log(LogCategory.Debug, string.Format("DataSyncDataAccess: Reading chunk data for DataFile from DXReceiveData. Buffer size is {0}...", _SQLServerBufferLength), true);
-                SqlConnection readerConnection = (SqlConnection)POSDB.CreateConnection();
+                using (SqlConnection readerConnection = (SqlConnection)POSDB.CreateConnection())
+                {
                 SqlCommand readCommand = new SqlCommand(Query, readerConnection);
                 readerConnection.Open();
                 SqlDataReader reader = readCommand.ExecuteReader();
@@ -1526,6 +1531,7 @@ namespace Common.DataSync.DataAccess.SQL
                 _logger.Log(LogCategory.Debug, string.Format("DataSyncDataAccess: Total retrieved {0} bytes.", rawData.Length), true);
                 ms.Dispose();
                 return rawData;
+                }
             }
             finally
             {
@@ -2276,7 +2282,8 @@ namespace Common.DataSync.DataAccess.SQL
                 string sqlCommand = "Select DataFile from CustomPatchData where CustomPatchId = " + patchCirculationId;
                 _logger.Log(LogCategory.Debug, string.Format("DataSyncDataAccess: Reading chunk data for DataFile from Web CustomPatchData File. Buffer size is {0}...", _WebDBBufferLength), true);
                 _logger.Log(LogCategory.Debug, string.Format("DataSyncDataAccess: Creating WebDB connection..."), true);
-                SqlConnection readerConnection = (SqlConnection)WebDB.CreateConnection();
+                using (SqlConnection readerConnection = (SqlConnection)WebDB.CreateConnection())
+                {
                 SqlCommand readCommand = new SqlCommand(sqlCommand, readerConnection);
                 readCommand.CommandTimeout = _commandTimeout;
                 readerConnection.Open();
@@ -2310,6 +2317,7 @@ namespace Common.DataSync.DataAccess.SQL
                 _logger.Log(LogCategory.Debug, string.Format("DataSyncDataAccess: Total retrieved {0} bytes.", rawData.Length), true);
                 ms.Dispose();
                 return rawData;
+                }
             }
             finally
             {
@@ -2447,7 +2455,8 @@ namespace Common.DataSync.DataAccess.SQL
                 _logger.IndentLevel++;
                 string Query = "Select DataFile from v_CustomPatchData where PatchCirculationId =" + patchCirculationId;
                 _logger.Log(LogCategory.Debug, string.Format("DataSyncDataAccess: Reading chunk data for DataFile from v_CustomPatchData. Buffer size is {0}...", _WebDBBufferLength), true);
-                SqlConnection readerConnection = (SqlConnection)POSDB.CreateConnection();
+                using (SqlConnection readerConnection = (SqlConnection)POSDB.CreateConnection())
+                {
                 SqlCommand readCommand = new SqlCommand(Query, readerConnection);
 
                 readerConnection.Open();
@@ -2472,6 +2481,7 @@ namespace Common.DataSync.DataAccess.SQL
                 _logger.Log(LogCategory.Debug, string.Format("DataSyncDataAccess: Total retrieved {0} bytes.", rawData.Length), true);
                 ms.Dispose();
                 return rawData;
+                }
             }
             finally
             {
@@ -2685,7 +2695,8 @@ namespace Common.DataSync.DataAccess.SQL
                 _logger.IndentLevel++;
                 string Query = "Select FileData from v_DXSendData where DXSendId = " + dxSendId;
                 _logger.Log(LogCategory.Debug, string.Format("DataSyncDataAccess: Reading chunk data for DataFile from DXSendData. Buffer size is {0}...", _SQLServerBufferLength), true);
-                SqlConnection readerConnection = (SqlConnection)POSDB.CreateConnection();
+                using (SqlConnection readerConnection = (SqlConnection)POSDB.CreateConnection())
+                {
                 SqlCommand readCommand = new SqlCommand(Query, readerConnection);
 
                 readerConnection.Open();
@@ -2710,6 +2721,7 @@ namespace Common.DataSync.DataAccess.SQL
                 _logger.Log(LogCategory.Debug, string.Format("DataSyncDataAccess: Total retrieved {0} bytes.", rawData.Length), true);
                 ms.Dispose();
                 return rawData;
+                }
             }
             finally
             {
