@@ -59,8 +59,9 @@ namespace Common.DataSync.DataAccess.Oracle
         {
             // This runs on the web database, so the bound parameter uses the SQL Server "@" prefix
             // rather than Oracle's ":".
-            string p_sql = "UPDATE CUSTOMPATCHCIRCULATION SET STATUS = " + status + " , ExecutedOn = '" + executedOn + "' , ErroeText = @erroeText WHERE PATCHCIRCULATIONID = " + patchCirculationId;
+            string p_sql = "UPDATE CUSTOMPATCHCIRCULATION SET STATUS = " + status + " , ExecutedOn = @executedOn , ErroeText = @erroeText WHERE PATCHCIRCULATIONID = " + patchCirculationId;
             DbCommand cmd = WebDB.GetSqlStringCommand(p_sql);
+            WebDB.AddInParameter(cmd, "executedOn", DbType.DateTime, (object)executedOn ?? DBNull.Value);
             WebDB.AddInParameter(cmd, "erroeText", DbType.String, erroeText);
             RunLoggedExecuteNonQuery_Web(cmd);
         }
@@ -105,6 +106,9 @@ namespace Common.DataSync.DataAccess.Oracle
 
         public byte[] GetCustomPatchData_Web(int patchId)
         {
+            SqlConnection connection = null;
+            SqlCommand cmd = null;
+            SqlDataReader dr = null;
             try
             {
                 // The indent is raised here and restored in finally, so log nesting stays balanced
@@ -117,10 +121,10 @@ namespace Common.DataSync.DataAccess.Oracle
                 // below.
                 _logger.Log(LogLevel.Trace, String.Format("DataSyncDataAccess: Reading chunk data for DataFile from v_CustomPatchData. Buffer size is {0}...", _WebDBBufferLength), true);
 
-                var connection = (SqlConnection)WebDB.CreateConnection();
-                var cmd = new SqlCommand(strQuery, connection);
+                connection = (SqlConnection)WebDB.CreateConnection();
+                cmd = new SqlCommand(strQuery, connection);
                 connection.Open();
-                var dr = cmd.ExecuteReader();
+                dr = cmd.ExecuteReader();
                 // The single row is not checked here. If no patch matches, the later GetBytes call
                 // throws.
                 dr.Read();
@@ -167,6 +171,9 @@ namespace Common.DataSync.DataAccess.Oracle
             }
             finally
             {
+                dr?.Dispose();
+                cmd?.Dispose();
+                connection?.Dispose();
                 // Restores the indent raised at the start of the method.
                 _logger.IndentLevel--;
             }
@@ -267,7 +274,7 @@ namespace Common.DataSync.DataAccess.Oracle
 
         public DataSet GetUnsynchronizedLPCard_Local()
         {
-            return LoggedGetDataSetWeb("v_LPCARD", null, new FilterCriteria("SYNCPENDING = " + true.ToString()), null);
+            return LoggedGetDataSet("v_LPCARD", null, new FilterCriteria("SYNCPENDING = " + true.ToString()), null);
         }
 
         public DataSet GetLPCards_Web(string cardNumber)
