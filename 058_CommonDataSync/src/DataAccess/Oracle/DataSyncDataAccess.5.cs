@@ -179,6 +179,7 @@ namespace Common.DataSync.DataAccess.Oracle
 		public byte[] GetGatheredDataFromWeb(int patchCirculationId)
 		{
 			string sqlString;
+			SqlConnection conn = null;
 
 			try
 			{
@@ -187,7 +188,7 @@ namespace Common.DataSync.DataAccess.Oracle
 
 				_logger.Log(LogLevels.logLOWLEVELINFO,
 					string.Format("DataSyncDataAccess: Reading chunk data for CustomData from CustomDataGatherPatchData. Buffer size is {0}...", _WebDBBufferLength), silentLog: true);
-				SqlConnection conn = (SqlConnection)WebDB.CreateConnection();
+				conn = (SqlConnection)WebDB.CreateConnection();
 				SqlCommand cmd = new SqlCommand(sqlString, conn);
 				conn.Open();
 				// A single row is assumed. If no row matches, Read returns false and the GetBytes
@@ -213,11 +214,13 @@ namespace Common.DataSync.DataAccess.Oracle
 				_logger.Log(LogLevels.logLOWLEVELINFO,
 					string.Format("DataSyncDataAccess: Total retrieved {0} bytes.", sourceBinary.Length), silentLog: true);
 				baseStream.Dispose();
+				dr.Close();
 				return sourceBinary;
 			}
 			finally
 			{
 				_logger.IndentLevel -= 1;
+				if (conn != null) conn.Dispose();
 			}
 		}
 
@@ -254,6 +257,7 @@ namespace Common.DataSync.DataAccess.Oracle
 						cmd.Connection = conn;
 						cmd.ExecuteNonQuery();
 					}
+					conn.Dispose();
 				}
 				transactionScope.Complete();
 			}
@@ -327,6 +331,7 @@ namespace Common.DataSync.DataAccess.Oracle
 						cmd.Connection = conn;
 						cmd.ExecuteNonQuery();
 						transactionScope.Complete();
+						conn.Dispose();
 					}
 				}
 			}
@@ -566,7 +571,7 @@ namespace Common.DataSync.DataAccess.Oracle
 					}
 					if (dcol.DataType == typeof(decimal))
 					{
-						var arr = dtbl.AsEnumerable().Select(row => row.Field<string>(dcol.ColumnName)).ToArray();
+						var arr = dtbl.AsEnumerable().Select(row => row.Field<decimal>(dcol.ColumnName)).ToArray();
 						if (string.IsNullOrEmpty(Cols))
 							Cols = ":" + ColName;
 						else
@@ -576,7 +581,7 @@ namespace Common.DataSync.DataAccess.Oracle
 					}
 					if (dcol.DataType == typeof(DateTime))
 					{
-						var arr = dtbl.AsEnumerable().Select(row => row.Field<string>(dcol.ColumnName)).ToArray();
+						var arr = dtbl.AsEnumerable().Select(row => row.Field<DateTime>(dcol.ColumnName)).ToArray();
 						if (string.IsNullOrEmpty(Cols))
 							Cols = ":" + ColName;
 						else
