@@ -22,8 +22,8 @@ namespace Common.DataSync.DataAccess.Oracle
 
         /// <summary>
         /// Builds and runs a CREATE TABLE on the local database with one column per DataTable
-        /// column, in column order. Integer types and Single map to NUMBER(20), Decimal and Double
-        /// to NUMBER(20,3), DateTime to DATE, and every other type to VARCHAR(4000). Names are
+        /// column, in column order. Byte arrays map to BLOB, integer types to NUMBER(20), Decimal,
+        /// Double and Single to NUMBER(20,3), DateTime to DATE, and every other type to VARCHAR(4000). Names are
         /// pasted in unquoted, so table and column names must already be valid Oracle identifiers.
         /// </summary>
         private void CreateTable(string tableName, DataTable tableToBeCreated)
@@ -33,8 +33,11 @@ namespace Common.DataSync.DataAccess.Oracle
             {
                 createScript += "\n " + tableToBeCreated.Columns[i].ColumnName + " ";
                 // The type test matches on the full type name text, so a nullable or array type
-                // whose name contains one of these names takes the same branch.
-                if (tableToBeCreated.Columns[i].DataType.ToString().Contains("System.Int32")
+                // whose name contains one of these names takes the same branch. A byte array is
+                // tested first and becomes a BLOB.
+                if (tableToBeCreated.Columns[i].DataType == typeof(byte[]))
+                    createScript += " BLOB ";
+                else if (tableToBeCreated.Columns[i].DataType.ToString().Contains("System.Int32")
                     || tableToBeCreated.Columns[i].DataType.ToString().Contains("System.Byte")
                     || tableToBeCreated.Columns[i].DataType.ToString().Contains("System.Int16")
                     || tableToBeCreated.Columns[i].DataType.ToString().Contains("System.Int32")
@@ -42,12 +45,12 @@ namespace Common.DataSync.DataAccess.Oracle
                     || tableToBeCreated.Columns[i].DataType.ToString().Contains("System.UInt16")
                     || tableToBeCreated.Columns[i].DataType.ToString().Contains("System.UInt32")
                     || tableToBeCreated.Columns[i].DataType.ToString().Contains("System.UInt64")
-                    || tableToBeCreated.Columns[i].DataType.ToString().Contains("System.Single")
                     || tableToBeCreated.Columns[i].DataType.ToString().Contains("System.SByte")
                     )
                     createScript += " NUMBER(20) ";
                 else if (tableToBeCreated.Columns[i].DataType.ToString().Contains("System.Decimal")
-                    || tableToBeCreated.Columns[i].DataType.ToString().Contains("System.Double"))
+                    || tableToBeCreated.Columns[i].DataType.ToString().Contains("System.Double")
+                    || tableToBeCreated.Columns[i].DataType.ToString().Contains("System.Single"))
                     createScript += " NUMBER(20,3) ";
                 else if (tableToBeCreated.Columns[i].DataType.ToString().Contains("System.DateTime"))
                     createScript += " DATE ";
