@@ -153,7 +153,7 @@ namespace IXLEDEX.Reporting
 
             // The timeout is read on every call with the same 300-second fallback used by
             // NPOSReportDataAccess.
-            string strTimeout = VeldeBex.AppContext.AppSettings.Settings["CommandTimeout"].Value;
+            string strTimeout = VeldeBex.AppContext.AppSettings.Settings["CommandTimeout"]?.Value;
             int iTimeout = 300;
             if (!string.IsNullOrEmpty(strTimeout))
                 iTimeout = DBValueToCLRConverter.ToInt(strTimeout, 300);

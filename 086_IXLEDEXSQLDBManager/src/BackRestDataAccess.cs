@@ -46,7 +46,7 @@ namespace IXLEDEX.SQLDBManager
             WriteLog(3, string.Format("Database name = {0}", _databaseName), true);
 
             //***** Retrieve command timeout from App. Setting. If none defined set 5 minutes as default.*****//
-            string commandTimeOut = AppContext.AppSettings.Settings["CommandTimeout"].Value;
+            string commandTimeOut = AppContext.AppSettings.Settings["CommandTimeout"]?.Value;
 
             // CommandTimeout is in seconds, so 300 means five minutes. An empty setting falls back
             // to the same 300.

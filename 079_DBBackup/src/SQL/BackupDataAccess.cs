@@ -29,7 +29,7 @@ namespace DBBackup.SQL
             WriteLog(3, string.Format("Database name = {0}", _databaseName), true);
 
             //Retrieve command timeout from app.config
-            string strCommandTimeout = VeldeBex.AppContext.AppSettings.Settings["CommandTimeout"].Value;
+            string strCommandTimeout = VeldeBex.AppContext.AppSettings.Settings["CommandTimeout"]?.Value;
 
             // An empty setting falls back to 300 seconds, and a value that cannot be parsed also
             // becomes 300 through the converter default.

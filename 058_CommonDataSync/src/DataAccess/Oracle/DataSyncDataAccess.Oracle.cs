@@ -53,7 +53,7 @@ namespace Common.DataSync.DataAccess.Oracle
 
             // The CommandTimeout value comes from the settings indexer. An empty value falls back
             // to 300 seconds, and so does an unparsable one through the converter default.
-            string commandTimeout = AppContext.AppSettings.Settings["CommandTimeout"].Value;
+            string commandTimeout = AppContext.AppSettings.Settings.AllKeys.Contains("CommandTimeout") ? AppContext.AppSettings.Settings["CommandTimeout"].Value : null;
             if (!string.IsNullOrEmpty(commandTimeout))
                 _commandTimeout = DBValueToCLRConverter.ToInt(commandTimeout,300);
             else
@@ -552,33 +552,35 @@ namespace Common.DataSync.DataAccess.Oracle
             {
                 // The connection is opened inside the scope and passed to both the update and
                 // ArchiveEvent, so they run in one transaction.
-                DbConnection connection = POSDB.CreateConnection();
-                if (connection.State != ConnectionState.Open)
-                    connection.Open();
-
-                string signature = DBValueToCLRConverter.ToString(status) + DBValueToCLRConverter.ToString(dxSendId);
-                DbCommand command = null;
-                string sqlString = "p_dxsend_ReceiveInfo_upd";
-                command = POSDB.GetStoredProcCommand(sqlString);
-                POSDB.AddInParameter(command, "p_dxsendid", DbType.Int32, dxSendId);
-                POSDB.AddInParameter(command, "p_receivedxid", DbType.Int32, dxReceiveId);
-                POSDB.AddInParameter(command, "p_receiveerror", DbType.String, CLRToDBValueConverter.ConvertString(receiveError));
-                POSDB.AddInParameter(command, "p_status", DbType.Int32, status);
-                POSDB.AddInParameter(command, "p_lastmodifiedon", DbType.DateTime, DateTime.Now);
-                POSDB.AddInParameter(command, "p_signature", DbType.String, signature);
-                command.Connection = connection;
-                RunLoggedExecuteNonQuery_Local(command);
-
-                // Status 30 also archives the events of this DXSend on the same connection. The
-                // archive and the DXSend update therefore commit together when the scope
-                // completes.
-                if (status == 30)
+                using (DbConnection connection = POSDB.CreateConnection())
                 {
-                    _logger.Log(LogLevel.Error, string.Format("Archiving events for DXSendId {0}...", dxSendId), true);
-                    ArchiveEvent(dxSendId, connection);
-                }
+                    if (connection.State != ConnectionState.Open)
+                        connection.Open();
 
-                scope.Complete();
+                    string signature = DBValueToCLRConverter.ToString(status) + DBValueToCLRConverter.ToString(dxSendId);
+                    DbCommand command = null;
+                    string sqlString = "p_dxsend_ReceiveInfo_upd";
+                    command = POSDB.GetStoredProcCommand(sqlString);
+                    POSDB.AddInParameter(command, "p_dxsendid", DbType.Int32, dxSendId);
+                    POSDB.AddInParameter(command, "p_receivedxid", DbType.Int32, dxReceiveId);
+                    POSDB.AddInParameter(command, "p_receiveerror", DbType.String, CLRToDBValueConverter.ConvertString(receiveError));
+                    POSDB.AddInParameter(command, "p_status", DbType.Int32, status);
+                    POSDB.AddInParameter(command, "p_lastmodifiedon", DbType.DateTime, DateTime.Now);
+                    POSDB.AddInParameter(command, "p_signature", DbType.String, signature);
+                    command.Connection = connection;
+                    RunLoggedExecuteNonQuery_Local(command);
+
+                    // Status 30 also archives the events of this DXSend on the same connection. The
+                    // archive and the DXSend update therefore commit together when the scope
+                    // completes.
+                    if (status == 30)
+                    {
+                        _logger.Log(LogLevel.Error, string.Format("Archiving events for DXSendId {0}...", dxSendId), true);
+                        ArchiveEvent(dxSendId, connection);
+                    }
+
+                    scope.Complete();
+                }
             }
         }
 

@@ -26,9 +26,9 @@ namespace Common.DataSync.DataAccess.Oracle
         public SessionManagerDataAccess()
         {
             this.WebDB = new Microsoft.Practices.EnterpriseLibrary.Data.Sql.SqlDatabase(AppContext.WebConnectionString);
-            // Indexing Settings["CommandTimeout"] yields null when the key is absent, so reading
-            // .Value then throws; the key must exist even if its value is empty.
-            string cmdTimeout = AppContext.AppSettings.Settings["CommandTimeout"].Value;
+            // Indexing Settings["CommandTimeout"] yields null when the key is absent; that reads
+            // as an empty value.
+            string cmdTimeout = AppContext.AppSettings.Settings["CommandTimeout"]?.Value;
             // An empty value gives 300 seconds; a non-numeric value also falls back to 300 through
             // ToInt.
             if (!string.IsNullOrEmpty(cmdTimeout))

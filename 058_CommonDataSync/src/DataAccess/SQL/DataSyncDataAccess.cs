@@ -42,7 +42,7 @@ namespace Common.DataSync.DataAccess.SQL
 
             // When the CommandTimeout setting is empty, the timeout is 300 seconds. A value that
             // cannot be parsed also falls back to 300.
-            string commandTimeout = VeldeBex.AppContext.AppSettings.Settings["CommandTimeout"].Value;
+            string commandTimeout = VeldeBex.AppContext.AppSettings.Settings["CommandTimeout"]?.Value;
             if (!String.IsNullOrEmpty(commandTimeout))
                 _commandTimeout = VeldeBex.DBValueToCLRConverter.ToInt(commandTimeout, 300);
             else

@@ -23,7 +23,7 @@ namespace Common.DataSync.DataAccess.SQL
 			
             // Falls back to 300 seconds when the setting is empty or not a valid integer, so every
             // command here gets a bounded timeout.
-            string strCommandTimeout = VeldeBex.AppContext.AppSettings.Settings["CommandTimeout"].Value;
+            string strCommandTimeout = VeldeBex.AppContext.AppSettings.Settings["CommandTimeout"]?.Value;
             if (!string.IsNullOrEmpty(strCommandTimeout))
 				_commandTimeout = DBValueToCLRConverter.ToInt(strCommandTimeout, 300);
 			else

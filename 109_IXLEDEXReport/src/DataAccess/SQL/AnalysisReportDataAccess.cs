@@ -86,7 +86,7 @@ namespace IXLEDEX.Report.DataAccess.SQL
             DataTable returnTable = new DataTable();
             DataSet reportdataset = new DataSet();
 
-            string commandtimeoutsetting = AppContext.AppSettings.Settings["CommandTimeout"].Value;
+            string commandtimeoutsetting = AppContext.AppSettings.Settings["CommandTimeout"]?.Value;
             if (!String.IsNullOrEmpty(commandtimeoutsetting))
                 commandTimeout = DBValueToCLRConverter.ToInt(commandtimeoutsetting, 300);
             else
@@ -166,7 +166,7 @@ namespace IXLEDEX.Report.DataAccess.SQL
             DataSet reportdataset = new DataSet();
             List<SqlParameter> paramList = new List<SqlParameter>();
 
-            string commandtimeoutsetting = AppContext.AppSettings.Settings["CommandTimeout"].Value;
+            string commandtimeoutsetting = AppContext.AppSettings.Settings["CommandTimeout"]?.Value;
             if (!String.IsNullOrEmpty(commandtimeoutsetting))
                 commandTimeout = DBValueToCLRConverter.ToInt(commandtimeoutsetting, 300);
             else
