@@ -255,6 +255,14 @@ namespace VeldeBex
             SqlConnection connPOS = new SqlConnection(_sqlConnectionPOS);
             connPOS.Open();
 
+            // The local WebDBConfiguration table is emptied only when OK saves a loaded file's
+            // settings, so it then holds only the row saved here.
+            if (effectiveDate != null)
+            {
+                SqlCommand delCmd = new SqlCommand("DELETE FROM WEBDBCONFIGURATION", connPOS);
+                delCmd.ExecuteNonQuery();
+            }
+
             string strSql = "INSERT INTO WebDBConfiguration (Hostname, [Database],Username,Password, Port, EffectiveDate) Values(@Hostname, @Database, @Username, @Password, @Port, @EffectiveDate)";
             SqlCommand Cmd = new SqlCommand(strSql, connPOS);
             Cmd.Parameters.AddWithValue("@Hostname", (object)server ?? string.Empty);
@@ -302,7 +310,7 @@ namespace VeldeBex
                     // 1433 is passed as the fallback value for the Port setting read from the
                     // supplied file.
                     _port = DBValueToCLRConverter.ToInt(configWebCFG.AppSettings.Settings["Port"].Value, 1433);
-                    // The POS connection string is read again so the delete below uses the current
+                    // The POS connection string is read again so the save uses the current
                     // local database.
                     _sqlConnectionPOS = VeldeBex.AppContext.ConnectionString;
 
@@ -325,15 +333,8 @@ namespace VeldeBex
                         txtSQLPortWeb.Text = "";
                     }
 
-                    SqlConnection connPOS = new SqlConnection(_sqlConnectionPOS);
-                    connPOS.Open();
-                    // Loading a file empties the local WebDBConfiguration table straight away,
-                    // before OK is pressed. OK then inserts one row, so the table holds only the
-                    // row saved since the last load. If the dialog is closed without OK after
-                    // loading, the table stays empty.
-                    string strSql = "DELETE FROM WEBDBCONFIGURATION";
-                    SqlCommand Cmd = new SqlCommand(strSql, connPOS);
-                    Cmd.ExecuteNonQuery();
+                    // Loading a file changes nothing in the local WebDBConfiguration table; the
+                    // table is replaced only when OK is pressed.
 
                 }
 
