@@ -271,6 +271,11 @@ namespace IXLEDEX.SalesPerson.UI.Presentation
 				_selectedSalesPersonId = DBValueToCLRConverter.ToInt(dr["SalesPersonId"], 0);
 				OnPropertyChanged("SelectedSalesPersonId");
 			}
+			else if(_selectedSalesPersonId != 0)
+			{
+				_selectedSalesPersonId = 0;
+				OnPropertyChanged("SelectedSalesPersonId");
+			}
 
 		}
 
