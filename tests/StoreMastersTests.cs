@@ -97,6 +97,17 @@ namespace NPOS.Tests
         }
 
         [Fact]
+        public void MobileNumberOfOneDigitIsRefusedForTheTenDigitsOfItsISD()
+        {
+            int isd = Convert.ToInt32(TestData.Read("SELECT Id FROM MDISD WHERE ISDCode = '91'"));
+            NPOS.Types.Customer.ICustomer customer = VeldeBex.Unity.Instance.Resolve<NPOS.Types.Customer.ICustomer>();
+            string message, length;
+
+            Assert.True(customer.IsMobileNumberLengthValid(isd, "9876543210", "", out message, out length));
+            Assert.False(customer.IsMobileNumberLengthValid(isd, "1", "", out message, out length));
+        }
+
+        [Fact]
         public void LabelsArePrintedForTwoItems()
         {
             string[] items = { TestData.UniqueName("BL").Replace(" ", ""), TestData.UniqueName("BL").Replace(" ", "") };

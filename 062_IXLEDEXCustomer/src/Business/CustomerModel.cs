@@ -361,7 +361,7 @@ namespace IXLEDEX.Customer.Business
             if (cityInfo.HasValue)
                 this.City = cityInfo;
             else
-                throw new BLLException(string.Format(AppContext.ResourceManager.GetString("Customer_InvalidCity, cityName"), cityName));
+                throw new BLLException(string.Format(AppContext.ResourceManager.GetString("Customer_InvalidCity"), cityName));
             this.OnPropertyChanged("City");
         }
         /// <summary>
@@ -552,11 +552,10 @@ namespace IXLEDEX.Customer.Business
                     result = false;
                     if (!string.IsNullOrEmpty(NoDigit))
                     {
-                        // The number passes only when its length, written as text, appears at the
-                        // very start of AllowMobileNoDigit. For example, "10" with a 10-digit
-                        // number gives index 0 and passes; a 9-digit number gives index -1 and
-                        // fails.
-                        if (NoDigit.IndexOf(inputLength.ToString()) != 0)
+                        // The number passes only when its length, written as text, is one of the
+                        // lengths listed in AllowMobileNoDigit. For example, "10" with a 10-digit
+                        // number passes; a 9-digit or 1-digit number fails.
+                        if (!NoDigit.Split(',').Any(digits => digits.Trim() == inputLength.ToString()))
                         {
                             result = false;
                         }
@@ -642,8 +641,10 @@ namespace IXLEDEX.Customer.Business
                 // data access call that follows receives the database, not this connection.
                 sqlDatabase = new SqlDatabase(AppContext.WebConnectionString);
 
-                DbConnection myConnection = sqlDatabase.CreateConnection();
-                myConnection.Open();
+                using (DbConnection myConnection = sqlDatabase.CreateConnection())
+                {
+                    myConnection.Open();
+                }
             }
             catch (Exception ex)
             {
@@ -902,11 +903,12 @@ namespace IXLEDEX.Customer.Business
             request.Headers.Add("Authorization", "Basic " + token);
             request.ContentType = "application/json";
 
-            response = (HttpWebResponse)request.GetResponse();
+            using (response = (HttpWebResponse)request.GetResponse())
             if (response.StatusCode == HttpStatusCode.OK)
             {
-                StreamReader streamReader = new StreamReader(response.GetResponseStream());
-                string responseValue = streamReader.ReadToEnd();
+                string responseValue;
+                using (StreamReader streamReader = new StreamReader(response.GetResponseStream()))
+                    responseValue = streamReader.ReadToEnd();
                 System.Web.Script.Serialization.JavaScriptSerializer ser = new System.Web.Script.Serialization.JavaScriptSerializer();
                 Dictionary<object, object> dataBlock = ser.Deserialize<Dictionary<object, object>>(responseValue);
                 dataBlock.TryGetValue("success", out var success);
@@ -918,6 +920,8 @@ namespace IXLEDEX.Customer.Business
                     System.Data.DataTable dt = Newtonsoft.Json.JsonConvert.DeserializeObject<System.Data.DataTable>(CustomerRecords);
                     ds = ToDataTable(dt);
                 }
+                else
+                    ds.Tables.Add();
             }
 
             return ds;
@@ -987,11 +991,12 @@ namespace IXLEDEX.Customer.Business
 
             request.Method = "GET";
 
-            response = (HttpWebResponse)request.GetResponse();
+            using (response = (HttpWebResponse)request.GetResponse())
             if (response.StatusCode == HttpStatusCode.OK)
             {
-                StreamReader streamReader = new StreamReader(response.GetResponseStream());
-                string responseValue = streamReader.ReadToEnd();
+                string responseValue;
+                using (StreamReader streamReader = new StreamReader(response.GetResponseStream()))
+                    responseValue = streamReader.ReadToEnd();
                 System.Web.Script.Serialization.JavaScriptSerializer ser = new System.Web.Script.Serialization.JavaScriptSerializer();
                 Dictionary<object, object> dataBlock = ser.Deserialize<Dictionary<object, object>>(responseValue);
 
@@ -1226,7 +1231,7 @@ namespace IXLEDEX.Customer.Business
             }
             // Snapshot of the card held when loading. AssignCard refuses a second card while this
             // snapshot has a value, even after RemoveCard clears the current card.
-            _oldCard = _card;
+            _oldCard = CardInfo.Get(DBValueToCLRConverter.ToString(_row["LPCardNo"], ""));
             if (_card.HasValue)
             {
                 // Validity comes from the card record, not from the customer row, so ValidUpto

@@ -553,7 +553,7 @@ namespace IXLEDEX.POS.Invoice.Business
             if (info.HasValue)
                 City = info;
             else
-                throw new VeldeBex.Core.BLLException(string.Format(VeldeBex.AppContext.ResourceManager.GetString("Customer_InvalidCity, cityName"), cityName));
+                throw new VeldeBex.Core.BLLException(string.Format(VeldeBex.AppContext.ResourceManager.GetString("Customer_InvalidCity"), cityName));
 
             OnPropertyChanged("City");
         }
@@ -1028,8 +1028,8 @@ namespace IXLEDEX.POS.Invoice.Business
 
         /// <summary>
         /// Calls the customer API with a Basic authorization token taken from GetAuthTokenFromAPI.
-        /// Query values are put into the URL as is, without URL encoding. A non-OK status or a
-        /// false "success" flag returns a DataSet with no tables.
+        /// Query values are put into the URL as is, without URL encoding. A non-OK status returns a
+        /// DataSet with no tables; a false "success" flag, one empty table.
         /// </summary>
         public DataSet GetCustomerFromAPI(string name, string mobile, string cardNo)
         {
@@ -1045,13 +1045,14 @@ namespace IXLEDEX.POS.Invoice.Business
             httpWebRequest.ContentType = "application/json";
             // GetResponse throws WebException on error status codes, so the OK check below only
             // ever sees successful responses.
-            httpResponse = (HttpWebResponse)httpWebRequest.GetResponse();
+            using (httpResponse = (HttpWebResponse)httpWebRequest.GetResponse())
 
             //Reading using StreamReader
             if (httpResponse.StatusCode == HttpStatusCode.OK) //Success
             {
-                StreamReader reader = new StreamReader(httpResponse.GetResponseStream());
-                string result_str = reader.ReadToEnd();
+                string result_str;
+                using (StreamReader reader = new StreamReader(httpResponse.GetResponseStream()))
+                    result_str = reader.ReadToEnd();
 
                 JavaScriptSerializer serializer = new JavaScriptSerializer();
                 var json_response = serializer.Deserialize<Dictionary<object, object>>(result_str);
@@ -1067,6 +1068,8 @@ namespace IXLEDEX.POS.Invoice.Business
                     DataTable dataTable = Newtonsoft.Json.JsonConvert.DeserializeObject<DataTable>(tmp_string);
                     resultDtSet = ToDataTable(dataTable);
                 }
+                else
+                    resultDtSet.Tables.Add();
             }
             return resultDtSet;
 
@@ -1089,13 +1092,14 @@ namespace IXLEDEX.POS.Invoice.Business
             HttpWebResponse httpResponse = null;
             httpWebRequest.Method = "GET";            
             
-            httpResponse = (HttpWebResponse)httpWebRequest.GetResponse();
+            using (httpResponse = (HttpWebResponse)httpWebRequest.GetResponse())
 
             //Reading using StreamReader
             if (httpResponse.StatusCode == HttpStatusCode.OK) //Success
             {
-                StreamReader reader = new StreamReader(httpResponse.GetResponseStream());
-                string result_str = reader.ReadToEnd();
+                string result_str;
+                using (StreamReader reader = new StreamReader(httpResponse.GetResponseStream()))
+                    result_str = reader.ReadToEnd();
                 JavaScriptSerializer serializer = new JavaScriptSerializer();
                 var json_response = serializer.Deserialize<Dictionary<object, object>>(result_str);
                 
@@ -1214,11 +1218,10 @@ namespace IXLEDEX.POS.Invoice.Business
                     retVal = false;
                     if (!string.IsNullOrEmpty(AllowMobileDigit))
                     {
-                        // Valid only when the length's digits appear at the very start of the
-                        // allowed text. For example, allowed "10" accepts a 10-digit number, and
-                        // allowed "10,12" accepts 10 but not 12. An empty allowed text accepts any
-                        // length.
-                        if (AllowMobileDigit.IndexOf(MobileLength.ToString()) != 0)
+                        // Valid only when the length is one of the allowed lengths. For example,
+                        // allowed "10" accepts a 10-digit number, and allowed "10,12" accepts 10
+                        // and 12. An empty allowed text accepts any length.
+                        if (!AllowMobileDigit.Split(',').Any(digits => digits.Trim() == MobileLength.ToString()))
                         {
                             retVal = false;
                         }
