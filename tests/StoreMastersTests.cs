@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -94,6 +95,27 @@ namespace NPOS.Tests
             ViewPart list = Views.Show("CustomerListView");
             Assert.Contains("Asha " + lastName, Views.GridTexts(list));
             Assert.Equal("91", TestData.Read("SELECT ISDCode FROM v_Customer WHERE Mobile = @Mobile", "@Mobile", mobile));
+        }
+
+        [Fact]
+        public void CustomerWithACapitalisedEmailIsSaved()
+        {
+            string mobile = "9" + DateTime.Now.Ticks.ToString().Substring(9, 9);
+            string lastName = TestData.UniqueName("Rao").Replace(" ", "");
+            using (CustomerPresentation screen = VeldeBex.Unity.Instance.Resolve<CustomerPresentation>())
+            {
+                screen.New();
+                screen.CustomerFName = "Asha";
+                screen.CustomerLName = lastName;
+                screen.Mobile = mobile;
+                screen.Email = "Asha." + lastName + "@Example.com";
+
+                List<Form> shown = new List<Form>();
+                Dialogs.CloseWhile(() => screen.Save(), shown);
+
+                Assert.DoesNotContain(shown.Select(Dialogs.MessageText), text => text.Contains("Email address not in proper format."));
+            }
+            Assert.Equal("Asha." + lastName + "@Example.com", TestData.Read("SELECT Email FROM Customer WHERE Mobile = @Mobile", "@Mobile", mobile));
         }
 
         [Fact]

@@ -416,7 +416,7 @@ namespace IXLEDEX.SharedUI.Presenter
                 }
                 else
                 {
-                    throw new Exception(String.Format("GST Identification number " + _ui.txtGSTIN.Text + " is invalid as per the Government prescribed format"));
+                    throw new Exception(String.Format("GST Identification number {0} is invalid as per the Government prescribed format", _ui.txtGSTIN.Text));
                 }
             }
         }

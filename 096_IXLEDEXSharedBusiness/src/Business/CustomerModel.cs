@@ -707,7 +707,7 @@ namespace IXLEDEX.SharedBusiness.Business
             failureMessage = string.Empty;
             string expression = @"^(?("")("".+?(?<!\\)""@)|(([0-9a-z]((\.(?!\.))|[-!#\$%&'\*\+/=\?\^`\{\}\|~\w])*)(?<=[0-9a-z_])@))(?(\[)(\[(\d{1,3}\.){3}\d{1,3}\])|(([0-9a-z][-\w]*[0-9a-z]*\.)+[a-z0-9][\-a-z0-9]{0,22}[a-z0-9]))$";
 
-            Regex reg = new Regex(expression);
+            Regex reg = new Regex(expression, RegexOptions.IgnoreCase);
 
             // if email address is provided.. check for its validity
             if (!string.IsNullOrEmpty(Email))

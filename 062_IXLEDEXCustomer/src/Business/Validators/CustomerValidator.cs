@@ -193,21 +193,20 @@ namespace IXLEDEX.Customer.Business.Validators
                 }
                 else
                 {
-                    // The entered GSTIN is put into the message text, and that text is used as the
-                    // format string, so a brace in the input would make string.Format throw.
-                    message = string.Format("GST Identification number " + model.GSTIN + " is invalid as per the Government prescribed format");
+                    // The entered GSTIN is passed to string.Format as an argument of the message
+                    // text.
+                    message = string.Format("GST Identification number {0} is invalid as per the Government prescribed format", model.GSTIN);
                     validationResults.AddResult(new ValidationResult(message, this, "", "ERROR", null));
                 }
             }
 
-            // Email is optional; only a non-empty value is checked. The pattern is case sensitive
-            // and only lists lowercase letters, so addresses containing uppercase letters are
-            // rejected.
+            // Email is optional; only a non-empty value is checked. The pattern lists lowercase
+            // letters and is matched ignoring case.
             if (!string.IsNullOrEmpty(model.Email))
             {
                 message = "";
                 string pattern = @"^(?(\"")(\"".+?(?<!\\)\""@)|(([0-9a-z]((\.(?!\.))|[-!#\$%&'\*\+/=\?\^`\{\}\|~\w])*)(?<=[0-9a-z_])@))(?(\[)(\[(\d{1,3}\.){3}\d{1,3}\])|(([0-9a-z][-\w]*[0-9a-z]*\.)+[a-z0-9][\-a-z0-9]{0,22}[a-z0-9]))$";
-                Regex reg = new Regex(pattern);
+                Regex reg = new Regex(pattern, RegexOptions.IgnoreCase);
                 if (!reg.IsMatch(model.Email))
                 {
                     message = string.Format("Email address not in proper format.");

@@ -229,7 +229,7 @@ namespace IXLEDEX.POS.Invoice.Business.Validators
                 }
                 else
                 {
-                    warnings = string.Format("GST Identification number " + customer.GSTIN + " is invalid as per the Government prescribed format");
+                    warnings = string.Format("GST Identification number {0} is invalid as per the Government prescribed format", customer.GSTIN);
 
                     validationResults.AddResult(new ValidationResult(warnings, this, "", "ERROR", null));
                 } 
@@ -239,11 +239,10 @@ namespace IXLEDEX.POS.Invoice.Business.Validators
             if (!string.IsNullOrEmpty(customer.Email))
             {
                 warnings = "";
-                // The pattern is applied case-sensitively, so its letter ranges accept lowercase
-                // only. The domain part is dot-separated labels with a final label of 2 to 24
-                // characters, or a bracketed dotted IPv4 address.
+                // The pattern is applied ignoring case. The domain part is dot-separated labels
+                // with a final label of 2 to 24 characters, or a bracketed dotted IPv4 address.
                 string pattern = @"^(?("")("".+?(?<!\\)""@)|(([0-9a-z]((\.(?!\.))|[-!#\$%&'\*\+/=\?\^`\{\}\|~\w])*)(?<=[0-9a-z_])@))(?(\[)(\[(\d{1,3}\.){3}\d{1,3}\])|(([0-9a-z][-\w]*[0-9a-z]*\.)+[a-z0-9][\-a-z0-9]{0,22}[a-z0-9]))$";
-                Regex rEMail = new Regex(pattern);
+                Regex rEMail = new Regex(pattern, RegexOptions.IgnoreCase);
                 if (!rEMail.IsMatch(customer.Email))
                 {
                     warnings = string.Format("Email address not in proper format.");
