@@ -564,6 +564,7 @@ namespace IXLEDEX.Customer.DataAccess.SQL
             this.POSDB.AddInParameter(command, "LPBenefitId", DbType.String, VeldeBex.CLRToDBValueConverter.ConvertString(LPBenefitId));
             this.POSDB.AddInParameter(command, "LPCardBenefitDetailId", DbType.String, VeldeBex.CLRToDBValueConverter.ConvertString(LPBenefitDetailId));
             this.POSDB.AddInParameter(command, "effectiveFrom", DbType.DateTime, effectiveFrom);
+            this.POSDB.AddInParameter(command, "ValidUpto", DbType.DateTime, validUpto);
             this.POSDB.AddInParameter(command, "IsActive", DbType.Int32, IsActive);
             this.POSDB.AddOutParameter(command, "NewId", DbType.Int32, 10);
             this.POSDB.ExecuteNonQuery(command);

@@ -756,6 +756,7 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
             POSDB.AddInParameter(dbCommand, "LPCardBenefitDetailId", DbType.String,
                 VeldeBex.CLRToDBValueConverter.ConvertString(LPBenefitDetailId));
             POSDB.AddInParameter(dbCommand, "effectiveFrom", DbType.DateTime, effectiveFrom);
+            POSDB.AddInParameter(dbCommand, "ValidUpto", DbType.DateTime, validUpto);
             POSDB.AddInParameter(dbCommand, "IsActive", DbType.Int32, IsActive);
             POSDB.AddOutParameter(dbCommand, "NewId", DbType.Int32, 10);
             POSDB.ExecuteNonQuery(dbCommand);
