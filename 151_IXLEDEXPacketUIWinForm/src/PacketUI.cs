@@ -471,7 +471,7 @@ namespace IXLEDEX.Packet.UI.WinForm
             // 
             // errorProvider1
             // 
-            this.errorProvider1.ContainerControl = (System.Windows.Forms.ContainerControl)this.dtpDocDate.Calendar;
+            this.errorProvider1.ContainerControl = this;
             // 
             // validationProvider1
             // 
