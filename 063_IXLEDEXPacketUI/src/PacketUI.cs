@@ -384,17 +384,15 @@ namespace IXLEDEX.Packet.UI
         {
             try
             {
-                 // Assumes the first two grid rows are header rows and that data rows are in
-                 // SerialNo order. Each row's SerialNo is used to address the row to restyle.
+                 // Assumes the first two grid rows are header rows. Each row's SerialNo is looked
+                 // up in the payload and the row itself is restyled.
                  foreach (Row row in flexItems.Rows)
                 {
                     // Skips the fixed rows at index 0 and 1, which hold no SerialNo.
                     if (row.Index < 2)
                         continue;
 
-                    // SerialNo is converted to an int and used as a row position, with the row at
-                    // index + 1 being styled. For example, SerialNo 1 styles row 2, the first data
-                    // row.
+                    // SerialNo is converted to an int and used as the key into the payload.
                     int index = Convert.ToInt32(flexItems.GetData(row.Index, "SerialNo"));
 
                     // No payload, or EventArgs.Empty, means no rows are flagged, so every row is
@@ -411,19 +409,19 @@ namespace IXLEDEX.Packet.UI
                             // Flagged rows get a beige background and red text. The colours
                             // persist on the row style until the next PacketSaving event resets
                             // them.
-                            flexItems.Rows[index + 1].StyleNew.BackColor = Color.Beige;
-                            flexItems.Rows[index + 1].StyleNew.ForeColor = Color.Red;
+                            row.StyleNew.BackColor = Color.Beige;
+                            row.StyleNew.ForeColor = Color.Red;
                         }
                         else
                         {
-                            flexItems.Rows[index + 1].StyleNew.BackColor = Color.White;
-                            flexItems.Rows[index + 1].StyleNew.ForeColor = Color.Black;
+                            row.StyleNew.BackColor = Color.White;
+                            row.StyleNew.ForeColor = Color.Black;
                         }
                     }
                     else
                     {
-                        flexItems.Rows[index + 1].StyleNew.BackColor = Color.White;
-                        flexItems.Rows[index + 1].StyleNew.ForeColor = Color.Black;
+                        row.StyleNew.BackColor = Color.White;
+                        row.StyleNew.ForeColor = Color.Black;
                     }
                 }
             }
