@@ -371,7 +371,7 @@ namespace IXLEDEX.Packet.UI.Presentation
                 // The backing field is cleared directly so the Barcode setter does not run Load on
                 // an empty code.
                 _barCode = "";
-                OnPropertyChanged("ScannedBarcode");
+                OnPropertyChanged("Barcode");
                 // Resetting the quantity after a successful entry makes the next scan start from
                 // zero.
                 this.Qty = 0.00M;
