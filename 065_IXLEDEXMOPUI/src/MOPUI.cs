@@ -130,6 +130,7 @@ namespace IXLEDEX.MOP.UI
             WindowsHelper.AddDataBinding(chkDenoApplicable, _pmodel, "Checked", "IsDenoApplicableChecked");
             WindowsHelper.AddDataBinding(chkAllowNegative, _pmodel, "Checked", "IsAllowNegativeValue");
             WindowsHelper.AddDataBinding(lblWalletConfig, _pmodel, "Enabled", "IsPresentWalletTypeMOP");
+            WindowsHelper.AddDataBinding(lblWalletConfig, _pmodel, "Visible", "IsPresentWalletTypeMOP");
             WindowsHelper.AddDataBinding(radWallet, _pmodel, "Checked", "Wallet");
             WindowsHelper.AddDataBinding(chkCountApplicable, _pmodel, "Checked", "IsCountApplicableChecked");
             // A nested path, so the text follows the CurrencyName of whatever object the model's
