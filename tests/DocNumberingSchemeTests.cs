@@ -39,6 +39,14 @@ namespace NPOS.Tests
         }
 
         [Fact]
+        public void TwoDocumentsSavedAtOnceGetTwoPseudoNumbers()
+        {
+            NPOS.Types.DocNumbering.IDocNumberGenerator generator = VeldeBex.Unity.Instance.Resolve<NPOS.Types.DocNumbering.IDocNumberGenerator>();
+
+            Assert.NotEqual(generator.GeneratePseudoNumber(), generator.GeneratePseudoNumber());
+        }
+
+        [Fact]
         public void SavingASchemeIsRefused()
         {
             string name = NewScheme();

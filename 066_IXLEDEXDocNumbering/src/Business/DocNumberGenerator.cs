@@ -408,12 +408,24 @@ namespace IXLEDEX.DocNumbering.Business
             }
         }
         //To create unique "pseudo" string that can be used in place of the document number until it can be properly assigned.
+        static readonly object _pseudoLock = new object();
+        static string _lastPseudoKey;
+
         string GetUniquePseudoNumber()
         {
             string machineName = Environment.MachineName;
             machineName = machineName.Substring(0, machineName.Length > 14 ? 14 : machineName.Length);
-            string uniqueKey = machineName + "-" + DateTime.Now.ToString("ddMMhhmmss");
-            return uniqueKey;
+            lock (_pseudoLock)
+            {
+                string uniqueKey = machineName + "-" + DateTime.Now.ToString("ddMMHHmmss");
+                while (uniqueKey == _lastPseudoKey)
+                {
+                    System.Threading.Thread.Sleep(1000 - DateTime.Now.Millisecond);
+                    uniqueKey = machineName + "-" + DateTime.Now.ToString("ddMMHHmmss");
+                }
+                _lastPseudoKey = uniqueKey;
+                return uniqueKey;
+            }
         }
 
         /// <summary>
