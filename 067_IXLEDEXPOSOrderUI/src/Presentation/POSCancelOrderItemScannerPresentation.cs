@@ -124,7 +124,7 @@ namespace IXLEDEX.POSOrder.UI.Presentation
 
         public string ItemName
         {
-            private set { _itemName = value; MarkDirty(); }
+            private set { _itemName = value; MarkDirty(); OnPropertyChanged("ItemName"); }
             get { return _itemName; }
         }
 
@@ -360,8 +360,8 @@ namespace IXLEDEX.POSOrder.UI.Presentation
         protected override void UnbindFromDomainModels()
         {
             if (_POSOrder == null) return;
-            // Drops the reference without removing the PropertyChanged handler, so the order model
-            // keeps this presenter reachable until it is released.
+            // Detaches the PropertyChanged handler from the order model and drops the reference.
+            _POSOrder.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(_POSOrder_PropertyChanged);
             _POSOrder = null;
         }
 

@@ -126,7 +126,7 @@ namespace IXLEDEX.POSOrder.UI.Presentation
 
         public string ItemName
         {
-            private set { _itemName = value; MarkDirty(); }
+            private set { _itemName = value; MarkDirty(); OnPropertyChanged("ItemName"); }
             get { return _itemName; }
         }
 
@@ -281,10 +281,11 @@ namespace IXLEDEX.POSOrder.UI.Presentation
                 UpsertScanItem(true, Barcode,Qty);
             }
 
-            // Clears the field directly to avoid the setter's reload; only "ScannedBarcode" is
-            // announced.
+            // Clears the field directly to avoid the setter's reload; "ScannedBarcode" and
+            // "Barcode" are announced.
             _barCode = "";
             OnPropertyChanged("ScannedBarcode");
+            OnPropertyChanged("Barcode");
             Qty = 0.00M;
         }
 
@@ -338,8 +339,8 @@ namespace IXLEDEX.POSOrder.UI.Presentation
         protected override void UnbindFromDomainModels()
         {
             if (_POSOrder == null) return;
-            // Drops the reference but the PropertyChanged handler stays attached to the order
-            // model.
+            // Detaches the PropertyChanged handler from the order model and drops the reference.
+            _POSOrder.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(_POSOrder_PropertyChanged);
             _POSOrder = null;
         }
 

@@ -427,8 +427,9 @@ namespace IXLEDEX.BarcodePrinting.UI.Presenter
         {
             if (_barcodePrinting == null)
                 return;
-            // Only the reference is dropped; the PropertyChanged handler added in
-            // BindToDomainModels stays attached to the model.
+            // The PropertyChanged handler added in BindToDomainModels is removed before the
+            // reference is dropped.
+            _barcodePrinting.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(_barcodePrinting_PropertyChanged);
             _barcodePrinting = null;
         }
 
