@@ -305,9 +305,13 @@ namespace IXLEDEX.POSOrder.UI.Presentation
 				FilterCriteria _criteria = new FilterCriteria("POSOrderId = " + OrderId);
 				DataSet ds = _POSOrder.GetList(listConfig.Columns, _criteria, null);
 				_POSOrderList.Tables[0].Merge(ds.Tables[0]);
-				// The id of the new order becomes the selection without moving the binding
-				// source's current row.
-				_selectedPOSOrderId = OrderId;
+				// The binding source's current row moves to the new order, which then becomes
+				// the selection.
+				int position = _POSOrderListBindingSource.Find("POSOrderId", OrderId);
+				if (position >= 0) {
+					_POSOrderListBindingSource.Position = position;
+					_selectedPOSOrderId = OrderId;
+				}
 			}
 		}
 
