@@ -83,9 +83,9 @@ namespace IXLEDEX.POSOrder.UI.Presenter
             else
                 _POSOrder = Unity.Instance.Resolve<IPOSOrderPOS>();
 
-            // The policy value is converted to an int and stored as a decimal, so a fractional
-            // minimum deposit rate fails to convert.
-            _minDeposit = Convert.ToInt32(PolicySettingReader.Read("MinRateofAdvanceAgainstPOSOrd"));
+            // The policy value is converted to a decimal, so a fractional
+            // minimum deposit rate is kept.
+            _minDeposit = Convert.ToDecimal(PolicySettingReader.Read("MinRateofAdvanceAgainstPOSOrd"));
             // The model is registered by name with an externally controlled lifetime, so other
             // screens in this flow can resolve the same order instance. The container does not
             // dispose it.
@@ -1412,7 +1412,7 @@ namespace IXLEDEX.POSOrder.UI.Presenter
 
                 DataRow selCustomer = lkpManager.GetSelection()[0];
 
-                int[] selRows = _ui.gridView1.GetSelectedRows();
+                int[] selRows = _ui.gridView2.GetSelectedRows();
                 if (selRows.Length == 0) return;
                 string reason = DBValueToCLRConverter.ToString(selCustomer["Reason"], "");
 
@@ -1625,8 +1625,8 @@ namespace IXLEDEX.POSOrder.UI.Presenter
                 if (e.Column.Name != "colRate") return;
                 e.Column.View.BeginUpdate();
                 decimal rate = DBValueToCLRConverter.ToDecimal(e.Value, 0);
-                int itemQty = DBValueToCLRConverter.ToInt(e.Column.View.GetRowCellValue(e.RowHandle, e.Column.View.Columns["Qty"]), 0);
-                e.Column.View.SetRowCellValue(e.RowHandle, e.Column.View.Columns["Amount"], rate);
+                decimal itemQty = DBValueToCLRConverter.ToDecimal(e.Column.View.GetRowCellValue(e.RowHandle, e.Column.View.Columns["Qty"]), 0);
+                e.Column.View.SetRowCellValue(e.RowHandle, e.Column.View.Columns["Amount"], rate * itemQty);
                 e.Column.View.EndUpdate();
             }
             catch (Exception ex)
