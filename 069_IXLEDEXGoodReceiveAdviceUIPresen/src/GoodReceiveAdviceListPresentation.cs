@@ -33,6 +33,7 @@ namespace IXLEDEX.GoodReceiveAdvice.UI.Presentation
         /// For Filtering List
         /// </summary>
         private ConfiguredList listConfig;
+        private FilterCriteria _currentCriteria;
         private FilterCriteriaBuilderManagerPresenter _listFilterCriteriaBuilderManagerPresenter;
 
         public GoodReceiveAdviceListPresentation(IGoodReceiveAdviceBusinessModel adviceModel)
@@ -109,7 +110,7 @@ namespace IXLEDEX.GoodReceiveAdvice.UI.Presentation
             // Merge with preserveChanges false overwrites matching rows with the fetched values;
             // MissingSchemaAction.Ignore drops any column not already in the list.
             _adviceList.Clear();
-            _adviceList.Merge(((IRootBusinessObject)_adviceModel).GetList(this.listConfig.Columns, this.listConfig.Criteria, this.listConfig.SortOrder),
+            _adviceList.Merge(((IRootBusinessObject)_adviceModel).GetList(this.listConfig.Columns, _currentCriteria, this.listConfig.SortOrder),
                 false, MissingSchemaAction.Ignore);
         }
 
@@ -201,6 +202,7 @@ namespace IXLEDEX.GoodReceiveAdvice.UI.Presentation
 
         private void PrepareList(FilterCriteria criteria)
         {
+            _currentCriteria = criteria ?? listConfig.Criteria;
             // With no filter given, the configured default criteria from the list configuration
             // are used.
             if (criteria == null)
