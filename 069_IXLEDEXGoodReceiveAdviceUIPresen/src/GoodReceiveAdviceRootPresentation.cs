@@ -35,6 +35,7 @@ namespace IXLEDEX.GoodReceiveAdvice.UI.Presentation
         /// the region is unregistered in OnDispose.
         /// </summary>
         Form _inventoryPostSummaryView = null;
+        string _inventoryPostSummaryRegion = "InventoryPostSummary" + Guid.NewGuid().ToString("N");
         /// <summary>
         /// Remembered between ReceiveInFull calls, together with the scheme and stock point names,
         /// so the parameter dialog starts from the last choice.
@@ -79,12 +80,12 @@ namespace IXLEDEX.GoodReceiveAdvice.UI.Presentation
 
             _inventoryPostSummaryView = new Form();
             _inventoryPostSummaryView.StartPosition = FormStartPosition.CenterScreen;
-            // The region name is global to RegionManager, so two open instances of this screen
-            // would register the same name.
-            RegionManager.Instance.RegisterRegion("InventoryPostSummary", _inventoryPostSummaryView);
+            // The region name is global to RegionManager, so each instance of this screen
+            // registers its own name.
+            RegionManager.Instance.RegisterRegion(_inventoryPostSummaryRegion, _inventoryPostSummaryView);
             // Views added to this region show as a modal window, which blocks the screen until the
             // posting summary is closed.
-            RegionManager.Instance.GetRegion("InventoryPostSummary").AddBehavior(RegionBehaviorFactory.CreateWindowModalBehavior(true));
+            RegionManager.Instance.GetRegion(_inventoryPostSummaryRegion).AddBehavior(RegionBehaviorFactory.CreateWindowModalBehavior(true));
         }
 
         #endregion
@@ -101,9 +102,9 @@ namespace IXLEDEX.GoodReceiveAdvice.UI.Presentation
 
             // The summary view exists only after a failed post, so it is removed only when present
             // before the region itself is dropped.
-            if (RegionManager.Instance.GetRegion("InventoryPostSummary").ContainsView("InventoryPostSummaryView"))
-                RegionManager.Instance.GetRegion("InventoryPostSummary").RemoveView("InventoryPostSummaryView");
-            RegionManager.Instance.UnregisterRegion("InventoryPostSummary");
+            if (RegionManager.Instance.GetRegion(_inventoryPostSummaryRegion).ContainsView("InventoryPostSummaryView"))
+                RegionManager.Instance.GetRegion(_inventoryPostSummaryRegion).RemoveView("InventoryPostSummaryView");
+            RegionManager.Instance.UnregisterRegion(_inventoryPostSummaryRegion);
 
             base.OnDispose();
         }
@@ -264,9 +265,9 @@ namespace IXLEDEX.GoodReceiveAdvice.UI.Presentation
             // dispose that control.
             _parameters.Dispose();
 
-            // An empty scheme or stock point stops the receive here, before anything is saved,
-            // which covers cancelling the dialog without a choice.
-            if (string.IsNullOrEmpty(_docScheme) || string.IsNullOrEmpty(_stockPoint))
+            // A cancelled dialog or an empty scheme or stock point stops the receive here, before
+            // anything is saved.
+            if (rslt == DialogResult.Cancel || string.IsNullOrEmpty(_docScheme) || string.IsNullOrEmpty(_stockPoint))
                 return;
 
             DataTable _errorItems = new DataTable();
@@ -305,8 +306,8 @@ namespace IXLEDEX.GoodReceiveAdvice.UI.Presentation
 
                     // The view is added under a fixed name, and OnDispose removes that same name,
                     // so both places must keep the name in step.
-                    RegionManager.Instance.GetRegion("InventoryPostSummary").AddView(v1, "InventoryPostSummaryView");
-                    RegionManager.Instance.GetRegion("InventoryPostSummary").ShowView("InventoryPostSummaryView");
+                    RegionManager.Instance.GetRegion(_inventoryPostSummaryRegion).AddView(v1, "InventoryPostSummaryView");
+                    RegionManager.Instance.GetRegion(_inventoryPostSummaryRegion).ShowView("InventoryPostSummaryView");
                 }
                 else
                 {
