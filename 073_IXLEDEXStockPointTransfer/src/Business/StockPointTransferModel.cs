@@ -401,12 +401,12 @@ namespace IXLEDEX.StockPointTransfer.Business
             }
 
             //Negative StockReference check
+            ItemInfo info = ItemInfo.Get(barCode);
             ItemStockInfo itemStock = ItemStockInfo.Get(items[0].ItemId, STFFromStockPoint.StockPointId);
-            if (!itemStock.HasValue && !ignoreStock)
+            if (info.IsInventoryItem && !itemStock.HasValue && !ignoreStock)
                 throw new ItemInsufficientStockException(barCode,
                             0M,
                             String.Format(AppContext.ResourceManager.GetString("Generic_NegativeStockAlert_ItemInsufficientStockGeneric"), barCode));
-            ItemInfo info = ItemInfo.Get(barCode);
             if (info.IsInventoryItem)
             {
                 
