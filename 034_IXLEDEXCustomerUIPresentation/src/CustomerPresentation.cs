@@ -560,6 +560,10 @@ namespace IXLEDEX.Customer.UI.Presentation
         {
             _customer.RemoveCard();
             Card.Reset();
+            ClearBenefits();
+        }
+        private void ClearBenefits()
+        {
             CurrentDiscountBenefitName = "";
             CurrentDiscountBenefitEffectiveFrom = "";
             IsCurrentDiscountBenefitActive = "";
@@ -749,16 +753,7 @@ namespace IXLEDEX.Customer.UI.Presentation
                     _customer = VeldeBex.Unity.Instance.Resolve<ICustomer>();
                     _customer.New();
                     BindToDomainModels();
-                    CurrentDiscountBenefitName = "";
-                    CurrentDiscountBenefitEffectiveFrom = "";
-                    IsCurrentDiscountBenefitActive = "";
-                    CurrentPointBenefitName = "";
-                    CurrentPointBenefitEffectiveFrom = "";
-                    IsCurrentPointBenefitActive = "";
-                    NextDiscountBenefitName = "";
-                    NextDiscountBenefitEffectiveFrom = "";
-                    NextPointBenefitName = "";
-                    NextPointBenefitEffectiveFrom = "";
+                    ClearBenefits();
                     OnDataBindingChanged();
                 }
             }

@@ -428,6 +428,10 @@ namespace IXLEDEX.Customer.UI.WinForm.Presentation
 		{
 			_customer.RemoveCard();
 			Card.Reset();
+			ClearBenefits();
+		}
+		private void ClearBenefits()
+		{
 			CurrentDiscountBenefitName = "";
 			CurrentDiscountBenefitEffectiveFrom = "";
 			IsCurrentDiscountBenefitActive = "";
@@ -537,16 +541,7 @@ namespace IXLEDEX.Customer.UI.WinForm.Presentation
 					_customer = Unity.Instance.Resolve<ICustomer>();
 					_customer.New();
 					BindToDomainModels();
-					CurrentDiscountBenefitName = "";
-					CurrentDiscountBenefitEffectiveFrom = "";
-					IsCurrentDiscountBenefitActive = "";
-					CurrentPointBenefitName = "";
-					CurrentPointBenefitEffectiveFrom = "";
-					IsCurrentPointBenefitActive = "";
-					NextDiscountBenefitName = "";
-					NextDiscountBenefitEffectiveFrom = "";
-					NextPointBenefitName = "";
-					NextPointBenefitEffectiveFrom = "";
+					ClearBenefits();
 					OnDataBindingChanged();
 				}
 			}
