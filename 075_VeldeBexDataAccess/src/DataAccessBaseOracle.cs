@@ -143,19 +143,18 @@ namespace VeldeBex.Core
         {
             try
             {
-                // The shared connection is attached to the command only when it was not already
-                // open, so a command built while it is open keeps its own connection.
+                // The shared connection is opened if needed and attached to the command.
                 if (this._runningWithinSingleConnection)
                 {
                     if(this._singleConnection.State != System.Data.ConnectionState.Open)
                     {                 
                         this._singleConnection.Open();
-                        command.Connection = this._singleConnection;
                     }
+                    command.Connection = this._singleConnection;
                 }
 
                 // Overrides any timeout already set on the command.
-                command.CommandTimeout = CommandTimeOut.Seconds;
+                command.CommandTimeout = (int)CommandTimeOut.TotalSeconds;
 
                 // The DataSet is cast with "as", so a T that is not DataSet or a base type returns
                 // null rather than throwing.
@@ -181,11 +180,11 @@ namespace VeldeBex.Core
                 if (this._singleConnection.State != System.Data.ConnectionState.Open)
                 {
                     this._singleConnection.Open();
-                    command.Connection = this._singleConnection;
                 }
+                command.Connection = this._singleConnection;
             }
 
-            command.CommandTimeout = CommandTimeOut.Seconds;
+            command.CommandTimeout = (int)CommandTimeOut.TotalSeconds;
 
             try
             {
@@ -195,7 +194,7 @@ namespace VeldeBex.Core
             {
                 // Oracle error 60 is a deadlock; only that error is retried, every other
                 // OracleException is logged and wrapped.
-                if (Oex.Number == 60)
+                if (Oex.Number == 60 && this.DeadlockRetryCount > 0)
                 {
                     try
                     {
