@@ -33,9 +33,7 @@ namespace VeldeBex.Core
 
         protected void InitializeAdapters(Component[] components)
         {
-            // CommandTimeOut.Seconds is the seconds component only, so a configured 90 seconds
-            // passes 30.
-            InitializeAdapters(components, CommandTimeOut.Seconds);
+            InitializeAdapters(components, (int)CommandTimeOut.TotalSeconds);
         }
 
         protected void InitializeAdapters(Component[] components, int timeout)
@@ -46,7 +44,7 @@ namespace VeldeBex.Core
 
         protected void InitializeAdapters(Component component)
         {
-            InitializeAdapters(component, CommandTimeOut.Seconds);
+            InitializeAdapters(component, (int)CommandTimeOut.TotalSeconds);
         }
 
         /// <summary>

@@ -35,7 +35,7 @@ namespace VeldeBex.Core
 
         protected void InitializeAdapters(Component[] components)
         {
-            InitializeAdapters(components, CommandTimeOut.Seconds);
+            InitializeAdapters(components, (int)CommandTimeOut.TotalSeconds);
         }
 
         protected void InitializeAdapters(Component[] components, int timeout)
@@ -46,7 +46,7 @@ namespace VeldeBex.Core
 
         protected void InitializeAdapters(Component component)
         {
-            InitializeAdapters(component, CommandTimeOut.Seconds);
+            InitializeAdapters(component, (int)CommandTimeOut.TotalSeconds);
         }
 
         /// <summary>
@@ -127,7 +127,7 @@ namespace VeldeBex.Core
             DbCommand command = POSDB.GetSqlStringCommand(GetSQL(source, columnsToFetch, criteria, order));
             try
             {
-                command.CommandTimeout = CommandTimeOut.Seconds;
+                command.CommandTimeout = (int)CommandTimeOut.TotalSeconds;
                 return POSDB.ExecuteScalar(command);
             }
             catch (Exception ex)
@@ -147,9 +147,8 @@ namespace VeldeBex.Core
         {
             try
             {
-                // Seconds component only; a configured value of 60 or more is cut to its
-                // remainder.
-                command.CommandTimeout = CommandTimeOut.Seconds;
+                // Whole configured timeout, expressed in seconds.
+                command.CommandTimeout = (int)CommandTimeOut.TotalSeconds;
                 return POSDB.ExecuteDataSet(command) as T;
             }
             catch (Exception ex)
@@ -167,7 +166,7 @@ namespace VeldeBex.Core
 
         public override void Run(DbCommand command)
         {
-            command.CommandTimeout = CommandTimeOut.Seconds;
+            command.CommandTimeout = (int)CommandTimeOut.TotalSeconds;
             try
             {
                 POSDB.ExecuteNonQuery(command);
@@ -176,7 +175,7 @@ namespace VeldeBex.Core
             {                
                 // 1205 and 1213 are treated as deadlock errors and retried; other SqlExceptions
                 // are logged and wrapped without retry.
-                if (Sex.Number == 1205 || Sex.Number == 1213)
+                if ((Sex.Number == 1205 || Sex.Number == 1213) && this.DeadlockRetryCount > 0)
                 {
                     try
                     {
