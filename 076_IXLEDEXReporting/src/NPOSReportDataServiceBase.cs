@@ -173,12 +173,15 @@ namespace IXLEDEX.Reporting
                 paramIndex = paramIndex + 1;
                 strParameterName = "inparam" + paramIndex.ToString();
 
-                // Only Int32, String and DateTime values are bound; an Object-typed value is
+                // Only Int32, Int64, Decimal, Boolean, String and DateTime values are bound; an Object-typed value is
                 // dropped without advancing anything but the name counter, so the following
                 // parameter keeps its later number. A null value throws on GetType.
                 switch (Type.GetTypeCode(pair.Value.GetType()))
                 {
                     case TypeCode.Int32:
+                    case TypeCode.Int64:
+                    case TypeCode.Decimal:
+                    case TypeCode.Boolean:
                         cmdFrmAppSetLogin.Parameters.Add(new SqlParameter(strParameterName, pair.Value)).Direction = ParameterDirection.Input;
                         break;
                     case TypeCode.String:
