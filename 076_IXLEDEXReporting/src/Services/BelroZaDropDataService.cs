@@ -169,9 +169,9 @@ namespace IXLEDEX.Reporting.Services
             isCountApplicable = reportDataSet.v_BelroZaMOP.Rows[0]["IsCountApplicable"].ToInt(0);
             BelroZaMOPId = reportDataSet.v_BelroZaMOP.Rows[0]["BelroZaMOPId"].ToInt(0);
 
-            // This filter uses only EntryId, without the session or source conditions used for
+            // This filter uses the same session, entry and source conditions used for
             // v_BelroZaMOP above.
-            sql = string.Format("SELECT * FROM v_BelroZaMOPCount where BelroZaMOPId in (SELECT BelroZaMOPId from v_BelroZaMOP where EntryId = {0})", belroZaDropId);
+            sql = string.Format("SELECT * FROM v_BelroZaMOPCount where BelroZaMOPId in (SELECT BelroZaMOPId from v_BelroZaMOP where POSSessionId = {0} and EntryId = {1} and Source = 'PayDrop')", POSSessionId, belroZaDropId);
             DAL.LoadDataSet(sql, reportDataSet, reportDataSet.v_BelroZaMOPCount.TableName);
         }
 
