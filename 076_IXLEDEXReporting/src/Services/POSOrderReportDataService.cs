@@ -204,9 +204,9 @@ namespace IXLEDEX.Reporting.Services
             DAL.LoadDataSet(sql, reportDataSet, reportDataSet.DistinctSalesPerson.TableName);
 
             // Sales and returns are split by the sign of Qty per UOM, so for quantities 3, -2 and
-            // 1 the result is SaleQty 4 and ReturnQty 2. The filter uses POSBillId with the order
+            // 1 the result is SaleQty 4 and ReturnQty 2. The filter uses POSOrderId with the order
             // id.
-            sql = string.Format(@"SELECT i.UOM, COUNT(pbi.ItemId) as ItemCount, SUM(CASE WHEN pbi.Qty > 0 THEN pbi.Qty ELSE 0 END) SaleQty, SUM(cASE WHEN pbi.Qty < 0 THEN Abs(pbi.Qty) ELSE 0 END) ReturnQty FROM v_Report_POSBillItem pbi, v_Report_Item i WHERE pbi.POSBillId = {0} and pbi.ItemId = i.ItemId GROUP BY UOM", posOrderId);
+            sql = string.Format(@"SELECT i.UOM, COUNT(pbi.ItemId) as ItemCount, SUM(CASE WHEN pbi.Qty > 0 THEN pbi.Qty ELSE 0 END) SaleQty, SUM(cASE WHEN pbi.Qty < 0 THEN Abs(pbi.Qty) ELSE 0 END) ReturnQty FROM v_Report_POSOrderItem pbi, v_Report_Item i WHERE pbi.POSOrderId = {0} and pbi.ItemId = i.ItemId GROUP BY UOM", posOrderId);
             DAL.LoadDataSet(sql, reportDataSet, reportDataSet.UOMWiseCounts.TableName);
 
             //Getting LoyaltyPointsCard
