@@ -23,8 +23,7 @@ namespace IXLEDEX.Reporting.Services
         private Dictionary<string, Type> _supportedParameters;
 
         /// <summary>
-        /// Set by Get_ReportData and read by Get_ReportFilePath and LoadOtherTables, so the file
-        /// path depends on data having been loaded first on this instance.
+        /// Set by Get_ReportData and read by LoadOtherTables.
         /// </summary>
         private IReportParameter _reportParameter;
 
@@ -75,15 +74,15 @@ namespace IXLEDEX.Reporting.Services
             {
                 // The comparison ignores case; any value other than Daily, Weekly or Monthly,
                 // including an empty one, gets the quarterly layout.
-                if (((TaxSummaryParam)_reportParameter).BasedOn.ToString().ToUpper() == ("Daily").ToString().ToUpper())
+                if (((TaxSummaryParam)reportParameter).BasedOn.ToString().ToUpper() == ("Daily").ToString().ToUpper())
                 {
                     return System.IO.Path.Combine(AppContext.SystemReportPath, "TaxSummaryDaily.rpt");
                 }
-                else if (((TaxSummaryParam)_reportParameter).BasedOn.ToString().ToUpper() == ("Weekly").ToString().ToUpper())
+                else if (((TaxSummaryParam)reportParameter).BasedOn.ToString().ToUpper() == ("Weekly").ToString().ToUpper())
                 {
                     return System.IO.Path.Combine(AppContext.SystemReportPath, "TaxSummaryWeekly.rpt");
                 }
-                else if (((TaxSummaryParam)_reportParameter).BasedOn.ToString().ToUpper() == ("Monthly").ToString().ToUpper())
+                else if (((TaxSummaryParam)reportParameter).BasedOn.ToString().ToUpper() == ("Monthly").ToString().ToUpper())
                 {
                     return System.IO.Path.Combine(AppContext.SystemReportPath, "TaxSummaryMonthly.rpt");
                 }
