@@ -28,9 +28,9 @@ namespace DBBackup.Business
             _client.Port = 587;
             _client.EnableSsl = true;
             _client.Credentials = new NetworkCredential() { UserName = "support@mailer.example", Password = "<SMTP_PASSWORD>" };
-            // Timeout is in milliseconds, so a send that takes longer than 100 ms throws and ends
-            // in the catch below.
-            _client.Timeout = 100;
+            // Timeout is in milliseconds; 100000 is the SmtpClient default. A send that takes longer
+            // throws and ends in the catch below.
+            _client.Timeout = 100000;
             _myStore = MyStoreInfo.Get();
             _sender = "support@mailer.example";
 
