@@ -42,9 +42,9 @@ namespace DBBackup.Business
 
         private void InitializeMutex()
         {
-            // Passing true asks for initial ownership; the "Global\" prefix makes the name shared
+            // Passing false asks for no initial ownership; the "Global\" prefix makes the name shared
             // across all sessions on the machine.
-            mutex = new Mutex(true, "Global\\DBBackup");
+            mutex = new Mutex(false, "Global\\DBBackup");
 
             //security for mutex
             MutexAccessRule mutexRule = new MutexAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), MutexRights.FullControl, AccessControlType.Allow);
