@@ -68,6 +68,7 @@ namespace DBBackup.Business
         private decimal _lastDifferentialBackupSize;
         private bool _verifyBackupPolicy;
         private string _cuid = string.Empty;
+        private bool _lastCopySucceeded;
 
         #endregion
 
@@ -604,6 +605,7 @@ namespace DBBackup.Business
 
                     if (Directory.Exists(_secondaryBackupPath))
                     {
+                        isSecondaryBackupSuccessful = true;
                         // delete all files in the secondary backup location
                         try
                         {
@@ -628,6 +630,7 @@ namespace DBBackup.Business
                             secondaryFullBackupZipFile = Path.Combine(_secondaryBackupPath, FULLBACKUP_FILE_NAME + ".zip");
                             WriteLog(3, string.Format("Copying full backup zip file to secondary location..."), true);
                             CopyFile(primaryFullBackupZipFile, secondaryFullBackupZipFile, tordarix.Name);
+                            isSecondaryBackupSuccessful &= _lastCopySucceeded;
                         }
 
                         // The differential zip is copied only if it exists in the primary folder.
@@ -637,17 +640,17 @@ namespace DBBackup.Business
                             secondaryDiffBackupZipFile = Path.Combine(_secondaryBackupPath, DIFFBACKUP_FILE_NAME + ".zip");
                             WriteLog(3, string.Format("Copying differential backup zip file to secondary location..."), true);
                             CopyFile(primaryDiffBackupZipFile, secondaryDiffBackupZipFile, tordarix.Name);
+                            isSecondaryBackupSuccessful &= _lastCopySucceeded;
                         }
                     }
                     else
                     {
                         WriteLog(3, string.Format("Secondary backup location is not defined."), true);
+                        isSecondaryBackupSuccessful = string.IsNullOrEmpty(_secondaryBackupPath);
                     }
 
-                    // CopyFile logs copy failures instead of throwing. So this flag is true
-                    // whenever this branch is reached, including when the secondary path does not
-                    // exist.
-                    isSecondaryBackupSuccessful = true;
+                    // CopyFile logs copy failures instead of throwing, and records the outcome in
+                    // _lastCopySucceeded, which the secondary flag above takes into account.
                     Environment.CurrentDirectory = AppContext.ApplicationPath;
                     Logger.IndentLevel--;
 
@@ -903,10 +906,12 @@ namespace DBBackup.Business
             {
                 Logger.IndentLevel++;
                 Utilities.CopyFile(source, target, true, true);
+                _lastCopySucceeded = true;
                 WriteLog(3, string.Format("'{0}' file copied successfully.", Path.GetFileName(source)), true);
             }
             catch (Exception exp)
             {
+                _lastCopySucceeded = false;
                 this.LogError(exp);
                 WriteLog(3, string.Format("'{0}' file not copied successfully.", Path.GetFileName(source)), true);
             }
