@@ -210,7 +210,7 @@ namespace DBBackup.Presenter
             _ui.btnStartBackup.Click -= new EventHandler(btnStartBackup_Click);
             _ui.btnClose.Click -= new EventHandler(btnCancel_Click);
             _backupModel.Progress -= new BackupManager.ProgressEventHandler(_backupRestoreManager_Progress);
-            VeldeBex.ApplicationEventBroker.Instance.RegisterSubscriber("AfterLog", new EventHandler<GlobalEventArgs>(HandleAfterLog));
+            VeldeBex.ApplicationEventBroker.Instance.UnregisterSubscriber("AfterLog", new EventHandler<GlobalEventArgs>(HandleAfterLog));
             base.OnDispose();
         }
 
@@ -225,6 +225,7 @@ namespace DBBackup.Presenter
             _ui.lblBackupProgress.Text = string.Empty;
             _ui.txtRemarks.Text = string.Empty;
             _ui.btnClose.Enabled = false;
+            _ui.btnStartBackup.Enabled = false;
             _ui.btnService.Enabled = false;
             _ui.chkbxAutoClose.Enabled = false;
             // Issues While Refreshing CLose button.
@@ -325,6 +326,7 @@ namespace DBBackup.Presenter
 
 
             _ui.btnClose.Enabled = true;
+            _ui.btnStartBackup.Enabled = true;
             _ui.btnService.Enabled = true;
             _ui.btnClose.Refresh();
             _ui.btnService.Refresh();
