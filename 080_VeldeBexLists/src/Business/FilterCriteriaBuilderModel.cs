@@ -329,7 +329,7 @@ namespace VeldeBex.Lists.Business
                                                                           null);
 
                 DataRow[] rs = ds2.Tables[0].Select("AllowDisplay = 1 OR Mandatory = 1");
-                Utilities.BuildTypedDataTable(ModuleListDetail, rs.CopyToDataTable<DataRow>());
+                Utilities.BuildTypedDataTable(ModuleListDetail, rs.Length > 0 ? rs.CopyToDataTable<DataRow>() : ds2.Tables[0].Clone());
 
 
                 
