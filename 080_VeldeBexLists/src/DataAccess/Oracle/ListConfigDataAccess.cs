@@ -171,15 +171,10 @@ namespace VeldeBex.Lists.DataAccess.Oracle
             System.Data.Common.DbCommand IdbCommand;
             foreach (DataRow currentDataRow in updatedListFilterRows)
             {
-                currentSql = "spMDListDetailUpd";
-                IdbCommand = POSDB.GetStoredProcCommand(currentSql);
-                POSDB.AddInParameter(IdbCommand, "@ListId", DbType.Int32, currentDataRow["ListDetailId"]);
-                POSDB.AddInParameter(IdbCommand, "@FieldName", DbType.String, currentDataRow["FieldName"]);
-                POSDB.AddInParameter(IdbCommand, "@AllowDisplay", DbType.String, currentDataRow["AllowDisplay"]);
-                POSDB.AddInParameter(IdbCommand, "@DisplayOrder", DbType.String, currentDataRow["DisplayOrder"]);
-                POSDB.AddInParameter(IdbCommand, "@AllowFilter", DbType.String, currentDataRow["AllowFilter"]);
-                POSDB.AddInParameter(IdbCommand, "@SortSequence", DbType.String, currentDataRow["SortSequence"]);
-                POSDB.AddInParameter(IdbCommand, "@SortDirection", DbType.String, currentDataRow["SortDirection"]);
+                currentSql = "Update MDListDetail set Width = :p_width where Id = :p_listdetailid";
+                IdbCommand = POSDB.GetSqlStringCommand(currentSql);
+                POSDB.AddInParameter(IdbCommand, "p_width", DbType.Int32, VeldeBex.DBValueToCLRConverter.ToInt(currentDataRow["Width"], 0));
+                POSDB.AddInParameter(IdbCommand, "p_listdetailid", DbType.Int32, VeldeBex.DBValueToCLRConverter.ToInt(currentDataRow["ListDetailId"], 0));
                 POSDB.ExecuteNonQuery(IdbCommand);
             } 
         }
