@@ -60,10 +60,10 @@ namespace IXLEDEX.PayInPayOut.DataAccess
 				POSDB.AddInParameter(objComand, "ReasonMasterId", DbType.String, CLRToDBValueConverter.ConvertString(reasonId));
 				POSDB.AddInParameter(objComand, "Remarks", DbType.String, CLRToDBValueConverter.ConvertString(remarks));
 				POSDB.AddInParameter(objComand, "Amount", DbType.Decimal, amount);
-				// The update records the passed createdOn and createdBy as the modification stamp,
+				// The update records the passed lastModifiedOn and lastModifiedBy as the modification stamp,
 				// so callers control which values land here.
-				POSDB.AddInParameter(objComand, "LastModifiedOn", DbType.DateTime, createdOn);
-				POSDB.AddInParameter(objComand, "LastModifiedBy", DbType.Int32, createdBy);
+				POSDB.AddInParameter(objComand, "LastModifiedOn", DbType.DateTime, lastModifiedOn);
+				POSDB.AddInParameter(objComand, "LastModifiedBy", DbType.Int32, lastModifiedBy);
 				// DataVersion is passed so the procedure can compare it against the stored row
 				// version.
 				POSDB.AddInParameter(objComand, "DataVersion", DbType.Int64, dataVersion);
