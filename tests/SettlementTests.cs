@@ -87,6 +87,39 @@ namespace NPOS.Tests
         }
 
         [Fact]
+        public void DayIsSettledOnceItsOpenJournalIsClosed()
+        {
+            // The policy stops the settlement while a document of the day is open.
+            TestData.Execute("UPDATE MDMasterPolicy SET Value = 'Stop' WHERE PolicySettingCode = 'SettleWithOpenDocumentsMode'");
+            VeldeBex.Security.Business.PolicySettingReader.Reload();
+            TestData.Execute("INSERT INTO AuditJournal (AuditJournalName, BookStockDate, AuditStartDate, AuditEndDate, Status) VALUES ('STLM-OPEN', CAST(localtimestamp AS date), CAST(localtimestamp AS date), CAST(localtimestamp AS date), 'O')");
+            try
+            {
+                List<string> messages = new List<string>();
+                Panel root = Views.RootWindow();
+                Dialogs.HandleWhile(() => Views.Press(Views.Show("SettlementListView"), "&Add"), box => messages.Add(Dialogs.MessageText(box)));
+                Control settlement = Views.All(root).First(c => c.GetType().Name == "SettlementUI");
+                DataGridView othValues = Views.All(settlement).OfType<DataGridView>().First(g => g.Columns.Contains("OthParamName"));
+                ((DataTable)((BindingSource)othValues.DataSource).DataSource).Rows[0]["Value"] = "500";
+                Dialogs.HandleWhile(() => Views.Press(settlement, "&Save"), box => messages.Add(Dialogs.MessageText(box)), DialogResult.Yes);
+                Assert.Contains(messages, m => m.Contains("STLM-OPEN"));
+                Assert.Equal("O", Convert.ToString(TestData.Read("SELECT Status FROM POSStlm")));
+
+                // The journal closed, the same screen settles the day.
+                TestData.Execute("UPDATE AuditJournal SET Status = 'C' WHERE AuditJournalName = 'STLM-OPEN'");
+                Dialogs.HandleWhile(() => Views.Press(settlement, "&Save"), box => messages.Add(Dialogs.MessageText(box)), DialogResult.Yes);
+
+                Assert.Equal("S", Convert.ToString(TestData.Read("SELECT Status FROM POSStlm")));
+            }
+            finally
+            {
+                TestData.Execute("DELETE FROM AuditJournal WHERE AuditJournalName = 'STLM-OPEN'");
+                TestData.Execute("UPDATE MDMasterPolicy SET Value = 'Ignore' WHERE PolicySettingCode = 'SettleWithOpenDocumentsMode'");
+                VeldeBex.Security.Business.PolicySettingReader.Reload();
+            }
+        }
+
+        [Fact]
         public void SettlementSummaryHasTheDaysFigures()
         {
             TestData.Execute("INSERT INTO POSStlm (StlmFor, Status) VALUES (CAST(localtimestamp AS date), 'S')");

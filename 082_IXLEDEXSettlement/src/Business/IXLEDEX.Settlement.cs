@@ -362,7 +362,7 @@ namespace IXLEDEX.Settlement.Business
                 return false;
             }
 
-            string lockSignature = LockedDocumentTypes.Settlement + "_" + SettlementId;
+            string lockSignature = LockedDocumentTypes.Settlement + "_" + SettlementFor.ToString("yyyyMMdd");
             LockInfo document_LockInfo = GetLockState(lockSignature);
             // A lock blocks settling only when it is held from another machine. A lock from this
             // terminal is treated as the user's own.
@@ -962,6 +962,12 @@ namespace IXLEDEX.Settlement.Business
         private OpenDocumentCollection GetOpenDocuments()
         {
             OpenDocumentCollection o = new OpenDocumentCollection();
+
+            openDocumentsFound = false;
+            dtblOpenGRCData.Clear();
+            dtblOpenGRTData.Clear();
+            dtblOpenSTFData.Clear();
+            dtblOpenJournalData.Clear();
 
             string stlmFor = Utilities.CreateSQLDateString(SettlementFor, false);
 
