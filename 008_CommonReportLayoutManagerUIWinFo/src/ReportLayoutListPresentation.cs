@@ -127,10 +127,9 @@ namespace Common.ReportLayoutManager.UI.WinForm.Presentation
       VeldeBex.Windows.Forms.Composite.ViewPart reportLayoutUI = Unity.Instance.Resolve<ReportLayoutUI>(new ParameterOverride("action", action));
       ReportLayout.ControlBox = true;
       ReportLayout.MaximizeBox = true;
-      // The form view is added only once; later calls reuse the registered view and just show it
-      // again.
-      if (!RegionManager.Instance.GetRegion("ReportLayout").ContainsView("ReportLayoutUI"))
-              RegionManager.Instance.GetRegion("ReportLayout").AddView(reportLayoutUI, "ReportLayoutUI");
+      if (RegionManager.Instance.GetRegion("ReportLayout").ContainsView("ReportLayoutUI"))
+              RegionManager.Instance.GetRegion("ReportLayout").RemoveView("ReportLayoutUI");
+      RegionManager.Instance.GetRegion("ReportLayout").AddView(reportLayoutUI, "ReportLayoutUI");
       RegionManager.Instance.GetRegion("ReportLayout").ShowView("ReportLayoutUI");
     }
 
@@ -148,8 +147,9 @@ namespace Common.ReportLayoutManager.UI.WinForm.Presentation
       VeldeBex.Windows.Forms.Composite.ViewPart reportLayoutUI = Unity.Instance.Resolve<ReportLayoutUI>(new ParameterOverride("action", action));
       ReportLayout.ControlBox = true;
       ReportLayout.MaximizeBox = true;
-      if (!RegionManager.Instance.GetRegion("ReportLayout").ContainsView("ReportLayoutUI"))
-              RegionManager.Instance.GetRegion("ReportLayout").AddView(reportLayoutUI, "ReportLayoutUI");
+      if (RegionManager.Instance.GetRegion("ReportLayout").ContainsView("ReportLayoutUI"))
+              RegionManager.Instance.GetRegion("ReportLayout").RemoveView("ReportLayoutUI");
+      RegionManager.Instance.GetRegion("ReportLayout").AddView(reportLayoutUI, "ReportLayoutUI");
       RegionManager.Instance.GetRegion("ReportLayout").ShowView("ReportLayoutUI");
     }
 

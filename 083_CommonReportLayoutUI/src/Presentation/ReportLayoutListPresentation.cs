@@ -114,10 +114,9 @@ namespace Common.ReportLayout.UI.Presentation
             ViewPart view = Unity.Instance.Resolve<ReportLayoutUI>(new Microsoft.Practices.Unity.ParameterOverride("action", action));
             ReportLayout.ControlBox = true;
             ReportLayout.MaximizeBox = true;
-            // The editor view is added only once under "ReportLayoutUI"; later calls show the view
-            // that is already registered.
-            if (!RegionManager.Instance.GetRegion("ReportLayout").ContainsView("ReportLayoutUI"))
-                RegionManager.Instance.GetRegion("ReportLayout").AddView(view, "ReportLayoutUI");
+            if (RegionManager.Instance.GetRegion("ReportLayout").ContainsView("ReportLayoutUI"))
+                RegionManager.Instance.GetRegion("ReportLayout").RemoveView("ReportLayoutUI");
+            RegionManager.Instance.GetRegion("ReportLayout").AddView(view, "ReportLayoutUI");
             RegionManager.Instance.GetRegion("ReportLayout").ShowView("ReportLayoutUI");
 		}
 
@@ -133,8 +132,9 @@ namespace Common.ReportLayout.UI.Presentation
             ViewPart view = Unity.Instance.Resolve<ReportLayoutUI>(new Microsoft.Practices.Unity.ParameterOverride("action", action));
             ReportLayout.ControlBox = true;
             ReportLayout.MaximizeBox = true;
-            if (!RegionManager.Instance.GetRegion("ReportLayout").ContainsView("ReportLayoutUI"))
-                RegionManager.Instance.GetRegion("ReportLayout").AddView(view, "ReportLayoutUI");
+            if (RegionManager.Instance.GetRegion("ReportLayout").ContainsView("ReportLayoutUI"))
+                RegionManager.Instance.GetRegion("ReportLayout").RemoveView("ReportLayoutUI");
+            RegionManager.Instance.GetRegion("ReportLayout").AddView(view, "ReportLayoutUI");
             RegionManager.Instance.GetRegion("ReportLayout").ShowView("ReportLayoutUI");
 		}
 
