@@ -278,9 +278,8 @@ namespace Common.ReportLayout.UI.Presenter
             foreach (string fileName in filesToDelete)
                 Utilities.DeleteFile(fileName, true);
 
-            // Text reports always go to the custom assembly path, not to the chosen export folder
-            // in LayoutPath.
-            string destination = VeldeBex.AppContext.CustomAssemblyPath;
+            // Text reports go to the chosen export folder in LayoutPath.
+            string destination = LayoutPath;
 
             string[] reportFiles = Directory.GetFiles(sourceFolder, "*.*", SearchOption.AllDirectories);
             string destinationFile = "";
@@ -344,6 +343,11 @@ namespace Common.ReportLayout.UI.Presenter
                         case "DeliverySlipVoid":
                             {
                                 destinationFile = Path.Combine(destination, "DeliverySlipVoid.rpt");
+                                break;
+                            }
+                        default:
+                            {
+                                destinationFile = Path.Combine(destination, Path.GetFileName(reportFile));
                                 break;
                             }
                     }
