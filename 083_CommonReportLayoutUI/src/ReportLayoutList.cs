@@ -81,16 +81,19 @@ namespace Common.ReportLayout.UI
 		
 		private void SetDataBinding()
 		{
-			// SetDataBinding runs on every DataBindingChanged; each call adds the Enabled, Text
-			// and DisplayName bindings again.
+			// SetDataBinding runs on every DataBindingChanged; each call replaces the Enabled, Text
+			// and DisplayName bindings.
 			flexList.SetDataBinding(_pmodel.List,"");
 
 			// Add is enabled only when the model reports it is running at the parent; elsewhere
 			// the edit button reads View instead.
+			btnAdd.DataBindings.Clear();
 			btnAdd.DataBindings.Add("Enabled",_pmodel,"StateEnabled");
 
+            btnEdit.DataBindings.Clear();
             btnEdit.DataBindings.Add("Text", _pmodel, "EditButtonText");  
 
+			this.DataBindings.Clear();
 			this.DataBindings.Add("DisplayName",_pmodel,"DisplayName");
 		}
         #endregion
