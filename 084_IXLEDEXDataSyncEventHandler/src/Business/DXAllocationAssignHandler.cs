@@ -224,10 +224,11 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 layoutId = DBValueToCLRConverter.ToInt(row["LayoutId"], 0);
                 LayoutName = DBValueToCLRConverter.ToString(row["LayoutName"], "");
                 ReportType = DBValueToCLRConverter.ToString(row["ReportType"], "");
-                // When LayoutData is DBNull the variable is not assigned for this row and keeps
-                // whatever value it already had.
+                // When LayoutData is DBNull the variable is set to null for this row.
                 if (row["LayoutData"] != DBNull.Value)
                     LayoutData = (byte[])(row["LayoutData"]);
+                else
+                    LayoutData = null;
                 PrintingMode = DBValueToCLRConverter.ToString(row["PrintingMode"], "");
                 LayoutOwner = DBValueToCLRConverter.ToString(row["LayoutOwner"], "");
                 Category = DBValueToCLRConverter.ToString(row["Category"], "");
