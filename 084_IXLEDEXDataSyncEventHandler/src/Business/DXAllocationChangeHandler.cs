@@ -257,11 +257,11 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 LayoutId = DBValueToCLRConverter.ToInt(row["LayoutId"], 0);
                 LayoutName = DBValueToCLRConverter.ToString(row["LayoutName"], "");
                 LayoutMasterCategory = DBValueToCLRConverter.ToString(row["ReportType"], "");
-                // LayoutData keeps its value across iterations, so a row whose layout data is
-                // DBNull is written with the bytes of the last earlier row that had data, or null
-                // if no earlier row had any.
+                // A row whose layout data is DBNull is written with null layout data.
                 if(!(row["LayoutData"] == DBNull.Value))
                     LayoutData = (Byte[])row["LayoutData"];
+                else
+                    LayoutData = null;
                 PrintingMode = DBValueToCLRConverter.ToString(row["PrintingMode"], "");
                 LayoutOwner = DBValueToCLRConverter.ToString(row["LayoutOwner"], "");
                 Category = DBValueToCLRConverter.ToString(row["Category"], "");
