@@ -69,6 +69,16 @@ namespace NPOS.Tests
             TestData.Execute("DELETE FROM POSStlm WHERE StlmFor = '2030-01-02'");
         }
 
+        [Fact]
+        public void AuditPlanChangeGoesOnPastAPlanTheStoreLacks()
+        {
+            string key = Guid.NewGuid().ToString("N").Substring(0, 8);
+            DataExchangeTests.Sync(Event("AUDITPLANASSIGN", AuditPlans(new[] { new object[] { key + "1", "Shirts " + key, "I", "Q", "B", 1, 1 } }, new object[] { key + "1", "HOITM0001" })),
+                Event("AUDITPLANCHANGE", AuditPlans(new[] { new object[] { key + "0", "Unknown " + key, "I", "Q", "B", 1, 1 }, new object[] { key + "1", "Shirts all " + key, "I", "Q", "B", 1, 1 } })));
+
+            Assert.Equal("Shirts all " + key + " 0", TestData.Read(Plans, "@Key", key + "%"));
+        }
+
         /// <summary>The store's opening stock as it stands, with the rows given (DetailEntryId ItemId StockPointId Qty Rate Amount).</summary>
         private static DataSet OpeningStock(params object[][] rows)
         {

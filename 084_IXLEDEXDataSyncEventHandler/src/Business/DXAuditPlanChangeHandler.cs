@@ -68,10 +68,10 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 ISMANDATORY = DBValueToCLRConverter.ToInt(r["ISMANDATORY"], 0);
                 DataSet dsAuditPlan = _DAL.GetAuditPlan(RECEIPTID);
 
-                // This is a return, not a continue: the first plan that is not found locally stops
-                // processing of every row after it.
+                // A plan that is not found locally is skipped; processing goes on with the rows
+                // after it.
                 if (dsAuditPlan.Tables[0].Rows.Count == 0)
-                    return;
+                    continue;
 
                 // The stored AUDITPLANID is reused for the assortment rows, because the update
                 // does not return an id.
