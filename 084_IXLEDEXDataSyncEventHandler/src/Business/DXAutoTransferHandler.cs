@@ -133,9 +133,10 @@ namespace IXLEDEX.DataSync.EventHandler.Business
             }
             catch (Exception ex)
             {
-                // Any failure is only logged and swallowed; the handler then goes on to insert
+                // Any failure is logged and passed on, so the handler does not go on to insert
                 // whatever is left in the data set, including duplicates not yet removed.
                 Logger.Log(LOG_SEVERITY.DEBUG, string.Format("ERROR during deleting existing GrcAdviceDoc, Message: " + ex.Message), true);
+                throw;
             }
         }
         
