@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using NPOS.Types.DataSync;
 using Common.Types.DataSync;
@@ -12,7 +13,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
 {
     /// <summary>
     /// Applies a benefit change event: updates each benefit row, then replaces the exception rules
-    /// of the benefit in the first row.
+    /// of every benefit in the event.
     /// </summary>
     public class DXBenefitChangeHandler : DXEventHandlerBase
     {
@@ -50,8 +51,9 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 string benefitId = string.Empty;
 
 
-                // Only the first benefit row supplies the id whose exception rules are cleared.
-                // With no benefit rows it stays empty, and the delete gets an empty id.
+                // The first benefit row supplies the id passed to the helper's delete; the rules of
+                // the other benefits are cleared below. With no benefit rows it stays empty, and the
+                // delete gets an empty id.
                 if (dsData.Tables["LPBENEFIT"].Rows.Count > 0)
                     benefitId = DBValueToCLRConverter.ToString(dsData.Tables["LPBENEFIT"].Rows[0]["LPBENEFITID"]);
 
@@ -61,6 +63,19 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 UpdateBenefit(dsData.Tables["LPBENEFIT"]);
                 
                 Logger.Log(LogLevel.Info, string.Format("DXBenefitChangeHandler: Updating benefit exception detail. Records = {0}...", dsData.Tables["LPBENEFITEXPDETAIL"].Rows.Count));
+                HashSet<string> clearedIds = new HashSet<string> { benefitId };
+                foreach (DataRow drowBenefit in dsData.Tables["LPBENEFIT"].Rows)
+                {
+                    string otherId = DBValueToCLRConverter.ToString(drowBenefit["LPBENEFITID"]);
+                    if (clearedIds.Add(otherId))
+                        _DAL.DeleteBenefitExceptionDetail(otherId);
+                }
+                foreach (DataRow drowDetail in dsData.Tables["LPBENEFITEXPDETAIL"].Rows)
+                {
+                    string otherId = DBValueToCLRConverter.ToString(drowDetail["LPBENEFITID"]);
+                    if (clearedIds.Add(otherId))
+                        _DAL.DeleteBenefitExceptionDetail(otherId);
+                }
                 DeleteInsertBenefitExceptionDetail(dsData.Tables["LPBENEFITEXPDETAIL"], benefitId);
             }
             finally
