@@ -50,6 +50,18 @@ namespace NPOS.Tests
             Assert.Equal("C 5 1 1 1 0 Menon", Rows(id, card));
         }
 
+        [Fact]
+        public void CardSendOfOnlyACardStoresTheCard()
+        {
+            string card = Guid.NewGuid().ToString("N").Substring(0, 12);
+            DataSet cardSent = Card(card, "Rao");
+            cardSent.Tables.Remove("LPBENEFITEXPDETAIL");
+            cardSent.Tables.Remove("LPCARDBENEFIT");
+            DataExchangeTests.Sync(Event("CARDSEND", cardSent));
+
+            Assert.Equal("Rao", TestData.Read("SELECT LName FROM LPCard WHERE Id = @Card", "@Card", card));
+        }
+
         /// <summary>The promotion's status and priority, its line, slab and buy counts, the card's benefits and holder.</summary>
         private static string Rows(int id, string card)
         {

@@ -36,18 +36,18 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 var ds = dxEvent.Data;
 
                 // The Records count is read directly from the table before the null check in
-                // UpsertBenefit runs. If the table is missing, the exception is thrown here, not
+                // UpsertBenefit runs. If the table is missing, zero is logged and the step is
                 // skipped.
-                Logger.Log(LoggerLevel.VERBOSE, string.Format("DXCardSendHandler: Updating benefits and deleting exception details. Records = {0}...", ds.Tables["LPBENEFIT"].Rows.Count), true);
+                Logger.Log(LoggerLevel.VERBOSE, string.Format("DXCardSendHandler: Updating benefits and deleting exception details. Records = {0}...", ds.Tables["LPBENEFIT"] == null ? 0 : ds.Tables["LPBENEFIT"].Rows.Count), true);
                 UpsertBenefit(ds.Tables["LPBENEFIT"]);
 
-                Logger.Log(LoggerLevel.VERBOSE, string.Format("DXCardSendHandler: Updating benefit exception detail. Records = {0}...", ds.Tables["LPBENEFITEXPDETAIL"].Rows.Count), true);
+                Logger.Log(LoggerLevel.VERBOSE, string.Format("DXCardSendHandler: Updating benefit exception detail. Records = {0}...", ds.Tables["LPBENEFITEXPDETAIL"] == null ? 0 : ds.Tables["LPBENEFITEXPDETAIL"].Rows.Count), true);
                 InsertBenefitExceptionDetail(ds.Tables["LPBENEFITEXPDETAIL"]);
 
-                Logger.Log(LoggerLevel.VERBOSE, string.Format("DXCardSendHandler: Updating LPCard and deleting CardBenefits. Records = {0}...", ds.Tables["LPCARD"].Rows.Count), true);
+                Logger.Log(LoggerLevel.VERBOSE, string.Format("DXCardSendHandler: Updating LPCard and deleting CardBenefits. Records = {0}...", ds.Tables["LPCARD"] == null ? 0 : ds.Tables["LPCARD"].Rows.Count), true);
                 UpsertLPCard(ds.Tables["LPCARD"]);
 
-                Logger.Log(LoggerLevel.VERBOSE, string.Format("DXCardSendHandler: Inserting card benefits. Records = {0}...", ds.Tables["LPCARDBENEFIT"].Rows.Count), true);
+                Logger.Log(LoggerLevel.VERBOSE, string.Format("DXCardSendHandler: Inserting card benefits. Records = {0}...", ds.Tables["LPCARDBENEFIT"] == null ? 0 : ds.Tables["LPCARDBENEFIT"].Rows.Count), true);
                 InsertLPCardBenefit(ds.Tables["LPCARDBENEFIT"]);
             }
             finally
