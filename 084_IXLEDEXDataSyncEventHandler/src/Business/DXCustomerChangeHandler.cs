@@ -28,16 +28,16 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 Logger.IndentLevel = Logger.IndentLevel + 1;
                 var ds = dxEvent.Data;
 
-                Logger.Log(LoggerLevel.VERBOSE, string.Format("DXCustomerChangeHandler: Inserting/Updating benefits and deleting exception details. Records = {0}...", ds.Tables["LPBENEFIT"].Rows.Count), true);
+                Logger.Log(LoggerLevel.VERBOSE, string.Format("DXCustomerChangeHandler: Inserting/Updating benefits and deleting exception details. Records = {0}...", ds.Tables["LPBENEFIT"] == null ? 0 : ds.Tables["LPBENEFIT"].Rows.Count), true);
                 UpsertBenefit(ds.Tables["LPBENEFIT"]);
 
-                Logger.Log(LoggerLevel.VERBOSE, string.Format("DXCustomerChangeHandler: Updating benefit exception detail. Records = {0}...", ds.Tables["LPBENEFITEXPDETAIL"].Rows.Count), true);
+                Logger.Log(LoggerLevel.VERBOSE, string.Format("DXCustomerChangeHandler: Updating benefit exception detail. Records = {0}...", ds.Tables["LPBENEFITEXPDETAIL"] == null ? 0 : ds.Tables["LPBENEFITEXPDETAIL"].Rows.Count), true);
                 InsertBenefitExceptionDetail(ds.Tables["LPBENEFITEXPDETAIL"]);
 
-                Logger.Log(LoggerLevel.VERBOSE, string.Format("DXCustomerChangeHandler: Updating LPCard. Records = {0}...", ds.Tables["LPCARD"].Rows.Count), true);
+                Logger.Log(LoggerLevel.VERBOSE, string.Format("DXCustomerChangeHandler: Updating LPCard. Records = {0}...", ds.Tables["LPCARD"] == null ? 0 : ds.Tables["LPCARD"].Rows.Count), true);
                 UpsertLPCard(ds.Tables["LPCARD"]);
 
-                Logger.Log(LoggerLevel.VERBOSE, string.Format("DXCustomerChangeHandler: Inserting/Updating LPCard benefits. Records = {0}...", ds.Tables["LPCARDBENEFIT"].Rows.Count), true);
+                Logger.Log(LoggerLevel.VERBOSE, string.Format("DXCustomerChangeHandler: Inserting/Updating LPCard benefits. Records = {0}...", ds.Tables["LPCARDBENEFIT"] == null ? 0 : ds.Tables["LPCARDBENEFIT"].Rows.Count), true);
                 // The LPCARD table is passed along too, so that benefits are cleared for every
                 // card in the event, including cards that have no incoming benefit rows.
                 DeleteInsertLPCardBenefit(ds.Tables["LPCARDBENEFIT"], ds.Tables["LPCARD"]);
