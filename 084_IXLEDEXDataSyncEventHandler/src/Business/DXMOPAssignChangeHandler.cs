@@ -160,9 +160,8 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 decimalSymbol = DBValueToCLRConverter.ToString(dr["DecimalSymbol"], "");
                 decimalPlace = DBValueToCLRConverter.ToInt(dr["DecimalPlace"], 0);
                 showInMillions = DBValueToCLRConverter.ToInt(dr["ShowInMillions"], 0);
-                // ExchangeRate is read through ToInt, so the value stored is whatever that integer
-                // conversion returns, widened to decimal.
-                exchangeRate = DBValueToCLRConverter.ToInt(dr["ExchangeRate"], 0);
+                // ExchangeRate is read through ToDecimal, so fractional rates are kept as stored.
+                exchangeRate = DBValueToCLRConverter.ToDecimal(dr["ExchangeRate"], 0);
                 isExtinct = DBValueToCLRConverter.ToInt(dr["IsExtinct"], 0);
                 _DAL.UpsertCurrency(currencyId, name,shortCode, symbol, isBase, decimalSymbol, decimalPlace, showInMillions, exchangeRate,
                     isExtinct,modifiedDate);
@@ -186,8 +185,8 @@ namespace IXLEDEX.DataSync.EventHandler.Business
             {
                 currencyId = DBValueToCLRConverter.ToString(dr["CurrencyId"], "");
                 denomination = DBValueToCLRConverter.ToString(dr["Denomination"], "");
-                // PerUnitValue is read as an integer and then widened to decimal.
-                perUnitValue = DBValueToCLRConverter.ToInt(dr["PerUnitValue"], 0);
+                // PerUnitValue is read as a decimal.
+                perUnitValue = DBValueToCLRConverter.ToDecimal(dr["PerUnitValue"], 0);
                 _DAL.UpsertCurrencyDeno(currencyId, denomination, perUnitValue);
             }
         }

@@ -175,7 +175,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
             {
                 currencyId = DBValueToCLRConverter.ToString(dr["CurrencyId"], "");
                 denomination = DBValueToCLRConverter.ToString(dr["Denomination"], "");
-                perUnitValue = DBValueToCLRConverter.ToInt(dr["PerUnitValue"], 0);
+                perUnitValue = DBValueToCLRConverter.ToDecimal(dr["PerUnitValue"], 0);
                 _DAL.UpsertCurrencyDeno(currencyId, denomination, perUnitValue);
             }
         }
