@@ -101,6 +101,23 @@ namespace NPOS.Tests
             Assert.Contains(name + " new", Views.GridTexts(Views.Show("ReportLayoutListView")));
         }
 
+        [Fact]
+        public void MOPAssignKeepsACurrencysFractionalExchangeRate()
+        {
+            int currency = Next("Currency");
+            // The event holds the store's currencies (those it leaves out are extincted) and a new one at 82.5.
+            DataTable currencies = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("POSLiteSQL").ExecuteDataSet(CommandType.Text,
+                "SELECT Id AS CurrencyId, CurrencyName AS Name, ShortCode AS Shortcode, Symbol, ExchangeRate, CAST(IsExtinct AS int) AS IsExtinct, CAST(IsBase AS int) AS IsBase,"
+                + " DecimalSymbol, DecimalPlace, CAST(ShowInMillions AS int) AS ShowInMillions FROM Currency").Tables[0].Copy();
+            currencies.TableName = "Currency";
+            currencies.Rows.Add(currency, TestData.UniqueName("DX"), "DXF", "F", 82.5m, 0, 0);
+            DataSet data = new DataSet();
+            data.Tables.Add(currencies);
+            Sync(Event("MOPASSIGN", Add(data, "MOP", "MOPId")));
+
+            Assert.Equal(82.5m, Convert.ToDecimal(TestData.Read("SELECT ExchangeRate FROM Currency WHERE Id = @id", "@id", currency)));
+        }
+
         /// <summary>Another table of the event's rows.</summary>
         private static KeyValuePair<string, DataSet> With(KeyValuePair<string, DataSet> dxEvent, string table, string[] columns, params object[][] rows)
         {

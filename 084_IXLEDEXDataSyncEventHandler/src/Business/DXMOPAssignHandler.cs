@@ -151,8 +151,8 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 decimalSymbol = DBValueToCLRConverter.ToString(dr["DecimalSymbol"], "");
                 decimalPlace = DBValueToCLRConverter.ToInt(dr["DecimalPlace"], 0);
                 showInMillions = DBValueToCLRConverter.ToInt(dr["ShowInMillions"], 0);
-                // ExchangeRate goes through the integer conversion before being stored as decimal.
-                exchangeRate = DBValueToCLRConverter.ToInt(dr["ExchangeRate"], 0);
+                // ExchangeRate goes through the decimal conversion before being stored as decimal.
+                exchangeRate = DBValueToCLRConverter.ToDecimal(dr["ExchangeRate"], 0);
                 isExtinct = DBValueToCLRConverter.ToInt(dr["IsExtinct"], 0);
                 _DAL.UpsertCurrency(currencyId, name, shortCode, symbol, isBase, decimalSymbol, decimalPlace, showInMillions, exchangeRate,
                     isExtinct, modifiedDate);
