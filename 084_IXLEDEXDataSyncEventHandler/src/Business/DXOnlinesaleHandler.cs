@@ -208,7 +208,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 itemQty = DBValueToCLRConverter.ToDecimal(rItem["QTY"], 0.00M);
                 itemamt = DBValueToCLRConverter.ToDecimal(rItem["MRP"], 0.00M);
                 itemRate = DBValueToCLRConverter.ToDecimal(rItem["RATE"], 0.00M);
-                remarks = DBValueToCLRConverter.ToString(rItem["REMARKS"], "");
+                itemRemarks = DBValueToCLRConverter.ToString(rItem["REMARKS"], "");
                 discount = DBValueToCLRConverter.ToDecimal(rItem["DISCOUNTAMT"], 0.00M);
                 shipmentchg = DBValueToCLRConverter.ToDecimal(rItem["SHIPMENTCHGAMT"], 0.00M);
                 gifwrapchg = DBValueToCLRConverter.ToDecimal(rItem["GIFTWRAPCHGAMT"], 0.00M);
