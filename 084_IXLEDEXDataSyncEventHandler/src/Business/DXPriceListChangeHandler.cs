@@ -17,8 +17,8 @@ using System.Data.SqlClient;
 namespace IXLEDEX.DataSync.EventHandler.Business
 {
     /// <summary>
-    /// Applies price list headers and then replaces their assortments. The last header's id is kept
-    /// in priceListId for the assortment step.
+    /// Applies price list headers and then replaces their assortments. The header ids are kept
+    /// in priceListIds for the assortment step.
     /// </summary>
     public class DXPriceListChangeHandler : DXEventHandlerBase
     {
@@ -29,6 +29,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
         /// over between events on the same instance.
         /// </summary>
         private int priceListId;
+        private List<int> priceListIds = new List<int>();
         #endregion
 
         #region Constructor
@@ -66,11 +67,12 @@ namespace IXLEDEX.DataSync.EventHandler.Business
 
         public void UpsertPriceLists(DataTable priceLists)
         {
+            priceListIds.Clear();
             foreach (DataRow dr in priceLists.Rows)
             {
-                // Each row overwrites the field, so with several price lists only the last id is
-                // used for the assortments.
+                // Each row overwrites the field; every id is also kept for the assortments.
                 priceListId = DBValueToCLRConverter.ToInt(dr["PriceListId"], 0);
+                priceListIds.Add(priceListId);
                 string priceListName = DBValueToCLRConverter.ToString(dr["PriceListName"], "");
                 string remarks = DBValueToCLRConverter.ToString(dr["Remarks"], "");
                 DateTime? lastModifiedOn = DBValueToCLRConverter.ToNullableDateTime(dr["LastModifiedOn"]);
@@ -92,14 +94,15 @@ namespace IXLEDEX.DataSync.EventHandler.Business
         }
 
         /// <summary>
-        /// Replaces assortments, as a delete then insert, for the price list id kept by the last
-        /// header upsert. Every row is stored under that id, whatever list it came from.
+        /// Replaces assortments, as a delete then insert, for the price list ids kept by the last
+        /// header upsert. Each row is stored under its own PriceListId when the row carries one.
         /// </summary>
         public void InsertPriceListAssortments(DataTable priceListAssortments)
         {
             // The filter is built from an int, so it needs no quoting. With an empty PriceList
             // table it targets PriceListId = 0.
-            _DAL.DeletePriceListAssortments("PriceListId = " + priceListId);
+            foreach (int id in priceListIds.DefaultIfEmpty(priceListId).Distinct())
+                _DAL.DeletePriceListAssortments("PriceListId = " + id);
 
             foreach (DataRow dr in priceListAssortments.Rows)
             {
@@ -123,8 +126,9 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 decimal? priceTo = DBValueToCLRConverter.ToNullableDecimal(dr["PriceTo"]);
                 decimal? priority = DBValueToCLRConverter.ToNullableDecimal(dr["Priority"]);
 
-                // priceListId comes from the header step, not from the assortment row.
-                _DAL.InsertPriceListAssortment(priceListAssortmentId, priceListId, division, section, department, article, cat1, cat2, cat3, cat4, cat5, cat6, dateFrom, dateTo,
+                // The row's PriceListId is used when present, else the id from the header step.
+                int rowPriceListId = dr.Table.Columns.Contains("PriceListId") ? DBValueToCLRConverter.ToInt(dr["PriceListId"], priceListId) : priceListId;
+                _DAL.InsertPriceListAssortment(priceListAssortmentId, rowPriceListId, division, section, department, article, cat1, cat2, cat3, cat4, cat5, cat6, dateFrom, dateTo,
                                                discountFactor, itemId, exceptionBasis, priceFrom, priceTo, priority);
             }
 
