@@ -40,7 +40,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 Logger.IndentLevel++;
                 DataSet ds = dxEvent.Data;
 
-                Logger.Log(LogLevel.Debug, string.Format("DXReportLayoutChangeHandler: Updating Report Layout Records = {0}...", ds.Tables["ReportLayout"].Rows.Count), true);
+                Logger.Log(LogLevel.Debug, string.Format("DXReportLayoutChangeHandler: Updating Report Layout Records = {0}...", ds.Tables["ReportLayout"] == null ? 0 : ds.Tables["ReportLayout"].Rows.Count), true);
                 UpdateReportLayouts(ds.Tables["ReportLayout"]);
 
             }
