@@ -35,9 +35,9 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                Logger.IndentLevel++;
                ds = dxEvent.Data;
 
-                // Rows.Count is read before the null check in the insert method, so a missing
-                // "POSSMSTasks" table fails here first.
-                Logger.Log(LogLevel.Debug, string.Format("DXSMSTaskAssignChangeHandler: Updating POS SMSTaskAssign. Records = {0}...", ds.Tables["POSSMSTasks"].Rows.Count), true);
+                // A missing "POSSMSTasks" table is logged as zero records and handled by the
+                // null check in the insert method.
+                Logger.Log(LogLevel.Debug, string.Format("DXSMSTaskAssignChangeHandler: Updating POS SMSTaskAssign. Records = {0}...", ds.Tables["POSSMSTasks"] == null ? 0 : ds.Tables["POSSMSTasks"].Rows.Count), true);
                 InsertPOSSMSTaskAssignChange(ds.Tables["POSSMSTasks"]);
             }
             finally
