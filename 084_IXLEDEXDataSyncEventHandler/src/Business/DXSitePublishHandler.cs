@@ -1888,6 +1888,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 layoutId = VeldeBex.DBValueToCLRConverter.ToInt(dr["LayoutId"], 0);
                 layouttName = VeldeBex.DBValueToCLRConverter.ToString(dr["LayoutName"], "");
                 strReportType = VeldeBex.DBValueToCLRConverter.ToString(dr["ReportType"], "");
+                printingImage = null;
                 if (dr["LayoutData"] != System.DBNull.Value)
                     printingImage = (byte[])dr["LayoutData"];
                 printingMode = VeldeBex.DBValueToCLRConverter.ToString(dr["PrintingMode"], "");
