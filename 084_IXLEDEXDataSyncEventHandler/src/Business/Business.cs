@@ -472,6 +472,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
         /// </summary>
         public void UpsertPriceLists(DataTable priceLists)
         {
+            _priceListsToBeAffected.Clear();
             ExtinctPriceLists(priceLists);
             foreach (DataRow rec in priceLists.Rows)
             {

@@ -29,10 +29,10 @@ namespace IXLEDEX.DataSync.EventHandler.Business
         /// </summary>
         DateTime _entryDocDate = DateTime.Now;
         /// <summary>
-        /// Holds the ids of every price list extincted or upserted by this instance.
+        /// Holds the ids of every price list extincted or upserted by the current event.
         /// InsertPriceListAssortments uses it to decide which assortments to delete. It is filled
-        /// only by UpsertPriceLists and ExtinctPriceLists and is never cleared, so it only grows
-        /// for the life of the instance.
+        /// only by UpsertPriceLists and ExtinctPriceLists and is cleared when UpsertPriceLists
+        /// starts.
         /// </summary>
         List<int> _priceListsToBeAffected = null;
 
@@ -2252,6 +2252,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
         /// </summary>
         public void UpsertPriceLists(DataTable priceLists)
         {
+            _priceListsToBeAffected.Clear();
             ExtinctPriceLists(priceLists);
            
             foreach (DataRow dr in priceLists.Rows)

@@ -1239,6 +1239,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
         /// </summary>
         public void UpsertPriceLists(DataTable priceLists)
         {
+            _priceListsToBeAffected.Clear();
             ExtinctPriceLists(priceLists);
             foreach (DataRow drPriceList in priceLists.Rows)
             {
@@ -1418,10 +1419,11 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 LayoutId = DBValueToCLRConverter.ToInt(dr["LayoutId"], 0);
                 LayoutName = DBValueToCLRConverter.ToString(dr["LayoutName"], "");
                 ReportType = DBValueToCLRConverter.ToString(dr["ReportType"], "");
-                // When the column is null, the value from the previous row is kept, because the
-                // variable lives outside the loop.
+                // When the column is null, no layout data is passed for this row.
                 if (dr["LayoutData"] != DBNull.Value)
                     LayoutData = (byte[])dr["LayoutData"];
+                else
+                    LayoutData = null;
                 PrintingMode = DBValueToCLRConverter.ToString(dr["PrintingMode"], "");
                 LayoutOwner = DBValueToCLRConverter.ToString(dr["LayoutOwner"], "");
                 Category = DBValueToCLRConverter.ToString(dr["Category"], "");
