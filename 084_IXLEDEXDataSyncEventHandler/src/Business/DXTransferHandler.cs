@@ -127,10 +127,10 @@ namespace IXLEDEX.DataSync.EventHandler.Business
             }
             catch(Exception ex)
             {
-                // The exception is logged and not rethrown. HandleEvent then goes on with whatever
-                // rows are still in the tables, so a failure partway through can leave some
-                // duplicate documents in place.
+                // The exception is logged and rethrown, so HandleEvent stops before any save step
+                // and no document the store already holds is written again.
                 Logger.Log(LogLevel.EXTENDED, $"ERROR during deleting existing GrcAdviceDoc, Message: " + ex.Message);
+                throw;
             }
         }
         /// <summary>
