@@ -434,7 +434,7 @@ namespace IXLEDEX.DataSync.EventHandler.DataAccess.SQL
         }
         public DataSet GetPolicies(string policySettingCode)
         {
-            return LoggedGetDataSet("v_LocalPolicyDetails", new ColumnList("policySettingCode"), null, null);
+            return LoggedGetDataSet("v_LocalPolicyDetails", new ColumnList("policySettingCode"), new FilterCriteria("policySettingCode='" + QuoteSqlValue(policySettingCode) + "'"), null);
         }
         public DataSet GetAllReportLayoutsSentByParent()
         {
