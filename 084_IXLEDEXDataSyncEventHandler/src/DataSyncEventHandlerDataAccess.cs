@@ -87,13 +87,12 @@ namespace IXLEDEX.DataSync.EventHandler
             }
 
             /// <summary>
-            /// The decimals are turned into text with the current culture, so the statement depends
-            /// on that culture writing '.' as the decimal separator; a culture that uses ','
-            /// produces SQL the server reads differently.
+            /// The decimals are turned into text with the invariant culture, so the statement
+            /// always uses '.' as the decimal separator whatever the current culture.
             /// </summary>
             public void UpdateVatInPOSBillItem(int id, decimal taxAmt, decimal taxableAmt)
             {
-                string strSQLString = "UPDATE POSBillItem SET TaxAmt = " + taxAmt + " , TaxableAmt = " + taxableAmt + " WHERE ID = " + id;
+                string strSQLString = "UPDATE POSBillItem SET TaxAmt = " + taxAmt.ToString(System.Globalization.CultureInfo.InvariantCulture) + " , TaxableAmt = " + taxableAmt.ToString(System.Globalization.CultureInfo.InvariantCulture) + " WHERE ID = " + id;
                 RunLoggedExecuteNonQuery_Local(strSQLString);
             }
 
