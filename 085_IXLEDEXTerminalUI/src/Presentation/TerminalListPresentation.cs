@@ -51,7 +51,6 @@ namespace IXLEDEX.Terminal.UI.Presentation
 
             this.UnbindFromDomainModels();
             base.OnDispose();
-            base.OnDispose();
         }
 
         public BindingSource List
