@@ -161,11 +161,13 @@ namespace IXLEDEX.SQLDBManager
         {
             get
             {
-                // The flag is only ever set to true here and never cleared, so once a mismatch has
-                // been seen the notification stays visible for the life of this object, even after
-                // a later refresh fixes it. It also stays false when no location is recorded,
-                // although FullBackupNotification then returns a message.
-                if (!string.IsNullOrEmpty(_backup.LastFullBackupLocation))
+                // The flag is recomputed on every read, so the notification follows the current
+                // state of the backup record and its archive. It is also set when no location is
+                // recorded, matching the message FullBackupNotification then returns.
+                _fullBackupFileNotificationVisible = false;
+                if (string.IsNullOrEmpty(_backup.LastFullBackupLocation))
+                    _fullBackupFileNotificationVisible = true;
+                else
                 {
                     if (!File.Exists(_fullBackupFile))
                         _fullBackupFileNotificationVisible = true;
