@@ -153,13 +153,13 @@ namespace IXLEDEX.Currency.UI.Presentation
 
             // Event data carries the updated currency id; anything that does not parse as an int
             // is ignored.
-            if (int.TryParse(e.EventData.ToString(), out id))
+            if (_currencyList != null && int.TryParse(e.EventData.ToString(), out id))
             {
                 FilterCriteria criteria = new FilterCriteria("CurrencyId = " + id);
                 DataSet tempList = _currencyModel.GetList(listConfig.Columns, criteria, (SortOrder)null);
                 // Merge matches on the "CurrencyId" primary key set in PrepareList, so the saved
-                // row replaces the old one instead of being added twice. This assumes the list was
-                // already loaded, since _currencyList is otherwise null.
+                // row replaces the old one instead of being added twice. A list not yet loaded is
+                // skipped; its first load reads the saved row anyway.
                 _currencyList.Tables[0].Merge(tempList.Tables[0]);
             }
         }
