@@ -70,7 +70,7 @@ namespace IXLEDEX.ItemMaster.UI.Presentation
             _itemViewUI.ControlBox = true;
 
             // The policy value picks the image source; any value other than LOCAL or HOAPI leaves
-            // _itemImageReader null, and ViewImage only turns NONE away before using it.
+            // _itemImageReader null, and ViewImage turns those values away before using it.
             _imageReader = (string)PolicySettingReader.Read("ItemImageView");
             if(_imageReader.ToUpper() == "LOCAL")
             {
@@ -294,7 +294,7 @@ namespace IXLEDEX.ItemMaster.UI.Presentation
         {
             // NONE means store policy forbids item pictures; the check runs before anything else
             // so the user gets a warning and not an error.
-            if (_imageReader.ToUpper() == "NONE")
+            if (_imageReader.ToUpper() == "NONE" || _itemImageReader == null)
             {
                 WindowsHelper.ShowMessage("User is not allowed to view the image as per policy [Display Item Image at POS].", MessageBoxIcon.Warning);
                 return;
