@@ -922,8 +922,18 @@ namespace VeldeBex
             SplashScreenManager.ShowForm(this, typeof(ProgressForm), true,true);
             Thread.Sleep(25);
 
-            dbScript.GenerateScripts(conn,folderBrowserDialog1.SelectedPath);
-            Thread.Sleep(25);
+            try
+            {
+                dbScript.GenerateScripts(conn,folderBrowserDialog1.SelectedPath);
+                Thread.Sleep(25);
+            }
+            catch (Exception ex)
+            {
+                Logger.LogError(ex);
+                SplashScreenManager.CloseForm(false);
+                VeldeBex.Windows.Forms.WindowsHelper.ShowMessage("An error occured.\n\n" + ex.Message, MessageBoxIcon.Error, MessageBoxButtons.OK);
+                return;
+            }
 
             SplashScreenManager.CloseForm(false);
         }
