@@ -1767,11 +1767,11 @@ namespace IXLEDEX.GoodReceive.Business
 
             // When the policy is on, the check returns at once, so a damaged-quantity failure is
             // reported only after the received quantity passes. With a sale factor of 6, receiving
-            // 12 passes and receiving 10 fails. A sale factor of 0 makes the modulo throw
-            // DivideByZeroException.
+            // 12 passes and receiving 10 fails. A sale factor of 0 skips the multiple
+            // check.
             if (Convert.ToBoolean(PolicySettingReader.Read("AcceptSaleFactorMultipleQty")))
             {
-                if ((receiveQty % itemSaleFactor) != 0)
+                if (itemSaleFactor != 0 && (receiveQty % itemSaleFactor) != 0)
                 {
                     reason = string.Format("Received quantity must be a multiple of the sale factor ('{0}') for this item.", itemSaleFactor);
                     res = RowValidationResults.Incomplete;
@@ -1780,7 +1780,7 @@ namespace IXLEDEX.GoodReceive.Business
             }
             if (Convert.ToBoolean(PolicySettingReader.Read("AcceptSaleFactorMultipleQty")))
             {
-                if ((damageQty % itemSaleFactor) != 0)
+                if (itemSaleFactor != 0 && (damageQty % itemSaleFactor) != 0)
                 {
                     reason = string.Format("Damaged quantity must be a multiple of the sale factor ('{0}') for this item.", itemSaleFactor);
                     res = RowValidationResults.Incomplete;
