@@ -21,7 +21,7 @@ namespace IXLEDEX.POS.Invoice.Business
         {
 
         }
-        public BeforeSaveException(string message)
+        public BeforeSaveException(string message) : base(message)
         {
             _message = message;
         }
