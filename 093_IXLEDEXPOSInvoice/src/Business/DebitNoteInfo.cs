@@ -180,7 +180,7 @@ namespace IXLEDEX.POS.Invoice.Business
                     if (dsInvoice.Tables[0].Rows.Count == 0)
                         debitNoteInfo._DNABillNo = string.Empty;
                     else
-                        debitNoteInfo._DNABillNo = DBValueToCLRConverter.ToString(dsDebitNote.Tables[0].Rows[0]["BillNo"], "");
+                        debitNoteInfo._DNABillNo = DBValueToCLRConverter.ToString(dsInvoice.Tables[0].Rows[0]["BillNo"], "");
                 }
 
                 // A NULL date falls back to the current time, as in Reset_Values.
