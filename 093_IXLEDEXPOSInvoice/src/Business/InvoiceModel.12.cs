@@ -311,7 +311,8 @@ namespace IXLEDEX.POS.Invoice.Business
                 catch (Exception ex)
                 {
                     Logger.LogToFile("Process Capillary Redemption Error: " + ex.Message);
-                    afterSaveException.Data.Add("CAPILLARYREDEMPTION", "There was an error processing your request. Kindly get in touch with your system administrator.");
+                    if (!afterSaveException.Data.Contains("CAPILLARYREDEMPTION"))
+                        afterSaveException.Data.Add("CAPILLARYREDEMPTION", "There was an error processing your request. Kindly get in touch with your system administrator.");
 
                     performingPostSaveActivityFailed = true;
                 }
@@ -360,7 +361,8 @@ namespace IXLEDEX.POS.Invoice.Business
                 {
                     Logger.LogToFile("Process Capillary Redemption Error: " + ex.Message);
                     Logger.LogError(ex);
-                    afterSaveException.Data.Add("CAPILLARYREDEMPTION", "There was an error processing your request. Kindly get in touch with your system administrator.");
+                    if (!afterSaveException.Data.Contains("CAPILLARYREDEMPTION"))
+                        afterSaveException.Data.Add("CAPILLARYREDEMPTION", "There was an error processing your request. Kindly get in touch with your system administrator.");
 
                     performingPostSaveActivityFailed = true;
                 }
