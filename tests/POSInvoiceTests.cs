@@ -151,6 +151,29 @@ namespace NPOS.Tests
             Assert.Equal(new object[] { "POSBill", "Cash", 450m }, new[] { row["Source"], row["MOPDesc"], row["Amount"] });
         }
 
+        [Fact]
+        public void AmountBillDiscountUnderItsCapIsSpreadAsEntered()
+        {
+            string name = TestData.UniqueName("Bill 50");
+            TestData.Execute("INSERT INTO Discount (DiscountName, Factor, Basis, IsChangeableAtPOS, ApplicableAt, AppliesTo, MaxDiscAmt, IsExtinct)"
+                + " VALUES (@Name, 50, 'A', true, 'M', 'POSBILL', 100, false)", "@Name", name);
+            try
+            {
+                OpenSession();
+                IInvoice invoice = NewBill();
+                AddItem(invoice, Shirt, 1);
+                AddItem(invoice, Jeans, 1);
+
+                invoice.DiscountInvoice(TestData.Read("SELECT Id FROM Discount WHERE DiscountName = @Name", "@Name", name).ToString(), 50m);
+
+                Assert.Equal(50m, invoice.POSBillItems.Cast<POSBillItemCollection.POSBillItem>().Sum(l => l.MDiscountAmt));
+            }
+            finally
+            {
+                TestData.Execute("DELETE FROM Discount WHERE DiscountName = @Name", "@Name", name);
+            }
+        }
+
         internal static IInvoice NewBill()
         {
             IInvoice invoice = Unity.Instance.Resolve<IInvoice>();

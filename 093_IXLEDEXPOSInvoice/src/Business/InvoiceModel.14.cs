@@ -344,15 +344,15 @@ namespace IXLEDEX.POS.Invoice.Business
                 // The bill-level IGrossAmt property is overwritten here with the sum over
                 // non-returned rows and used as the spreading base.
                 IGrossAmt = ToDecimal(_posBillItems.Compute("Sum(IGrossAmt)", "RefPOSBillItemId is null"));
-                maxPOSBillItemSerial = DBValueToCLRConverter.ToInt(_posBillItems.Compute("Max(SerialNo)", "RefPOSBillItemId is null"), 0);
+                maxPOSBillItemSerial = DBValueToCLRConverter.ToInt(_posBillItems.Compute("Max(SerialNo)", "RefPOSBillItemId is null and Qty > 0"), 0);
 
                 totalDistributedDiscountAmt = 0;
                 itemWiseRowDiscAmt = 0;
 
                 foreach (POSBillItemCollection.POSBillItem posBillItem in _posBillItems.Rows)
                 {
-                    // Only positive quantity rows receive loyalty discount; if the highest serial
-                    // has Qty 0 or less, no row takes the remainder.
+                    // Only positive quantity rows receive loyalty discount; the highest serial
+                    // among them takes the remainder.
                     if (posBillItem.Qty <= 0)
                         continue;
 
@@ -402,11 +402,11 @@ namespace IXLEDEX.POS.Invoice.Business
 
             using (BypassAuthorizationChecks)
             {
-                totalMGrossAmt = ToDecimal(_posBillItems.Compute("Sum(MGrossAmt)", "RefPOSBillItemId is null"));
+                totalMGrossAmt = ToDecimal(_posBillItems.Compute("Sum(MGrossAmt)", "RefPOSBillItemId is null and IsBillDiscountApplicable = 1"));
                 // The reward cannot exceed the eligible total, e.g. 500 requested on a 400 total
                 // spreads 400.
                 discountAmount = Math.Abs(totalMGrossAmt) < discountAmount ? totalMGrossAmt : discountAmount;
-                maxPOSBillItemSerial = DBValueToCLRConverter.ToInt(_posBillItems.Compute("Max(SerialNo)", "RefPOSBillItemId is null"), 0);
+                maxPOSBillItemSerial = DBValueToCLRConverter.ToInt(_posBillItems.Compute("Max(SerialNo)", "RefPOSBillItemId is null and IsBillDiscountApplicable = 1"), 0);
 
                 totalDistributedDiscountAmt = 0;
                 itemWiseRowDiscAmt = 0;
@@ -577,9 +577,9 @@ namespace IXLEDEX.POS.Invoice.Business
                     posBillItem.MDiscountDesc = InvoiceDiscount.DiscountDesc;
                     posBillItem.MDiscountBasis = InvoiceDiscount.Basis;
                     posBillItem.MDiscountFactor = ToDecimal(InvoiceDiscount.Factor);
-                    // The bill discount is always worked out as a percentage of IGrossAmt to
-                    // compare with the cap, even for amount basis.
-                    billDiscAmt = (IGrossAmt * ToDecimal(InvoiceDiscount.Factor)) / 100;
+                    // The bill discount is worked out as an amount to compare with the cap:
+                    // the factor itself for amount basis, a percentage of IGrossAmt otherwise.
+                    billDiscAmt = InvoiceDiscount.Basis == "A" ? ToDecimal(InvoiceDiscount.Factor) : (IGrossAmt * ToDecimal(InvoiceDiscount.Factor)) / 100;
 
 
                     if (maxDiscAmt != null && billDiscAmt > maxDiscAmt)
