@@ -384,16 +384,20 @@ namespace IXLEDEX.POS.Invoice.Business
                 List<KeyValuePair<int, int>> list
                     = oldAndNewMopIdsCorrelationDict.ToList();
 
-                // Remapping runs from the highest old id down, so a row moved to a new id is not
-                // picked up again when a lower old id is processed. Without the reverse, for
-                // example, ids 3→2 and then 2→1 would chain the same rows.
+                // The rows for every old id are selected before any row is moved, so a row moved
+                // to a new id is not picked up again by a later mapping. Otherwise, for example,
+                // ids 3→2 and then 2→1 would chain the same rows.
                 list.Reverse();
+
+                Dictionary<int, POSBillItemCollection.POSBillMOPDenoRow[]> denosByOldId = list.ToDictionary(
+                    kvp => kvp.Key,
+                    kvp => (POSBillItemCollection.POSBillMOPDenoRow[])this._posBillMOPDenos.
+                        Select("POSBillMOPId = " + kvp.Key));
 
                 foreach (KeyValuePair<int, int> kvp in list)
                 {
                     POSBillItemCollection.POSBillMOPDenoRow[] posBillMOPDenominations
-                        = (POSBillItemCollection.POSBillMOPDenoRow[])this._posBillMOPDenos.
-                        Select("POSBillMOPId = " + kvp.Key);
+                        = denosByOldId[kvp.Key];
 
                     foreach (POSBillItemCollection.POSBillMOPDenoRow mopDenomination in posBillMOPDenominations)
                         mopDenomination.POSBillMOPId = oldAndNewMopIdsCorrelationDict[kvp.Key];
@@ -720,6 +724,9 @@ namespace IXLEDEX.POS.Invoice.Business
                 // deleted row is still enumerated in the Rows collection.
                 foreach (POSBillItemCollection.POSBillMOPDenoRow row in POSBillMOPDenos.Rows)
                 {
+                    if (row.RowState == DataRowState.Deleted)
+                        continue;
+
                     if (!row.IsPerUnitValueNull() && 
                         !row.IsNoOfUnitsNull())
                     {
