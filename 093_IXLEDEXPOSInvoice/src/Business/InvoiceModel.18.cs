@@ -324,6 +324,8 @@ namespace IXLEDEX.POS.Invoice.Business
                     // A blank VAT code looks up code "-1" and clears the line's tax description
                     // and percent.
                     _tax = NPOS.Types.LocalVAT.VATInfo.Get("-1", AppContext.CurrentDate);
+                    item.VATId = _tax.VATId;
+                    item.VATBasis = _tax.Basis;
                     item.TaxDescription = null;
                     item.TaxPercent = 0.00M;
                 }
