@@ -203,11 +203,13 @@ namespace IXLEDEX.POS.Invoice.Business
                 throw new BLLException(
                     string.Format(AppContext.ResourceManager.GetString("Invoice_InvalidDiscountAmt"), factorOverride));
             // The base for the bill discount is the sum over eligible sale lines only. Return
-            // lines and lines not flagged for bill discount are left out. This sum is also the
-            // value compared with the minimum bill value below.
-            IGrossAmt = ToDecimal(_posBillItems.Compute(
-                "Sum(IGrossAmt)",
-                "RefPOSBillItemId is null and IsBillDiscountApplicable = 1"));
+            // lines and lines to which the new discount does not apply are left out. This sum is
+            // also the value compared with the minimum bill value below.
+            decimal eligibleGrossAmt = 0;
+            foreach (POSBillItemCollection.POSBillItem item in _posBillItems)
+                if (item.IsRefPOSBillItemIdNull() && DiscountInfo.IsDiscountApplicableToItem(item.ItemInfo, discount))
+                    eligibleGrossAmt += ToDecimal(item["IGrossAmt"]);
+            IGrossAmt = eligibleGrossAmt;
             if (!discount.IsChangeableAtPOS && discount.Factor != factorOverride)
                 throw new BLLException(
                     String.Format(AppContext.ResourceManager.GetString("Invoice_DiscountFactorChangeableAtPOS"), discount.DiscountDesc));
@@ -587,11 +589,12 @@ namespace IXLEDEX.POS.Invoice.Business
             if (_currentTerminal.POSMode != POSMode.DeliverySlipEntry)
                 return 0;
 
+            int id;
+
             using (System.Transactions.TransactionScope ts =
                 VeldeBex.Core.TransactionScopeFactory.CreateTransactionScope())
             {
-                // The earlier held slip is cancelled inside its own transaction, which completes
-                // here.
+                // The earlier held slip is cancelled inside the same transaction as the new save.
                 if (_deliverySlipHoldId != 0)
                 {
                     DataSet dataSetH = _DAL.GetHeldDeliverySlips(null,
@@ -604,19 +607,8 @@ namespace IXLEDEX.POS.Invoice.Business
                     }
                 }
 
-                _performanceTrace.TraceEvent(
-                    TraceEventType.Verbose, 0,
-                    TraceFormatter.Format(this, "Commit start"));
-                ts.Complete();
-
-                _performanceTrace.TraceEvent(
-                    TraceEventType.Verbose, 0,
-                    TraceFormatter.Format(this, "Commit complete"));
-            }
-
-            // This save runs after the transaction scope above has been disposed, so it is not
-            // part of that transaction.
-            int id = _DAL.HoldDeliverySlip(
+                // This save runs inside the same transaction as the cancel above.
+                id = _DAL.HoldDeliverySlip(
                     BillDate,
                     _currentTerminal.TerminalId,
                     _currentTerminal.StockPoint.StockPointId,
@@ -634,6 +626,16 @@ namespace IXLEDEX.POS.Invoice.Business
                     AppContext.CurrentDate,
                     POSBillItems,
                     Customer.CustomerId);
+
+                _performanceTrace.TraceEvent(
+                    TraceEventType.Verbose, 0,
+                    TraceFormatter.Format(this, "Commit start"));
+                ts.Complete();
+
+                _performanceTrace.TraceEvent(
+                    TraceEventType.Verbose, 0,
+                    TraceFormatter.Format(this, "Commit complete"));
+            }
 
             this._applicablePromosInBill.Clear();
 
@@ -730,9 +732,9 @@ namespace IXLEDEX.POS.Invoice.Business
                 var discountPercent = Convert.ToDecimal(factorOverride / netAmount) * 100;
                 if (type == "P")
                 {
-                    // On a percentage discount, the factor itself is checked against both the
-                    // percent limit and the amount limit.
-                    if (factorOverride > maxAllDiscPercent||factorOverride > maxAllDiscAmt)
+                    // On a percentage discount, the factor is checked against the percent limit,
+                    // and the amount it gives on the amount passed in against the amount limit.
+                    if (factorOverride > maxAllDiscPercent||factorOverride * netAmount / 100 > maxAllDiscAmt)
                     {
                         return false;
                     }
@@ -741,9 +743,9 @@ namespace IXLEDEX.POS.Invoice.Business
                 }
                 else if (type == "A")
                 {
-                    // On an amount discount, the derived percentage is checked against both the
-                    // percent limit and the amount limit.
-                    if (discountPercent > maxAllDiscPercent || discountPercent > maxAllDiscAmt)
+                    // On an amount discount, the derived percentage is checked against the percent
+                    // limit, and the factor itself against the amount limit.
+                    if (discountPercent > maxAllDiscPercent || factorOverride > maxAllDiscAmt)
                     {
                         return false;
                     }
