@@ -101,7 +101,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
                 // With the policy on, the quantity must be an exact multiple of the item's
                 // SaleFactor. For example, factor 0.5 accepts 1.5 but rejects 1.2.
-                if(proposedQty % itemsalefactor != 0)
+                if(itemsalefactor != 0 && proposedQty % itemsalefactor != 0)
                 {
                     throw new BLLException(string.Format(VeldeBex.AppContext.ResourceManager.GetString("Invoice_ItemQtyMultipleOfSalefactor"), itemsalefactor));
 
