@@ -798,7 +798,7 @@ namespace IXLEDEX.POS.Invoice.Business
                 POSBillItemCollection.POSBillMOP mopRow = (POSBillItemCollection.POSBillMOP)e.Row;
 
                 // vouchers allowing negative tender are stored as negative amounts
-                if (mopRow.MOPType == "VCH" && mopRow.AllowNegativeTender > 0 && mopRow.Tender >= 0)
+                if (mopRow.MOPType == "VCH" && mopRow.AllowNegativeTender > 0 && mopRow.Tender > 0)
                 {
                     using (BypassAuthorizationChecks)
                     {
