@@ -540,11 +540,11 @@ namespace IXLEDEX.POS.Invoice.Business
         {
             get
             {
-                return GetProperty("DiscountAmt", _discountAmt, decimal.Zero);
+                return GetProperty("MaxDiscountAmt", maxDiscAmt.GetValueOrDefault(), decimal.Zero);
             }
             private set
             {
-                SetProperty("DiscountAmt", ref _discountAmt, value);
+                SetProperty("MaxDiscountAmt", ref maxDiscAmt, (decimal?)value);
             }
         }
 
