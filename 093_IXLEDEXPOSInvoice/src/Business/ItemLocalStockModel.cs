@@ -32,7 +32,7 @@ namespace IXLEDEX.POS.Invoice.Business
                 throw new BLLException("Stock is not maintained for non-inventory items.");
             string itemId = VeldeBex.DBValueToCLRConverter.ToString(itemDS.Tables[0].Rows[0]["ItemId"], "");
 
-            DataSet stockDS = GetItemStock(barcode);
+            DataSet stockDS = GetItemStock(VeldeBex.DBValueToCLRConverter.ToString(itemDS.Tables[0].Rows[0]["Barcode"], ""));
 
             ItemStock stock = new ItemStock();
 
