@@ -250,7 +250,7 @@ namespace IXLEDEX.POS.Invoice.Business
                 theInfo._effectiveFrom = DBValueToCLRConverter.ToNullableDateTime(dtDiscountBenefit.Rows[0]["EffectiveFrom"]);
                 theInfo._benefitName = DBValueToCLRConverter.ToString(dtDiscountBenefit.Rows[0]["Benefit"], "");
                 theInfo._discountFactor = DBValueToCLRConverter.ToDecimal(dtDiscountBenefit.Rows[0]["DisFactor"], 0.00M);
-                theInfo._loyaltyBenefitApplicabilityDuringBillPromo = DBValueToCLRConverter.ToString(dtDiscountBenefit.Rows[0]["IsApplicableForPromoItem"], "A");
+                theInfo._loyaltyBenefitApplicabilityDuringBillPromo = DBValueToCLRConverter.ToString(dtDiscountBenefit.Rows[0]["IsApplOnBillPromoItem"], "A");
                 theInfo._loyaltyBenefitApplicabilityDuringItemPromo = DBValueToCLRConverter.ToInt(dtDiscountBenefit.Rows[0]["IsapplicableForPromoItem"], 0);
                 theInfo._exceptions = posCustomerDataAccess.GetBenefitExceptions(theInfo._LPBenefitId);
                 theInfo._isDiscBenefitActive = DBValueToCLRConverter.ToBoolean(dtDiscountBenefit.Rows[0]["IsActive"]) ? "Yes" : "No";
