@@ -92,7 +92,7 @@ namespace IXLEDEX.POS.Invoice.Business.Loyalty
           {
             // The search key is the store CUID and the bill item id joined by a dash, so both
             // parts must match the search row's format.
-            var billDetailRows = _invoice.POSBillSearchItems.Where( i => i.POSBILLITEMID == item.RefStoreCUID + "-" + item.POSBillItemId.ToString() );
+            var billDetailRows = _invoice.POSBillSearchItems.Where( i => i.POSBILLITEMID == item.RefStoreCUID + "-" + item.RefPOSBillItemId.ToString() );
             if ( billDetailRows.Count() > 0 )
             {
               var row = billDetailRows.ToList()[0];
