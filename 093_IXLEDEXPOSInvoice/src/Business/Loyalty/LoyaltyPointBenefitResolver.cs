@@ -135,13 +135,15 @@ namespace IXLEDEX.POS.Invoice.Business.Loyalty
           }
         }
 
-        // A rule with no group or category set returns whatever has matched so far and ignores the
+        // A rule with no group, category or description set returns whatever has matched so far and ignores the
         // rest of the lines.
         if ( exceptionRule.IsDivisionNull() && exceptionRule.IsSectionNull() && exceptionRule.IsDepartmentNull()
                   && exceptionRule.IsArticleNull()
                   && exceptionRule.IsCat1Null() && exceptionRule.IsCat2Null() && exceptionRule.IsCat3Null()
                   && exceptionRule.IsCat4Null()
-                  && exceptionRule.IsCat5Null() && exceptionRule.IsCat6Null() )
+                  && exceptionRule.IsCat5Null() && exceptionRule.IsCat6Null()
+                  && exceptionRule.IsDesc1Null() && exceptionRule.IsDesc2Null() && exceptionRule.IsDesc3Null()
+                  && exceptionRule.IsDesc4Null() && exceptionRule.IsDesc5Null() && exceptionRule.IsDesc6Null() )
         {
           Logger.LogToFile( "All exception conditions are null for the current exception. Skipping this row..." );
           return items.ToArray();
