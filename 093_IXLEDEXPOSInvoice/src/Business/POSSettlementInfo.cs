@@ -94,9 +94,8 @@ namespace IXLEDEX.POS.Invoice.Business
         {
             _settlementId = 0;
             _settledOn = null;
-            // The settled-by user is reset in place, so it must already be assigned when values
-            // are reset.
-            _settledBy.Reset();
+            // The settled-by user is reset in place when it has been assigned.
+            if (_settledBy != null) _settledBy.Reset();
             _statusDisplay = "";
         }
         #endregion
