@@ -35,6 +35,26 @@ namespace NPOS.Tests
             Assert.Contains(itemName, items);
         }
 
+        [Fact]
+        public void CountMetByOneLineOfThreeReturnsTheLine()
+        {
+            IXLEDEX.POS.Invoice.Business.Promotion.Assortment assortment = new IXLEDEX.POS.Invoice.Business.Promotion.Assortment();
+            IXLEDEX.POS.Invoice.Business.POSBillItemCollection.AssortmentIncludeRow include = assortment.IncludeItems.NewAssortmentIncludeRow();
+            include.ItemId = "POSITEM01";
+            assortment.IncludeItems.Rows.Add(include);
+            IXLEDEX.POS.Invoice.Business.POSBillItemCollection.POSBillItemDataTable bill = new IXLEDEX.POS.Invoice.Business.POSBillItemCollection.POSBillItemDataTable();
+            IXLEDEX.POS.Invoice.Business.POSBillItemCollection.POSBillItem line = bill.NewPOSBillItem();
+            line.ItemInfo = NPOS.Types.ItemMaster.ItemInfo.Get("8901000000017");
+            line.Qty = 3;
+            line.RSP = 450;
+            bill.Rows.Add(line);
+
+            var matched = IXLEDEX.POS.Invoice.Business.Promotion.AssortmentFetcher.GetMatchingItems(assortment, bill, false, false, false,
+                new IXLEDEX.POS.Invoice.Business.Promotion.PriceSortingInfo("RSP", VeldeBex.SortOrders.Descending), 3, false);
+
+            Assert.Equal(new[] { line }, matched);
+        }
+
         /// <summary>
         /// A promotion applicable this month with one benefit line, whose assortment includes one
         /// new item, as the head office sends it; returns the item's name.

@@ -99,8 +99,9 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
                 {
                     // The first N matched lines in sort order are returned. The count is a number
                     // of lines, while the check above uses summed quantity.
-                    matched = new POSBillItemCollection.POSBillItem[Convert.ToInt32(countOfMatchedItemsToReturn)];
-                    matchedItems.CopyTo(0, matched, 0, (int)countOfMatchedItemsToReturn);
+                    int takeCount = Math.Min(Convert.ToInt32(countOfMatchedItemsToReturn), matchedItems.Count);
+                    matched = new POSBillItemCollection.POSBillItem[takeCount];
+                    matchedItems.CopyTo(0, matched, 0, takeCount);
                 }
             }
             else
