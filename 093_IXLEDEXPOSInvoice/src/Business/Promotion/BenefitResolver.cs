@@ -154,9 +154,9 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
             }
             if (discountInfo.DiscountType == ValueBasisTypes.Amount)
             {
-                // Sales multiply the flat amount by quantity, but an ad hoc return applies it
-                // once. For example, 5 off with Qty 3 gives 15, while Qty -3 gives -5.
-                if (itemState == ItemSaleReturnStates.ReturnAdhoc) usableDiscountValue = (-1.00M * ToDecimal(discountInfo.Value));
+                // Sales multiply the flat amount by quantity, and an ad hoc return does the same
+                // with a negative sign. For example, 5 off with Qty 3 gives 15, while Qty -3 gives -15.
+                if (itemState == ItemSaleReturnStates.ReturnAdhoc) usableDiscountValue = (-1.00M * Math.Abs(ToDecimal(discountInfo.Value) * ToDecimal(targetItem.Qty)));
                 else if (itemState == ItemSaleReturnStates.Sale) usableDiscountValue = (ToDecimal(discountInfo.Value) * ToDecimal(targetItem.Qty));
                 else if (itemState == ItemSaleReturnStates.ReturnAgainstBill) ;
             }
@@ -209,10 +209,9 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
                 {
                 }
                 
-                // The cap here is the unit ESP, not BasicAmt. A multi-quantity gap larger than one
-                // unit's price is therefore replaced by ESP.
-                if (Math.Abs(usableFixedPriceDiff) <= Math.Abs(targetItem.ESP)) targetItem.PromoAmt = usableFixedPriceDiff;
-                else targetItem.PromoAmt = targetItem.ESP;
+                // The cap here is the line's BasicAmt, so a line never goes below zero.
+                if (Math.Abs(usableFixedPriceDiff) <= Math.Abs(targetItem.BasicAmt)) targetItem.PromoAmt = usableFixedPriceDiff;
+                else targetItem.PromoAmt = targetItem.BasicAmt;
             }
         }
 
