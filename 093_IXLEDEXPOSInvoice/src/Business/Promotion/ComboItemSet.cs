@@ -15,9 +15,8 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
 
         public IEnumerator<POSBillItemCollection.POSBillItem[]> GetEnumerator()
         {
-            // This enumerates _comboItems, not ComboSets; _comboItems is never set in this class,
-            // so enumerating throws unless it is assigned.
-            return _comboItems.GetEnumerator();
+            // This enumerates ComboSets.
+            return ComboSets.GetEnumerator();
         }
 
         #endregion
@@ -26,7 +25,7 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
-            return _comboItems.GetEnumerator() as System.Collections.IEnumerator;
+            return ComboSets.GetEnumerator() as System.Collections.IEnumerator;
         }
 
         #endregion
