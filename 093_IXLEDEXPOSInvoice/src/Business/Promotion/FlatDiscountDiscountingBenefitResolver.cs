@@ -106,7 +106,7 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
                 lItem.BasicAmt = Math.Round(ToDecimal(lItem.ESP) * ToDecimal(lItem.Qty), 2, MidpointRounding.AwayFromZero);
             }
 
-            int itemCount = toBenefitItems.Length;
+            int itemCount = toBenefitItems.Count(r => r.IsRefPOSBillItemIdNull());
             int intCount = 0;
             // The total is taken after the prices are reset, so the shares follow the new amounts.
             decimal total = toBenefitItems.Sum(r => r.BasicAmt);
@@ -116,13 +116,13 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
 
             foreach (POSBillItemCollection.POSBillItem item in toBenefitItems)
             {
-                intCount += 1;
-                // Lines skipped here still raise intCount, so if the last line is a referenced
-                // return, the remainder share is never given out.
+                // Referenced returns are skipped before intCount is raised, so the last line that
+                // takes a share receives the remainder.
                 if (item.IsRefPOSBillItemIdNull() == false)
                 {
                     continue;
                 }
+                intCount += 1;
 
                 #region -temp- RESOLVE ISSUE when multiple time get applied
                 if (item.BasicAmt == decimal.Zero)
