@@ -64,19 +64,13 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
         {
             int filtredMatchingItemCount = targetItems.Count(row => row.PromoBuySatisfied == 1);
 
-            // Sized from the same count as the filter below, so every slot is filled in the
-            // original item order.
+            // Sized from the buy-satisfied count and filled in the original item order; slots left
+            // empty by items the policy skips are trimmed after the loop.
             POSBillItemCollection.POSBillItem[] filteredMatchingItems = new POSBillItemCollection.POSBillItem[filtredMatchingItemCount];
             int i = 0;
             String applyRulePolicyValue = (PolicySettingReader.Read("ApplyPromoOnPOSOrderItems") as String);
             foreach (POSBillItemCollection.POSBillItem item in targetItems)
             {
-                if (item.PromoBuySatisfied == 1)
-                {
-                    filteredMatchingItems[i] = item;
-                    i++;
-                }
-
                 //This block checks the policy, based on the policy the should disable the applicability of the particular promotion.
                 if (!item.IsPOSOrderIdNull() )
                 {
@@ -88,7 +82,13 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
                         continue;
                 }
 
+                if (item.PromoBuySatisfied == 1)
+                {
+                    filteredMatchingItems[i] = item;
+                    i++;
+                }
             }
+            Array.Resize(ref filteredMatchingItems, i);
 
             // With no qualifying items the loop below does nothing and no price is set.
             int totalCount = filteredMatchingItems.Length;
