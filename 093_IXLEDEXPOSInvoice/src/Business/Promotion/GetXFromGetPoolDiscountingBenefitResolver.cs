@@ -121,8 +121,8 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
         {
             // With no benefit quantity, every matched line is used.
             int itemCount = _qtyToBeBenefitted.HasValue ? VeldeBex.DBValueToCLRConverter.ToInt(_qtyToBeBenefitted, 0) : targetItems.Length;
-            // When the fetcher returns fewer lines than itemCount, the trailing slots stay null
-            // and the loops below throw on them.
+            // When the fetcher returns fewer lines than itemCount, only the matched lines are used.
+            itemCount = Math.Min(itemCount, targetItems.Length);
             POSBillItemCollection.POSBillItem[] toBenefitItems = new POSBillItemCollection.POSBillItem[itemCount];
             int counter = 0;
 
