@@ -33,17 +33,17 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
 
         public override void Resolve(PromotionInfo applicablePromotion, IXLEDEX.POS.Invoice.Business.POSBillItemCollection.POSBillItem[] buySatisfiedItems, IXLEDEX.POS.Invoice.Business.POSBillItemCollection.POSBillItemDataTable allItems)
         {
-            int noOfItems = buySatisfiedItems.Length;
+            int noOfItems = buySatisfiedItems.Count(r => r.Qty >= 0);
             int itemNo = 0;
 
-            decimal sumOfBillAmount = buySatisfiedItems.Sum(r => r.IGrossAmt);
+            decimal sumOfBillAmount = buySatisfiedItems.Where(r => r.Qty >= 0).Sum(r => r.IGrossAmt);
             decimal partAmount = 0;
             decimal runningTotalIfAny = 0;
             decimal billBalance = 0;
 
             foreach (POSBillItemCollection.POSBillItem row in buySatisfiedItems) {
                 // Return lines (negative qty) take no share of the discount and are not marked as
-                // satisfying the promotion. They still count in noOfItems and in the gross sum.
+                // satisfying the promotion. They are left out of noOfItems and of the gross sum.
                 if (row.Qty < 0)
                 {
                     continue;
