@@ -213,11 +213,11 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
 
                     // Fixed price: the discount is the gap down to the fixed price over all units.
                     // Example: ESP 120, fixed 80, Qty 3 gives 120. When the fixed price is above
-                    // ESP, the whole price is discounted.
+                    // ESP, no discount is given.
                     if (Math.Abs(_fixedPriceInfo.Value) <= Math.Abs(benefittedRow.ESP))
                         benefittedRow.MDiscountAmt = (Math.Abs(benefittedRow.ESP) - Math.Abs(_fixedPriceInfo.Value)) * benefittedRow.Qty;
                     else
-                        benefittedRow.MDiscountAmt = benefittedRow.ESP * benefittedRow.Qty;
+                        benefittedRow.MDiscountAmt = 0;
 
                 }
 
