@@ -132,9 +132,9 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
                 }
 
                 decimal availabilityQty;
-                // This is the quantity consumed over all picked items, not just this one, and it
-                // is subtracted from this item's stock.
-                int consumeQty = GetConsumedQuantity();
+                // This is the quantity already picked of this item, and it is subtracted from
+                // this item's stock.
+                int consumeQty = _billPromoGetItems.Where(x => x.Barcode == item.Barcode).Sum(x => x.Qty);
                 bool isAvailable = _invoice.IsStockQtyAvailable(item.ItemId, out availabilityQty);
 
                 if (item.IsInventoryItem) {
