@@ -350,6 +350,8 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
                     if (slabs.Length == 0)
                         return null;
                     buyFactor = slabs[0].SimpleFactor;
+                    if (matchingItems.Sum(row => row.Qty) < (decimal)buyFactor)
+                        return null;
                     foreach (POSBillItemCollection.POSBillItem row in matchingItems)
                     {
                         if (curMarkedQty >= buyFactor)
