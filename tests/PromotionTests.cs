@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
@@ -53,6 +54,37 @@ namespace NPOS.Tests
                 new IXLEDEX.POS.Invoice.Business.Promotion.PriceSortingInfo("RSP", VeldeBex.SortOrders.Descending), 3, false);
 
             Assert.Equal(new[] { line }, matched);
+        }
+
+        [Fact]
+        public void PromotionOutsideItsWindowLoadsBlank()
+        {
+            string no = Guid.NewGuid().ToString("N").Substring(0, 12);
+            TestData.Execute("INSERT INTO PromoMaster (PromoNo, PromoName) VALUES (@No, @No)", "@No", no);
+            string id = Convert.ToString(TestData.Read("SELECT Id FROM PromoMaster WHERE PromoNo = @No", "@No", no));
+            TestData.Execute("INSERT INTO PromoApplicable (PromoMasterId, StartDate, EndDate) VALUES (@Id, DATEADD(day, -30, GETDATE()), DATEADD(day, -1, GETDATE()))", "@Id", Convert.ToInt32(id));
+
+            Assert.False(IXLEDEX.POS.Invoice.Business.Promotion.PromotionInfo.Get(id).HasValue);
+        }
+
+        [Fact]
+        public void PriceRuleWithoutUpperBoundTakesTheItem()
+        {
+            // A new item of MRP 500 and RSP 450; the assortment takes MRP from 200 up.
+            string no = Guid.NewGuid().ToString("N").Substring(0, 12);
+            const string master = "(SELECT Id FROM PromoMaster WHERE PromoNo = @No)";
+            TestData.Execute("INSERT INTO Item (Id, Barcode, ItemName, MRP, RSP) VALUES (@No, @No, @No, 500, 450)", "@No", no);
+            TestData.Execute("INSERT INTO PromoMaster (PromoNo, PromoName) VALUES (@No, @No)", "@No", no);
+            TestData.Execute("INSERT INTO PromoAssortment (Id, PromoMasterId, AssortmentName) VALUES (@No, " + master + ", 'Buy')", "@No", no);
+            TestData.Execute("INSERT INTO PromoBuy (PromoMasterId, AssortmentId) VALUES (" + master + ", @No)", "@No", no);
+            TestData.Execute("INSERT INTO PromoAssmtInclude (AssortmentId, ItemId, PriceRangeBasis, PriceRangeFrom) VALUES (@No, @No, 'L', 200)", "@No", no);
+            TestData.Execute("INSERT INTO PromoApplicable (PromoMasterId, StartDate, EndDate) VALUES (" + master + ", DATEADD(day, -1, GETDATE()), DATEADD(day, 30, GETDATE()))", "@No", no);
+            NPOS.Types.ItemMaster.ItemInfo item = NPOS.Types.ItemMaster.ItemInfo.Get(no);
+
+            DataSet promotions = IXLEDEX.POS.Invoice.Business.Promotion.PromotionInfo.GetItemLevelPromo(item, item.MRP, item.RSP);
+
+            Assert.Contains(no, promotions.Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToString(r["PromoNo"])));
+            Assert.True(IXLEDEX.POS.Invoice.Business.Promotion.AssortmentFetcher.MatchItemAssortment(item, IXLEDEX.POS.Invoice.Business.Promotion.Assortment.Get(no)));
         }
 
         /// <summary>

@@ -343,10 +343,10 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
                     includeMatch[includeBit14] = true;
                 else
                 {
-                    // A missing bound becomes 0. With a basis set and no upper bound, only items
-                    // priced at or below 0 pass this criterion.
+                    // A missing lower bound becomes 0 and a missing upper bound leaves the range
+                    // open above.
                     decimal priceRangeFrom = include.IsPriceRangeFromNull() ? 0.00M : include.PriceRangeFrom;
-                    decimal priceRangeTo = include.IsPriceRangeToNull() ? 0.00M : include.PriceRangeTo;
+                    decimal priceRangeTo = include.IsPriceRangeToNull() ? decimal.MaxValue : include.PriceRangeTo;
 
                     // Basis "M" compares RSP and any other basis compares MRP, both with inclusive
                     // bounds. Example: from 100 to 500 accepts an RSP of exactly 100 or exactly
@@ -413,7 +413,7 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
                 else
                 {
                     decimal priceRangeFrom = exclude.IsPriceRangeFromNull() ? 0 : exclude.PriceRangeFrom;
-                    decimal priceRangeTo = exclude.IsPriceRangeToNull() ? 0 : exclude.PriceRangeTo;
+                    decimal priceRangeTo = exclude.IsPriceRangeToNull() ? decimal.MaxValue : exclude.PriceRangeTo;
 
                     if (exclude.PriceRangeBasis == "M")
                         excludeMatch[excludeBit14] =item.RSP >= priceRangeFrom && item.RSP <= priceRangeTo; 
@@ -501,7 +501,7 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
                 else
                 {
                     decimal priceRangeFrom = include.IsPriceRangeFromNull() ? 0.00M : include.PriceRangeFrom;
-                    decimal priceRangeTo = include.IsPriceRangeToNull() ? 0.00M : include.PriceRangeTo;
+                    decimal priceRangeTo = include.IsPriceRangeToNull() ? decimal.MaxValue : include.PriceRangeTo;
 
                     if (include.PriceRangeBasis == "M")
                     {
@@ -562,7 +562,7 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
                 else
                 {
                     decimal priceRangeFrom = exclude.IsPriceRangeFromNull() ? 0 : exclude.PriceRangeFrom;
-                    decimal priceRangeTo = exclude.IsPriceRangeToNull() ? 0 : exclude.PriceRangeTo;
+                    decimal priceRangeTo = exclude.IsPriceRangeToNull() ? decimal.MaxValue : exclude.PriceRangeTo;
 
                     if (exclude.PriceRangeBasis == "M")
                         excludeMatch[excludeBit14] = (item.RSP >= priceRangeFrom && item.RSP <= priceRangeTo);

@@ -135,17 +135,17 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
                     + "((CreationDateFrom IS NOT NULL AND CreationDateFrom <= " + Utilities.CreateSQLDateString((DateTime)item.Generated, false) + ") OR (CreationDateFrom IS NULL)) AND " + System.Environment.NewLine +
                     "((CreationDateTo IS NOT NULL AND CreationDateTo >= " + Utilities.CreateSQLDateString((DateTime)item.Generated, false) + ") OR (CreationDateTo IS NULL)) AND " + System.Environment.NewLine;
             }
-            // Price rules pick the price to test from PriceRangeBasis. A NULL bound is read as 0.
-            // For example, with basis 'L', MRP 250 and range 200 to NULL, the test is 250 BETWEEN
-            // 200 AND 0, which is false. InvariantCulture keeps the decimal point as '.' whatever
-            // the till's locale.
+            // Price rules pick the price to test from PriceRangeBasis. A NULL lower bound is read
+            // as 0 and a NULL upper bound leaves the range open above. For example, with basis
+            // 'L', MRP 250 and range 200 to NULL, the test is true. InvariantCulture keeps the
+            // decimal point as '.' whatever the till's locale.
             strSQLAssortmentExclude = strSQLAssortmentExclude + "((PriceRangeBasis IS NULL) OR " + System.Environment.NewLine +
                          "(PriceRangeBasis IS NOT NULL AND (" + System.Environment.NewLine +
                          "CASE\t " + System.Environment.NewLine +
                          "WHEN PriceRangeBasis = 'R' THEN " + applicableRSP.ToString(CultureInfo.InvariantCulture) + System.Environment.NewLine +
                          "WHEN PriceRangeBasis = 'M' THEN " + applicableRSP.ToString(CultureInfo.InvariantCulture) + System.Environment.NewLine +
                          "WHEN PriceRangeBasis = 'L' THEN " + applicableMRP.ToString(CultureInfo.InvariantCulture) + System.Environment.NewLine +
-                         "END" + System.Environment.NewLine + " BETWEEN IsNull(PriceRangeFrom, 0) AND IsNull(PriceRangeTo, 0) )))";
+                         "END" + System.Environment.NewLine + " BETWEEN IsNull(PriceRangeFrom, 0) AND IsNull(PriceRangeTo, " + Math.Max(applicableMRP, applicableRSP).ToString(CultureInfo.InvariantCulture) + ") )))";
 
             // Same matching as the include query, but run against the exclude view. The two must
             // keep identical column tests, or the EXCEPT will remove the wrong assortments.
@@ -180,7 +180,7 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
                          "WHEN PriceRangeBasis = 'R' THEN " + applicableRSP.ToString(CultureInfo.InvariantCulture) + System.Environment.NewLine +
                          "WHEN PriceRangeBasis = 'M' THEN " + applicableRSP.ToString(CultureInfo.InvariantCulture) + System.Environment.NewLine +
                          "WHEN PriceRangeBasis = 'L' THEN " + applicableMRP.ToString(CultureInfo.InvariantCulture) + System.Environment.NewLine +
-                         "END" + System.Environment.NewLine + " BETWEEN IsNull(PriceRangeFrom, 0) AND IsNull(PriceRangeTo, 0) )))";
+                         "END" + System.Environment.NewLine + " BETWEEN IsNull(PriceRangeFrom, 0) AND IsNull(PriceRangeTo, " + Math.Max(applicableMRP, applicableRSP).ToString(CultureInfo.InvariantCulture) + ") )))";
 
             // The scope keeps only assortments the item falls into through the include view and
             // removes any it also falls into through the exclude view. A promotion qualifies only
@@ -267,9 +267,9 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
 
         /// <summary>
         /// Loads the full settings of one promotion by its PromoMasterId. An empty or null code
-        /// returns a blank object with HasValue unset. Otherwise the promotion must be open and
-        /// inside its date and time window now, because every field is read from row 0 of that
-        /// query.
+        /// returns a blank object with HasValue unset. A promotion that is not open and inside its
+        /// date and time window now also returns a blank object, because every field is read from
+        /// row 0 of that query.
         /// </summary>
         public static PromotionInfo Get(string promoCode)
         {
@@ -301,6 +301,9 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
                 promoBenefitsText = promoBenefitsText + DBValueToCLRConverter.ToString(dr["LineBenefit"], "") + System.Environment.NewLine;
             }
             pi.PromoBenefit = promoBenefitsText.Trim();
+
+            if (qualifiedPromo.Tables[0].Rows.Count == 0)
+                return pi;
 
             pi.PromoApplicableId = DBValueToCLRConverter.ToString(qualifiedPromo.Tables[0].Rows[0]["PromoApplicableId"], "");
             pi.PromoMasterId = DBValueToCLRConverter.ToString(qualifiedPromo.Tables[0].Rows[0]["PromoMasterId"], "");
@@ -358,9 +361,9 @@ namespace IXLEDEX.POS.Invoice.Business.Promotion
             if (DBValueToCLRConverter.ToString(qualifiedPromo.Tables[0].Rows[0]["PromoBasis"], "") == "VSLAB")
                 pi.BuyMethod = PromotionBuyMethods.ValueBasedSlab;
 
-            // The card-holder flag is set only when ForCardHolders is 0 or missing. Otherwise it
+            // The card-holder flag is set only when ForCardHolders is 1. Otherwise it
             // keeps the default of false.
-            if (DBValueToCLRConverter.ToInt(qualifiedPromo.Tables[0].Rows[0]["ForCardHolders"], 0) == 0)
+            if (DBValueToCLRConverter.ToInt(qualifiedPromo.Tables[0].Rows[0]["ForCardHolders"], 0) == 1)
                 pi.IsForCardHoldersOnly = true;
 
             pi.AdvertisementMedia = DBValueToCLRConverter.ToString(qualifiedPromo.Tables[0].Rows[0]["AdvtMedia"], "");
