@@ -251,7 +251,7 @@ namespace IXLEDEX.POS.Invoice.Business.Validators
 
                 // An EDC tender without a plugin needs a card number whenever policy asks for more
                 // than zero digits. An EDC tender with a plugin instead needs a third-party
-                // reference from that plugin. A null plugin name satisfies both tests.
+                // reference from that plugin. A null plugin name counts as no plugin.
                 if (mopRow.MOPType == "EDC" && string.IsNullOrEmpty(mopRow.PluginAssemblyName))
                 {
                     object val = PolicySettingReader.Read("CreditCardDigitsToCapture");
@@ -264,7 +264,7 @@ namespace IXLEDEX.POS.Invoice.Business.Validators
                     }
                 }
 
-                if (mopRow.MOPType == "EDC" && mopRow.PluginAssemblyName != string.Empty)
+                if (mopRow.MOPType == "EDC" && !string.IsNullOrEmpty(mopRow.PluginAssemblyName))
                 {
                     if (mopRow.IsTpBillRefNumberNull() || (!mopRow.IsTpBillRefNumberNull() && string.IsNullOrEmpty(mopRow.TpBillRefNumber)))
                     {
