@@ -127,7 +127,10 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
 
         public DataSet GetPromoDetails(string promoCodes)
         {
-            return GetDataSet("v_PromoDetail", null, new FilterCriteria("PromoMasterId IN (" + promoCodes + ")"), null);
+            string sqlQuery = "select * from v_PromoDetail where PromoMasterId IN ({0})";
+            DbCommand cmd = POSDB.GetSqlStringCommand(sqlQuery);
+            cmd.CommandText = string.Format(sqlQuery, AddIdListParameters(POSDB, cmd, promoCodes));
+            return POSDB.ExecuteDataSet(cmd);
         }
         public void CancelHeldDeliverySlip(int heldDeliverySlipId)
         {
@@ -159,10 +162,11 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
                      + " pi.Rate "
                      + "FROM POSOrderItem pi LEFT OUTER JOIN SalesPerson sp ON "
                      + " pi.SalesPersonId = sp.ID WHERE "
-                     + " pi.Id in (" + commaDelimitedOrderItems + ") ";
+                     + " pi.Id in ({0}) ";
 
-
-            return GetDataSet(sql);
+            DbCommand cmd = POSDB.GetSqlStringCommand(sql);
+            cmd.CommandText = string.Format(sql, AddIdListParameters(POSDB, cmd, commaDelimitedOrderItems));
+            return POSDB.ExecuteDataSet(cmd);
         }
         public void UpdatePOSBillCN(int CNId, int isGlobalCN, string globalPOSBillCNId, string globalPOSBillCNNo, int isDownloaded, int issuedStoreId, string CNIBillNo, string OTP) 
         {
@@ -470,6 +474,8 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
 
             bool isUpdationSuccessfull = false;
 
+            try
+            {
             using (TransactionScope scope = TransactionScopeFactory.CreateTransactionScope(TransactionScopeOption.RequiresNew))
             {
                 pConn = webDB.CreateConnection();
@@ -495,6 +501,12 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
 
                 
             }//scope
+            }
+            finally
+            {
+                if (pConn != null)
+                    pConn.Dispose();
+            }
         }
 
         #endregion
