@@ -32,7 +32,8 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
 
             using (TransactionScope scope = TransactionScopeFactory.CreateTransactionScope(TransactionScopeOption.RequiresNew))
             {
-                connection = db.CreateConnection();
+                using (connection = db.CreateConnection())
+                {
                 if (connection.State != ConnectionState.Open) connection.Open();
                 
         
@@ -47,6 +48,8 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
                     dbCommand.Connection = connection;
                     dbCommand.ExecuteNonQuery();
                        
+                }
+
                 }
 
                 scope.Complete();
@@ -64,7 +67,8 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
 
             using (TransactionScope scope = TransactionScopeFactory.CreateTransactionScope())
             {
-                connection = POSDB.CreateConnection();
+                using (connection = POSDB.CreateConnection())
+                {
                 if (connection.State != ConnectionState.Open) connection.Open();
 
                 foreach (POSBillItemCollection.GlobalPOSBillCNRow cn in globalCNs)
@@ -79,6 +83,8 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
                     dbCommand.CommandTimeout = _commandTimeout;
                     dbCommand.Connection = connection;
                     dbCommand.ExecuteNonQuery();
+                }
+
                 }
 
                 scope.Complete();
