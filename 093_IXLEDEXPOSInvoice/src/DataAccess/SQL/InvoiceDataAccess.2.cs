@@ -63,7 +63,7 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
             POSDB.AddInParameter(dbCommand, "NoOfPrints", DbType.Int32, NoOfPrints);
             POSDB.AddInParameter(dbCommand, "MDiscountId", DbType.String, CLRToDBValueConverter.ConvertString(MDiscountId));
             POSDB.AddInParameter(dbCommand, "MDiscountDesc", DbType.String, CLRToDBValueConverter.ConvertString(MDiscountDesc));
-            POSDB.AddInParameter(dbCommand, "MDiscountProcess", DbType.String, "M");
+            POSDB.AddInParameter(dbCommand, "MDiscountProcess", DbType.String, CLRToDBValueConverter.ConvertString(MDiscountProcess));
             // The MRP, basic, promotion and discount amounts are nullable and are handed over as
             // given. These columns may be empty when that kind of pricing or discount did not
             // apply to the bill.

@@ -54,10 +54,7 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
             POSDB.AddInParameter(dbCommand, "NoOfPrints", DbType.Int32, NoOfPrints);
             POSDB.AddInParameter(dbCommand, "MDiscountId", DbType.String, CLRToDBValueConverter.ConvertString(MDiscountId));
             POSDB.AddInParameter(dbCommand, "MDiscountDesc", DbType.String, CLRToDBValueConverter.ConvertString(MDiscountDesc));
-            // The process code is always sent as the constant "M". The MDiscountProcess argument
-            // is never read here, so changing it at the call site has no effect on the saved
-            // header.
-            POSDB.AddInParameter(dbCommand, "MDiscountProcess", DbType.String, "M");
+            POSDB.AddInParameter(dbCommand, "MDiscountProcess", DbType.String, CLRToDBValueConverter.ConvertString(MDiscountProcess));
             POSDB.AddInParameter(dbCommand, "MRPAmt", DbType.Decimal, MRPAmt);
             POSDB.AddInParameter(dbCommand, "BasicAmt", DbType.Decimal, BasicAmt);
             POSDB.AddInParameter(dbCommand, "PromoAmt", DbType.Decimal, PromoAmt);

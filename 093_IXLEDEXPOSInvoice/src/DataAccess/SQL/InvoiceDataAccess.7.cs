@@ -65,8 +65,7 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
             POSDB.AddInParameter(dbCommand, "NoOfPrints", DbType.Int32, drPOSBill["NoOfPrints"]);
             POSDB.AddInParameter(dbCommand, "MDiscountId", DbType.String, drPOSBill["MDiscountId"]);
             POSDB.AddInParameter(dbCommand, "MDiscountDesc", DbType.String, drPOSBill["MDiscountDesc"]);
-            // The discount process is always stored as "M", whatever the bill row holds.
-            POSDB.AddInParameter(dbCommand, "MDiscountProcess", DbType.String, "M");
+            POSDB.AddInParameter(dbCommand, "MDiscountProcess", DbType.String, drPOSBill["MDiscountProcess"]);
             POSDB.AddInParameter(dbCommand, "MRPAmt", DbType.Decimal, drPOSBill["MRPAmt"]);
             POSDB.AddInParameter(dbCommand, "BasicAmt", DbType.Decimal, drPOSBill["BasicAmt"]);
             POSDB.AddInParameter(dbCommand, "PromoAmt", DbType.Decimal, drPOSBill["PromoAmt"]);
