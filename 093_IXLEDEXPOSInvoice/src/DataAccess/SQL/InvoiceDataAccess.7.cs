@@ -331,9 +331,8 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
             {
                 sqlCommand = "spPOSBillMOPVoidIns";
                 dbCommand = POSDB.GetStoredProcCommand(sqlCommand);
-                // This variable is overwritten on every payment row, so the credit note reset
-                // after the bill is deleted receives the value from the last payment row, not from
-                // the CNR row being reset.
+                // This variable is overwritten on every payment row. The credit note reset after
+                // the bill is deleted reads the value from the CNR row being reset instead.
                 CNGlobalCNNo = DBValueToCLRConverter.ToString(drPOSBillMOP["GlobalPOSBillCNId"], "");
                 POSDB.AddInParameter(dbCommand, "POSBillVoidId", DbType.Int32, billId);
                 POSDB.AddInParameter(dbCommand, "POSSessionId", DbType.Int32, drPOSBillMOP["POSSessionId"]);
@@ -571,7 +570,7 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
                         dataVersion = DBValueToCLRConverter.ToInt64(dstCN.Tables[0].Rows[0]["DataVersion"]);
                         isDownloaded = DBValueToCLRConverter.ToInt(dstCN.Tables[0].Rows[0]["IsDownloaded"]);
 
-                        UpdatePOSBillCNDuringVoidBill(posBillCNIdCancel, billId, dataVersion, CNGlobalCNNo, isDownloaded);
+                        UpdatePOSBillCNDuringVoidBill(posBillCNIdCancel, billId, dataVersion, DBValueToCLRConverter.ToString(drPOSBillMOP["GlobalPOSBillCNId"], ""), isDownloaded);
                     }
                 }
             }
