@@ -321,9 +321,8 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
                     string mode = string.Empty;
                     string desc = string.Empty;
 
-                    // These values are declared outside the loop and only the fields for the row's
-                    // own mode are assigned, so a point-mode row still passes the discount factor
-                    // left by an earlier discount-mode row, and the reverse.
+                    // These values are declared outside the loop; each row assigns the fields for
+                    // its own mode and clears those of the other mode.
                     decimal? dis = null;
                     decimal? PntAmountSpend = null;
                     decimal? PntPointEarned = null;
@@ -346,10 +345,15 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
                         {
                             mode = "D";
                             dis = DBValueToCLRConverter.ToNullableDecimal(row["DISFACTOR"]);
+                            PntAmountSpend = null;
+                            PntPointEarned = null;
+                            PntPointRedeem = null;
+                            PntAmountReward = null;
                         }
                         else //Point Mode
                         {
                             mode = "P";
+                            dis = null;
                             PntAmountSpend = DBValueToCLRConverter.ToNullableDecimal(row["PntAmountSpend"]);
                             PntPointEarned = DBValueToCLRConverter.ToNullableDecimal(row["PntPointEarned"]);
                             PntPointRedeem = DBValueToCLRConverter.ToNullableDecimal(row["PntPointRedeem"]);
