@@ -624,10 +624,7 @@ namespace IXLEDEX.SharedBusiness.Business
             // searched as an empty string.
             DataSet ds = _DAL.GetCustomer(null, new FilterCriteria("Mobile = '" + (mobileNumberToCheck ?? "").Replace("'", "''") + "'"), null);
 
-            if (ds.Tables[0].Rows.Count == 0)
-                result = true;
-            else if (!(ds.Tables[0].Rows.Count < 1))
-                result = false;
+            result = !ds.Tables[0].Rows.Cast<DataRow>().Any(row => VeldeBex.DBValueToCLRConverter.ToString(row["CustomerId"], "") != this.CustomerId);
 
             if (!result)
             {
@@ -809,8 +806,8 @@ namespace IXLEDEX.SharedBusiness.Business
             if (!IsCustomerMobileNoValid(this.Mobile, out failureMessage))
                 throw new BLLException(failureMessage);
             
-            // Uniqueness is checked against every stored customer, including this one, so
-            // re-saving an existing customer with an unchanged mobile number fails here.
+            // Uniqueness is checked against every other stored customer; this customer's own
+            // row is not counted.
             if (!IsMobileNumberUnique(this.Mobile, out failureMessage))
                 throw new BLLException(failureMessage);
 
