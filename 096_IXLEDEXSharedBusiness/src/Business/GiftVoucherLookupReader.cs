@@ -81,9 +81,9 @@ namespace IXLEDEX.SharedBusiness.Business
         public DataSet GetData(bool withSelection)
         {
             DataSet lookupset;
-            // Columns.Add throws a DuplicateNameException if Selected already exists, so calling
-            // GetData(true) twice on one reader fails the second time.
-            if (withSelection)
+            // Columns.Add throws a DuplicateNameException if Selected already exists, so the column
+            // is added only when the table does not have it yet.
+            if (withSelection && !_lookupTable.Columns.Contains("Selected"))
             {
                 DataColumn selectCol = new DataColumn("Selected", typeof(Boolean));
                 selectCol.DefaultValue = 0;
