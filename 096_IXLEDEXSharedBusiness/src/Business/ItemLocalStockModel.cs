@@ -40,9 +40,9 @@ namespace IXLEDEX.SharedBusiness.Business
             string itemId = DBValueToCLRConverter.ToString(ldsData.Tables[0].Rows[0]["ItemId"], "");
             ItemStock ldsStock = new ItemStock();
 
-            // Stock rows are filtered by barcode only, so input given as an ItemId matches no rows
-            // here, and every stock point then gets a zero row.
-            DataSet stockdsData = GetItemStock(barcode);
+            // Stock rows are filtered by the matched item's barcode, so input given as an ItemId
+            // also finds its stock rows.
+            DataSet stockdsData = GetItemStock(DBValueToCLRConverter.ToString(ldsData.Tables[0].Rows[0]["Barcode"], ""));
             Utilities.BuildTypedDataTable(ldsStock.v_TotalStockPosition, stockdsData.Tables[0]);
 
             foreach (DataRow ldrRow in GetStockPoints().Tables[0].Rows)
