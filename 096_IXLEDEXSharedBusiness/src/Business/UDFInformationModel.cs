@@ -362,7 +362,7 @@ namespace IXLEDEX.SharedBusiness.Business
         object propertyValue = pi.GetValue(this, null);
         if (dataType == "String")
         {
-          if (!string.IsNullOrEmpty(propertyValue.ToString()))
+          if (!string.IsNullOrEmpty(Convert.ToString(propertyValue)))
           {
             #region Check Pattern
             if (!string.IsNullOrEmpty(InputMask))
@@ -390,11 +390,11 @@ namespace IXLEDEX.SharedBusiness.Business
         {
             details.Add(udfPropertyName, string.Format("Field '{0}' is mandatory and must contain some value.", prompt));
         }
-        if (dataType == "EditableList" && string.IsNullOrEmpty(propertyValue.ToString()))
+        if (dataType == "EditableList" && string.IsNullOrEmpty(Convert.ToString(propertyValue)))
         {
           details.Add(udfPropertyName, string.Format("Field '{0}' is mandatory and must contain some value.", prompt));
         }
-        if (dataType == "FixedList" && string.IsNullOrEmpty(propertyValue.ToString()))
+        if (dataType == "FixedList" && string.IsNullOrEmpty(Convert.ToString(propertyValue)))
         {
           details.Add(udfPropertyName, string.Format("Field '{0}' is mandatory and must contain some value.", prompt));
         }
@@ -438,7 +438,7 @@ namespace IXLEDEX.SharedBusiness.Business
               SQL = string.Format("SELECT * FROM {0} WHERE {1} = '{2}' AND NOT ({3})", _sourceTableName, udfPropertyName, udfValue.Replace("'", "''"), _udfDataRowIdentifier.ToString()); 
           }
           DataSet dataSet = this._genericDAL.GetDataSet(SQL);
-          if (dataSet.Tables[0].Rows.Count > 0) details.Add(udfPropertyName, string.Format("Field '{0}' is marked unique but has duplicate value.", prompt));
+          if (dataSet.Tables[0].Rows.Count > 0 && !details.ContainsKey(udfPropertyName)) details.Add(udfPropertyName, string.Format("Field '{0}' is marked unique but has duplicate value.", prompt));
         }
       }
       #endregion
@@ -529,6 +529,15 @@ namespace IXLEDEX.SharedBusiness.Business
         if (udfField.ToUpper() == "UDFNUM04") UDFNum04 = value;
         if (udfField.ToUpper() == "UDFNUM05") UDFNum05 = value;
       }
+      foreach (string udfField in currentDecimalValues.Keys)
+      {
+        decimal? value = currentDecimalValues[udfField];
+        if (udfField.ToUpper() == "UDFDECIMAL1") UDFDecimal1 = value;
+        if (udfField.ToUpper() == "UDFDECIMAL2") UDFDecimal2 = value;
+        if (udfField.ToUpper() == "UDFDECIMAL3") UDFDecimal3 = value;
+        if (udfField.ToUpper() == "UDFDECIMAL4") UDFDecimal4 = value;
+        if (udfField.ToUpper() == "UDFDECIMAL5") UDFDecimal5 = value;
+      }
       foreach (string udfField in currentDateValues.Keys)
       {
         DateTime? value = currentDateValues[udfField];
@@ -573,6 +582,18 @@ namespace IXLEDEX.SharedBusiness.Business
         if (udfColumnName.ToUpper() == "UDFNUM03") UDFNum03 = udfColumnValueNum;
         if (udfColumnName.ToUpper() == "UDFNUM04") UDFNum04 = udfColumnValueNum;
         if (udfColumnName.ToUpper() == "UDFNUM05") UDFNum05 = udfColumnValueNum;
+      }
+      udfNameFilter = "ColumnName LIKE '%UDFDECIMAL%' and IsEnabled = 1 ";
+      DataView udfSelectedDecimalDataView = new DataView(this._dtblConfiguredUDFs, udfNameFilter, null, DataViewRowState.CurrentRows);
+      foreach (DataRowView drview in udfSelectedDecimalDataView)
+      {
+        udfColumnName = DBValueToCLRConverter.ToString(drview["ColumnName"], "");
+        decimal? udfColumnValueDecimal = dataRowWithUDFValues[udfColumnName] == DBNull.Value ? (decimal?)null : Convert.ToDecimal(dataRowWithUDFValues[udfColumnName]);
+        if (udfColumnName.ToUpper() == "UDFDECIMAL1") UDFDecimal1 = udfColumnValueDecimal;
+        if (udfColumnName.ToUpper() == "UDFDECIMAL2") UDFDecimal2 = udfColumnValueDecimal;
+        if (udfColumnName.ToUpper() == "UDFDECIMAL3") UDFDecimal3 = udfColumnValueDecimal;
+        if (udfColumnName.ToUpper() == "UDFDECIMAL4") UDFDecimal4 = udfColumnValueDecimal;
+        if (udfColumnName.ToUpper() == "UDFDECIMAL5") UDFDecimal5 = udfColumnValueDecimal;
       }
       udfNameFilter = "ColumnName LIKE '%UDFDATE%' and IsEnabled = 1 ";
       DataView udfSelectedDateDataView = new DataView(this._dtblConfiguredUDFs, udfNameFilter, null, DataViewRowState.CurrentRows);
