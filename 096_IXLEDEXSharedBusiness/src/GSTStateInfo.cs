@@ -38,9 +38,9 @@ namespace IXLEDEX.SharedBusiness
         private static GSTStateInfo GSTState = null;
         public static GSTStateInfo Get(string gststateCode)
         {
-            // Each call builds a fresh object and overwrites the shared static field, so earlier
+            // Each call builds a fresh local object, so earlier
             // returned objects are not changed.
-            GSTState = new GSTStateInfo();
+            GSTStateInfo GSTState = new GSTStateInfo();
             // A null code skips the query and returns empty values without setting HasValue.
             if (gststateCode == null)
                 return GSTState;

@@ -51,7 +51,7 @@ namespace IXLEDEX.POS.Invoice.Business
         /// </summary>
         public static GSTStateInfo Get(string gststateCode)
         {
-             GSTState = new GSTStateInfo();
+             GSTStateInfo GSTState = new GSTStateInfo();
 
             if (string.IsNullOrEmpty(gststateCode))
                 return GSTState;
