@@ -107,9 +107,12 @@ namespace IXLEDEX.Reason.Business
 
         protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
         {
-            // The caller's criteria are replaced, so every non-extinct reason of all types is
-            // listed.
-            DataSet ds = _DAL.GetReasons(columns, new FilterCriteria("IsExtinct = 0"), sortOrder);
+            // The caller's criteria are joined to IsExtinct = 0, so only non-extinct reasons are
+            // listed; without criteria those of all types are.
+            FilterCriteria filter = new FilterCriteria("IsExtinct = 0");
+            if (criteria != null)
+                filter.Add(criteria.ToString());
+            DataSet ds = _DAL.GetReasons(columns, filter, sortOrder);
             return ds;
         }
 
