@@ -87,8 +87,8 @@ namespace VeldeBex.Security.UI.WinForm.Presentation
 			get 
 			{ 
 				// The list is loaded lazily on first read. Policy events that arrive before this
-				// find _localPolicyList still null, and the handlers index into it without a
-				// check.
+				// find _localPolicyList still null; the added and updated handlers skip them,
+				// since the later load reads the current list.
 				if (_localPolicyList == null)
 				{
 					this.PrepareList();
@@ -223,7 +223,7 @@ namespace VeldeBex.Security.UI.WinForm.Presentation
 			int LocalPolicyId;
 			// EventData is parsed from its string form; when it does not parse as an Int32 the
 			// event is ignored and the list is left as it is.
-			if (Int32.TryParse(e.EventData.ToString(), out LocalPolicyId))
+			if (_localPolicyList != null && Int32.TryParse(e.EventData.ToString(), out LocalPolicyId))
 			{
 				FilterCriteria criteria = new FilterCriteria("LocalPolicyId = " + LocalPolicyId);
                 DataSet newDataSet = ((IRootBusinessObject)_localPolicyModel).GetList(listConfig.Columns, criteria, null);
@@ -236,7 +236,7 @@ namespace VeldeBex.Security.UI.WinForm.Presentation
 		private void HandleLocalPolicyUpdated(object sender, GlobalEventArgs e)
 		{
 			int LocalPolicyId;
-			if (Int32.TryParse(e.EventData.ToString(), out LocalPolicyId))
+			if (_localPolicyList != null && Int32.TryParse(e.EventData.ToString(), out LocalPolicyId))
 			{
 				FilterCriteria criteria = new FilterCriteria("LocalPolicyId = " + LocalPolicyId);
                 DataSet newDataSet = ((IRootBusinessObject)_localPolicyModel).GetList(listConfig.Columns, criteria, null);
