@@ -209,7 +209,7 @@ namespace VeldeBex.Security.UI.WinForm.Presentation
         {
             int roleId;
             // Event data that does not parse as an integer is ignored.
-            if (int.TryParse(e.EventData.ToString(), out roleId))
+            if (_roleList != null && int.TryParse(e.EventData.ToString(), out roleId))
             {
                 FilterCriteria criteria = new FilterCriteria("RoleId = " + roleId);
                 DataSet newRole = _roleModel.GetList(listConfig.Columns, criteria, null);
@@ -223,7 +223,7 @@ namespace VeldeBex.Security.UI.WinForm.Presentation
         private void HandleSecurityRoleUpdated(object sender, GlobalEventArgs e)
         {
             int roleId;
-            if (int.TryParse(e.EventData.ToString(), out roleId))
+            if (_roleList != null && int.TryParse(e.EventData.ToString(), out roleId))
             {
                 FilterCriteria criteria = new FilterCriteria("RoleId = " + roleId);
                 DataSet newRole = _roleModel.GetList(listConfig.Columns, criteria, null);
@@ -236,7 +236,7 @@ namespace VeldeBex.Security.UI.WinForm.Presentation
         private void HandleSecurityRoleDeleted(object sender, GlobalEventArgs e)
         {
             int roleId;
-            if (int.TryParse(e.EventData.ToString(), out roleId))
+            if (_roleList != null && int.TryParse(e.EventData.ToString(), out roleId))
             {
                 // RoleId is the primary key, so at most one row can match. If none matches, for
                 // example when the role was never listed, nothing happens.
