@@ -108,6 +108,21 @@ namespace NPOS.Tests
             Assert.Equal(new[] { 1m, 1m }, goodReturn.GRTItems.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["ReturnQty"])));
         }
 
+        [Fact]
+        public void APacketThatFailsLeavesTheItemsOfTheEarlierPacket()
+        {
+            IGoodReturn goodReturn = NewReturn();
+            // A second closed packet whose item the store does not hold.
+            string name = TestData.UniqueName("GRT");
+            TestData.Execute("INSERT INTO PacketDoc (PacketNo, PacketDate, StoreReplnSourceId, Status) VALUES (@Name, CAST(localtimestamp AS date), @Source, 'C')", "@Name", name, "@Source", _sourceId);
+            int packetId = Convert.ToInt32(TestData.Read("SELECT Id FROM PacketDoc WHERE PacketNo = @Name", "@Name", name));
+            TestData.Execute("INSERT INTO PacketItem (PacketDocId, ItemId, Qty) VALUES (@Packet, @Name, 1)", "@Packet", packetId, "@Name", name);
+
+            Assert.NotNull(Record.Exception(() => goodReturn.AddPacket(packetId, _sourceId)));
+
+            Assert.Equal(new[] { 2m }, goodReturn.GRTItems.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["ReturnQty"])));
+        }
+
         /// <summary>
         /// A new return on the goods return scheme, from the source, with the packet's items, as
         /// the screen's scheme and source lookups and its packet selection make it.

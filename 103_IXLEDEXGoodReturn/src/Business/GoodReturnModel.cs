@@ -814,7 +814,7 @@ namespace IXLEDEX.GoodReturn.Business
 
         public void RemoveReplenishmentSource()
         {	  
-			ReplenishmentSource = null;
+			ReplenishmentSource = ReplenishmentSourceInfo.Get("");
             ReplnGSTIN = string.Empty;
             ReplnStateCode = string.Empty;            
         }
@@ -1500,6 +1500,7 @@ namespace IXLEDEX.GoodReturn.Business
                     }
   
 
+                    Int32 lastItemIdBeforePacket = _maxGRTItemId;
                     try
                     {
                         DateTime currentDate = AppContext.CurrentDate;
@@ -1521,9 +1522,15 @@ namespace IXLEDEX.GoodReturn.Business
                     {
                         using (BusinessCodeContext)
                         {
-                            _grtItems.Clear();
+                            foreach (DataRow chargeItemRow in _grtChargeItem.Select("GRTItemId > " + lastItemIdBeforePacket))
+                                chargeItemRow.Delete();
+                            foreach (DataRow itemRow in _grtItems.Select("GRTItemId > " + lastItemIdBeforePacket))
+                                itemRow.Delete();
                             grtPacketsRow.Delete();
                         }
+                        ComputeDocumentGross();
+                        ComputeDocumentCharges();
+                        ComputeDocumentNet();
                         throw new BLLException(ex.Message);
                     }
                 }
