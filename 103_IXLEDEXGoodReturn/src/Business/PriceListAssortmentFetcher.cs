@@ -63,7 +63,7 @@ namespace IXLEDEX.GoodReturn.Business
                 if (assortment.IsDivisionNull() && assortment.IsSectionNull() && assortment.IsDepartmentNull() && assortment.IsArticleNull()
                         && assortment.IsCat1Null() && assortment.IsCat2Null() && assortment.IsCat3Null() && assortment.IsCat4Null()
                         && assortment.IsCat5Null() && assortment.IsCat6Null() && assortment.IsPriceFromNull() && assortment.IsPriceToNull()
-                        && assortment.IsPriorityNull())
+                        && assortment.IsItemIdNull())
                 {
                     Logger.LogToFile("All exception conditions are null for the current exception. Skipping this row...");
                     continue;
@@ -88,11 +88,11 @@ namespace IXLEDEX.GoodReturn.Business
                 if (priceType == "M")
                 {
                     // Only the case where both bounds are null is treated as "no price condition".
-                    // A row with a single bound goes to the range comparison.
+                    // A row with a single bound is compared only against the bound that is set.
                     if (assortment.IsPriceFromNull() && assortment.IsPriceToNull())
                         match[assortmentBit11] = true;
                     else
-                        match[assortmentBit11] = item.MRP >= assortment.PriceFrom && item.MRP <= assortment.PriceTo ? true : false;
+                        match[assortmentBit11] = (assortment.IsPriceFromNull() || item.MRP >= assortment.PriceFrom) && (assortment.IsPriceToNull() || item.MRP <= assortment.PriceTo) ? true : false;
                 }
 
                 if (priceType == "R")
@@ -100,7 +100,7 @@ namespace IXLEDEX.GoodReturn.Business
                     if (assortment.IsPriceFromNull() && assortment.IsPriceToNull())
                         match[assortmentBit11] = true;
                     else
-                        match[assortmentBit11] = item.RSP >= assortment.PriceFrom && item.RSP <= assortment.PriceTo ? true : false;
+                        match[assortmentBit11] = (assortment.IsPriceFromNull() || item.RSP >= assortment.PriceFrom) && (assortment.IsPriceToNull() || item.RSP <= assortment.PriceTo) ? true : false;
                 }
 
                 // The bit is reassigned for every row, so values from an earlier row do not carry
