@@ -752,7 +752,7 @@ namespace IXLEDEX.POS.Invoice.UI
 
                     // Coupon release runs whatever the loyalty policy says, driven only by whether
                     // a coupon entry was stored for this bill.
-                    if (AppContext.HasSettings<string>("ERCoupon"))
+                    if (AppContext.HasSettings<EasyRewardzCoupon>("ERCoupon"))
                     {
                         EasyRewardzCoupon erCouponDetails = AppContext.GetSetting<EasyRewardzCoupon>("ERCoupon");
                         EasyRewardIntegrator easyRewardIntegrator =

@@ -528,7 +528,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             if (_invoice.ThirdPartyLoyalty == ThirdPartyLoyalty.EasyRewardz)
                 AppContext.RemoveSetting<EasyRewardzSettings>("EasyRewardzSettings");
             
-            if (AppContext.HasSettings<string>("ERCoupon")) 
+            if (AppContext.HasSettings<EasyRewardzCoupon>("ERCoupon")) 
                 AppContext.RemoveSetting<EasyRewardzCoupon>("ERCoupon");
 
             if (_invoice.ThirdPartyLoyalty == ThirdPartyLoyalty.EMR)

@@ -416,9 +416,8 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                 }
             }
 
-            // This check looks for "ERCoupon" typed as string, while the coupon is read back as
-            // EasyRewardzCoupon. It also runs whatever loyalty type the bill uses.
-            if(AppContext.HasSettings<string>("ERCoupon"))
+            // This check runs whatever loyalty type the bill uses.
+            if(AppContext.HasSettings<EasyRewardzCoupon>("ERCoupon"))
             {
                 EasyRewardzCoupon _ERCoupon = AppContext.GetSetting<EasyRewardzCoupon>("ERCoupon");
 

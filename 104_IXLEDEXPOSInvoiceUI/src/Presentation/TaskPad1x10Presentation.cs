@@ -650,7 +650,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                     AppContext.RemoveSetting<EasyRewardzSettings>("EasyRewardzSettings");
                 }
             }
-            if (AppContext.HasSettings<string>("ERCoupon"))
+            if (AppContext.HasSettings<EasyRewardzCoupon>("ERCoupon"))
             {
                 EasyRewardzCoupon _coupon = AppContext.GetSetting<EasyRewardzCoupon>("ERCoupon");
 
