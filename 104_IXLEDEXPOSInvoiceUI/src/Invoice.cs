@@ -156,8 +156,8 @@ namespace IXLEDEX.POS.Invoice.UI
             VeldeBex.ApplicationEventBroker.Instance.RegisterPublisher("SliderControlToggle", this, "SliderControlToggle");
             VeldeBex.ApplicationEventBroker.Instance.RegisterPublisher("DeliverySlipRemoved", this, "DeliverySlipRemoved");
 
-            // Subscriptions are made here in the constructor. Of these, only the first five are
-            // unregistered on teardown.
+            // Subscriptions are made here in the constructor. All of them are unregistered on
+            // teardown.
             VeldeBex.ApplicationEventBroker.Instance.RegisterSubscriber("ItemSelectionChanged", new EventHandler<GlobalEventArgs>(HandleItemSelectionChanged));
             VeldeBex.ApplicationEventBroker.Instance.RegisterSubscriber("BillCleared", new EventHandler<GlobalEventArgs>(HandleBillCleared));
             VeldeBex.ApplicationEventBroker.Instance.RegisterSubscriber("POSOrderItemSetOffCompleted", new EventHandler<GlobalEventArgs>(HandlePOSOrderItemSetOffCompleted));
@@ -205,6 +205,10 @@ namespace IXLEDEX.POS.Invoice.UI
             VeldeBex.ApplicationEventBroker.Instance.UnregisterSubscriber("POSOrderItemSetOffCompleted", new EventHandler<GlobalEventArgs>(HandlePOSOrderItemSetOffCompleted));
             VeldeBex.ApplicationEventBroker.Instance.UnregisterSubscriber("PromoCleared", new EventHandler<GlobalEventArgs>(HandlePromoCleared));
             VeldeBex.ApplicationEventBroker.Instance.UnregisterSubscriber("PromoResumed", new EventHandler<GlobalEventArgs>(HandlePromoResumed));
+            VeldeBex.ApplicationEventBroker.Instance.UnregisterSubscriber("PaymentUIClosed", new EventHandler<GlobalEventArgs>(HandlePaymentUIClosed));
+            VeldeBex.ApplicationEventBroker.Instance.UnregisterSubscriber("ModeChanged", new EventHandler<GlobalEventArgs>(HandleItemScanModeChange));
+            VeldeBex.ApplicationEventBroker.Instance.UnregisterSubscriber("ItemPromoResolving", new EventHandler<GlobalEventArgs>(HandlePromoResolving));
+            VeldeBex.ApplicationEventBroker.Instance.UnregisterSubscriber("ItemPromoResolved", new EventHandler<GlobalEventArgs>(HandlePromoResolved));
             
             _pmodel.DataBindingChanged -= new EventHandler<VeldeBex.DataBindingChangedEventArgs>(_pmodel_DataBindingChanged);
             // Bindings are cleared before the model is disposed so no control keeps reading from a
@@ -341,6 +345,7 @@ namespace IXLEDEX.POS.Invoice.UI
 
             btnItemRemove.DataBindings.Add("Enabled", _pmodel, "ItemRemoveEnabled");
             btnItemSaleReturn.DataBindings.Add("Enabled", _pmodel, "ItemReturnEnabled");
+            btnItemSaleReturn.DataBindings.Add("Text", _pmodel, "SaleReturnButtonText");
             btnItemDiscount.DataBindings.Add("Enabled", _pmodel, "ItemDiscountEnabled");
             btnItemEditPrice.DataBindings.Add("Enabled", _pmodel, "ItemEditPriceEnabled");
             btnItemEditQty.DataBindings.Add("Enabled", _pmodel, "ItemEditQtyEnabled");
