@@ -254,6 +254,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                     _serialPort.StopBits = System.IO.Ports.StopBits.One;
                     _serialPort.DataBits = 8;
                     _serialPort.Handshake = System.IO.Ports.Handshake.None;
+                    _serialPort.ReadTimeout = 5000;
 
                     _serialPort.Open();
 
