@@ -7,6 +7,7 @@ using IXLEDEX.POSBillModification.UI;
 using NPOS.Types;
 using System;
 using System.Linq;
+using System.Globalization;
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using VeldeBex.Windows.Forms.Composite;
@@ -190,13 +191,13 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                 searchToDate = "";
             string netamtFrom;
             if (!string.IsNullOrEmpty(NetamtFrom))
-                netamtFrom = " AND NetAmt >=" + Convert.ToDouble(NetamtFrom);
+                netamtFrom = " AND NetAmt >=" + Convert.ToDouble(NetamtFrom).ToString(CultureInfo.InvariantCulture);
             else
                 netamtFrom = "";
 
             string netAmtTo;
             if (!string.IsNullOrEmpty(NetamtTo))
-                netAmtTo = " AND NetAmt <=" + Convert.ToDouble(NetamtTo);
+                netAmtTo = " AND NetAmt <=" + Convert.ToDouble(NetamtTo).ToString(CultureInfo.InvariantCulture);
             else
                 netAmtTo = "";
 

@@ -256,11 +256,11 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter {
             else
                 sqlDateTo = "";
             if (!string.IsNullOrEmpty(_ui.txtAmtFrom.Text))
-                strAmountFrom = " AND NetAmt >=" + Convert.ToDouble(_ui.txtAmtFrom.Text);
+                strAmountFrom = " AND NetAmt >=" + Convert.ToDouble(_ui.txtAmtFrom.Text).ToString(System.Globalization.CultureInfo.InvariantCulture);
             else
                 strAmountFrom = "";
             if (!string.IsNullOrEmpty(_ui.txtAmtTo.Text))
-                strAmountTo = " AND NetAmt <=" + Convert.ToDouble(_ui.txtAmtTo.Text);
+                strAmountTo = " AND NetAmt <=" + Convert.ToDouble(_ui.txtAmtTo.Text).ToString(System.Globalization.CultureInfo.InvariantCulture);
             else
                 strAmountTo = "";
 

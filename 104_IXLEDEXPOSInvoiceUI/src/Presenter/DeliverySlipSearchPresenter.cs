@@ -234,12 +234,12 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                 dateFilter += "";
 
             if (!string.IsNullOrEmpty(_ui.txtAmtFrom.Text))
-                amountFilter = " AND DSNetAmt >=" + Convert.ToDouble(_ui.txtAmtFrom.Text);
+                amountFilter = " AND DSNetAmt >=" + Convert.ToDouble(_ui.txtAmtFrom.Text).ToString(System.Globalization.CultureInfo.InvariantCulture);
             else
                 amountFilter = "";
 
             if (!string.IsNullOrEmpty(_ui.txtAmtTo.Text))
-                amountFilter += " AND DSNetAmt <=" + Convert.ToDouble(_ui.txtAmtTo.Text);
+                amountFilter += " AND DSNetAmt <=" + Convert.ToDouble(_ui.txtAmtTo.Text).ToString(System.Globalization.CultureInfo.InvariantCulture);
             else
                 amountFilter += "";
 
