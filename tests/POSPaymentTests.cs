@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using IXLEDEX.POS.Invoice.Business;
 using IXLEDEX.POS.Invoice.UI;
+using IXLEDEX.POS.Invoice.UI.Presentation;
 using IXLEDEX.POS.Terminal.Business;
 using VeldeBex;
 using VeldeBex.Windows.Forms.Composite;
@@ -57,6 +58,23 @@ namespace NPOS.Tests
             payment.HostRegion.RemoveView(payment.RegisteredName, true);
             // The test's own task pad gives up its name to the invoice screen's.
             RegionManager.Instance.UnregisterRegion(NPOS.Types.RegionNames.POSRegions.TaskPad);
+        }
+
+        [Fact]
+        public void CardDetailWithNoDigitsToCaptureSaves()
+        {
+            POSInvoiceTests.OpenSession();
+            IInvoice invoice = POSInvoiceTests.NewBill();
+            POSInvoiceTests.AddItem(invoice, "8901000000017", 1);
+            POSBillItemCollection.POSBillMOP card = invoice.POSBillMOPs.Single(m => m.MOPShortCode == "EDC");
+            card.Tender = invoice.NetPayable;
+            // MOPPresentation.ShowCreditCardDetail on a Plutus till with no digit count: "NULL".
+            CreditCardDetailPresentation detail = new CreditCardDetailPresentation(card.POSBillMOPId, "NULL", card.MOPName, card.Tender);
+            int saved = 0;
+            int messages = Dialogs.CloseWhile(() => saved = detail.Save());
+
+            Assert.Equal(new[] { 0, 1 }, new[] { messages, saved });
+            Assert.False(detail.CreditCardDetailEnabled);
         }
 
         /// <summary>The payment view in a task pad of the test's own, as F8 shows it.</summary>

@@ -144,9 +144,9 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             else
                 tpEDC = DBValueToCLRConverter.ToInt(_invoice.POSBillMOPs.Select("POSBillMOPId = " + _posBillMOPId)[0]["TpEDC"]);
 
-            // Only manual entry (TpEDC 0) is checked. A terminal-captured number is saved as
-            // received, so masked or partial numbers still pass.
-            if (tpEDC == 0)
+            // Only manual entry (TpEDC 0 with a capture length configured) is checked. A
+            // terminal-captured number is saved as received, so masked or partial numbers still pass.
+            if (tpEDC == 0 && _cardNumberDigitsToCapture != null && _cardNumberDigitsToCapture.Value != 0)
             {
                 System.Text.RegularExpressions.Regex objPositivePattern = new System.Text.RegularExpressions.Regex("^\\d+$");
 
@@ -184,7 +184,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                 this.OnPropertyChanged("PlutusTransactionApprovedNotification");
 
                 // With no capture length configured, only the approval code is kept. TpEDC stays
-                // unset, so Save still requires a manually typed numeric card number.
+                // unset, and Save then asks for no card number.
                 if (_cardNumberDigitsToCapture == null || _cardNumberDigitsToCapture.Value == 0)
                 {
                     return;

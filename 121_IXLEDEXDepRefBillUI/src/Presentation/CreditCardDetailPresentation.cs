@@ -92,7 +92,7 @@ namespace IXLEDEX.DepRefBill.UI.Presentation {
             // The digit check is skipped when the card came from the terminal, in this session
             // (_tpEDC) or already stored on the row (TpEDC = 1). The Select assumes the payment
             // line row exists; if not, indexing [0] throws.
-            if (edc == 0 && DBValueToCLRConverter.ToInt(_depRefBillBase.DepRefBillMOPs.Select("POSBillMOPId = " + _posBillMOPId)[0]["TpEDC"], 0)==0) {
+            if (edc == 0 && _cardNumberDigitsToCapture.HasValue && _cardNumberDigitsToCapture.Value != 0 && DBValueToCLRConverter.ToInt(_depRefBillBase.DepRefBillMOPs.Select("POSBillMOPId = " + _posBillMOPId)[0]["TpEDC"], 0)==0) {
                 // Validate the card number
                 System.Text.RegularExpressions.Regex regexCardNumberValidation = new System.Text.RegularExpressions.Regex(@"^\d+$");
                 // A null or empty number fails, as does anything that is not digits only, so
