@@ -464,6 +464,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
         public void Get(FilterCriteria criteria)
         {
             _lastAction = new UserAction(VeldeBex.UserActions.Get, null);
+            _selectedCard = string.Empty;
             _customer.Get(criteria);
 
             if (_customer.IsReadOnly)
@@ -550,6 +551,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
         public void New()
         {
             _lastAction = new UserAction(VeldeBex.UserActions.New, null);
+            _selectedCard = string.Empty;
             _customer.New();
             if (!String.IsNullOrEmpty(_suppliedMobileNo))
                 _customer.Mobile = _suppliedMobileNo;
