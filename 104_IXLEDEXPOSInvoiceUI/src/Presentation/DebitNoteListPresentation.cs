@@ -125,6 +125,8 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 		{
             if (_invoice.Customer.HasValue)
                 _debitNoteList = _invoice.GetDebitNotes(new FilterCriteria("IsAdjusted = 0 and CustomerId ='" + EscapeFilterValue(_invoice.Customer.CustomerId) + "'"));
+            else
+                _debitNoteList = new POSBillItemCollection.DebitNotesDataTable();
 
             Utilities.AddTableProperty(_debitNoteList, ExtendedTableProperties.CurrentRowPointer, false);
 			Utilities.AddTableProperty(_debitNoteList,ExtendedTableProperties.GridLines,"N");
