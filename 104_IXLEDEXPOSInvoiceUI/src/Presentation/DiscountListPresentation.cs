@@ -204,7 +204,8 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
         #region EventHanlders
         private void _discountListBindingSource_CurrentChanged(object sender, EventArgs e)
         {
-            // Current is null when the list is empty, and this cast then fails.
+            // Current is null when the list is empty; there is no row to read then.
+            if (_discountListBindingSource.Current == null) return;
             DataRow row = ((DataRowView)_discountListBindingSource.Current).Row;
 
             // A DBNull id becomes an empty string, so SelectedDiscountId is never DBNull.
