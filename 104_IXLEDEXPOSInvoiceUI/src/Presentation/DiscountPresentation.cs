@@ -195,9 +195,9 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
         {
             get
             {
-                // Uses the item serial from the constructor; with no matching line rows[0] throws.
+                // Uses the item serial from the constructor; with no matching line it returns false.
                 POSBillItem[] rows = (POSBillItem[])_invoice.POSBillItems.Select("SerialNo = " + _itemSerial);
-                if (rows[0].IsIDiscountIdNull())
+                if (rows.Length == 0 || rows[0].IsIDiscountIdNull())
                     return false;
                 else
                     return true;
@@ -264,8 +264,8 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 
             if (rows.Length == 0) return;
 
-            // Loads the item's discount amount into Factor, not its discount factor.
-            Factor = rows[0].DiscountAmt;
+            // Loads the item's discount factor into Factor (0 when the item has no discount).
+            Factor = rows[0].IDiscountFactor;
 
             OnDataBindingChanged();
         }
