@@ -242,7 +242,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                 if (_invoice.Customer.CustomerId == null ||
                     _invoice.Customer.CustomerId.Trim() == "")
                 {
-                    var obj = _invoice.POSBillDeliverySlips.Where(obj1 => obj1.CustomerId.Trim() != "" || obj1.CustomerId != null).FirstOrDefault();
+                    var obj = _invoice.POSBillDeliverySlips.Where(obj1 => !string.IsNullOrWhiteSpace(obj1.CustomerId)).FirstOrDefault();
                     var cmpCustID = obj!=null? (obj.CustomerId):"";
                     if (!string.IsNullOrEmpty(cmpCustID))
                     {
@@ -253,11 +253,11 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                 else
                 {
                     List<string> result = _invoice.POSBillDeliverySlips
-                        .Where(obj => obj.CustomerId.Trim() != "" || obj.CustomerId != null).Select(o => o.CustomerId)
+                        .Where(obj => !string.IsNullOrWhiteSpace(obj.CustomerId)).Select(o => o.CustomerId)
                         .Distinct().ToList();
                     if (result.Count == 1)
                     {
-                        var obj = _invoice.POSBillDeliverySlips.Where(obj1 => obj1.CustomerId.Trim() != "" || obj1.CustomerId != null).FirstOrDefault();
+                        var obj = _invoice.POSBillDeliverySlips.Where(obj1 => !string.IsNullOrWhiteSpace(obj1.CustomerId)).FirstOrDefault();
                         var cmpCustID = obj!=null? (obj.CustomerId):"";
                         if (!string.IsNullOrEmpty(cmpCustID))
                         {
