@@ -641,9 +641,9 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                 _invoice.ClearEasyRewardzBillDiscountFromItems();
                 if (!AppContext.HasSettings<EMRCoupon>("EMRCoupon"))
                     AppContext.AddSetting<EMRCoupon>("EMRCoupon", emrCoupon);
-                // In this branch the ER coupon resolver is used and only its error text is kept.
+                // In this branch the EMR coupon resolver is used and only its error text is kept.
                 // The loyalty benefit is reapplied after the coupon.
-                _invoice.ResolveERCouponBenefit(out couponErrorMessage);
+                _invoice.ResolveEMRCouponBenefit(out couponErrorMessage);
                 _invoice.ResolveLoyaltyBenefit();
                 if (!emrCoupon.IsDiscountApplied)
                 {
