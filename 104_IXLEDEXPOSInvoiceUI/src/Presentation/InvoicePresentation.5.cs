@@ -249,8 +249,10 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                 RegionManager.Instance.GetRegion("MultiPriceList").AddBehavior(RegionBehaviorFactory.CreateWindowModalBehavior(true));
             ViewPart regionview = null;
             if (!RegionManager.Instance.GetRegion("MultiPriceList").ContainsView("MultiPriceListView"))
+            {
                 regionview = Unity.Instance.Resolve<MultiPriceList>(new ParameterOverride("barCode", _barCode), new ParameterOverride("itemName", item.Name), new ParameterOverride("applicablePrices", applicablePrices));
-            RegionManager.Instance.GetRegion("MultiPriceList").AddView(regionview, "MultiPriceListView");
+                RegionManager.Instance.GetRegion("MultiPriceList").AddView(regionview, "MultiPriceListView");
+            }
             // The beep sounds unless the scanner-beep-off key is present in app settings; its
             // value is not read.
             if (!AppContext.AppSettings.Settings.AllKeys.Contains(AppContext.CustomConfigSettings.CommonSettings.ScannerBeepOff))
@@ -320,7 +322,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             {
                 WindowsHelper.ShowMessage("EMR coupon is applied. Can not remove customer.", MessageBoxIcon.Error, MessageBoxButtons.OK);
             }
-            else if (_invoice.POSBillDeliverySlips.AsEnumerable().Where(o => o.CustomerId.Trim() != "" && o.CustomerId != null).Count() > 0)
+            else if (_invoice.POSBillDeliverySlips.AsEnumerable().Where(o => o.CustomerId != null && o.CustomerId.Trim() != "").Count() > 0)
             {
                 WindowsHelper.ShowMessage("Customer is tagged with Delivery Slip. Can not remove customer.", MessageBoxIcon.Error, MessageBoxButtons.OK);
             }
