@@ -1144,7 +1144,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
         public bool ViewItemImageEnabled
         {
             // The button is enabled only while the bill has at least one line.
-            get { if (POSBillItems.Count > 0) { return true; } else return false; }
+            get { if (POSBillItems != null && POSBillItems.Count > 0) { return true; } else return false; }
         }
         /// <summary>
         /// Get Member Since Information as string
