@@ -162,7 +162,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 
             // Assigned last so the grid is built after the table properties and column order are
             // in place.
-            _mopDenoListBindingSource.DataSource = _invoice.POSBillMOPDenos;
+            _mopDenoListBindingSource.DataSource = new DataView(_invoice.POSBillMOPDenos);
         }
 
         /// <summary>
@@ -189,8 +189,8 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
         }
 
         /// <summary>
-        /// Total is only recomputed while some row is current. When the last row is removed,
-        /// Current becomes null and Total keeps its old value.
+        /// This handler recomputes Total only while some row is current. When the last row is
+        /// removed, the ListChanged handler recomputes Total.
         /// </summary>
         private void _mopDenoListBindingSource_CurrentChanged(object sender, EventArgs e)
         {
@@ -217,9 +217,9 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                 POSBillItemCollection.POSBillMOPDenoRow row =
                     (POSBillItemCollection.POSBillMOPDenoRow)((System.Data.DataRowView)_mopDenoListBindingSource.Current).Row;
                 CurrentPerUnitValue = row.IsPerUnitValueNull() ? (decimal?)null : row.PerUnitValue;
-
-                Total = Math.Round(DBValueToCLRConverter.ToDecimal(_invoice.POSBillMOPDenos.Compute("Sum(DenominationAmount)", _mopDenoListBindingSource.Filter), 0.00m), 2);
             }
+
+            Total = Math.Round(DBValueToCLRConverter.ToDecimal(_invoice.POSBillMOPDenos.Compute("Sum(DenominationAmount)", _mopDenoListBindingSource.Filter), 0.00m), 2);
         }
 
         #region Fields

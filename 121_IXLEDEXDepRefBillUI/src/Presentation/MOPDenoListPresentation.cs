@@ -202,7 +202,7 @@ namespace IXLEDEX.DepRefBill.UI.Presentation
 
             // Assigned last, so the grid reads the table and column properties and the column
             // order set above when it binds.
-            _mopDenoListBindingSource.DataSource = _depRefBillBase.DepRefBillMOPDenos;
+            _mopDenoListBindingSource.DataSource = new System.Data.DataView(_depRefBillBase.DepRefBillMOPDenos);
         }
 
         protected override void UnbindFromDomainModels()

@@ -199,7 +199,7 @@ namespace IXLEDEX.GiftVoucher.UI.Presentation
 
             // Bound last, so the grid sees all properties and the new column order when it first
             // loads.
-            _mopDenoListBindingSource.DataSource = _gvBill.GVBillMOPDenos;
+            _mopDenoListBindingSource.DataSource = new DataView(_gvBill.GVBillMOPDenos);
         }
 
         protected override void UnbindFromDomainModels()
