@@ -43,6 +43,10 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             {
                 return false;
             }
+            catch (ArgumentException)
+            {
+                return false;
+            }
         }
 
         public void SetPrinterOffOnError()
@@ -194,10 +198,10 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
         }
 
         /// <summary>
-        /// Same gating as CNROTPvalidation, but it reports the result. It returns false only when
-        /// the user cancels without validating or an exception is thrown; the exception text goes
-        /// to reason. A closed dialog with an invalid member still returns true. It does not set
-        /// _memberIsverified.
+        /// Same gating as CNROTPvalidation, but it reports the result. It returns false when
+        /// the user cancels without validating, when the dialog closes with OK and the member is
+        /// not valid, or when an exception is thrown; the exception text goes to reason. It does
+        /// not set _memberIsverified.
         /// </summary>
         public bool ValidateCNROTP(bool otpAtTheTimeOfIssue, string creditNoteNo, string OTPCode, out string reason)
         {
@@ -231,6 +235,8 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                             if (!otpAtTheTimeOfIssue)
                                 ShowCreditNotesOrRedemptionTokenList(false);
                         }
+                        else
+                            return false;
                     }
                     else if (resultOTP == DialogResult.Cancel)
                     {
@@ -248,8 +254,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                         ShowCreditNotesOrRedemptionTokenList(false);
                 }
 
-                // True also covers the skipped-dialog case and a dialog closed with OK whose
-                // member is not valid.
+                // True also covers the skipped-dialog case.
                 return true;
             }
             catch(Exception ex)
