@@ -213,6 +213,10 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                     _mopBindingSource.Filter = _supressCNIAndDNITypeMOP;
                 else
                     _mopBindingSource.Filter = _supressCNIDNIAndDNATypeMOP;
+
+                if (_invoice.ThirdPartyLoyalty == ThirdPartyLoyalty.Capillary &&
+                    _invoice.RedemptionMode.ToUpper().Trim() == "DISCOUNT")
+                    _mopBindingSource.Filter += " AND " + _supressRedemptionTypeMOP;
             }
             // The control state is re-read after the filter is reapplied, because the current row
             // may have changed.
