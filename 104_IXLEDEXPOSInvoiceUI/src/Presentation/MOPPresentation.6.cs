@@ -441,8 +441,8 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
         }
 
         /// <summary>
-        /// Builds the loyalty export XML by joining strings. Values are inserted without XML
-        /// escaping, so the output holds the raw text of names, remarks and item fields.
+        /// Builds the loyalty export XML by joining strings. The customer name, remarks and item
+        /// name are XML-escaped; other values are inserted as raw text.
         /// </summary>
         private string BuildCapillaryXML(int posBillId)
         {
@@ -477,17 +477,17 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                 custName = custName + " " + _invoice.Customer.MName;
             if (!string.IsNullOrEmpty(_invoice.Customer.LName))
                 custName = custName + " " + _invoice.Customer.LName;
-            retVal += Environment.NewLine + string.Format("<customer_name>{0}</customer_name>".Trim(), custName);
+            retVal += Environment.NewLine + string.Format("<customer_name>{0}</customer_name>".Trim(), System.Security.SecurityElement.Escape(custName));
             retVal += Environment.NewLine + string.Format("<bill_number>{0}</bill_number>".Trim(), _invoice.BillNo);
             retVal += Environment.NewLine + string.Format("<bill_amount>{0}</bill_amount>".Trim(), NetPayable);
-            retVal += Environment.NewLine + string.Format("<bill_notes>{0}</bill_notes>".Trim(), _invoice.Remarks);
+            retVal += Environment.NewLine + string.Format("<bill_notes>{0}</bill_notes>".Trim(), System.Security.SecurityElement.Escape(_invoice.Remarks));
             retVal += Environment.NewLine + "<bill_lineitems>".Trim();
             foreach (IXLEDEX.POS.Invoice.Business.POSBillItemCollection.POSBillItem billItem in _invoice.POSBillItems)
             {
                 retVal += Environment.NewLine + "<lineitem>".Trim();
                 retVal += Environment.NewLine + string.Format("<item_code>{0}</item_code>".Trim(), billItem.ItemId);
-                retVal += Environment.NewLine + string.Format("<item_name>{0}</item_name>".Trim(), billItem.ItemName);
-                retVal += Environment.NewLine + string.Format("<item_description>{0}</item_description>".Trim(), billItem.ItemName);
+                retVal += Environment.NewLine + string.Format("<item_name>{0}</item_name>".Trim(), System.Security.SecurityElement.Escape(billItem.ItemName));
+                retVal += Environment.NewLine + string.Format("<item_description>{0}</item_description>".Trim(), System.Security.SecurityElement.Escape(billItem.ItemName));
                 retVal += Environment.NewLine + string.Format("<item_quantity>{0}</item_quantity>".Trim(), billItem.Qty);
                 // The rate is the basic amount divided by quantity. For example, a basic amount of
                 // 300 for quantity 3 gives a rate of 100.
