@@ -213,6 +213,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 
         protected override void UnbindFromDomainModels()
         {
+            _invoice.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(_invoice_PropertyChanged);
         }
 
         /// <summary>
