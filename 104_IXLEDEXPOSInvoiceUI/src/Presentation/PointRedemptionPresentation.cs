@@ -156,7 +156,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 
         /// <summary>
         /// Returns 1 once points are redeemed, and 0 when eligibility or OTP validation stops the
-        /// redemption. Each of those failures has already been shown to the user.
+        /// redemption or no token is created. Each of those failures has already been shown to the user.
         /// </summary>
         public int Redeem()
         {
@@ -256,7 +256,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 
             #region Send SMS for the POS task (if any)
             // Notifications are sent only for a positive token id. The token assignment and the
-            // PointsRedeemed event below run whatever the id is.
+            // PointsRedeemed event below also run only for a positive id.
             if (tokenId > 0)
             {
                 // Any failure while building or sending messages is logged and swallowed, so a
@@ -331,6 +331,12 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                 }
             }
             #endregion Send SMS for the POS task (if any)
+
+            if (tokenId <= 0)
+            {
+                WindowsHelper.ShowMessage("Points could not be redeemed as no token was created.", MessageBoxIcon.Error);
+                return 0;
+            }
 
             // The token is attached to the bill before other screens are told, through the event,
             // that points were redeemed.

@@ -187,7 +187,8 @@ namespace IXLEDEX.DepRefBill.UI.Presentation
         #region Public
 
         /// <summary>
-        /// Returns 0 when the points fail validation or OTP validation does not succeed. Otherwise
+        /// Returns 0 when the points fail validation, OTP validation does not succeed or no token is
+        /// created. Otherwise
         /// it returns 1 after the token is assigned and PointsRedeemed is raised.
         /// </summary>
         [ExcludeFromCodeCoverage]
@@ -312,6 +313,13 @@ namespace IXLEDEX.DepRefBill.UI.Presentation
                 {
                     VeldeBex.Logger.LogError(exp);
                 }
+            }
+
+            if (tokenId <= 0)
+            {
+                WindowsHelper.ShowMessage("Points could not be redeemed as no token was created.",
+                                    MessageBoxIcon.Error);
+                return 0;
             }
 
             // This runs whether or not the SMS step succeeded, because every failure there is

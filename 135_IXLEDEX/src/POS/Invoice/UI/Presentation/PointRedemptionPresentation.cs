@@ -141,8 +141,8 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 
         #region Public Functions
         /// <summary>
-        /// Returns 0 when the bill refuses the redemption or OTP validation ends with MemberIsValid
-        /// false. Every other path returns 1.
+        /// Returns 0 when the bill refuses the redemption, OTP validation ends with MemberIsValid
+        /// false or no token is created. Every other path returns 1.
         /// </summary>
         public Int32 Redeem()
         {
@@ -278,6 +278,12 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             }
 
             // ends here
+
+            if (redemptionTokenId <= 0)
+            {
+                WindowsHelper.ShowMessage("Points could not be redeemed as no token was created.", System.Windows.Forms.MessageBoxIcon.Error);
+                return 0;
+            }
 
             //assign this redemption token to the current gvbill's mode of payment
             _gvBill.AssignRedemptionToken(redemptionTokenId, 0, true); //this token is associated with the current bill
