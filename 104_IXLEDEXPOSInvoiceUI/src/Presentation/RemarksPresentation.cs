@@ -118,12 +118,15 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 		{
 			// The event data must be an integer serial in text form, otherwise int.Parse throws.
 			_selectedItemSerial = int.Parse(e.EventData.ToString());
+			if (_applyAt != "I")
+				return;
             POSBillItem[] _items = (POSBillItem[])_invoice.POSBillItems.Select("SerialNo = " + _selectedItemSerial);
 
             if (_items.Length == 0)
 				return;
 
             _remarks = _items[0].Remarks;
+			_itemSerial = _selectedItemSerial;
 			// Rebinding runs only when the selected serial matches an item.
 			base.OnDataBindingChanged();
 		}

@@ -134,6 +134,7 @@ namespace IXLEDEX.POS.Invoice.UI.WinForm.Presentation
 			// Event data must be an integer serial number; anything else throws a FormatException
 			// here.
 			_selectedItemSerial = Int32.Parse(e.EventData.ToString());
+			if(_applyAt != "I") return;
 
 			POSBillItemCollection.POSBillItem[] items = 
 				(POSBillItemCollection.POSBillItem[])_invoice.POSBillItems.Select("SerialNo = " + _selectedItemSerial);
@@ -141,6 +142,7 @@ namespace IXLEDEX.POS.Invoice.UI.WinForm.Presentation
 			if(items.Length == 0) return;
 
 			_remarks = items[0].Remarks;
+			_itemSerial = _selectedItemSerial;
 			
 			OnDataBindingChanged();
 		}
