@@ -249,8 +249,8 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 
                 ViewPart remarksUI = Unity.Instance.Resolve<RemarksUI>(applyAt, itemSerial);
                 RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).AddView(remarksUI, "RemarksUI");
-                RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).ShowView("RemarksUI");
             }
+            RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).ShowView("RemarksUI");
         }
 
 

@@ -267,8 +267,8 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             else
             {              
                 // RemarksUI is shared with bill remarks under the same view name. If a bill-level
-                // RemarksUI ("applyAt" B) is already in the region, it is left as is and no
-                // item-level view is created or shown.
+                // RemarksUI ("applyAt" B) is already in the region, it is shown again and no
+                // item-level view is created.
                 if (!RegionManager.Instance.GetRegion(POSRegions.TaskPad).ContainsView("RemarksUI"))
                 {
                     ParameterOverride po = new ParameterOverride("applyAt", "I");
@@ -276,9 +276,8 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 
                     ViewPart objDiscount = Unity.Instance.Resolve<RemarksUI>(po, po1);
                     RegionManager.Instance.GetRegion(POSRegions.TaskPad).AddView(objDiscount, "RemarksUI");
-
-                    RegionManager.Instance.GetRegion(POSRegions.TaskPad).ShowView("RemarksUI");
                 }
+                RegionManager.Instance.GetRegion(POSRegions.TaskPad).ShowView("RemarksUI");
                 
             }
 

@@ -295,11 +295,9 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                     ParameterOverride itemSerial = new ParameterOverride("itemSerial", _selectedItemSerial);
                     ViewPart thisView = Unity.Instance.Resolve<RemarksUI>(applyAt, itemSerial);
                     RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).AddView(thisView, "RemarksUI");
-
-                    // Only a newly added view is shown here; if "RemarksUI" is already in the
-                    // region it is not shown again.
-                    RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).ShowView("RemarksUI");
                 }
+                // The view is shown on every click, whether newly added or already in the region.
+                RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).ShowView("RemarksUI");
                 return true;
             }
         }

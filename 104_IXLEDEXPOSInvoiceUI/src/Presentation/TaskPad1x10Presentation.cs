@@ -280,8 +280,8 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                 var itemSerial = new ParameterOverride("itemSerial", _selectedItemSerial);
                 ViewPart _presenter = Resolve<RemarksUI>(applyAt, itemSerial);
                 RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).AddView(_presenter, "RemarksUI");
-                RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).ShowView("RemarksUI");
             }
+            RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).ShowView("RemarksUI");
             return true;
         }
 

@@ -240,8 +240,8 @@ namespace IXLEDEX.POS.Invoice.UI.WinForm.Presentation
 					ParameterOverride po2 = new ParameterOverride("itemSerial", _selectedItemSerial);
 					ViewPart vp = Unity.Instance.Resolve<RemarksUI>(po1, po2);
 					RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).AddView(vp, "RemarksUI");
-					RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).ShowView("RemarksUI");
 				}
+				RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).ShowView("RemarksUI");
 			}
 
 			return true;
