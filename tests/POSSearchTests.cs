@@ -89,6 +89,26 @@ namespace NPOS.Tests
         }
 
         [Fact]
+        public void BillReturnsReturnAllTakesBackTheWholeBill()
+        {
+            POSInvoiceTests.OpenSession();
+            IInvoice invoice = POSInvoiceTests.NewBill();
+            POSInvoiceTests.AddItem(invoice, Shirt, 2);
+            POSInvoiceTests.Cash(invoice).Tender = invoice.NetPayable;
+            invoice.Save();
+            int billId = invoice.GetBillId(invoice.BillNo);
+            invoice.New();
+            List<Form> shown = new List<Form>();
+
+            IXLEDEX.POS.Invoice.UI.Presenter.BillReturnPresenter presenter = new IXLEDEX.POS.Invoice.UI.Presenter.BillReturnPresenter();
+            presenter.LoadBillItems(billId);
+            Dialogs.CloseWhile(() => Views.Press(presenter.UI, "btnReturnAll"), shown);
+
+            Assert.Empty(shown.Select(Dialogs.MessageText));
+            Assert.Equal(-2m, invoice.POSBillItems.Cast<POSBillItemCollection.POSBillItem>().Sum(l => Convert.ToDecimal(l["Qty"])));
+        }
+
+        [Fact]
         public void CustomerFoundByMobileIsTaggedToTheBill()
         {
             string id = TestData.UniqueName("SC").Replace(" ", "");

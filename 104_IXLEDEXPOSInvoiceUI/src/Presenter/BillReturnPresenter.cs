@@ -192,6 +192,8 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                     return;
                 }
 
+                _invoice.ReturnAllItemsFromBill(_billId);
+
                 // Here the refresh runs for any linked customer, whether or not it was linked by
                 // this return.
                 if (_invoice.Customer.HasValue)
