@@ -485,7 +485,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter {
                         _ui.xctlhlUnmarkAll.Visible = false;
                         _ui.lblF3.Visible = false;
                         _ui.lblF4.Visible = false;
-                        UnMarkAll();
+                        if (e.KeyCode != Keys.Return) UnMarkAll();
                         _ui.lblReprint.Text = "Reprint";
                     }
                     if (e.KeyCode == Keys.Return && !_allowMultiSelect) {
@@ -733,7 +733,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter {
                     WindowsHelper.ShowMessage("Bill is made void successfully", MessageBoxIcon.Information);
 
                     bool AllowVoidBillPrinting = VeldeBex.DBValueToCLRConverter.ToBoolean(PolicySettingReader.Read("AllowVoidBillPrinting"));
-                    if (AllowVoidBillPrinting == false) return;
+                    if (AllowVoidBillPrinting == false) continue;
                     IXLEDEX.Report.UI.TerminalPrintManager.Print(
                        IXLEDEX.Report.UI.ReportType.VoidPOSInvoice,
                        BillId,
