@@ -358,10 +358,12 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                 try
                 {
                     int[] selectedRow = _ui.gridView1.GetSelectedRows();
+                    string[] slipNos = selectedRow.Select(h => Convert.ToString(_ui.gridView1.GetRowCellValue(h, "SlipNo"))).ToArray();
+                    string[] custIds = selectedRow.Select(h => Convert.ToString(_ui.gridView1.GetRowCellValue(h, "CustomerId"))).ToArray();
                     for (int s = 0; s < selectedRow.Length; s++)
                     {
-                        string slipNo = Convert.ToString(_ui.gridView1.GetRowCellValue(selectedRow[s], "SlipNo"));
-                        string custId = Convert.ToString(_ui.gridView1.GetRowCellValue(selectedRow[s], "CustomerId"));
+                        string slipNo = slipNos[s];
+                        string custId = custIds[s];
 
                         // A bill can carry only one customer. A slip whose customer differs from
                         // the bill's customer is refused. A slip without a customer is always
@@ -408,9 +410,9 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                         // grid.
                         _invoice.AddItemsByDeliverySlip(slipNo, DeliverySlipOperations.Add);
                         OnDeliverySlipPicked(this, new GlobalEventArgs(EventArgs.Empty));
-                        // Re-running the search rebinds the grid. The row handles captured in
-                        // selectedRow before the loop refer to the old rows, so later iterations
-                        // read cells from the refreshed grid.
+                        // Re-running the search rebinds the grid. The slip numbers and customers
+                        // were read before the loop, so later iterations do not depend on the
+                        // refreshed grid.
                         ApplyFilterInDSList();
                     }
                 }
@@ -467,9 +469,10 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                     }
 
                     int[] selectedRow = _ui.gridView1.GetSelectedRows();
+                    int[] dsIds = selectedRow.Select(h => Convert.ToInt32(_ui.gridView1.GetRowCellValue(h, "DeliverySlipId"))).ToArray();
                     for (int s = 0; s < selectedRow.Length; s++)
                     {
-                        int DSId = Convert.ToInt32(_ui.gridView1.GetRowCellValue(selectedRow[s], "DeliverySlipId"));
+                        int DSId = dsIds[s];
                         string errorDetail = string.Empty;
 
                         // The first slip that cannot be voided stops the loop. Slips voided before
@@ -669,10 +672,12 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                     _invoice.clearDictionary();
                     _invoice.New();
 
+                    int[] dsIds = selectedRow.Select(h => Convert.ToInt32(_ui.gridView1.GetRowCellValue(h, "DeliverySlipId"))).ToArray();
+                    string[] dsNos = selectedRow.Select(h => Convert.ToString(_ui.gridView1.GetRowCellValue(h, "SlipNo"))).ToArray();
                     for (int s = 0; s < selectedRow.Length; s++)
                     {
-                        int DSId = Convert.ToInt32(_ui.gridView1.GetRowCellValue(selectedRow[s], "DeliverySlipId"));
-                        string DSNo = Convert.ToString(_ui.gridView1.GetRowCellValue(selectedRow[s], "SlipNo"));
+                        int DSId = dsIds[s];
+                        string DSNo = dsNos[s];
 
                         _query = "SELECT DeliverySlipId, SlipNo, SlipDate, TerminalId, TerMinalName, StockPointId, StockPointName, StockPointType, isnull(Remarks, '') as Remarks, isnull(CustomerId, '') as CustomerId, CustomerName, mobile, NetQty, DSNetAmt "
                                + " FROM v_DeliverySlip WHERE SlipNo = '" + DSNo.Replace("'", "''") + "'";
