@@ -130,6 +130,35 @@ namespace NPOS.Tests
         }
 
         [Fact]
+        public void SlipSummarysOKLeavesTheTillsFunctionButtonsUsable()
+        {
+            POSInvoiceTests.OpenSession();
+            TillMode("D");
+            object lastSlip = TestData.Read("SELECT coalesce(max(Id), 0) FROM DeliverySlip");
+            ViewPart screen = Views.Show("POS");
+            try
+            {
+                InvoicePresentation presentation = Unity.Instance.Resolve<InvoicePresentation>();
+                Dialogs.CloseWhile(() => presentation.New());
+                presentation.BarCode = "8901000000017";
+                presentation.AddItem(false);
+                Dialogs.CloseWhile(() => Views.Press(screen, "ControlPadButton7"));
+
+                Dialogs.CloseWhile(() => Views.Press(Views.Find<IXLEDEX.POS.Invoice.UI.xctlDeliverySlipPreviewUI>(screen), "btnOK"));
+
+                Assert.True(presentation.FunctionButtonsEnabled);
+            }
+            finally
+            {
+                screen.HostRegion.RemoveView(screen.RegisteredName, true);
+                TillMode("P");
+                // The slip issued here stays unbilled, which would stop the day's settlement.
+                TestData.Execute("DELETE FROM DeliverySlipItem WHERE DeliverySlipId > @Id", "@Id", lastSlip);
+                TestData.Execute("DELETE FROM DeliverySlip WHERE Id > @Id", "@Id", lastSlip);
+            }
+        }
+
+        [Fact]
         public void CustomerAddedAtTheTillIsCarriedByTheSavedBill()
         {
             string name = TestData.UniqueName("AC").Replace(" ", "");

@@ -229,17 +229,19 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
             try
             {
                 // The view is removed from its parent first. If the active region is not TASKPAD,
-                // the method returns here without raising MOPUIClose or DeliverySlipAdded.
+                // no other views are removed, but MOPUIClose and DeliverySlipAdded are still raised.
                 _ui.Parent.Controls.Remove(_ui);
                 string activeRegionName = VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetActiveRegionName();
                 //if display region name is Taskpad then clear taskpad view except taskpad user control
-                if (activeRegionName != "TASKPAD") return;
-                List<VeldeBex.Windows.Forms.Composite.ViewPart> viewParts = VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(activeRegionName).GetAllViews();
-                foreach (VeldeBex.Windows.Forms.Composite.ViewPart v in viewParts)
+                if (activeRegionName == "TASKPAD")
                 {
-                    // Every view in the task pad region except the task pad itself is removed.
-                    if (v.RegisteredName != "TaskPad")
-                        VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(activeRegionName).RemoveView(v.RegisteredName);
+                    List<VeldeBex.Windows.Forms.Composite.ViewPart> viewParts = VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(activeRegionName).GetAllViews();
+                    foreach (VeldeBex.Windows.Forms.Composite.ViewPart v in viewParts)
+                    {
+                        // Every view in the task pad region except the task pad itself is removed.
+                        if (v.RegisteredName != "TaskPad")
+                            VeldeBex.Windows.Forms.Composite.RegionManager.Instance.GetRegion(activeRegionName).RemoveView(v.RegisteredName);
+                    }
                 }
                 // MOPUIClose is raised before DeliverySlipAdded. Subscribers see the payment UI
                 // closed before they learn the slip was added.
