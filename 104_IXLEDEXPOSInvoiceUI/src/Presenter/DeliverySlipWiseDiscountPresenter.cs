@@ -221,7 +221,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
 		public bool DiscountWhichIsOver(decimal factorOverride, decimal netAmount, string type)
 		{
 			string levelUpdationOn = VeldeBex.Security.Business.PolicySettingReader.Read("MaxDiscountValidationMode") as string;
-			if (levelUpdationOn.ToUpper() == "WHICHEVER IS LOWER")
+			if (levelUpdationOn != null && levelUpdationOn.ToUpper() == "WHICHEVER IS LOWER")
 			{
 				decimal? maxDiscountPercent= VeldeBex.Security.Business.PolicySettingReader.Read("MaxAllowableDiscountPercent") as decimal?;
 				decimal? maxDiscountAmt = VeldeBex.Security.Business.PolicySettingReader.Read("MaxAllowableDiscountAmt") as decimal?;
@@ -234,15 +234,15 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
 				if (type == "P")
 				{
 					// For a percentage basis the factor is already a percent and is compared with
-					// both caps directly.
-					if (factorOverride > maxDiscountPercent || factorOverride > maxDiscountAmt)
+					// the percent cap directly; its amount on the net is compared with the amount cap.
+					if (factorOverride > maxDiscountPercent || (factorOverride * netAmount / 100) > maxDiscountAmt)
 						return false;
 					else
 						return true;
 				}
 				else if (type == "A")
 				{
-					if (perValue > maxDiscountPercent || perValue > maxDiscountAmt)
+					if (perValue > maxDiscountPercent || factorOverride > maxDiscountAmt)
 						return false;
 					else
 						return true;
