@@ -433,7 +433,8 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
             }
             catch (Exception ex)
             {
-                Logger.LogToFile(errorMsg);
+                referenceNo = "";
+                Logger.LogToFile(errorMsg + " " + ex.ToString());
             }
         }
 
@@ -473,7 +474,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
 
                             return;
                         }
-                        else if (isPointRedeemedAlready & couponPointRedemption)
+                        else if (isPointRedeemedAlready & couponPointRedemption & _emrCoupon != null)
                         {
                             _invoice.ClearEasyRewardzBillDiscountFromItems();
 
