@@ -305,14 +305,17 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                         {
                             dr = DialogResult.Yes;
 
-                            // The retry prompt is shown after every unblock attempt, whatever the
-                            // result. The loop ends only when the user answers No.
+                            // The retry prompt is shown after every failed unblock attempt. The
+                            // loop ends when the unblock succeeds or the user answers No.
                             while (dr == DialogResult.Yes)
                             {
                                 string unblockErrorMessage = string.Empty;
                                 string unblockResponse = string.Empty;
 
                                 _erIntegrator.UnblockCoupon(_erCoupon.RequestId, _erCoupon.CouponCode, out unblockErrorMessage, out unblockResponse);
+
+                                if (string.IsNullOrEmpty(unblockErrorMessage))
+                                    break;
 
                                 dr = WindowsHelper.ShowMessage("Coupon could not be unblocked successfully. Do you want to Retry unblocking this coupon?",
                                                                                             MessageBoxIcon.Question, MessageBoxButtons.YesNo);
@@ -496,6 +499,13 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                                             _invoice.Customer.Mobile,
                                             out errMsg
                                       );
+
+                    if (!String.IsNullOrEmpty(errMsg))
+                    {
+                        WindowsHelper.ShowMessage(string.Format("Redeemed loyalty points could not be released. Reason: {0}", errMsg), System.Windows.Forms.MessageBoxIcon.Hand);
+                        _erIntegrator.UnblockCoupon(_erCoupon.RequestId, _erCoupon.CouponCode, out errMsg, out block_response);
+                        return;
+                    }
 
                     _invoice.ClearEasyRewardzBillDiscountFromItems();
                     _invoice.ClearERRedemptionMOP();
