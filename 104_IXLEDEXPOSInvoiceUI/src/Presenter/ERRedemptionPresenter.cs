@@ -186,8 +186,8 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
 
         /// <summary>
         /// Sends the redemption request when in SP, or resends the OTP when in VP. The points must
-        /// be positive and the bill must have items. Non-numeric text makes Convert.ToDecimal throw
-        /// before the try block.
+        /// be positive and the bill must have items. Non-numeric text is rejected before the try
+        /// block.
         /// </summary>
         void xctlProceedToRedeem_Click(object sender, EventArgs e)
         {
@@ -201,7 +201,8 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                 WindowsHelper.ShowMessage("Select item to redeem points.", MessageBoxIcon.Error, MessageBoxButtons.OK);
                 return;
             }
-            if (Convert.ToDecimal(_ui.xctlPointsToRedeem.Text) <= 0)
+            decimal pointsToRedeem;
+            if (!decimal.TryParse(_ui.xctlPointsToRedeem.Text, out pointsToRedeem) || pointsToRedeem <= 0)
             {
                 WindowsHelper.ShowMessage("Points to redeem can not be zero or negative.", MessageBoxIcon.Error, MessageBoxButtons.OK);
                 return;
@@ -227,7 +228,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                     {
 
                         // _isSent makes sure the first request goes out once per dialog. If that
-                        // request fails, the status stays SP and later clicks send nothing.
+                        // request fails, the status stays SP and a later click sends it again.
                         if (!_isSent)
                         {
                             SplashScreenManager.ShowForm(_ui.FindForm(), typeof(WaitForm1), true, true, false);
@@ -237,11 +238,11 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                             //Generate pseudo number
                             PseudoNumber = Guid.NewGuid().ToString("N");
                             Logger.LogToFile(string.Format("PseudoNumber - " + PseudoNumber));
-                            // The flag is set before the call, so an exception from the service
-                            // still counts as sent.
-                            _isSent = true;
+                            // The flag is set only after the call succeeds, so a failed request
+                            // can be sent again.
                             _ERIntegrator.CheckForEasyPointsRedemption(PseudoNumber, postingDate, "Bill of sale period", _netPayable, _mobileNo,
                                                                        postingDate, BenefitPoints, out benefitAmount, out retMessage);
+                            _isSent = string.IsNullOrEmpty(retMessage);
                         }
                     }
                     else
@@ -384,12 +385,11 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                 string postingDate = AppContext.CurrentDate.ToString("dd MMM yyyy");
                 string retMessage = string.Empty;
 
-                //Clear setting
-                if(AppContext.HasSettings<EasyRewardzSettings>("EasyRewardzSettings"))
-                    AppContext.RemoveSetting<EasyRewardzSettings>("EasyRewardzSettings");
-
                 if (WindowsHelper.ShowMessage("Redemption amount will be released if you clear redemption. Do you want to continue?", MessageBoxIcon.Question, MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
+                    //Clear setting
+                    if(AppContext.HasSettings<EasyRewardzSettings>("EasyRewardzSettings"))
+                        AppContext.RemoveSetting<EasyRewardzSettings>("EasyRewardzSettings");
                     //Get integrator
                     EasyRewardIntegrator integrator = Unity.Instance.Resolve<IXLEDEX.Common.EasyRewardIntegrator>();
                     
