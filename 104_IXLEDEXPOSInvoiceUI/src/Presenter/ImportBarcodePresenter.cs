@@ -105,7 +105,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
             }
             try
             {
-                StreamReader reader = File.OpenText(filePath);
+                using (StreamReader reader = File.OpenText(filePath))
                 while (!reader.EndOfStream)
                 {
                     string dataLine = reader.ReadLine();
