@@ -126,11 +126,11 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
 
         private void ShowItemDetailFromOnline(ItemMaster itemMaster)
         {
-            // Assumes every master table holds at least a first row; an empty table throws here.
-            _ui.txtDivision.EditValue = itemMaster.V_NPOS_DIVISION_MASTER.Rows[0]["Name"];
-            _ui.txtSection.EditValue = itemMaster.V_NPOS_SECTION_MASTER.Rows[0]["Name"];
-            _ui.txtDepartment.EditValue = itemMaster.V_NPOS_DEPARTMENT_MASTER.Rows[0]["Name"];
-            _ui.txtArticle.EditValue = itemMaster.V_NPOS_ARTICLE_MASTER.Rows[0]["Name"];
+            // Assumes the item table holds at least a first row; an empty master table leaves its field blank.
+            _ui.txtDivision.EditValue = itemMaster.V_NPOS_DIVISION_MASTER.Rows.Count > 0 ? itemMaster.V_NPOS_DIVISION_MASTER.Rows[0]["Name"] : null;
+            _ui.txtSection.EditValue = itemMaster.V_NPOS_SECTION_MASTER.Rows.Count > 0 ? itemMaster.V_NPOS_SECTION_MASTER.Rows[0]["Name"] : null;
+            _ui.txtDepartment.EditValue = itemMaster.V_NPOS_DEPARTMENT_MASTER.Rows.Count > 0 ? itemMaster.V_NPOS_DEPARTMENT_MASTER.Rows[0]["Name"] : null;
+            _ui.txtArticle.EditValue = itemMaster.V_NPOS_ARTICLE_MASTER.Rows.Count > 0 ? itemMaster.V_NPOS_ARTICLE_MASTER.Rows[0]["Name"] : null;
             _ui.txtName.EditValue = itemMaster.V_NPOS_ITEM_MASTER.Rows[0]["Name"];
             _ui.txtCat1.EditValue = itemMaster.V_NPOS_ITEM_MASTER.Rows[0]["Cat1"];
             _ui.txtCat2.EditValue = itemMaster.V_NPOS_ITEM_MASTER.Rows[0]["Cat2"];

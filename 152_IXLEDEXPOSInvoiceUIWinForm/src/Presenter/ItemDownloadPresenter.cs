@@ -129,10 +129,10 @@ namespace IXLEDEX.POS.Invoice.UI.WinForm.Presenter
         /// </summary>
         private void ShowItemDetailFromOnline(ItemMaster itemMaster)
         {
-            _ui.txtDivision.EditValue = itemMaster.V_NPOS_DIVISION_MASTER.Rows[0]["Name"];
-            _ui.txtSection.EditValue = itemMaster.V_NPOS_SECTION_MASTER.Rows[0]["Name"];
-            _ui.txtDepartment.EditValue = itemMaster.V_NPOS_DEPARTMENT_MASTER.Rows[0]["Name"];
-            _ui.txtArticle.EditValue = itemMaster.V_NPOS_ARTICLE_MASTER.Rows[0]["Name"];
+            _ui.txtDivision.EditValue = itemMaster.V_NPOS_DIVISION_MASTER.Rows.Count > 0 ? itemMaster.V_NPOS_DIVISION_MASTER.Rows[0]["Name"] : null;
+            _ui.txtSection.EditValue = itemMaster.V_NPOS_SECTION_MASTER.Rows.Count > 0 ? itemMaster.V_NPOS_SECTION_MASTER.Rows[0]["Name"] : null;
+            _ui.txtDepartment.EditValue = itemMaster.V_NPOS_DEPARTMENT_MASTER.Rows.Count > 0 ? itemMaster.V_NPOS_DEPARTMENT_MASTER.Rows[0]["Name"] : null;
+            _ui.txtArticle.EditValue = itemMaster.V_NPOS_ARTICLE_MASTER.Rows.Count > 0 ? itemMaster.V_NPOS_ARTICLE_MASTER.Rows[0]["Name"] : null;
             _ui.txtName.EditValue = itemMaster.V_NPOS_ITEM_MASTER.Rows[0]["Name"];
             _ui.txtCat1.EditValue = itemMaster.V_NPOS_ITEM_MASTER.Rows[0]["Cat1"];
             _ui.txtCat2.EditValue = itemMaster.V_NPOS_ITEM_MASTER.Rows[0]["Cat2"];
