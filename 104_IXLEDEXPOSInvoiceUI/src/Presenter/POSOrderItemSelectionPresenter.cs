@@ -403,6 +403,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                         _ui.lblError.Text = string.Empty;
                         _ui.lblError.Refresh();
 
+                        _itemId = string.Empty;
                         LookupOrderItems();
 
                         // When the lookup is closed with nothing chosen, the item id stays empty
@@ -434,6 +435,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
 
                 if (buttonIndex == 0)
                 {
+                    _itemId = string.Empty;
                     LookupOrderItems();
                 }
 
@@ -489,7 +491,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
             {
                 // When this policy is on, the delivered quantity must be a whole multiple of the
                 // sale factor, so a quantity of 5 with a sale factor of 2 is rejected. A sale
-                // factor of zero makes the modulo throw.
+                // factor of zero skips this check.
                 if (Convert.ToBoolean(VeldeBex.Security.Business.PolicySettingReader.Read("AcceptSaleFactorMultipleQty")))
                 {
                     DataRow row = _ui.gridView1.GetDataRow(e.RowHandle);
@@ -498,7 +500,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                     decimal saleFactor = DBValueToCLRConverter.ToDecimal(row["SaleFactor"]);
                     decimal qty = DBValueToCLRConverter.ToDecimal(row["DeliverQty"]);
 
-                    if (qty % saleFactor != 0.00M)
+                    if (saleFactor != 0.00M && qty % saleFactor != 0.00M)
                     {
                         posOrderItemsRow.RowError = string.Format(VeldeBex.AppContext.ResourceManager.GetString("Invoice_ItemQtyMultipleOfSalefactor"), saleFactor);
                         // On an error the method returns early, so the total label is not
