@@ -146,13 +146,13 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
             {
                 for (int rIndex = 0; rIndex < _ui.gvReturnReason.RowCount; rIndex++)
                 {
-                    // Rows are filled in order until the first row that already has a reason; rows
-                    // before it have already been overwritten even if the cashier then answers No.
+                    // Every empty row is filled; rows that already have a reason are kept, and the
+                    // empty rows stay filled even if the cashier then answers No.
                     reason = DBValueToCLRConverter.ToString(_ui.gvReturnReason.GetDataRow(rIndex)["ReturnReason"], "");
                     if (!string.IsNullOrEmpty(reason))
                     {
                         exit = true;
-                        break;
+                        continue;
                     }
                     else
                         _ui.gvReturnReason.GetDataRow(rIndex)["ReturnReason"] = _ui.txtReason.Text;
