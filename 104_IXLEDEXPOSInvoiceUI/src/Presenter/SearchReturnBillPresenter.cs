@@ -64,7 +64,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
             this._ui.gridSearchResults.DataSource = this._ui.bindingSourceSearchResults;
             // The mobile number is taken from the current invoice's customer and locked, so
             // searches stay tied to that customer.
-            this._ui.txtMobile.Text = this._invoice.Customer.Mobile;
+            this._ui.txtMobile.Text = this._invoice.Customer == null ? "" : this._invoice.Customer.Mobile;
             this._ui.txtMobile.Enabled = false;
             this._ui.txtBillNo.Focus();
             this._ui.txtBillNo.Select();
@@ -521,7 +521,11 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                             POSBillSearch resultLocal = this._DAL.GetPOSBillSearchBills(filterCriteria);
                             // The check uses the BillDetail table by name, while the next check
                             // uses the first table.
-                            if (resultLocal.Tables["BillDetail"].Rows.Count == 0) return searchBills;
+                            if (resultLocal.Tables["BillDetail"].Rows.Count == 0)
+                            {
+                                this._invoice.POSBillSearchItems = searchBills.BillDetail;
+                                return searchBills;
+                            }
                             if (resultLocal != null && resultLocal.Tables[0].Rows.Count > 0)
                             {
                                 searchBills.Merge(resultLocal, true, MissingSchemaAction.Ignore);
