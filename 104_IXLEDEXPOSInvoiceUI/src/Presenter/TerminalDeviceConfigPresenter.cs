@@ -263,8 +263,10 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                 _ui.FindForm().DialogResult = DialogResult.OK;
                 _ui.FindForm().Close();
             }
-            catch (Exception)
+            catch (Exception ext)
             {
+                WindowsHelper.ShowMessage("Configuration could not be saved. Follwing error occured:" + Environment.NewLine +
+                    ext.Message, MessageBoxIcon.Error);
             }
         }
        private void btnCancel_Click(object sender, System.EventArgs e)
