@@ -107,6 +107,8 @@ namespace IXLEDEX.POS.Invoice.UI
             this.AddDataBinding(taskPadButton4, this._pmodel, "Enabled", "Button4_Enabled");
             this.AddDataBinding(taskPadButton5, this._pmodel, "Enabled", "Button5_Enabled");
             this.AddDataBinding(taskPadButton6, this._pmodel, "Enabled", "Button6_Enabled");
+            this.AddDataBinding(taskPadButton7, this._pmodel, "Enabled", "Button7_Enabled");
+            this.AddDataBinding(taskPadButton8, this._pmodel, "Enabled", "Button8_Enabled");
             this.AddDataBinding(taskPadButton9, this._pmodel, "Enabled", "Button9_Enabled");
             this.AddDataBinding(taskPadButton10, this._pmodel, "Enabled", "Button10_Enabled");
             this.AddDataBinding(taskPadButton11, this._pmodel, "Enabled", "Button11_Enabled");
