@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Microsoft.Practices.Unity;
 using IXLEDEX.POS.Terminal.Business;
 using IXLEDEX.POSSessionManager.Presenter;
 using VeldeBex.Windows.Forms;
@@ -61,6 +63,39 @@ namespace NPOS.Tests
             {
                 // The other tests begin with no session, as a user who has not opened one.
                 VeldeBex.AppContext.RemoveSetting<POSSessionInfo>("SessionInfo");
+            }
+        }
+
+        [Fact]
+        public void PaymentDropKeepsTheCountsOfEachCashMode()
+        {
+            // A second cash mode of payment beside the store's cash, each counted in its notes.
+            string name = TestData.UniqueName("Cash");
+            TestData.Execute("INSERT INTO Currency (CurrencyName, ShortCode, IsBase) SELECT 'Rupee', 'INR', true WHERE NOT EXISTS (SELECT 1 FROM Currency WHERE IsBase)");
+            TestData.Execute("INSERT INTO MOP (MOPName, ShortCode, Type, CurrencyId) SELECT @Name, 'CS2', 'CSH', Id FROM Currency WHERE IsBase", "@Name", name);
+            try
+            {
+                NPOS.Types.PaymentDrop.IPaymentDrop drop = VeldeBex.Unity.Instance.Resolve<NPOS.Types.PaymentDrop.IPaymentDropBackOffice>();
+                drop.New();
+                string[] mops = drop.BelroZaMOPCollection.BelroZaMOP.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["MOPId"])).Take(2).ToArray();
+                Assert.Equal(2, mops.Length);
+
+                foreach (string mop in mops)
+                {
+                    DataTable count = drop.BelroZaMOPCount.Clone();
+                    count.Rows.Add(count.NewRow());
+                    count.Rows[0]["MOPId"] = mop;
+                    count.Rows[0]["Denomination"] = 100m;
+                    count.Rows[0]["Quantity"] = 2m;
+                    count.Rows[0]["Amount"] = 200m;
+                    drop.UpdateMOPCount(mop, count);
+                }
+
+                Assert.Equal(mops, drop.BelroZaMOPCount.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["MOPId"])));
+            }
+            finally
+            {
+                TestData.Execute("DELETE FROM MOP WHERE MOPName = @Name", "@Name", name);
             }
         }
 

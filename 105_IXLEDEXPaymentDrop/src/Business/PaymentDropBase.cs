@@ -228,9 +228,8 @@ namespace IXLEDEX.PaymentDrop.Business
             _remarks = DBValueToCLRConverter.ToString(masterRow["Remarks"], "");
             _amount = DBValueToCLRConverter.ToDecimal(masterRow["Amount"], 0.00M);
             _timestamp = DBValueToCLRConverter.ToInt64(masterRow["DataVersion"], 0);
-            // Creator fields are read only for a new row and modifier fields only for an existing
-            // one; the other pair keeps its default.
-            if (IsNew)
+            // Creator fields are always read; modifier fields are read only for an existing row
+            // and otherwise keep their default.
             {
                 _creatorId = DBValueToCLRConverter.ToInt(masterRow["CreatedById"], 0);
                 _createdOn = DBValueToCLRConverter.ToDateTime(masterRow["CreatedOn"], serverDateTime);
@@ -423,9 +422,9 @@ namespace IXLEDEX.PaymentDrop.Business
             {
                 using (this.BusinessCodeContext)
                 {
-                    // When counts already exist, the whole table is swapped for the incoming rows;
-                    // only an empty table reaches the per-method merge below.
-                    if (BelroZaMOPCount == null || BelroZaMOPCount.Rows.Count > 0)
+                    // When no counts exist yet, the table is replaced by the incoming rows;
+                    // otherwise the rows are merged per method below.
+                    if (BelroZaMOPCount == null || BelroZaMOPCount.Rows.Count == 0)
                     {
                         BelroZaMOPCount = dtMOPCount.Clone();
                         foreach (DataRow row in dtMOPCount.Rows)
