@@ -53,6 +53,8 @@ namespace IXLEDEX.StockAudit.UI.Presentation
         private bool _allowRateAccess;
         private bool _populateAllAtOnce;
         private bool _isAdvanceSearchApplicable;
+        private bool _ownsItemScanRegion;
+        private bool _ownsItemSelectionRegion;
 
         #endregion Private Variables
 
@@ -80,6 +82,7 @@ namespace IXLEDEX.StockAudit.UI.Presentation
             if (!RegionManager.Instance.ContainsRegion("ItemScan"))
             {
                 RegionManager.Instance.RegisterRegion("ItemScan", ItemScan);
+                _ownsItemScanRegion = true;
                 RegionManager.Instance.GetRegion("ItemScan").AddBehavior(RegionBehaviorFactory.CreateWindowModalBehavior(true));
             }
 
@@ -88,6 +91,7 @@ namespace IXLEDEX.StockAudit.UI.Presentation
             if (!RegionManager.Instance.ContainsRegion("ItemSelection"))
             {
                 RegionManager.Instance.RegisterRegion("ItemSelection", ItemSelection);
+                _ownsItemSelectionRegion = true;
                 RegionManager.Instance.GetRegion("ItemSelection").AddBehavior(RegionBehaviorFactory.CreateWindowModalBehavior(true));
             }                       
         }
@@ -99,15 +103,20 @@ namespace IXLEDEX.StockAudit.UI.Presentation
         protected override void OnDispose()
         {
             ApplicationEventBroker.Instance.UnregisterPublisher("AuditCountClosed", this, "AuditCountClosed");
-            // Only the SelectedItemPopulating subscription is removed here.
+            // All subscriptions made in the constructor are removed here.
+            ApplicationEventBroker.Instance.UnregisterSubscriber("ItemSelectionChanged", new EventHandler<GlobalEventArgs>(HandleItemSelectionChanged));
             ApplicationEventBroker.Instance.UnregisterSubscriber("SelectedItemPopulating", new EventHandler<GlobalEventArgs>(HandleSelectedItemPopulating));
+            ApplicationEventBroker.Instance.UnregisterSubscriber("ItemScanned", new EventHandler<GlobalEventArgs>(HandleItemScanned));
+            ApplicationEventBroker.Instance.UnregisterSubscriber("SelectedSearchItemPopulating", new EventHandler<GlobalEventArgs>(HandleSelectedSearchItemPopulating));
             if (RegionManager.Instance.GetRegion("ItemSelection").ContainsView("ItemSelection"))
                 RegionManager.Instance.GetRegion("ItemSelection").RemoveView("ItemSelection");
-            RegionManager.Instance.UnregisterRegion("ItemSelection");
+            if (_ownsItemSelectionRegion)
+                RegionManager.Instance.UnregisterRegion("ItemSelection");
 
             if (RegionManager.Instance.GetRegion("ItemScan").ContainsView("ItemScan"))
                 RegionManager.Instance.GetRegion("ItemScan").RemoveView("ItemScan");
-            RegionManager.Instance.UnregisterRegion("ItemScan");
+            if (_ownsItemScanRegion)
+                RegionManager.Instance.UnregisterRegion("ItemScan");
             UnbindFromDomainModels();
             base.OnDispose();
         }
@@ -227,6 +236,7 @@ namespace IXLEDEX.StockAudit.UI.Presentation
         public void Save()
         {
             _stockAuditCount.Save();
+            int savedId = Id;
             WindowsHelper.ShowSaveSuccessful();
 
             if (_lastAction != null)
@@ -243,9 +253,8 @@ namespace IXLEDEX.StockAudit.UI.Presentation
                     OnDataBindingChanged();
                 }               
             }
-            // This is raised after any rebind, so for a create Id comes from the freshly resolved
-            // model, not from the count that was just saved.
-            OnAuditCountClosed(this, new GlobalEventArgs(Id));
+            // This is raised after any rebind, but carries the Id of the count that was just saved.
+            OnAuditCountClosed(this, new GlobalEventArgs(savedId));
         }
 
         public void Post()

@@ -41,6 +41,8 @@ namespace IXLEDEX.StockAudit.UI.WinForm.Presentation
         private bool _allowRateAccess;
         private bool _populateAllAtOnce;
         private bool _isAdvanceSearchApplicable;
+        private bool _ownsItemScanRegion;
+        private bool _ownsItemSelectionRegion;
         private void OnAuditCountClosed(object sender, GlobalEventArgs e)
         {
             if (AuditCountClosed != null)
@@ -92,6 +94,7 @@ namespace IXLEDEX.StockAudit.UI.WinForm.Presentation
             if (!RegionManager.Instance.ContainsRegion("ItemScan"))
             {
                 RegionManager.Instance.RegisterRegion("ItemScan", ItemScan);
+                _ownsItemScanRegion = true;
                 RegionManager.Instance.GetRegion("ItemScan").AddBehavior(RegionBehaviorFactory.CreateWindowModalBehavior(true));
             }
 
@@ -101,6 +104,7 @@ namespace IXLEDEX.StockAudit.UI.WinForm.Presentation
             if (!RegionManager.Instance.ContainsRegion("ItemSelection"))
             {
                 RegionManager.Instance.RegisterRegion("ItemSelection", ItemSelection);
+                _ownsItemSelectionRegion = true;
                 RegionManager.Instance.GetRegion("ItemSelection").AddBehavior(RegionBehaviorFactory.CreateWindowModalBehavior(true));
             }
         }
@@ -114,13 +118,16 @@ namespace IXLEDEX.StockAudit.UI.WinForm.Presentation
         protected override void OnDispose()
         {
             ApplicationEventBroker.Instance.UnregisterPublisher("AuditCountClosed", this, "AuditCountClosed");
+            ApplicationEventBroker.Instance.UnregisterSubscriber("ItemSelectionChanged", new EventHandler<GlobalEventArgs>(HandleItemSelectionChanged));
             ApplicationEventBroker.Instance.UnregisterSubscriber("SelectedItemPopulating", new EventHandler<GlobalEventArgs>(HandleSelectedItemPopulating));
 
             //Release Views and Remove Regions
             if (RegionManager.Instance.GetRegion("ItemSelection").ContainsView("ItemSelection"))
                 RegionManager.Instance.GetRegion("ItemSelection").RemoveView("ItemSelection");
-                        RegionManager.Instance.UnregisterRegion("ItemSelection");
-            RegionManager.Instance.UnregisterRegion("ItemScan");
+            if (_ownsItemSelectionRegion)
+                RegionManager.Instance.UnregisterRegion("ItemSelection");
+            if (_ownsItemScanRegion)
+                RegionManager.Instance.UnregisterRegion("ItemScan");
 
 
 
@@ -253,6 +260,7 @@ namespace IXLEDEX.StockAudit.UI.WinForm.Presentation
 
 
             _stockAuditCount.Save();
+            int savedId = Id;
 
             //propup the save success message to the user
             VeldeBex.Windows.Forms.WindowsHelper.ShowSaveSuccessful();
@@ -274,9 +282,9 @@ namespace IXLEDEX.StockAudit.UI.WinForm.Presentation
             }
 
 
-            // Raised after every save. Id is read after any swap above, so on SaveAndNew it
-            // carries the new instance's Id.
-            OnAuditCountClosed(this, new GlobalEventArgs(Id));
+            // Raised after every save with the Id of the count that was just saved, also on
+            // SaveAndNew.
+            OnAuditCountClosed(this, new GlobalEventArgs(savedId));
         }
 
 
