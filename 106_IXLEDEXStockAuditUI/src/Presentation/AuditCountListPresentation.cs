@@ -206,14 +206,19 @@ namespace IXLEDEX.StockAudit.UI.Presentation
 
 		private void _stockAuditCountListBindingSource_CurrentChanged(object sender, EventArgs e)
 		{
-			// Current is null when the list is empty. In that case the previous selection id is
-			// kept rather than being reset to zero.
+			// Current is null when the list is empty. In that case the selection id is reset to
+			// zero.
 			if (_stockAuditCountListBindingSource.Current != null)
 			{
 				DataRow row = ((DataRowView)_stockAuditCountListBindingSource.Current).Row;
 				// A DBNull id converts to 0, and Edit and Delete then do nothing.
 				_selectedAuditCountId = DBValueToCLRConverter.ToInt(row["AuditCountId"], 0);
 
+				OnPropertyChanged("SelectedAuditCountId");
+			}
+			else
+			{
+				_selectedAuditCountId = 0;
 				OnPropertyChanged("SelectedAuditCountId");
 			}
 		}
@@ -230,9 +235,10 @@ namespace IXLEDEX.StockAudit.UI.Presentation
 			{
 				FilterCriteria filterCriteria = new FilterCriteria("AuditCountId = " + id);
 				DataSet ds = _stockAuditCountModel.GetList(listConfig.Columns, filterCriteria, null);
-				// This assumes the list has already been loaded; if List was never read,
-				// _stockAuditCountList is null here.
-				_stockAuditCountList.Tables[0].Merge(ds.Tables[0]);
+				// If List was never read, _stockAuditCountList is null here and the row is
+				// picked up when the list first loads.
+				if (_stockAuditCountList != null)
+					_stockAuditCountList.Tables[0].Merge(ds.Tables[0]);
 
 				CurrentlyAddedCycleCountId = id;
 			}
@@ -249,7 +255,8 @@ namespace IXLEDEX.StockAudit.UI.Presentation
 			{
 				FilterCriteria filterCriteria = new FilterCriteria("AuditCountId = " + id);
 				DataSet ds = _stockAuditCountModel.GetList(listConfig.Columns, filterCriteria, null);
-				_stockAuditCountList.Tables[0].Merge(ds.Tables[0]);
+				if (_stockAuditCountList != null)
+					_stockAuditCountList.Tables[0].Merge(ds.Tables[0]);
 			}
 		}
 
@@ -261,6 +268,8 @@ namespace IXLEDEX.StockAudit.UI.Presentation
 				DataRow[] rows;
 				// Only the first match is removed. With the primary key on AuditCountId there is
 				// at most one.
+				if (_stockAuditCountList == null)
+					return;
 				rows = _stockAuditCountList.Tables[0].Select("AuditCountId= " + id);
 				if (rows.Length > 0)
 					_stockAuditCountList.Tables[0].Rows.Remove(rows[0]);

@@ -202,6 +202,11 @@ namespace IXLEDEX.StockAudit.UI.WinForm.Presentation
                 _selectedAuditCountId = DBValueToCLRConverter.ToInt(currentRow["AuditCountId"], 0);
                 OnPropertyChanged("SelectedAuditCountId");
             }
+            else
+            {
+                _selectedAuditCountId = 0;
+                OnPropertyChanged("SelectedAuditCountId");
+            }
         }
 
         #endregion
@@ -220,9 +225,10 @@ namespace IXLEDEX.StockAudit.UI.WinForm.Presentation
                 // A null sort order is enough because a single row is fetched.
                 DataSet ds = _stockAuditCountModel.GetList(listConfig.Columns, c, null);
 
-                // Assumes the list was already built by reading List; before that the table is
-                // null.
-                _stockAuditCountList.Tables[0].Merge(ds.Tables[0]);
+                // Before List is first read the table is null, and the row is picked up when the
+                // list first loads.
+                if (_stockAuditCountList != null)
+                    _stockAuditCountList.Tables[0].Merge(ds.Tables[0]);
             }
         }
 
@@ -234,7 +240,8 @@ namespace IXLEDEX.StockAudit.UI.WinForm.Presentation
                 FilterCriteria c = new FilterCriteria("AuditCountId = " + newAuditCountId);
                 DataSet ds = _stockAuditCountModel.GetList(listConfig.Columns, c, null);
 
-                _stockAuditCountList.Tables[0].Merge(ds.Tables[0]);
+                if (_stockAuditCountList != null)
+                    _stockAuditCountList.Tables[0].Merge(ds.Tables[0]);
             }
         }
 
@@ -247,6 +254,8 @@ namespace IXLEDEX.StockAudit.UI.WinForm.Presentation
             int newAuditCountId;
             if (int.TryParse(e.EventData.ToString(), out newAuditCountId))
             {
+                if (_stockAuditCountList == null)
+                    return;
                 DataRow[] rows = _stockAuditCountList.Tables[0].Select("AuditCountId= " + newAuditCountId);
                 if (rows.Length > 0)
                     _stockAuditCountList.Tables[0].Rows.Remove(rows[0]);
