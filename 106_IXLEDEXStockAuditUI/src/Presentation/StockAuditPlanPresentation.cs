@@ -497,9 +497,12 @@ namespace IXLEDEX.StockAudit.UI.Presentation
             }
             else
             {
-                // With no current row, such as an empty list, only the id is reset. The names,
-                // category values and criteria sentence keep the previous row's values.
+                // With no current row, such as an empty list, the id, names, category values,
+                // barcode and criteria sentence are cleared.
                 _currentAssortmentId = 0;
+                this.DivisionName = this.SectionName = this.DepartmentName = this.ArticleName = "";
+                this.Barcode = this.Cat1 = this.Cat2 = this.Cat3 = this.Cat4 = this.Cat5 = this.Cat6 = "";
+                this.AssortmentCriteria = string.Empty;
             }
         }
 
