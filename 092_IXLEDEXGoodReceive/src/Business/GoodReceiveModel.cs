@@ -1452,13 +1452,14 @@ namespace IXLEDEX.GoodReceive.Business
 
             foreach (DataRow row in TempChargeRows)
             {
-                // Factor is put into the filter unquoted, so the DataTable expression compares it
-                // as a number.
-                decimal _chargeAmt = DBValueToCLRConverter.ToDecimal(_GRCChargeItem.Compute("Sum(ChargeAmt)", "ChargeId = '" + row["ChargeId"] + "' AND Factor = " + row["Factor"]), 0);
+                // Factor is put into the filter unquoted, in the invariant culture, so the DataTable
+                // expression compares it as a number.
+                string factor = row["Factor"] == DBNull.Value ? " IS NULL" : " = " + Convert.ToString(row["Factor"], System.Globalization.CultureInfo.InvariantCulture);
+                decimal _chargeAmt = DBValueToCLRConverter.ToDecimal(_GRCChargeItem.Compute("Sum(ChargeAmt)", "ChargeId = '" + row["ChargeId"] + "' AND Factor" + factor), 0);
 
-                decimal _appChargeAmt = DBValueToCLRConverter.ToDecimal(_GRCChargeItem.Compute("Sum(ChargeAppAmt)", "ChargeId = '" + row["ChargeId"] + "' AND Factor = " + row["Factor"]), 0);
+                decimal _appChargeAmt = DBValueToCLRConverter.ToDecimal(_GRCChargeItem.Compute("Sum(ChargeAppAmt)", "ChargeId = '" + row["ChargeId"] + "' AND Factor" + factor), 0);
                 DataRow[] TempChargeRow;
-                TempChargeRow = _GRCChargeItem.Select("ChargeId = '" + row["ChargeId"] + "' AND Factor = " + row["Factor"]);
+                TempChargeRow = _GRCChargeItem.Select("ChargeId = '" + row["ChargeId"] + "' AND Factor" + factor);
 
                 using (BusinessCodeContext)
                 {

@@ -2805,13 +2805,13 @@ namespace IXLEDEX.GoodReturn.Business
                     chargeNames = DBValueToCLRConverter.ToString(dr["ChargeName"], "");
                     chargeId = DBValueToCLRConverter.ToString(dr["ChargeId"], "");
 
-                    // The factor is inlined using the current culture's number format. A comma
-                    // decimal separator would break this filter expression.
+                    // The factor is inlined with the invariant culture, so the filter parses
+                    // whatever the current culture is.
                     stmtFilterCondition = "ChargeId = '" + DBValueToCLRConverter.ToString(dr["ChargeId"], "")
-                                                + "' AND Factor = " + chargeFactor + " AND ChargeAppAmt IS NOT NULL";
+                                                + "'" + (dr["Factor"] == DBNull.Value ? " AND Factor IS NULL" : " AND Factor = " + chargeFactor.ToString(System.Globalization.CultureInfo.InvariantCulture)) + " AND ChargeAppAmt IS NOT NULL";
 
-                    chargeAppAmountPerChargeId = (Decimal)_grtChargeItem.Compute("SUM(ChargeAppAmt)", stmtFilterCondition);
-                    chargeAmountPerChargeId = (Decimal)_grtChargeItem.Compute("SUM(ChargeAmt)", stmtFilterCondition);
+                    chargeAppAmountPerChargeId = DBValueToCLRConverter.ToDecimal(_grtChargeItem.Compute("SUM(ChargeAppAmt)", stmtFilterCondition), Decimal.Zero);
+                    chargeAmountPerChargeId = DBValueToCLRConverter.ToDecimal(_grtChargeItem.Compute("SUM(ChargeAmt)", stmtFilterCondition), Decimal.Zero);
                     Basis = DBValueToCLRConverter.ToString(dr["Basis"], "");
 
                     // The label shows the rate, and what it applies to, for "P" and "A" charges.

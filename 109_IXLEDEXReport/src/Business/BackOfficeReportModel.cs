@@ -323,16 +323,16 @@ namespace IXLEDEX.Report.Business
                     chargeId = DBValueToCLRConverter.ToString(row["ChargeId"], "");
 
                     // Filter for one charge at one rate. Rows with a null applicable amount are
-                    // left out of both sums. The factor is written with the current culture, so a
-                    // comma decimal separator would not parse in the filter.
+                    // left out of both sums. The factor is written with the invariant culture so
+                    // the filter parses whatever the current culture is.
                     filter = "ChargeId = '" + DBValueToCLRConverter.ToString(row["ChargeId"], "") + "'" +
-                        " AND Factor = " + chargeFactor + " AND ChargeAppAmt IS NOT NULL";
+                        (row["Factor"] == DBNull.Value ? " AND Factor IS NULL" : " AND Factor = " + chargeFactor.ToString(System.Globalization.CultureInfo.InvariantCulture)) + " AND ChargeAppAmt IS NOT NULL";
 
                     // With the filter above, the group always has at least one matching row,
-                    // unless every ChargeAppAmt in it is null. In that case Compute returns DBNull
-                    // and the cast throws.
-                    applicableAmt = (Decimal)dstReport.v_GRTChargeItem.Compute("SUM(ChargeAppAmt)", filter);
-                    chargeAmt = (Decimal)dstReport.v_GRTChargeItem.Compute("SUM(ChargeAmt)", filter);
+                    // unless every ChargeAppAmt in it is null. In that case Compute returns DBNull,
+                    // which is read as zero.
+                    applicableAmt = DBValueToCLRConverter.ToDecimal(dstReport.v_GRTChargeItem.Compute("SUM(ChargeAppAmt)", filter), decimal.Zero);
+                    chargeAmt = DBValueToCLRConverter.ToDecimal(dstReport.v_GRTChargeItem.Compute("SUM(ChargeAmt)", filter), decimal.Zero);
 
                     // For example, a charge "VAT" at factor 5 on an applicable amount of 1000
                     // gives the row label "VAT [5% on 1000]".
