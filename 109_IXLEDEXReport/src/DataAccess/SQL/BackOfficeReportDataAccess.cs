@@ -926,6 +926,7 @@ namespace IXLEDEX.Report.DataAccess.SQL
 					row.GRTDocId = DBValueToCLRConverter.ToInt(r["GRTDocId"], 0);
 					particulars = DBValueToCLRConverter.ToString(r["Particulars"], "");
 					row.Particulars = particulars;
+					particulars = particulars.Replace("'", "''");
 					// Printing S Size
 
 					attributeValue = DBValueToCLRConverter.ToInt(ds.Tables[0].Compute("SUM(ReturnQty)", "Cat4 IS NOT NULL AND ((Cat4='S' Or Cat4='26') And Particulars ='" + particulars + "')"), 0);
@@ -1300,7 +1301,7 @@ namespace IXLEDEX.Report.DataAccess.SQL
 				// value except the final else, which gives null, and the previous Amount is left
 				// as it was.
 				if ((payAmt.HasValue) && (recAmt.HasValue) && payAmt.Value > recAmt.Value)
-					amount = ((decimal)cashInHand) * (recAmt - payAmt);
+					amount = ((decimal)cashInHand) * (payAmt - recAmt);
 				else if ((payAmt.HasValue) && (recAmt.HasValue) && recAmt.Value > payAmt.Value)
 					amount = recAmt - payAmt;
 				else if ((payAmt.HasValue) && (recAmt.HasValue == false))
