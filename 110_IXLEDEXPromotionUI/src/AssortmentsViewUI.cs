@@ -434,7 +434,7 @@ namespace IXLEDEX.Promotion.UI
             // 
             // btnViewExcludedAssortedItems
             // 
-            this.btnViewExcludedAssortedItems.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.btnViewExcludedAssortedItems.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btnViewExcludedAssortedItems.Location = new System.Drawing.Point(20, 443);
             this.btnViewExcludedAssortedItems.Margin = new System.Windows.Forms.Padding(3, 10, 3, 10);
             this.btnViewExcludedAssortedItems.Name = "btnViewExcludedAssortedItems";

@@ -150,7 +150,7 @@ namespace IXLEDEX.Promotion.UI.WinForm
             // 
             // btnViewExcludedAssortedItems
             // 
-            this.btnViewExcludedAssortedItems.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.btnViewExcludedAssortedItems.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btnViewExcludedAssortedItems.Location = new System.Drawing.Point(18, 454);
             this.btnViewExcludedAssortedItems.Margin = new System.Windows.Forms.Padding(3, 10, 3, 10);
             this.btnViewExcludedAssortedItems.Name = "btnViewExcludedAssortedItems";
