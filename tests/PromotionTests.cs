@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using VeldeBex.Types.Lists;
 using VeldeBex.Windows.Forms.Composite;
 using Xunit;
 
@@ -85,6 +87,23 @@ namespace NPOS.Tests
 
             Assert.Contains(no, promotions.Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToString(r["PromoNo"])));
             Assert.True(IXLEDEX.POS.Invoice.Business.Promotion.AssortmentFetcher.MatchItemAssortment(item, IXLEDEX.POS.Invoice.Business.Promotion.Assortment.Get(no)));
+        }
+
+        [Fact]
+        public void RefreshKeepsTheListsFilter()
+        {
+            string name = TestData.UniqueName("Promo"), other = TestData.UniqueName("Promo");
+            NewPromotion(name, "Buy 2 get 1 free");
+            NewPromotion(other, "Buy 3 get 1 free");
+            ViewPart list = Views.Show("ApplicablePromoListView");
+            // The list's filter, as its filter window publishes it, then Refresh.
+            object presentation = list.GetType().GetField("_pmodel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
+            presentation.GetType().GetMethod("HandleFilterCriteriaChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(presentation,
+                new object[] { null, new VeldeBex.EventBroker.GlobalEventArgs(new ListFilterInfo { ListShortCode = "ApplicablePromoList", FilterCriteria = "PromoName = '" + name + "'" }) });
+            Views.Press(list, "&Refresh");
+
+            Assert.Contains(name, Views.GridTexts(list));
+            Assert.DoesNotContain(other, Views.GridTexts(list));
         }
 
         /// <summary>

@@ -29,6 +29,7 @@ namespace IXLEDEX.Promotion.UI.Presentation
         private DataSet linebenefits = null;
         
         private ConfiguredList listConfig;
+        private FilterCriteria _currentCriteria;
         private Form itemListView;
         private Form itemPromotionsListView;
         private FilterCriteriaBuilderManagerPresenter _listFilterCriteriaBuilderManagerPresenter;
@@ -192,7 +193,7 @@ namespace IXLEDEX.Promotion.UI.Presentation
         public void Refresh()
         {
             this._promoList.Clear();
-            _promoList.Merge(_promotionModel.GetList(listConfig.Columns, listConfig.Criteria, listConfig.SortOrder), false, MissingSchemaAction.Ignore);
+            _promoList.Merge(_promotionModel.GetList(listConfig.Columns, _currentCriteria, listConfig.SortOrder), false, MissingSchemaAction.Ignore);
         }
 
         public void NewFilterCriteria(Panel panel)
@@ -268,6 +269,7 @@ namespace IXLEDEX.Promotion.UI.Presentation
                 _promoList = _promotionModel.GetList(listConfig.Columns, listConfig.Criteria, listConfig.SortOrder);
             }
             else _promoList = _promotionModel.GetList(listConfig.Columns, criteria, listConfig.SortOrder);
+            _currentCriteria = criteria;
 
             foreach (DataColumn dc in _promoList.Tables[0].Columns)
             {
