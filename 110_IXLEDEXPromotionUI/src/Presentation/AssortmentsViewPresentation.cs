@@ -159,8 +159,10 @@ namespace IXLEDEX.Promotion.UI.Presentation
 			string assortmentId = DBValueToCLRConverter.ToString(selectedRow["AssortmentId"], "");
 			string assortmentName = DBValueToCLRConverter.ToString(selectedRow["AssortmentName"], "");
 
-			_dtbIncludeAssortments.Clear();
-			_dtbExcludeAssortments.Clear();
+			if (includeAssortments)
+				_dtbIncludeAssortments.Clear();
+			else
+				_dtbExcludeAssortments.Clear();
 			
 			if(includeAssortments)
 			{
