@@ -143,9 +143,11 @@ namespace RFIDReader.UI.WinForm
                         _ui.txtRFID.Text = e.CardID;
                     }
 
-                    // Closing the form ends the scan after the first card; DialogResult is left as
-                    // set elsewhere, unlike the Close button.
-                    _ui.FindForm().Close();
+                    // Closing the form, on its own thread, ends the scan after the first card;
+                    // DialogResult is left as set elsewhere, unlike the Close button.
+                    Form form = _ui.FindForm();
+                    if (form != null)
+                        form.Invoke(new MethodInvoker(form.Close));
                 }
                 catch (Exception ex)
                 {

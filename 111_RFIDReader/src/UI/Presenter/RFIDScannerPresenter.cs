@@ -132,11 +132,23 @@ namespace RFIDReader.UI.Presenter
                     }
                 }
 
-                _ui.lblLastScanItem.Text = e.CardID;
-
                 // Closing triggers on every read when auto-close is on, so only the first card is
                 // kept.
-                if (_isAutoClose) _ui.FindForm().Close();
+                MethodInvoker finish = delegate
+                {
+                    _ui.lblLastScanItem.Text = e.CardID;
+                    Form form = _ui.FindForm();
+                    if (_isAutoClose && form != null) form.Close();
+                };
+                if (_ui.InvokeRequired)
+                {
+                    if (_ui.FindForm() != null)
+                        _ui.Invoke(finish);
+                }
+                else
+                {
+                    finish();
+                }
 
                 System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = true;
             }
