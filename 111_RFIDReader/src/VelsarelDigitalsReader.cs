@@ -35,6 +35,8 @@ namespace RFIDReader
 
         private System.Timers.Timer _cardScanTimer;
         private SerialPort _serialPort;
+        private readonly object _timerLock = new object();
+        private bool _reading;
 
         /// <summary>
         /// These defaults are copied onto the port only in StartReading, so changing them
@@ -109,12 +111,20 @@ namespace RFIDReader
 
             // The timer starts only after the reset check passes, so no poll runs against a reader
             // that failed to reset.
-            _cardScanTimer.Start();
+            lock (_timerLock)
+            {
+                _reading = true;
+                _cardScanTimer.Start();
+            }
         }
 
         public void StopReading()
         {
-            _cardScanTimer.Stop();
+            lock (_timerLock)
+            {
+                _reading = false;
+                _cardScanTimer.Stop();
+            }
             _serialPort.Close();
         }
 
@@ -140,7 +150,11 @@ namespace RFIDReader
                 OnCardReadError(new CardReadErrorEventArgs(ex.Message, ex.StackTrace));
             }
 
-            _cardScanTimer.Start();
+            lock (_timerLock)
+            {
+                if (_reading)
+                    _cardScanTimer.Start();
+            }
         }
 
         private string SendCommand(string command)
