@@ -92,6 +92,36 @@ namespace NPOS.Tests
         }
 
         [Fact]
+        public void SchedulerFiresThroughoutAWeeklyMinuteWindow()
+        {
+            string logPath = AppContext.ApplicationLogPath, logFileName = AppContext.ApplicationLogFileName, applicationName = AppContext.ApplicationName;
+            VeldeBex.Scheduler.VeldeBexcheduler service = new VeldeBex.Scheduler.VeldeBexcheduler();
+            try
+            {
+                // Mondays from 09:00 to 11:30, every 10 minutes: after 10:39 on a Monday it fires at 10:40.
+                DateTime monday = new DateTime(2027, 1, 4, 10, 39, 0);
+                DateTime next = service.GetCronString("RECURRING|WEEKLY|1|MON|DAILYRECURRING||10|MINUTE|09:00|11:30|15/12/2026|NOEND|")
+                    .Select(cron => new Quartz.CronExpression(cron) { TimeZone = TimeZoneInfo.Utc }.GetTimeAfter(monday).Value).Min();
+                Assert.Equal(new DateTime(2027, 1, 4, 10, 40, 0), next);
+            }
+            finally
+            {
+                service.Dispose();
+                AppContext.ApplicationLogPath = logPath;
+                AppContext.ApplicationLogFileName = logFileName;
+                AppContext.ApplicationName = applicationName;
+            }
+        }
+
+        [Fact]
+        public void SchedulerTakesAOnceADayScheduleWithoutAnInterval()
+        {
+            // Mondays at 07:30: the schedule leaves its interval (field 6) empty.
+            object[] arguments = { "RECURRING|WEEKLY|1|MON|DAILYONCE|07:30|||||15/12/2026|NOEND|", null };
+            Assert.Equal(0, typeof(VeldeBex.Scheduler.VeldeBexcheduler).GetMethod("GetIntervalTime", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, arguments));
+        }
+
+        [Fact]
         public void CustomTypeRegistrarAddsTwoTypesAndListsThem()
         {
             // The registrar's start checks its database through the Oracle client, which hands

@@ -148,7 +148,14 @@ namespace VeldeBex.Scheduler
 
         protected override void OnStop()
         {
-            if (_eventLogger.OverflowAction != OverflowAction.OverwriteAsNeeded) _eventLogger.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0);
+            try
+            {
+                if (_eventLogger.OverflowAction != OverflowAction.OverwriteAsNeeded) _eventLogger.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0);
+            }
+            catch (Exception ex)
+            {
+                WriteEventLogError(ex);
+            }
             StopService();
             base.OnStop();
             this.ExitCode = 0;
@@ -383,8 +390,8 @@ namespace VeldeBex.Scheduler
             jobDetail.JobDataMap["Abort"] = 0;
 
             // These calls and GetIntervalTime all index the same split string outside the try.
-            // Field 6 is parsed as an integer for every schedule type, so an empty or short
-            // schedule throws here and the caller logs the job as failed.
+            // Field 6 is read for every schedule type and parsed as an integer when not empty, so
+            // a short schedule throws here and the caller logs the job as failed.
             DateTime startDate = GetScheduleStartDate(scheduleSettingValue);
             DateTime? endDate = GetScheduleEndDate(scheduleSettingValue);
             DateTime? nextFireTimeLocal = DateTime.Now;
@@ -421,8 +428,8 @@ namespace VeldeBex.Scheduler
                 }
                 else
                 {
-                    // GetCronString yields at most one expression, so at most one cron trigger is
-                    // added, named e.g. "DATASYNCJOB1Trigger". An empty list schedules nothing.
+                    // Each expression from GetCronString becomes one cron trigger, named e.g.
+                    // "DATASYNCJOB1Trigger". An empty list schedules nothing.
                     foreach (string cron in cronStrings)
                     {
                         counter++;
@@ -449,7 +456,7 @@ namespace VeldeBex.Scheduler
                         else
                             cronTrigger.EndTimeUtc = endDate.Value.ToUniversalTime();
 
-                        DateTime scheduleResult = _scheduler.ScheduleJob(jobDetail, cronTrigger);
+                        DateTime scheduleResult = counter == 1 ? _scheduler.ScheduleJob(jobDetail, cronTrigger) : _scheduler.ScheduleJob(cronTrigger);
 
                         if (nextFireTimeLocal.HasValue)
                         {
@@ -529,7 +536,7 @@ namespace VeldeBex.Scheduler
             // recurringType and intervalUnit exactly as written.
             canUseSimpleTrigger = ss[0].ToUpper() == "RECURRING" && ss[1].ToUpper() == "DAILY"
                                             && ss[7].ToUpper() == "MINUTE";
-            intervaltime = int.Parse(ss[6]);
+            intervaltime = ss[6] != "" ? int.Parse(ss[6]) : 0;
 
             return intervaltime;
         }
@@ -634,23 +641,17 @@ namespace VeldeBex.Scheduler
             {
                 if (recurringStartTime.Minute > 0 && recurringEndTime.Minute > 0)
                 {
-                    // Window 09:15–17:45 every 10 gives "0 15-45/10 9-17 * * ?": minutes 15, 25,
-                    // 35, 45 in every hour from 9 to 17.
-                    cron = "0 " + (recurringStartTime.Minute).ToString() + "-" + (recurringEndTime.Minute).ToString() + "/" +
-                           dailyInterval.ToString() + " " + (recurringStartTime.Hour).ToString() + "-" + (recurringEndTime.Hour).ToString() + " " + weekdays;
-                    cronStrings.Add(cron);
+                    // Window 09:15–17:45 every 10 gives "0 15-59/10 9", "0 0/10 10-16" and
+                    // "0 0-45/10 17", each followed by the weekday fields.
+                    AddMinuteWindowCrons(cronStrings, recurringStartTime, recurringEndTime, dailyInterval, weekdays);
                 }
                 else if (recurringStartTime.Minute > 0 && recurringEndTime.Minute == 0)
                 {
-                    cron = "0 " + (recurringStartTime.Minute).ToString() + "-" + (recurringEndTime.Minute).ToString() + "/" +
-                           dailyInterval.ToString() + " " + (recurringStartTime.Hour).ToString() + "-" + (recurringEndTime.Hour).ToString() + " " + weekdays;
-                    cronStrings.Add(cron);
+                    AddMinuteWindowCrons(cronStrings, recurringStartTime, recurringEndTime, dailyInterval, weekdays);
                 }
                 else if (recurringStartTime.Minute == 0 && recurringEndTime.Minute > 0)
                 {
-                    cron = "0 " + (recurringStartTime.Minute).ToString() + "-" + (recurringEndTime.Minute).ToString() + "/" +
-                           dailyInterval.ToString() + " " + (recurringStartTime.Hour).ToString() + "-" + (recurringEndTime.Hour).ToString() + " " + weekdays;
-                    cronStrings.Add(cron);
+                    AddMinuteWindowCrons(cronStrings, recurringStartTime, recurringEndTime, dailyInterval, weekdays);
                 }
                 else if (recurringStartTime.Minute == 0 && recurringEndTime.Minute == 0)
                 {
@@ -691,6 +692,20 @@ namespace VeldeBex.Scheduler
             // Any other recurrence type returns an empty list.
             return cronStrings;
 
+        }
+
+        private static void AddMinuteWindowCrons(List<string> cronStrings, DateTime startTime, DateTime endTime, int interval, string weekdays)
+        {
+            if (startTime.Hour == endTime.Hour)
+            {
+                cronStrings.Add("0 " + startTime.Minute.ToString() + "-" + endTime.Minute.ToString() + "/" + interval.ToString() + " " + startTime.Hour.ToString() + " " + weekdays);
+                return;
+            }
+            cronStrings.Add("0 " + startTime.Minute.ToString() + "-59/" + interval.ToString() + " " + startTime.Hour.ToString() + " " + weekdays);
+            if (endTime.Hour - startTime.Hour > 1)
+                cronStrings.Add("0 0/" + interval.ToString() + " " + (startTime.Hour + 1).ToString() + "-" + (endTime.Hour - 1).ToString() + " " + weekdays);
+            if (endTime.Minute > 0)
+                cronStrings.Add("0 0-" + endTime.Minute.ToString() + "/" + interval.ToString() + " " + endTime.Hour.ToString() + " " + weekdays);
         }
 
         private void WriteEventLog(string message)

@@ -26,6 +26,9 @@ namespace Quartz
 
         /// <summary>Adds the job and its trigger; returns the first fire time (UTC).</summary>
         DateTime ScheduleJob(JobDetail jobDetail, Trigger trigger);
+
+        /// <summary>Adds a trigger for the stored job it names; returns its first fire time (UTC).</summary>
+        DateTime ScheduleJob(Trigger trigger);
     }
 
     /// <summary>A scheduling error.</summary>

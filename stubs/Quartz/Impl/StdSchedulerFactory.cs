@@ -131,6 +131,27 @@ namespace Quartz.Impl
             return firstFireTime.Value;
         }
 
+        public DateTime ScheduleJob(Trigger trigger)
+        {
+            if (trigger == null) throw new SchedulerException("Trigger cannot be null");
+            DateTime? firstFireTime = trigger.ComputeFirstFireTimeUtc();
+            if (!firstFireTime.HasValue)
+                throw new SchedulerException("Based on configured schedule, the given trigger will never fire.");
+
+            lock (sync)
+            {
+                if (shutdown)
+                    throw new SchedulerException("The Scheduler has been shutdown.");
+                if (!jobs.ContainsKey(trigger.FullJobName))
+                    throw new SchedulerException("The job (" + trigger.FullJobName + ") referenced by the trigger does not exist.");
+                if (triggers.ContainsKey(trigger.FullName))
+                    throw new SchedulerException("Unable to store Trigger with name: '" + trigger.Name + "' and group: '" + trigger.Group + "', because one already exists with this identification.");
+                triggers.Add(trigger.FullName, trigger);
+                Monitor.PulseAll(sync);
+            }
+            return firstFireTime.Value;
+        }
+
         /// <summary>The scheduler thread: fires due triggers, then sleeps until the next one is due.</summary>
         private void Run()
         {
