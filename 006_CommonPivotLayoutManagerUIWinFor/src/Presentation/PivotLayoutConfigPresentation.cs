@@ -786,165 +786,164 @@ namespace Common.PivotLayoutManager.UI.WinForm.Presentation
         }
 
         /// <summary>
-        /// Reverse of GetChartSeriesTemplateViewType. Each check is true when the listed type is
-        /// the view's own runtime type or derives from it, so with related view types the first
-        /// matching check in this order decides the name.
+        /// Reverse of GetChartSeriesTemplateViewType. Each check is true only when the listed type
+        /// is the view's own runtime type.
         /// </summary>
         private String GetChartSeriesTemplateViewName(SeriesViewBase viewType)
         {
-            if (viewType.GetType().IsAssignableFrom(typeof(AreaSeriesView)))          
+            if (viewType.GetType() == typeof(AreaSeriesView))          
                 return "Area";
             
-            if (viewType.GetType().IsAssignableFrom(typeof(Area3DSeriesView)))
+            if (viewType.GetType() == typeof(Area3DSeriesView))
                 return "Area3D";
                 
-            if (viewType.GetType().IsAssignableFrom(typeof(SideBySideBarSeriesView)))
+            if (viewType.GetType() == typeof(SideBySideBarSeriesView))
                 return "Bar";
                 
-            if (viewType.GetType().IsAssignableFrom(typeof(SideBySideBar3DSeriesView)))
+            if (viewType.GetType() == typeof(SideBySideBar3DSeriesView))
                 return "Bar3D";
             
-            if (viewType.GetType().IsAssignableFrom(typeof(BubbleSeriesView)))
+            if (viewType.GetType() == typeof(BubbleSeriesView))
                 return "Bubble";
                
-            if (viewType.GetType().IsAssignableFrom(typeof(CandleStickSeriesView)))
+            if (viewType.GetType() == typeof(CandleStickSeriesView))
                 return "CandleStick";
               
-            if (viewType.GetType().IsAssignableFrom(typeof(DoughnutSeriesView)))
+            if (viewType.GetType() == typeof(DoughnutSeriesView))
                 return "Doughnut";
            
-            if (viewType.GetType().IsAssignableFrom(typeof(Doughnut3DSeriesView)))
+            if (viewType.GetType() == typeof(Doughnut3DSeriesView))
                 return "Doughnut3D";
             
-            if (viewType.GetType().IsAssignableFrom(typeof(FullStackedAreaSeriesView)))
+            if (viewType.GetType() == typeof(FullStackedAreaSeriesView))
                 return "FullStackedArea";
             
-            if (viewType.GetType().IsAssignableFrom(typeof(FullStackedArea3DSeriesView)))
+            if (viewType.GetType() == typeof(FullStackedArea3DSeriesView))
                 return "FullStackedArea3D";
             
-            if (viewType.GetType().IsAssignableFrom(typeof(FullStackedBarSeriesView)))
+            if (viewType.GetType() == typeof(FullStackedBarSeriesView))
                 return "FullStackedBar";
             
-            if (viewType.GetType().IsAssignableFrom(typeof(FullStackedBar3DSeriesView)))
+            if (viewType.GetType() == typeof(FullStackedBar3DSeriesView))
                 return "FullStackedBar3D";
           
-            if (viewType.GetType().IsAssignableFrom(typeof(FullStackedSplineAreaSeriesView)))
+            if (viewType.GetType() == typeof(FullStackedSplineAreaSeriesView))
                 return "FullStackedSplineArea";
          
-            if (viewType.GetType().IsAssignableFrom(typeof(FullStackedSplineArea3DSeriesView)))
+            if (viewType.GetType() == typeof(FullStackedSplineArea3DSeriesView))
                 return "FullStackedSplineArea3D";
    
-            if (viewType.GetType().IsAssignableFrom(typeof(FunnelSeriesView)))
+            if (viewType.GetType() == typeof(FunnelSeriesView))
                 return "Funnel";
             
-            if (viewType.GetType().IsAssignableFrom(typeof(Funnel3DSeriesView)))
+            if (viewType.GetType() == typeof(Funnel3DSeriesView))
                 return "Funnel3D";
 
             // Gantt views map to an empty name, which matches no entry in the chart type list, so
             // binding falls back to the first chart type.
-            if (viewType.GetType().IsAssignableFrom(typeof(GanttSeriesView)))
+            if (viewType.GetType() == typeof(GanttSeriesView))
                 return "";
            
-            if (viewType.GetType().IsAssignableFrom(typeof(LineSeriesView)))
+            if (viewType.GetType() == typeof(LineSeriesView))
                 return "Line";
              
-            if (viewType.GetType().IsAssignableFrom(typeof(Line3DSeriesView)))
+            if (viewType.GetType() == typeof(Line3DSeriesView))
                 return "Line3D";
          
-            if (viewType.GetType().IsAssignableFrom(typeof(ManhattanBarSeriesView)))
+            if (viewType.GetType() == typeof(ManhattanBarSeriesView))
                 return "ManhattanBar";
            
-            if (viewType.GetType().IsAssignableFrom(typeof(PieSeriesView)))
+            if (viewType.GetType() == typeof(PieSeriesView))
                 return "Pie";
             
-            if (viewType.GetType().IsAssignableFrom(typeof(Pie3DSeriesView)))
+            if (viewType.GetType() == typeof(Pie3DSeriesView))
                 return "Pie3D";
            
-            if (viewType.GetType().IsAssignableFrom(typeof(PointSeriesView)))
+            if (viewType.GetType() == typeof(PointSeriesView))
                 return "Point";
           
-            if (viewType.GetType().IsAssignableFrom(typeof(PolarAreaSeriesView)))
+            if (viewType.GetType() == typeof(PolarAreaSeriesView))
                 return "PolarArea";
             
-            if (viewType.GetType().IsAssignableFrom(typeof(PolarLineSeriesView)))
+            if (viewType.GetType() == typeof(PolarLineSeriesView))
                 return "PolarLine";
             
-            if (viewType.GetType().IsAssignableFrom(typeof(PolarPointSeriesView)))
+            if (viewType.GetType() == typeof(PolarPointSeriesView))
                 return "PolarPoint";
           
-            if (viewType.GetType().IsAssignableFrom(typeof(RadarAreaSeriesView)))
+            if (viewType.GetType() == typeof(RadarAreaSeriesView))
                 return "RadarArea";
             
-            if (viewType.GetType().IsAssignableFrom(typeof(RadarLineSeriesView)))
+            if (viewType.GetType() == typeof(RadarLineSeriesView))
                 return "RadarLine";
             
-            if (viewType.GetType().IsAssignableFrom(typeof(RadarPointSeriesView)))
+            if (viewType.GetType() == typeof(RadarPointSeriesView))
                 return "RadarPoint";
          
-            if (viewType.GetType().IsAssignableFrom(typeof(RangeBarSeriesView)))
+            if (viewType.GetType() == typeof(RangeBarSeriesView))
                 return "RangeBar";
            
-            if (viewType.GetType().IsAssignableFrom(typeof(ScatterLineSeriesView)))
+            if (viewType.GetType() == typeof(ScatterLineSeriesView))
                 return "ScatterLine";
           
-            if (viewType.GetType().IsAssignableFrom(typeof(SideBySideFullStackedBarSeriesView)))
+            if (viewType.GetType() == typeof(SideBySideFullStackedBarSeriesView))
                 return "SideBySideFullStackedBar";
          
-            if (viewType.GetType().IsAssignableFrom(typeof(SideBySideFullStackedBar3DSeriesView)))
+            if (viewType.GetType() == typeof(SideBySideFullStackedBar3DSeriesView))
                 return "SideBySideFullStackedBar3D";
          
-            if (viewType.GetType().IsAssignableFrom(typeof(SideBySideGanttSeriesView)))
+            if (viewType.GetType() == typeof(SideBySideGanttSeriesView))
                 return "SideBySideGantt";
         
-            if (viewType.GetType().IsAssignableFrom(typeof(SideBySideRangeBarSeriesView)))
+            if (viewType.GetType() == typeof(SideBySideRangeBarSeriesView))
                 return "SideBySideRangeBar";
           
-            if (viewType.GetType().IsAssignableFrom(typeof(SideBySideStackedBarSeriesView)))
+            if (viewType.GetType() == typeof(SideBySideStackedBarSeriesView))
                 return "SideBySideStackedBar";
           
-            if (viewType.GetType().IsAssignableFrom(typeof(SideBySideStackedBar3DSeriesView)))
+            if (viewType.GetType() == typeof(SideBySideStackedBar3DSeriesView))
                 return "SideBySideStackedBar3D";
           
-            if (viewType.GetType().IsAssignableFrom(typeof(SplineSeriesView)))
+            if (viewType.GetType() == typeof(SplineSeriesView))
                 return "Spline";
            
-            if (viewType.GetType().IsAssignableFrom(typeof(Spline3DSeriesView)))
+            if (viewType.GetType() == typeof(Spline3DSeriesView))
                 return "Spline3D";
          
-            if (viewType.GetType().IsAssignableFrom(typeof(SplineAreaSeriesView)))
+            if (viewType.GetType() == typeof(SplineAreaSeriesView))
                 return "SplineArea";
        
-            if (viewType.GetType().IsAssignableFrom(typeof(SplineArea3DSeriesView)))
+            if (viewType.GetType() == typeof(SplineArea3DSeriesView))
                 return "SplineArea3D";
          
-            if (viewType.GetType().IsAssignableFrom(typeof(StackedAreaSeriesView)))
+            if (viewType.GetType() == typeof(StackedAreaSeriesView))
                 return "StackedArea";
    
-            if (viewType.GetType().IsAssignableFrom(typeof(StackedArea3DSeriesView)))
+            if (viewType.GetType() == typeof(StackedArea3DSeriesView))
                 return "StackedArea3D";
           
-            if (viewType.GetType().IsAssignableFrom(typeof(StackedBarSeriesView)))
+            if (viewType.GetType() == typeof(StackedBarSeriesView))
                 return "StackedBar";
          
-            if (viewType.GetType().IsAssignableFrom(typeof(StackedBar3DSeriesView)))
+            if (viewType.GetType() == typeof(StackedBar3DSeriesView))
                 return "StackedBar3D";
           
-            if (viewType.GetType().IsAssignableFrom(typeof(StackedSplineAreaSeriesView)))
+            if (viewType.GetType() == typeof(StackedSplineAreaSeriesView))
                 return "StackedSplineArea";
           
-            if (viewType.GetType().IsAssignableFrom(typeof(StackedSplineArea3DSeriesView)))
+            if (viewType.GetType() == typeof(StackedSplineArea3DSeriesView))
                 return "StackedSplineArea3D";
          
-            if (viewType.GetType().IsAssignableFrom(typeof(StepLineSeriesView)))
+            if (viewType.GetType() == typeof(StepLineSeriesView))
                 return "StepLine";
            
-            if (viewType.GetType().IsAssignableFrom(typeof(StepLine3DSeriesView)))
+            if (viewType.GetType() == typeof(StepLine3DSeriesView))
                 return "StepLine3D";
             
-            if (viewType.GetType().IsAssignableFrom(typeof(StockSeriesView)))
+            if (viewType.GetType() == typeof(StockSeriesView))
                 return "Stock";
            
-            if (viewType.GetType().IsAssignableFrom(typeof(SwiftPlotSeriesView)))
+            if (viewType.GetType() == typeof(SwiftPlotSeriesView))
                 return "SwiftPlot";
           
             // Any view type not listed also gives an empty name, with the same fallback in

@@ -922,62 +922,61 @@ namespace Common.PivotLayout.UI.Presentation
 
         private string GetChartSeriesTemplateViewName(SeriesViewBase viewType)
         {
-            // The first branch whose listed type is the view's own runtime type, or a type derived
-            // from it, decides the name, so the order of these branches matters when a base view
-            // type is passed. A view matching no branch, and a GanttSeriesView, yield an empty
+            // The branch whose listed type is exactly the view's own runtime type decides the
+            // name. A view matching no branch, and a GanttSeriesView, yield an empty
             // string; that string is not in the chart type list, so BindToDomainModels falls back
             // to the first entry.
-            if (viewType.GetType().IsAssignableFrom(typeof(AreaSeriesView))) return "Area";
-            else if (viewType.GetType().IsAssignableFrom(typeof(Area3DSeriesView))) return "Area3D";
-            else if (viewType.GetType().IsAssignableFrom(typeof(SideBySideBarSeriesView))) return "Bar";
-            else if (viewType.GetType().IsAssignableFrom(typeof(SideBySideBar3DSeriesView))) return "Bar3D";
-            else if (viewType.GetType().IsAssignableFrom(typeof(BubbleSeriesView))) return "Bubble";
-            else if (viewType.GetType().IsAssignableFrom(typeof(CandleStickSeriesView))) return "CandleStick";
-            else if (viewType.GetType().IsAssignableFrom(typeof(DoughnutSeriesView))) return "Doughnut";
-            else if (viewType.GetType().IsAssignableFrom(typeof(Doughnut3DSeriesView))) return "Doughnut3D";
-            else if (viewType.GetType().IsAssignableFrom(typeof(FullStackedAreaSeriesView))) return "FullStackedArea";
-            else if (viewType.GetType().IsAssignableFrom(typeof(FullStackedArea3DSeriesView))) return "FullStackedArea3D";
-            else if (viewType.GetType().IsAssignableFrom(typeof(FullStackedBarSeriesView))) return "FullStackedBar";
-            else if (viewType.GetType().IsAssignableFrom(typeof(FullStackedBar3DSeriesView))) return "FullStackedBar3D";
-            else if (viewType.GetType().IsAssignableFrom(typeof(FullStackedSplineAreaSeriesView))) return "FullStackedSplineArea";
-            else if (viewType.GetType().IsAssignableFrom(typeof(FullStackedSplineArea3DSeriesView))) return "FullStackedSplineArea3D";
-            else if (viewType.GetType().IsAssignableFrom(typeof(FunnelSeriesView))) return "Funnel";
-            else if (viewType.GetType().IsAssignableFrom(typeof(Funnel3DSeriesView))) return "Funnel3D";
-            else if (viewType.GetType().IsAssignableFrom(typeof(GanttSeriesView))) return "";
-            else if (viewType.GetType().IsAssignableFrom(typeof(LineSeriesView))) return "Line";
-            else if (viewType.GetType().IsAssignableFrom(typeof(Line3DSeriesView))) return "Line3D";
-            else if (viewType.GetType().IsAssignableFrom(typeof(ManhattanBarSeriesView))) return "ManhattanBar";
-            else if (viewType.GetType().IsAssignableFrom(typeof(PieSeriesView))) return "Pie";
-            else if (viewType.GetType().IsAssignableFrom(typeof(Pie3DSeriesView))) return "Pie3D";
-            else if (viewType.GetType().IsAssignableFrom(typeof(PointSeriesView))) return "Point";
-            else if (viewType.GetType().IsAssignableFrom(typeof(PolarAreaSeriesView))) return "PolarArea";
-            else if (viewType.GetType().IsAssignableFrom(typeof(PolarLineSeriesView))) return "PolarLine";
-            else if (viewType.GetType().IsAssignableFrom(typeof(PolarPointSeriesView))) return "PolarPoint";
-            else if (viewType.GetType().IsAssignableFrom(typeof(RadarAreaSeriesView))) return "RadarArea";
-            else if (viewType.GetType().IsAssignableFrom(typeof(RadarLineSeriesView))) return "RadarLine";
-            else if (viewType.GetType().IsAssignableFrom(typeof(RadarPointSeriesView))) return "RadarPoint";
-            else if (viewType.GetType().IsAssignableFrom(typeof(RangeBarSeriesView))) return "RangeBar";
-            else if (viewType.GetType().IsAssignableFrom(typeof(ScatterLineSeriesView))) return "ScatterLine";
-            else if (viewType.GetType().IsAssignableFrom(typeof(SideBySideFullStackedBarSeriesView))) return "SideBySideFullStackedBar";
-            else if (viewType.GetType().IsAssignableFrom(typeof(SideBySideFullStackedBar3DSeriesView))) return "SideBySideFullStackedBar3D";
-            else if (viewType.GetType().IsAssignableFrom(typeof(SideBySideGanttSeriesView))) return "SideBySideGantt";
-            else if (viewType.GetType().IsAssignableFrom(typeof(SideBySideRangeBarSeriesView))) return "SideBySideRangeBar";
-            else if (viewType.GetType().IsAssignableFrom(typeof(SideBySideStackedBarSeriesView))) return "SideBySideStackedBar";
-            else if (viewType.GetType().IsAssignableFrom(typeof(SideBySideStackedBar3DSeriesView))) return "SideBySideStackedBar3D";
-            else if (viewType.GetType().IsAssignableFrom(typeof(SplineSeriesView))) return "Spline";
-            else if (viewType.GetType().IsAssignableFrom(typeof(Spline3DSeriesView))) return "Spline3D";
-            else if (viewType.GetType().IsAssignableFrom(typeof(SplineAreaSeriesView))) return "SplineArea";
-            else if (viewType.GetType().IsAssignableFrom(typeof(SplineArea3DSeriesView))) return "SplineArea3D";
-            else if (viewType.GetType().IsAssignableFrom(typeof(StackedAreaSeriesView))) return "StackedArea";
-            else if (viewType.GetType().IsAssignableFrom(typeof(StackedArea3DSeriesView))) return "StackedArea3D";
-            else if (viewType.GetType().IsAssignableFrom(typeof(StackedBarSeriesView))) return "StackedBar";
-            else if (viewType.GetType().IsAssignableFrom(typeof(StackedBar3DSeriesView))) return "StackedBar3D";
-            else if (viewType.GetType().IsAssignableFrom(typeof(StackedSplineAreaSeriesView))) return "StackedSplineArea";
-            else if (viewType.GetType().IsAssignableFrom(typeof(StackedSplineArea3DSeriesView))) return "StackedSplineArea3D";
-            else if (viewType.GetType().IsAssignableFrom(typeof(StepLineSeriesView))) return "StepLine";
-            else if (viewType.GetType().IsAssignableFrom(typeof(StepLine3DSeriesView))) return "StepLine3D";
-            else if (viewType.GetType().IsAssignableFrom(typeof(StockSeriesView))) return "Stock";
-            else if (viewType.GetType().IsAssignableFrom(typeof(SwiftPlotSeriesView))) return "SwiftPlot";
+            if (viewType.GetType() == typeof(AreaSeriesView)) return "Area";
+            else if (viewType.GetType() == typeof(Area3DSeriesView)) return "Area3D";
+            else if (viewType.GetType() == typeof(SideBySideBarSeriesView)) return "Bar";
+            else if (viewType.GetType() == typeof(SideBySideBar3DSeriesView)) return "Bar3D";
+            else if (viewType.GetType() == typeof(BubbleSeriesView)) return "Bubble";
+            else if (viewType.GetType() == typeof(CandleStickSeriesView)) return "CandleStick";
+            else if (viewType.GetType() == typeof(DoughnutSeriesView)) return "Doughnut";
+            else if (viewType.GetType() == typeof(Doughnut3DSeriesView)) return "Doughnut3D";
+            else if (viewType.GetType() == typeof(FullStackedAreaSeriesView)) return "FullStackedArea";
+            else if (viewType.GetType() == typeof(FullStackedArea3DSeriesView)) return "FullStackedArea3D";
+            else if (viewType.GetType() == typeof(FullStackedBarSeriesView)) return "FullStackedBar";
+            else if (viewType.GetType() == typeof(FullStackedBar3DSeriesView)) return "FullStackedBar3D";
+            else if (viewType.GetType() == typeof(FullStackedSplineAreaSeriesView)) return "FullStackedSplineArea";
+            else if (viewType.GetType() == typeof(FullStackedSplineArea3DSeriesView)) return "FullStackedSplineArea3D";
+            else if (viewType.GetType() == typeof(FunnelSeriesView)) return "Funnel";
+            else if (viewType.GetType() == typeof(Funnel3DSeriesView)) return "Funnel3D";
+            else if (viewType.GetType() == typeof(GanttSeriesView)) return "";
+            else if (viewType.GetType() == typeof(LineSeriesView)) return "Line";
+            else if (viewType.GetType() == typeof(Line3DSeriesView)) return "Line3D";
+            else if (viewType.GetType() == typeof(ManhattanBarSeriesView)) return "ManhattanBar";
+            else if (viewType.GetType() == typeof(PieSeriesView)) return "Pie";
+            else if (viewType.GetType() == typeof(Pie3DSeriesView)) return "Pie3D";
+            else if (viewType.GetType() == typeof(PointSeriesView)) return "Point";
+            else if (viewType.GetType() == typeof(PolarAreaSeriesView)) return "PolarArea";
+            else if (viewType.GetType() == typeof(PolarLineSeriesView)) return "PolarLine";
+            else if (viewType.GetType() == typeof(PolarPointSeriesView)) return "PolarPoint";
+            else if (viewType.GetType() == typeof(RadarAreaSeriesView)) return "RadarArea";
+            else if (viewType.GetType() == typeof(RadarLineSeriesView)) return "RadarLine";
+            else if (viewType.GetType() == typeof(RadarPointSeriesView)) return "RadarPoint";
+            else if (viewType.GetType() == typeof(RangeBarSeriesView)) return "RangeBar";
+            else if (viewType.GetType() == typeof(ScatterLineSeriesView)) return "ScatterLine";
+            else if (viewType.GetType() == typeof(SideBySideFullStackedBarSeriesView)) return "SideBySideFullStackedBar";
+            else if (viewType.GetType() == typeof(SideBySideFullStackedBar3DSeriesView)) return "SideBySideFullStackedBar3D";
+            else if (viewType.GetType() == typeof(SideBySideGanttSeriesView)) return "SideBySideGantt";
+            else if (viewType.GetType() == typeof(SideBySideRangeBarSeriesView)) return "SideBySideRangeBar";
+            else if (viewType.GetType() == typeof(SideBySideStackedBarSeriesView)) return "SideBySideStackedBar";
+            else if (viewType.GetType() == typeof(SideBySideStackedBar3DSeriesView)) return "SideBySideStackedBar3D";
+            else if (viewType.GetType() == typeof(SplineSeriesView)) return "Spline";
+            else if (viewType.GetType() == typeof(Spline3DSeriesView)) return "Spline3D";
+            else if (viewType.GetType() == typeof(SplineAreaSeriesView)) return "SplineArea";
+            else if (viewType.GetType() == typeof(SplineArea3DSeriesView)) return "SplineArea3D";
+            else if (viewType.GetType() == typeof(StackedAreaSeriesView)) return "StackedArea";
+            else if (viewType.GetType() == typeof(StackedArea3DSeriesView)) return "StackedArea3D";
+            else if (viewType.GetType() == typeof(StackedBarSeriesView)) return "StackedBar";
+            else if (viewType.GetType() == typeof(StackedBar3DSeriesView)) return "StackedBar3D";
+            else if (viewType.GetType() == typeof(StackedSplineAreaSeriesView)) return "StackedSplineArea";
+            else if (viewType.GetType() == typeof(StackedSplineArea3DSeriesView)) return "StackedSplineArea3D";
+            else if (viewType.GetType() == typeof(StepLineSeriesView)) return "StepLine";
+            else if (viewType.GetType() == typeof(StepLine3DSeriesView)) return "StepLine3D";
+            else if (viewType.GetType() == typeof(StockSeriesView)) return "Stock";
+            else if (viewType.GetType() == typeof(SwiftPlotSeriesView)) return "SwiftPlot";
             else return "";
         }
 
