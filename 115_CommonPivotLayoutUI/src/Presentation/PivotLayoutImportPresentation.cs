@@ -278,8 +278,10 @@ namespace Common.PivotLayout.UI.Presentation
             // or dirty mark happens during construction.
             _layoutFolderPath = VeldeBex.AppContext.ApplicationPath + @"\Layouts\AnalyticReports";
 
-            // Directory.GetFiles throws DirectoryNotFoundException when this folder is missing,
-            // and construction fails with it.
+            // When this folder is missing the list is left empty.
+            if (!Directory.Exists(_layoutFolderPath))
+                return;
+
             string[] files = Directory.GetFiles(_layoutFolderPath, "*.pvlayout", SearchOption.TopDirectoryOnly);
             foreach (string filePath in files)
             {
