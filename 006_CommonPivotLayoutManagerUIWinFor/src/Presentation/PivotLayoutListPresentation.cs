@@ -212,6 +212,10 @@ namespace Common.PivotLayoutManager.UI.WinForm.Presentation
                 // the id is unchanged.
                 SelectedPivotLayoutId = _selectedPivotLayoutId;
             }
+            else
+            {
+                SelectedPivotLayoutId = 0;
+            }
         }
 
         private void HandlePivotLayoutImported(object sender, GlobalEventArgs e)

@@ -307,6 +307,10 @@ namespace Common.PivotLayout.UI.Presentation
                 _selectedPivotLayoutId = drvList["PivotReportLayoutId"].ToInt();                
                 SelectedPivotLayoutId = _selectedPivotLayoutId;
             }
+            else
+            {
+                SelectedPivotLayoutId = 0;
+            }
         }
 
         private void HandlePivotLayoutImported(object sender, GlobalEventArgs e)
