@@ -1659,6 +1659,13 @@ namespace Common.PivotLayout.UI.Presenter
             this.RemoveCategory(this._dtBufferCategory5, this._ui.btnEditCategory5);
             this.RemoveCategory(this._dtBufferCategory6, this._ui.btnEditCategory6);
 
+            this._dtBufferDescription1.Clear();
+            this._dtBufferDescription2.Clear();
+            this._dtBufferDescription3.Clear();
+            this._dtBufferDescription4.Clear();
+            this._dtBufferDescription5.Clear();
+            this._dtBufferDescription6.Clear();
+
         }
         /// <summary>
         /// Rebuilds the DataSet and DSDBarcodeParam from the buffers. It leaves no tables when a
@@ -1813,11 +1820,11 @@ namespace Common.PivotLayout.UI.Presenter
                 // Reading their fields would throw, so they are skipped.
                 foreach (DataRow dr in this._dtBarcodeList.Rows)
                 {
-                    if (dr.RowState != DataRowState.Deleted)
+                    if (dr.RowState != DataRowState.Deleted && !dtCriteriaCollection.Rows.Contains(new object[] { "ITEM", dr["ItemId"] }))
                     {
                         DataRow drCollection = dtCriteriaCollection.NewRow();
                         // Barcode criteria store the ItemId with type "ITEM". Two scanned barcodes
-                        // of the same item would break the (CriteriaType, VALUE) key on Add.
+                        // of the same item are added once under the (CriteriaType, VALUE) key.
                         drCollection["CriteriaType"] = "ITEM";
                         drCollection["VALUE"] = dr["ItemId"];
                         dtCriteriaCollection.Rows.Add(drCollection);
@@ -1847,7 +1854,7 @@ namespace Common.PivotLayout.UI.Presenter
 
             }
 
-            if (this._dtBarcodeList != null && this._dtBarcodeList.Rows.Count > 0)
+            if (this._assortmentType != CriteriaType.DSD && this._dtBarcodeList != null && this._dtBarcodeList.Rows.Count > 0)
                 this._objDSDBarcodeParam.Barcodes.Merge(this._dtBarcodeList.DefaultView.ToTable(true, "ItemId"));
 
             // The header must be merged first. SaveCriteria and ParsePreviousSelection reach it as
