@@ -681,8 +681,8 @@ namespace IXLEDEX.POS.Invoice.Business
                 }
 
                 // If the web database cannot be reached and no URL is set, webSearchResult is
-                // still an empty DataSet with no tables, so Tables[0] here would throw.
-                if (webSearchResult.Tables[0].Rows.Count > 0)
+                // still an empty DataSet with no tables, so Tables[0] is read only when it exists.
+                if (webSearchResult.Tables.Count > 0 && webSearchResult.Tables[0].Rows.Count > 0)
                     Utilities.BuildTypedDataTable(customerDataTable, webSearchResult.Tables[0], true);
 
                 localSearchResult = new DataSet();
@@ -784,7 +784,7 @@ namespace IXLEDEX.POS.Invoice.Business
                 DataSet localSearchResult = new DataSet();
                 // The loyalty service is asked only when the web source returns no rows, so its
                 // results never mix with web rows.
-                if (webSearchResult.Tables[0].Rows.Count > 0)
+                if (webSearchResult.Tables.Count > 0 && webSearchResult.Tables[0].Rows.Count > 0)
                     Utilities.BuildTypedDataTable(customerDataTable, webSearchResult.Tables[0], true);
                 else
                 {
@@ -934,7 +934,7 @@ namespace IXLEDEX.POS.Invoice.Business
                 }
 
                 DataSet localSearchResult = new DataSet();
-                if (webSearchResult.Tables[0].Rows.Count > 0)
+                if (webSearchResult.Tables.Count > 0 && webSearchResult.Tables[0].Rows.Count > 0)
                     Utilities.BuildTypedDataTable(customerDataTable, webSearchResult.Tables[0], true);
                 else
                 {
