@@ -230,10 +230,8 @@ namespace IXLEDEX.PaymentDrop.Business
             _timestamp = DBValueToCLRConverter.ToInt64(masterRow["DataVersion"], 0);
             // Creator fields are always read; modifier fields are read only for an existing row
             // and otherwise keep their default.
-            {
-                _creatorId = DBValueToCLRConverter.ToInt(masterRow["CreatedById"], 0);
-                _createdOn = DBValueToCLRConverter.ToDateTime(masterRow["CreatedOn"], serverDateTime);
-            }
+            _creatorId = DBValueToCLRConverter.ToInt(masterRow["CreatedById"], 0);
+            _createdOn = DBValueToCLRConverter.ToDateTime(masterRow["CreatedOn"], serverDateTime);
             if (!IsNew)
             {
                 _modifierId = DBValueToCLRConverter.ToInt(masterRow["LastModifiedById"], 0);

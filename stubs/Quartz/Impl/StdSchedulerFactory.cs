@@ -112,28 +112,18 @@ namespace Quartz.Impl
 
             trigger.JobName = jobDetail.Name;
             trigger.JobGroup = jobDetail.Group;
-            DateTime? firstFireTime = trigger.ComputeFirstFireTimeUtc();
-            if (!firstFireTime.HasValue)
-                throw new SchedulerException("Based on configured schedule, the given trigger will never fire.");
-
-            lock (sync)
-            {
-                if (shutdown)
-                    throw new SchedulerException("The Scheduler has been shutdown.");
-                if (jobs.ContainsKey(jobDetail.FullName))
-                    throw new SchedulerException("Unable to store Job with name: '" + jobDetail.Name + "' and group: '" + jobDetail.Group + "', because one already exists with this identification.");
-                if (triggers.ContainsKey(trigger.FullName))
-                    throw new SchedulerException("Unable to store Trigger with name: '" + trigger.Name + "' and group: '" + trigger.Group + "', because one already exists with this identification.");
-                jobs.Add(jobDetail.FullName, jobDetail);
-                triggers.Add(trigger.FullName, trigger);
-                Monitor.PulseAll(sync);
-            }
-            return firstFireTime.Value;
+            return Store(jobDetail, trigger);
         }
 
         public DateTime ScheduleJob(Trigger trigger)
         {
             if (trigger == null) throw new SchedulerException("Trigger cannot be null");
+            return Store(null, trigger);
+        }
+
+        /// <summary>Stores the trigger, with its job when one is given (else the stored job it names).</summary>
+        private DateTime Store(JobDetail jobDetail, Trigger trigger)
+        {
             DateTime? firstFireTime = trigger.ComputeFirstFireTimeUtc();
             if (!firstFireTime.HasValue)
                 throw new SchedulerException("Based on configured schedule, the given trigger will never fire.");
@@ -142,10 +132,14 @@ namespace Quartz.Impl
             {
                 if (shutdown)
                     throw new SchedulerException("The Scheduler has been shutdown.");
-                if (!jobs.ContainsKey(trigger.FullJobName))
+                if (jobDetail != null && jobs.ContainsKey(jobDetail.FullName))
+                    throw new SchedulerException("Unable to store Job with name: '" + jobDetail.Name + "' and group: '" + jobDetail.Group + "', because one already exists with this identification.");
+                if (jobDetail == null && !jobs.ContainsKey(trigger.FullJobName))
                     throw new SchedulerException("The job (" + trigger.FullJobName + ") referenced by the trigger does not exist.");
                 if (triggers.ContainsKey(trigger.FullName))
                     throw new SchedulerException("Unable to store Trigger with name: '" + trigger.Name + "' and group: '" + trigger.Group + "', because one already exists with this identification.");
+                if (jobDetail != null)
+                    jobs.Add(jobDetail.FullName, jobDetail);
                 triggers.Add(trigger.FullName, trigger);
                 Monitor.PulseAll(sync);
             }
