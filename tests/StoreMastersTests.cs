@@ -163,8 +163,14 @@ namespace NPOS.Tests
                     Answer(() => settings.txtControlFile.PerformClick(settings.txtControlFile.Properties.Buttons[0]), files =>
                     {
                         Label caption = Views.All(files).OfType<Label>().First(l => l.Text.StartsWith("File name"));
-                        Views.All(files).OfType<ComboBox>().First(c => Math.Abs(c.Top - caption.Top) < 12).Text = controlFile;
-                        Views.All(files).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+                        ComboBox fileName = Views.All(files).OfType<ComboBox>().First(c => Math.Abs(c.Top - caption.Top) < 12);
+                        Button open = Views.All(files).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open");
+                        // The file's folder first: the dialog starts in its last folder, which this
+                        // machine may no longer have (Open then refuses with a message).
+                        fileName.Text = Path.GetDirectoryName(controlFile);
+                        open.PerformClick();
+                        fileName.Text = controlFile;
+                        open.PerformClick();
                         return DialogResult.OK;
                     });
                     Answer(() => settings.btnPrint.PerformClick(), dialog => Dialogs.IsMessage(dialog) ? DialogResult.Yes : DialogResult.OK);
