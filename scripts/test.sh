@@ -34,6 +34,8 @@ run_tests() {
 run_tests
 if ! grep -q "Total:" /tmp/npos-tests.log; then
   echo "The test runner ended without its summary (exit $rc); running the tests once more."
+  # A service that the ended run had started (the scheduler, after the backup case) is started again.
+  bash scripts/standins.sh start
   run_tests
 fi
 set -e

@@ -13,7 +13,7 @@ namespace NPOS.Tests
     {
         public LoginTests()
         {
-            TypeRegistrar.RegisterTypesFromDatabase("NPOS");
+            TestData.RegisterTypes();
         }
 
         [Fact]

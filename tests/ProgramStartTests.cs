@@ -25,7 +25,7 @@ namespace NPOS.Tests
     {
         public ProgramStartTests()
         {
-            TypeRegistrar.RegisterTypesFromDatabase("NPOS");
+            TestData.RegisterTypes();
         }
 
         [Fact]

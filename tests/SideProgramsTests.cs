@@ -26,7 +26,7 @@ namespace NPOS.Tests
     {
         public SideProgramsTests()
         {
-            TypeRegistrar.RegisterTypesFromDatabase("NPOS");
+            TestData.RegisterTypes();
         }
 
         [Fact]

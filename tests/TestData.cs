@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.Common;
+using System.Reflection;
 using IXLEDEX.Security.Business;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using VeldeBex.Types;
@@ -17,10 +18,22 @@ namespace NPOS.Tests
     {
         public static void LogInAsAdmin()
         {
-            TypeRegistrar.RegisterTypesFromDatabase("NPOS");
+            RegisterTypes();
             NPOSUser user = new NPOSUser();
             user.Login("admin", "admin");
             AppContext.User = user;
+        }
+
+        /// <summary>
+        /// The program's registrations, as its start makes them once a run. The registrar keeps
+        /// the rows it read in a static table that each call adds to: each test's call starts from
+        /// an empty table, else it registers the rows of every earlier call again (and the suite
+        /// ran slower test by test).
+        /// </summary>
+        public static void RegisterTypes()
+        {
+            ((DataSet)typeof(TypeRegistrar).GetField("typesDatabase", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+            TypeRegistrar.RegisterTypesFromDatabase("NPOS");
         }
 
         /// <summary>A name no other test run has used.</summary>
