@@ -1,6 +1,5 @@
 using System;
 using IXLEDEX.Security.Business;
-using VeldeBex.Types;
 using Xunit;
 
 namespace NPOS.Tests

@@ -9,7 +9,6 @@ using NPOSMain;
 using NPOSMain.Views;
 using IXLEDEX.Security.Business;
 using NPOS.Types.MyStore;
-using VeldeBex.Types;
 using VeldeBex.Windows.Forms.Composite;
 using Xunit;
 using AppContext = VeldeBex.AppContext;

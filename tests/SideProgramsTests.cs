@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using DBBackup.Business;
 using NPOS.Types.MyStore;
-using VeldeBex.Types;
 using VeldeBex.Windows.Forms.Composite;
 using Xunit;
 using AppContext = VeldeBex.AppContext;
