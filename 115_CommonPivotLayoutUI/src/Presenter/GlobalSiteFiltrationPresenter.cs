@@ -753,13 +753,13 @@ namespace Common.PivotLayout.UI.Presenter
 
         string strSiteCriteriaString = string.Empty;
 
-        // The summary names the site only when exactly one row is loaded; e.g. three rows give
-        // "Site Name = Multiple" and none give "Site Name = N/A". It counts all loaded sites, not
-        // only the marked ones.
-        if (_dtSites.Rows.Count > 1)
+        // The summary names the site only when exactly one row is marked; e.g. three rows give
+        // "Site Name = Multiple" and none give "Site Name = N/A". It counts only the marked sites
+        // copied into the buffer by LoadData.
+        if (_dtBufferSites.Rows.Count > 1)
             strSiteCriteriaString = "Site Name = Multiple";
-        else if (_dtSites.Rows.Count == 1)
-            strSiteCriteriaString = "Site Name = " + _dtSites.Rows[0]["SiteName"];
+        else if (_dtBufferSites.Rows.Count == 1)
+            strSiteCriteriaString = "Site Name = " + _dtBufferSites.Rows[0]["SiteName"];
         else
             strSiteCriteriaString = "Site Name = N/A";
 
