@@ -605,11 +605,12 @@ namespace Common.PivotLayout.UI.Presenter
         }
 
         /// <summary>
-        /// Categories 3 to 6 and barcode need _currentItemDetailRow to have been set by an earlier
-        /// lookup or remove. On a fresh dialog the first click does nothing.
+        /// Categories 3 to 6 and barcode set _currentItemDetailRow to the focused row first. The
+        /// click does nothing when no row has focus.
         /// </summary>
         private void LookupCategory3()
         {
+            _currentItemDetailRow = _ui.gvItemCriteriaDetail.GetFocusedDataRow();
             if (_currentItemDetailRow == null)
                 return;
             LookupManager mgr = new LookupManager();
@@ -623,6 +624,7 @@ namespace Common.PivotLayout.UI.Presenter
 
         private void LookupCategory4()
         {
+            _currentItemDetailRow = _ui.gvItemCriteriaDetail.GetFocusedDataRow();
             if (_currentItemDetailRow == null)
                 return;
             LookupManager mgr = new LookupManager();
@@ -637,6 +639,7 @@ namespace Common.PivotLayout.UI.Presenter
 
         private void LookupCategory5()
         {
+            _currentItemDetailRow = _ui.gvItemCriteriaDetail.GetFocusedDataRow();
             if (_currentItemDetailRow == null)
                 return;
             LookupManager mgr = new LookupManager();
@@ -650,6 +653,7 @@ namespace Common.PivotLayout.UI.Presenter
 
         private void LookupCategory6()
         {
+            _currentItemDetailRow = _ui.gvItemCriteriaDetail.GetFocusedDataRow();
             if (_currentItemDetailRow == null)
                 return;
             LookupManager mgr = new LookupManager();
@@ -663,6 +667,7 @@ namespace Common.PivotLayout.UI.Presenter
 
         private void LookupBarcode(string divisionName, string sectionName, string departmentName,string article)
         {
+            _currentItemDetailRow = _ui.gvItemCriteriaDetail.GetFocusedDataRow();
             if (_currentItemDetailRow == null)
                 return;
             LookupManager mgr = new LookupManager();
