@@ -304,7 +304,7 @@ namespace IXLEDEX.BarcodePrinting.UI
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.dtAsOnDateFromProperties.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Custom;
             this.dtAsOnDateFromProperties.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.Custom;
-            this.dtAsOnDateFromProperties.Properties.Mask.EditMask = "dd/mm/yyyy";
+            this.dtAsOnDateFromProperties.Properties.Mask.EditMask = "dd/MM/yyyy";
             this.dtAsOnDateFromProperties.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret;
             this.dtAsOnDateFromProperties.Properties.NullValuePrompt = "No Selection";
             this.dtAsOnDateFromProperties.Properties.VistaTimeProperties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
@@ -829,7 +829,7 @@ namespace IXLEDEX.BarcodePrinting.UI
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.dtDocDateTo.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Custom;
             this.dtDocDateTo.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.Custom;
-            this.dtDocDateTo.Properties.Mask.EditMask = "dd/mm/yyyy";
+            this.dtDocDateTo.Properties.Mask.EditMask = "dd/MM/yyyy";
             this.dtDocDateTo.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret;
             this.dtDocDateTo.Properties.NullValuePrompt = "No Selection";
             this.dtDocDateTo.Properties.VistaTimeProperties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
@@ -847,7 +847,7 @@ namespace IXLEDEX.BarcodePrinting.UI
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.dtDocDateFrom.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Custom;
             this.dtDocDateFrom.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.Custom;
-            this.dtDocDateFrom.Properties.Mask.EditMask = "dd/mm/yyyy";
+            this.dtDocDateFrom.Properties.Mask.EditMask = "dd/MM/yyyy";
             this.dtDocDateFrom.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret;
             this.dtDocDateFrom.Properties.NullValuePrompt = "No Selection";
             this.dtDocDateFrom.Properties.VistaTimeProperties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
@@ -962,7 +962,7 @@ namespace IXLEDEX.BarcodePrinting.UI
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.dtAsOnDateFromDocument.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Custom;
             this.dtAsOnDateFromDocument.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.Custom;
-            this.dtAsOnDateFromDocument.Properties.Mask.EditMask = "dd/mm/yyyy";
+            this.dtAsOnDateFromDocument.Properties.Mask.EditMask = "dd/MM/yyyy";
             this.dtAsOnDateFromDocument.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret;
             this.dtAsOnDateFromDocument.Properties.NullValuePrompt = "No Selection";
             this.dtAsOnDateFromDocument.Properties.VistaTimeProperties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
@@ -1166,9 +1166,9 @@ namespace IXLEDEX.BarcodePrinting.UI
             this.repositoryItemDateEditDocDt.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.repositoryItemDateEditDocDt.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Custom;
-            this.repositoryItemDateEditDocDt.EditFormat.FormatString = "dd/mm/yyyy";
+            this.repositoryItemDateEditDocDt.EditFormat.FormatString = "dd/MM/yyyy";
             this.repositoryItemDateEditDocDt.EditFormat.FormatType = DevExpress.Utils.FormatType.Custom;
-            this.repositoryItemDateEditDocDt.Mask.EditMask = "dd/mm/yyyy";
+            this.repositoryItemDateEditDocDt.Mask.EditMask = "dd/MM/yyyy";
             this.repositoryItemDateEditDocDt.Name = "repositoryItemDateEditDocDt";
             this.repositoryItemDateEditDocDt.VistaTimeProperties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton()});
