@@ -435,8 +435,8 @@ namespace IXLEDEX.BarcodePrinting.UI.Presenter
             else if (itemInfo.MultiPriceActionInPOS.ToUpper() == "L")
             {
                 // When there are several "L" prices, the popup list is fetched again for
-                // AppContext.CurrentDate and not for pricesAsOnDate.
-                DataTable rt = _barcodePrintingModel.GetApplicablePricesList(itemInfo, out itemTax, out itemCess, AppContext.CurrentDate);
+                // pricesAsOnDate.
+                DataTable rt = _barcodePrintingModel.GetApplicablePricesList(itemInfo, out itemTax, out itemCess, pricesAsOnDate);
                 // ToTable(true, ...) removes duplicate EffectiveDate/MRP/RSP combinations so the
                 // popup lists each price only once.
                 ShowMultiPricePopup(barcode, itemCode, rt.DefaultView.ToTable(true, "EffectiveDate", "MRP", "RSP"), out defaultMRP, out defaultRSP);
