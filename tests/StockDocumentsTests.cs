@@ -72,6 +72,38 @@ namespace NPOS.Tests
         }
 
         [Fact]
+        public void ReceiptWithADamagedQuantityPostsTheValuesOfItsQuantities()
+        {
+            string advice = TestData.UniqueName("GRCD");
+            TestData.Execute("INSERT INTO GRCAdviceDoc (GRCAdviceDocId, DocNo, DocDate, CreatedOn) VALUES (@Id, @Id, localtimestamp, localtimestamp)", "@Id", advice);
+            TestData.Execute("INSERT INTO GRCAdvicePacket (GRCAdvicePacketId, GRCAdviceDocId, PacketNo) VALUES (@Id, @Id, @Id)", "@Id", advice);
+            TestData.Execute("INSERT INTO GRCAdviceItem (GRCAdviceItemId, GRCAdviceDocId, GRCAdvicePacketId, ItemId, BarCode, ItemName, SendQty, AdviceRate, AdviceAmt)"
+                + " SELECT @Id || Id, @Id, @Id, Id, Barcode, ItemName, 5, 100, 500 FROM Item WHERE Barcode = '8900000000011'", "@Id", advice);
+            IGoodReceiveAdviceBusinessModel model = VeldeBex.Unity.Instance.Resolve<IGoodReceiveAdviceBusinessModel>();
+            model.Get(new VeldeBex.Core.FilterCriteria("GRCAdviceDocId = '" + advice + "'"));
+            IGoodReceive receipt;
+            Assert.True(model.ReceiveInFull(_godown, "Goods Receive", out receipt));
+            // Of the five sent at 100, four came in good condition and one damaged, for the shop floor.
+            TestData.Execute("UPDATE GRCItem SET ReceiveQty = 4, DamageQty = 1, ReceiveAmt = 400, DamageAmt = 100 WHERE GRCDocId IN (SELECT Id FROM GRCDoc WHERE GRCAdviceDocId = @Id)", "@Id", advice);
+            TestData.Execute("UPDATE GRCDoc SET DamageStockPointId = @Point WHERE GRCAdviceDocId = @Id", "@Id", advice, "@Point", _shopFloor);
+            System.Data.DataTable errors, nonInventory;
+            Assert.True(model.PostGRC(receipt, out errors, out nonInventory));
+
+            string posted = "SELECT sum(s.Qty)::numeric(18,0) || ' ' || sum(s.Amount)::numeric(18,0) FROM Stock s JOIN GRCDoc d ON d.Id = s.EntryId AND d.DocNo = s.EntryDocNo"
+                + " WHERE d.GRCAdviceDocId = @Id AND s.StockPointId = @Point";
+            try
+            {
+                Assert.Equal("4 400", TestData.Read(posted, "@Id", advice, "@Point", _godown));
+                Assert.Equal("1 100", TestData.Read(posted, "@Id", advice, "@Point", _shopFloor));
+            }
+            finally
+            {
+                // The other cases read stock by their own document's id, which this receipt's id may equal.
+                TestData.Execute("DELETE FROM Stock WHERE EntryId IN (SELECT Id FROM GRCDoc WHERE GRCAdviceDocId = @Id) AND EntryDocNo IN (SELECT DocNo FROM GRCDoc WHERE GRCAdviceDocId = @Id)", "@Id", advice);
+            }
+        }
+
+        [Fact]
         public void PacketAgainstTheReturnAdviceIsSaved()
         {
             string advice = TestData.UniqueName("GRTA");

@@ -107,14 +107,15 @@ namespace IXLEDEX.Inventory.Business
             {
                 // A receipt line of Receive 10 and Damage 2 gives three rows: GRC +12 at the
                 // receive point, STO/DSO -2 at the same point, and STI/DSI +2 at the damage point.
-                // The receive point nets +10 and the damage point gets +2.
-                _query = string.Format(@"SELECT v_GRCDoc.ReceiveStockPointId AS StockPointId, GRCItemId As DetailEntryId, 'GRC' As EntType,'' As SubEntType,ItemId AS ItemId, ISNULL((v_GRCItem.ReceiveQty + v_GRCItem.DamageQty),0) AS Qty, Rate AS Rate, v_GRCItem.ReceiveAmt AS Amount, 
+                // The receive point nets +10 and the damage point gets +2; the amounts follow the
+                // quantities (ReceiveAmt and DamageAmt).
+                _query = string.Format(@"SELECT v_GRCDoc.ReceiveStockPointId AS StockPointId, GRCItemId As DetailEntryId, 'GRC' As EntType,'' As SubEntType,ItemId AS ItemId, ISNULL((v_GRCItem.ReceiveQty + v_GRCItem.DamageQty),0) AS Qty, Rate AS Rate, ISNULL((v_GRCItem.ReceiveAmt + v_GRCItem.DamageAmt),0) AS Amount, 
                                             LRemarks AS LRemarks, IsInventoryItem AS IsInventoryItem, v_GRCItem.Division, v_GRCItem.Section, v_GRCItem.Department,v_GRCItem.Article, v_GRCItem.Cat1, v_GRCItem.Cat2, v_GRCItem.Cat3, v_GRCItem.Cat4, v_GRCItem.Cat5, v_GRCItem.Cat6 
                                             FROM v_GRCDoc,v_GRCItem
                                             WHERE v_GRCDoc.GRCDocId = v_GRCItem.GRCDocId and (v_GRCItem.ReceiveQty + v_GRCItem.DamageQty) > 0 AND v_GRCItem.GRCDocId = {0}
                                             UNION ALL
                                             SELECT v_GRCDoc.ReceiveStockPointId AS StockPointId, GRCItemId As DetailEntryId, 'STO' As EntType,'DSO' As SubEntType,ItemId AS ItemId, (v_GRCItem.DamageQty * (-1)) AS Qty, 
-                                            Rate AS Rate, v_GRCItem.ReceiveAmt AS Amount, LRemarks AS LRemarks, IsInventoryItem AS IsInventoryItem, v_GRCItem.Division, v_GRCItem.Section, 
+                                            Rate AS Rate, (-1) * v_GRCItem.DamageAmt AS Amount, LRemarks AS LRemarks, IsInventoryItem AS IsInventoryItem, v_GRCItem.Division, v_GRCItem.Section, 
                                             v_GRCItem.Department, v_GRCItem.Article, v_GRCItem.Cat1,v_GRCItem.Cat2, v_GRCItem.Cat3, v_GRCItem.Cat4, v_GRCItem.Cat5, v_GRCItem.Cat6
                                             FROM v_GRCDoc, v_GRCItem
                                             WHERE v_GRCDoc.GRCDocId = v_GRCItem.GRCDocId and v_GRCItem.DamageQty > 0 AND v_GRCItem.GRCDocId = {0}
