@@ -102,6 +102,9 @@ namespace IXLEDEX.ItemPriceMgmt.UI.Presentation
             RegionManager.Instance.GetRegion("ItemSelectionForItemPrices").RemoveView("ItemSelectionView");
 
          RegionManager.Instance.UnregisterRegion("ItemSelectionForItemPrices");
+         // Unregister all subscribers from ApplicationEventBroker
+         ApplicationEventBroker.Instance.UnregisterSubscriber("ItemSelectionChanged", HandleItemSelectionChanged);
+         ApplicationEventBroker.Instance.UnregisterSubscriber("SelectedItemPopulating", HandleSelectedItemPopulating);
          // Unbind from all domain models
          UnbindFromDomainModels();
          base.OnDispose();
