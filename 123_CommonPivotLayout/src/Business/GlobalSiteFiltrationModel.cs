@@ -120,9 +120,10 @@ namespace Common.PivotLayout.Business
                     {
                         // SITECODE is joined into the filter unquoted, so it must compare as a
                         // number. A code missing from the fresh site list leaves siteRows empty
-                        // and indexing it throws.
+                        // and its selection is skipped.
                         var siteRows = _dtSites.Select("SITECODE = " + row.SITECODE) as GlobalSiteFiltrationDataSet.SiteRow[];
-                        siteRows[0].SELECTED = row.SELECTED;
+                        if (siteRows != null && siteRows.Length > 0)
+                            siteRows[0].SELECTED = row.SELECTED;
                     }
                     // Accepting changes makes the copied selections look like loaded data, so they
                     // are not reported as pending edits.
