@@ -404,7 +404,7 @@ namespace Common.PivotLayout.Business
         {
             // Barcode is set to null, unlike the other text columns, which are set to an empty
             // string.
-            drowCurrent["Barcode"] = null;
+            drowCurrent["Barcode"] = DBNull.Value;
         }
 
         /// <summary>
