@@ -51,6 +51,7 @@ namespace Common.PivotLayout.DataAccess.Oracle
             // Only rows with a non-null CODE are sent. If none remain, the helper returns a single
             // default element, so the array is {0}.
             AddArray = ColumnValuesToArray<int>(DSDAssortmentMaps.Select("CODE IS NOT NULL"), "CODE");
+            iArray = AddArray;
             System.Data.DataRow[] dr = null;
             // A null row array always yields {0}, so option A always sends a one-element list
             // holding 0.

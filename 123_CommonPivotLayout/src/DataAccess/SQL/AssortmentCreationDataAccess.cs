@@ -53,6 +53,7 @@ namespace Common.PivotLayout.DataAccess.SQL
 
             // Only rows with a CODE are passed along, so null codes never reach the array.
             intOptionM = ColumnValuesToArray<Int32>(DSDAssortmentMaps.Select("CODE IS NOT NULL"), "CODE");
+            intOptions = intOptionM;
 
 
             DataRow[] drSelection = null;
@@ -67,8 +68,8 @@ namespace Common.PivotLayout.DataAccess.SQL
 
             WdCommand.Parameters.Add("p_option_type", OracleDbType.Char, option, ParameterDirection.Input);
 
-            // The option letter picks which array is sent. For option C the array is null, and any
-            // other letter adds no p_selectedlist, so the line after this would fail when it
+            // The option letter picks which array is sent. Options C and M send the same codes, and
+            // any other letter adds no p_selectedlist, so the line after this would fail when it
             // indexes that parameter.
             if (option == "A")
                 WdCommand.Parameters.Add("p_selectedlist", OracleDbType.Int32, intOptionAll, ParameterDirection.Input);
