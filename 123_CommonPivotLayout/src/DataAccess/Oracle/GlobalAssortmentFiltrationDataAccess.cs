@@ -260,14 +260,15 @@ namespace Common.PivotLayout.DataAccess.Oracle
         {
             try
             {
-                // The scope is created with Suppress, so these commands do not join any
-                // transaction the caller already has open.
-                using (TransactionScope currentTransactionScope = TransactionScopeFactory.CreateTransactionScope(TransactionScopeOption.Suppress))
+                // The scope is created with RequiresNew, so these commands run in their own
+                // transaction and do not join any transaction the caller already has open.
+                using (TransactionScope currentTransactionScope = TransactionScopeFactory.CreateTransactionScope(TransactionScopeOption.RequiresNew))
                 {
 
                     DbCommand dbCommandObject;
                     string strTableName = string.Empty;
-                    OracleConnection mConn = new OracleConnection(VeldeBex.AppContext.ConnectionString);
+                    using (OracleConnection mConn = new OracleConnection(VeldeBex.AppContext.ConnectionString))
+                    {
 
                     if (mConn.State != ConnectionState.Open)
                     {
@@ -360,6 +361,7 @@ namespace Common.PivotLayout.DataAccess.Oracle
                     {
                         Transaction.Current.Rollback();
                         throw ex;
+                    }
                     }
                 } //end of using TransactionScope
 
