@@ -52,7 +52,8 @@ namespace Common.PivotLayout.DataAccess.Oracle
                 // values.
                 using (TransactionScope scope = TransactionScopeFactory.CreateTransactionScope(TransactionScopeOption.Suppress))
                 {
-                    OracleConnection myConnection = new OracleConnection(VeldeBex.AppContext.ConnectionString);
+                    using (OracleConnection myConnection = new OracleConnection(VeldeBex.AppContext.ConnectionString))
+                    {
                     if (myConnection.State != ConnectionState.Open)
                     { myConnection.Open(); }
                     
@@ -117,7 +118,7 @@ namespace Common.PivotLayout.DataAccess.Oracle
                     {
                         // Only the insert path takes the code returned by the procedure; an update
                         // keeps the Id from the data set.
-                        if (criteriaId == 0)
+                        if (criteriaId <= 0)
                         {
                             criteriaId = int.Parse(POSDB.GetParameterValue(pcmd, "p_code").ToString());
                         }
@@ -148,6 +149,7 @@ namespace Common.PivotLayout.DataAccess.Oracle
                     {
                         Transaction.Current.Rollback();
                         throw ex;
+                    }
                     }
                 }
             }
