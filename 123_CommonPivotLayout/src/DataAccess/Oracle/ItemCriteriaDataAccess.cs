@@ -54,9 +54,9 @@ namespace Common.PivotLayout.DataAccess.Oracle
             try
             {
                 
-                // Suppress means no ambient transaction, so each statement commits alone and a
-                // failure in the detail rows leaves the header saved.
-                using (TransactionScope scope = new TransactionScope(System.Transactions.TransactionScopeOption.Suppress))
+                // Required runs the header and detail statements in one transaction, so a
+                // failure in the detail rows rolls back the whole save.
+                using (TransactionScope scope = new TransactionScope(System.Transactions.TransactionScopeOption.Required))
                 {
                     if (code > 0)
                     {
@@ -69,19 +69,17 @@ namespace Common.PivotLayout.DataAccess.Oracle
                     }
                     else
                     {
-                        query = "INSERT into pivot_itemcriteria (name, description) VALUES (:p_name, :p_description)";
+                        query = "INSERT into pivot_itemcriteria (name, description) VALUES (:p_name, :p_description) RETURNING Code INTO :p_code";
                         DbCommand pcmd = POSDB.GetSqlStringCommand(query);
                         POSDB.AddInParameter(pcmd, "p_name", DbType.String, name);
                         POSDB.AddInParameter(pcmd, "p_description", DbType.String, description);
+                        POSDB.AddOutParameter(pcmd, "p_code", DbType.Int32, 0);
                         POSDB.ExecuteNonQuery(pcmd);
-                        // The new code is read back as MAX(Code) after the insert. Another insert
-                        // between the two statements would return the wrong code.
-                        ds = GetDataSet("pivot_itemcriteria", new ColumnList(new string[]{ "MAX(Code) AS Code"}), (VeldeBex.Core.FilterCriteria)null, (SortOrder)null);
+                        // The new code is returned by the insert statement itself.
+                        itemCriteriaId = DBValueToCLRConverter.ToInt(POSDB.GetParameterValue(pcmd, "p_code"), 0);
                     }
 					if (code > 0)
 						itemCriteriaId = code;
-					else
-						itemCriteriaId = DBValueToCLRConverter.ToInt(ds.Tables[0].Rows[0]["Code"],0);
 
                     SaveItemCriteriaDetail(itemCriteriaId, dtPivotItemCriteriaDetail);
                     
@@ -95,13 +93,14 @@ namespace Common.PivotLayout.DataAccess.Oracle
             }
         }
         /// <summary>
-        /// Deletes the detail rows only. The header delete command is built but never run.
+        /// Deletes the detail rows and then the header.
         /// </summary>
         public void DeleteItemCriteria(int itemCriteriaId)
         {
             DeleteItemCriteriaDetail(itemCriteriaId);
             string query = string.Format("Delete from pivot_itemcriteria where code = {0}", itemCriteriaId);
             var sp = POSDB.GetSqlStringCommand(query);
+            POSDB.ExecuteNonQuery(sp);
         }
         
         /// <summary>
