@@ -75,14 +75,15 @@ namespace Common.PivotLayout.DataAccess.Oracle
                         // still exist when this query runs.
                         OraRd.Read();
                         LayoutData = OraRd.GetOracleBlob(0);
-                        LayoutChartData = OraRd.GetOracleBlob(1);
+                        LayoutChartData = OraRd.IsDBNull(1) ? null : OraRd.GetOracleBlob(1);
                         LayoutBytes = new byte[LayoutData.Length];
-                        LayoutChartBytes = new byte[LayoutChartData.Length];
+                        LayoutChartBytes = new byte[LayoutChartData != null ? LayoutChartData.Length : 0];
                         // The whole BLOB goes into one buffer, so a layout must fit in an
                         // int-sized array. Convert.ToInt32 throws OverflowException above
                         // int.MaxValue bytes.
                         LayoutData.Read(LayoutBytes, 0, Convert.ToInt32(LayoutData.Length));
-                        LayoutChartData.Read(LayoutChartBytes, 0, Convert.ToInt32(LayoutChartData.Length));
+                        if (LayoutChartData != null)
+                            LayoutChartData.Read(LayoutChartBytes, 0, Convert.ToInt32(LayoutChartData.Length));
                     }
                 }
                 finally
@@ -119,7 +120,11 @@ namespace Common.PivotLayout.DataAccess.Oracle
         public int Import(string subCategory, string layoutName, string pageOrientation, string pageSize, string layoutOwner, string layoutData)
         {
             System.Data.Common.DbConnection OracleConn = null;
+            OracleCommand oraCommand = null;
+            global::Oracle.ManagedDataAccess.Types.OracleBlob LayoutBlob = null;
             OracleConn = POSDB.CreateConnection();
+            try
+            {
             if (OracleConn.State != ConnectionState.Open)
                 OracleConn.Open();
             int maxLayoutId;
@@ -155,7 +160,7 @@ namespace Common.PivotLayout.DataAccess.Oracle
                 // The command uses the connection opened before the TransactionScope was created,
                 // so whether the insert joins txScope depends on the provider and the connection
                 // settings.
-                OracleCommand oraCommand = new global::Oracle.ManagedDataAccess.Client.OracleCommand(commandString, (OracleConnection)OracleConn);
+                oraCommand = new global::Oracle.ManagedDataAccess.Client.OracleCommand(commandString, (OracleConnection)OracleConn);
                 AddTextParameter(oraCommand, ":subCategory", subCategory);
                 AddTextParameter(oraCommand, ":layoutName", layoutName);
                 AddTextParameter(oraCommand, ":pageSize", pageSize);
@@ -167,7 +172,7 @@ namespace Common.PivotLayout.DataAccess.Oracle
                 global::Oracle.ManagedDataAccess.Client.OracleParameter blob = new global::Oracle.ManagedDataAccess.Client.OracleParameter(":blob", OracleDbType.Blob, ParameterDirection.Input);
 
                 //Logic to Write the Layout Datad into Blob field
-                global::Oracle.ManagedDataAccess.Types.OracleBlob LayoutBlob = new global::Oracle.ManagedDataAccess.Types.OracleBlob((global::Oracle.ManagedDataAccess.Client.OracleConnection)OracleConn);
+                LayoutBlob = new global::Oracle.ManagedDataAccess.Types.OracleBlob((global::Oracle.ManagedDataAccess.Client.OracleConnection)OracleConn);
                 int nOffset = 0;
                 int nLen = 0;
                 int nChunkSize = OracleBufferLength;
@@ -202,6 +207,15 @@ namespace Common.PivotLayout.DataAccess.Oracle
                 txScope.Complete();
                 return maxLayoutId;
             }
+            }
+            finally
+            {
+                if (LayoutBlob != null)
+                    LayoutBlob.Dispose();
+                if (oraCommand != null)
+                    oraCommand.Dispose();
+                OracleConn.Dispose();
+            }
         }
         /// <summary>
         /// Import
@@ -216,7 +230,12 @@ namespace Common.PivotLayout.DataAccess.Oracle
         public int Import(string subCategory, string layoutName, string pageOrientation, string pageSize, string layoutOwner, string layoutData, int showGraph, string chartLayoutData)
         {
             System.Data.Common.DbConnection OracleConn = null;
+            OracleCommand oraCommand = null;
+            global::Oracle.ManagedDataAccess.Types.OracleBlob LayoutBlob = null;
+            global::Oracle.ManagedDataAccess.Types.OracleBlob ChartLayoutBlob = null;
             OracleConn = POSDB.CreateConnection();
+            try
+            {
             if (OracleConn.State != ConnectionState.Open)
                 OracleConn.Open();
             int maxLayoutId;
@@ -246,7 +265,7 @@ namespace Common.PivotLayout.DataAccess.Oracle
                 // placeholders are filled by position, in the order the parameters are added
                 // below.
                 string commandString = String.Format(@"INSERT into PIVOTREPORTLAYOUT (LAYOUTID, SubCategory, LayoutName, PageSize, PageOrientation, LAYOUTOWNER, LastModifiedById, LastModifiedOn, ShowGraph, LayoutData, ChartLayoutData) VALUES ({0}, :subCategory, :layoutName, :pageSize, :pageOrientation, :layoutOwner, {1}, TO_DATE('{2}', 'YYYYMMDD'), {3}, :BlobParameter1, :BlobParameter2)", ++maxLayoutId, loginUser.UserId, currentDateTime.ToString("yyyyMMdd"), showGraph);
-                OracleCommand oraCommand = new global::Oracle.ManagedDataAccess.Client.OracleCommand(commandString, (OracleConnection)OracleConn);
+                oraCommand = new global::Oracle.ManagedDataAccess.Client.OracleCommand(commandString, (OracleConnection)OracleConn);
                 AddTextParameter(oraCommand, ":subCategory", subCategory);
                 AddTextParameter(oraCommand, ":layoutName", layoutName);
                 AddTextParameter(oraCommand, ":pageSize", pageSize);
@@ -264,7 +283,7 @@ namespace Common.PivotLayout.DataAccess.Oracle
                 global::Oracle.ManagedDataAccess.Client.OracleParameter blob = new global::Oracle.ManagedDataAccess.Client.OracleParameter(":blob1", OracleDbType.Blob, ParameterDirection.Input);
 
                 //Logic to Write the Layout Datad into Blob field
-                global::Oracle.ManagedDataAccess.Types.OracleBlob LayoutBlob = new global::Oracle.ManagedDataAccess.Types.OracleBlob((global::Oracle.ManagedDataAccess.Client.OracleConnection)OracleConn);
+                LayoutBlob = new global::Oracle.ManagedDataAccess.Types.OracleBlob((global::Oracle.ManagedDataAccess.Client.OracleConnection)OracleConn);
                 byte[] inputBytes = System.Text.Encoding.ASCII.GetBytes(layoutData);
 
                 try
@@ -293,7 +312,7 @@ namespace Common.PivotLayout.DataAccess.Oracle
                     nOffset = 0;
                     nLen = 0;
                     //Logic to Write the Layout Datad into Blob field
-                    global::Oracle.ManagedDataAccess.Types.OracleBlob ChartLayoutBlob = new global::Oracle.ManagedDataAccess.Types.OracleBlob((global::Oracle.ManagedDataAccess.Client.OracleConnection)OracleConn);
+                    ChartLayoutBlob = new global::Oracle.ManagedDataAccess.Types.OracleBlob((global::Oracle.ManagedDataAccess.Client.OracleConnection)OracleConn);
                     inputBytes = System.Text.Encoding.ASCII.GetBytes(chartLayoutData);
 
                     try
@@ -322,6 +341,17 @@ namespace Common.PivotLayout.DataAccess.Oracle
                 txScope.Complete();
                 return maxLayoutId;
             }
+            }
+            finally
+            {
+                if (LayoutBlob != null)
+                    LayoutBlob.Dispose();
+                if (ChartLayoutBlob != null)
+                    ChartLayoutBlob.Dispose();
+                if (oraCommand != null)
+                    oraCommand.Dispose();
+                OracleConn.Dispose();
+            }
         }
         /// <summary>
         /// Delete
@@ -345,7 +375,12 @@ namespace Common.PivotLayout.DataAccess.Oracle
         public void Save(int layoutId, string subCategory, string layoutName, string pageOrientation, string pageSize, string layoutData, int showGraph, string chartLayoutData)
         {
             System.Data.Common.DbConnection OracleConn = null;
+            OracleCommand oraCommand = null;
+            global::Oracle.ManagedDataAccess.Types.OracleBlob LayoutBlob = null;
+            global::Oracle.ManagedDataAccess.Types.OracleBlob ChartLayoutBlob = null;
             OracleConn = POSDB.CreateConnection();
+            try
+            {
             if (OracleConn.State != ConnectionState.Open)
                 OracleConn.Open();
             DateTime currentDateTime;
@@ -361,7 +396,7 @@ namespace Common.PivotLayout.DataAccess.Oracle
                 // The owner and subcategory columns are not updated. A layoutId that matches no
                 // row updates nothing, with no error.
                 string updateCommandString = String.Format(@"UPDATE PIVOTREPORTLAYOUT set LayoutName = :layoutName, PageOrientation = :pageOrientation, PageSize = :pageSize, LastModifiedById = {0}, LastModifiedOn = TO_DATE('{1}', 'YYYYMMDD'), ShowGraph = {2}, LayoutData = :blob1, ChartLayoutData = :blob2 WHERE LayoutId = {3}", loginUser.UserId, currentDateTime.ToString("yyyyMMdd"), showGraph, layoutId);
-                OracleCommand oraCommand = new global::Oracle.ManagedDataAccess.Client.OracleCommand(updateCommandString, (OracleConnection)OracleConn);
+                oraCommand = new global::Oracle.ManagedDataAccess.Client.OracleCommand(updateCommandString, (OracleConnection)OracleConn);
                 AddTextParameter(oraCommand, ":layoutName", layoutName);
                 AddTextParameter(oraCommand, ":pageOrientation", pageOrientation);
                 AddTextParameter(oraCommand, ":pageSize", pageSize);
@@ -375,7 +410,7 @@ namespace Common.PivotLayout.DataAccess.Oracle
                 global::Oracle.ManagedDataAccess.Client.OracleParameter blob = new global::Oracle.ManagedDataAccess.Client.OracleParameter(":blob1", OracleDbType.Blob, ParameterDirection.Input);
 
                 //Logic to Write the Layout Datad into Blob field
-                global::Oracle.ManagedDataAccess.Types.OracleBlob LayoutBlob = new global::Oracle.ManagedDataAccess.Types.OracleBlob((global::Oracle.ManagedDataAccess.Client.OracleConnection)OracleConn);
+                LayoutBlob = new global::Oracle.ManagedDataAccess.Types.OracleBlob((global::Oracle.ManagedDataAccess.Client.OracleConnection)OracleConn);
                 byte[] inputBytes = System.Text.Encoding.ASCII.GetBytes(layoutData);
 
                 try
@@ -403,7 +438,7 @@ namespace Common.PivotLayout.DataAccess.Oracle
                     nOffset = 0;
                     nLen = 0;
                     //Logic to Write the Layout Datad into Blob field
-                    global::Oracle.ManagedDataAccess.Types.OracleBlob ChartLayoutBlob = new global::Oracle.ManagedDataAccess.Types.OracleBlob((global::Oracle.ManagedDataAccess.Client.OracleConnection)OracleConn);
+                    ChartLayoutBlob = new global::Oracle.ManagedDataAccess.Types.OracleBlob((global::Oracle.ManagedDataAccess.Client.OracleConnection)OracleConn);
                     inputBytes = System.Text.Encoding.ASCII.GetBytes(chartLayoutData);
 
                     try
@@ -430,6 +465,17 @@ namespace Common.PivotLayout.DataAccess.Oracle
                 oraCommand.Parameters.Add(blob1);
                 oraCommand.ExecuteNonQuery();
                 txScope.Complete();
+            }
+            }
+            finally
+            {
+                if (LayoutBlob != null)
+                    LayoutBlob.Dispose();
+                if (ChartLayoutBlob != null)
+                    ChartLayoutBlob.Dispose();
+                if (oraCommand != null)
+                    oraCommand.Dispose();
+                OracleConn.Dispose();
             }
         }
         /// <summary>
