@@ -186,8 +186,8 @@ namespace Common.PivotLayout.DataAccess.SQL
                 DataTable dtHeader = new DataTable();
                 string LSQL = string.Empty;
                 // Other types leave the assortment fields empty and both amounts at '0'; the
-                // unnamed expression columns follow the header schema only by position.
-                LSQL = "SELECT Id, NAME AS CriteriaName,FilterType,'', '', '', '0', '0', QUERYSTRING AS CriteriaString FROM FilterCriteria WHERE Id = " + criteriaCode;
+                // expression columns are aliased to match the header schema by name.
+                LSQL = "SELECT Id, NAME AS CriteriaName,FilterType,'' AS AssrtComponent, '' AS ItemPriceType, '' AS Condition, '0' AS AmountFrom, '0' AS AmountTo, QUERYSTRING AS CriteriaString FROM FilterCriteria WHERE Id = " + criteriaCode;
 
                 dtHeader = GetDataSet(LSQL).Tables[0];
                 CriteriaHeader.Load(dtHeader.CreateDataReader(), LoadOption.OverwriteChanges);
