@@ -91,7 +91,7 @@ namespace Common.PivotLayout.DataAccess.SQL
                 SqlCommand SecCmd = new SqlCommand();
                 SecCmd.Connection = conn;
                 SecCmd.CommandText = sp;
-                SecCmd.CommandType = CommandType.Text;
+                SecCmd.CommandType = CommandType.StoredProcedure;
 
                 // Null ids are filtered out first because Field<int> cannot return null for a
                 // value type. The column name differs in case from the filter, which works because
@@ -159,7 +159,7 @@ namespace Common.PivotLayout.DataAccess.SQL
                 SqlCommand DeptCmd = new SqlCommand();
                 DeptCmd.Connection = conn;
                 DeptCmd.CommandText = sp;
-                DeptCmd.CommandType = CommandType.Text;
+                DeptCmd.CommandType = CommandType.StoredProcedure;
 
                 for (int i = 0; i < totalDivIds.Length; i++)
                 {
@@ -239,7 +239,7 @@ namespace Common.PivotLayout.DataAccess.SQL
                 SqlCommand ItemCmd = new SqlCommand();
                 ItemCmd.Connection = conn;
                 ItemCmd.CommandText = sp;
-                ItemCmd.CommandType = CommandType.Text;
+                ItemCmd.CommandType = CommandType.StoredProcedure;
 
                 for (int i = 0; i < totalDivIds.Length; i++)
                 {
@@ -497,10 +497,10 @@ namespace Common.PivotLayout.DataAccess.SQL
             {
                 SqlConnection conn;
 
-                // With TransactionScopeOption.Suppress, the statements here do not join any
-                // ambient transaction. Each one commits on its own, so Complete does not undo
-                // earlier steps if a later one fails.
-                using (TransactionScope transactionScope = TransactionScopeFactory.CreateTransactionScope(TransactionScopeOption.Suppress))
+                // With TransactionScopeOption.Required, the statements here run in one
+                // transaction. Nothing commits unless Complete is reached, so a later failure
+                // rolls back the earlier steps.
+                using (TransactionScope transactionScope = TransactionScopeFactory.CreateTransactionScope(TransactionScopeOption.Required))
                 {
                     conn = new SqlConnection(AppContext.ConnectionString);
                     if (conn.State != ConnectionState.Open) conn.Open();
@@ -756,7 +756,7 @@ namespace Common.PivotLayout.DataAccess.SQL
             {
                 SqlConnection conn;
 
-                // Suppress is used here too, so the two deletes are not joined into one
+                // Suppress is used here, so the two deletes are not joined into one
                 // transaction by this scope.
                 using (TransactionScope transactionScope = TransactionScopeFactory.CreateTransactionScope(TransactionScopeOption.Suppress))
                 {
