@@ -4,8 +4,10 @@ using System.Linq;
 using System.Windows.Forms;
 using IXLEDEX.POS.Invoice.Business;
 using IXLEDEX.POS.Terminal.Business;
+using IXLEDEX.POSBillModification.Business;
 using IXLEDEX.POSSessionManager.Presenter;
 using NPOS.Types.ItemMaster;
+using NPOS.Types.POSBillModification;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.Composite;
 using Microsoft.Practices.Unity;
@@ -16,7 +18,8 @@ namespace NPOS.Tests
 {
     /// <summary>
     /// Bill modification: a POS bill saved by the invoice is listed in the unsettled bill list,
-    /// opens in its screen, and a line's remarks changed there are saved with the bill.
+    /// opens in its screen, and a line's remarks changed there are saved with the bill; a price
+    /// rule with only a lower bound takes the bill's line.
     /// </summary>
     [Collection("Program database")]
     public class BillModificationTests : IDisposable
@@ -48,6 +51,23 @@ namespace NPOS.Tests
 
             Assert.Equal(new[] { "The data has been saved successfully." }, messages);
             Assert.Equal(remarks, Convert.ToString(TestData.Read("SELECT i.Remarks FROM POSBillItem i JOIN POSBill b ON b.Id = i.POSBillId WHERE b.BillNo = @No AND i.SerialNo = 1", "@No", billNo)));
+        }
+
+        [Fact]
+        public void PriceRuleWithOnlyALowerBoundTakesTheBillsLine()
+        {
+            // An assortment of the items of RSP 200 and up; the bill's line is the shirt (RSP 450).
+            Assortment assortment = new Assortment();
+            POSModifiableBillCollection.AssortmentIncludeRow include = assortment.IncludeItems.NewAssortmentIncludeRow();
+            include.PriceRangeBasis = "R";
+            include.PriceRangeFrom = 200m;
+            assortment.IncludeItems.Rows.Add(include);
+            POSModifiableBillCollection.POSBillItemsDataTable bill = new POSModifiableBillCollection.POSBillItemsDataTable();
+            POSModifiableBillCollection.POSBillItemsRow line = bill.NewPOSBillItemsRow();
+            line.ItemId = "POSITEM01";
+            bill.Rows.Add(line);
+
+            Assert.Equal(new[] { line }, AssortmentFetcher.GetMatchingItems(assortment, bill));
         }
 
         /// <summary>A bill of one item paid in cash, as the invoice screen saves it; its number.</summary>

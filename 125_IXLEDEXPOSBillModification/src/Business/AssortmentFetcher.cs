@@ -149,7 +149,7 @@ namespace IXLEDEX.POSBillModification.Business
                 includeMatch[includeBit11] = rule.IsCat8Null() || rule.Cat8 == item.Cat8;
                 includeMatch[includeBit12] = rule.IsItemIdNull() || rule.ItemId == item.ItemId;
                 // Only when both bounds are null is the price condition skipped. If just one is
-                // null, reading the typed column is expected to throw.
+                // null, that side of the range is left open.
                 if (rule.IsPriceRangeFromNull() && rule.IsPriceRangeToNull())
                     includeMatch[includeBit13] = true;
                 else
@@ -157,9 +157,9 @@ namespace IXLEDEX.POSBillModification.Business
                     // Basis "M" compares MRP; any other value, null included, compares RSP. Both
                     // bounds are inclusive, e.g. From 100 and To 200 accept 100 and 200.
                     if (rule.PriceRangeBasis == "M")
-                        includeMatch[includeBit13] = item.MRP >= rule.PriceRangeFrom && item.MRP <= rule.PriceRangeTo;
+                        includeMatch[includeBit13] = (rule.IsPriceRangeFromNull() || item.MRP >= rule.PriceRangeFrom) && (rule.IsPriceRangeToNull() || item.MRP <= rule.PriceRangeTo);
                     else
-                        includeMatch[includeBit13] = item.RSP >= rule.PriceRangeFrom && item.RSP <= rule.PriceRangeTo;
+                        includeMatch[includeBit13] = (rule.IsPriceRangeFromNull() || item.RSP >= rule.PriceRangeFrom) && (rule.IsPriceRangeToNull() || item.RSP <= rule.PriceRangeTo);
                 }
                 // Bit 14 has no condition and is always set so that a full match can still read
                 // 0xFFFF.
@@ -201,9 +201,9 @@ namespace IXLEDEX.POSBillModification.Business
                 {
                     // Same as the include price check, with the bounds cast to decimal.
                     if (rule.PriceRangeBasis == "M")
-                        excludeMatch[excludeBit13] = item.MRP >= (decimal)rule.PriceRangeFrom && item.MRP <= (decimal)rule.PriceRangeTo;
+                        excludeMatch[excludeBit13] = (rule.IsPriceRangeFromNull() || item.MRP >= (decimal)rule.PriceRangeFrom) && (rule.IsPriceRangeToNull() || item.MRP <= (decimal)rule.PriceRangeTo);
                     else
-                        excludeMatch[excludeBit13] = item.RSP >= (decimal)rule.PriceRangeFrom && item.RSP <= (decimal)rule.PriceRangeTo;
+                        excludeMatch[excludeBit13] = (rule.IsPriceRangeFromNull() || item.RSP >= (decimal)rule.PriceRangeFrom) && (rule.IsPriceRangeToNull() || item.RSP <= (decimal)rule.PriceRangeTo);
                 }
                 excludeMatch[excludeBit14] = true;
                 if (item.Generated.HasValue)
