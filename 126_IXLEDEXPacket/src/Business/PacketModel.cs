@@ -1442,7 +1442,7 @@ namespace IXLEDEX.Packet.Business
 			else
 			{
                 if (OutStockPoint.StockPointId == savedStockPointId)
-                    updateQty = stockqty.StockInHand;
+                    updateQty = stockqty.StockInHand + savedQty;
                 //update the chargeable qty to 0, in case of the stockpoint id is different.
 			}
 
