@@ -212,7 +212,7 @@ namespace IXLEDEX.Packet.DataAccess.SQL
         }
         public DataSet GetPacket(ColumnList columns, FilterCriteria criteria, SortOrder sortorder)
         {
-            return GetDataSet("v_Packet", null, criteria, null);
+            return GetDataSet("v_Packet", columns, criteria, sortorder);
         }
         public void VoidPacket(int packetId)
         {
