@@ -12,7 +12,8 @@ namespace IXLEDEX.CrystalReports
 {
     /// <summary>
     /// Caches printer settings by printer name and paper sizes by paper name for the lifetime of
-    /// this instance, so a printer is validated only the first time it is named.
+    /// this instance, so a printer is validated only the first time it is named or asked for a
+    /// paper size not yet cached.
     /// </summary>
     public class CrystalReportManager
     {
@@ -40,6 +41,8 @@ namespace IXLEDEX.CrystalReports
             if (data.Tables.Count == 0) throw new BLLException(string.Format("The specified dataset does not contain any datatables."));
             if (noOfCopies <= 0) throw new BLLException(string.Format("Number of copies cannot be zero or negative."));
             ReportDocument reportDocument = new ReportDocument();
+            try
+            {
             reportDocument.Load(rptFile);
             reportDocument.SetDataSource(data);
             // Bound on its own to the report table of the same name; skipped when the data set has
@@ -48,9 +51,9 @@ namespace IXLEDEX.CrystalReports
                 reportDocument.Database.Tables["GlobalSettings"].SetDataSource(data.Tables["GlobalSettings"]);
             if (!string.IsNullOrEmpty(printerName))
             {
-                // Only a printer name not yet cached is checked and has its paper looked up; later
-                // calls with the same name reuse the stored settings.
-                if (!_printers.ContainsKey(printerName))
+                // Only a printer name or paper size not yet cached is checked and has its paper looked
+                // up; later calls with the same name and paper reuse the stored settings.
+                if (!_printers.ContainsKey(printerName) || (!string.IsNullOrEmpty(paperSize) && !_paperSizes.ContainsKey(paperSize)))
                 {
                     bool foundPrinter = false;
                     bool foundPaper = false;
@@ -85,7 +88,7 @@ namespace IXLEDEX.CrystalReports
                     }
                     // Cached only after both checks pass, so a printer that threw above is checked
                     // again on the next call.
-                    _printers.Add(printerName, printerSettings);
+                    _printers[printerName] = printerSettings;
                 }
                 reportDocument.PrintOptions.PrinterName = _printers[printerName].PrinterName;
                 if (!string.IsNullOrEmpty(paperSize))
@@ -95,6 +98,12 @@ namespace IXLEDEX.CrystalReports
             }
             // Prints uncollated.
             reportDocument.PrintToPrinter(noOfCopies, false, 0, 0);
+            }
+            finally
+            {
+                reportDocument.Close();
+                reportDocument.Dispose();
+            }
         }
         /// <summary>
         /// The viewer's print buttons call CustomPrintMethod, which prints the document this call
@@ -145,12 +154,20 @@ namespace IXLEDEX.CrystalReports
             if (PDFFile.Trim().Length == 0) throw new BLLException(string.Format("PDF file path was not specified."));
 
             ReportDocument reportDocument = new ReportDocument();
+            try
+            {
             reportDocument.Load(rptFile);
             reportDocument.SetDataSource(data);
             if (data.Tables.Contains("GlobalSettings"))
                 reportDocument.Database.Tables["GlobalSettings"].SetDataSource(data.Tables["GlobalSettings"]);
             // Writes the PDF to the path as given.
             reportDocument.ExportToDisk(ExportFormatType.PortableDocFormat, PDFFile);
+            }
+            finally
+            {
+                reportDocument.Close();
+                reportDocument.Dispose();
+            }
         }
         public delegate void PrintDelegate();
         private Dictionary<string, PaperSize> _paperSizes;
