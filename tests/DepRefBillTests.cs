@@ -23,7 +23,8 @@ namespace NPOS.Tests
     /// Deposit (advance collection) and refund bills of the Back Office, as the deposit / refund
     /// list's screens make them: a deposit for a customer paid in cash is saved with its number and
     /// listed; a refund larger than what the customer deposited is refused. POS orders: an order of
-    /// two items for a customer is saved on the order screen (which shows its number) and listed.
+    /// two items for a customer is saved on the order screen (which shows its number) and listed;
+    /// an item takes the price effective at a time with fractional seconds.
     /// </summary>
     [Collection("Program database")]
     public class DepRefBillTests : IDisposable
@@ -121,6 +122,22 @@ namespace NPOS.Tests
             Control deposit = Views.Find<DepositBillBackOfficeUI>(root);
             Assert.Equal(customer, Views.Find<TextBox>(deposit, "txtCustomer").Text);
             Assert.Equal("Amount: 900.00", Views.Find<Label>(deposit, "lblAmount").Text);
+        }
+
+        [Fact]
+        public void POSOrderTakesThePriceEffectiveAtATimeWithFractionalSeconds()
+        {
+            // An item whose till takes the latest price: master RSP 110, repriced to 99 two days ago at 10:15:30.5.
+            string item = TestData.UniqueName("PO").Replace(" ", "");
+            TestData.Execute("INSERT INTO Item (Id, Barcode, ItemName, MRP, RSP, MultiPriceActionInPOS) VALUES (@Id, @Id, @Id, 120, 110, 'L')", "@Id", item);
+            TestData.Execute("INSERT INTO ItemPrice (Id, ItemId, EffectiveDate, MRP, RSP) VALUES (@Id || '-1', @Id, CURRENT_DATE - 2 + interval '10:15:30.5', 120, 99)", "@Id", item);
+            IPOSOrderBackOffice order = Unity.Instance.Resolve<IPOSOrderBackOffice>();
+            order.New();
+            order.AssignCustomer(NewCustomer());
+
+            order.AddItem(item, 1m, false);
+
+            Assert.Equal(99m, Convert.ToDecimal(order.POSOrderItems.Rows.Cast<DataRow>().Single()["Rate"]));
         }
 
         private static DepRefBillCollection.DepRefBillMOPsRow Cash(IDepRefBillBase bill)

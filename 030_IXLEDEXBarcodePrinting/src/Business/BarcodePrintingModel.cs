@@ -321,9 +321,7 @@ namespace IXLEDEX.BarcodePrinting.Business
             if (dr.Length == 0) return null;
 
             DateTime maxEffectiveDate = dr.Max(r => (DateTime)r["EffectiveDate"]);
-            string filter = "EffectiveDate = '" + Convert.ToString(maxEffectiveDate) + "'";
-
-            DataRow[] filteredRow = dr.CopyToDataTable().Select(filter);
+            DataRow[] filteredRow = dr.Where(r => (DateTime)r["EffectiveDate"] == maxEffectiveDate).ToArray();
 
 
             if (filteredRow.Length == 0)

@@ -499,10 +499,9 @@ namespace IXLEDEX.POSOrder.Business
             // Takes the latest date, then keeps every row with that exact date. Example: rows
             // dated the 1st, 5th and 5th give the two rows from the 5th.
             DateTime entryDate = filteredRows.Max(r => (DateTime)r["EffectiveDate"]);
-            // The date is rendered with Convert.ToString, meaning the current culture's format,
-            // and matched back as a string in the DataTable filter.
-            string filterCondition = "EffectiveDate = '" + Convert.ToString(entryDate) + "'";
-            filteredRows = filteredRows.CopyToDataTable().Select(filterCondition);
+            // Rows are matched on the DateTime value itself, so culture format and fractional
+            // seconds do not affect the comparison.
+            filteredRows = filteredRows.Where(r => (DateTime)r["EffectiveDate"] == entryDate).ToArray();
             if(filteredRows.Length == 0)
                 return null;
 
@@ -1362,11 +1361,11 @@ namespace IXLEDEX.POSOrder.Business
                         return false;
 
                 }
-                // A quantity whose integer conversion is zero or less is refused, so a row can
+                // A quantity whose decimal conversion is zero or less is refused, so a row can
                 // never be set to zero or a negative amount through editing.
                 if (columnName == POSOrderItems.QtyColumn.ColumnName)
                 {
-                    if (DBValueToCLRConverter.ToInt(proposedValue, 0) <= 0)
+                    if (DBValueToCLRConverter.ToDecimal(proposedValue, 0) <= 0)
                         return false;
                 }
                 // The salesperson cannot be changed on an item once any of it has been delivered.
