@@ -377,8 +377,8 @@ namespace IXLEDEX.POSOrder.DataAccess.SQL
                     POSDB.AddInParameter(dbCommand, "ItemId", DbType.String, row["ItemId"]);
                     POSDB.AddInParameter(dbCommand, "CancelQty", DbType.Decimal, row["CancelQty"]);
                     POSDB.AddInParameter(dbCommand, "Remarks", DbType.String, row["Remarks"]);
-                    // The user recorded as having cancelled is the CreatedById argument.
-                    POSDB.AddInParameter(dbCommand, "CancelledBy", DbType.Int32, CreatedById);
+                    // The user recorded as having cancelled is the modifiedBy argument.
+                    POSDB.AddInParameter(dbCommand, "CancelledBy", DbType.Int32, modifiedBy);
                     POSDB.AddInParameter(dbCommand, "CancelledOn", DbType.DateTime, currentDate);
                     POSDB.AddInParameter(dbCommand, "Reason", DbType.String, row["Reason"]);
 
