@@ -293,8 +293,8 @@ namespace IXLEDEX.POS.Terminal.Business
                 // the call.
                 amt_Str = paramList[1].ToString();
 
-                Logger.LogToFile(string.Format("Argument length {0}. Plutus response string {1}",
-                                 paramList[0].ToString(), amt_Str));
+                Logger.LogToFile(string.Format("Argument length {0}. Plutus response length {1}",
+                                 paramList[0].ToString(), amt_Str.Length));
 
                 if (string.IsNullOrEmpty(amt_Str))
                     throw new BLLException("Received invalid response. Please check if plutus software is installed and running.");
