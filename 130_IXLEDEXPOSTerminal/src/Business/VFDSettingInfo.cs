@@ -143,8 +143,11 @@ namespace IXLEDEX.POS.Terminal.Business
                 info.DepartmentLength = int.Parse(dsVFDSettingDetail.Tables[0].Select("SettingName = 'DepartmentLength'")[0]["Value"].ToString());
                 info.ArticleLength = int.Parse(dsVFDSettingDetail.Tables[0].Select("SettingName = 'ArticleLength'")[0]["Value"].ToString());
                 info.BarcodeLength = int.Parse(dsVFDSettingDetail.Tables[0].Select("SettingName = 'BarcodeLength'")[0]["Value"].ToString());
-                // ShortnameLength is never read from the detail rows, so it always stays at the
-                // zero set by Reset_Values.
+                // ShortnameLength is read only when its detail row is present; otherwise it stays
+                // at the zero set by Reset_Values.
+                DataRow[] shortnameRows = dsVFDSettingDetail.Tables[0].Select("SettingName = 'ShortnameLength'");
+                if (shortnameRows.Length > 0)
+                    info.ShortnameLength = int.Parse(shortnameRows[0]["Value"].ToString());
                 info.ItemNameLength = int.Parse(dsVFDSettingDetail.Tables[0].Select("SettingName = 'ItemNameLength'")[0]["Value"].ToString());
                 info.Cat1Length = int.Parse(dsVFDSettingDetail.Tables[0].Select("SettingName = 'Cat1Length'")[0]["Value"].ToString());
                 info.Cat2Length = int.Parse(dsVFDSettingDetail.Tables[0].Select("SettingName = 'Cat2Length'")[0]["Value"].ToString());
