@@ -323,7 +323,7 @@ namespace IXLEDEX.TextReports.POSReports
 
             try
             {
-                li_LineNo = (as_TotAmt.Length / 40);
+                li_LineNo = ((as_TotAmt.Length + 39) / 40);
 
                 if (as_TotAmt.Length > 40)
                 {
@@ -340,9 +340,9 @@ namespace IXLEDEX.TextReports.POSReports
                             }
                             else
                             {
-                                // From the second pass on, the length is the rest past 40 * i: for
-                                // 130 characters, pass 2 takes 130 - 80 = 50 from offset 80.
-                                li_LengthM40 = as_TotAmt.Length - (40 * i);
+                                // From the second pass on, the length is also 40, starting where
+                                // the previous pass ended.
+                                li_LengthM40 = 40;
 
                             }
                             lb_AmtIntoWords = as_TotAmt.Substring(li_StartM40, li_LengthM40); //Start 0 Length 40
@@ -355,12 +355,12 @@ namespace IXLEDEX.TextReports.POSReports
                                 WriteField(lb_AmtIntoString, true);
 
                             }
-                            li_StartM40 = 40 * (i + 1);
+                            li_StartM40 = 40 * i;
 
                         }
                         else
                         {
-                            WriteField(as_TotAmt, true);
+                            WriteField(as_TotAmt.Substring(li_StartM40), true);
                         }
 
 
