@@ -158,7 +158,7 @@ namespace IXLEDEX.TextReports.Reports
                 this.WriteField("Total Collection: ", false);
                 // summaryRow stays null when the Summary table is empty, so these totals need that
                 // table to have a row.
-                if (!summaryRow.IsCollectionTotalNull())
+                if (summaryRow != null && !summaryRow.IsCollectionTotalNull())
                     this.WritePaddedField(summaryRow.CollectionTotal.ToString(), 22, TextAlignments.Right, true);
 
                 foreach (DepositRefundBillDocumentData.CollectionRow row in reportDataSet.Tables[reportDataSet.Collection.TableName].Rows)
@@ -176,7 +176,7 @@ namespace IXLEDEX.TextReports.Reports
                 if (reportDataSet.Tables[reportDataSet.Adjustment.TableName].Rows.Count > 0)
                 {
                     this.WriteField("Adjustment: ", false);
-                    if (!summaryRow.IsAdjustmentTotalNull())
+                    if (summaryRow != null && !summaryRow.IsAdjustmentTotalNull())
                         this.WritePaddedField(summaryRow.AdjustmentTotal.ToString(), 28, TextAlignments.Right, true);
 
                     foreach (DepositRefundBillDocumentData.AdjustmentRow row in reportDataSet.Tables[reportDataSet.Adjustment.TableName].Rows)
@@ -194,16 +194,16 @@ namespace IXLEDEX.TextReports.Reports
 
                 // balanceRow is only dereferenced when a change/refund total exists; a credit note
                 // takes precedence over a debit note.
-                if (!summaryRow.IsChangeRefundTotalNull())
+                if (summaryRow != null && !summaryRow.IsChangeRefundTotalNull())
                 {
-                    if (!balanceRow.IsCNNoNull())
+                    if (balanceRow != null && !balanceRow.IsCNNoNull())
                     {
                         this.WriteWrappedField("Credit Note Issued[" + balanceRow.CNNo + "]", false);
                         // The amount width shrinks by the note number length, e.g. an 8-character
                         // number leaves 11.
                         this.WritePaddedField(summaryRow.ChangeRefundTotal.ToString(), 20-balanceRow.CNNo.Length - 1, TextAlignments.Right, true);
                     }
-                    else if (!balanceRow.IsDNNoNull())
+                    else if (balanceRow != null && !balanceRow.IsDNNoNull())
                     {
                         this.WriteWrappedField("Debit Note Issued[" + balanceRow.DNNo + "]", false);
                         this.WritePaddedField(summaryRow.ChangeRefundTotal.ToString(), 20-balanceRow.DNNo.Length - 1, TextAlignments.Right, true);
