@@ -1,9 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using IXLEDEX.TextReports;
+using IXLEDEX.TextReports.Reports;
 using Microsoft.Practices.Unity;
+using NPOS.Types.Reporting.BackOffice.GiftVoucher;
 using VeldeBex.Windows.Forms;
 using VeldeBex.Windows.Forms.CompositeUI;
 using Xunit;
@@ -12,7 +17,8 @@ namespace NPOS.Tests
 {
     /// <summary>
     /// The gift voucher revert screen of the Back Office: the booklets still in the store's stock
-    /// are searched, and a ticked booklet is reverted, its vouchers taken out of the stock.
+    /// are searched, and a ticked booklet is reverted, its vouchers taken out of the stock. A gift
+    /// voucher bill printed in text mode by its default layout.
     /// </summary>
     [Collection("Program database")]
     public class GiftVoucherTests
@@ -67,6 +73,44 @@ namespace NPOS.Tests
                 screen.Dispose();
                 TestData.Execute("DELETE FROM GVLeaves WHERE GVNo = @No OR GVBookletNo = @Booklet", "@No", loose, "@Booklet", booklet);
             }
+        }
+
+        [Fact]
+        public void GVBillPrintsEachVoucherOnItsOwnLine()
+        {
+            // A bill of two vouchers as its report data holds it, with the store's row that the
+            // layout's header reads.
+            GVBillDocumentData data = new GVBillDocumentData();
+            GVBillDocumentData.v_Report_POSGVBillRow header = data.v_Report_POSGVBill.Newv_Report_POSGVBillRow();
+            header.BillNo = "GV000001";
+            header.CreatedOn = DateTime.Today;
+            header.GrossAmt = 1000;
+            header.NetAmt = 1000;
+            data.v_Report_POSGVBill.Addv_Report_POSGVBillRow(header);
+            string[] vouchers = { "GV-0001", "GV-0002" };
+            foreach (string voucher in vouchers)
+            {
+                GVBillDocumentData.v_Report_POSGVBillDetailRow detail = data.v_Report_POSGVBillDetail.Newv_Report_POSGVBillDetailRow();
+                detail.GVNo = voucher;
+                detail.Value = 500;
+                data.v_Report_POSGVBillDetail.Addv_Report_POSGVBillDetailRow(detail);
+            }
+            DataTable store = data.Tables.Add("v_Store");
+            foreach (string column in new[] { "StoreName", "Address", "City", "Pin", "OfficePhone1" })
+                store.Columns.Add(column);
+            store.Rows.Add("Main Store", "1 Main Road", "Nashik", "422001", "0253 000000");
+
+            // Rendered by the default text layout into the file the text report manager sends to
+            // the printer as it is.
+            string file = Path.Combine(Path.GetTempPath(), TestData.UniqueName("GVBill").Replace(" ", "") + ".txt");
+            ITextReportRenderer renderer = new GVBillDefault("S");
+            renderer.LoadData(data);
+            renderer.GenerateReport(file);
+            string[] lines = File.ReadAllLines(file);
+            File.Delete(file);
+
+            foreach (string voucher in vouchers)
+                Assert.Equal(40, lines.Single(l => l.Contains(voucher)).Length);
         }
 
         /// <summary>A booklet of two unsold vouchers in the store's stock, as the head office sends it.</summary>

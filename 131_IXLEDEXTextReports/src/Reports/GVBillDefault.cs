@@ -89,14 +89,14 @@ namespace IXLEDEX.TextReports.Reports
                      // Serial numbers start at 1 and follow the row order of the detail table.
                      serialno++;
 
-                     // Widths 3+1+17+1+18+1 make 41 columns and no line end is written, so detail
-                     // rows run together on the printed line.
+                     // Widths 3+1+17+1+18 make 40 columns and each detail row ends its own
+                     // printed line.
                      this.WritePaddedField(serialno.ToString(), 3, TextAlignments.Left, false);
                      this.WriteField(" ", false);
                      this.WritePaddedField(row.GVNo, 17, TextAlignments.Right, false);
                      this.WriteField(" ", false);
                      this.WritePaddedField(row.Value.ToString(), 18, TextAlignments.Right, false);
-                     this.WriteField(" ", false);
+                     this.WriteField("", true);
                  }
 
                  this.WriteField("----------------------------------------", true);
