@@ -156,8 +156,8 @@ namespace IXLEDEX.TextReports.Reports
                 WriteField("".PadRight(40, '-'), true);
 
                 WriteField("Total Refund: ",false);
-                // refundSummaryRow is null when Summary has no rows, so this call then throws.
-                if (!refundSummaryRow.IsCollectionTotalNull())
+                // refundSummaryRow is null when Summary has no rows, so no total is written then.
+                if (refundSummaryRow != null && !refundSummaryRow.IsCollectionTotalNull())
                     WritePaddedField(refundSummaryRow.CollectionTotal.ToString(), 26, TextAlignments.Right, true);
                 // One line per mode of payment: two spaces, name, two spaces, then the amount
                 // right-aligned in the rest. With a 4-character name the amount gets 40 - 4 - 4 =
@@ -173,11 +173,11 @@ namespace IXLEDEX.TextReports.Reports
 
                 // A change refund settles as a credit note, a debit note or cash, in that order of
                 // preference.
-                if (!refundSummaryRow.IsChangeRefundTotalNull())
+                if (refundSummaryRow != null && !refundSummaryRow.IsChangeRefundTotalNull())
                 {
-                    // balanceSummaryRow is null when Balance has no rows, so this call then
-                    // throws.
-                    if (!balanceSummaryRow.IsCNNoNull())
+                    // balanceSummaryRow is null when Balance has no rows, so the refund then
+                    // prints as cash.
+                    if (balanceSummaryRow != null && !balanceSummaryRow.IsCNNoNull())
                     {
                         // The label is written without a line break so the amount follows on the
                         // same line; the amount's width shrinks as the note number grows.
@@ -186,7 +186,7 @@ namespace IXLEDEX.TextReports.Reports
                         // PadLeft then throws.
                         WritePaddedField(refundSummaryRow.ChangeRefundTotal.ToString(), (20 - balanceSummaryRow.CNNo.Length - 1), TextAlignments.Right, true);
                     }
-                    else if (!balanceSummaryRow.IsDNNoNull())
+                    else if (balanceSummaryRow != null && !balanceSummaryRow.IsDNNoNull())
                     {
                         WriteWrappedField("Debit Note Issued[" + balanceSummaryRow.DNNo + "]", false);
                         WritePaddedField(refundSummaryRow.ChangeRefundTotal.ToString(), (20 - balanceSummaryRow.DNNo.Length - 1), TextAlignments.Right, true);
