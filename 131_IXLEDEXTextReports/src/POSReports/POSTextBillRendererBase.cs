@@ -217,7 +217,7 @@ namespace IXLEDEX.TextReports.POSReports
                         if (maintainIndent)
                         {
                             remainingChars = 40 - startAt;
-                            this.WriteField("".PadRight(startAt - 1), false);
+                            this.WriteField("".PadRight(Math.Max(0, startAt - 1)), false);
                         }
                         this.WriteField(word + " ", false);
                         remainingChars -= (word.Length + 1);

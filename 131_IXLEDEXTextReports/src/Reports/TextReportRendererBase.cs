@@ -210,9 +210,8 @@ namespace IXLEDEX.TextReports.Reports
                         if (maintainIndent)
                         {
                             remainingChars = 40 - startAt;
-                            // startAt - 1 columns of indent; startAt 0 gives -1 and PadRight
-                            // throws.
-                            this.WriteField("".PadRight(startAt - 1), false);
+                            // startAt - 1 columns of indent, never fewer than zero.
+                            this.WriteField("".PadRight(Math.Max(0, startAt - 1)), false);
                         }
                         this.WriteField(word + " ", false);
                         remainingChars -= (word.Length + 1);
@@ -343,27 +342,25 @@ namespace IXLEDEX.TextReports.Reports
                             }
                             else
                             {
-                                // From the second pass on, the length is whatever is left past 40
-                                // * i, not a fixed 40.
-                                li_LengthM40 = as_TotAmt.Length - (40 * i);
+                                // From the second pass on, the length is a fixed 40 as well.
+                                li_LengthM40 = 40;
 
                             }
                             lb_AmtIntoWords = as_TotAmt.Substring(li_StartM40, li_LengthM40); //Start 0 Length 40
                             WriteField(lb_AmtIntoWords, true);
-                            if (li_LengthM40 > 40)
+                            if (i == li_LineNo)
                             {
-                                lb_AmtIntoString = as_TotAmt.Substring(40 * i, 40);
+                                lb_AmtIntoString = as_TotAmt.Substring(40 * i);
                                 WriteField(lb_AmtIntoString, true);
 
                             }
-                            // The next start is 40 * (i + 1), which skips the block that a second
-                            // write covered inside this pass.
-                            li_StartM40 = 40 * (i + 1);
+                            // The next pass starts right after the block written in this pass.
+                            li_StartM40 = 40 * i;
 
                         }
                         else
                         {
-                            WriteField(as_TotAmt, true);
+                            WriteField(as_TotAmt.Substring(li_StartM40), true);
                         }
                         
 
