@@ -113,6 +113,22 @@ namespace NPOS.Tests
         }
 
         [Fact]
+        public void ManageStatusShowsAReceivedPackagesStatus()
+        {
+            int upload = Stage(Event("REASON", "Reason", new[] { "ReasonId", "Reason", "Type", "IsExtinct" }, new object[] { Next("Reason"), TestData.UniqueName("Reason"), "GRT", 0 }));
+            Assert.Contains("Synchronization complete.", Synchronize());
+
+            // Receive tab: the package's row, right-click > Manage Status; its window shows the status the dashboard's data gives, not ERROR.
+            ViewPart page = Views.Show("DataExchange");
+            C1FlexGrid grid = Views.Find<C1FlexGrid>(page, "flexReceiveDataExchange");
+            grid.Row = grid.FindRow(upload.ToString(), grid.Rows.Fixed, grid.Cols["WebDxId"].Index, false, true, false);
+            string status = null;
+            Dialogs.HandleWhile(() => grid.ContextMenuStrip.Items["cntbtnManageReceiveStatus"].PerformClick(),
+                window => status = Views.Find<Control>(window, "lblStatus").Text, DialogResult.Cancel);
+            Assert.NotEqual("ERROR", status);
+        }
+
+        [Fact]
         public void SetupsFirstSynchronizationCompletesOnAStagedPackage()
         {
             // A store server whose first synchronization has not been received: Setup's step 3

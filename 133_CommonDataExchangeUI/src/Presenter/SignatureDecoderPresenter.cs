@@ -99,7 +99,7 @@ namespace Common.DataExchange.UI.Presenter
         private void UpdateUI()
         {
 
-            _ui.lblLastUpdatedOn.Text = _updatedDateTime.ToString();
+            _ui.lblLastUpdatedOn.Text = _updatedDateTime ?? string.Empty;
             _ui.lblStatus.Text = _databaseStatus.ToString();
             if (_updatedBy == "P0")
             {
