@@ -175,7 +175,7 @@ namespace Common.DataExchange.UI.Presenter
         {
             for (int j = 0; j < _ui.gridviewSites.RowCount; j++)
             {
-                _ui.gridviewSites.GetDataRow(j)["SELECTED"] = 0;
+                _ui.gridviewSites.GetDataRow(_ui.gridviewSites.GetVisibleRowHandle(j))["SELECTED"] = 0;
             }
         }
         #endregion
