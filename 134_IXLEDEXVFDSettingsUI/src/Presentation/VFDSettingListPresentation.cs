@@ -249,7 +249,7 @@ namespace IXLEDEX.VFDSettings.UI.Presentation
             int relationId;
             // Event data that does not parse as an integer is ignored. Only the one record is
             // fetched again and merged into the list.
-            if (int.TryParse(e.EventData.ToString(), out relationId))
+            if (_VFDSettingsList != null && int.TryParse(e.EventData.ToString(), out relationId))
             {
                 FilterCriteria criteria = new FilterCriteria("VFDMasterId = " + relationId);
                 DataSet tempDS = _VFDSettingsModel.GetList(listConfig.Columns, criteria, (SortOrder)null);
@@ -260,7 +260,7 @@ namespace IXLEDEX.VFDSettings.UI.Presentation
         private void HandleVFDSettingsUpdated(object sender, GlobalEventArgs e)
         {
             int id;
-            if (int.TryParse(e.EventData.ToString(), out id))
+            if (_VFDSettingsList != null && int.TryParse(e.EventData.ToString(), out id))
             {
                 FilterCriteria criteria = new FilterCriteria("VFDMasterId = " + id);
                 DataSet tempDS = _VFDSettingsModel.GetList(listConfig.Columns, criteria, (SortOrder)null);
@@ -271,7 +271,7 @@ namespace IXLEDEX.VFDSettings.UI.Presentation
         private void HandleVFDSettingsDeleted(object sender, GlobalEventArgs e)
         {
             int id;
-            if (int.TryParse(e.EventData.ToString(), out id))
+            if (_VFDSettingsList != null && int.TryParse(e.EventData.ToString(), out id))
             {
                 DataRow[] tmpRows = _VFDSettingsList.Tables[0].Select("VFDMasterId = " + id);
                 // Only the first match is removed. With the primary key set, there is at most one
