@@ -146,6 +146,10 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
             _ui.btnLookup9.Click -= btnLookup9_Click;
             _ui.btnLookup10.Click -= btnLookup10_Click;
 
+            // A port left open for tests is closed with the screen.
+            if (_ui.btnClose.Enabled)
+                TwoLineWriter.ClosePort();
+
             base.OnDispose();
         }
         #endregion
@@ -899,7 +903,7 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
                 // then replaced by nothing rather than left in the line.
                 if (rows.Length > 0 && divisionRows.Length > 0)
                 {
-                    if (rows[0]["Value"] != null)
+                    if (rows[0]["Value"] != null && rows[0]["Value"] != DBNull.Value)
                         vfdDisplayStructure.Division = SubstringOrPadRight(divisionRows[0]["Tag Value"].ToString(), int.Parse(rows[0]["Value"].ToString()));
                     else
                         vfdDisplayStructure.Division = string.Empty;
@@ -912,7 +916,7 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
                 DataRow[] sectionRows = _dtVFDTagList.Select("Tag = '<SECTION>'");
                 if (rows.Length > 0 && sectionRows.Length > 0)
                 {
-                    if (rows[0]["Value"] != null)
+                    if (rows[0]["Value"] != null && rows[0]["Value"] != DBNull.Value)
                         vfdDisplayStructure.Section = SubstringOrPadRight(sectionRows[0]["Tag Value"].ToString(), int.Parse(rows[0]["Value"].ToString()));
                     else
                         vfdDisplayStructure.Section = string.Empty;
@@ -925,7 +929,7 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
                 DataRow[] departmentRows = _dtVFDTagList.Select("Tag = '<DEPARTMENT>'");
                 if (rows.Length > 0 && departmentRows.Length > 0)
                 {
-                    if (rows[0]["Value"] != null)
+                    if (rows[0]["Value"] != null && rows[0]["Value"] != DBNull.Value)
                         vfdDisplayStructure.Department = SubstringOrPadRight(departmentRows[0]["Tag Value"].ToString(), int.Parse(rows[0]["Value"].ToString()));
                     else
                         vfdDisplayStructure.Department = string.Empty;
@@ -938,7 +942,7 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
                 DataRow[] articleRows = _dtVFDTagList.Select("Tag = '<ARTICLE>'");
                 if (rows.Length > 0 && articleRows.Length > 0)
                 {
-                    if (rows[0]["Value"] != null)
+                    if (rows[0]["Value"] != null && rows[0]["Value"] != DBNull.Value)
                         vfdDisplayStructure.Article = SubstringOrPadRight(articleRows[0]["Tag Value"].ToString(), int.Parse(rows[0]["Value"].ToString()));
                     else
                         vfdDisplayStructure.Article = string.Empty;
@@ -951,7 +955,7 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
                 DataRow[] barcodeRows = _dtVFDTagList.Select("Tag = '<BARCODE>'");
                 if (rows.Length > 0 && barcodeRows.Length > 0)
                 {
-                    if (rows[0]["Value"] != null)
+                    if (rows[0]["Value"] != null && rows[0]["Value"] != DBNull.Value)
                         vfdDisplayStructure.Barcode = SubstringOrPadRight(barcodeRows[0]["Tag Value"].ToString(), int.Parse(rows[0]["Value"].ToString()));
                     else
                         vfdDisplayStructure.Barcode = string.Empty;
@@ -964,7 +968,7 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
                 DataRow[] itemNameRows = _dtVFDTagList.Select("Tag = '<ITEMNAME>'");
                 if (rows.Length > 0 && itemNameRows.Length > 0)
                 {
-                    if (rows[0]["Value"] != null)
+                    if (rows[0]["Value"] != null && rows[0]["Value"] != DBNull.Value)
                         vfdDisplayStructure.ItemName = SubstringOrPadRight(itemNameRows[0]["Tag Value"].ToString(), int.Parse(rows[0]["Value"].ToString()));
                     else
                         vfdDisplayStructure.ItemName = string.Empty;
@@ -977,7 +981,7 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
                 DataRow[] shortNameRows = _dtVFDTagList.Select("Tag = '<SHORTNAME>'");
                 if (rows.Length > 0 && shortNameRows.Length > 0)
                 {
-                    if (rows[0]["Value"] != null)
+                    if (rows[0]["Value"] != null && rows[0]["Value"] != DBNull.Value)
                         vfdDisplayStructure.ShortName = SubstringOrPadRight(shortNameRows[0]["Tag Value"].ToString(), int.Parse(rows[0]["Value"].ToString()));
                     else
                         vfdDisplayStructure.ShortName = string.Empty;
@@ -990,7 +994,7 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
                 DataRow[] cat1Rows = _dtVFDTagList.Select("Tag = '<CAT1>'");
                 if (rows.Length > 0 && cat1Rows.Length > 0)
                 {
-                    if (rows[0]["Value"] != null)
+                    if (rows[0]["Value"] != null && rows[0]["Value"] != DBNull.Value)
                         vfdDisplayStructure.Cat1 = SubstringOrPadRight(cat1Rows[0]["Tag Value"].ToString(), int.Parse(rows[0]["Value"].ToString()));
                     else
                         vfdDisplayStructure.Cat1 = string.Empty;
@@ -1003,7 +1007,7 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
                 DataRow[] cat2Rows = _dtVFDTagList.Select("Tag = '<CAT2>'");
                 if (rows.Length > 0 && cat2Rows.Length > 0)
                 {
-                    if (rows[0]["Value"] != null)
+                    if (rows[0]["Value"] != null && rows[0]["Value"] != DBNull.Value)
                         vfdDisplayStructure.Cat2 = SubstringOrPadRight(cat2Rows[0]["Tag Value"].ToString(), int.Parse(rows[0]["Value"].ToString()));
                     else
                         vfdDisplayStructure.Cat2 = string.Empty;
@@ -1016,7 +1020,7 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
                 DataRow[] cat3Rows = _dtVFDTagList.Select("Tag = '<Cat3>'");
                 if (rows.Length > 0 && cat3Rows.Length > 0)
                 {
-                    if (rows[0]["Value"] != null)
+                    if (rows[0]["Value"] != null && rows[0]["Value"] != DBNull.Value)
                         vfdDisplayStructure.Cat3 = SubstringOrPadRight(cat3Rows[0]["Tag Value"].ToString(), int.Parse(rows[0]["Value"].ToString()));
                     else
                         vfdDisplayStructure.Cat3 = string.Empty;
@@ -1029,7 +1033,7 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
                 DataRow[] cat4Rows = _dtVFDTagList.Select("Tag = '<Cat4>'");
                 if (rows.Length > 0 && cat4Rows.Length > 0)
                 {
-                    if (rows[0]["Value"] != null)
+                    if (rows[0]["Value"] != null && rows[0]["Value"] != DBNull.Value)
                         vfdDisplayStructure.Cat4 = SubstringOrPadRight(cat4Rows[0]["Tag Value"].ToString(), int.Parse(rows[0]["Value"].ToString()));
                     else
                         vfdDisplayStructure.Cat4 = string.Empty;
@@ -1042,7 +1046,7 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
                 DataRow[] cat5Rows = _dtVFDTagList.Select("Tag = '<Cat5>'");
                 if (rows.Length > 0 && cat5Rows.Length > 0)
                 {
-                    if (rows[0]["Value"] != null)
+                    if (rows[0]["Value"] != null && rows[0]["Value"] != DBNull.Value)
                         vfdDisplayStructure.Cat5 = SubstringOrPadRight(cat5Rows[0]["Tag Value"].ToString(), int.Parse(rows[0]["Value"].ToString()));
                     else
                         vfdDisplayStructure.Cat5 = string.Empty;
@@ -1055,7 +1059,7 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
                 DataRow[] cat6Rows = _dtVFDTagList.Select("Tag = '<Cat6>'");
                 if (rows.Length > 0 && cat6Rows.Length > 0)
                 {
-                    if (rows[0]["Value"] != null)
+                    if (rows[0]["Value"] != null && rows[0]["Value"] != DBNull.Value)
                         vfdDisplayStructure.Cat6 = SubstringOrPadRight(cat6Rows[0]["Tag Value"].ToString(), int.Parse(rows[0]["Value"].ToString()));
                     else
                         vfdDisplayStructure.Cat6 = string.Empty;
