@@ -244,7 +244,7 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
             bool isValid = IsVFDTagValid(TagName, TagValue, out reason);
             if (!isValid)
             {
-                DataRow dr = view.GetDataRow(view.GetRowHandle(e.RowHandle));
+                DataRow dr = view.GetDataRow(e.RowHandle);
                 // The error is stored on the DataRow and not on the event args. The row is
                 // accepted either way, and the error is only enforced when OK checks HasErrors.
                 dr.RowError = reason;
@@ -260,7 +260,8 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
             GridView view = sender as GridView;
             // Column 1 is the description. It is shown in the viewer so that a description can be
             // read even when its column is hidden.
-            _ui.txtTegDescriptionViewer.Text = view.GetDataRow(e.FocusedRowHandle)[1].ToString();
+            DataRow focusedRow = view.GetDataRow(e.FocusedRowHandle);
+            _ui.txtTegDescriptionViewer.Text = focusedRow == null ? string.Empty : focusedRow[1].ToString();
         }
 
         private void gridView1_KeyDown(object sender, KeyEventArgs e)
