@@ -291,9 +291,9 @@ namespace IXLEDEX.LicenseService
                 string wordPart = "_PART";
                 string newFileName = fileName + wordPart + _sequence++ + ".log";
 
-                // newFileName has no directory part, so MoveTo resolves it against the process
-                // current directory. OnStart sets that directory to the executable folder.
-                logFile.MoveTo(newFileName);
+                // newFileName has no directory part, so it is combined with the folder of the
+                // current log file before the move.
+                logFile.MoveTo(Path.Combine(Path.GetDirectoryName(_filePath), newFileName));
 
                 if (string.IsNullOrEmpty(_fileName))
                 {
