@@ -266,7 +266,7 @@ namespace IXLEDEX.BarcodePrinting.UI.WinForm
             // 
             // bsSearchedItems
             // 
-            this.bsSearchedItems.DataMember = "SearchedItemsByDocument";
+            this.bsSearchedItems.DataMember = "SearchedItem";
             this.bsSearchedItems.DataSource = typeof(NPOS.Types.DataAccess.DataSets.BarcodePrintingData);
             // 
             // bsDocType
