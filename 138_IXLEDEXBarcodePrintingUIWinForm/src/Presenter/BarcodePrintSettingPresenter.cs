@@ -193,6 +193,7 @@ namespace IXLEDEX.BarcodePrinting.UI.WinForm.Presenter
 
                 int tmpBarcodePerRow = 0; //To keep track of rows/barcodes printed per row
                 int printedQty = 0; //To keep track of barcode qty printed
+                bool rowPrintFailed = false; //To keep track of rows that could not be printed
 
                 foreach (DataRow itemRow in rowsToPrint)
                 {
@@ -293,13 +294,15 @@ namespace IXLEDEX.BarcodePrinting.UI.WinForm.Presenter
                             {
                                 try
                                 {
-                                    TextPrinter.SendStringToPrinter(_printer.PrinterName, rowOutput);
+                                    if (!TextPrinter.SendStringToPrinter(_printer.PrinterName, rowOutput))
+                                        rowPrintFailed = true;
                                 }
                                 catch (Exception ex)
                                 {
                                     Logger.LogToFile("Error while printing row output text.\n" + rowOutput);
                                     Logger.LogSeparator();
                                     Logger.LogError(ex);
+                                    rowPrintFailed = true;
                                 }
                             }
 
@@ -311,6 +314,9 @@ namespace IXLEDEX.BarcodePrinting.UI.WinForm.Presenter
                     while (itemCounter != itemBarcodeQty && printedQty != barcodeQty);
                 }
 
+                if (rowPrintFailed)
+                    WindowsHelper.ShowMessage("Some barcode rows could not be printed. Please check the printer and the log.", MessageBoxIcon.Hand);
+
                 using (StreamWriter sw2 = new StreamWriter(Path.Combine(this.path, "POSBarcodeTextFile.txt")))
                 {
                     sw2.Write(printOutput);
@@ -320,14 +326,17 @@ namespace IXLEDEX.BarcodePrinting.UI.WinForm.Presenter
                 {
                     try
                     {
-                        TextPrinter.SendStringToPrinter(_printer.PrinterName, printOutput);
-                        WindowsHelper.ShowMessage("Print job sent to the printer successfully.", MessageBoxIcon.Asterisk);
+                        if (TextPrinter.SendStringToPrinter(_printer.PrinterName, printOutput))
+                            WindowsHelper.ShowMessage("Print job sent to the printer successfully.", MessageBoxIcon.Asterisk);
+                        else
+                            WindowsHelper.ShowMessage("Barcodes could not be printed. Please check the printer and the log.", MessageBoxIcon.Hand);
                     }
                     catch (Exception ex)
                     {
                         Logger.LogToFile("Error while printing row output text.\n" + printOutput);
                         Logger.LogSeparator();
                         Logger.LogError(ex);
+                        WindowsHelper.ShowMessage("Barcodes could not be printed. Please check the printer and the log.", MessageBoxIcon.Hand);
                     }
                 }
             }

@@ -473,6 +473,8 @@ namespace IXLEDEX.BarcodePrinting.UI.WinForm.Presenter
             
             int itemCountOverall = 0;
 
+            bool rowPrintFailed = false;
+
             // Worked example with 3 labels per row, item A with qty 2 and item B with qty 2, so
             // the total is 4. A fills slots 1 and 2, and the row is not yet full. B fills slot 3,
             // and the full row is flushed. B then fills slot 1 of a new row. The overall count now
@@ -577,8 +579,8 @@ namespace IXLEDEX.BarcodePrinting.UI.WinForm.Presenter
                     if (rowCountOfCurrentInstance == noOfPrintInSingleRow)
                     {
                         // In row mode each row goes to the printer as soon as it is complete. A
-                        // failure is logged together with the row text, and the remaining rows are
-                        // still attempted.
+                        // failure is logged together with the row text, the remaining rows are
+                        // still attempted, and the user is told once all rows are done.
                         if (_printByRow)
                         {
                             try
@@ -586,7 +588,8 @@ namespace IXLEDEX.BarcodePrinting.UI.WinForm.Presenter
                                 // prnSettings is constructed with no arguments, so PrinterName is
                                 // the default printer unless a print dialog has replaced the
                                 // settings.
-                                TextPrinter.SendStringToPrinter(prnSettings.PrinterName, modifiedText);
+                                if (!TextPrinter.SendStringToPrinter(prnSettings.PrinterName, modifiedText))
+                                    rowPrintFailed = true;
                             }
                             catch (Exception ex)
                             {
@@ -595,6 +598,8 @@ namespace IXLEDEX.BarcodePrinting.UI.WinForm.Presenter
                                 Logger.LogSeparator();
 
                                 Logger.LogError(ex);
+
+                                rowPrintFailed = true;
                             }
 
                         }
@@ -611,6 +616,9 @@ namespace IXLEDEX.BarcodePrinting.UI.WinForm.Presenter
                 while (itemCounter != printCountForCurrentItem && printCountForItems != itemCountOverall);
             }
 
+            if (rowPrintFailed)
+                WindowsHelper.ShowMessage("Some barcode rows could not be printed. Please check the printer and the log.", MessageBoxIcon.Hand);
+
             // The output file is overwritten on each run. The folder itself is emptied when the
             // presenter is constructed.
             using (System.IO.StreamWriter outPutWriter = new System.IO.StreamWriter(System.IO.Path.Combine(path, "POSBarcodeTextFile.txt")))
@@ -618,15 +626,16 @@ namespace IXLEDEX.BarcodePrinting.UI.WinForm.Presenter
                 outPutWriter.Write(finalPrint);
             }
 
-            // In whole-job mode the success message is shown only if sending did not throw. On
-            // failure the full text is logged instead and no message is shown.
+            // In whole-job mode the success message is shown only if the printer took the job. On
+            // failure the user is told, and a thrown error is logged with the full text.
             if (_printByRow == false)
             {
                 try
                 {
-                    TextPrinter.SendStringToPrinter(prnSettings.PrinterName, finalPrint);
-
-                    WindowsHelper.ShowMessage("Print job sent to the printer successfully.", MessageBoxIcon.Information);
+                    if (TextPrinter.SendStringToPrinter(prnSettings.PrinterName, finalPrint))
+                        WindowsHelper.ShowMessage("Print job sent to the printer successfully.", MessageBoxIcon.Information);
+                    else
+                        WindowsHelper.ShowMessage("Barcodes could not be printed. Please check the printer and the log.", MessageBoxIcon.Hand);
                 }
                 catch (Exception ex)
                 {
@@ -635,6 +644,8 @@ namespace IXLEDEX.BarcodePrinting.UI.WinForm.Presenter
                     Logger.LogSeparator();
 
                     Logger.LogError(ex);
+
+                    WindowsHelper.ShowMessage("Barcodes could not be printed. Please check the printer and the log.", MessageBoxIcon.Hand);
                 }
             }
         }
