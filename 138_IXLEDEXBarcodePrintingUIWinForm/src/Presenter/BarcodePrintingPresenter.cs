@@ -868,9 +868,8 @@ namespace IXLEDEX.BarcodePrinting.UI.WinForm.Presenter
 
                 int validatedValue;
 
-                // A null cell value makes ToString throw here, before the null check below is
-                // reached. The exception then goes to the handling policy.
-                bool parseSucess = Int32.TryParse(e.Value.ToString(), out validatedValue);
+                // A null cell value skips the parse here, so the null check below can reject it.
+                bool parseSucess = e.Value == null || Int32.TryParse(e.Value.ToString(), out validatedValue);
 
                 if (!parseSucess)
                 {
@@ -922,7 +921,7 @@ namespace IXLEDEX.BarcodePrinting.UI.WinForm.Presenter
 
                 int validatedValue;
 
-                bool parseSucess = Int32.TryParse(e.Value.ToString(), out validatedValue);
+                bool parseSucess = e.Value == null || Int32.TryParse(e.Value.ToString(), out validatedValue);
 
                 if (!parseSucess)
                 {
