@@ -62,11 +62,12 @@ namespace IXLEDEX.DocNumberingScheme.UI.WinForm
         /// </summary>
         private void SetDataBinding()
         {
-            VeldeBex.Windows.Forms.WindowsHelper.ClearDataBinding(this);
-
             // Reading List here loads the data the first time and raises DataBindingChanged again.
             // By then the list is already loaded, so the second call does not load it again.
-            flexList.SetDataBinding(_pmodel.List, "");
+            _list = _pmodel.List;
+            VeldeBex.Windows.Forms.WindowsHelper.ClearDataBinding(this);
+
+            flexList.SetDataBinding(_list, "");
             btnEdit.DataBindings.Add("Text", _pmodel, "EditButtonText");            
             this.DataBindings.Add("DisplayName", _pmodel, "DisplayName");
         }
