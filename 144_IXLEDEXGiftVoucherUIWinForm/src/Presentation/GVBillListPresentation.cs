@@ -260,14 +260,16 @@ namespace IXLEDEX.GiftVoucher.UI.WinForm.Presentation
         {
             int gvId;
 
+            // Before List is first read nothing is loaded; that first read will include the new row.
+            if (_issuedGVBillList == null) return;
+
             // Events whose data is not an integer id are ignored.
             if (int.TryParse(e.EventData.ToString(), out gvId))
             {
                 var criteria = new FilterCriteria("POSGVBillId = " + gvId);
                 var newRowData = _gvBills.GetList(listConfig.Columns, criteria);
 
-                // Merges into the loaded table; this assumes List was already read, otherwise
-                // _issuedGVBillList is still null.
+                // Merges into the loaded table.
                 _issuedGVBillList.Tables[0].Merge(newRowData.Tables[0]);
             }
         }

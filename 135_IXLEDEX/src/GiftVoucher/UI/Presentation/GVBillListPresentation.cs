@@ -357,6 +357,8 @@ namespace IXLEDEX.GiftVoucher.UI.Presentation
         private void HandleGiftVoucherAdded(object sender, GlobalEventArgs e)
         {
             int itemId;
+            // Before List is first read nothing is loaded; that first read will include the new row.
+            if (_issuedGVBillList == null) return;
             if (int.TryParse(e.EventData.ToString(), out itemId))
             {
                 FilterCriteria criteria = new FilterCriteria("POSGVBillId = " + itemId);
