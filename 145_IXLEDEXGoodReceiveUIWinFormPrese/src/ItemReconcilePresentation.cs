@@ -437,7 +437,7 @@ namespace IXLEDEX.GoodReceive.UI.WinForm.Presentation
             {
                 // Any one item under an active stock count refuses the whole packet. Nothing is
                 // locked or loaded in that case.
-                if (!openJournalAssortments.IsStockCountingInProgress(packetItem["Division"].ToString(),
+                if (openJournalAssortments.IsStockCountingInProgress(packetItem["Division"].ToString(),
                                                 packetItem["Section"].ToString(), packetItem["Department"].ToString(),
                                                 packetItem["Article"].ToString(), packetItem["Cat1"].ToString(),
                                                 packetItem["Cat2"].ToString(), packetItem["Cat3"].ToString(),
