@@ -198,7 +198,7 @@ namespace IXLEDEX.GoodReceiveAdvice.UI.WinForm.Presentation
         private void HandleGoodReceiveAdviceUpdated(object sender, GlobalEventArgs e)
         {
             // An empty id in the event data causes no fetch.
-            if (!string.IsNullOrEmpty(e.EventData.ToString()))
+            if (_adviceList != null && !string.IsNullOrEmpty(e.EventData.ToString()))
             {
 
                 //Get the updated item in filter and merge it into the present list.
