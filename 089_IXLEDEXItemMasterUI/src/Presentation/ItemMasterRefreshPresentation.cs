@@ -98,6 +98,8 @@ namespace IXLEDEX.ItemMaster.UI.Presentation
         /// </summary>
         public void StartCaching()
         {
+            CachingStartTime = DateTime.Now;
+
             if (CacheManager.Instance.IsInCache("DivisionCache"))
                 CacheManager.Instance.RemoveFromCache("DivisionCache");
 
@@ -132,8 +134,7 @@ namespace IXLEDEX.ItemMaster.UI.Presentation
             cachedObject = itemMasterLoader.GetData();
             CacheManager.Instance.AddToCache("ItemCache", cachedObject);
 
-            // The start time is AppContext.CurrentDate taken when the object is built, not when
-            // caching starts, so the time shown includes any wait before StartCaching is called.
+            // The start time is set when caching starts, so the time shown is the reload itself.
             CachingEndTime = DateTime.Now;
             _timeTaken = _endTime - _startTime;
 

@@ -82,6 +82,8 @@ namespace IXLEDEX.ItemMaster.UI.WinForm.Presentation
 
         public void StartCaching()
         {
+            CachingStartTime = DateTime.Now;
+
             // clear cache
             if (CacheManager.Instance.IsInCache("DivisionCache")) CacheManager.Instance.RemoveFromCache("DivisionCache");
             if (CacheManager.Instance.IsInCache("SectionCache")) CacheManager.Instance.RemoveFromCache("SectionCache");
@@ -113,8 +115,7 @@ namespace IXLEDEX.ItemMaster.UI.WinForm.Presentation
             // record the time taken
             CachingEndTime = DateTime.Now;
 
-            // The start time is set only at construction from AppContext.CurrentDate, so this
-            // measures from then, not from when caching started.
+            // The start time is set when caching starts, so this measures the reload itself.
             _timeTaken = _endTime - _startTime;
             string timeTakenStr = "";
 
