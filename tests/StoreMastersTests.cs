@@ -183,6 +183,30 @@ namespace NPOS.Tests
         }
 
         [Fact]
+        public void ItemsSelectedForLabelsJoinTheListAfterItemPriceManagementClosed()
+        {
+            string item = TestData.UniqueName("BS").Replace(" ", "");
+            TestData.Execute("INSERT INTO Item (Id, Barcode, ItemName, ShortName, MRP, RSP, HSNSACMasterId) VALUES (@Id, @Id, @Id, @Id, 80, 75, 6205)", "@Id", item);
+            // Item price management opened and closed.
+            VeldeBex.Unity.Instance.Resolve<ItemPriceMgmtPresentation>().Dispose();
+            using (PresenterBase presenter = VeldeBex.Unity.Instance.Resolve<PresenterBase>("BarcodePrinting"))
+            {
+                // The item selection hands the picked barcodes and quantities to the screen.
+                System.Data.DataTable picked = new System.Data.DataTable();
+                picked.Columns.Add("Barcode");
+                picked.Columns.Add("EntryQty", typeof(decimal));
+                picked.Rows.Add(item, 2m);
+                NPOS.Types.ItemSelection.PopulateAllItemEventArgs selection = new NPOS.Types.ItemSelection.PopulateAllItemEventArgs(picked);
+
+                VeldeBex.ApplicationEventBroker.Instance.Publish("SelectedItemPopulating", this, new VeldeBex.EventBroker.GlobalEventArgs(selection));
+
+                Assert.True(selection.IsPopulationSuccessful);
+                Assert.Contains(VeldeBex.Unity.Instance.Resolve<NPOS.Types.BarcodePrinting.IBarcodePrintingModel>("CurrentBarcodePrintingModelInstance").SearchedItems.Rows.Cast<System.Data.DataRow>(),
+                    r => item.Equals(r["BARCODE"]));
+            }
+        }
+
+        [Fact]
         public void ItemSelectionListsTheItemsOfItsCriteria()
         {
             // The item master's tree reads a division's id as a number.

@@ -78,6 +78,8 @@ namespace IXLEDEX.ItemPriceMgmt.UI.WinForm.Presentation
             if (RegionManager.Instance.GetRegion("ItemSelectionForItemPrices").ContainsView("ItemSelectionView"))
                 RegionManager.Instance.GetRegion("ItemSelectionForItemPrices").RemoveView("ItemSelectionView");
             RegionManager.Instance.UnregisterRegion("ItemSelectionForItemPrices");
+            ApplicationEventBroker.Instance.UnregisterSubscriber("ItemSelectionChanged", HandleItemSelectionChanged);
+            ApplicationEventBroker.Instance.UnregisterSubscriber("SelectedItemPopulating", HandleSelectedItemPopulating);
             // Unbinding disposes the model and sets it to null, so nothing may touch _itemPrice
             // after this call.
             this.UnbindFromDomainModels();
@@ -164,6 +166,8 @@ namespace IXLEDEX.ItemPriceMgmt.UI.WinForm.Presentation
 					new ParameterOverride("isAdvanceSearchApplicable", _isAdvanceSearchApplicable)
 				);
 
+            if (RegionManager.Instance.GetRegion("ItemSelectionForItemPrices").ContainsView("ItemSelectionView"))
+                RegionManager.Instance.GetRegion("ItemSelectionForItemPrices").RemoveView("ItemSelectionView");
             RegionManager.Instance.GetRegion("ItemSelectionForItemPrices").AddView(itemselection, "ItemSelectionView");
             RegionManager.Instance.GetRegion("ItemSelectionForItemPrices").ShowView("ItemSelectionView");
         }
@@ -194,7 +198,7 @@ namespace IXLEDEX.ItemPriceMgmt.UI.WinForm.Presentation
         {
             // Saving needs both the right permission on the model type and a model that is not
             // read-only.
-            get { return AuthorizationRules.CanGetObject(typeof(ItemPriceMgmtModel)) && !_itemPrice.IsReadOnly; }
+            get { return AuthorizationRules.CanEditObject(typeof(ItemPriceMgmtModel)) && !_itemPrice.IsReadOnly; }
         }
 
         public bool ItemListEditingAllowed
