@@ -409,20 +409,20 @@ namespace IXLEDEX.Packet.UI.Presentation
         private void HandlePacketAdded(object sender, GlobalEventArgs e)
         {
             int packetID;
-            if (int.TryParse(e.EventData.ToString(), out packetID))
+            if (_packetList != null && int.TryParse(e.EventData.ToString(), out packetID))
             {
                 FilterCriteria criteria = new FilterCriteria("PacketId = " + packetID);
                 DataSet addedData = _packetModel.GetList(listConfig.Columns, criteria, null);
                 // Merge matches rows on the primary key set in PrepareList, so an existing row is
-                // updated in place instead of duplicated. This handler assumes the list has
-                // already been loaded through the List property.
+                // updated in place instead of duplicated. An event before the List property has
+                // loaded the list is ignored, since that load reads current data.
                 _packetList.Tables[0].Merge(addedData.Tables[0]);
             }            
         }
         private void HandlePacketUpdated(object sender, GlobalEventArgs e)
         {
             int packetID;
-            if (int.TryParse(e.EventData.ToString(), out packetID))
+            if (_packetList != null && int.TryParse(e.EventData.ToString(), out packetID))
             {
                 FilterCriteria criteria = new FilterCriteria("PacketId = " + packetID);
                 DataSet addedData = _packetModel.GetList(listConfig.Columns, criteria, null);
@@ -434,7 +434,7 @@ namespace IXLEDEX.Packet.UI.Presentation
         private void HandlePacketDeleted(object sender, GlobalEventArgs e)
         {
             int packetID;
-            if (int.TryParse(e.EventData.ToString(), out packetID))
+            if (_packetList != null && int.TryParse(e.EventData.ToString(), out packetID))
             {
                 // PacketId is the table's primary key, so at most one row can match. An id not in
                 // the current filtered list is ignored.

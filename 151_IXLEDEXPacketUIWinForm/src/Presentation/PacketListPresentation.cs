@@ -103,8 +103,8 @@ namespace IXLEDEX.Packet.UI.WinForm.Presentation
 			get
 			{
 				// The list is loaded lazily on first read, so the query runs only when a view
-				// binds to it. Until then _packetList is null, and the broker handlers that touch
-				// _packetList.Tables[0] would throw if an event arrived first.
+				// binds to it. Until then _packetList is null, and the broker handlers ignore any
+				// event that arrives first, since the later load reads current data.
 				if (_packetList == null)
 				{
 					this.PrepareList();
@@ -302,7 +302,7 @@ namespace IXLEDEX.Packet.UI.WinForm.Presentation
 			int  result;
 			
 			// Event data that does not parse as an int is ignored.
-			if (int.TryParse(e.EventData.ToString(), out result))
+			if (_packetList != null && int.TryParse(e.EventData.ToString(), out result))
 			{
 				// Get the new Packet object
 
@@ -321,7 +321,7 @@ namespace IXLEDEX.Packet.UI.WinForm.Presentation
 		private void HandlePacketUpdated(object sender, GlobalEventArgs e)
 		{
 			int result;
-			if (int.TryParse(e.EventData.ToString(), out result))
+			if (_packetList != null && int.TryParse(e.EventData.ToString(), out result))
 			{
 				// Get the changed Packet object
 
@@ -338,7 +338,7 @@ namespace IXLEDEX.Packet.UI.WinForm.Presentation
 		{
 			int result;
 			
-			if (int.TryParse(e.EventData.ToString(), out result))
+			if (_packetList != null && int.TryParse(e.EventData.ToString(), out result))
 			{
 				// Get the deleted Packet index
 
