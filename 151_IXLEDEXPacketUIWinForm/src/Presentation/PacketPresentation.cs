@@ -639,9 +639,10 @@ namespace IXLEDEX.Packet.UI.WinForm.Presentation
                     new ParameterOverride("nonInventoryItems", e.NonInventoryItems),
                     new ParameterOverride("docNumber", this.PacketNo));
 
-                // The view is added only the first time and is shown again on later failures.
-                if (!RegionManager.Instance.GetRegion("InventoryPostSummary").ContainsView("InventoryPostSummaryView"))
-                    RegionManager.Instance.GetRegion("InventoryPostSummary").AddView(v, "InventoryPostSummaryView");
+                // Any earlier view is replaced, so each failure shows its own summary.
+                if (RegionManager.Instance.GetRegion("InventoryPostSummary").ContainsView("InventoryPostSummaryView"))
+                    RegionManager.Instance.GetRegion("InventoryPostSummary").RemoveView("InventoryPostSummaryView");
+                RegionManager.Instance.GetRegion("InventoryPostSummary").AddView(v, "InventoryPostSummaryView");
                 RegionManager.Instance.GetRegion("InventoryPostSummary").ShowView("InventoryPostSummaryView");
             }
 
