@@ -210,9 +210,11 @@ namespace IXLEDEX.POS.Invoice.UI.WinForm.Presentation
         {
             get
             {
-                // This throws when no bill item has this serial, since items[0] is read without
-                // checking the length.
+                // This returns false when no bill item has this serial.
                 POSBillItemCollection.POSBillItem[] items = (POSBillItemCollection.POSBillItem[])_invoice.POSBillItems.Select("SerialNo = " + _itemSerial);
+
+                if (items.Length == 0)
+                    return false;
 
                 return !items[0].IsIDiscountIdNull();
 
@@ -275,10 +277,11 @@ namespace IXLEDEX.POS.Invoice.UI.WinForm.Presentation
             if (items.Length == 0)
                 return;
 
-            // On selection change, Factor holds the item's discount amount, not a rate. The item's
+            // On selection change, Factor holds the item's discount factor when it has one. The item's
             // serial is kept in _selectedItemSerial but _itemSerial, used by add and clear, stays
             // unchanged.
-            _factor = items[0].DiscountAmt;
+            if (!items[0].IsIDiscountIdNull())
+                _factor = items[0].IDiscountFactor;
             OnDataBindingChanged();
 
         }
