@@ -118,24 +118,25 @@ namespace IXLEDEX.POS.Invoice.UI.WinForm.Presentation
             {
                 decimal? priceLocation, priceParty, priceMRP;
                 priceParty = priceLocation= priceMRP = null;
-                // Start from the item's own prices; the branches below replace them only where a
-                // location or party price exists.
-                _applicableMRP =item.MRP;
-                _applicableRSP = item.RSP;
-                // The item's sale factor is the default quantity; an accepted quantity popup later
-                // replaces it.
-                _finalQty = item.SaleFactor;
-                // Cleared so a price typed for an earlier item is never carried into this one.
-                _finalRSP = null;
 
 
                 if (item == null)
                 {
-                    WindowsHelper.ShowMessage(string.Format(AppContext.ResourceManager.GetString("Invoice_InvalidBarcode"), item.Barcode), MessageBoxIcon.Error);
+                    WindowsHelper.ShowMessage(string.Format(AppContext.ResourceManager.GetString("Invoice_InvalidBarcode"), string.Empty), MessageBoxIcon.Error);
                     return;
                 }
                 else
                 {
+                    // Start from the item's own prices; the branches below replace them only where a
+                    // location or party price exists.
+                    _applicableMRP =item.MRP;
+                    _applicableRSP = item.RSP;
+                    // The item's sale factor is the default quantity; an accepted quantity popup later
+                    // replaces it.
+                    _finalQty = item.SaleFactor;
+                    // Cleared so a price typed for an earlier item is never carried into this one.
+                    _finalRSP = null;
+
                     // "N" keeps the item's own prices, "L" uses the location price and "P" the
                     // party price; any other code also keeps the item's prices.
                     if (item.MultiPriceActionInPOS.ToString().ToUpper() == "N")
@@ -185,8 +186,8 @@ namespace IXLEDEX.POS.Invoice.UI.WinForm.Presentation
                     // if volume is > 1, need to pass the new MRP/RSP with volume rather than the original MRP/RSP
                     if (ApplicationConfiguration.Instance.RoundOffSalePriceToDsm && item.SaleFactor > 1)
                     {
-                        _applicableMRP = item.SaleFactor * item.MRP;
-                        _applicableRSP = item.SaleFactor * item.RSP;
+                        _applicableMRP = item.SaleFactor * _applicableMRP;
+                        _applicableRSP = item.SaleFactor * _applicableRSP;
                     }
                     else
                     {
