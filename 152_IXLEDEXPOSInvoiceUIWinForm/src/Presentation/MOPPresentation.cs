@@ -263,14 +263,14 @@ namespace IXLEDEX.POS.Invoice.UI.WinForm.Presentation
                 // the task pad itself is closed, including any detail views opened from this
                 // screen.
                 string activeRegionName = RegionManager.Instance.GetActiveRegionName();
-                if (activeRegionName != "TASKPAD")
-                    return;
-
-                List<ViewPart> viewsInRegion = RegionManager.Instance.GetRegion(activeRegionName).GetAllViews();
-                foreach (ViewPart vp in viewsInRegion)
+                if (activeRegionName == "TASKPAD")
                 {
-                    if (vp.RegisteredName != "TaskPad")
-                        RegionManager.Instance.GetRegion(activeRegionName).RemoveView(vp.RegisteredName);
+                    List<ViewPart> viewsInRegion = RegionManager.Instance.GetRegion(activeRegionName).GetAllViews();
+                    foreach (ViewPart vp in viewsInRegion)
+                    {
+                        if (vp.RegisteredName != "TaskPad")
+                            RegionManager.Instance.GetRegion(activeRegionName).RemoveView(vp.RegisteredName);
+                    }
                 }
             }
             catch (Exception e)
