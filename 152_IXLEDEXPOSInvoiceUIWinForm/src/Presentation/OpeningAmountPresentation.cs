@@ -128,10 +128,10 @@ namespace IXLEDEX.POS.Invoice.UI.WinForm.Presentation {
 
 		#region Event Handling
 		private void _crediteNoteListBindingSource_CurrentChanged(object sender, EventArgs e) {
-			// Assumes Current is a DataRowView. This runs whenever the position changes, including
+			// Reads Current as a DataRowView; with no current row nothing is selected. This runs whenever the position changes, including
 			// when the data source is first set.
-			System.Data.DataRow row = ((System.Data.DataRowView)_crediteNoteListBindingSource.Current).Row;
-			_selectedPOSBillCNId = DBValueToCLRConverter.ToInt(row["POSBillCNId"], 0);
+			System.Data.DataRowView view = _crediteNoteListBindingSource.Current as System.Data.DataRowView;
+			_selectedPOSBillCNId = view == null ? 0 : DBValueToCLRConverter.ToInt(view.Row["POSBillCNId"], 0);
 			OnPropertyChanged("SelectedPOSBillCNId");
 		}
 		#endregion
