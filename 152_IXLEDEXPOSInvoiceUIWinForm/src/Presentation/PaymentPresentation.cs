@@ -93,6 +93,7 @@ namespace IXLEDEX.POS.Invoice.UI.WinForm.Presentation
 
         protected override void UnbindFromDomainModels()
         {
+            _invoice.PropertyChanged -= new PropertyChangedEventHandler(_invoice_PropertyChanged);
         }
 
         /// <summary>
