@@ -125,9 +125,9 @@ namespace IXLEDEX.POS.Invoice.UI.WinForm.Presentation
 		#region Private Methods
 
 		/// <summary>
-		/// Follows the cashier's item selection so the text shown is that item's remarks; it
-		/// updates _selectedItemSerial, not _itemSerial, so AddRemarks still writes to the item
-		/// given at construction.
+		/// In item mode, follows the cashier's item selection so the text shown is that item's remarks; it
+		/// updates _selectedItemSerial and _itemSerial, so AddRemarks writes to the item
+		/// whose remarks are shown.
 		/// </summary>
 		private void HandleItemSelectionChanged(object sender, GlobalEventArgs e)
 		{
