@@ -127,7 +127,7 @@ namespace IXLEDEX.POSBillModification.UI.WinForm.Presentation
 
             // Only event data whose text parses as an integer bill id triggers a refresh; anything
             // else is ignored.
-            if (int.TryParse(e.EventData.ToString(), out billId) == true)
+            if (_posBillList != null && int.TryParse(e.EventData.ToString(), out billId) == true)
             {
                 VeldeBex.Core.FilterCriteria filterByBillId = new VeldeBex.Core.FilterCriteria("POSBillId = " + billId);
                 // Fetches just the updated bill with the same configured columns, so its schema
