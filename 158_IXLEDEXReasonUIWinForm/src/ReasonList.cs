@@ -67,6 +67,7 @@ namespace IXLEDEX.Reason.UI.WinForm
         }
 
         protected override void ViewPart_Showing() {
+			if (_pmodel == null) return;
 			// Reading List here triggers the first load and, through DataBindingChanged, the grid
 			// binding.
 			_list = _pmodel.List;
