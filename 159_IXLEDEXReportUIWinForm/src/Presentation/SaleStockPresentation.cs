@@ -196,8 +196,8 @@ namespace IXLEDEX.Report.UI.WinForm.Presentation
         /// Setting either flag to false leaves the destination as it is; only the radio button
         /// being checked switches it.
         /// </summary>
-        public bool PrintChecked { get { return (_destination.ToUpper() == "P"); } set { _destination = (value) ? "P" : _destination; } }
-        public bool ViewChecked { get { return (_destination.ToUpper() == "V"); } set { _destination = (value) ? "V" : _destination; } }
+        public bool PrintChecked { get { return (_destination.ToUpper() == "P"); } set { _destination = (value) ? "P" : _destination; OnPropertyChanged("PrintChecked"); OnPropertyChanged("ViewChecked"); OnPropertyChanged("NoOfCopiesEnabled"); } }
+        public bool ViewChecked { get { return (_destination.ToUpper() == "V"); } set { _destination = (value) ? "V" : _destination; OnPropertyChanged("PrintChecked"); OnPropertyChanged("ViewChecked"); OnPropertyChanged("NoOfCopiesEnabled"); } }
 
         #region data binding methods
         protected override void BindToDomainModels() { }
