@@ -279,6 +279,7 @@ namespace IXLEDEX.SalesPerson.UI.WinForm.Presentation
 
 		private void HandleSalesPersonAdded(object sender, GlobalEventArgs e)
 		{
+			if (_salesPersonList == null) return;
 			int id;
             // Event data is parsed from its string form, so a notice whose data is not a whole
             // number is ignored.
@@ -287,9 +288,9 @@ namespace IXLEDEX.SalesPerson.UI.WinForm.Presentation
                 FilterCriteria filter = new FilterCriteria("SalesPersonId = " + id);
                 DataSet drSalesPersonList = _salesPersonModel.GetList(listConfig.Columns, filter, null);
                 // Merge matches on the primary key set in PrepareList, so a repeat notice for the
-                // same id updates the row rather than adding a second one. This assumes the list
-                // has already been loaded through the List property; before that _salesPersonList
-                // is null.
+                // same id updates the row rather than adding a second one. Before the list is first
+                // loaded through the List property the notice is skipped, as that load fetches the
+                // row.
                 _salesPersonList.Tables[0].Merge(drSalesPersonList.Tables[0]);
             }
 		}
