@@ -225,7 +225,7 @@ namespace IXLEDEX.Settlement.UI.WinForm.Presentation
             int id;
             // Event data is converted to text and parsed, so a payload that is not an integer id
             // is ignored without touching the list.
-            if (int.TryParse(e.EventData.ToString(), out id))
+            if (_settlementList != null && int.TryParse(e.EventData.ToString(), out id))
             {
                 // create filtercriteria
                 FilterCriteria fc = new FilterCriteria("POSStlmId = " + id);
@@ -233,8 +233,7 @@ namespace IXLEDEX.Settlement.UI.WinForm.Presentation
                                           fc,
                                           listConfig.SortOrder);
                 // Merge relies on the primary key set in PrepareList, so a settlement already in
-                // the list is updated in place. If the list was never loaded, _settlementList is
-                // still null here.
+                // the list is updated in place. Nothing is merged until the list has been loaded.
                 _settlementList.Tables[0].Merge(ds.Tables[0]);
                 // Find returns -1 when the merged row is not in the view. The position is set so
                 // the new settlement becomes current, which in turn updates SelectedPOSStlmId
@@ -249,7 +248,7 @@ namespace IXLEDEX.Settlement.UI.WinForm.Presentation
         private void HandleSettlementUpdated(object sender, GlobalEventArgs e)
         {
             int id;
-            if (int.TryParse(e.EventData.ToString(), out id))
+            if (_settlementList != null && int.TryParse(e.EventData.ToString(), out id))
             {
                 // create filtercriteria
                 FilterCriteria fc = new FilterCriteria("POSStlmId = " + id);
