@@ -288,6 +288,9 @@ namespace IXLEDEX.StockAudit.UI.WinForm.Presentation
         /// <param name="e">The <see cref="GlobalEventArgs"/> instance containing the event data.</param>
         private void HandleAuditJournalAdded(object sender, GlobalEventArgs e)
         {
+            if (_stockAuditList == null)
+                return;
+
             int auditJournalId;
 
             // Events whose data does not parse as an integer are ignored, so a malformed id never
@@ -295,7 +298,7 @@ namespace IXLEDEX.StockAudit.UI.WinForm.Presentation
             if (Int32.TryParse(e.EventData.ToString(), out auditJournalId))
             {
                 FilterCriteria filter = new FilterCriteria("AuditJournalId = " + auditJournalId);
-                // These handlers assume the list has already been loaded through the List
+                // These handlers do nothing until the list has been loaded through the List
                 // property; until then _stockAuditList is null.
                 DataSet updatedDataset = _stockAuditJournalModel.GetList(listConfig.Columns, filter, null);
 
@@ -308,6 +311,9 @@ namespace IXLEDEX.StockAudit.UI.WinForm.Presentation
 
         private void HandleAuditJournalUpdated(object sender, GlobalEventArgs e)
         {
+            if (_stockAuditList == null)
+                return;
+
             int auditJournalId;
 
             if (Int32.TryParse(e.EventData.ToString(), out auditJournalId))
@@ -321,6 +327,9 @@ namespace IXLEDEX.StockAudit.UI.WinForm.Presentation
 
         private void HandleAuditJournalDeleted(object sender, GlobalEventArgs e)
         {
+            if (_stockAuditList == null)
+                return;
+
             int auditJournalId;
 
             if (Int32.TryParse(e.EventData.ToString(), out auditJournalId))
