@@ -247,6 +247,9 @@ namespace IXLEDEX.StockPointTransfer.UI.WinForm.Presentation
    private void HandleStockPointTransferAdded(object sender, GlobalEventArgs e)
    {
     int stockPointTransferId;
+    // Until the list is first read there are no rows to keep in step; PrepareList loads current data.
+    if (_stockPointTransferList == null)
+     return;
     // Event data that does not parse as an int is ignored.
     if (int.TryParse((e.EventData).ToString(), out stockPointTransferId))
     {
@@ -261,6 +264,8 @@ namespace IXLEDEX.StockPointTransfer.UI.WinForm.Presentation
    private void HandleStockPointTransferUpdated(object sender, GlobalEventArgs e)
    {
     int stockPointTransferId;
+    if (_stockPointTransferList == null)
+     return;
     if (int.TryParse((e.EventData).ToString(), out stockPointTransferId))
     {
      FilterCriteria filter = new FilterCriteria("STFDocId = " + stockPointTransferId);
@@ -272,6 +277,8 @@ namespace IXLEDEX.StockPointTransfer.UI.WinForm.Presentation
    private void HandleStockPointTransferDeleted(object sender, GlobalEventArgs e)
    {
     int stockPointTransferId;
+    if (_stockPointTransferList == null)
+     return;
     if (int.TryParse((e.EventData).ToString(), out stockPointTransferId))
     {
      DataRow[] rows = _stockPointTransferList.Tables[0].Select("STFDocId= " + stockPointTransferId);
