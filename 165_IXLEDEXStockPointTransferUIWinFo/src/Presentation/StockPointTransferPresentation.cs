@@ -145,14 +145,19 @@ namespace IXLEDEX.StockPointTransfer.UI.WinForm.Presentation
             ApplicationEventBroker.Instance.UnregisterSubscriber("ItemSelectionChanged", HandleItemSelectionChanged);
             ApplicationEventBroker.Instance.UnregisterSubscriber("SelectedItemPopulating", HandleSelectedItemPopulating);
 
-            // The ItemScan view is removed before the region is unregistered. GetRegion is assumed
-            // to succeed here, which holds because the constructor always registers the region
-            // when it is missing.
-            if (RegionManager.Instance.GetRegion("ItemScan").ContainsView("ItemScan")) RegionManager.Instance.GetRegion("ItemScan").RemoveView("ItemScan");
-            RegionManager.Instance.UnregisterRegion("ItemScan");
+            // The ItemScan view is removed before the region is unregistered. A region may already
+            // have been unregistered by another screen, in which case it is skipped.
+            if (RegionManager.Instance.ContainsRegion("ItemScan"))
+            {
+                if (RegionManager.Instance.GetRegion("ItemScan").ContainsView("ItemScan")) RegionManager.Instance.GetRegion("ItemScan").RemoveView("ItemScan");
+                RegionManager.Instance.UnregisterRegion("ItemScan");
+            }
 
-            if (RegionManager.Instance.GetRegion("ItemSelection").ContainsView("ItemSelection")) RegionManager.Instance.GetRegion("ItemSelection").RemoveView("ItemSelection");
-            RegionManager.Instance.UnregisterRegion("ItemSelection");
+            if (RegionManager.Instance.ContainsRegion("ItemSelection"))
+            {
+                if (RegionManager.Instance.GetRegion("ItemSelection").ContainsView("ItemSelection")) RegionManager.Instance.GetRegion("ItemSelection").RemoveView("ItemSelection");
+                RegionManager.Instance.UnregisterRegion("ItemSelection");
+            }
 
             UnbindFromDomainModels();
 
@@ -309,6 +314,11 @@ namespace IXLEDEX.StockPointTransfer.UI.WinForm.Presentation
         {
             StockPointTransferItemScannerPresentation pmodel = Unity.Instance.Resolve<StockPointTransferItemScannerPresentation>();
             ViewPart weModuleView = Unity.Instance.Resolve<ItemScannerUI>(new ParameterOverride("pmodel", pmodel));
+            if (!RegionManager.Instance.ContainsRegion("ItemScan"))
+            {
+                RegionManager.Instance.RegisterRegion("ItemScan", ItemScan);
+                RegionManager.Instance.GetRegion("ItemScan").AddBehavior(RegionBehaviorFactory.CreateWindowModalBehavior(true));
+            }
             RegionManager.Instance.GetRegion("ItemScan").AddView(weModuleView, "ItemScan");
             RegionManager.Instance.GetRegion("ItemScan").ShowView("ItemScan");
         }
