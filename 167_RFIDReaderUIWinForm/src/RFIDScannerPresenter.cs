@@ -126,6 +126,12 @@ namespace RFIDReader.UI.WinForm
             /// </summary>
             private void _rfidReader_CardRead(object sender, CardReadEventArgs e)
             {
+                if (_ui.InvokeRequired)
+                {
+                    _ui.Invoke(new EventHandler<CardReadEventArgs>(_rfidReader_CardRead), sender, e);
+                    return;
+                }
+
                 try
                 {
                     // Subscribers hear of the card before the text is shown and the form closes;
