@@ -195,6 +195,35 @@ namespace NPOS.Tests
                 TestData.Read("SELECT CustomerId FROM POSBill WHERE BillNo = @BillNo", "@BillNo", invoice.BillNo));
         }
 
+        [Fact]
+        public void ItemCommentOverTheBillsRemarksGoesOnTheItem()
+        {
+            POSInvoiceTests.OpenSession();
+            ViewPart screen = Views.Show("POS");
+            try
+            {
+                InvoicePresentation presentation = Unity.Instance.Resolve<InvoicePresentation>();
+                Dialogs.CloseWhile(() => presentation.New());
+                presentation.BarCode = "8901000000017";
+                presentation.AddItem(false);
+
+                // Ctrl+6 opens the bill's remarks, then Ctrl+4 the item's over them.
+                ((Invoice)screen).HandleControlKeyPress(screen, new KeyEventArgs(Keys.Control | Keys.D6));
+                ((Invoice)screen).HandleControlKeyPress(screen, new KeyEventArgs(Keys.Control | Keys.D4));
+                RemarksUI remarks = Views.Find<RemarksUI>(screen);
+                Views.Find<TextBox>(remarks, "txtRemarks").Text = "Gift wrap";
+                Views.Press(remarks, "btnAdd");
+
+                IInvoice invoice = Unity.Instance.Resolve<IInvoice>();
+                Assert.Equal("Gift wrap", ((POSBillItemCollection.POSBillItem)invoice.POSBillItems.Rows[0]).Remarks);
+                Assert.NotEqual("Gift wrap", invoice.Remarks);
+            }
+            finally
+            {
+                screen.HostRegion.RemoveView(screen.RegisteredName, true);
+            }
+        }
+
         /// <summary>This till's mode (P billing, D delivery slips), its terminal and bill made anew for it.</summary>
         private static void TillMode(string mode)
         {

@@ -242,6 +242,8 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                 WindowsHelper.ShowMessage(string.Format(VeldeBex.AppContext.ResourceManager.GetString("Invoice_ItemNotAdded")), MessageBoxIcon.Warning);
                 return;
             }
+            // An open remarks view (the bill's or another item's) gives way to the selected item's.
+            RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).RemoveView("RemarksUI");
             if (!RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).ContainsView("RemarksUI"))
             {
                 ParameterOverride applyAt = new ParameterOverride("applyAt", "I");

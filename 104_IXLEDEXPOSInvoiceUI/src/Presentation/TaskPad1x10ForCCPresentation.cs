@@ -266,9 +266,9 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             }
             else
             {              
-                // RemarksUI is shared with bill remarks under the same view name. If a bill-level
-                // RemarksUI ("applyAt" B) is already in the region, it is shown again and no
-                // item-level view is created.
+                // RemarksUI is shared with bill remarks under the same view name. A bill-level
+                // RemarksUI ("applyAt" B) already in the region gives way to the item-level view.
+                RegionManager.Instance.GetRegion(POSRegions.TaskPad).RemoveView("RemarksUI");
                 if (!RegionManager.Instance.GetRegion(POSRegions.TaskPad).ContainsView("RemarksUI"))
                 {
                     ParameterOverride po = new ParameterOverride("applyAt", "I");

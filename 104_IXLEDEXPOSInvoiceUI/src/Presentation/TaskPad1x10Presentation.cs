@@ -274,6 +274,8 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                 return false;
             }
 
+            // An open remarks view (the bill's or another item's) gives way to the selected item's.
+            RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).RemoveView("RemarksUI");
             if (!RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).ContainsView("RemarksUI"))
             {
                 var applyAt = new ParameterOverride("applyAt", "I");

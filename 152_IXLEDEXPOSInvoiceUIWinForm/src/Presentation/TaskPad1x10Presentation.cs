@@ -234,13 +234,15 @@ namespace IXLEDEX.POS.Invoice.UI.WinForm.Presentation
 			}
 			else
 			{
-				if (!RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).ContainsView("RemarksUI"))
+				if (RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).ContainsView("RemarksUI"))
 				{
-					ParameterOverride po1 = new ParameterOverride("applyAt", "I");
-					ParameterOverride po2 = new ParameterOverride("itemSerial", _selectedItemSerial);
-					ViewPart vp = Unity.Instance.Resolve<RemarksUI>(po1, po2);
-					RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).AddView(vp, "RemarksUI");
+					RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).RemoveView("RemarksUI");
 				}
+
+				ParameterOverride po1 = new ParameterOverride("applyAt", "I");
+				ParameterOverride po2 = new ParameterOverride("itemSerial", _selectedItemSerial);
+				ViewPart vp = Unity.Instance.Resolve<RemarksUI>(po1, po2);
+				RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).AddView(vp, "RemarksUI");
 				RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).ShowView("RemarksUI");
 			}
 
