@@ -923,7 +923,7 @@ namespace IXLEDEX.POSBillModification.Business {
                     }
                     // Rounding applies only to a non-zero result, so a bill that earns nothing
                     // stays at exactly zero.
-                    if (lpPointEarned.Value != 0) {
+                    if (lpPointEarned.HasValue && lpPointEarned.Value != 0) {
                         if (roundMultiples.HasValue) {
                             if (roundBasis == "L") {
                                 // Basis "L" rounds down to the benefit's multiple. For example, 93
@@ -1544,7 +1544,7 @@ namespace IXLEDEX.POSBillModification.Business {
                 // A VCH row that allows negative tender is always held as negative, so a positive
                 // entry is flipped. For example, 250 becomes -250. The flip itself raises
                 // RowChanged again, and the second pass leaves the value alone.
-                if (changedRow.MOPType == "VCH" && changedRow.AllowNegativeTender > 0 && changedRow.Tender >= 0) {
+                if (changedRow.MOPType == "VCH" && changedRow.AllowNegativeTender > 0 && changedRow.Tender > 0) {
                     using (BypassAuthorizationChecks) {
                         changedRow.Tender = changedRow.Tender * -1;
                     }
