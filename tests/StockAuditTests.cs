@@ -5,6 +5,8 @@ using System.Windows.Forms;
 using IXLEDEX.StockAudit.UI.WinForm.Presentation;
 using Microsoft.Practices.Unity;
 using NPOS.Types.StockAudit;
+using VeldeBex.Core;
+using VeldeBex.EventBroker;
 using VeldeBex.Windows.Forms.Composite;
 using Xunit;
 
@@ -14,7 +16,7 @@ namespace NPOS.Tests
     /// Stock audit journals: from the Back Office journal list a new journal is made for an audit
     /// plan (from the head office) chosen in the plan lookup, saved and listed; a journal without
     /// a plan is refused by the model. An audit plan viewed from the Audit Plan list shows its name
-    /// and criteria.
+    /// and criteria. A count's Post answered No leaves it open and raises no AuditCountClosed.
     /// </summary>
     [Collection("Program database")]
     public class StockAuditTests
@@ -124,6 +126,45 @@ namespace NPOS.Tests
             finally
             {
                 // The other tests find the items out of any audit in progress, as after its close.
+                TestData.Execute("UPDATE AuditJournal SET Status = 'C' WHERE Id = @Id", "@Id", journal.Id);
+            }
+        }
+
+        /// <summary>A fetched count's Post answered No leaves the count open and tells no screen that it closed.</summary>
+        [Fact]
+        public void CountPostAnsweredNoRaisesNoClose()
+        {
+            string plan = TestData.UniqueName("Post");
+            TestData.Execute("INSERT INTO AuditPlan (AuditPlanName, AssortmentType) VALUES (@Name, 'A')", "@Name", plan);
+            TestData.Execute("INSERT INTO StockPoint (StockPointName, Type) SELECT @Name, 'S' WHERE NOT EXISTS (SELECT 1 FROM StockPoint WHERE Type = 'S')", "@Name", plan);
+            IStockAuditJournal journal = VeldeBex.Unity.Instance.Resolve<IStockAuditJournal>();
+            journal.New();
+            journal.AssignAuditPlan(plan);
+            journal.JournalName = plan;
+            journal.Save();
+            journal.ActivateJournal();
+            int closed = 0;
+            EventHandler<GlobalEventArgs> onClosed = (s, e) => closed++;
+            try
+            {
+                IStockAuditCount count = VeldeBex.Unity.Instance.Resolve<IStockAuditCount>();
+                count.New();
+                count.AssignAuditJournal(journal.Id);
+                count.AssignStockPoint(Convert.ToInt32(TestData.Read("SELECT min(Id) FROM StockPoint WHERE Type = 'S'")));
+                count.Save();
+                AuditCountItemPresentation screen = VeldeBex.Unity.Instance.Resolve<AuditCountItemPresentation>();
+                screen.Get(new FilterCriteria("AuditCountId = " + count.Id));
+                VeldeBex.ApplicationEventBroker.Instance.RegisterSubscriber("AuditCountClosed", onClosed);
+
+                Dialogs.HandleWhile(screen.Post, box => { }, DialogResult.No);
+
+                Assert.Equal(0, closed);
+                Assert.Equal("O", TestData.Read("SELECT Status FROM AuditCount WHERE Id = @Id", "@Id", count.Id));
+                screen.Dispose();
+            }
+            finally
+            {
+                VeldeBex.ApplicationEventBroker.Instance.UnregisterSubscriber("AuditCountClosed", onClosed);
                 TestData.Execute("UPDATE AuditJournal SET Status = 'C' WHERE Id = @Id", "@Id", journal.Id);
             }
         }

@@ -265,12 +265,12 @@ namespace IXLEDEX.StockAudit.UI.Presentation
                 // The count is only posted when the user answers Yes. No is the default button, so
                 // pressing Enter does not post.
                 _stockAuditCount.UpdateStatus("C");                
-            }
-            // Listeners are told the count closed whether or not the user confirmed the posting,
-            // as long as some action has been recorded.
-            if (_lastAction != null)
-            {
-                OnAuditCountClosed(this, new GlobalEventArgs(Id));
+                // Listeners are told the count closed only when the user confirmed the posting
+                // and some action has been recorded.
+                if (_lastAction != null)
+                {
+                    OnAuditCountClosed(this, new GlobalEventArgs(Id));
+                }
             }
         }
 

@@ -298,13 +298,13 @@ namespace IXLEDEX.StockAudit.UI.WinForm.Presentation
                 MessageBoxDefaultButton.Button2) == DialogResult.Yes)
             {
                 _stockAuditCount.Close();
-            }
 
-            // This depends only on _lastAction and not on the answer above, so subscribers are
-            // notified even when the user declined.
-            if (_lastAction != null)
-            {
-                OnAuditCountClosed(this, new GlobalEventArgs(Id));
+                // Subscribers are notified only when the count was closed on Yes and a count was
+                // loaded.
+                if (_lastAction != null)
+                {
+                    OnAuditCountClosed(this, new GlobalEventArgs(Id));
+                }
             }
         }
 
