@@ -258,6 +258,8 @@ namespace DevExpress.XtraPivotGrid
 
         public bool ShowFilterSeparatorBar { get; set; } = true;
 
+        public bool ShowGrandTotalsForSingleValues { get; set; }
+
         public bool ShowRowGrandTotalHeader { get; set; } = true;
 
         public bool ShowRowGrandTotals { get; set; } = true;

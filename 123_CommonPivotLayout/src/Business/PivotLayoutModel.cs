@@ -371,13 +371,12 @@ namespace Common.PivotLayout.Business
         {
             get
             {
-                // This reads the same grid option as ShowColumnTotalsForSingleValue, so setting
-                // either one changes both.
-                return this._pivotGrid.OptionsView.ShowCustomTotalsForSingleValues;
+                // This reads the grid's grand-totals-for-single-values option.
+                return this._pivotGrid.OptionsView.ShowGrandTotalsForSingleValues;
             }
             set
             {
-                this._pivotGrid.OptionsView.ShowCustomTotalsForSingleValues = value;
+                this._pivotGrid.OptionsView.ShowGrandTotalsForSingleValues = value;
                 this.OnPropertyChanged("ShowColumnGrandTotalsForSingleValue");
             }
         }
