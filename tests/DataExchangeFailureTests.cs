@@ -17,6 +17,10 @@ namespace NPOS.Tests
         public DataExchangeFailureTests()
         {
             TestData.LogInAsAdmin();
+            // Each case's session fails, and a failed session renames its log, named by the second it
+            // began in, to ..._Error.log, a name that a second failed session of the same second finds
+            // taken. A user's sessions lie further apart: the cases begin a second apart.
+            System.Threading.Thread.Sleep(1000);
         }
 
         [Fact]
