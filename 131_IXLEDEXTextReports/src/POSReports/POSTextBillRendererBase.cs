@@ -316,7 +316,6 @@ namespace IXLEDEX.TextReports.POSReports
         protected virtual void AddTotalAmountInWords(string as_TotAmt)
         {
             string lb_AmtIntoWords = "";
-            string lb_AmtIntoString = "";
             int li_LineNo = 0;
             int li_StartM40 = 0;
             int li_LengthM40 = 0;
@@ -333,28 +332,10 @@ namespace IXLEDEX.TextReports.POSReports
 
                         if (as_TotAmt.Length > 40 * i)
                         {
-                            if (i == 1)
-                            {
-                                li_LengthM40 = 40;
-
-                            }
-                            else
-                            {
-                                // From the second pass on, the length is also 40, starting where
-                                // the previous pass ended.
-                                li_LengthM40 = 40;
-
-                            }
+                            // Each pass writes 40 characters, starting where the previous pass ended.
+                            li_LengthM40 = 40;
                             lb_AmtIntoWords = as_TotAmt.Substring(li_StartM40, li_LengthM40); //Start 0 Length 40
                             WriteField(lb_AmtIntoWords, true);
-                            // A length over 40 also writes the 40 characters starting at 40 * i as
-                            // an extra line.
-                            if (li_LengthM40 > 40)
-                            {
-                                lb_AmtIntoString = as_TotAmt.Substring(40 * i, 40);
-                                WriteField(lb_AmtIntoString, true);
-
-                            }
                             li_StartM40 = 40 * i;
 
                         }

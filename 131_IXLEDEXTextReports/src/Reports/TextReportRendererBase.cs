@@ -318,14 +318,13 @@ namespace IXLEDEX.TextReports.Reports
         protected virtual void AddTotalAmountInWords(string as_TotAmt)
         {
             string lb_AmtIntoWords = "";
-            string lb_AmtIntoString = "";
             int li_LineNo = 0;
             int li_StartM40 = 0;
             int li_LengthM40 = 0;
 
             try
             {
-                li_LineNo = (as_TotAmt.Length / 40);
+                li_LineNo = ((as_TotAmt.Length + 39) / 40);
 
                 if (as_TotAmt.Length > 40)
                 {
@@ -335,26 +334,10 @@ namespace IXLEDEX.TextReports.Reports
 
                         if (as_TotAmt.Length > 40 * i)
                         {
-                            if (i == 1)
-                            {
-                                li_LengthM40 = 40;
-
-                            }
-                            else
-                            {
-                                // From the second pass on, the length is a fixed 40 as well.
-                                li_LengthM40 = 40;
-
-                            }
+                            // Each pass writes 40 characters; the next pass starts right after them.
+                            li_LengthM40 = 40;
                             lb_AmtIntoWords = as_TotAmt.Substring(li_StartM40, li_LengthM40); //Start 0 Length 40
                             WriteField(lb_AmtIntoWords, true);
-                            if (i == li_LineNo)
-                            {
-                                lb_AmtIntoString = as_TotAmt.Substring(40 * i);
-                                WriteField(lb_AmtIntoString, true);
-
-                            }
-                            // The next pass starts right after the block written in this pass.
                             li_StartM40 = 40 * i;
 
                         }
