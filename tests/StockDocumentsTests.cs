@@ -98,7 +98,7 @@ namespace NPOS.Tests
             }
             finally
             {
-                // The other cases read stock by their own document's id, which this receipt's id may equal.
+                // The other cases find the stock at these points as this receipt found it.
                 TestData.Execute("DELETE FROM Stock WHERE EntryId IN (SELECT Id FROM GRCDoc WHERE GRCAdviceDocId = @Id) AND EntryDocNo IN (SELECT DocNo FROM GRCDoc WHERE GRCAdviceDocId = @Id)", "@Id", advice);
             }
         }
@@ -173,7 +173,7 @@ namespace NPOS.Tests
             Assert.True(transfer.Post(true, out errors, out nonInventory));
 
             Assert.Equal(2, Convert.ToInt32(TestData.Read("SELECT count(*) FROM STFItem WHERE STFDocId = @Id", "@Id", transfer.STFId)));
-            Assert.Equal(6m, TestData.Read("SELECT sum(Qty) FROM Stock WHERE EntryId = @Id AND StockPointId = @Point", "@Id", transfer.STFId, "@Point", _godown));
+            Assert.Equal(6m, TestData.Read("SELECT sum(s.Qty) FROM Stock s JOIN STFDoc d ON d.Id = s.EntryId AND d.DocNo = s.EntryDocNo WHERE d.Id = @Id AND s.StockPointId = @Point", "@Id", transfer.STFId, "@Point", _godown));
         }
 
         [Fact]
