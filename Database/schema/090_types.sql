@@ -9,7 +9,7 @@
 -- code's own registrars list (which nothing calls at start) is at the end. ThrowOnFailure 0: a row whose
 -- assembly is not built is logged and skipped, and the rows after it still register.
 
--- 033_IXLEDEXSecurity (IXLEDEX.Security)
+-- IXLEDEX.Security
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.Security.INPOSModuleRightsReader', 'NPOS.Types', 'IXLEDEX.Security.Business.NPOSModuleRightsReader', 'IXLEDEX.Security', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.Security.INPOSSecurityDataAccess', 'NPOS.Types', 'IXLEDEX.Security.DataAccess.SQL.NPOSSecurityDataAccess', 'IXLEDEX.Security', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
@@ -17,34 +17,34 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
     ('VeldeBex.Security.IModuleRightsReader', 'VeldeBex', 'IXLEDEX.Security.Business.NPOSModuleRightsReader', 'IXLEDEX.Security', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Security.IParentChildDetectionService', 'VeldeBex', 'IXLEDEX.Security.Business.ParentChildDetector', 'IXLEDEX.Security', NULL, 'TRANSIENT', 0, 'NPOS', 'RegistrarNPOS names NPOS.Security.Business.ParentChildDetector');
 
--- 050_IXLEDEXPOSSessionManager (IXLEDEX.POSSessionManager)
+-- IXLEDEX.POSSessionManager
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('IXLEDEX.POSSessionManager.Business.IPOSSessionManagerModel', 'IXLEDEX.POSSessionManager', 'IXLEDEX.POSSessionManager.Business.POSSessionManagerModel', 'IXLEDEX.POSSessionManager', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('IXLEDEX.POSSessionManager.DataAccess.SQL.IPOSSessionManagerDataAccess', 'IXLEDEX.POSSessionManager', 'IXLEDEX.POSSessionManager.DataAccess.SQL.POSSessionManagerDataAccess', 'IXLEDEX.POSSessionManager', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 055_IXLEDEXCommon (IXLEDEX.Common)
+-- IXLEDEX.Common
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Security.IEncryptionProvider', 'VeldeBex', 'IXLEDEX.Common.NPOSEncryptionProvider', 'IXLEDEX.Common', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 086_IXLEDEXSQLDBManager (IXLEDEX.SQLDBManager)
+-- IXLEDEX.SQLDBManager
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('Common.Types.DataSync.IDXSyncCompletedHandler', 'Common.Types', 'IXLEDEX.SQLDBManager.Backup', 'IXLEDEX.SQLDBManager', NULL, 'TRANSIENT', 0, 'NPOS', 'RegistrarNPOS names NPOS.SQLDBManager.Backup');
 
--- 096_IXLEDEXSharedBusiness (IXLEDEX.SharedBusiness)
+-- IXLEDEX.SharedBusiness
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Types.Lookup.ILookupReader', 'VeldeBex.Types', 'IXLEDEX.SharedBusiness.Business.DocumentLookupReader', 'IXLEDEX.SharedBusiness', 'DocumentLookup', 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Types.Lookup.ILookupReader', 'VeldeBex.Types', 'IXLEDEX.SharedBusiness.Business.UnitOfMeasurementLookupReader', 'IXLEDEX.SharedBusiness', 'UOMLookup', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 124_IXLEDEXTerminal (IXLEDEX.Terminal)
+-- IXLEDEX.Terminal
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.Terminal.ITerminalDataAccess', 'NPOS.Types', 'IXLEDEX.Terminal.DataAccess.SQL.TerminalDataAccess', 'IXLEDEX.Terminal', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 130_IXLEDEXPOSTerminal (IXLEDEX.POS.Terminal)
+-- IXLEDEX.POS.Terminal
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('IXLEDEX.POS.Terminal.Business.ICurrentTerminal', 'IXLEDEX.POS.Terminal', 'IXLEDEX.POS.Terminal.Business.CurrentTerminalModel', 'IXLEDEX.POS.Terminal', NULL, 'CONTAINERCONTROLLED', 0, 'NPOS', NULL),
     ('IXLEDEX.POS.Terminal.DataAccess.ITerminalDataAccess', 'IXLEDEX.POS.Terminal', 'IXLEDEX.POS.Terminal.DataAccess.SQL.TerminalDataAccess', 'IXLEDEX.POS.Terminal', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 016_IXLEDEXReportUI (IXLEDEX.Report.UI)
+-- IXLEDEX.Report.UI
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Report.UI.BarcodeHistory', 'IXLEDEX.Report.UI', 'BarcodeHistoryView', 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Report.UI.DailySummary', 'IXLEDEX.Report.UI', 'DailySummaryReportView', 'TRANSIENT', 0, 'NPOS', NULL),
@@ -52,103 +52,103 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
     ('VeldeBex.Windows.Forms.CompositeUI.PresenterBase', 'VeldeBex.Windows.Forms', 'IXLEDEX.Report.UI.Presenter.CustomerOutStandingPresenter', 'IXLEDEX.Report.UI', 'CustomerOutStandingReport', 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Windows.Forms.CompositeUI.PresenterBase', 'VeldeBex.Windows.Forms', 'IXLEDEX.Report.UI.Presenter.TaxSummaryPresenter', 'IXLEDEX.Report.UI', 'TaxSummaryReport', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 080_VeldeBexLists (VeldeBex.Lists)
+-- VeldeBex.Lists
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Types.Lists.IFilterCriteriaBuilder', 'VeldeBex.Types', 'VeldeBex.Lists.Business.FilterCriteriaBuilderModel', 'VeldeBex.Lists', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 100_IXLEDEXReason (IXLEDEX.Reason)
+-- IXLEDEX.Reason
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.Reason.IReasonDataAccess', 'NPOS.Types', 'IXLEDEX.Reason.DataAccess.SQL.ReasonDataAccess', 'IXLEDEX.Reason', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.Reason.IReasonModel', 'NPOS.Types', 'IXLEDEX.Reason.Business.ReasonModel', 'IXLEDEX.Reason', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Types.Lookup.ILookupReader', 'VeldeBex.Types', 'IXLEDEX.Reason.Business.ReasonLookupReader', 'IXLEDEX.Reason', 'ReasonLookup', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 158_IXLEDEXReasonUIWinForm (IXLEDEX.Reason.UI.WinForm)
+-- IXLEDEX.Reason.UI.WinForm
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Reason.UI.WinForm.ReasonList', 'IXLEDEX.Reason.UI.WinForm', 'ReasonListView', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 039_IXLEDEXCharge (IXLEDEX.Charge)
+-- IXLEDEX.Charge
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.Charge.ICharge', 'NPOS.Types', 'IXLEDEX.Charge.Business.ChargeModel', 'IXLEDEX.Charge', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.Charge.IChargeDataAccess', 'NPOS.Types', 'IXLEDEX.Charge.DataAccess.SQL.ChargeDataAccess', 'IXLEDEX.Charge', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Types.Lookup.ILookupReader', 'VeldeBex.Types', 'IXLEDEX.Charge.Business.ChargeLookupReader', 'IXLEDEX.Charge', 'ChargeLookup', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 139_IXLEDEXChargeUIWinForm (IXLEDEX.Charge.UI.WinForm)
+-- IXLEDEX.Charge.UI.WinForm
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Charge.UI.WinForm.ChargeList', 'IXLEDEX.Charge.UI.WinForm', 'ChargeListView', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 071_IXLEDEXCurrency (IXLEDEX.Currency)
+-- IXLEDEX.Currency
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.Currency.ICurrencyDataAccess', 'NPOS.Types', 'IXLEDEX.Currency.DataAccess.SQL.CurrencyDataAccess', 'IXLEDEX.Currency', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.Currency.ICurrencyModel', 'NPOS.Types', 'IXLEDEX.Currency.Business.CurrencyModel', 'IXLEDEX.Currency', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 043_IXLEDEXSalesPerson (IXLEDEX.SalesPerson)
+-- IXLEDEX.SalesPerson
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.SalesPerson.ISalesPersonDataAccess', 'NPOS.Types', 'IXLEDEX.SalesPerson.DataAccess.SQL.SalesPersonDataAccess', 'IXLEDEX.SalesPerson', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Types.Lookup.ILookupReader', 'VeldeBex.Types', 'IXLEDEX.SalesPerson.Business.SalesPersonLookupReader', 'IXLEDEX.SalesPerson', 'SalesPersonLookup', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 160_IXLEDEXSalesPersonUIWinForm (IXLEDEX.SalesPerson.UI.WinForm)
+-- IXLEDEX.SalesPerson.UI.WinForm
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.SalesPerson.UI.WinForm.SalesPersonList', 'IXLEDEX.SalesPerson.UI.WinForm', 'SalesPersonListView', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 031_IXLEDEXMOP (IXLEDEX.MOP)
+-- IXLEDEX.MOP
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.MOP.IMOPDataAccess', 'NPOS.Types', 'IXLEDEX.MOP.DataAccess.SQL.MOPDataAccess', 'IXLEDEX.MOP', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.MOP.IMOPModel', 'NPOS.Types', 'IXLEDEX.MOP.Business.MOPModel', 'IXLEDEX.MOP', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 051_IXLEDEXLocalVAT (IXLEDEX.LocalVAT)
+-- IXLEDEX.LocalVAT
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.LocalVAT.ILocalVAT', 'NPOS.Types', 'IXLEDEX.LocalVAT.Business.LocalVATModel', 'IXLEDEX.LocalVAT', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.LocalVAT.ILocalVATDataAccess', 'NPOS.Types', 'IXLEDEX.LocalVAT.DataAccess.SQL.LocalVATDataAccess', 'IXLEDEX.LocalVAT', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 150_IXLEDEXLocalVATUIWinForm (IXLEDEX.LocalVAT.UI.WinForm)
+-- IXLEDEX.LocalVAT.UI.WinForm
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.LocalVAT.UI.WinForm.LocalVATList', 'IXLEDEX.LocalVAT.UI.WinForm', 'VATListView', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 098_IXLEDEXDiscount (IXLEDEX.Discount)
+-- IXLEDEX.Discount
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.Discount.IDiscountDataAccess', 'NPOS.Types', 'IXLEDEX.Discount.DataAccess.SQL.DiscountDataAccess', 'IXLEDEX.Discount', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Types.Lookup.ILookupReader', 'VeldeBex.Types', 'IXLEDEX.Discount.Business.DiscountLookupReader', 'IXLEDEX.Discount', 'DiscountLookup', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 035_IXLEDEXDocNumberingScheme (IXLEDEX.DocNumberingScheme)
+-- IXLEDEX.DocNumberingScheme
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.DocNumberingScheme.IDocNumberingScheme', 'NPOS.Types', 'IXLEDEX.DocNumberingScheme.Business.DocNumberingSchemeModel', 'IXLEDEX.DocNumberingScheme', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.DocNumberingScheme.IDocNumberingSchemeDataAccess', 'NPOS.Types', 'IXLEDEX.DocNumberingScheme.DataAccess.SQL.DocNumberingSchemeDataAccess', 'IXLEDEX.DocNumberingScheme', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Types.Lookup.ILookupReader', 'VeldeBex.Types', 'IXLEDEX.DocNumberingScheme.Business.DocNumberingSchemeLookupReader', 'IXLEDEX.DocNumberingScheme', 'DocNumberingSchemeLookup', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 066_IXLEDEXDocNumbering (IXLEDEX.DocNumbering)
+-- IXLEDEX.DocNumbering
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.DocNumbering.IDocNumberGenerator', 'NPOS.Types', 'IXLEDEX.DocNumbering.Business.DocNumberGenerator', 'IXLEDEX.DocNumbering', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 143_IXLEDEXDocNumberingSchemeUIWinFo (IXLEDEX.DocNumberingScheme.UI.WinForm)
+-- IXLEDEX.DocNumberingScheme.UI.WinForm
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.DocNumberingScheme.UI.WinForm.DocNumberingSchemeList', 'IXLEDEX.DocNumberingScheme.UI.WinForm', 'DocumentNumberingSchemeListView', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 036_IXLEDEXStockPoint (IXLEDEX.StockPoint)
+-- IXLEDEX.StockPoint
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.StockPoint.IStockPointDataAccess', 'NPOS.Types', 'IXLEDEX.StockPoint.DataAccess.SQL.StockPointDataAccess', 'IXLEDEX.StockPoint', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.StockPoint.IStockPointModel', 'NPOS.Types', 'IXLEDEX.StockPoint.Business.StockPointModel', 'IXLEDEX.StockPoint', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Types.Lookup.ILookupReader', 'VeldeBex.Types', 'IXLEDEX.StockPoint.Business.StockPointLookupReader', 'IXLEDEX.StockPoint', 'StockPointLookup', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 001_CommonAlertsUIWinForm (Common.Alerts.UI.WinForm)
+-- Common.Alerts.UI.WinForm
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'Common.Alerts.UI.WinForm.AlertUI', 'Common.Alerts.UI.WinForm', 'Alerts', 'TRANSIENT', 0, 'NPOS', 'RegistrarNPOS names Common.Alerts.UI.AlertUI');
 
--- 002_CommonDataExchangeDashboardUIWin (Common.DataExchangeDashboard.UI.WinForm)
+-- Common.DataExchangeDashboard.UI.WinForm
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'Common.DataExchangeDashboard.UI.WinForm.DataExchangeDashboard', 'Common.DataExchangeDashboard.UI.WinForm', 'DataExchange', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 003_CommonItemSelection (Common.ItemSelection)
+-- Common.ItemSelection
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('Common.Types.ItemSelection.IItemSelectionDataAccess', 'Common.Types', 'Common.ItemSelection.DataAccess.SQL.ItemSelectionDataAccess', 'Common.ItemSelection', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Types.Lookup.ILookupReader', 'VeldeBex.Types', 'Common.ItemSelection.Business.TaxNameLookupReader', 'Common.ItemSelection', 'TaxNameLookup', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 012_IXLEDEXItemMaster (IXLEDEX.ItemMaster)
+-- IXLEDEX.ItemMaster
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.ItemMaster.IItemMasterModel', 'NPOS.Types', 'IXLEDEX.ItemMaster.Business.ItemMasterModel', 'IXLEDEX.ItemMaster', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.ICacheLoader', 'VeldeBex', 'IXLEDEX.ItemMaster.Business.POSItemListCacheLoader', 'IXLEDEX.ItemMaster', 'ItemCache', 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Types.Lookup.ILookupReader', 'VeldeBex.Types', 'IXLEDEX.ItemMaster.Business.ItemLookupReader', 'IXLEDEX.ItemMaster', 'ItemLookup', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 022_IXLEDEXStockAudit (IXLEDEX.StockAudit)
+-- IXLEDEX.StockAudit
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.StockAudit.IOpenJournalAssortments', 'NPOS.Types', 'IXLEDEX.StockAudit.Business.OpenJournalAssortments', 'IXLEDEX.StockAudit', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.StockAudit.IStockAuditDataAccess', 'NPOS.Types', 'IXLEDEX.StockAudit.DataAccess.SQL.StockAuditDataAccess', 'IXLEDEX.StockAudit', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
@@ -156,70 +156,70 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
     ('NPOS.Types.StockAudit.IStockAuditPlanDataAccess', 'NPOS.Types', 'IXLEDEX.StockAudit.DataAccess.SQL.StockAuditPlanDataAccess', 'IXLEDEX.StockAudit', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Types.Lookup.ILookupReader', 'VeldeBex.Types', 'IXLEDEX.StockAudit.Business.AuditJournalLookupReader', 'IXLEDEX.StockAudit', 'AuditJournalLookup', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 024_IXLEDEXGoodReturnUI (IXLEDEX.GoodReturn.UI)
+-- IXLEDEX.GoodReturn.UI
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.GoodReturn.UI.GoodReturnList', 'IXLEDEX.GoodReturn.UI', 'GRTListView', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 026_IXLEDEXDepRefBillBusiness (IXLEDEX.DepRefBill.Business)
+-- IXLEDEX.DepRefBill.Business
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.DepRefBill.IDepRefBillDataAccess', 'NPOS.Types', 'IXLEDEX.DepRefBill.DataAccess.SQL.DepRefBillDataAccess', 'IXLEDEX.DepRefBill.Business', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.DepRefBill.IDepositBillBackOffice', 'NPOS.Types', 'IXLEDEX.DepRefBill.Business.DepositBillBackOffice', 'IXLEDEX.DepRefBill.Business', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.DepRefBill.IDepositBillPOS', 'NPOS.Types', 'IXLEDEX.DepRefBill.Business.DepositBillPOS', 'IXLEDEX.DepRefBill.Business', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.DepRefBill.IRefundBillBackOffice', 'NPOS.Types', 'IXLEDEX.DepRefBill.Business.RefundBillBackOffice', 'IXLEDEX.DepRefBill.Business', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 030_IXLEDEXBarcodePrinting (IXLEDEX.BarcodePrinting)
+-- IXLEDEX.BarcodePrinting
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.BarcodePrinting.IBarcodePrintingModel', 'NPOS.Types', 'IXLEDEX.BarcodePrinting.Business.BarcodePrintingModel', 'IXLEDEX.BarcodePrinting', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.DataAccess.IBarcodePrintingDataAccess', 'NPOS.Types', 'IXLEDEX.BarcodePrinting.DataAccess.SQL.BarcodePrintingDataAccess', 'IXLEDEX.BarcodePrinting', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 041_IXLEDEXPromotion (IXLEDEX.Promotion)
+-- IXLEDEX.Promotion
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.Promotion.IPromotion', 'NPOS.Types', 'IXLEDEX.Promotion.Business.PromotionModel', 'IXLEDEX.Promotion', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.Promotion.IPromotionDataAccess', 'NPOS.Types', 'IXLEDEX.Promotion.DataAccess.SQL.PromotionDataAccess', 'IXLEDEX.Promotion', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 110_IXLEDEXPromotionUI (IXLEDEX.Promotion.UI)
+-- IXLEDEX.Promotion.UI
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Promotion.UI.ApplicablePromoList', 'IXLEDEX.Promotion.UI', 'ApplicablePromoListView', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 042_IXLEDEXGiftVoucher (IXLEDEX.GiftVoucher)
+-- IXLEDEX.GiftVoucher
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.GiftVoucher.IGVBill', 'NPOS.Types', 'IXLEDEX.GiftVoucher.Business.GVBillModel', 'IXLEDEX.GiftVoucher', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.GiftVoucher.IGVBillDataAccess', 'NPOS.Types', 'IXLEDEX.GiftVoucher.DataAccess.SQL.GVBillDataAccess', 'IXLEDEX.GiftVoucher', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 047_CommonReportLayout (Common.ReportLayout)
+-- Common.ReportLayout
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('Common.Types.ReportLayout.IReportLayout', 'Common.Types', 'Common.ReportLayout.Business.ReportLayoutModel', 'Common.ReportLayout', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('Common.Types.ReportLayout.IReportLayoutDataAccess', 'Common.Types', 'Common.ReportLayout.DataAccess.SQL.ReportLayoutDataAccess', 'Common.ReportLayout', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 056_CommonLookups (Common.Lookups)
+-- Common.Lookups
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('Common.Types.Lookups.ILookupDataAccess', 'Common.Types', 'Common.Lookups.DataAccess.SQL.LookupDataAccess', 'Common.Lookups', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 057_IXLEDEXPurchaseBusiness (IXLEDEX.Purchase.Business)
+-- IXLEDEX.Purchase.Business
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.Purchase.IPurchaseDocumentViewModel', 'NPOS.Types', 'IXLEDEX.Purchase.Business.PurchaseDocumentViewModel', 'IXLEDEX.Purchase.Business', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.Purchase.IPurchaseReturnDocumentViewModel', 'NPOS.Types', 'IXLEDEX.Purchase.Business.PurchaseReturnDocumentViewModel', 'IXLEDEX.Purchase.Business', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 062_IXLEDEXCustomer (IXLEDEX.Customer)
+-- IXLEDEX.Customer
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.Customer.ICustomer', 'NPOS.Types', 'IXLEDEX.Customer.Business.CustomerModel', 'IXLEDEX.Customer', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.Customer.ICustomerDataAccess', 'NPOS.Types', 'IXLEDEX.Customer.DataAccess.SQL.CustomerDataAccess', 'IXLEDEX.Customer', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Types.Lookup.ILookupReader', 'VeldeBex.Types', 'IXLEDEX.Customer.Business.CardLookupReader', 'IXLEDEX.Customer', 'CardLookup', 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Types.Lookup.ILookupReader', 'VeldeBex.Types', 'IXLEDEX.Customer.Business.CustomerLookupReader', 'IXLEDEX.Customer', 'CustomerLookup', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 073_IXLEDEXStockPointTransfer (IXLEDEX.StockPointTransfer)
+-- IXLEDEX.StockPointTransfer
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.StockPointTransfer.IStockPointTransferDataAccess', 'NPOS.Types', 'IXLEDEX.StockPointTransfer.DataAccess.SQL.StockPointTransferDataAccess', 'IXLEDEX.StockPointTransfer', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 074_IXLEDEXPaymentDropUI (IXLEDEX.PaymentDrop.UI)
+-- IXLEDEX.PaymentDrop.UI
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.PaymentDrop.UI.PayDropList', 'IXLEDEX.PaymentDrop.UI', 'PayDropList', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 068_IXLEDEXPayInPayOutUI (IXLEDEX.PayInPayOut.UI)
+-- IXLEDEX.PayInPayOut.UI
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.PayInPayOut.UI.BelroZaInOutList', 'IXLEDEX.PayInPayOut.UI', 'BelroZaInOutList', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 076_IXLEDEXReporting (IXLEDEX.Reporting)
+-- IXLEDEX.Reporting
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.Reporting.IReportingModel', 'NPOS.Types', 'IXLEDEX.Reporting.ReportingModel', 'IXLEDEX.Reporting', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Reporting.IReportDataService', 'VeldeBex', 'IXLEDEX.Reporting.Services.BelroZaDropDataService', 'IXLEDEX.Reporting', 'BelroZaDropReport', 'TRANSIENT', 0, 'NPOS', NULL),
@@ -244,32 +244,32 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
     ('VeldeBex.Reporting.IReportDataService', 'VeldeBex', 'IXLEDEX.Reporting.Services.SPTReportDataServices', 'IXLEDEX.Reporting', 'StockPointTransferReport', 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Reporting.IReportDataService', 'VeldeBex', 'IXLEDEX.Reporting.Services.TaxSummaryReportDataService', 'IXLEDEX.Reporting', 'TaxSummaryReport', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 077_IXLEDEXMyStore (IXLEDEX.MyStore)
+-- IXLEDEX.MyStore
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.MyStore.IMyStoreDataAccess', 'NPOS.Types', 'IXLEDEX.MyStore.DataAccess.SQL.MyStoreDataAccess', 'IXLEDEX.MyStore', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Types.Lookup.ILookupReader', 'VeldeBex.Types', 'IXLEDEX.MyStore.Business.ReplenishmentSourceLookupReader', 'IXLEDEX.MyStore', 'ReplenishmentSourceLookup', 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.MyStore.IMyStore', 'NPOS.Types', 'IXLEDEX.MyStore.Business.MyStoreModel', 'IXLEDEX.MyStore', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 088_IXLEDEXMyStoreUIPresentation (IXLEDEX.MyStore.UI.Presentation)
+-- IXLEDEX.MyStore.UI.Presentation
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.MyStore.UI.Presentation.MyStoreView', 'IXLEDEX.MyStore.UI.Presentation', 'MyStoreView', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 081_IXLEDEXPayInPayOut (IXLEDEX.PayInPayOut)
+-- IXLEDEX.PayInPayOut
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.PayInPayOut.IPayInPayOut', 'NPOS.Types', 'IXLEDEX.PayInPayOut.Business.PayInPayOutBase', 'IXLEDEX.PayInPayOut', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.PayInPayOut.IPayInPayOutBackOffice', 'NPOS.Types', 'IXLEDEX.PayInPayOut.Business.PayInPayOutBackOffice', 'IXLEDEX.PayInPayOut', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.PayInPayOut.IPayInPayOutDataAccess', 'NPOS.Types', 'IXLEDEX.PayInPayOut.DataAccess.PayInPayOutDataAccess', 'IXLEDEX.PayInPayOut', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.PayInPayOut.IPayInPayOutPOS', 'NPOS.Types', 'IXLEDEX.PayInPayOut.Business.PayInPayOutPOS', 'IXLEDEX.PayInPayOut', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 082_IXLEDEXSettlement (IXLEDEX.Settlement)
+-- IXLEDEX.Settlement
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.Settlement.ISettlementDataAccess', 'NPOS.Types', 'IXLEDEX.Settlement.DataAccess.SQL.SettlementDataAccess', 'IXLEDEX.Settlement', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 083_CommonReportLayoutUI (Common.ReportLayout.UI)
+-- Common.ReportLayout.UI
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'Common.ReportLayout.UI.ReportLayoutList', 'Common.ReportLayout.UI', 'ReportLayoutListView', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 084_IXLEDEXDataSyncEventHandler (IXLEDEX.DataSync.EventHandler)
+-- IXLEDEX.DataSync.EventHandler
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('Common.Types.DataSync.IDXEventPublishedHandler', 'Common.Types', 'IXLEDEX.DataSync.EventHandler.Business.DXEventPublishedHandler', 'IXLEDEX.DataSync.EventHandler', NULL, 'TRANSIENT', 0, 'NPOS', 'RegistrarNPOS names NPOS.DataSync.EventHandler.Business.DXEventPublishedHandler'),
     ('NPOS.Types.DataSync.IDataSyncEventHandlerDataAccess', 'NPOS.Types', 'IXLEDEX.DataSync.EventHandler.DataAccess.SQL.DataSyncEventHandlerDataAccess', 'IXLEDEX.DataSync.EventHandler', NULL, 'TRANSIENT', 0, 'NPOS', 'RegistrarNPOS names NPOS.DataSync.EventHandler.DataAccess.SQL.DataSyncEventHandlerDataAccess'),
@@ -322,18 +322,18 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
     ('Common.Types.DataSync.IDXEventHandler', 'Common.Types', 'IXLEDEX.DataSync.EventHandler.Business.DXVATAssignHandler', 'IXLEDEX.DataSync.EventHandler', 'VATASSIGN', 'TRANSIENT', 0, 'NPOS', 'RegistrarNPOS names NPOS.DataSync.EventHandler.Business.DXVATAssignHandler'),
     ('Common.Types.DataSync.IDXEventHandler', 'Common.Types', 'IXLEDEX.DataSync.EventHandler.Business.DXVATChangeHandler', 'IXLEDEX.DataSync.EventHandler', 'VATCHANGE', 'TRANSIENT', 0, 'NPOS', 'RegistrarNPOS names NPOS.DataSync.EventHandler.Business.DXVATChangeHandler');
 
--- 085_IXLEDEXTerminalUI (IXLEDEX.Terminal.UI)
+-- IXLEDEX.Terminal.UI
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Terminal.UI.TerminalUI', 'IXLEDEX.Terminal.UI', 'TerminalView', 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Terminal.UI.POSSettingView', 'IXLEDEX.Terminal.UI', 'POSSettingView', 'TRANSIENT', 0, 'NPOS', 'Back Office POS Setting: this machine''s terminal screen');
 
--- 092_IXLEDEXGoodReceive (IXLEDEX.GoodReceive)
+-- IXLEDEX.GoodReceive
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.GoodReceive.IGoodReceive', 'NPOS.Types', 'IXLEDEX.GoodReceive.Business.GoodReceiveModel', 'IXLEDEX.GoodReceive', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Types.Lookup.ILookupReader', 'VeldeBex.Types', 'IXLEDEX.GoodReceive.Business.UnreconciledAdviceItemLookupReader', 'IXLEDEX.GoodReceive', 'UnreconciledAdviceItemLookup', 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Types.Lookup.ILookupReader', 'VeldeBex.Types', 'IXLEDEX.GoodReceive.Business.UnreconciledAdvicePacketLookupReader', 'IXLEDEX.GoodReceive', 'UnreconciledAdvicePacketLookup', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 093_IXLEDEXPOSInvoice (IXLEDEX.POS.Invoice)
+-- IXLEDEX.POS.Invoice
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('IXLEDEX.POS.Invoice.Business.IInvoice', 'IXLEDEX.POS.Invoice', 'IXLEDEX.POS.Invoice.Business.InvoiceModel', 'IXLEDEX.POS.Invoice', NULL, 'CONTAINERCONTROLLED', 0, 'NPOS', NULL),
     ('IXLEDEX.POS.Invoice.Business.IPOSCustomer', 'IXLEDEX.POS.Invoice', 'IXLEDEX.POS.Invoice.Business.POSCustomer', 'IXLEDEX.POS.Invoice', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
@@ -341,26 +341,26 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
     ('IXLEDEX.POS.Invoice.DataAccess.IPOSCustomerDataAccess', 'IXLEDEX.POS.Invoice', 'IXLEDEX.POS.Invoice.DataAccess.SQL.POSCustomerDataAccess', 'IXLEDEX.POS.Invoice', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Types.Lookup.ILookupReader', 'VeldeBex.Types', 'IXLEDEX.POS.Invoice.Business.POSLPCardLookupReader', 'IXLEDEX.POS.Invoice', 'POSCardLookup', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 094_IXLEDEXSMSNotification (IXLEDEX.SMSNotification)
+-- IXLEDEX.SMSNotification
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.CompositeUI.PresenterBase', 'VeldeBex.Windows.Forms', 'IXLEDEX.SMSNotification.UI.Presenter.SMSNotificationPresenter', 'IXLEDEX.SMSNotification', 'SMSNotification', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 103_IXLEDEXGoodReturn (IXLEDEX.GoodReturn)
+-- IXLEDEX.GoodReturn
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.GoodReturn.IGoodReturn', 'NPOS.Types', 'IXLEDEX.GoodReturn.Business.GoodReturnModel', 'IXLEDEX.GoodReturn', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.GoodReturn.IGoodReturnDataAccess', 'NPOS.Types', 'IXLEDEX.GoodReturn.DataAccess.SQL.GoodReturnDataAccess', 'IXLEDEX.GoodReturn', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 104_IXLEDEXPOSInvoiceUI (IXLEDEX.POS.Invoice.UI)
+-- IXLEDEX.POS.Invoice.UI
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.POS.Invoice.UI.Invoice', 'IXLEDEX.POS.Invoice.UI', 'POS', 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.POS.Invoice.UI.Invoice', 'IXLEDEX.POS.Invoice.UI', 'DELIVERYSLIP', 'TRANSIENT', 0, 'NPOS', 'the invoice screen on a delivery slip till (its task pad for slips)'),
     ('IXLEDEX.POS.Invoice.UI.Presentation.InvoicePresentation', 'IXLEDEX.POS.Invoice.UI', 'IXLEDEX.POS.Invoice.UI.Presentation.InvoicePresentation', 'IXLEDEX.POS.Invoice.UI', NULL, 'CONTAINERCONTROLLED', 0, 'NPOS', 'one presentation for the invoice screen and its action panels');
 
--- 108_IXLEDEXItemPriceMgmt (IXLEDEX.ItemPriceMgmt)
+-- IXLEDEX.ItemPriceMgmt
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Types.Lookup.ILookupReader', 'VeldeBex.Types', 'IXLEDEX.ItemPriceMgmt.Business.MultiPriceItemLookupReader', 'IXLEDEX.ItemPriceMgmt', 'MultiPriceItemLookup', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 109_IXLEDEXReport (IXLEDEX.Report)
+-- IXLEDEX.Report
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('Common.Types.Analytics.IAnalysisReportModel', 'Common.Types', 'IXLEDEX.Report.Business.AnalysisReportModel', 'IXLEDEX.Report', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.Analytics.IAnalysisReportDataAccess', 'NPOS.Types', 'IXLEDEX.Report.DataAccess.SQL.AnalysisReportDataAccess', 'IXLEDEX.Report', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
@@ -370,35 +370,35 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
     ('NPOS.Types.Report.IPOSReportDataAccess', 'NPOS.Types', 'IXLEDEX.Report.DataAccess.SQL.POSReportDataAccess', 'IXLEDEX.Report', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.Report.POS.IPOSReportModel', 'NPOS.Types', 'IXLEDEX.Report.Business.POSReportModel', 'IXLEDEX.Report', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 113_IXLEDEXPTCBill (IXLEDEX.PTCBill)
+-- IXLEDEX.PTCBill
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.PettyCash.IPTCBillDataAccess', 'NPOS.Types', 'IXLEDEX.PTCBill.DataAccess.SQL.PTCBillDataAccess', 'IXLEDEX.PTCBill', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.PettyCash.IPTCBillModel', 'NPOS.Types', 'IXLEDEX.PTCBill.Business.PTCBillModel', 'IXLEDEX.PTCBill', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Types.Lookup.ILookupReader', 'VeldeBex.Types', 'IXLEDEX.PTCBill.Business.PTCHeaderLookupReader', 'IXLEDEX.PTCBill', 'PTCHeadLookup', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 114_IXLEDEXPurchaseUI (IXLEDEX.Purchase.UI)
+-- IXLEDEX.Purchase.UI
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Purchase.UI.PurchaseDocumentList', 'IXLEDEX.Purchase.UI', 'PurchaseDocumentList', 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Purchase.UI.PurchaseReturnDocumentList', 'IXLEDEX.Purchase.UI', 'PurchaseReturnDocumentList', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 122_IXLEDEXDataAccessSQL (IXLEDEX.DataAccess.SQL)
+-- IXLEDEX.DataAccess.SQL
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.DataAccess.IMasterDataAccess', 'NPOS.Types', 'IXLEDEX.DataAccess.SQL.MasterDataAccess', 'IXLEDEX.DataAccess.SQL', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.DataAccess.ITransactionDataAccess', 'NPOS.Types', 'IXLEDEX.DataAccess.SQL.TransactionDataAccess', 'IXLEDEX.DataAccess.SQL', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 115_CommonPivotLayoutUI (Common.PivotLayout.UI)
+-- Common.PivotLayout.UI
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'Common.PivotLayout.UI.PivotLayoutList', 'Common.PivotLayout.UI', 'PivotLayoutList', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 119_IXLEDEXGoodReceiveAdvice (IXLEDEX.GoodReceiveAdvice)
+-- IXLEDEX.GoodReceiveAdvice
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Types.Lookup.ILookupReader', 'VeldeBex.Types', 'IXLEDEX.GoodReceiveAdvice.Business.GoodReceiveAdviceLookupReader', 'IXLEDEX.GoodReceiveAdvice', 'GRAdviceLookup', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 121_IXLEDEXDepRefBillUI (IXLEDEX.DepRefBill.UI)
+-- IXLEDEX.DepRefBill.UI
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.DepRefBill.UI.DepRefBillList', 'IXLEDEX.DepRefBill.UI', 'DepRefBillList', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 123_CommonPivotLayout (Common.PivotLayout)
+-- Common.PivotLayout
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('Common.Types.Analytics.IAssortmentCreationDataAccess', 'Common.Types', 'Common.PivotLayout.DataAccess.SQL.AssortmentCreationDataAccess', 'Common.PivotLayout', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('Common.Types.Analytics.IAssortmentCreationModel', 'Common.Types', 'Common.PivotLayout.Business.AssortmentCreationModel', 'Common.PivotLayout', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
@@ -409,54 +409,54 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
     ('Common.Types.Analytics.IPivotLayout', 'Common.Types', 'Common.PivotLayout.Business.PivotLayoutModel', 'Common.PivotLayout', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('Common.Types.Analytics.IPivotLayoutDataAccess', 'Common.Types', 'Common.PivotLayout.DataAccess.SQL.PivotLayoutDataAccess', 'Common.PivotLayout', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 125_IXLEDEXPOSBillModification (IXLEDEX.POSBillModification)
+-- IXLEDEX.POSBillModification
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.POSBillModification.IPOSBillModificationDataAccess', 'NPOS.Types', 'IXLEDEX.POSBillModification.DataAccess.SQL.POSBillModificationDataAccess', 'IXLEDEX.POSBillModification', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.POSBillModification.IPOSBillModificationModel', 'NPOS.Types', 'IXLEDEX.POSBillModification.Business.POSBillModificationModel', 'IXLEDEX.POSBillModification', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 126_IXLEDEXPacket (IXLEDEX.Packet)
+-- IXLEDEX.Packet
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.Packet.IPacket', 'NPOS.Types', 'IXLEDEX.Packet.Business.PacketModel', 'IXLEDEX.Packet', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.Packet.IPacketDataAccess', 'NPOS.Types', 'IXLEDEX.Packet.DataAccess.SQL.PacketDataAccess', 'IXLEDEX.Packet', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 063_IXLEDEXPacketUI (IXLEDEX.Packet.UI; 151 IXLEDEX.Packet.UI.WinForm is an older copy)
+-- IXLEDEX.Packet.UI (IXLEDEX.Packet.UI; 151 IXLEDEX.Packet.UI.WinForm is an older copy)
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Packet.UI.PacketList', 'IXLEDEX.Packet.UI', 'PacketList', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 129_IXLEDEXPOSOrder (IXLEDEX.POSOrder)
+-- IXLEDEX.POSOrder
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('NPOS.Types.POSOrder.IPOSOrder', 'NPOS.Types', 'IXLEDEX.POSOrder.Business.POSOrderModel', 'IXLEDEX.POSOrder', NULL, 'TRANSIENT', 0, 'NPOS', NULL),
     ('NPOS.Types.POSOrder.IPOSOrderDataAccess', 'NPOS.Types', 'IXLEDEX.POSOrder.DataAccess.SQL.POSOrderDataAccess', 'IXLEDEX.POSOrder', NULL, 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 135_IXLEDEX (IXLEDEX.GiftVoucher.UI)
+-- IXLEDEX.GiftVoucher.UI
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.CompositeUI.PresenterBase', 'VeldeBex.Windows.Forms', 'IXLEDEX.GiftVoucher.UI.Presenter.GVRevertPresenter', 'IXLEDEX.GiftVoucher.UI', 'GVRevert', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 138_IXLEDEXBarcodePrintingUIWinForm (IXLEDEX.BarcodePrinting.UI.WinForm)
+-- IXLEDEX.BarcodePrinting.UI.WinForm
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.CompositeUI.PresenterBase', 'VeldeBex.Windows.Forms', 'IXLEDEX.BarcodePrinting.UI.WinForm.Presenter.BarcodePrintingPresenter', 'IXLEDEX.BarcodePrinting.UI.WinForm', 'BarcodePrinting', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 141_IXLEDEXCustomerUIWinForm (IXLEDEX.Customer.UI.WinForm)
+-- IXLEDEX.Customer.UI.WinForm
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Customer.UI.WinForm.CustomerList', 'IXLEDEX.Customer.UI.WinForm', 'CustomerListView', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 144_IXLEDEXGiftVoucherUIWinForm (IXLEDEX.GiftVoucher.UI.WinForm)
+-- IXLEDEX.GiftVoucher.UI.WinForm
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.GiftVoucher.UI.WinForm.GVBillList', 'IXLEDEX.GiftVoucher.UI.WinForm', 'GVBillView', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 148_IXLEDEXItemMasterUIWinForm (IXLEDEX.ItemMaster.UI.WinForm)
+-- IXLEDEX.ItemMaster.UI.WinForm
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.ItemMaster.UI.WinForm.ItemMasterListUI', 'IXLEDEX.ItemMaster.UI.WinForm', 'ItemMasterListView', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 149_IXLEDEXItemPriceMgmtUIWinForm (IXLEDEX.ItemPriceMgmt.UI.WinForm)
+-- IXLEDEX.ItemPriceMgmt.UI.WinForm
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.ItemPriceMgmt.UI.WinForm.ItemPriceMgmtUI', 'IXLEDEX.ItemPriceMgmt.UI.WinForm', 'ItemPriceView', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 156_IXLEDEXPTCBillUIWinForm (IXLEDEX.PTCBill.UI.WinForm)
+-- IXLEDEX.PTCBill.UI.WinForm
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.PTCBill.UI.WinForm.PTCBillList', 'IXLEDEX.PTCBill.UI.WinForm', 'PTCBillList', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 159_IXLEDEXReportUIWinForm (IXLEDEX.Report.UI.WinForm)
+-- IXLEDEX.Report.UI.WinForm
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Report.UI.WinForm.BillRegister', 'IXLEDEX.Report.UI.WinForm', 'BillRegisterView', 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Report.UI.WinForm.DrawerSummary', 'IXLEDEX.Report.UI.WinForm', 'DrawerSummaryReportView', 'TRANSIENT', 0, 'NPOS', NULL),
@@ -464,13 +464,13 @@ INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAsse
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Report.UI.WinForm.SaleStock', 'IXLEDEX.Report.UI.WinForm', 'SaleStockReportView', 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.Report.UI.WinForm.StorePerformance', 'IXLEDEX.Report.UI.WinForm', 'StorePerformanceView', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 163_IXLEDEXStockAuditUIWinForm (IXLEDEX.StockAudit.UI.WinForm)
+-- IXLEDEX.StockAudit.UI.WinForm
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.StockAudit.UI.WinForm.StockAuditPlanList', 'IXLEDEX.StockAudit.UI.WinForm', 'AuditPlanList', 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.StockAudit.UI.WinForm.AuditJournalList', 'IXLEDEX.StockAudit.UI.WinForm', 'StockAuditJournalListView', 'TRANSIENT', 0, 'NPOS', NULL),
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.StockAudit.UI.WinForm.AuditCountList', 'IXLEDEX.StockAudit.UI.WinForm', 'AuditCountListView', 'TRANSIENT', 0, 'NPOS', NULL);
 
--- 165_IXLEDEXStockPointTransferUIWinFo (IXLEDEX.StockPointTransfer.UI.WinForm)
+-- IXLEDEX.StockPointTransfer.UI.WinForm
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES
     ('VeldeBex.Windows.Forms.Composite.ViewPart', 'VeldeBex.Windows.Forms', 'IXLEDEX.StockPointTransfer.UI.WinForm.StockPointTransferList', 'IXLEDEX.StockPointTransfer.UI.WinForm', 'STFListView', 'TRANSIENT', 0, 'NPOS', NULL);
 
