@@ -1488,9 +1488,9 @@ namespace IXLEDEX.Common
                     result.TryGetValue("status", out object status);
                     result.TryGetValue("data", out object error);
                     string Status = Convert.ToString(status);
-                    // Reads the data field of the reply. ushhh is not used in the rest of the
+                    // Reads the data field of the reply. data is not used in the rest of the
                     // method.
-                    string ushhh = Convert.ToString(error);
+                    string data = Convert.ToString(error);
                     Trace("status: " + Status);
                     switch (Status)
                     {

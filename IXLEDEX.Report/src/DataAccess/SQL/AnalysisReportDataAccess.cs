@@ -227,10 +227,10 @@ namespace IXLEDEX.Report.DataAccess.SQL
         public DateTime GetMinimumDate()
         {
             DateTime minDate = DateTime.Now;
-            DataSet yubanDataSet = GetDataSet("v_store", new ColumnList(new string[] { "OperationStartDate" }), null, null);
-            if (yubanDataSet.Tables[0].Rows.Count > 0)
+            DataSet storeDataSet = GetDataSet("v_store", new ColumnList(new string[] { "OperationStartDate" }), null, null);
+            if (storeDataSet.Tables[0].Rows.Count > 0)
 
-                minDate = DBValueToCLRConverter.ToDateTime(yubanDataSet.Tables[0].Rows[0]["OperationStartDate"], DateTime.Now);
+                minDate = DBValueToCLRConverter.ToDateTime(storeDataSet.Tables[0].Rows[0]["OperationStartDate"], DateTime.Now);
             else
                 throw new Exception("From date is not present in the table ADMYEAR for YCODE 2");
             return minDate;
