@@ -394,17 +394,17 @@ INSERT INTO LICSSettings (MachineName, Port, Domain, DomainUserName, DomainPassw
 INSERT INTO MDAppSetting (AppSettingShortCode, AppSettingName, Description, SettingGroup, DataType, Value)
     VALUES ('BackupCopyLocation', 'Backup copy location', 'Folder that receives a copy of each backup', 'Backup', 'S', '');
 
--- issue 13: the backup copy location is a setting of the BACKUP category (the settings screen's
+-- The backup copy location is a setting of the BACKUP category (the settings screen's
 -- backup tab).
 UPDATE MDAppSetting SET AppSettingCategory = 'BACKUP' WHERE AppSettingShortCode = 'BackupCopyLocation';
 
--- issue 15: the store's telephone country code, as the head office's sync sets it (MDISD, 510);
+-- The store's telephone country code, as the head office's sync sets it (MDISD, 510);
 -- a new customer takes it. My Store shows the code itself (ISDCode).
 UPDATE Store SET MDISDId = (SELECT Id FROM MDISD WHERE ISDCode = '91'), ISDCode = '91';
 
--- issue 13: the web database's sites (served by this database): the head office and this store,
+-- The web database's sites (served by this database): the head office and this store,
 -- which the Web DB Status Updater's sender and receiver lookups list; the store's site names its
--- parent, which sends it the head office's packages. issue 41: the head office publishes the
+-- parent, which sends it the head office's packages. The head office publishes the
 -- store's site with the store's own values in the columns Setup's step 1 reads (630_Setup.sql),
 -- and the site's parent (v_SiteParent) as the store's parent.
 INSERT INTO Site (SiteKey, CUID, Name, Version, CP, ParentCUID, StoreId, ShortName, StoreStartDate, GSTStateCode,
@@ -415,7 +415,7 @@ INSERT INTO Site (SiteKey, CUID, Name, Version, CP, ParentCUID, StoreId, ShortNa
                      s.GSTStateCode, s.GSTIN, s.GSTINDate, s.SiteDocIN, s.MDISDId FROM Store s, SysInfo si;
 INSERT INTO SiteParent (CUID, Name, CP, Version) SELECT p.CUID, p.Name, p.CP, si.Version FROM StoreParent p, SysInfo si;
 
--- issue 17 (POS bills): the till sells from the shop floor, which holds stock of the two items
+-- The till sells from the shop floor, which holds stock of the two items
 -- of 489_IXLEDEXPOSBillSeed.sql (an opening stock entry); the stock postings go in to and
 -- damaged stock to the shop floor.
 INSERT INTO StockPoint (StockPointName, Type, CreatedOn) VALUES ('Shop Floor', 'S', localtimestamp(0));
@@ -431,12 +431,12 @@ INSERT INTO MDAppSetting (AppSettingShortCode, AppSettingName, Description, Sett
                                  ('DamagedStockInLocation', 'Default damaged stock location')) AS v (Code, Name)
      WHERE p.StockPointName = 'Shop Floor';
 
--- issue 18: this till prints its POS bills in graphics mode with the invoice layout of
+-- This till prints its POS bills in graphics mode with the invoice layout of
 -- 540_POSInvoiceLayout.sql.
 INSERT INTO TerminalReport (TerminalId, Category, PrintingMode, ReportLayoutId)
     SELECT t.Id, 'Invoice', 'G', l.Id FROM Terminal t, ReportLayout l
      WHERE t.TerminalName = :'machine' AND l.LayoutName = 'POSInvoice';
 
--- issue 14b: the text policies (DataType S) come from the head office with the length their
+-- The text policies (DataType S) come from the head office with the length their
 -- value may take (the master policy page refuses a longer text, and any text under MaxLength 0).
 UPDATE MDMasterPolicy SET MaxLength = 250 WHERE DataType = 'S' AND MaxLength = 0;

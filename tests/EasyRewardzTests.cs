@@ -13,7 +13,7 @@ using AppContext = VeldeBex.AppContext;
 namespace NPOS.Tests
 {
     /// <summary>
-    /// The EasyRewardz calls of the invoice screen (issue 18) as its presenters make them: an empty
+    /// The EasyRewardz calls of the invoice screen as its presenters make them: an empty
     /// message is taken for the service's yes, so a call the service did not answer with yes must
     /// hand back a reason, whether no service address is set or the service refuses.
     /// </summary>

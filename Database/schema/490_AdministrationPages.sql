@@ -1,4 +1,4 @@
--- Administration pages (issue 14). The database page: 132 Registrar.cs registers
+-- Administration pages. The database page: 132 Registrar.cs registers
 -- VeldeBex.SQLDBManager.UI.WinForm.DatabaseInfo as "DatabaseInfo", while the Administration tree
 -- (017 NPOSAdministration) asks for "NPOSDatabaseInfo": registered under the tree's name.
 INSERT INTO MDType (InterfaceType, InterfaceAssembly, ConcreteType, ConcreteAssembly, RegisteredName, LifeTimeManager, ThrowOnFailure, Applications, Remarks) VALUES

@@ -1,4 +1,4 @@
--- Administration leftovers (issue 14b).
+-- Administration leftovers.
 
 -- Lists > filter editing: 080's ListConfigDataAccess.Save writes each filter of the list's filter
 -- sets through spListPrefFilterIns (its NewId out; the code names the creator "CreatedById " with a

@@ -1,4 +1,4 @@
--- issue 21: the views that the document print services of part 076 (IXLEDEX.Reporting) read,
+-- The views that the document print services of part 076 (IXLEDEX.Reporting) read,
 -- over the documents' own views: goods return, stock point transfer, packet, petty cash,
 -- gift voucher bill, deposit/refund bill, and the items/groups/charges they list.
 

@@ -1,4 +1,4 @@
--- Store masters (issue 15): the item selection's function, the price chart's extinct flag, the
+-- Store masters: the item selection's function, the price chart's extinct flag, the
 -- customer's card validity, and what the head office's sync brings a fresh store: the telephone
 -- country codes (MDISD), product groups, items and their price chart. The store's own ISD is set
 -- at the end of seed.sql (its row is made there).

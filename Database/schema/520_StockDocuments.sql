@@ -1,4 +1,4 @@
--- Stock and cash documents (issue 16).
+-- Stock and cash documents.
 
 -- The session manager's closing amounts (050 POSSessionManagerDataAccess.GetBelroZaMOPDet) and
 -- the POS invoice read the mode of payment as MOP.MOPId and MOP.Name.

@@ -1,4 +1,4 @@
--- issue 18: the plainest invoice layout for the POS bill: a graphics layout (printing version 2.0, the
+-- The plainest invoice layout for the POS bill: a graphics layout (printing version 2.0, the
 -- report manager's path) whose data is a zip of its layout files, POSInvoice.repx and POSInvoice.rpt, empty, with
 -- the metadata (ReportMetaData.xml) that the layout's View reads: the report stand-in prints the bill's data as text
 -- whatever the file holds. Program.Main extracts it into the

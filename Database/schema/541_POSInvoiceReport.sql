@@ -1,4 +1,4 @@
--- issue 18: the POS bill's print data (part 076, POSBillReportDataService and ReportDataAccess):
+-- The POS bill's print data (part 076, POSBillReportDataService and ReportDataAccess):
 -- the bill's header row, and spGetPOSBillReportData's result sets in the order the data access
 -- maps them (items, tenders, denominations, tax summary, redemption tokens, POS order, items,
 -- item groups, stock point, sales persons, till, distinct sales persons, counts by unit,

@@ -1,4 +1,4 @@
--- issue 16: the petty cash head lookup (113 PTCHeaderLookupReader) lists the heads with their mode
+-- The petty cash head lookup (113 PTCHeaderLookupReader) lists the heads with their mode
 -- as text (PTCHeadModeDisplay: P payment, R receipt, A either, as the bill's type list names them)
 -- and their description, as the head office sends them.
 ALTER TABLE PTCHead ADD COLUMN Description citext;

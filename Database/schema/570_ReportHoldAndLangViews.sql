@@ -1,4 +1,4 @@
--- issue 21: views the first commit's code reads that no file held.
+-- Views the first commit's code reads that no file held.
 -- v_POSBillItemHold: the held bills' items, read by the hold bill print (076 HoldPosBillReportDataService:
 -- by POSBillHoldId, its SalesPersonId) and the invoice (093: recall by POSBillHoldId, RefPOSBillItemId,
 -- DeliverySlipId). Held bills are written by no part of this build (v_POSBillHold, 502, is empty), so its

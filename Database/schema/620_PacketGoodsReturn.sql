@@ -1,4 +1,4 @@
--- issue 26: a goods return takes a packet of taxed items (103 GoodReturnModel.AddItem reads the item's
+-- A goods return takes a packet of taxed items (103 GoodReturnModel.AddItem reads the item's
 -- other tax through 096 OtherTaxInfo and GoodReturnDataAccess.GetOtherTax). Other taxes by tax code,
 -- form, tax group and trade group, with their effective date, as the head office sends them.
 CREATE TABLE OtherTax (
