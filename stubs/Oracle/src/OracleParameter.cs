@@ -139,8 +139,7 @@ namespace Oracle.ManagedDataAccess.Client
 
         public object Clone()
         {
-            OracleParameter clone = (OracleParameter)MemberwiseClone();
-            return clone;
+            return MemberwiseClone();
         }
 
         private static OracleDbType InferType(Type type)
