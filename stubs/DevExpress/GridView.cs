@@ -901,7 +901,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private static object GetBaseSource(DataGridView g)
         {
-            return ((DataGridView)g).DataSource;
+            return g.DataSource;
         }
 
         private void RefreshRowList()
