@@ -61,8 +61,8 @@ namespace NPOS.Tests
             Dialogs.HandleWhile(() => Views.Press(list, "&Add"), box => messages.Add(Dialogs.MessageText(box)));
             Assert.Empty(messages);
             Control settlement = Views.All(root).First(c => c.GetType().Name == "SettlementUI");
-            DataGridView collections = (DataGridView)Views.All(settlement).OfType<DataGridView>().First(g => g.Columns.Contains("MOPName"));
-            DataTable cashBook = (DataTable)((BindingSource)((DataGridView)Views.All(settlement).OfType<DataGridView>().First(g => g.Columns.Contains("Receipt"))).DataSource).DataSource;
+            DataGridView collections = Views.All(settlement).OfType<DataGridView>().First(g => g.Columns.Contains("MOPName"));
+            DataTable cashBook = (DataTable)((BindingSource)Views.All(settlement).OfType<DataGridView>().First(g => g.Columns.Contains("Receipt")).DataSource).DataSource;
 
             // Without the counted cash, saving and settling is refused.
             Dialogs.HandleWhile(() => Views.Press(settlement, "&Save"), box => messages.Add(Dialogs.MessageText(box)), DialogResult.Yes);
