@@ -122,11 +122,11 @@ namespace NPOS.Tests
             // The reset changes the first of each and leaves the second out; the change moves the store on.
             Sync(new KeyValuePair<string, DataSet>("SITERESETMASTER", site(" new", 1)), new KeyValuePair<string, DataSet>("SITECHANGE", site(" changed", 1)));
             Assert.Equal(name + " changed", StoreAddress());
-            string list1 = "SELECT CONCAT(PriceListName, '/', IsExtinct) FROM PriceList WHERE PriceListId = @id";
-            string source1 = "SELECT CONCAT(StoreReplnSourceName, '/', CAST(IsExtinct AS int)) FROM StoreReplnSource WHERE Id = @id";
-            string person1 = "SELECT CONCAT(FName, '/', CAST(IsExtinct AS int)) FROM SalesPerson WHERE SpNo = @id";
+            string listQuery = "SELECT CONCAT(PriceListName, '/', IsExtinct) FROM PriceList WHERE PriceListId = @id";
+            string sourceQuery = "SELECT CONCAT(StoreReplnSourceName, '/', CAST(IsExtinct AS int)) FROM StoreReplnSource WHERE Id = @id";
+            string personQuery = "SELECT CONCAT(FName, '/', CAST(IsExtinct AS int)) FROM SalesPerson WHERE SpNo = @id";
             Assert.Equal(new[] { " changed/0", "/1", " changed/0", "/1", " new/0", "/1" }.Select(suffix => name + suffix),
-                new[] { Read(list1, list), Read(list1, list + 1), Read(source1, source), Read(source1, source + 1), Read(person1, code), Read(person1, code + "B") });
+                new[] { Read(listQuery, list), Read(listQuery, list + 1), Read(sourceQuery, source), Read(sourceQuery, source + 1), Read(personQuery, code), Read(personQuery, code + "B") });
             Assert.All(new[] { Read("SELECT Name FROM CouponOffer WHERE Id = @id", offer), Read("SELECT Name FROM MailServer WHERE Id = @id", server),
                 Read("SELECT PTCHeadName FROM PTCHead WHERE Id = @id", code), Read("SELECT Prompt FROM UDFConfigDetail WHERE UDFId = @id", udf.ToString()),
                 Read("SELECT TaxName FROM GSTRate WHERE GSTRateId = @id", code), Read("SELECT Description FROM HSNSACMaster WHERE HSNSACMasterId = @id", hsn) },
@@ -178,10 +178,10 @@ namespace NPOS.Tests
             Sync(new KeyValuePair<string, DataSet>("ALLOCATIONCHANGE", allocation(" new", 1)));
             Assert.Contains(name + " new", Views.GridTexts(Views.Show("DiscountListView")));
             Assert.Contains(name + " new", Views.GridTexts(Views.Show("DocumentNumberingSchemeListView")));
-            string discount1 = "SELECT CONCAT(DiscountName, '/', CAST(IsExtinct AS int)) FROM Discount WHERE Id = @id", scheme1 = "SELECT CONCAT(DocSchemeName, '/', CAST(IsExtinct AS int)) FROM DocScheme WHERE Id = @id";
-            string layout1 = "SELECT CONCAT(LayoutName, '/', Extinct) FROM v_ReportLayout WHERE LayoutId = @id";
+            string discountQuery = "SELECT CONCAT(DiscountName, '/', CAST(IsExtinct AS int)) FROM Discount WHERE Id = @id", schemeQuery = "SELECT CONCAT(DocSchemeName, '/', CAST(IsExtinct AS int)) FROM DocScheme WHERE Id = @id";
+            string layoutQuery = "SELECT CONCAT(LayoutName, '/', Extinct) FROM v_ReportLayout WHERE LayoutId = @id";
             Assert.Equal(new[] { " new/0", "/1", " new/0", "/1", " new/0", "/1" }.Select(suffix => name + suffix),
-                new[] { Read(discount1, discount), Read(discount1, discount + 1), Read(scheme1, scheme), Read(scheme1, scheme + 1), Read(layout1, layout), Read(layout1, layout + 1) });
+                new[] { Read(discountQuery, discount), Read(discountQuery, discount + 1), Read(schemeQuery, scheme), Read(schemeQuery, scheme + 1), Read(layoutQuery, layout), Read(layoutQuery, layout + 1) });
             Assert.Equal("0 0 0 " + name + " new", Read("SELECT CONCAT((SELECT COUNT(*) FROM DiscountBlockList WHERE DiscountId = @id), ' ', (SELECT COUNT(*) FROM v_PivotReportLayout WHERE ParentLayoutId = @pivot),"
                 + " ' ', (SELECT COUNT(*) FROM ReportHeaderFooter WHERE Category = @code), ' ', (SELECT MailSubject FROM MailEventConfig WHERE EventName = @code))", discount, "@pivot", pivot, "@code", code));
         }
