@@ -697,8 +697,8 @@ namespace IXLEDEX.DepRefBill.Business
             // gvData is set only when the method returns true.
             failureReason = string.Empty;
             gvData = null;
-            DateTime gvScheme = System.DateTime.Now;
-            string gvAccEoVcheme = string.Empty;
+            DateTime gvLastDate = System.DateTime.Now;
+            string gvLastDateSource = string.Empty;
             // A user without GV redemption permission gets an exception, not a false result.
             if (!IsGVRedemptionAllowed())
             {
@@ -742,40 +742,40 @@ namespace IXLEDEX.DepRefBill.Business
             {
                 if (gvExpiryDate.Value >= gvValidUpto.Value)
                 {
-                    gvScheme = gvValidUpto.Value;
-                    gvAccEoVcheme = "V";
+                    gvLastDate = gvValidUpto.Value;
+                    gvLastDateSource = "V";
                 }
                 else
                 {
-                    gvScheme = gvExpiryDate.Value;
-                    gvAccEoVcheme = "E";
+                    gvLastDate = gvExpiryDate.Value;
+                    gvLastDateSource = "E";
 
                    
                 }
             }
             if (gvExpiryDate == null && gvValidUpto != null)
             {
-                gvScheme = gvValidUpto.Value;
-                gvAccEoVcheme = "V";
+                gvLastDate = gvValidUpto.Value;
+                gvLastDateSource = "V";
             }
             if (gvExpiryDate != null && gvValidUpto == null)
             {
-                gvScheme = gvExpiryDate.Value;
-                gvAccEoVcheme = "E";
+                gvLastDate = gvExpiryDate.Value;
+                gvLastDateSource = "E";
             }
                       
             // Only the date parts are compared, so a voucher stays redeemable through its whole
-            // last day. With neither date set, gvScheme is today and the check always passes.
-            if(VeldeBex.AppContext.CurrentDate.Date > gvScheme.Date)
+            // last day. With neither date set, gvLastDate is today and the check always passes.
+            if(VeldeBex.AppContext.CurrentDate.Date > gvLastDate.Date)
             {
-                if (gvAccEoVcheme == "E")
+                if (gvLastDateSource == "E")
                 {
-                    failureReason = string.Format("Gift voucher no. '{0}' was expired on '{1}'. Can not redeem in current bill.", gvNo, gvScheme.ToLongDateString());
+                    failureReason = string.Format("Gift voucher no. '{0}' was expired on '{1}'. Can not redeem in current bill.", gvNo, gvLastDate.ToLongDateString());
                     return false;
                 }
-                if (gvAccEoVcheme == "V")
+                if (gvLastDateSource == "V")
                 {
-                    failureReason = string.Format("Gift voucher no. '{0}' was valid upto '{1}'. Can not redeem in current bill.", gvNo, gvScheme.ToLongDateString());
+                    failureReason = string.Format("Gift voucher no. '{0}' was valid upto '{1}'. Can not redeem in current bill.", gvNo, gvLastDate.ToLongDateString());
                     return false;
                 }
             }
