@@ -644,11 +644,11 @@ namespace IXLEDEX.DepRefBill.Business
             if (string.IsNullOrEmpty(gvNo))
                 throw new BLLException("Invalid gift voucher number supplied.");
 
-            DataSet BillSet = _DAL.GetGiftVoucherDataFromWEB(gvNo);
-            if (BillSet.Tables[0].Rows.Count == 0)
+            DataSet giftVoucherData = _DAL.GetGiftVoucherDataFromWEB(gvNo);
+            if (giftVoucherData.Tables[0].Rows.Count == 0)
                 throw new BLLException(String.Format("No gift voucher data is found in web against the given gift voucher number '{0}'.", gvNo));
 
-            return BillSet;
+            return giftVoucherData;
         }
 
 
