@@ -971,8 +971,8 @@ namespace IXLEDEX.DepRefBill.Business
             if (base.IsNew == true)
             {
                 //Empty bill - create blank new record
-                DataRow newDabaRow = dsPOSDepRefBills.Tables[0].NewRow();
-                dsPOSDepRefBills.Tables[0].Rows.Add(newDabaRow);
+                DataRow newDataRow = dsPOSDepRefBills.Tables[0].NewRow();
+                dsPOSDepRefBills.Tables[0].Rows.Add(newDataRow);
                 // A new bill uses id 0 so that the payment query returns no rows while still
                 // loading the table schema.
                 posBillId = 0;
