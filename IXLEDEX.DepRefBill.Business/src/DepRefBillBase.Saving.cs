@@ -535,9 +535,9 @@ namespace IXLEDEX.DepRefBill.Business
                                     // The stored value is the global id and the OTP joined by
                                     // "||", for example "X-57||1234", and it is encrypted before
                                     // saving.
-                                    string EncryptedOTP = _globalPOSBillCNId + "||" + otpnumber.ToString();
+                                    string otpToEncrypt = _globalPOSBillCNId + "||" + otpnumber.ToString();
 
-                                    encryptedOTP = IXLEDEX.Common.SecurityProvider.Encrypt(EncryptedOTP, "");
+                                    encryptedOTP = IXLEDEX.Common.SecurityProvider.Encrypt(otpToEncrypt, "");
                                 }
                             }
                         }
@@ -582,9 +582,9 @@ namespace IXLEDEX.DepRefBill.Business
                                 {
                                     IsOtpSent = OTPGenerateandSend.SendOTP(otpnumber, _globalPOSBillCNNo, Customer.Mobile, out OTPMessage);
 
-                                    string EncryptedOTP = _globalPOSBillCNId + "||" + otpnumber.ToString();
+                                    string otpToEncrypt = _globalPOSBillCNId + "||" + otpnumber.ToString();
 
-                                    encryptedOTP = IXLEDEX.Common.SecurityProvider.Encrypt(EncryptedOTP, "");
+                                    encryptedOTP = IXLEDEX.Common.SecurityProvider.Encrypt(otpToEncrypt, "");
                                 }
                             }
                         }
