@@ -29,7 +29,7 @@ namespace IXLEDEX.DepRefBill.Business
             List<string> backofficeRefundBillCreateAllowedRoles = posModuleRightsReader.GetBackofficeRefundBillCreateAllowedRoles();
             // This list holds the module's edit roles, not its get roles. It comes from
             // GetEditAllowedRoles, the same call used for AllowEdit below.
-            List<string> getAllowedRoles = npModuleRightsReader.GetEditAllowedRoles(ModuleShortCode);
+            List<string> editAllowedRoles = npModuleRightsReader.GetEditAllowedRoles(ModuleShortCode);
             List<string> voidBillAllowedRoles = posModuleRightsReader.GetDepRefBillVoidBillAllowedRoles();
 
             // Void roles come from their own reader call, apart from the module edit roles.
@@ -37,10 +37,10 @@ namespace IXLEDEX.DepRefBill.Business
             AuthorizationRules.AllowEditColumn("DepRefBillMOPs", DepRefBillMOPs.TenderColumn.ColumnName, backofficeRefundBillCreateAllowedRoles.ToArray());
             // The tender column is granted once to the create roles and once to the edit roles, so
             // both groups appear in its rule. Dropping either call leaves that group out.
-            AuthorizationRules.AllowEditColumn("DepRefBillMOPs", DepRefBillMOPs.TenderColumn.ColumnName, getAllowedRoles.ToArray());
+            AuthorizationRules.AllowEditColumn("DepRefBillMOPs", DepRefBillMOPs.TenderColumn.ColumnName, editAllowedRoles.ToArray());
             AuthorizationRules.AllowEditColumn("DepRefBillMOPs", DepRefBillMOPs.DetailColumn.ColumnName, backofficeRefundBillCreateAllowedRoles.ToArray());
             // The detail column gets the same pair of grants as the tender column.
-            AuthorizationRules.AllowEditColumn("DepRefBillMOPs", DepRefBillMOPs.DetailColumn.ColumnName, getAllowedRoles.ToArray());
+            AuthorizationRules.AllowEditColumn("DepRefBillMOPs", DepRefBillMOPs.DetailColumn.ColumnName, editAllowedRoles.ToArray());
             AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.DenoNoColumn.ColumnName, backofficeRefundBillCreateAllowedRoles.ToArray());
             AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.DenoAmtColumn.ColumnName, backofficeRefundBillCreateAllowedRoles.ToArray());
             AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.PerUnitValueColumn.ColumnName, backofficeRefundBillCreateAllowedRoles.ToArray());
@@ -60,19 +60,19 @@ namespace IXLEDEX.DepRefBill.Business
 
             // This repeats the denomination column grants for the edit roles. A column added to
             // the block above also needs a line here, or only creators can edit it.
-            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.DenoNoColumn.ColumnName, getAllowedRoles.ToArray());
-            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.DenoAmtColumn.ColumnName, getAllowedRoles.ToArray());
-            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.PerUnitValueColumn.ColumnName, getAllowedRoles.ToArray());
-            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.NoOfUnitColumn.ColumnName, getAllowedRoles.ToArray());
-            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.DescriptionColumn.ColumnName, getAllowedRoles.ToArray());
-            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.GVBookletNoColumn.ColumnName, getAllowedRoles.ToArray());
-            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.GVCategoryNameColumn.ColumnName, getAllowedRoles.ToArray());
-            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.GVLeavesIdColumn.ColumnName, getAllowedRoles.ToArray());
-            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.VCHTypeColumn.ColumnName, getAllowedRoles.ToArray());
-            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.ValidUptoColumn.ColumnName, getAllowedRoles.ToArray());
-            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.ExpiresOnColumn.ColumnName, getAllowedRoles.ToArray());
-            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.IsRedeemedColumn.ColumnName, getAllowedRoles.ToArray());
-            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.DataVersionColumn.ColumnName, getAllowedRoles.ToArray());
+            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.DenoNoColumn.ColumnName, editAllowedRoles.ToArray());
+            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.DenoAmtColumn.ColumnName, editAllowedRoles.ToArray());
+            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.PerUnitValueColumn.ColumnName, editAllowedRoles.ToArray());
+            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.NoOfUnitColumn.ColumnName, editAllowedRoles.ToArray());
+            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.DescriptionColumn.ColumnName, editAllowedRoles.ToArray());
+            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.GVBookletNoColumn.ColumnName, editAllowedRoles.ToArray());
+            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.GVCategoryNameColumn.ColumnName, editAllowedRoles.ToArray());
+            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.GVLeavesIdColumn.ColumnName, editAllowedRoles.ToArray());
+            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.VCHTypeColumn.ColumnName, editAllowedRoles.ToArray());
+            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.ValidUptoColumn.ColumnName, editAllowedRoles.ToArray());
+            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.ExpiresOnColumn.ColumnName, editAllowedRoles.ToArray());
+            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.IsRedeemedColumn.ColumnName, editAllowedRoles.ToArray());
+            AuthorizationRules.AllowEditColumn("DepRefBillMOPDenos", DepRefBillMOPDenos.DataVersionColumn.ColumnName, editAllowedRoles.ToArray());
 
             List<string> reprintAllowedRoles = posModuleRightsReader.GetReprintAllowedRoles(ModuleShortCode);
             AuthorizationRules.AllowExecute("Reprint", reprintAllowedRoles.ToArray());
