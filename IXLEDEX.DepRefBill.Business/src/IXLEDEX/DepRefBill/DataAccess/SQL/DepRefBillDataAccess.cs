@@ -1508,9 +1508,9 @@ namespace IXLEDEX.DepRefBill.DataAccess.SQL
                     {
                         int receivedPOSDepRefBillId = DBValueToCLRConverter.ToInt(mopRow["POSBillDNId"], 0);
 
-                        DataSet dateSet = GetDebitNotes(null, new FilterCriteria("POSBillDNId = " + receivedPOSDepRefBillId), null);
+                        DataSet debitNoteDataSet = GetDebitNotes(null, new FilterCriteria("POSBillDNId = " + receivedPOSDepRefBillId), null);
 
-                        long posBillDNDataVersion = DBValueToCLRConverter.ToInt64(dateSet.Tables[0].Rows[0]["DataVersion"], 0);
+                        long posBillDNDataVersion = DBValueToCLRConverter.ToInt64(debitNoteDataSet.Tables[0].Rows[0]["DataVersion"], 0);
 
                         UpdatePOSBillDN(receivedPOSDepRefBillId, null, null, 0, posBillDNDataVersion, true);
                     }
@@ -1521,8 +1521,8 @@ namespace IXLEDEX.DepRefBill.DataAccess.SQL
                     if (DBValueToCLRConverter.ToString(mopRow["MOPType"], "") == "RED")
                     {
                         int lpRedemptionTokenId = DBValueToCLRConverter.ToInt(mopRow["LPRedemptionTokenId"], 0);
-                        DataSet dateSet = GetRedemptionTokenList(new FilterCriteria("LPRedemptionTokenId = " + lpRedemptionTokenId));
-                        long dataVersion = DBValueToCLRConverter.ToInt64(dateSet.Tables[0].Rows[0]["DataVersion"], 0);
+                        DataSet tokenDataSet = GetRedemptionTokenList(new FilterCriteria("LPRedemptionTokenId = " + lpRedemptionTokenId));
+                        long dataVersion = DBValueToCLRConverter.ToInt64(tokenDataSet.Tables[0].Rows[0]["DataVersion"], 0);
                         UpdatePOSBillRedemptionToken(lpRedemptionTokenId, null, null, 0, dataVersion);
 
                     }
