@@ -117,7 +117,7 @@ namespace IXLEDEX.DepRefBill.DataAccess.SQL
         {
             decimal sumofbaseamountofposbillmop = 0;
 
-            SqlDatabase lpCardDatabase = new SqlDatabase(AppContext.ConnectionString);
+            SqlDatabase database = new SqlDatabase(AppContext.ConnectionString);
 
             // This sums the non-negative cash MOP amounts on the given calendar day across all
             // three bill sources for one customer. The left joins mean a row counts if any of the
@@ -137,10 +137,10 @@ namespace IXLEDEX.DepRefBill.DataAccess.SQL
                                         + "or g.CustomerId = @CustomerId) "
                                         + "and isnull(m.BaseAmt,0) > = 0 ", date.ToString("yyyy-MM-dd"));
 
-            DbCommand dbCommand = lpCardDatabase.GetSqlStringCommand(query);
-            lpCardDatabase.AddInParameter(dbCommand, "CustomerId", DbType.String, customerId);
+            DbCommand dbCommand = database.GetSqlStringCommand(query);
+            database.AddInParameter(dbCommand, "CustomerId", DbType.String, customerId);
 
-            DataSet ds = lpCardDatabase.ExecuteDataSet(dbCommand);
+            DataSet ds = database.ExecuteDataSet(dbCommand);
 
             // The query aggregates with isnull, so it always returns one row; the 0 fallback is
             // never used in practice.
@@ -157,7 +157,7 @@ namespace IXLEDEX.DepRefBill.DataAccess.SQL
         {
             decimal sumofbaseamountofposbillmop = 0;
 
-            SqlDatabase lpCardDatabase = new SqlDatabase(AppContext.ConnectionString);
+            SqlDatabase database = new SqlDatabase(AppContext.ConnectionString);
 
             // This is the same total as GetPosBillCSH except that rows of posBillId are left out,
             // so the bill being edited is not counted twice.
@@ -175,10 +175,10 @@ namespace IXLEDEX.DepRefBill.DataAccess.SQL
                                         + "or g.CustomerId = @CustomerId) "
                                         + "and m.POSBillId!='{1}' and isnull(m.BaseAmt,0) > = 0", date.ToString("yyyy-MM-dd"),posBillId);
 
-            DbCommand dbCommand = lpCardDatabase.GetSqlStringCommand(query);
-            lpCardDatabase.AddInParameter(dbCommand, "CustomerId", DbType.String, customerId);
+            DbCommand dbCommand = database.GetSqlStringCommand(query);
+            database.AddInParameter(dbCommand, "CustomerId", DbType.String, customerId);
 
-            DataSet ds = lpCardDatabase.ExecuteDataSet(dbCommand);
+            DataSet ds = database.ExecuteDataSet(dbCommand);
 
             if (ds.Tables[0].Rows.Count > 0)
             {
