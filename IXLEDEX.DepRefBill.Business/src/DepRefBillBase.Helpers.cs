@@ -316,26 +316,26 @@ namespace IXLEDEX.DepRefBill.Business
                         { 
 					        if(this.IsCNIExists())
 					        {
-						        this.BillBalanceStatus = (BalanceStatus) BalanceStatus.CNI ;
+						        this.BillBalanceStatus = BalanceStatus.CNI ;
 					        }
                             else if(this.IsDNIExists())
                             {
-                                this.BillBalanceStatus = (BalanceStatus)BalanceStatus.DNI;
+                                this.BillBalanceStatus = BalanceStatus.DNI;
                             }
 					        else if(balanceExp > 0.00M) 
 					        { 
 						        if(isCSHMOPFound) 
-							        this.BillBalanceStatus = (BalanceStatus) BalanceStatus.Refundable ;
+							        this.BillBalanceStatus = BalanceStatus.Refundable ;
 						        else
-							        this.BillBalanceStatus = (BalanceStatus) BalanceStatus.NotBalanced ;
+							        this.BillBalanceStatus = BalanceStatus.NotBalanced ;
 					        }
 					        else if(balanceExp < 0.00M)
 					        {
-						        this.BillBalanceStatus = (BalanceStatus) BalanceStatus.InBalance ;
+						        this.BillBalanceStatus = BalanceStatus.InBalance ;
 					        }
 					        else if(balanceExp == 0.00M)
 					        {
-						        this.BillBalanceStatus = (BalanceStatus) BalanceStatus.Balanced ;
+						        this.BillBalanceStatus = BalanceStatus.Balanced ;
 					        }
                         }
                         else 
@@ -343,17 +343,17 @@ namespace IXLEDEX.DepRefBill.Business
                             if(balanceExp > 0.00M) 
 					        { 
 						        if(isCSHMOPFound) 
-							        this.BillBalanceStatus = (BalanceStatus) BalanceStatus.Refundable ;
+							        this.BillBalanceStatus = BalanceStatus.Refundable ;
 						        else
-							        this.BillBalanceStatus = (BalanceStatus) BalanceStatus.NotBalanced ;
+							        this.BillBalanceStatus = BalanceStatus.NotBalanced ;
 					        }
 					        else if(balanceExp < 0.00M)
 					        {
-						        this.BillBalanceStatus = (BalanceStatus) BalanceStatus.InBalance ;
+						        this.BillBalanceStatus = BalanceStatus.InBalance ;
 					        }
 					        else if(balanceExp == 0.00M)
 					        {
-						        this.BillBalanceStatus = (BalanceStatus) BalanceStatus.Balanced ;
+						        this.BillBalanceStatus = BalanceStatus.Balanced ;
 					        }
                         } 
 				    // Raised even when the values are unchanged, so bound views always refresh
@@ -669,7 +669,7 @@ namespace IXLEDEX.DepRefBill.Business
         private bool IsCNIExists()
         {
             // A CNI entry counts only with negative tender, matching its "-" sign.
-            DataRow[] drows = (DataRow[])_depRefBillMOPs.Select("MOPType = 'CNI' and Tender < 0");
+            DataRow[] drows = _depRefBillMOPs.Select("MOPType = 'CNI' and Tender < 0");
             return drows.Length > 0;
         }
 
@@ -680,7 +680,7 @@ namespace IXLEDEX.DepRefBill.Business
         private bool IsDNIExists()
         {
             // A DNI entry counts only with positive tender, matching its "+" sign.
-            DataRow[] drows = (DataRow[])_depRefBillMOPs.Select("MOPType = 'DNI' and Tender > 0");
+            DataRow[] drows = _depRefBillMOPs.Select("MOPType = 'DNI' and Tender > 0");
             return drows.Length > 0;
         }
 
