@@ -519,7 +519,7 @@ namespace IXLEDEX.DepRefBill.Business
 
                         if (!string.IsNullOrEmpty(Customer.Mobile))
                         {
-                            string authenicationforCNR = ((object)PolicySettingReader.Read("OTPAuthenticationForCNRInPOS")).ToString();
+                            string authenicationforCNR = PolicySettingReader.Read("OTPAuthenticationForCNRInPOS").ToString();
 
                             // An OTP is generated only when the policy text matches this exact
                             // option, ignoring case. If no OTP is produced, nothing is sent or
@@ -572,7 +572,7 @@ namespace IXLEDEX.DepRefBill.Business
 
                         if (!string.IsNullOrEmpty(Customer.Mobile))
                         {
-                            string authenicationforCNR = ((object)PolicySettingReader.Read("OTPAuthenticationForCNRInPOS")).ToString();
+                            string authenicationforCNR = PolicySettingReader.Read("OTPAuthenticationForCNRInPOS").ToString();
 
                             if (authenicationforCNR.ToUpper() == "YES (GENERATE AT THE TIME OF ISSUE)")
                             {
