@@ -548,7 +548,7 @@ namespace IXLEDEX.PTCBill.Business
         {
             DateTime now = AppContext.CurrentDate;
             DataRow dr = dstPTCBill.Tables[0].Rows[0];
-            this._billId = DBValueToCLRConverter.ToInt(dr["PTCBillId"], (Int32)0);            
+            this._billId = DBValueToCLRConverter.ToInt(dr["PTCBillId"], 0);            
             this._billNo = DBValueToCLRConverter.ToString(dr["BillNo"], "");
             this._billDate = DBValueToCLRConverter.ToDateTime(dr["BillDate"], now);
             this._remarks = DBValueToCLRConverter.ToString(dr["Remarks"], "");
@@ -557,23 +557,23 @@ namespace IXLEDEX.PTCBill.Business
             // with no value, which the model validator then reports.
             this._ptcHead = PTCHeadInfo.Get(DBValueToCLRConverter.ToString(dr["PTCHeadId"], ""));
             this._ptcHeadType = DBValueToCLRConverter.ToString(dr["PTCHeadMode"], "");
-            this._timestamp = DBValueToCLRConverter.ToInt64(dr["DataVersion"], (Int64)0);
+            this._timestamp = DBValueToCLRConverter.ToInt64(dr["DataVersion"], 0);
             this._refDocNo = DBValueToCLRConverter.ToString(dr["RefDocNo"], "");
             this._refDocDate = DBValueToCLRConverter.ToNullableDateTime(dr["RefDocDt"]);
-            this._sessionId = DBValueToCLRConverter.ToInt(dr["POSSessionId"], (Int32)0);
+            this._sessionId = DBValueToCLRConverter.ToInt(dr["POSSessionId"], 0);
 
             // Audit fields are read only for stored bills. On a new bill they stay at their
             // defaults until the data layer fills them.
             if (!this.IsNew)
             {
-                this._creatorId = DBValueToCLRConverter.ToInt(dr["CreatedById"], (Int32)0);
+                this._creatorId = DBValueToCLRConverter.ToInt(dr["CreatedById"], 0);
                 this._creatorName = DBValueToCLRConverter.ToString(dr["CreatedBy"], "");
                 this._createdOn = DBValueToCLRConverter.ToDateTime(dr["CreatedOn"], now);
             }
 
             if (!this.IsNew)
             {
-                this._modifierId = DBValueToCLRConverter.ToInt(dr["LastModifiedById"], (Int32)0);
+                this._modifierId = DBValueToCLRConverter.ToInt(dr["LastModifiedById"], 0);
                 this._modifierName = DBValueToCLRConverter.ToString(dr["LastModifiedBy"], "");
                 this._modifiedOn = DBValueToCLRConverter.ToDateTime(dr["LastModifiedOn"], now);
             }
