@@ -569,7 +569,7 @@ namespace IXLEDEX.DepRefBill.Business
                     iWalletmanager.RefundMoney(custMob, amount, orderRef, walletReferenceNum, vouchertype, out response, out responseRef, out issuccess);
                     Regex regexresponse = new Regex(@"<statuscode>(.*?)</statuscode>");
                     Match mresponseCode = regexresponse.Match(response);
-                    string refundCode = Convert.ToString(mresponseCode.Groups[1].ToString());
+                    string refundCode = mresponseCode.Groups[1].ToString();
                     // The decision depends only on issuccess. The status message is parsed from
                     // the response purely for the error text, and an absent tag gives an empty
                     // reason. Any exception, including this one, is re-wrapped by the catch below.
@@ -577,7 +577,7 @@ namespace IXLEDEX.DepRefBill.Business
                     {
                         Regex regexmsg = new Regex(@"<statusmessage>(.*?)</statusmessage>");
                         Match mMessage = regexmsg.Match(response);
-                        string msg = Convert.ToString(mMessage.Groups[1].ToString());
+                        string msg = mMessage.Groups[1].ToString();
                         throw new BLLException("Bill can not be made void as wallet payment is not successful.Reason :" + msg);
 
                     }
@@ -607,7 +607,7 @@ namespace IXLEDEX.DepRefBill.Business
                if (isglobalCn == 1)
                 {
 
-                    _DAL.TrackEvent("CNUPDATEHO", globalCnId.ToString());
+                    _DAL.TrackEvent("CNUPDATEHO", globalCnId);
                 }
             }
         }

@@ -488,7 +488,7 @@ namespace IXLEDEX.DepRefBill.Business
             }
             catch (Exception ex)
             {
-                Logger.LogToFile("DefRef Bill GLOBALCN Error... : " + ex.Message.ToString());
+                Logger.LogToFile("DefRef Bill GLOBALCN Error... : " + ex.Message);
             }
         }
         public void AssignCustomer(CustomerInfo customerInfo, bool assignCustomerWithoutCard)

@@ -749,7 +749,7 @@ namespace IXLEDEX.StockAudit.Business
 				// scope without Complete rolls back.
 				if (string.IsNullOrEmpty(failureReason) == false)
 				{
-					VeldeBex.Logger.LogToFile("Journal Activation failure reason: " + failureReason.ToString());
+					VeldeBex.Logger.LogToFile("Journal Activation failure reason: " + failureReason);
 
 					throw new BLLException("Some of the items included in this journal is already existing in some active journal. Cannot activate.");
 				}
