@@ -821,8 +821,7 @@ namespace IXLEDEX.DepRefBill.Business
 		{
             // The data access implementation is resolved from the Unity container on every call.
             IDepRefBillDataAccess dataAccess = VeldeBex.Unity.Instance.Resolve<IDepRefBillDataAccess>();
-            DataSet dsList                   = dataAccess.GetDepRefBills(columns,criteria,sortOrder);
-            return dsList;
+            return dataAccess.GetDepRefBills(columns,criteria,sortOrder);
 		}
 		#endregion Data Access Related
 				

@@ -1957,16 +1957,12 @@ namespace IXLEDEX.DepRefBill.DataAccess.SQL
             string sqlQuery = "Select * From POSSMSTasks Where LOWER(EventShortName) = @EventShortName And Active = 1";
             DbCommand dbCommand = POSDB.GetSqlStringCommand(sqlQuery);
             POSDB.AddInParameter(dbCommand, "EventShortName", DbType.String, EventShortName.ToLower());
-            DataTable _posSMSTasksTable = new DataTable();
-            _posSMSTasksTable = POSDB.ExecuteDataSet(dbCommand).Tables[0];
-            return _posSMSTasksTable;
+            return POSDB.ExecuteDataSet(dbCommand).Tables[0];
         }
 
         public DataTable GetPOSSMSTextAndRecipients(string query)
         {
-            DataTable dataTable = new DataTable();
-            dataTable = this.GetDataSet(query).Tables[0];
-            return dataTable;
+            return this.GetDataSet(query).Tables[0];
         }
 
         public decimal GetCollectionRefundAmtForBill(ColumnList columnsToFetch, FilterCriteria criteria, SortOrder sortOrder)
