@@ -486,8 +486,7 @@ namespace IXLEDEX.PTCBill.Business
         protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
         {
             IPTCBillDataAccess dal = VeldeBex.Unity.Instance.Resolve<IPTCBillDataAccess>();
-            DataSet dsPTCBills = dal.GetPTCBills(columns, criteria, sortOrder);
-            return dsPTCBills;
+            return dal.GetPTCBills(columns, criteria, sortOrder);
         }
 
         /// <summary>

@@ -694,8 +694,7 @@ namespace IXLEDEX.StockAudit.Business
         /// <param name="criteria"></param>
         protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
         {
-            DataSet ds = _DAL.GetAuditCount(columns, criteria, sortOrder);
-            return ds;
+            return _DAL.GetAuditCount(columns, criteria, sortOrder);
         }
 
         /// <summary>

@@ -777,8 +777,7 @@ namespace IXLEDEX.StockAudit.Business
 
         public DataSet GetJournalAssortmentItems()
 		{
-			DataSet ds = _DAL.GetJournalAssortmentItems(Id);
-			return ds;
+			return _DAL.GetJournalAssortmentItems(Id);
 		}
 
         public DataSet RefreshItem()
@@ -941,9 +940,7 @@ namespace IXLEDEX.StockAudit.Business
 
 		protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
 		{
-			DataSet ds = _DAL.GetAuditJournals(columns, criteria, sortOrder);
-
-			return ds;
+			return _DAL.GetAuditJournals(columns, criteria, sortOrder);
 		}
 		protected override void Delete_Data(FilterCriteria criteria)
 		{

@@ -147,8 +147,7 @@ namespace IXLEDEX.StockAudit.Business {
 		}
 
 		protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder) {
-			DataSet dstData = _DAL.GetStockAuditPlans(columns, criteria, sortOrder);
-			return dstData;
+			return _DAL.GetStockAuditPlans(columns, criteria, sortOrder);
 		}
 
 		protected override void Get_LockDetail(out LockedDocumentTypes documentType,
