@@ -205,13 +205,13 @@ namespace IXLEDEX.StockAudit.Business
             // Cycle counts are refused once the journal's book-stock date has a settlement with
             // status 'S'. Save_Data repeats this check, so a date settled after items were added
             // still blocks the save.
-            DateTime EStartDate = this.AuditJournal.BookStockDate;
-            string strFilter = "StlmFor = " + VeldeBex.Utilities.CreateSQLDateString(EStartDate, false) + " AND status = 'S'";
+            DateTime bookStockDate = this.AuditJournal.BookStockDate;
+            string strFilter = "StlmFor = " + VeldeBex.Utilities.CreateSQLDateString(bookStockDate, false) + " AND status = 'S'";
 
             // Get the data from the database
             DataSet dstdata = _DAL.GetSettlementData(null, new FilterCriteria(strFilter), null);
             if (dstdata.Tables[0].Rows.Count > 0)
-                throw new BLLException(string.Format(AppContext.ResourceManager.GetString("AuditCount_DateSettledCycleCountNotPossible"), EStartDate.ToString(AppContext.ShortDateFormat)));
+                throw new BLLException(string.Format(AppContext.ResourceManager.GetString("AuditCount_DateSettledCycleCountNotPossible"), bookStockDate.ToString(AppContext.ShortDateFormat)));
 
             // Unknown barcodes come back without a value instead of throwing, so HasValue is
             // checked.
@@ -709,13 +709,13 @@ namespace IXLEDEX.StockAudit.Business
             // becomes Id.
             int ret = 0;
 
-            DateTime EStartDate = this.AuditJournal.BookStockDate;
-            string strFilter = "StlmFor = " + VeldeBex.Utilities.CreateSQLDateString(EStartDate, false) + " AND status = 'S'";
+            DateTime bookStockDate = this.AuditJournal.BookStockDate;
+            string strFilter = "StlmFor = " + VeldeBex.Utilities.CreateSQLDateString(bookStockDate, false) + " AND status = 'S'";
 
             // Get the data from the database
             DataSet dstdata = _DAL.GetSettlementData(null, new FilterCriteria(strFilter), null);
             if (dstdata.Tables[0].Rows.Count > 0)
-                throw new BLLException(String.Format(AppContext.ResourceManager.GetString("AuditCount_DateSettledCycleCountNotPossible"), EStartDate.ToString(AppContext.ShortDateFormat)));
+                throw new BLLException(String.Format(AppContext.ResourceManager.GetString("AuditCount_DateSettledCycleCountNotPossible"), bookStockDate.ToString(AppContext.ShortDateFormat)));
 
             if (this.IsNew)
             {
