@@ -42,18 +42,18 @@ namespace IXLEDEX.StockAudit.Business.Validators
             // The same fallback appears in all three validators in this file. When the validator
             // is not attached to an IStockAuditJournal target, a journal registered in Unity under
             // the name "CurrentAuditJournalVerificationModelInstance" is checked instead.
-            IStockAuditJournal currentAudtiJournal;
+            IStockAuditJournal currentAuditJournal;
             if (currentTarget is IStockAuditJournal)
-                currentAudtiJournal = (IStockAuditJournal)currentTarget;
+                currentAuditJournal = (IStockAuditJournal)currentTarget;
             else
             {
                 //provide a default object
-                currentAudtiJournal = VeldeBex.Unity.Instance.Resolve<IStockAuditJournal>("CurrentAuditJournalVerificationModelInstance");
+                currentAuditJournal = VeldeBex.Unity.Instance.Resolve<IStockAuditJournal>("CurrentAuditJournalVerificationModelInstance");
             }
 
             // The journal's own Id is passed in so that when an existing journal is saved with its
             // current name, that name does not count as a duplicate.
-            if (currentAudtiJournal.IsNameUnique(objectToValidate, currentAudtiJournal.Id) == false)
+            if (currentAuditJournal.IsNameUnique(objectToValidate, currentAuditJournal.Id) == false)
                 this.LogValidationResult(validationResults, GetMessage(objectToValidate, key), currentTarget, key);
         }
 
@@ -120,15 +120,15 @@ namespace IXLEDEX.StockAudit.Business.Validators
         /// </summary>
         protected override void DoValidate(DateTime objectToValidate, object currentTarget, string key, ValidationResults validationResults)
         {
-            IStockAuditJournal currentAudtiJournal;
+            IStockAuditJournal currentAuditJournal;
             if (currentTarget is IStockAuditJournal)
-                currentAudtiJournal = (IStockAuditJournal)currentTarget;
+                currentAuditJournal = (IStockAuditJournal)currentTarget;
             else
             {
                 //provide a default object
-                currentAudtiJournal = VeldeBex.Unity.Instance.Resolve<IStockAuditJournal>("CurrentAuditJournalVerificationModelInstance");
+                currentAuditJournal = VeldeBex.Unity.Instance.Resolve<IStockAuditJournal>("CurrentAuditJournalVerificationModelInstance");
             }
-            if (currentAudtiJournal.IsStartDateValid() == false)
+            if (currentAuditJournal.IsStartDateValid() == false)
                 this.LogValidationResult(validationResults, GetMessage(objectToValidate, key), currentTarget, key);
         }
 
@@ -178,15 +178,15 @@ namespace IXLEDEX.StockAudit.Business.Validators
         /// </summary>
         protected override void DoValidate(DateTime objectToValidate, object currentTarget, string key, ValidationResults validationResults)
         {
-            IStockAuditJournal currentAudtiJournal;
+            IStockAuditJournal currentAuditJournal;
             if (currentTarget is IStockAuditJournal)
-                currentAudtiJournal = (IStockAuditJournal)currentTarget;
+                currentAuditJournal = (IStockAuditJournal)currentTarget;
             else
             {
                 //provide a default object
-                currentAudtiJournal = VeldeBex.Unity.Instance.Resolve<IStockAuditJournal>("CurrentAuditJournalVerificationModelInstance");
+                currentAuditJournal = VeldeBex.Unity.Instance.Resolve<IStockAuditJournal>("CurrentAuditJournalVerificationModelInstance");
             }
-            if (currentAudtiJournal.IsEndDateValid() == false)
+            if (currentAuditJournal.IsEndDateValid() == false)
                 this.LogValidationResult(validationResults, GetMessage(objectToValidate, key), currentTarget, key);
         }
 
