@@ -34,8 +34,8 @@ namespace IXLEDEX.StockAudit.Business
         private bool _isClosed = false;
         private DateTime? _closedOn = null;
         private AppUserInfo _closedBy = null;
-        private AuditJournalInfo _auditJournalId = null;
-        private StockPointInfo _stockPointInfoId = null;
+        private AuditJournalInfo _auditJournal = null;
+        private StockPointInfo _stockPoint = null;
         private string _remarks;
         private string _status;
         private int _creatorId = 0;
@@ -118,11 +118,11 @@ namespace IXLEDEX.StockAudit.Business
         {
             get
             {
-                return GetProperty("AuditJournal", _auditJournalId, (AuditJournalInfo)null);
+                return GetProperty("AuditJournal", _auditJournal, (AuditJournalInfo)null);
             }
             private set
             {
-                base.SetProperty<AuditJournalInfo>("AuditJournal", ref _auditJournalId, value);
+                base.SetProperty<AuditJournalInfo>("AuditJournal", ref _auditJournal, value);
             }
         }
 
@@ -130,11 +130,11 @@ namespace IXLEDEX.StockAudit.Business
         {
             get
             {
-                return GetProperty("StockPoint", _stockPointInfoId, (StockPointInfo)null);
+                return GetProperty("StockPoint", _stockPoint, (StockPointInfo)null);
             }
             private set
             {
-                base.SetProperty<StockPointInfo>("StockPoint", ref _stockPointInfoId, value);
+                base.SetProperty<StockPointInfo>("StockPoint", ref _stockPoint, value);
             }
         }
 
@@ -794,9 +794,9 @@ namespace IXLEDEX.StockAudit.Business
 
             this._remarks = DBValueToCLRConverter.ToString(drAudit["Remarks"], "");
             this._closedBy = AppUserInfo.Get(DBValueToCLRConverter.ToInt(drAudit["ClosedById"], 0));
-            this._auditJournalId = AuditJournalInfo.Get(DBValueToCLRConverter.ToInt(drAudit["AuditJournalId"], 0));
+            this._auditJournal = AuditJournalInfo.Get(DBValueToCLRConverter.ToInt(drAudit["AuditJournalId"], 0));
             _stockPointId = DBValueToCLRConverter.ToInt(drAudit["StockPointId"], 0);
-            _stockPointInfoId = StockPointInfo.Get(_stockPointId);
+            _stockPoint = StockPointInfo.Get(_stockPointId);
             this._timestamp = DBValueToCLRConverter.ToInt64(drAudit["DataVersion"], 0);
 
             // Item rows are rebuilt from the database result into the typed table this object

@@ -55,7 +55,7 @@ namespace IXLEDEX.StockAudit.Business
 		IOpenJournalAssortments _openJournalAssortments;
 		AuditJournalItemDataTable _auditJournalItems;
         AuditJournalAssortmentDataTable _journalAssortments;
-        StockPointInfo _stockPointInfoId;
+        StockPointInfo _stockPoint;
 
 
         #endregion
@@ -181,8 +181,8 @@ namespace IXLEDEX.StockAudit.Business
 
 		public StockPointInfo StockPoint
 		{
-			get { return GetProperty<StockPointInfo>("StockPoint", _stockPointInfoId, null); }
-			private set { SetProperty<StockPointInfo>("StockPoint", ref _stockPointInfoId, value); }
+			get { return GetProperty<StockPointInfo>("StockPoint", _stockPoint, null); }
+			private set { SetProperty<StockPointInfo>("StockPoint", ref _stockPoint, value); }
 		}
 
 		public int IsBookStockDateEntryAllowed
@@ -1059,7 +1059,7 @@ namespace IXLEDEX.StockAudit.Business
 
 			// StockPointId is read as 0 when it is null; Save_Data later looks at
 			// StockPoint.HasValue to decide whether to store a stock point id.
-			_stockPointInfoId = StockPointInfo.Get(DBValueToCLRConverter.ToInt(dr["StockPointId"], 0));
+			_stockPoint = StockPointInfo.Get(DBValueToCLRConverter.ToInt(dr["StockPointId"], 0));
 			if (!IsNew)
 			{
 				_creatorId = DBValueToCLRConverter.ToInt(dr["CreatedById"], 0);
