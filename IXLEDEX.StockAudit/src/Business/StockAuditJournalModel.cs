@@ -188,7 +188,7 @@ namespace IXLEDEX.StockAudit.Business
 		public int IsBookStockDateEntryAllowed
 		{
 			// An unloaded value reads as 1, while the field itself starts at 0.
-			get { return GetProperty<int>("IsBookStockDateEntryAllowed", _allowBookStockDateEntryPolicy, 1); }
+			get { return GetProperty<int>("IsBookStockDateEntryAllowed", _allowBookStockDateEntryPolicy, (int)RuleOperation.Allow); }
 			private set { SetProperty<int>("IsBookStockDateEntryAllowed", ref _allowBookStockDateEntryPolicy, value); }
 		}
 
@@ -1019,7 +1019,7 @@ namespace IXLEDEX.StockAudit.Business
 			{
 				// A new journal takes the book stock date policy from the current policy setting;
 				// a saved journal keeps the value stored with it.
-				_allowBookStockDateEntryPolicy = DBValueToCLRConverter.ToInt(PolicySettingReader.Read("AllowBookStockDateEntry"), 0);
+				_allowBookStockDateEntryPolicy = DBValueToCLRConverter.ToInt(PolicySettingReader.Read("AllowBookStockDateEntry"), (int)RuleOperation.Deny);
 				if (_allowBookStockDateEntryPolicy == (int)RuleOperation.Allow)
 				{
 					_bookStockDate = today;
