@@ -306,13 +306,13 @@ namespace IXLEDEX.POS.Terminal.DataAccess.SQL
             decimal tenderAmt = GetTenderAmt(sessionId);
             // Only rows with BaseTender > 0 count as change; rows with BaseTender = 0 are counted
             // as refunds below, so no row is counted twice.
-            decimal baseAmt = GetBalanceAmt(sessionId);
+            decimal balanceAmt = GetBalanceAmt(sessionId);
             decimal refundAmt = GetRefundAmt(sessionId);
             decimal payoutAmt = GetPayoutAmt(sessionId);
 
             // Each Get* sums to a scalar; a session with no rows yields whatever ToDecimal returns
             // for a null SUM, which is the value the formula uses.
-            decimal overShort = (openingAmt + tenderAmt - baseAmt) - (refundAmt + payoutAmt + closingAmt);
+            decimal overShort = (openingAmt + tenderAmt - balanceAmt) - (refundAmt + payoutAmt + closingAmt);
 
             //To Update the OverShort Amount
             string queryStr = "UPDATE POSSession SET  overShortAmt = @OverShortAmt WHERE Id = @SessionId";
