@@ -368,11 +368,11 @@ namespace IXLEDEX.POS.Terminal.DataAccess.SQL
         {
             // Only slips dated today by local machine time match, so the first slip of a new day
             // returns an empty or default result even when earlier slips exist.
-            object lastInvoice = this.GetScalar("v_DeliverySlip", new ColumnList("top 1 SlipNo"),
+            object lastSlipNo = this.GetScalar("v_DeliverySlip", new ColumnList("top 1 SlipNo"),
                 new FilterCriteria("TerminalId=" + terminalId + 
                 " and CONVERT(date, SlipDate) = " + Utilities.CreateSQLDateString(System.DateTime.Now, false)), new SortOrder("SlipDate desc")); 
             
-            return DBValueToCLRConverter.ToString(lastInvoice);
+            return DBValueToCLRConverter.ToString(lastSlipNo);
         }
 
         public DataSet GetVFDSettingMaster(int vfdSettingId)
