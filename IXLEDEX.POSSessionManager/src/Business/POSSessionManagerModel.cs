@@ -409,9 +409,7 @@ namespace IXLEDEX.POSSessionManager.Business
 
             // The out value comes only from the data layer's success flag.
             issaveSuccesful = false;
-            bool issavesuccesful = false;
-            _DAL.InsertSessionDetails(sessionId, dtspaMOP, dtspaMOPCCounter, out issavesuccesful);
-            issaveSuccesful = issavesuccesful;
+            _DAL.InsertSessionDetails(sessionId, dtspaMOP, dtspaMOPCCounter, out issaveSuccesful);
         }
     }
 }
