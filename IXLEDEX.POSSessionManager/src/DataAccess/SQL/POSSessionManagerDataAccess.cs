@@ -294,7 +294,6 @@ namespace IXLEDEX.POSSessionManager.DataAccess.SQL
                 foreach (DataRow dr in dtpospaymop.Rows)
                 {
 
-                    int possessionid = possessionId;
                     string mopId = DBValueToCLRConverter.ToString(dr["MOPId"], "");
                     string mopDesc = DBValueToCLRConverter.ToString(dr["MOPName"], "");
                     string mopShortCode = DBValueToCLRConverter.ToString(dr["ShortCode"], "");
@@ -308,7 +307,7 @@ namespace IXLEDEX.POSSessionManager.DataAccess.SQL
 
                     cmdName = "spBelroZaMOPIns";
                     sqlCommand = POSDB.GetStoredProcCommand(cmdName);
-                    POSDB.AddInParameter(sqlCommand, "POSSessionId", DbType.Int32, possessionid);
+                    POSDB.AddInParameter(sqlCommand, "POSSessionId", DbType.Int32, possessionId);
                     POSDB.AddInParameter(sqlCommand, "Source", DbType.String, source);
                     POSDB.AddInParameter(sqlCommand, "EntryId", DbType.Int32, null);
                     POSDB.AddInParameter(sqlCommand, "EntryDate", DbType.DateTime, entryDate);
@@ -354,7 +353,7 @@ namespace IXLEDEX.POSSessionManager.DataAccess.SQL
                                     // NoOfUnit and CountAmount are passed as entered and are not
                                     // checked here. For example, 5 notes of 100 should carry 500
                                     // in Amount.
-                                    POSDB.AddInParameter(sqlCommand, "POSSessionId", DbType.String, possessionid);
+                                    POSDB.AddInParameter(sqlCommand, "POSSessionId", DbType.String, possessionId);
                                     POSDB.AddInParameter(sqlCommand, "PerUnitValue", DbType.Decimal, dr1["Denomination"]);
                                     POSDB.AddInParameter(sqlCommand, "NoOfUnit", DbType.Int32, dr1["Quantity"]);
                                     POSDB.AddInParameter(sqlCommand, "Remarks", DbType.String, dr1["Remarks"]);
