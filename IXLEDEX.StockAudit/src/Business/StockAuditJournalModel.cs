@@ -55,7 +55,7 @@ namespace IXLEDEX.StockAudit.Business
 		IOpenJournalAssortments _openJournalAssortments;
 		AuditJournalItemDataTable _auditJournalItems;
         AuditJournalAssortmentDataTable _journalAssortments;
-        StockPointInfo _stockPointInfoId;
+        StockPointInfo _stockPoint;
 
 
         #endregion
@@ -181,14 +181,14 @@ namespace IXLEDEX.StockAudit.Business
 
 		public StockPointInfo StockPoint
 		{
-			get { return GetProperty<StockPointInfo>("StockPoint", _stockPointInfoId, null); }
-			private set { SetProperty<StockPointInfo>("StockPoint", ref _stockPointInfoId, value); }
+			get { return GetProperty<StockPointInfo>("StockPoint", _stockPoint, null); }
+			private set { SetProperty<StockPointInfo>("StockPoint", ref _stockPoint, value); }
 		}
 
 		public int IsBookStockDateEntryAllowed
 		{
 			// An unloaded value reads as 1, while the field itself starts at 0.
-			get { return GetProperty<int>("IsBookStockDateEntryAllowed", _allowBookStockDateEntryPolicy, 1); }
+			get { return GetProperty<int>("IsBookStockDateEntryAllowed", _allowBookStockDateEntryPolicy, (int)RuleOperation.Allow); }
 			private set { SetProperty<int>("IsBookStockDateEntryAllowed", ref _allowBookStockDateEntryPolicy, value); }
 		}
 
@@ -749,7 +749,7 @@ namespace IXLEDEX.StockAudit.Business
 				// scope without Complete rolls back.
 				if (string.IsNullOrEmpty(failureReason) == false)
 				{
-					VeldeBex.Logger.LogToFile("Journal Activation failure reason: " + failureReason.ToString());
+					VeldeBex.Logger.LogToFile("Journal Activation failure reason: " + failureReason);
 
 					throw new BLLException("Some of the items included in this journal is already existing in some active journal. Cannot activate.");
 				}
@@ -777,8 +777,7 @@ namespace IXLEDEX.StockAudit.Business
 
         public DataSet GetJournalAssortmentItems()
 		{
-			DataSet ds = _DAL.GetJournalAssortmentItems(Id);
-			return ds;
+			return _DAL.GetJournalAssortmentItems(Id);
 		}
 
         public DataSet RefreshItem()
@@ -941,9 +940,7 @@ namespace IXLEDEX.StockAudit.Business
 
 		protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
 		{
-			DataSet ds = _DAL.GetAuditJournals(columns, criteria, sortOrder);
-
-			return ds;
+			return _DAL.GetAuditJournals(columns, criteria, sortOrder);
 		}
 		protected override void Delete_Data(FilterCriteria criteria)
 		{
@@ -1022,7 +1019,7 @@ namespace IXLEDEX.StockAudit.Business
 			{
 				// A new journal takes the book stock date policy from the current policy setting;
 				// a saved journal keeps the value stored with it.
-				_allowBookStockDateEntryPolicy = DBValueToCLRConverter.ToInt(PolicySettingReader.Read("AllowBookStockDateEntry"), 0);
+				_allowBookStockDateEntryPolicy = DBValueToCLRConverter.ToInt(PolicySettingReader.Read("AllowBookStockDateEntry"), (int)RuleOperation.Deny);
 				if (_allowBookStockDateEntryPolicy == (int)RuleOperation.Allow)
 				{
 					_bookStockDate = today;
@@ -1062,7 +1059,7 @@ namespace IXLEDEX.StockAudit.Business
 
 			// StockPointId is read as 0 when it is null; Save_Data later looks at
 			// StockPoint.HasValue to decide whether to store a stock point id.
-			_stockPointInfoId = StockPointInfo.Get(DBValueToCLRConverter.ToInt(dr["StockPointId"], 0));
+			_stockPoint = StockPointInfo.Get(DBValueToCLRConverter.ToInt(dr["StockPointId"], 0));
 			if (!IsNew)
 			{
 				_creatorId = DBValueToCLRConverter.ToInt(dr["CreatedById"], 0);

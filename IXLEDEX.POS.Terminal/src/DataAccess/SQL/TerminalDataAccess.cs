@@ -306,13 +306,13 @@ namespace IXLEDEX.POS.Terminal.DataAccess.SQL
             decimal tenderAmt = GetTenderAmt(sessionId);
             // Only rows with BaseTender > 0 count as change; rows with BaseTender = 0 are counted
             // as refunds below, so no row is counted twice.
-            decimal baseAmt = GetBalanceAmt(sessionId);
+            decimal balanceAmt = GetBalanceAmt(sessionId);
             decimal refundAmt = GetRefundAmt(sessionId);
             decimal payoutAmt = GetPayoutAmt(sessionId);
 
             // Each Get* sums to a scalar; a session with no rows yields whatever ToDecimal returns
             // for a null SUM, which is the value the formula uses.
-            decimal overShort = (openingAmt + tenderAmt - baseAmt) - (refundAmt + payoutAmt + closingAmt);
+            decimal overShort = (openingAmt + tenderAmt - balanceAmt) - (refundAmt + payoutAmt + closingAmt);
 
             //To Update the OverShort Amount
             string queryStr = "UPDATE POSSession SET  overShortAmt = @OverShortAmt WHERE Id = @SessionId";
@@ -368,11 +368,11 @@ namespace IXLEDEX.POS.Terminal.DataAccess.SQL
         {
             // Only slips dated today by local machine time match, so the first slip of a new day
             // returns an empty or default result even when earlier slips exist.
-            object lastInvoice = this.GetScalar("v_DeliverySlip", new ColumnList("top 1 SlipNo"),
+            object lastSlipNo = this.GetScalar("v_DeliverySlip", new ColumnList("top 1 SlipNo"),
                 new FilterCriteria("TerminalId=" + terminalId + 
                 " and CONVERT(date, SlipDate) = " + Utilities.CreateSQLDateString(System.DateTime.Now, false)), new SortOrder("SlipDate desc")); 
             
-            return DBValueToCLRConverter.ToString(lastInvoice);
+            return DBValueToCLRConverter.ToString(lastSlipNo);
         }
 
         public DataSet GetVFDSettingMaster(int vfdSettingId)

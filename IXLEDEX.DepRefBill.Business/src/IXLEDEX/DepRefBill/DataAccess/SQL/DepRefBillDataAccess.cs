@@ -117,7 +117,7 @@ namespace IXLEDEX.DepRefBill.DataAccess.SQL
         {
             decimal sumofbaseamountofposbillmop = 0;
 
-            SqlDatabase lpCardDatabase = new SqlDatabase(AppContext.ConnectionString);
+            SqlDatabase database = new SqlDatabase(AppContext.ConnectionString);
 
             // This sums the non-negative cash MOP amounts on the given calendar day across all
             // three bill sources for one customer. The left joins mean a row counts if any of the
@@ -137,10 +137,10 @@ namespace IXLEDEX.DepRefBill.DataAccess.SQL
                                         + "or g.CustomerId = @CustomerId) "
                                         + "and isnull(m.BaseAmt,0) > = 0 ", date.ToString("yyyy-MM-dd"));
 
-            DbCommand dbCommand = lpCardDatabase.GetSqlStringCommand(query);
-            lpCardDatabase.AddInParameter(dbCommand, "CustomerId", DbType.String, customerId);
+            DbCommand dbCommand = database.GetSqlStringCommand(query);
+            database.AddInParameter(dbCommand, "CustomerId", DbType.String, customerId);
 
-            DataSet ds = lpCardDatabase.ExecuteDataSet(dbCommand);
+            DataSet ds = database.ExecuteDataSet(dbCommand);
 
             // The query aggregates with isnull, so it always returns one row; the 0 fallback is
             // never used in practice.
@@ -157,7 +157,7 @@ namespace IXLEDEX.DepRefBill.DataAccess.SQL
         {
             decimal sumofbaseamountofposbillmop = 0;
 
-            SqlDatabase lpCardDatabase = new SqlDatabase(AppContext.ConnectionString);
+            SqlDatabase database = new SqlDatabase(AppContext.ConnectionString);
 
             // This is the same total as GetPosBillCSH except that rows of posBillId are left out,
             // so the bill being edited is not counted twice.
@@ -175,10 +175,10 @@ namespace IXLEDEX.DepRefBill.DataAccess.SQL
                                         + "or g.CustomerId = @CustomerId) "
                                         + "and m.POSBillId!='{1}' and isnull(m.BaseAmt,0) > = 0", date.ToString("yyyy-MM-dd"),posBillId);
 
-            DbCommand dbCommand = lpCardDatabase.GetSqlStringCommand(query);
-            lpCardDatabase.AddInParameter(dbCommand, "CustomerId", DbType.String, customerId);
+            DbCommand dbCommand = database.GetSqlStringCommand(query);
+            database.AddInParameter(dbCommand, "CustomerId", DbType.String, customerId);
 
-            DataSet ds = lpCardDatabase.ExecuteDataSet(dbCommand);
+            DataSet ds = database.ExecuteDataSet(dbCommand);
 
             if (ds.Tables[0].Rows.Count > 0)
             {
@@ -1508,9 +1508,9 @@ namespace IXLEDEX.DepRefBill.DataAccess.SQL
                     {
                         int receivedPOSDepRefBillId = DBValueToCLRConverter.ToInt(mopRow["POSBillDNId"], 0);
 
-                        DataSet dateSet = GetDebitNotes(null, new FilterCriteria("POSBillDNId = " + receivedPOSDepRefBillId), null);
+                        DataSet debitNoteDataSet = GetDebitNotes(null, new FilterCriteria("POSBillDNId = " + receivedPOSDepRefBillId), null);
 
-                        long posBillDNDataVersion = DBValueToCLRConverter.ToInt64(dateSet.Tables[0].Rows[0]["DataVersion"], 0);
+                        long posBillDNDataVersion = DBValueToCLRConverter.ToInt64(debitNoteDataSet.Tables[0].Rows[0]["DataVersion"], 0);
 
                         UpdatePOSBillDN(receivedPOSDepRefBillId, null, null, 0, posBillDNDataVersion, true);
                     }
@@ -1521,8 +1521,8 @@ namespace IXLEDEX.DepRefBill.DataAccess.SQL
                     if (DBValueToCLRConverter.ToString(mopRow["MOPType"], "") == "RED")
                     {
                         int lpRedemptionTokenId = DBValueToCLRConverter.ToInt(mopRow["LPRedemptionTokenId"], 0);
-                        DataSet dateSet = GetRedemptionTokenList(new FilterCriteria("LPRedemptionTokenId = " + lpRedemptionTokenId));
-                        long dataVersion = DBValueToCLRConverter.ToInt64(dateSet.Tables[0].Rows[0]["DataVersion"], 0);
+                        DataSet tokenDataSet = GetRedemptionTokenList(new FilterCriteria("LPRedemptionTokenId = " + lpRedemptionTokenId));
+                        long dataVersion = DBValueToCLRConverter.ToInt64(tokenDataSet.Tables[0].Rows[0]["DataVersion"], 0);
                         UpdatePOSBillRedemptionToken(lpRedemptionTokenId, null, null, 0, dataVersion);
 
                     }
@@ -1957,16 +1957,12 @@ namespace IXLEDEX.DepRefBill.DataAccess.SQL
             string sqlQuery = "Select * From POSSMSTasks Where LOWER(EventShortName) = @EventShortName And Active = 1";
             DbCommand dbCommand = POSDB.GetSqlStringCommand(sqlQuery);
             POSDB.AddInParameter(dbCommand, "EventShortName", DbType.String, EventShortName.ToLower());
-            DataTable _posSMSTasksTable = new DataTable();
-            _posSMSTasksTable = POSDB.ExecuteDataSet(dbCommand).Tables[0];
-            return _posSMSTasksTable;
+            return POSDB.ExecuteDataSet(dbCommand).Tables[0];
         }
 
         public DataTable GetPOSSMSTextAndRecipients(string query)
         {
-            DataTable dataTable = new DataTable();
-            dataTable = this.GetDataSet(query).Tables[0];
-            return dataTable;
+            return this.GetDataSet(query).Tables[0];
         }
 
         public decimal GetCollectionRefundAmtForBill(ColumnList columnsToFetch, FilterCriteria criteria, SortOrder sortOrder)

@@ -519,7 +519,7 @@ namespace IXLEDEX.DepRefBill.Business
 
                         if (!string.IsNullOrEmpty(Customer.Mobile))
                         {
-                            string authenicationforCNR = ((object)PolicySettingReader.Read("OTPAuthenticationForCNRInPOS")).ToString();
+                            string authenicationforCNR = PolicySettingReader.Read("OTPAuthenticationForCNRInPOS").ToString();
 
                             // An OTP is generated only when the policy text matches this exact
                             // option, ignoring case. If no OTP is produced, nothing is sent or
@@ -535,9 +535,9 @@ namespace IXLEDEX.DepRefBill.Business
                                     // The stored value is the global id and the OTP joined by
                                     // "||", for example "X-57||1234", and it is encrypted before
                                     // saving.
-                                    string EncryptedOTP = _globalPOSBillCNId + "||" + otpnumber.ToString();
+                                    string otpToEncrypt = _globalPOSBillCNId + "||" + otpnumber.ToString();
 
-                                    encryptedOTP = IXLEDEX.Common.SecurityProvider.Encrypt(EncryptedOTP, "");
+                                    encryptedOTP = IXLEDEX.Common.SecurityProvider.Encrypt(otpToEncrypt, "");
                                 }
                             }
                         }
@@ -572,7 +572,7 @@ namespace IXLEDEX.DepRefBill.Business
 
                         if (!string.IsNullOrEmpty(Customer.Mobile))
                         {
-                            string authenicationforCNR = ((object)PolicySettingReader.Read("OTPAuthenticationForCNRInPOS")).ToString();
+                            string authenicationforCNR = PolicySettingReader.Read("OTPAuthenticationForCNRInPOS").ToString();
 
                             if (authenicationforCNR.ToUpper() == "YES (GENERATE AT THE TIME OF ISSUE)")
                             {
@@ -582,9 +582,9 @@ namespace IXLEDEX.DepRefBill.Business
                                 {
                                     IsOtpSent = OTPGenerateandSend.SendOTP(otpnumber, _globalPOSBillCNNo, Customer.Mobile, out OTPMessage);
 
-                                    string EncryptedOTP = _globalPOSBillCNId + "||" + otpnumber.ToString();
+                                    string otpToEncrypt = _globalPOSBillCNId + "||" + otpnumber.ToString();
 
-                                    encryptedOTP = IXLEDEX.Common.SecurityProvider.Encrypt(EncryptedOTP, "");
+                                    encryptedOTP = IXLEDEX.Common.SecurityProvider.Encrypt(otpToEncrypt, "");
                                 }
                             }
                         }

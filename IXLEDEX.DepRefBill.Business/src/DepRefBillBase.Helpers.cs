@@ -316,26 +316,26 @@ namespace IXLEDEX.DepRefBill.Business
                         { 
 					        if(this.IsCNIExists())
 					        {
-						        this.BillBalanceStatus = (BalanceStatus) BalanceStatus.CNI ;
+						        this.BillBalanceStatus = BalanceStatus.CNI ;
 					        }
                             else if(this.IsDNIExists())
                             {
-                                this.BillBalanceStatus = (BalanceStatus)BalanceStatus.DNI;
+                                this.BillBalanceStatus = BalanceStatus.DNI;
                             }
 					        else if(balanceExp > 0.00M) 
 					        { 
 						        if(isCSHMOPFound) 
-							        this.BillBalanceStatus = (BalanceStatus) BalanceStatus.Refundable ;
+							        this.BillBalanceStatus = BalanceStatus.Refundable ;
 						        else
-							        this.BillBalanceStatus = (BalanceStatus) BalanceStatus.NotBalanced ;
+							        this.BillBalanceStatus = BalanceStatus.NotBalanced ;
 					        }
 					        else if(balanceExp < 0.00M)
 					        {
-						        this.BillBalanceStatus = (BalanceStatus) BalanceStatus.InBalance ;
+						        this.BillBalanceStatus = BalanceStatus.InBalance ;
 					        }
 					        else if(balanceExp == 0.00M)
 					        {
-						        this.BillBalanceStatus = (BalanceStatus) BalanceStatus.Balanced ;
+						        this.BillBalanceStatus = BalanceStatus.Balanced ;
 					        }
                         }
                         else 
@@ -343,17 +343,17 @@ namespace IXLEDEX.DepRefBill.Business
                             if(balanceExp > 0.00M) 
 					        { 
 						        if(isCSHMOPFound) 
-							        this.BillBalanceStatus = (BalanceStatus) BalanceStatus.Refundable ;
+							        this.BillBalanceStatus = BalanceStatus.Refundable ;
 						        else
-							        this.BillBalanceStatus = (BalanceStatus) BalanceStatus.NotBalanced ;
+							        this.BillBalanceStatus = BalanceStatus.NotBalanced ;
 					        }
 					        else if(balanceExp < 0.00M)
 					        {
-						        this.BillBalanceStatus = (BalanceStatus) BalanceStatus.InBalance ;
+						        this.BillBalanceStatus = BalanceStatus.InBalance ;
 					        }
 					        else if(balanceExp == 0.00M)
 					        {
-						        this.BillBalanceStatus = (BalanceStatus) BalanceStatus.Balanced ;
+						        this.BillBalanceStatus = BalanceStatus.Balanced ;
 					        }
                         } 
 				    // Raised even when the values are unchanged, so bound views always refresh
@@ -644,11 +644,11 @@ namespace IXLEDEX.DepRefBill.Business
             if (string.IsNullOrEmpty(gvNo))
                 throw new BLLException("Invalid gift voucher number supplied.");
 
-            DataSet BillSet = _DAL.GetGiftVoucherDataFromWEB(gvNo);
-            if (BillSet.Tables[0].Rows.Count == 0)
+            DataSet giftVoucherData = _DAL.GetGiftVoucherDataFromWEB(gvNo);
+            if (giftVoucherData.Tables[0].Rows.Count == 0)
                 throw new BLLException(String.Format("No gift voucher data is found in web against the given gift voucher number '{0}'.", gvNo));
 
-            return BillSet;
+            return giftVoucherData;
         }
 
 
@@ -669,7 +669,7 @@ namespace IXLEDEX.DepRefBill.Business
         private bool IsCNIExists()
         {
             // A CNI entry counts only with negative tender, matching its "-" sign.
-            DataRow[] drows = (DataRow[])_depRefBillMOPs.Select("MOPType = 'CNI' and Tender < 0");
+            DataRow[] drows = _depRefBillMOPs.Select("MOPType = 'CNI' and Tender < 0");
             return drows.Length > 0;
         }
 
@@ -680,7 +680,7 @@ namespace IXLEDEX.DepRefBill.Business
         private bool IsDNIExists()
         {
             // A DNI entry counts only with positive tender, matching its "+" sign.
-            DataRow[] drows = (DataRow[])_depRefBillMOPs.Select("MOPType = 'DNI' and Tender > 0");
+            DataRow[] drows = _depRefBillMOPs.Select("MOPType = 'DNI' and Tender > 0");
             return drows.Length > 0;
         }
 
@@ -697,8 +697,8 @@ namespace IXLEDEX.DepRefBill.Business
             // gvData is set only when the method returns true.
             failureReason = string.Empty;
             gvData = null;
-            DateTime gvScheme = System.DateTime.Now;
-            string gvAccEoVcheme = string.Empty;
+            DateTime gvLastDate = System.DateTime.Now;
+            string gvLastDateSource = string.Empty;
             // A user without GV redemption permission gets an exception, not a false result.
             if (!IsGVRedemptionAllowed())
             {
@@ -742,40 +742,40 @@ namespace IXLEDEX.DepRefBill.Business
             {
                 if (gvExpiryDate.Value >= gvValidUpto.Value)
                 {
-                    gvScheme = gvValidUpto.Value;
-                    gvAccEoVcheme = "V";
+                    gvLastDate = gvValidUpto.Value;
+                    gvLastDateSource = "V";
                 }
                 else
                 {
-                    gvScheme = gvExpiryDate.Value;
-                    gvAccEoVcheme = "E";
+                    gvLastDate = gvExpiryDate.Value;
+                    gvLastDateSource = "E";
 
                    
                 }
             }
             if (gvExpiryDate == null && gvValidUpto != null)
             {
-                gvScheme = gvValidUpto.Value;
-                gvAccEoVcheme = "V";
+                gvLastDate = gvValidUpto.Value;
+                gvLastDateSource = "V";
             }
             if (gvExpiryDate != null && gvValidUpto == null)
             {
-                gvScheme = gvExpiryDate.Value;
-                gvAccEoVcheme = "E";
+                gvLastDate = gvExpiryDate.Value;
+                gvLastDateSource = "E";
             }
                       
             // Only the date parts are compared, so a voucher stays redeemable through its whole
-            // last day. With neither date set, gvScheme is today and the check always passes.
-            if(VeldeBex.AppContext.CurrentDate.Date > gvScheme.Date)
+            // last day. With neither date set, gvLastDate is today and the check always passes.
+            if(VeldeBex.AppContext.CurrentDate.Date > gvLastDate.Date)
             {
-                if (gvAccEoVcheme == "E")
+                if (gvLastDateSource == "E")
                 {
-                    failureReason = string.Format("Gift voucher no. '{0}' was expired on '{1}'. Can not redeem in current bill.", gvNo, gvScheme.ToLongDateString());
+                    failureReason = string.Format("Gift voucher no. '{0}' was expired on '{1}'. Can not redeem in current bill.", gvNo, gvLastDate.ToLongDateString());
                     return false;
                 }
-                if (gvAccEoVcheme == "V")
+                if (gvLastDateSource == "V")
                 {
-                    failureReason = string.Format("Gift voucher no. '{0}' was valid upto '{1}'. Can not redeem in current bill.", gvNo, gvScheme.ToLongDateString());
+                    failureReason = string.Format("Gift voucher no. '{0}' was valid upto '{1}'. Can not redeem in current bill.", gvNo, gvLastDate.ToLongDateString());
                     return false;
                 }
             }
@@ -821,8 +821,7 @@ namespace IXLEDEX.DepRefBill.Business
 		{
             // The data access implementation is resolved from the Unity container on every call.
             IDepRefBillDataAccess dataAccess = VeldeBex.Unity.Instance.Resolve<IDepRefBillDataAccess>();
-            DataSet dsList                   = dataAccess.GetDepRefBills(columns,criteria,sortOrder);
-            return dsList;
+            return dataAccess.GetDepRefBills(columns,criteria,sortOrder);
 		}
 		#endregion Data Access Related
 				
