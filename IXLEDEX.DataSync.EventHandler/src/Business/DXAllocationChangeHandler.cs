@@ -317,7 +317,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
         {
 
             DataSet docNumberingScheme = _DAL.GetDOCScheme();
-            DateTime LastDataExchangeDateTime = (DateTime)AppContext.CurrentDate;
+            DateTime LastDataExchangeDateTime = AppContext.CurrentDate;
             foreach (DataRow row in docNumberingScheme.Tables[0].Rows)
             {
                 string docNumberingSchemeId = DBValueToCLRConverter.ToString(row["DocSchemeId"], "");
@@ -339,7 +339,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
         {
 
             DataSet reportLayouts = _DAL.GetReportLayout();
-            DateTime LastDataExchangeDateTime = (DateTime)AppContext.CurrentDate;
+            DateTime LastDataExchangeDateTime = AppContext.CurrentDate;
             foreach (DataRow row in reportLayouts.Tables[0].Rows)
             {
                 int reportLayoutId = DBValueToCLRConverter.ToInt(row["LayoutId"], 0);

@@ -73,7 +73,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 pTCHeadName = DBValueToCLRConverter.ToString(row["PTCHEADNAME"], "");
                 pTCHeadMode = DBValueToCLRConverter.ToString(row["PTCHEADMODE"], "");
                 description = DBValueToCLRConverter.ToString(row["DESCRIPTION"], "");
-                isExtinct = (int)DBValueToCLRConverter.ToInt(row["ISEXTINCT"], 0);
+                isExtinct = DBValueToCLRConverter.ToInt(row["ISEXTINCT"], 0);
                 lastModifiedDate = DBValueToCLRConverter.ToDateTime(row["LASTMODIFIEDON"], lastModifiedDate);
 
                 // The logged count is the size of the whole table, so this message repeats the

@@ -72,7 +72,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 pTCHeadName = DBValueToCLRConverter.ToString(row["PTCHEADNAME"], "");
                 pTCHeadMode = DBValueToCLRConverter.ToString(row["PTCHEADMODE"], "");
                 description = DBValueToCLRConverter.ToString(row["DESCRIPTION"], "");
-                isExtinct = (int)DBValueToCLRConverter.ToInt(row["ISEXTINCT"], 0);
+                isExtinct = DBValueToCLRConverter.ToInt(row["ISEXTINCT"], 0);
                 lastModifiedDate = DBValueToCLRConverter.ToDateTime(row["LASTMODIFIEDON"], lastModifiedDate);
 
                 // The count logged here is the whole table's, repeated on every row.

@@ -192,10 +192,10 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 buyAssortmentName = DBValueToCLRConverter.ToString(row["BUYASSORTMENTNAME"], "");
                 buyPoolType = DBValueToCLRConverter.ToString(row["BUYPOOLTYPE"], "");
                 basis = DBValueToCLRConverter.ToString(row["BASIS"], "");
-                forCardholders = (int)DBValueToCLRConverter.ToInt(row["FORCARDHOLDERS"], 0);
+                forCardholders = DBValueToCLRConverter.ToInt(row["FORCARDHOLDERS"], 0);
                 advtMedia = DBValueToCLRConverter.ToString(row["ADVTMEDIA"], "");
                 category = DBValueToCLRConverter.ToString(row["CATEGORY"], "");
-                chargeTaxExtra = (int)DBValueToCLRConverter.ToInt(row["CHARGETAXEXTRA"], 0);
+                chargeTaxExtra = DBValueToCLRConverter.ToInt(row["CHARGETAXEXTRA"], 0);
                 buyFactorType = DBValueToCLRConverter.ToString(row["BUYFACTORTYPE"], "");
                 extraChgBasis = DBValueToCLRConverter.ToString(row["EXTRACHGBASIS"], "");
                 extraChgFactor = DBValueToCLRConverter.ToNullableDecimal(row["EXTRACHGFACTOR"]);
@@ -220,7 +220,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
             foreach (DataRow row in promoDetail.Rows)
             {
                 promoMasterId = DBValueToCLRConverter.ToString(row["PROMOMASTERID"], "");
-                seq = (int)DBValueToCLRConverter.ToInt(row["SEQ"], 0);
+                seq = DBValueToCLRConverter.ToInt(row["SEQ"], 0);
                 lineBenefit = DBValueToCLRConverter.ToString(row["LINEBENEFIT"], "");
 
                 _DAL.InsertPromoDetail(promoMasterId, seq, lineBenefit);
@@ -270,7 +270,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 getPoolType = DBValueToCLRConverter.ToString(row["getPoolType"], "");
                 getAssortmentId = DBValueToCLRConverter.ToString(row["getAssortmentId"], "");
                 getAssortmentName = DBValueToCLRConverter.ToString(row["getAssortmentName"], "");
-                getAutoInclude = (int)DBValueToCLRConverter.ToInt(row["getAutoInclude"], 0);
+                getAutoInclude = DBValueToCLRConverter.ToInt(row["getAutoInclude"], 0);
                 discountType = DBValueToCLRConverter.ToString(row["discountType"], "");
                 discountFactor = DBValueToCLRConverter.ToNullableDecimal(row["discountFactor"]);
                 discountPriceBasis = DBValueToCLRConverter.ToString(row["discountPriceBasis"], "");
@@ -370,10 +370,10 @@ namespace IXLEDEX.DataSync.EventHandler.Business
 
             foreach (DataRow row in promoBuy.Rows)
             {
-                promoBuyId = (int) DBValueToCLRConverter.ToInt(row["PromoBuyId"], 0);
+                promoBuyId = DBValueToCLRConverter.ToInt(row["PromoBuyId"], 0);
                 promoMasterId = DBValueToCLRConverter.ToString(row["PromoMasterId"], "");
                 assortmentId = DBValueToCLRConverter.ToString(row["AssortmentId"], "");
-                factor = (int)DBValueToCLRConverter.ToInt(row["Factor"], 0);
+                factor = DBValueToCLRConverter.ToInt(row["Factor"], 0);
                 assortmentName = DBValueToCLRConverter.ToString(row["AssortmentName"], "");
 
                 _DAL.InsertPromoBuy( promoBuyId, promoMasterId, assortmentId, factor, assortmentName);

@@ -72,7 +72,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
             int? pageBreakAt = null;
             foreach (DataRow row in POSInvoiceLayouts.Rows)
             {
-                layoutId = (int)DBValueToCLRConverter.ToInt(row["LayoutId"], 0);
+                layoutId = DBValueToCLRConverter.ToInt(row["LayoutId"], 0);
                 layoutName = DBValueToCLRConverter.ToString(row["LayoutName"], "");
                 reportType = DBValueToCLRConverter.ToString(row["ReportType"], "");
                 // A null layout blob is checked by hand, because the converter helpers handle only

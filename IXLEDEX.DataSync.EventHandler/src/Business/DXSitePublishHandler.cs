@@ -279,7 +279,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 DataSet dsStoreData = this._DAL.GetStore();
                 if (dsStoreData.Tables[0].Rows.Count > 0)
                 {
-                    _entryDocDate = ((DateTime)VeldeBex.DBValueToCLRConverter.ToDateTime(dsStoreData.Tables[0].Rows[0]["OperationStartDate"], DateTime.Now)).AddDays(-1);
+                    _entryDocDate = VeldeBex.DBValueToCLRConverter.ToDateTime(dsStoreData.Tables[0].Rows[0]["OperationStartDate"], DateTime.Now).AddDays(-1);
                 }
                 Logger.Log(LogLevels.logINFO, string.Format("DXSitePublishHandler: Inserting stock", new object[] { }), true);
                 // Stock is posted only after the OPN and Auto item passes, so every item in the

@@ -287,13 +287,13 @@ namespace IXLEDEX.DataSync.EventHandler.DataAccess.SQL
         public DataSet GetSalespersons()
         {
             // Reads the whole v_SalesPerson view with no column list, filter or sort order.
-            return LoggedGetDataSet("v_SalesPerson", (ColumnList)null, (FilterCriteria)null, (SortOrder)null);
+            return LoggedGetDataSet("v_SalesPerson", null, null, null);
         }
 
         public DataSet GetSalesperson(string salespersonName)
         {
             // Issues the same unfiltered read of v_SalesPerson as GetSalespersons.
-            return LoggedGetDataSet("v_SalesPerson", (ColumnList)null, (FilterCriteria)null, (SortOrder)null);
+            return LoggedGetDataSet("v_SalesPerson", null, null, null);
         }
 
         public void UpsertSalesperson(
