@@ -78,17 +78,17 @@ namespace Common.DataSync.Business
                         ///
                         /// Get the values from the datarows
                         /// 
-                        patchId = DBValueToCLRConverter.ToInt(dr["PATCHID"], (int)0);
-                        patchCirculationId = DBValueToCLRConverter.ToInt(dr["PATCHCIRCULATIONID"], (int)0);
+                        patchId = DBValueToCLRConverter.ToInt(dr["PATCHID"], 0);
+                        patchCirculationId = DBValueToCLRConverter.ToInt(dr["PATCHCIRCULATIONID"], 0);
                         patchName = DBValueToCLRConverter.ToString(dr["PATCHNAME"], "");
                         patchDescription = DBValueToCLRConverter.ToString(dr["PATCHDESCRIPTION"], "");
-                        isMandatory = DBValueToCLRConverter.ToInt(dr["ISMANDATORY"], (int)0);
+                        isMandatory = DBValueToCLRConverter.ToInt(dr["ISMANDATORY"], 0);
                         siteCUId = DBValueToCLRConverter.ToString(dr["RECEIVERCUID"], "");
                         error = DBValueToCLRConverter.ToString(dr["ERRORTEXT"], "");
                         executedOn = DBValueToCLRConverter.ToNullableDateTime (dr["EXECUTEDON"]);
                         status = 10; //Uploaded it need to be 10 here because this is already checked in the select query section
                         createdOn = DBValueToCLRConverter.ToDateTime(dr["EXECUTEDON"], DateTime.Now);
-                        customDataGatherer = DBValueToCLRConverter.ToInt(dr["CUSTOMDATAGATHERER"], (int)0);
+                        customDataGatherer = DBValueToCLRConverter.ToInt(dr["CUSTOMDATAGATHERER"], 0);
 
 
                         ///
@@ -151,17 +151,17 @@ namespace Common.DataSync.Business
                         byte[] customPatchBinaryData=null;
                         /// Get the values from the datarows
                         /// 
-                        patchId = DBValueToCLRConverter.ToInt(dr["PATCHID"], (int)0);
-                        patchCirculationId = DBValueToCLRConverter.ToInt(dr["PATCHCIRCULATIONID"], (int)0);
+                        patchId = DBValueToCLRConverter.ToInt(dr["PATCHID"], 0);
+                        patchCirculationId = DBValueToCLRConverter.ToInt(dr["PATCHCIRCULATIONID"], 0);
                         patchName = DBValueToCLRConverter.ToString(dr["PATCHNAME"], "");
                         patchDescription = DBValueToCLRConverter.ToString(dr["PATCHDESCRIPTION"], "");
-                        isMandatory = DBValueToCLRConverter.ToInt(dr["ISMANDATORY"], (int)0);
+                        isMandatory = DBValueToCLRConverter.ToInt(dr["ISMANDATORY"], 0);
                         sendercuid = DBValueToCLRConverter.ToString(dr["SENDERCUID"], "");
                         error = DBValueToCLRConverter.ToString(dr["ERRORTEXT"], "");
                         executedOn = DBValueToCLRConverter.ToNullableDateTime(dr["EXECUTEDON"]);
-                        status = DBValueToCLRConverter.ToInt(dr["STATUS"], (int)0);
+                        status = DBValueToCLRConverter.ToInt(dr["STATUS"], 0);
                         createdOn = DateTime.Now;
-                        customDataGatherer = DBValueToCLRConverter.ToInt(dr["CustomDataGatherer"], (int)0);
+                        customDataGatherer = DBValueToCLRConverter.ToInt(dr["CustomDataGatherer"], 0);
 
                         _logger.Log(LogMessageType.Information, string.Format("CustomPatchCirculator: Checking for patch with this id {0} in local db...", patchCirculationId), true);
                         DataSet dspatchInfo = _DAL.GetCustomPatchInfo_Local (patchCirculationId);
@@ -169,7 +169,7 @@ namespace Common.DataSync.Business
                         //
                         //skip a patch that is already present locally, unless it is a custom data gatherer patch
                         //
-                        int patchStatus = dspatchInfo.Tables[0].Rows.Count > 0 ? DBValueToCLRConverter.ToInt(dr["STATUS"], (int)0) : (int)0;
+                        int patchStatus = dspatchInfo.Tables[0].Rows.Count > 0 ? DBValueToCLRConverter.ToInt(dr["STATUS"], 0) : 0;
                         if (customDataGatherer == 0 && patchStatus > 0 )
                         {
                             _logger.Log(LogMessageType.Information, string.Format("CustomPatchCirculator: This patch is already downloaded. PatchCirculationid = {0}", patchCirculationId), true);
@@ -332,9 +332,9 @@ namespace Common.DataSync.Business
                         ///
                         /// Get the values from the datarows
                         /// 
-                        patchCirculationId = DBValueToCLRConverter.ToInt(dr["PATCHCIRCULATIONID"], (int)0);
+                        patchCirculationId = DBValueToCLRConverter.ToInt(dr["PATCHCIRCULATIONID"], 0);
                         sendercuid = DBValueToCLRConverter.ToString(dr["ADMSITE_CODE"], "");
-                        currentLocalStatus = DBValueToCLRConverter.ToInt(dr["Status"], (int)0);
+                        currentLocalStatus = DBValueToCLRConverter.ToInt(dr["Status"], 0);
 
 
                         _logger.Log(LogMessageType.Information, string.Format("CustomPatchCirculator: Checking for patch in web with this id {0}...", patchCirculationId), true);
@@ -349,7 +349,7 @@ namespace Common.DataSync.Business
                             continue;
                         }
 
-                        status =DBValueToCLRConverter.ToInt(dspatchInfo.Tables[0].Rows[0]["Status"], (int)0);
+                        status =DBValueToCLRConverter.ToInt(dspatchInfo.Tables[0].Rows[0]["Status"], 0);
                         executedOn = DBValueToCLRConverter.ToDateTime(dspatchInfo.Tables[0].Rows[0]["ExecutedOn"], DateTime.Now);
                         errorText = DBValueToCLRConverter.ToString(dspatchInfo.Tables[0].Rows[0]["ERRORTEXT"], "");
 
@@ -404,8 +404,8 @@ namespace Common.DataSync.Business
                         ///
                         /// Get the values from the datarows
                         /// 
-                        patchCirculationId = DBValueToCLRConverter.ToInt(dr["PATCHCIRCULATIONID"], (int)0);
-                        status = DBValueToCLRConverter.ToInt(dr["Status"], (int)0);
+                        patchCirculationId = DBValueToCLRConverter.ToInt(dr["PATCHCIRCULATIONID"], 0);
+                        status = DBValueToCLRConverter.ToInt(dr["Status"], 0);
 
                         _logger.Log(LogMessageType.Information, string.Format("CustomPatchCirculator: Checking for data with this patch circulation id {0}...", patchCirculationId), true);
 
@@ -420,7 +420,7 @@ namespace Common.DataSync.Business
                             continue;
                         }
 
-                        localStatus = DBValueToCLRConverter.ToInt(ds.Tables[0].Rows[0]["Status"], (int)0);
+                        localStatus = DBValueToCLRConverter.ToInt(ds.Tables[0].Rows[0]["Status"], 0);
                         executedOn = DBValueToCLRConverter.ToDateTime(ds.Tables[0].Rows[0]["ExecutedOn"], DateTime.Now);
                         errorText = DBValueToCLRConverter.ToString(ds.Tables[0].Rows[0]["ErrorText"], "");
 
@@ -532,9 +532,9 @@ namespace Common.DataSync.Business
           _logger.IndentLevel++;
           foreach (DataRow dr in drowsCustomGathererPatches)
           {
-              patchCirculationId = DBValueToCLRConverter.ToInt(dr["PATCHCIRCULATIONID"], (int)0);
+              patchCirculationId = DBValueToCLRConverter.ToInt(dr["PATCHCIRCULATIONID"], 0);
               sitecuid = DBValueToCLRConverter.ToString(dr["RECEIVERCUID"], "");
-              currentLocalStatus =  DBValueToCLRConverter.ToInt(dr["Status"], (int)0);
+              currentLocalStatus =  DBValueToCLRConverter.ToInt(dr["Status"], 0);
 
               _logger.Log(LogMessageType.Information, string.Format("CustomPatchCirculator: Checking for patch in web with this id {0}...", patchCirculationId), true);
               DataSet dspatchInfo = _DAL.GetCirculatedPatches_Web(patchCirculationId);
@@ -543,7 +543,7 @@ namespace Common.DataSync.Business
                   _logger.Log(LogMessageType.Information, string.Format("CustomPatchCirculator: Patch {0} is not yet uploaded in web.", patchCirculationId), true);
                   continue;
               }
-              status = DBValueToCLRConverter.ToInt(dspatchInfo.Tables[0].Rows[0]["Status"], (int)0);
+              status = DBValueToCLRConverter.ToInt(dspatchInfo.Tables[0].Rows[0]["Status"], 0);
               executedOn = DBValueToCLRConverter.ToDateTime(dspatchInfo.Tables[0].Rows[0]["ExecutedOn"], DateTime.Now);
               errorText = DBValueToCLRConverter.ToString(dspatchInfo.Tables[0].Rows[0]["ERRORTEXT"], "");
 

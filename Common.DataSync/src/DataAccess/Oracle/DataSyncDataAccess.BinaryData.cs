@@ -114,7 +114,7 @@ namespace Common.DataSync.DataAccess.Oracle
                             // buffer.Length. Only the final short chunk can be smaller, and
                             // nothing is written after it.
                             position = position + limit;
-                            buffer = objReader.ReadBytes((int)limit);
+                            buffer = objReader.ReadBytes(limit);
                         }
 
                         _logger.Log(Levels.SPInfo, $"DataSyncDataAccess: Checking parity. Getting uploaded file size from Web for WebDXId = {webDXId}.", true);
@@ -257,7 +257,7 @@ namespace Common.DataSync.DataAccess.Oracle
                                 blobWriteCMD.ExecuteNonQuery();
 
                                 position = position + limit;
-                                buffer = objReader.ReadBytes((int)limit);
+                                buffer = objReader.ReadBytes(limit);
                             }
 
                             _logger.Log(Levels.SPInfo, $"DataSyncDataAccess: Checking parity. Getting uploaded file size from Web for WebDXId = {webDXID}.", true);
@@ -568,8 +568,8 @@ namespace Common.DataSync.DataAccess.Oracle
                     purgeDXFileCmd.Parameters.Add("@RecordsToKeep", SqlDbType.Int).Value = recordsToKeep;
                     // A null peer id is sent as an empty string, so it matches only rows whose
                     // CUID is empty, never all rows.
-                    purgeDXFileCmd.Parameters.Add("@SenderCUID", SqlDbType.NVarChar).Value = (object)senderPeerId ?? string.Empty;
-                    purgeDXFileCmd.Parameters.Add("@ReceiverCUID", SqlDbType.NVarChar).Value = (object)receiverPeerID ?? string.Empty;
+                    purgeDXFileCmd.Parameters.Add("@SenderCUID", SqlDbType.NVarChar).Value = senderPeerId ?? string.Empty;
+                    purgeDXFileCmd.Parameters.Add("@ReceiverCUID", SqlDbType.NVarChar).Value = receiverPeerID ?? string.Empty;
                     _logger.Log(Levels.SPInfo, $"DataSyncDataAccess: Purging data from DataExchangeFile...", true);
                     _logger.Log(Levels.SPInfo, sp, true);
                     RunLoggedExecuteNonQuery_Web(purgeDXFileCmd);
@@ -581,8 +581,8 @@ namespace Common.DataSync.DataAccess.Oracle
                     SqlCommand purgeDXCmd = new SqlCommand(sp);
                     purgeDXCmd.Connection = (SqlConnection)sqlConnection;
                     purgeDXCmd.Parameters.Add("@RecordsToKeep", SqlDbType.Int).Value = recordsToKeep;
-                    purgeDXCmd.Parameters.Add("@SenderCUID", SqlDbType.NVarChar).Value = (object)senderPeerId ?? string.Empty;
-                    purgeDXCmd.Parameters.Add("@ReceiverCUID", SqlDbType.NVarChar).Value = (object)receiverPeerID ?? string.Empty;
+                    purgeDXCmd.Parameters.Add("@SenderCUID", SqlDbType.NVarChar).Value = senderPeerId ?? string.Empty;
+                    purgeDXCmd.Parameters.Add("@ReceiverCUID", SqlDbType.NVarChar).Value = receiverPeerID ?? string.Empty;
                     _logger.Log(Levels.SPInfo, $"DataSyncDataAccess: Purging data from DataExchange...", true);
                     _logger.Log(Levels.SPInfo, sp, true);
                     RunLoggedExecuteNonQuery_Web(purgeDXCmd);

@@ -93,7 +93,7 @@ namespace Common.DataSync.DataAccess.Oracle
             {
                 if (trans != null)
                 {
-                    ((IDisposable)trans).Dispose();
+                    trans.Dispose();
                 }
             }
         }
@@ -448,7 +448,7 @@ namespace Common.DataSync.DataAccess.Oracle
                 {
                     if (trans != null)
                     {
-                        ((IDisposable)trans).Dispose();
+                        trans.Dispose();
                     }
                 }
 
