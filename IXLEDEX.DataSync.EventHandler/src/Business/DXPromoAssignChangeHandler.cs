@@ -425,9 +425,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
         /// </summary>
         private string GetBuyAssortmentId(string promoMasterId)
         {
-            string buyAssortmentId = _DAL.GetBuyAssortmentId(promoMasterId);
-
-            return buyAssortmentId;
+            return _DAL.GetBuyAssortmentId(promoMasterId);
         }
 
         private void DeletePromoBuy(string promoMasterId)

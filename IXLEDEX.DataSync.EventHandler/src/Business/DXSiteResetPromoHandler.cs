@@ -366,8 +366,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
         }
         private string GetBuyAssortmentId(string promoMasterId)
         {
-            string assortmentId = _DAL.GetBuyAssortmentId(promoMasterId);
-            return assortmentId;
+            return _DAL.GetBuyAssortmentId(promoMasterId);
         }
 
         /// <summary>

@@ -68,9 +68,7 @@ namespace IXLEDEX.DataSync.EventHandler.DataAccess.SQL
            object systemUserIdValue = GetScalar("v_AppUser", new ColumnList("UserId"), new FilterCriteria("UserName='SYSTEM'"), null);
 
            // Falls back to 0 when no row matches or the column is DB null.
-           int systemUserId = DBValueToCLRConverter.ToInt(systemUserIdValue, 0);
-
-           return systemUserId;
+           return DBValueToCLRConverter.ToInt(systemUserIdValue, 0);
         }
         private DataSet GetUser(string userName)
         {
