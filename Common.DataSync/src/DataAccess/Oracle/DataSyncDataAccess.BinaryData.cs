@@ -465,9 +465,7 @@ namespace Common.DataSync.DataAccess.Oracle
             }
             // ASCII decoding maps every byte above 127 to '?', so only 7-bit content survives
             // unchanged.
-            string xmlStr = Encoding.ASCII.GetString(buffer);
-
-            return xmlStr;
+            return Encoding.ASCII.GetString(buffer);
         }
 
         /// <summary>
@@ -503,9 +501,7 @@ namespace Common.DataSync.DataAccess.Oracle
                 conn.Dispose();
             }
             // Bytes above 127 decode to '?' under ASCII.
-            string xmlStr = Encoding.ASCII.GetString(buffer);
-
-            return xmlStr;
+            return Encoding.ASCII.GetString(buffer);
         }
 
         /// <summary>

@@ -423,8 +423,7 @@ namespace Common.DataSync.DataAccess.Oracle
 		private DataSet GetDataSetWeb(string source, ColumnList columnsToFetch, FilterCriteria criteria, VeldeBex.Core.SortOrder order)
 		{
 			string sqlString = GetSQL(source, columnsToFetch, criteria, order, -1);
-			DataSet ds = WebDB.ExecuteDataSet(CommandType.Text, sqlString);
-			return ds;
+			return WebDB.ExecuteDataSet(CommandType.Text, sqlString);
 		}
 
 		private byte[] GetBinaryDataFromDXSend(int dxSendId)
@@ -472,8 +471,7 @@ namespace Common.DataSync.DataAccess.Oracle
 
 		public byte[] GetBinaryDataForCustomDataGathererPatch(string patchCirculationId)
 		{
-			byte[] sourceBinary = null;
-			return sourceBinary;
+			return null;
 		}
 
 		private void InsertCustomDataGathererData(int patchCirculationId, byte[] bytesToWrite)

@@ -276,9 +276,7 @@ namespace Common.DataSync.DataAccess.Oracle
         {
             // The event type is upper-cased before matching, and a null eventType throws on
             // ToUpper.
-            DataSet eventRef = LoggedGetDataSet("PSITE_WEB_EVENT", null, new FilterCriteria("EventType = '" + EscapeSqlLiteral(eventType.ToUpper()) + "'"), null);
-
-            return eventRef;
+            return LoggedGetDataSet("PSITE_WEB_EVENT", null, new FilterCriteria("EventType = '" + EscapeSqlLiteral(eventType.ToUpper()) + "'"), null);
         }
         
 

@@ -102,9 +102,7 @@ namespace Common.DataSync.DataAccess.Oracle
         {
             string sql = GetSQL("v_CentralRestorationMode", null, null, null);
 
-            DataSet recoveryDS = WebDB.ExecuteDataSet(CommandType.Text, sql);
-
-            return recoveryDS;
+            return WebDB.ExecuteDataSet(CommandType.Text, sql);
         }
 
         public DataSet GetSiteParentInfo_Web()
@@ -481,26 +479,21 @@ namespace Common.DataSync.DataAccess.Oracle
 
         public string GetParentVersion_Web()
         {
-            string version = string.Empty;
-            return version;
+            return string.Empty;
         }
         public string GetParentVersion_Local()
         {
-            string version = string.Empty;
-
-            return version;
+            return string.Empty;
         }
 
         public string GetParentCP_Web()
         {
-            string cp = string.Empty;
-            return cp;
+            return string.Empty;
         }
 
         public string GetParentCP_Local()
         {
-            string cp = string.Empty;
-            return cp;
+            return string.Empty;
         }
 
         /// <summary>

@@ -123,8 +123,7 @@ namespace Common.DataSync.DataAccess.Oracle
             DataSet dsCurrentTerminal = GetDataSet(dbCommand);
             if (dsCurrentTerminal.Tables[0].Rows.Count == 0)
                 return 0;
-            int currentTerminalId = DBValueToCLRConverter.ToInt(dsCurrentTerminal.Tables[0].Rows[0]["TERMINALCODE"], 0);
-            return currentTerminalId;
+            return DBValueToCLRConverter.ToInt(dsCurrentTerminal.Tables[0].Rows[0]["TERMINALCODE"], 0);
         }
 
         /// <summary>

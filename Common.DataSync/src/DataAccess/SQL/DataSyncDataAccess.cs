@@ -1642,8 +1642,7 @@ namespace Common.DataSync.DataAccess.SQL
         public DataSet GetCentralRestorationInfo()
         {
             string query = GetSQL("v_CentralRestorationMode", null, null, null);
-            DataSet dstCentral = WebDB.ExecuteDataSet(CommandType.Text, query);
-            return dstCentral;
+            return WebDB.ExecuteDataSet(CommandType.Text, query);
         }
 
 
@@ -2264,9 +2263,7 @@ namespace Common.DataSync.DataAccess.SQL
 
         public byte[] GetCustomPatchData_Local(int patchId)
         {
-            byte[] rawData = null;
-
-            return rawData;
+            return null;
 
         }
 

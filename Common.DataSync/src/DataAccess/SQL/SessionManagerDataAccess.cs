@@ -120,9 +120,7 @@ namespace Common.DataSync.DataAccess.SQL
             // Only the first matching row is read, so duplicate terminal names resolve to
             // whichever row the query returns first. A null or unparsable Id gives 0, the same
             // value as no match.
-            int terminalId = DBValueToCLRConverter.ToInt(ds.Tables[0].Rows[0]["Id"], 0);
-
-            return terminalId;
+            return DBValueToCLRConverter.ToInt(ds.Tables[0].Rows[0]["Id"], 0);
         }
 
         public System.String GetWebCPInHO()
@@ -249,14 +247,12 @@ namespace Common.DataSync.DataAccess.SQL
             DbCommand command = POSDB.GetSqlStringCommand(sql);
             command.CommandTimeout = _commandTimeout;
             POSDB.AddInParameter(command, "@DatabaseName", System.Data.DbType.String, databaseName ?? string.Empty);
-            DataSet ds = GetDataSet(command);
-            return ds;
+            return GetDataSet(command);
         }
 
         public System.Data.DataSet GetBackupMediaFamilyInfo(VeldeBex.Core.FilterCriteria criteria)
         {
-            DataSet ds = this.GetDataSet("msdb.dbo.backupmediafamily", null, criteria, null);
-            return ds;
+            return this.GetDataSet("msdb.dbo.backupmediafamily", null, criteria, null);
         }
 
         public System.Data.DataSet GetDXReceiveInfo()
@@ -264,8 +260,7 @@ namespace Common.DataSync.DataAccess.SQL
             // Always returns a single row, with ReceiveCount equal to 0 when no dxreceive rows
             // have status 30.
             string sql = "select count(*) ReceiveCount from dxreceive where status = 30";
-            DataSet ds = this.GetDataSet(sql);
-            return ds;
+            return this.GetDataSet(sql);
         }
 
         public void UpdateStoreParent_Web(int? passwordExpiryDays, string isStrongPassEnforced)
