@@ -38,7 +38,7 @@ namespace Common.DataSync.DataAccess.Oracle
                 int bytesTransmitted = 0;
                 // The signature is the status value 10 followed by the send id, which matches the
                 // Status parameter below. For example, dxSendID 42 gives "1042".
-                string signature = DBValueToCLRConverter.ToString(10, string.Empty) + DBValueToCLRConverter.ToString(dxSendID, string.Empty);
+                string signature = DBValueToCLRConverter.ToString((int)DataSendStatus.Uploaded, string.Empty) + DBValueToCLRConverter.ToString(dxSendID, string.Empty);
                 string sp = "spDataExchangeIns";
                 {
                     DbCommand dbCommand = WebDB.GetStoredProcCommand(sp);
@@ -46,7 +46,7 @@ namespace Common.DataSync.DataAccess.Oracle
                     WebDB.AddInParameter(dbCommand, "DXSendId", DbType.Int32, dxSendID);
                     WebDB.AddInParameter(dbCommand, "SenderCUID", DbType.String, CLRToDBValueConverter.ConvertString(senderCUID));
                     WebDB.AddInParameter(dbCommand, "ReceiverCUID", DbType.String, CLRToDBValueConverter.ConvertString(destinationPeerID));
-                    WebDB.AddInParameter(dbCommand, "Status", DbType.Int32, 10);
+                    WebDB.AddInParameter(dbCommand, "Status", DbType.Int32, (int)DataSendStatus.Uploaded);
                     WebDB.AddInParameter(dbCommand, "CP", DbType.String, cp);
                     WebDB.AddInParameter(dbCommand, "CreatedOn", DbType.DateTime, DateTime.Now);
                     WebDB.AddInParameter(dbCommand, "Signature", DbType.String, signature);
@@ -183,13 +183,13 @@ namespace Common.DataSync.DataAccess.Oracle
                     _logger.Log(Levels.SPInfo, $"DataSyncDataAccess: Executing stored procedure 'spDataExchangeIns' to insert in DataExchange...", true);
                     // The signature has the same form as the one built on insert: status 10
                     // followed by the send id.
-                    string signature = DBValueToCLRConverter.ToString(10, string.Empty) + DBValueToCLRConverter.ToString(dxSendID, string.Empty);
+                    string signature = DBValueToCLRConverter.ToString((int)DataSendStatus.Uploaded, string.Empty) + DBValueToCLRConverter.ToString(dxSendID, string.Empty);
                     string sp = "spDataExchangeUpdResendInfo";
                     {
                         DbCommand cmd = WebDB.GetStoredProcCommand(sp);
 
                         WebDB.AddInParameter(cmd, "DataExchangeId", DbType.Int32, webDXID);
-                        WebDB.AddInParameter(cmd, "Status", DbType.Int32, 10);
+                        WebDB.AddInParameter(cmd, "Status", DbType.Int32, (int)DataSendStatus.Uploaded);
                         WebDB.AddInParameter(cmd, "Error", DbType.String, null);
                         WebDB.AddInParameter(cmd, "InternalError", DbType.String, null);
                         WebDB.AddInParameter(cmd, "CP", DbType.String, cp);

@@ -127,7 +127,7 @@ namespace Common.DataSync.DataAccess.Oracle
         {
             // When the status is 40, only events already linked to a DXSend are returned.
             // Otherwise all events of the session up to the maximum code are returned.
-            if (lastDataSendStatus == 40)
+            if (lastDataSendStatus == (int)DataSendStatus.Resend)
             {
                 // Bulk events are ordered by BULKGATHERSEQUENCE so they are serialised in gather
                 // order.
@@ -151,7 +151,7 @@ namespace Common.DataSync.DataAccess.Oracle
         {
             // When the status is 40, only events already linked to a DXSend are returned.
             // Otherwise all events of the session up to the maximum code are returned.
-            if (lastDataSendStatus == 40)
+            if (lastDataSendStatus == (int)DataSendStatus.Resend)
             {
                 // Non-bulk events are ordered by EVENT_TRACK_CODE so they are replayed in the
                 // order they were tracked.
@@ -571,7 +571,7 @@ namespace Common.DataSync.DataAccess.Oracle
                     // Status 30 also archives the events of this DXSend on the same connection. The
                     // archive and the DXSend update therefore commit together when the scope
                     // completes.
-                    if (status == 30)
+                    if (status == (int)DataReceiveStatus.Processed)
                     {
                         _logger.Log(LogLevel.Error, string.Format("Archiving events for DXSendId {0}...", dxSendId), true);
                         ArchiveEvent(dxSendId, connection);
@@ -690,7 +690,7 @@ namespace Common.DataSync.DataAccess.Oracle
 
                     // The signature is the status text followed by the ID. A new row has status 0,
                     // so ID 57 gives "057".
-                    string signature = DBValueToCLRConverter.ToString(0) + DBValueToCLRConverter.ToString(dxSendId);
+                    string signature = DBValueToCLRConverter.ToString((int)DataSendStatus.Prepared) + DBValueToCLRConverter.ToString(dxSendId);
 
                     _logger.Log(LogLevel.Debug, string.Format("DataSyncDataAccess: Executing stored procedure 'P_DXSEND_INS' to insert in DXSend..."));
 
@@ -700,7 +700,7 @@ namespace Common.DataSync.DataAccess.Oracle
                     POSDB.AddInParameter(command, "p_id", DbType.Int32, dxSendId);
                     POSDB.AddInParameter(command, "p_dxcollectionsessionid", DbType.Int32, collectionSessionId);
                     POSDB.AddInParameter(command, "p_receivercuid", DbType.String, destinationPeerID);
-                    POSDB.AddInParameter(command, "p_status", DbType.Int32, 0);
+                    POSDB.AddInParameter(command, "p_status", DbType.Int32, (int)DataSendStatus.Prepared);
                     POSDB.AddInParameter(command, "p_cp", DbType.String, CP);
                     POSDB.AddInParameter(command, "p_uploadtrycount", DbType.Int32, 0);
                     POSDB.AddInParameter(command, "p_createdon", DbType.DateTime, now);

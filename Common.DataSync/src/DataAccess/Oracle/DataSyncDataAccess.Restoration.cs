@@ -462,10 +462,10 @@ namespace Common.DataSync.DataAccess.Oracle
                             int dxSendID = kvp.Key;
                             int webDXID = kvp.Value;
 
-                            _logger.Log(LogLevel.Deb, string.Format("DataSyncDataAccess: Updating sent data for dxsendid {0} with webdxid {1}, status {2}...", dxSendID, webDXID, 10), true);
+                            _logger.Log(LogLevel.Deb, string.Format("DataSyncDataAccess: Updating sent data for dxsendid {0} with webdxid {1}, status {2}...", dxSendID, webDXID, (int)DataSendStatus.Uploaded), true);
                             // Status 10 is the same value used in the unprocessed signature test.
                             // Rows marked this way therefore match that test again.
-                            UpdateSentStatus_Local(dxSendID, 10, webDXID);
+                            UpdateSentStatus_Local(dxSendID, (int)DataSendStatus.Uploaded, webDXID);
                         }
                         _logger.Log(LogLevel.Deb, string.Format("DataSyncDataAccess: Send data updated."), true);
                     }

@@ -63,7 +63,7 @@ namespace Common.DataSync.DataAccess.Oracle
                     cmd = null;
                     // The signature is the string form of the status code 0 followed by the string
                     // form of the send id.
-                    string signature = DBValueToCLRConverter.ToString(0) + DBValueToCLRConverter.ToString(dxSendId);
+                    string signature = DBValueToCLRConverter.ToString((int)DataSendStatus.Prepared) + DBValueToCLRConverter.ToString(dxSendId);
                     sSQL = "P_DXSEND_RESENDINFO_UPD";
                     cmd = POSDB.GetStoredProcCommand(sSQL);
                     POSDB.AddInParameter(cmd, "p_dxsendid", DbType.Int32, dxSendId);
@@ -222,7 +222,7 @@ namespace Common.DataSync.DataAccess.Oracle
                     // The signature is the string form of the receive status 20 followed by the
                     // string form of the receive id. The same status 20 is passed as p_status
                     // below.
-                    string signature = DBValueToCLRConverter.ToString(20) + DBValueToCLRConverter.ToString(id);
+                    string signature = DBValueToCLRConverter.ToString((int)DataReceiveStatus.InProgress) + DBValueToCLRConverter.ToString(id);
                     _logger.Log(LogLevelEnum.Debug, string.Format("DataSyncDataAccess: Executing stored procedure 'P_DXRECEIVE_INS' to insert in DXReceive..."), true);
                     sSQL = "P_DXRECEIVE_INS";
                     cmd = POSDB.GetStoredProcCommand(sSQL);
@@ -231,7 +231,7 @@ namespace Common.DataSync.DataAccess.Oracle
                     POSDB.AddInParameter(cmd, "p_senddxid", DbType.Int32, sendDXId);
                     POSDB.AddInParameter(cmd, "p_dxreceivesessionid", DbType.Int32, receiveSessionId);
                     POSDB.AddInParameter(cmd, "p_sendercuid", DbType.String, senderCUID);
-                    POSDB.AddInParameter(cmd, "p_status", DbType.Int32, 20);
+                    POSDB.AddInParameter(cmd, "p_status", DbType.Int32, (int)DataReceiveStatus.InProgress);
                     POSDB.AddInParameter(cmd, "p_cp", DbType.String, CP);
                     POSDB.AddInParameter(cmd, "p_createdon", DbType.DateTime, cSysDate);
                     POSDB.AddInParameter(cmd, "p_signature", DbType.String, signature);
@@ -391,13 +391,13 @@ namespace Common.DataSync.DataAccess.Oracle
                     _logger.Log(LogLevelEnum.Debug, string.Format("DataSyncDataAccess: Executing stored procedure 'spDataExchangeIns' to insert in DataExchange..."), true);
                     // The signature is the string form of the web status 10 followed by the string
                     // form of the send id. The same 10 is passed as Status.
-                    string signature = DBValueToCLRConverter.ToString(10) + DBValueToCLRConverter.ToString(dxSendID);                  
+                    string signature = DBValueToCLRConverter.ToString((int)DataSendStatus.Uploaded) + DBValueToCLRConverter.ToString(dxSendID);                  
                     sSQL = "spDataExchangeIns";
                     cmd = WebDB.GetStoredProcCommand(sSQL);
                     WebDB.AddInParameter(cmd, "DXSendId", DbType.Int32, dxSendID);
                     WebDB.AddInParameter(cmd, "SenderCUID", DbType.String, CLRToDBValueConverter.ConvertString(senderCUID));
                     WebDB.AddInParameter(cmd, "ReceiverCUID", DbType.String, CLRToDBValueConverter.ConvertString(destinationPeerID));
-                    WebDB.AddInParameter(cmd, "Status", DbType.Int32, 10);
+                    WebDB.AddInParameter(cmd, "Status", DbType.Int32, (int)DataSendStatus.Uploaded);
                     WebDB.AddInParameter(cmd, "CP", DbType.String, cp);
                     WebDB.AddInParameter(cmd, "CreatedOn", DbType.DateTime, DateTime.Now);                    
                     WebDB.AddInParameter(cmd, "Signature", DbType.String, signature);                    
