@@ -95,7 +95,7 @@ namespace Common.DataSync.Business
             {
                 int status = DBValueToCLRConverter.ToInt(lastSendRecord.Tables[0].Rows[0]["Status"], 0);
 
-                if (status != 30)
+                if (status != DXStatus.PROCESS_SUCCESS)
                     return false;
                 else
                     return true;
@@ -115,7 +115,7 @@ namespace Common.DataSync.Business
             {
                 int status = DBValueToCLRConverter.ToInt(receivedRecord.Tables[0].Rows[0]["Status"], 0);
 
-                if (status != 30)
+                if (status != DXStatus.PROCESS_SUCCESS)
                     return false;
                 else
                     return true;

@@ -158,7 +158,7 @@ namespace Common.DataSync.Business
                 if (dsLatestSendInf0.Tables[0].Rows.Count > 0)
                 {
                     int status = DBValueToCLRConverter.ToInt(dsLatestSendInf0.Tables[0].Rows[0]["Status"]);
-                    if (status == 40)
+                    if (status == DXStatus.RESEND)
                     {
                         isResendCase = true;
                         // A resend reuses the existing send id, so the record is overwritten
@@ -280,7 +280,7 @@ namespace Common.DataSync.Business
             if (dsLatestSendInf0.Tables[0].Rows.Count > 0)
             {
                 int status = DBValueToCLRConverter.ToInt(dsLatestSendInf0.Tables[0].Rows[0]["Status"]);
-                if (status == 40)
+                if (status == DXStatus.RESEND)
                     isResendingRequired = true;
             }
             return isResendingRequired;

@@ -125,7 +125,7 @@ namespace Common.DataSync.Business
 
                             // dxReceiveID here is still the value read from the web row, because a
                             // new ID is only generated after this check passes.
-                            _DAL.UpdateResendStatus_Web(webDxID, dxSendID, dxReceiveID, 40, error);
+                            _DAL.UpdateResendStatus_Web(webDxID, dxSendID, dxReceiveID, DXStatus.RESEND, error);
 
                             _logger.Log($"Web status updated for resending.");
 

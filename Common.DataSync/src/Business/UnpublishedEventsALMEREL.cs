@@ -478,7 +478,7 @@ namespace Common.DataSync.Business
                 {
                     // When lastDataSendStatus is 40, only events that already have a DXSendId are
                     // gathered again. Otherwise every event up to the cut-off is taken.
-                    if (lastDataSendStatus == 40)
+                    if (lastDataSendStatus == DXStatus.RESEND)
                     {
                         _logger.Log(3, String.Format("UnpublishedEventsALMEREL: Gathering data from event data source after resend request '{0}'...", eventDataRow["EventData"]), true);
                         eventDataSql = "SELECT " + eventDataRow["SrcColumnList"] +
