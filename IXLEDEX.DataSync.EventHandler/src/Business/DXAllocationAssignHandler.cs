@@ -125,7 +125,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
         {
             //Common Parameters
             string DOCSchemeID = string.Empty, SampleNOString = string.Empty, menuName = string.Empty;
-            string onlyUniqueLabel = string.Empty, prefix = string.Empty, suffix = string.Empty;
+            string docSchemeName = string.Empty, prefix = string.Empty, suffix = string.Empty;
             int startSeq = 0, maxLength = 0, resetDay = 0, resetMonth = 0;
             string resetType = string.Empty, paddingChar = string.Empty;
             int IsGlobalUnique = 0;
@@ -136,7 +136,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
             foreach (DataRow row in docScheme.Rows)
             {
                 DOCSchemeID = DBValueToCLRConverter.ToString(row["DocSchemeId"], "");
-                onlyUniqueLabel = DBValueToCLRConverter.ToString(row["Name"], "");
+                docSchemeName = DBValueToCLRConverter.ToString(row["Name"], "");
                 prefix = DBValueToCLRConverter.ToString(row["PrefixFormat"], "");
                 suffix = DBValueToCLRConverter.ToString(row["SuffixFormat"], "");
                 startSeq = DBValueToCLRConverter.ToInt(row["SeqStartFrom"], 0);
@@ -151,7 +151,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 IsGlobalUnique = DBValueToCLRConverter.ToInt(row["isGlobalUnique"], 0);
                 // Missing numeric fields default to 0 and missing strings default to empty before
                 // the scheme is upserted by id.
-                _DAL.UpsertDocScheme(DOCSchemeID, onlyUniqueLabel, prefix, suffix, startSeq, maxLength, paddingChar, resetType, resetDay, resetMonth, isExtinct, SampleNOString, menuName, currentDate, IsGlobalUnique);
+                _DAL.UpsertDocScheme(DOCSchemeID, docSchemeName, prefix, suffix, startSeq, maxLength, paddingChar, resetType, resetDay, resetMonth, isExtinct, SampleNOString, menuName, currentDate, IsGlobalUnique);
             }
         }
 

@@ -146,7 +146,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
             string name = string.Empty;
             string prefixFormat = string.Empty;
             string suffixFormat = string.Empty;
-            int typeCode = 0;
+            int seqStartFrom = 0;
             int seqSegmentLen = 0;
             string seqPaddingChar = string.Empty;
             string resetType = string.Empty;
@@ -165,9 +165,9 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 name = DBValueToCLRConverter.ToString(row["Name"], "");
                 prefixFormat = DBValueToCLRConverter.ToString(row["PrefixFormat"], "");
                 suffixFormat = DBValueToCLRConverter.ToString(row["SuffixFormat"], "");
-                // The value read from SeqStartFrom is held in typeCode and passed in that position
+                // The value read from SeqStartFrom is held in seqStartFrom and passed in that position
                 // to the data access call.
-                typeCode = DBValueToCLRConverter.ToInt(row["SeqStartFrom"], 0);
+                seqStartFrom = DBValueToCLRConverter.ToInt(row["SeqStartFrom"], 0);
                 seqSegmentLen = DBValueToCLRConverter.ToInt(row["SeqSegmentLength"], 0);
                 seqPaddingChar = DBValueToCLRConverter.ToString(row["SeqPaddingChar"], "");
                 resetType = DBValueToCLRConverter.ToString(row["ResetType"], "");
@@ -181,7 +181,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 isGlobalUnique = DBValueToCLRConverter.ToInt(row["isGlobalUnique"], 0);
 
                 _DAL.UpsertDocScheme(docSchemeId, name, prefixFormat,
-                                        suffixFormat, typeCode, seqSegmentLen,
+                                        suffixFormat, seqStartFrom, seqSegmentLen,
                                         seqPaddingChar, resetType, resetDay,
                                         resetMonth, isExtinct, sampleNo, menuName, LastDataExchangeDateTime,
                                         isGlobalUnique);

@@ -360,7 +360,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
             string alias = string.Empty;
             string sectionId = string.Empty; 
             int displayorder = 0;
-            string picture = string.Empty;
+            string imgConvention = string.Empty;
             DateTime createdDateTime = AppContext.CurrentDate;
             foreach (DataRow dr in department.Rows)
             {
@@ -369,9 +369,9 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 alias = DBValueToCLRConverter.ToString(dr["ALIAS"], ""); 
                 sectionId = DBValueToCLRConverter.ToString(dr["SECTIONID"], ""); 
                 displayorder = DBValueToCLRConverter.ToInt(dr["DISPLAYORDER"], 0);
-                picture = DBValueToCLRConverter.ToString(dr["IMG_CONVENTION"], "");
+                imgConvention = DBValueToCLRConverter.ToString(dr["IMG_CONVENTION"], "");
 
-                _DAL.UpsertDepartment(departmentId, name, alias, sectionId, displayorder, picture);
+                _DAL.UpsertDepartment(departmentId, name, alias, sectionId, displayorder, imgConvention);
             }
         }
         private void UpsertArticleInBulk(DataTable article)

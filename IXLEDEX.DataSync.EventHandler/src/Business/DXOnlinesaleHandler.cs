@@ -250,15 +250,15 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 memoCouponCode = DBValueToCLRConverter.ToString(rItem["MEMOCOUPONCODE"], "");
                 memoCouponOfferCode = DBValueToCLRConverter.ToInt(rItem["MEMOCOUPONOFFERCODE"], 0);
                 gross = DBValueToCLRConverter.ToDecimal(rItem["GROSS"], 0.00M);
-                int itemKy = 0;
+                int isInventoryItem = 0;
                 Logger.Log(Common.LogLevel.DEBUG, "ItemId : " + itemId, true);
-                // When the item is not found in the item master, itemKy stays 0 and the item is
+                // When the item is not found in the item master, isInventoryItem stays 0 and the item is
                 // saved without any stock posting.
                 DataSet dsItem = _DAL.GetItems(itemId);
                 if (dsItem.Tables[0].Rows.Count > 0)
-                    itemKy = DBValueToCLRConverter.ToInt(dsItem.Tables[0].Rows[0]["ISINVENTORYITEM"], 0);
+                    isInventoryItem = DBValueToCLRConverter.ToInt(dsItem.Tables[0].Rows[0]["ISINVENTORYITEM"], 0);
 
-                Logger.Log(Common.LogLevel.DEBUG, "IsInventory : " + itemKy, true);
+                Logger.Log(Common.LogLevel.DEBUG, "IsInventory : " + isInventoryItem, true);
 
                 // The item row is inserted before stock is posted, because the posting refers to
                 // the new item id returned here.
@@ -269,7 +269,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                                                     memoDiscountType, memoPromoCode, memoPromoNo, memoPromoName, memoPromoStartDate, memoPromoEndDate, memoPromoSlabFrom,
                                                     memoPromoSlabTo, memoDiscountDesc, memoCouponCode, memoCouponOfferCode, gross);
 
-                if (itemKy == 1)
+                if (isInventoryItem == 1)
                 {
                     
                     Logger.Log(Common.LogLevel.DEBUG, "This is an inventory Item.Going to post stock..Values: " + StockEntryTypes.OnlineSale, true);
@@ -283,7 +283,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                     Logger.Log(Common.LogLevel.DEBUG, "Amount: " + itemamt, true);
 
                     InventoryPostModel.Post(StockEntryTypes.OnlineSale, documentId, docNumber, docdate, onlineSaleItemId, Convert.ToInt32(storeCUID), itemId, 
-                                            itemKy, itemQty, itemamt, itemRate, itemRemarks, currentDate);
+                                            isInventoryItem, itemQty, itemamt, itemRate, itemRemarks, currentDate);
                     Logger.Log(Common.LogLevel.DEBUG, "Stock posted successfully", true);
                 }
                 else

@@ -119,7 +119,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
             // replaces the set. An empty table clears them all, but a null table leaves them
             // untouched.
             if (ReportHeaderFooter == null) return;
-            string branch = "";
+            string layoutCategory = "";
             string header1 = null;
             string header2 = null;
             string footer1 = null;
@@ -127,12 +127,12 @@ namespace IXLEDEX.DataSync.EventHandler.Business
             _DAL.DeleteReportHeaderFooter();
             foreach (DataRow row in ReportHeaderFooter.Rows)
             {
-                branch = DBValueToCLRConverter.ToString(row["LayoutCategory"], "");
+                layoutCategory = DBValueToCLRConverter.ToString(row["LayoutCategory"], "");
                 header1 = DBValueToCLRConverter.ToString(row["Header1"], "");
                 header2 = DBValueToCLRConverter.ToString(row["Header2"], "");
                 footer1 = DBValueToCLRConverter.ToString(row["Footer1"], "");
                 footer2 = DBValueToCLRConverter.ToString(row["Footer2"], "");
-                _DAL.InsertCustomReportHeaderFooter(branch, header1, header2, footer1, footer2);
+                _DAL.InsertCustomReportHeaderFooter(layoutCategory, header1, header2, footer1, footer2);
             }
 
         }

@@ -1841,7 +1841,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
             decimal onhandQty = 0;
             decimal amount = 0;
             decimal rate = 0;
-            int stockPointType = 0;
+            int isInventoryItem = 0;
             int stockPointId = 0;
             string desc = string.Empty;
             DateTime currDate = DateTime.Now;
@@ -1854,12 +1854,12 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 onhandQty = VeldeBex.DBValueToCLRConverter.ToDecimal(dr["QTY"], 0);
                 rate = VeldeBex.DBValueToCLRConverter.ToDecimal(dr["RATE"], 0);
                 amount = VeldeBex.DBValueToCLRConverter.ToDecimal(dr["AMOUNT"], 0);
-                // ISINVENTORYITEM is passed on as the stock point type.
-                stockPointType = VeldeBex.DBValueToCLRConverter.ToInt(dr["ISINVENTORYITEM"], 0);
+                // ISINVENTORYITEM is passed on as the item's inventory flag.
+                isInventoryItem = VeldeBex.DBValueToCLRConverter.ToInt(dr["ISINVENTORYITEM"], 0);
 
                 InventoryPostModel.Post(StockEntryTypes.OPENING, entryDocId,
                     mode, entryDocDate, detailEntryId, stockPointId,
-                    itemId, stockPointType, onhandQty, amount, rate, desc, currDate);
+                    itemId, isInventoryItem, onhandQty, amount, rate, desc, currDate);
             }
         }
 

@@ -711,7 +711,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
             // Starts as the current time but is overwritten from each row, so a null column yields
             // null.
             Nullable<DateTime> BILLINGGSTINDATE = DateTime.Now;
-            Nullable<int> nullPropagationLogId = null;
+            Nullable<int> mdISDId = null;
             int isGlobalPOSReturnAllowed = 0;
 
             foreach (DataRow dr in store.Rows)
@@ -721,8 +721,8 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 shortName = DBValueToCLRConverter.ToString(dr["SHORTNAME"], "");
                 cuId = DBValueToCLRConverter.ToString(dr["CUID"], "");
                 parentCUID = DBValueToCLRConverter.ToString(dr["PARENTCUID"], "");
-                // The MDISDID column feeds the log id that is passed last to UpdateStore.
-                nullPropagationLogId = DBValueToCLRConverter.ToNullableInt(dr["MDISDID"]);
+                // The MDISDID column feeds the ISD id that is passed to UpdateStore.
+                mdISDId = DBValueToCLRConverter.ToNullableInt(dr["MDISDID"]);
                 parentName = DBValueToCLRConverter.ToString(dr["PARENTNAME"], "");
                 modeOfOperation = DBValueToCLRConverter.ToString(dr["MODEOFOPERATION"], "");
                 address = DBValueToCLRConverter.ToString(dr["ADDRESS"], "");
@@ -797,7 +797,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 legalName, BILLINGLEGALNAME, BILLINGCINNO, BILLINGADDRESS, BILLINGCITY, BILLINGDISTRICT, BILLINGSTATE, BILLINGCOUNTRY,
                 BILLINGSTD, BILLINGPIN, BILLINGOFFICEPHONE1, BILLINGOFFICEPHONE2, BILLINGOFFICEPHONE3, BILLINGRESIDENCEPHONE, BILLINGMOBILE,
                 BILLINGFAX, BILLINGEMAIL1, BILLINGEMAIL2, BILLINGWEBSITE, BILLINGCONTACTPERSON, BILLINGGSTINNO, BILLINGGSTSTATECODE,
-                BILLINGGSTINDATE, nullPropagationLogId, isGlobalPOSReturnAllowed);
+                BILLINGGSTINDATE, mdISDId, isGlobalPOSReturnAllowed);
             }
         }
 

@@ -73,7 +73,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
             string Phone2;
             string Mobile;
             string Email;
-            string ISDCode;
+            string STD;
             string Remarks;
             int RoleId;
             string LastPassChangedOn;
@@ -101,8 +101,8 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 Phone2 = DBValueToCLRConverter.ToString(dr["Phone2"], "");
                 Mobile = DBValueToCLRConverter.ToString(dr["mobile"], "");
                 Email = DBValueToCLRConverter.ToString(dr["Email"], "");
-                // The STD column is stored under the ISD code parameter.
-                ISDCode = DBValueToCLRConverter.ToString(dr["STD"], "");
+                // The STD column is passed as the user's STD code.
+                STD = DBValueToCLRConverter.ToString(dr["STD"], "");
                 Remarks = DBValueToCLRConverter.ToString(dr["Remarks"], "");
                 RoleId = DBValueToCLRConverter.ToInt(dr["RoleId"], 0);
                 // LastPassChangedOn is passed as text, not parsed, so a null becomes an empty
@@ -111,7 +111,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
 
                 // The constant 1 sits between RoleId and LastPassChangedOn, so every synced user
                 // gets the same value for that parameter.
-                _DAL.UpsertAppUser( Username,  FullName,  Password,  IsActive,  IsExtinct,  EmpNo,  Address1,  Address2,  Address3,  City,  District,  State,  Country,  PIN,  ISDCode,  Phone1,  Phone2,  Mobile,  Email,  Remarks,  RoleId, 1,  LastPassChangedOn);
+                _DAL.UpsertAppUser( Username,  FullName,  Password,  IsActive,  IsExtinct,  EmpNo,  Address1,  Address2,  Address3,  City,  District,  State,  Country,  PIN,  STD,  Phone1,  Phone2,  Mobile,  Email,  Remarks,  RoleId, 1,  LastPassChangedOn);
 
             }
         }
