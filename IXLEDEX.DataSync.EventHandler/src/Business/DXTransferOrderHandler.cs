@@ -72,7 +72,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
 
         /// <summary>
         /// Inserts each advice document with order status "O". Order date, processing date and the
-        /// user and charge values are never read from the row, so they are always the current
+        /// user and quantity values are never read from the row, so they are always the current
         /// application date and zero. Missing document and due dates also default to the current
         /// application date.
         /// </summary>
@@ -89,9 +89,9 @@ namespace IXLEDEX.DataSync.EventHandler.Business
             var orderDate = currentDate;
             var processingDate = currentDate;
             var securityUserId = 0;
-            var petrolCharge = 0.0M;
-            var petrolTaxAmount = 0.0M;
-            var taxAmount = 0.0M;
+            var packetQty = 0.0M;
+            var transferredQty = 0.0M;
+            var cancelledQty = 0.0M;
 
             foreach (DataRow r in transferOrder.Rows)
             {
@@ -104,7 +104,7 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 
                 _DAL.InsertGRTAdviceDoc(grtAdviceDocId, docNumber, docDate, dueDate, storeReplnSourceId,
                                         remarks, "O", orderDate, processingDate, securityUserId, 
-                                        petrolCharge, petrolTaxAmount, taxAmount);
+                                        packetQty, transferredQty, cancelledQty);
             }
         }
 
