@@ -32,33 +32,32 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 // even when a step throws; the exception itself still propagates to the caller.
                 Logger.IndentLevel++;
 
-                // The cast yields null when the event data is not a DataSet, and the first table
-                // lookup then throws. Every named table must be present, because each log line
-                // reads its row count before the step runs.
-                DataSet pricedeclaration = dxEvent.Data as DataSet;
+                // A null event data set makes the first table lookup throw. Every named table must
+                // be present, because each log line reads its row count before the step runs.
+                DataSet dxEventData = dxEvent.Data;
                 string PromoMasterID = string.Empty;
                 string AssortmentId = string.Empty;
                 // PromoMasterID stays empty when the PromoMaster table has no rows, and the
                 // detail, slab and buy deletes below are then called with an empty id while their
                 // inserts still run for whatever rows arrived.
-                if (pricedeclaration.Tables["PromoMaster"].Rows.Count > 0)
+                if (dxEventData.Tables["PromoMaster"].Rows.Count > 0)
                 {
                     // Only the first master row sets the id used for the detail, slab and buy
                     // deletes. If the data set carries more than one promotion, the others are
                     // upserted and their children inserted, but their old children are not removed
                     // first.
-                    PromoMasterID = VeldeBex.DBValueToCLRConverter.ToString(pricedeclaration.Tables["PromoMaster"].Rows[0]["PromoMasterId"], "");
+                    PromoMasterID = VeldeBex.DBValueToCLRConverter.ToString(dxEventData.Tables["PromoMaster"].Rows[0]["PromoMasterId"], "");
                 }
                 
 
                 //Delete PromoAssmtInclude & PromoAssmtExclude
-                Logger.Log(LogLevels.logINFORMATIONAL, String.Format("DXPromoAssignAddHandler: Deleting Promotion assortment (Include). Records = {0}...", pricedeclaration.Tables["PromoAssmtInclude"].Rows.Count), true);
+                Logger.Log(LogLevels.logINFORMATIONAL, String.Format("DXPromoAssignAddHandler: Deleting Promotion assortment (Include). Records = {0}...", dxEventData.Tables["PromoAssmtInclude"].Rows.Count), true);
                 // Distinct on AssortmentId so each assortment is cleared once even when the
                 // include table holds many rows for it. The exclude rows are cleared by the
                 // include table's assortment ids, not by the exclude table's own ids, so an
                 // assortment that appears only in PromoAssmtExclude keeps its old exclude rows
                 // before the new ones are added.
-                foreach (DataRow row in pricedeclaration.Tables["PromoAssmtInclude"].DefaultView.ToTable(true, new string[] { "AssortmentId" }).Rows)
+                foreach (DataRow row in dxEventData.Tables["PromoAssmtInclude"].DefaultView.ToTable(true, new string[] { "AssortmentId" }).Rows)
                 {
                     AssortmentId = VeldeBex.DBValueToCLRConverter.ToString(row["AssortmentId"], "");
                     DeletePromoAssmtInclude(AssortmentId);
@@ -66,41 +65,41 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 }
 
                 //InsertPromoAssmtInclude
-                Logger.Log(LogLevels.logINFORMATIONAL, String.Format("DXPromoAssignAddHandler: Inserting Promotion assortment (Include). Records = {0}...", pricedeclaration.Tables["PromoAssmtInclude"].Rows.Count), true);
+                Logger.Log(LogLevels.logINFORMATIONAL, String.Format("DXPromoAssignAddHandler: Inserting Promotion assortment (Include). Records = {0}...", dxEventData.Tables["PromoAssmtInclude"].Rows.Count), true);
                 // Runs only after every affected assortment has been cleared above; moving the
                 // inserts ahead of the deletes would wipe the rows just written.
-                InsertPromoAssmtIncludeInBulk(pricedeclaration.Tables["PromoAssmtInclude"]);
+                InsertPromoAssmtIncludeInBulk(dxEventData.Tables["PromoAssmtInclude"]);
 
                 //Insert PromoAssmtExclude
-                Logger.Log(LogLevels.logINFORMATIONAL, String.Format("DXPromoAssignAddHandler: Inserting Promotion assortment (Exclude). Records = {0}...", pricedeclaration.Tables["PromoAssmtExclude"].Rows.Count), true);
-                InsertPromoAssmtExclude(pricedeclaration.Tables["PromoAssmtExclude"]);
+                Logger.Log(LogLevels.logINFORMATIONAL, String.Format("DXPromoAssignAddHandler: Inserting Promotion assortment (Exclude). Records = {0}...", dxEventData.Tables["PromoAssmtExclude"].Rows.Count), true);
+                InsertPromoAssmtExclude(dxEventData.Tables["PromoAssmtExclude"]);
                 
                 //Update PromoMaster
-                Logger.Log(LogLevels.logINFORMATIONAL, String.Format("DXPromoAssignAddHandler: Updating Promotion master. Records = {0}...", pricedeclaration.Tables["PromoMaster"].Rows.Count), true);
+                Logger.Log(LogLevels.logINFORMATIONAL, String.Format("DXPromoAssignAddHandler: Updating Promotion master. Records = {0}...", dxEventData.Tables["PromoMaster"].Rows.Count), true);
                 // The master is upserted before its detail, slab and buy rows are replaced, and
                 // the applicability is written last. No transaction wraps these steps, so an
                 // exception part way leaves the earlier steps applied and the later ones not.
-                UpsertPromoMaster(pricedeclaration.Tables["PromoMaster"]);
+                UpsertPromoMaster(dxEventData.Tables["PromoMaster"]);
 
-                Logger.Log(LogLevels.logINFORMATIONAL, String.Format("DXPromoAssignAddHandler: Deleting Promotion detail. Records = {0}...", pricedeclaration.Tables["PromoDetail"].Rows.Count), true);
+                Logger.Log(LogLevels.logINFORMATIONAL, String.Format("DXPromoAssignAddHandler: Deleting Promotion detail. Records = {0}...", dxEventData.Tables["PromoDetail"].Rows.Count), true);
                 // Each child set is replaced by delete then insert for the one promotion id, so a
                 // row present before but missing from the incoming table is removed rather than
                 // kept.
                 DeletePromoDetail(PromoMasterID);
-                Logger.Log(LogLevels.logINFORMATIONAL, String.Format("DXPromoAssignAddHandler: Inserting Promotion detail. Records = {0}...", pricedeclaration.Tables["PromoDetail"].Rows.Count), true);
-                InsertPromoDetail(pricedeclaration.Tables["PromoDetail"]);
-                Logger.Log(LogLevels.logINFORMATIONAL, String.Format("DXPromoAssignAddHandler: deleting Promotion Slab. Records = {0}...", pricedeclaration.Tables["PromoSlab"].Rows.Count), true);
+                Logger.Log(LogLevels.logINFORMATIONAL, String.Format("DXPromoAssignAddHandler: Inserting Promotion detail. Records = {0}...", dxEventData.Tables["PromoDetail"].Rows.Count), true);
+                InsertPromoDetail(dxEventData.Tables["PromoDetail"]);
+                Logger.Log(LogLevels.logINFORMATIONAL, String.Format("DXPromoAssignAddHandler: deleting Promotion Slab. Records = {0}...", dxEventData.Tables["PromoSlab"].Rows.Count), true);
                 DeletePromoSlab(PromoMasterID);
-                Logger.Log(LogLevels.logINFORMATIONAL, String.Format("DXPromoAssignAddHandler: Inserting Promotion slab. Records = {0}...", pricedeclaration.Tables["PromoSlab"].Rows.Count), true);
-                InsertPromoSlab(pricedeclaration.Tables["PromoSlab"]);
+                Logger.Log(LogLevels.logINFORMATIONAL, String.Format("DXPromoAssignAddHandler: Inserting Promotion slab. Records = {0}...", dxEventData.Tables["PromoSlab"].Rows.Count), true);
+                InsertPromoSlab(dxEventData.Tables["PromoSlab"]);
 
-                Logger.Log(LogLevels.logINFORMATIONAL, String.Format("DXPromoAssignAddHandler: Deleting Promo Buy. Records = {0}...", pricedeclaration.Tables["PromoBuy"].Rows.Count), true);
+                Logger.Log(LogLevels.logINFORMATIONAL, String.Format("DXPromoAssignAddHandler: Deleting Promo Buy. Records = {0}...", dxEventData.Tables["PromoBuy"].Rows.Count), true);
                 DeletePromoBuy(PromoMasterID);
-                Logger.Log(LogLevels.logINFORMATIONAL, String.Format("DXPromoAssignAddHandler: Inserting Promo Buy. Records = {0}...", pricedeclaration.Tables["PromoBuy"].Rows.Count), true);
-                InsertPromoBuy(pricedeclaration.Tables["PromoBuy"]);
+                Logger.Log(LogLevels.logINFORMATIONAL, String.Format("DXPromoAssignAddHandler: Inserting Promo Buy. Records = {0}...", dxEventData.Tables["PromoBuy"].Rows.Count), true);
+                InsertPromoBuy(dxEventData.Tables["PromoBuy"]);
 
-                Logger.Log(LogLevels.logINFORMATIONAL, String.Format("DXPromoAssignAddHandler: Updating Promotion applicability. Records = {0}...", pricedeclaration.Tables["PromoApplicable"].Rows.Count), true);
-                UpsertPromoApplicable(pricedeclaration.Tables["PromoApplicable"]);
+                Logger.Log(LogLevels.logINFORMATIONAL, String.Format("DXPromoAssignAddHandler: Updating Promotion applicability. Records = {0}...", dxEventData.Tables["PromoApplicable"].Rows.Count), true);
+                UpsertPromoApplicable(dxEventData.Tables["PromoApplicable"]);
 
             }
             finally
