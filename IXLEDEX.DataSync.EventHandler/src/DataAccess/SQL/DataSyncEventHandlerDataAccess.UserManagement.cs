@@ -334,28 +334,28 @@ namespace IXLEDEX.DataSync.EventHandler.DataAccess.SQL
             // One procedure covers both insert and update for salespeople, so no existence check
             // is made here, unlike the app user path.
             storedProcName = "spDXSalesPersonInsUpd";
-            DbCommand dbCmdAppUser = POSDB.GetStoredProcCommand(storedProcName);
-            POSDB.AddInParameter(dbCmdAppUser, "SpNo", DbType.String, CLRToDBValueConverter.ConvertString(SPNo));
-            POSDB.AddInParameter(dbCmdAppUser, "FName", DbType.String, CLRToDBValueConverter.ConvertString(FName));
-            POSDB.AddInParameter(dbCmdAppUser, "MName", DbType.String, CLRToDBValueConverter.ConvertString(MName));
-            POSDB.AddInParameter(dbCmdAppUser, "LName", DbType.String, CLRToDBValueConverter.ConvertString(LName));
-            POSDB.AddInParameter(dbCmdAppUser, "Address1", DbType.String, CLRToDBValueConverter.ConvertString(address1));
-            POSDB.AddInParameter(dbCmdAppUser, "Address2", DbType.String, CLRToDBValueConverter.ConvertString(address2));
-            POSDB.AddInParameter(dbCmdAppUser, "Address3", DbType.String, CLRToDBValueConverter.ConvertString(address3));
-            POSDB.AddInParameter(dbCmdAppUser, "CityId", DbType.Int32, cityId);
-            POSDB.AddInParameter(dbCmdAppUser, "Pin", DbType.String, CLRToDBValueConverter.ConvertString(Pin));
-            POSDB.AddInParameter(dbCmdAppUser, "Phone1", DbType.String, CLRToDBValueConverter.ConvertString(phone1));
-            POSDB.AddInParameter(dbCmdAppUser, "Phone2", DbType.String, CLRToDBValueConverter.ConvertString(phone2));
-            POSDB.AddInParameter(dbCmdAppUser, "Mobile", DbType.String, CLRToDBValueConverter.ConvertString(mobile));
-            POSDB.AddInParameter(dbCmdAppUser, "Email", DbType.String, CLRToDBValueConverter.ConvertString(email));
+            DbCommand dbCmdSalesPerson = POSDB.GetStoredProcCommand(storedProcName);
+            POSDB.AddInParameter(dbCmdSalesPerson, "SpNo", DbType.String, CLRToDBValueConverter.ConvertString(SPNo));
+            POSDB.AddInParameter(dbCmdSalesPerson, "FName", DbType.String, CLRToDBValueConverter.ConvertString(FName));
+            POSDB.AddInParameter(dbCmdSalesPerson, "MName", DbType.String, CLRToDBValueConverter.ConvertString(MName));
+            POSDB.AddInParameter(dbCmdSalesPerson, "LName", DbType.String, CLRToDBValueConverter.ConvertString(LName));
+            POSDB.AddInParameter(dbCmdSalesPerson, "Address1", DbType.String, CLRToDBValueConverter.ConvertString(address1));
+            POSDB.AddInParameter(dbCmdSalesPerson, "Address2", DbType.String, CLRToDBValueConverter.ConvertString(address2));
+            POSDB.AddInParameter(dbCmdSalesPerson, "Address3", DbType.String, CLRToDBValueConverter.ConvertString(address3));
+            POSDB.AddInParameter(dbCmdSalesPerson, "CityId", DbType.Int32, cityId);
+            POSDB.AddInParameter(dbCmdSalesPerson, "Pin", DbType.String, CLRToDBValueConverter.ConvertString(Pin));
+            POSDB.AddInParameter(dbCmdSalesPerson, "Phone1", DbType.String, CLRToDBValueConverter.ConvertString(phone1));
+            POSDB.AddInParameter(dbCmdSalesPerson, "Phone2", DbType.String, CLRToDBValueConverter.ConvertString(phone2));
+            POSDB.AddInParameter(dbCmdSalesPerson, "Mobile", DbType.String, CLRToDBValueConverter.ConvertString(mobile));
+            POSDB.AddInParameter(dbCmdSalesPerson, "Email", DbType.String, CLRToDBValueConverter.ConvertString(email));
             // DOB is not nullable, so a value is always sent. A default DateTime reaches the
             // procedure as DateTime.MinValue.
-            POSDB.AddInParameter(dbCmdAppUser, "DOB", DbType.DateTime, DOB);
-            POSDB.AddInParameter(dbCmdAppUser, "Gender", DbType.String, CLRToDBValueConverter.ConvertString(gender));
-            POSDB.AddInParameter(dbCmdAppUser, "IsExtinct", DbType.Int32, isExtinct);
+            POSDB.AddInParameter(dbCmdSalesPerson, "DOB", DbType.DateTime, DOB);
+            POSDB.AddInParameter(dbCmdSalesPerson, "Gender", DbType.String, CLRToDBValueConverter.ConvertString(gender));
+            POSDB.AddInParameter(dbCmdSalesPerson, "IsExtinct", DbType.Int32, isExtinct);
             // NewId is declared as an output but is not read after execution.
-            POSDB.AddOutParameter(dbCmdAppUser, "NewId", DbType.Int32, 10);
-            RunLoggedExecuteNonQuery_Local(dbCmdAppUser);
+            POSDB.AddOutParameter(dbCmdSalesPerson, "NewId", DbType.Int32, 10);
+            RunLoggedExecuteNonQuery_Local(dbCmdSalesPerson);
         }
 
     }
