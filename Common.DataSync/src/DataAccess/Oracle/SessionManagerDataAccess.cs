@@ -104,8 +104,8 @@ namespace Common.DataSync.DataAccess.Oracle
         /// </summary>
         public void MarkCurrentTerminalAsServer(int? currentTerminalId, bool isServer)
         {
-            int negaTerIdentifyVal = isServer ? 1 : 0;
-            string query = "UPDATE ADMTERMINAL SET ISSERVER = " + negaTerIdentifyVal + " WHERE TERMINALCODE = :p_terminalcode";
+            int serverFlag = isServer ? 1 : 0;
+            string query = "UPDATE ADMTERMINAL SET ISSERVER = " + serverFlag + " WHERE TERMINALCODE = :p_terminalcode";
             DbCommand dbCommand = POSDB.GetSqlStringCommand(query);
             POSDB.AddInParameter(dbCommand, "p_terminalcode", DbType.Int32, (object)currentTerminalId ?? DBNull.Value);
             POSDB.ExecuteNonQuery(dbCommand);
