@@ -40,7 +40,7 @@ namespace Common.DataSync.Business
         public void Transmit(ISession currentSession)
         {
             int intLocalDXId = 0, unitSize = 0, intWebDXId = 0;
-            string strReceiver = string.Empty, strReceiverName = string.Empty, strSender = string.Empty, strSendDateTime = string.Empty, strDxEvents = string.Empty;
+            string strReceiver = string.Empty, strReceiverName = string.Empty, strSender = string.Empty, strCP = string.Empty, strDxEvents = string.Empty;
             try
             {
                 _logger.IndentLevel++;
@@ -78,7 +78,7 @@ namespace Common.DataSync.Business
                                 continue;
                             }
                             strReceiverName = peer.PeerName;
-                            strSendDateTime = VeldeBex.DBValueToCLRConverter.ToString(drLocaDX["CP"], "");
+                            strCP = VeldeBex.DBValueToCLRConverter.ToString(drLocaDX["CP"], "");
                             unitSize = VeldeBex.DBValueToCLRConverter.ToInt(drLocaDX["FileSize"], 0);
                             try
                             {
@@ -103,14 +103,14 @@ namespace Common.DataSync.Business
                                     else if (intWebStatus == DXStatus.RESEND)
                                     {
                                         _logger.Log(Severity.INFORMATIONAL, string.Format("Transmitter: Transmitting resend data. Updating Web data Exchange of WebDXId {0}...", intWebDXId));
-                                        _DAL.UpdateWebDX(intWebDXId, intLocalDXId, strReceiver, strSendDateTime, strDxEvents);
+                                        _DAL.UpdateWebDX(intWebDXId, intLocalDXId, strReceiver, strCP, strDxEvents);
                                     }
                                 }
                                 else
                                 {
                                     // A new web row is created when none exists. Its returned id
                                     // links the local row to it.
-                                    intWebDXId = _DAL.InsertWebDX(intLocalDXId, strSender, strReceiver, strSendDateTime, strDxEvents);
+                                    intWebDXId = _DAL.InsertWebDX(intLocalDXId, strSender, strReceiver, strCP, strDxEvents);
                                 }
                                 TransmitCount++;
                                 // A web id of 0 is stored as null rather than as a link to id 0.
