@@ -207,65 +207,65 @@ namespace Common.DataSync.DataAccess.Oracle
 
             _logger.Log(LogLevel.Trace, String.Format("DataSyncDataAccess: Upserting LPBenefit ..."), true);
 
-            string SP_CREATE_LOCATION = "spDxLPBenefitInsUpd";
-            DbCommand LOCcmd = WebDB.GetStoredProcCommand(SP_CREATE_LOCATION);
+            string spName = "spDxLPBenefitInsUpd";
+            DbCommand cmd = WebDB.GetStoredProcCommand(spName);
 
-            WebDB.AddInParameter(LOCcmd, "LPBenefitId", DbType.String, CLRToDBValueConverter.ConvertString(benefitId));
-            WebDB.AddInParameter(LOCcmd, "Benefit", DbType.String, CLRToDBValueConverter.ConvertString(benefit));
-            WebDB.AddInParameter(LOCcmd, "Mode", DbType.String, CLRToDBValueConverter.ConvertString(mode));
-            WebDB.AddInParameter(LOCcmd, "Description", DbType.String, CLRToDBValueConverter.ConvertString(description));
-            WebDB.AddInParameter(LOCcmd, "DisFactor", DbType.Decimal, disFactor);
-            WebDB.AddInParameter(LOCcmd, "PntAmountSpend", DbType.Decimal, pntAmountSpend);
-            WebDB.AddInParameter(LOCcmd, "PntPointEarned", DbType.Decimal, pntPointEarned);
-            WebDB.AddInParameter(LOCcmd, "PntPointRedeem", DbType.Decimal, pntPointRemeemed);
-            WebDB.AddInParameter(LOCcmd, "PntAmountReward", DbType.Decimal, pntAmountRewarded);
-            WebDB.AddInParameter(LOCcmd, "IsApplOnBillPromoItem", DbType.String, isApplicableForBillPromoItem);
-            WebDB.AddInParameter(LOCcmd, "IsExtinct", DbType.Int16, isExtinct);
-            WebDB.AddInParameter(LOCcmd, "RoundBasis", DbType.String, CLRToDBValueConverter.ConvertString(roundBasis));
-            WebDB.AddInParameter(LOCcmd, "RoundMultiples", DbType.Decimal, roundMultiples);
-            WebDB.AddInParameter(LOCcmd, "RoundLimit", DbType.Int32, roundLimit);
-            WebDB.AddInParameter(LOCcmd, "IsApplicableForPromoItem", DbType.Int32, isApplonItemPromo);
-            WebDB.AddInParameter(LOCcmd, "IsOTPEnabled", DbType.Int32, isOTPEnabled);
+            WebDB.AddInParameter(cmd, "LPBenefitId", DbType.String, CLRToDBValueConverter.ConvertString(benefitId));
+            WebDB.AddInParameter(cmd, "Benefit", DbType.String, CLRToDBValueConverter.ConvertString(benefit));
+            WebDB.AddInParameter(cmd, "Mode", DbType.String, CLRToDBValueConverter.ConvertString(mode));
+            WebDB.AddInParameter(cmd, "Description", DbType.String, CLRToDBValueConverter.ConvertString(description));
+            WebDB.AddInParameter(cmd, "DisFactor", DbType.Decimal, disFactor);
+            WebDB.AddInParameter(cmd, "PntAmountSpend", DbType.Decimal, pntAmountSpend);
+            WebDB.AddInParameter(cmd, "PntPointEarned", DbType.Decimal, pntPointEarned);
+            WebDB.AddInParameter(cmd, "PntPointRedeem", DbType.Decimal, pntPointRemeemed);
+            WebDB.AddInParameter(cmd, "PntAmountReward", DbType.Decimal, pntAmountRewarded);
+            WebDB.AddInParameter(cmd, "IsApplOnBillPromoItem", DbType.String, isApplicableForBillPromoItem);
+            WebDB.AddInParameter(cmd, "IsExtinct", DbType.Int16, isExtinct);
+            WebDB.AddInParameter(cmd, "RoundBasis", DbType.String, CLRToDBValueConverter.ConvertString(roundBasis));
+            WebDB.AddInParameter(cmd, "RoundMultiples", DbType.Decimal, roundMultiples);
+            WebDB.AddInParameter(cmd, "RoundLimit", DbType.Int32, roundLimit);
+            WebDB.AddInParameter(cmd, "IsApplicableForPromoItem", DbType.Int32, isApplonItemPromo);
+            WebDB.AddInParameter(cmd, "IsOTPEnabled", DbType.Int32, isOTPEnabled);
 
 
-            RunLoggedExecuteNonQuery_Web(LOCcmd);
+            RunLoggedExecuteNonQuery_Web(cmd);
         }
         public void DeleteBenefitExceptionDetail_Web(string benefitId)
         {
             _logger.Log(LogLevel.Trace, String.Format("DataSyncDataAccess: Deleting LPBenefit exception ..."), true);
 
-            string SP_CREATE_LOCATION = "spDxLPBenefitExpDetailDel";
-            DbCommand LOCcmd = WebDB.GetStoredProcCommand(SP_CREATE_LOCATION);
+            string spName = "spDxLPBenefitExpDetailDel";
+            DbCommand cmd = WebDB.GetStoredProcCommand(spName);
 
-            WebDB.AddInParameter(LOCcmd, "LPBenefitId", DbType.String, CLRToDBValueConverter.ConvertString(benefitId));
+            WebDB.AddInParameter(cmd, "LPBenefitId", DbType.String, CLRToDBValueConverter.ConvertString(benefitId));
 
-            RunLoggedExecuteNonQuery_Web(LOCcmd);
+            RunLoggedExecuteNonQuery_Web(cmd);
         }
         public void insertBenefitExceptionDetail_Web(string benefitExpDetailId, string benefitId, string divisionId, string sectionId, string departmentId, string articleId,
                                          string CCode1, string CCode2, string CCode3, string CCode4, string CCode5, string CCode6, decimal disFactor, decimal pntAmountSpend, decimal pntPointEarned)
         {
             _logger.Log(LogLevel.Trace, String.Format("DataSyncDataAccess: Inserting LPBenefit exception ..."), true);
 
-            string SP_CREATE_LOCATION = "spDxLPBenefitExpDetailIns";
-            DbCommand LOCcmd = WebDB.GetStoredProcCommand(SP_CREATE_LOCATION);
+            string spName = "spDxLPBenefitExpDetailIns";
+            DbCommand cmd = WebDB.GetStoredProcCommand(spName);
 
-            WebDB.AddInParameter(LOCcmd, "LPBenefitExpDetailId", DbType.String, CLRToDBValueConverter.ConvertString(benefitExpDetailId));
-            WebDB.AddInParameter(LOCcmd, "LPBenefitId", DbType.String, CLRToDBValueConverter.ConvertString(benefitId));
-            WebDB.AddInParameter(LOCcmd, "Division", DbType.String, CLRToDBValueConverter.ConvertString(divisionId));
-            WebDB.AddInParameter(LOCcmd, "Section", DbType.String, CLRToDBValueConverter.ConvertString(sectionId));
-            WebDB.AddInParameter(LOCcmd, "Department", DbType.String, CLRToDBValueConverter.ConvertString(departmentId));
-            WebDB.AddInParameter(LOCcmd, "Article", DbType.String, CLRToDBValueConverter.ConvertString(articleId));
-            WebDB.AddInParameter(LOCcmd, "CAT1", DbType.String, CLRToDBValueConverter.ConvertString(CCode1));
-            WebDB.AddInParameter(LOCcmd, "CAT2", DbType.String, CLRToDBValueConverter.ConvertString(CCode2));
-            WebDB.AddInParameter(LOCcmd, "CAT3", DbType.String, CLRToDBValueConverter.ConvertString(CCode3));
-            WebDB.AddInParameter(LOCcmd, "CAT4", DbType.String, CLRToDBValueConverter.ConvertString(CCode4));
-            WebDB.AddInParameter(LOCcmd, "CAT5", DbType.String, CLRToDBValueConverter.ConvertString(CCode5));
-            WebDB.AddInParameter(LOCcmd, "CAT6", DbType.String, CLRToDBValueConverter.ConvertString(CCode6));
-            WebDB.AddInParameter(LOCcmd, "DisFactor", DbType.Decimal, disFactor);
-            WebDB.AddInParameter(LOCcmd, "PntAmountSpend", DbType.Decimal, pntAmountSpend);
-            WebDB.AddInParameter(LOCcmd, "PntPointEarned", DbType.Decimal, pntPointEarned);
+            WebDB.AddInParameter(cmd, "LPBenefitExpDetailId", DbType.String, CLRToDBValueConverter.ConvertString(benefitExpDetailId));
+            WebDB.AddInParameter(cmd, "LPBenefitId", DbType.String, CLRToDBValueConverter.ConvertString(benefitId));
+            WebDB.AddInParameter(cmd, "Division", DbType.String, CLRToDBValueConverter.ConvertString(divisionId));
+            WebDB.AddInParameter(cmd, "Section", DbType.String, CLRToDBValueConverter.ConvertString(sectionId));
+            WebDB.AddInParameter(cmd, "Department", DbType.String, CLRToDBValueConverter.ConvertString(departmentId));
+            WebDB.AddInParameter(cmd, "Article", DbType.String, CLRToDBValueConverter.ConvertString(articleId));
+            WebDB.AddInParameter(cmd, "CAT1", DbType.String, CLRToDBValueConverter.ConvertString(CCode1));
+            WebDB.AddInParameter(cmd, "CAT2", DbType.String, CLRToDBValueConverter.ConvertString(CCode2));
+            WebDB.AddInParameter(cmd, "CAT3", DbType.String, CLRToDBValueConverter.ConvertString(CCode3));
+            WebDB.AddInParameter(cmd, "CAT4", DbType.String, CLRToDBValueConverter.ConvertString(CCode4));
+            WebDB.AddInParameter(cmd, "CAT5", DbType.String, CLRToDBValueConverter.ConvertString(CCode5));
+            WebDB.AddInParameter(cmd, "CAT6", DbType.String, CLRToDBValueConverter.ConvertString(CCode6));
+            WebDB.AddInParameter(cmd, "DisFactor", DbType.Decimal, disFactor);
+            WebDB.AddInParameter(cmd, "PntAmountSpend", DbType.Decimal, pntAmountSpend);
+            WebDB.AddInParameter(cmd, "PntPointEarned", DbType.Decimal, pntPointEarned);
 
-            RunLoggedExecuteNonQuery_Web(LOCcmd);
+            RunLoggedExecuteNonQuery_Web(cmd);
         }
 
         #endregion
@@ -288,10 +288,10 @@ namespace Common.DataSync.DataAccess.Oracle
 
         public void UpsertCustomer_Web(DataTable customer)
         {
-            string SP_CREATE_LOCATION = "";
+            string spName = "";
 
-            SP_CREATE_LOCATION = "spCustomerInsUpdBatch";
-            DbCommand DBcmd = WebDB.GetStoredProcCommand(SP_CREATE_LOCATION);
+            spName = "spCustomerInsUpdBatch";
+            DbCommand DBcmd = WebDB.GetStoredProcCommand(spName);
             // The DataTable goes to the procedure as a table-valued parameter. Its columns must
             // line up, by order and type, with the table type the procedure declares.
             WebDB.AddInParameter(DBcmd, "TableVar", SqlDbType.Structured, customer);
@@ -300,19 +300,19 @@ namespace Common.DataSync.DataAccess.Oracle
 
         public void UpsertLPCard_Web(DataTable LPCard)
         {
-            string SP_CREATE_LOCATION = "";
+            string spName = "";
 
-            SP_CREATE_LOCATION = "spLPCardInsUpdBatch";
-            DbCommand DBcmd = WebDB.GetStoredProcCommand(SP_CREATE_LOCATION);
+            spName = "spLPCardInsUpdBatch";
+            DbCommand DBcmd = WebDB.GetStoredProcCommand(spName);
             WebDB.AddInParameter(DBcmd, "TableVar", SqlDbType.Structured, LPCard);
             RunLoggedExecuteNonQuery_Web(DBcmd);
         }
         public void DeleteGlobalCN_Web(string globalPOSBillCNId)
         {
-            string SP_CREATE_LOCATION = "";
+            string spName = "";
 
-            SP_CREATE_LOCATION = "spDxGlobalPOSBillCNDel";
-            DbCommand DBcmd = WebDB.GetStoredProcCommand(SP_CREATE_LOCATION);
+            spName = "spDxGlobalPOSBillCNDel";
+            DbCommand DBcmd = WebDB.GetStoredProcCommand(spName);
 
 
             WebDB.AddInParameter(DBcmd, "GlobalPOSBillCNId", DbType.String, CLRToDBValueConverter.ConvertString(globalPOSBillCNId));
@@ -321,30 +321,30 @@ namespace Common.DataSync.DataAccess.Oracle
         }
         public void UpsertLPCardBenefitDiscount_Web(DataTable benefitDiscount)
         {
-            string SP_CREATE_LOCATION = "";
+            string spName = "";
 
-            SP_CREATE_LOCATION = "spLPCardBenefitDiscountInsUpdBatch";
-            DbCommand DBcmd = WebDB.GetStoredProcCommand(SP_CREATE_LOCATION);
+            spName = "spLPCardBenefitDiscountInsUpdBatch";
+            DbCommand DBcmd = WebDB.GetStoredProcCommand(spName);
             WebDB.AddInParameter(DBcmd, "TableVar", SqlDbType.Structured, benefitDiscount);
             RunLoggedExecuteNonQuery_Web(DBcmd);
         }
 
         public void UpsertLPCardBenefitPoint_Web(DataTable benefitPoint)
         {
-            string SP_CREATE_LOCATION = "";
+            string spName = "";
 
-            SP_CREATE_LOCATION = "spLPCardBenefitPointInsUpdBatch";
-            DbCommand DBcmd = WebDB.GetStoredProcCommand(SP_CREATE_LOCATION);
+            spName = "spLPCardBenefitPointInsUpdBatch";
+            DbCommand DBcmd = WebDB.GetStoredProcCommand(spName);
             WebDB.AddInParameter(DBcmd, "TableVar", SqlDbType.Structured, benefitPoint);
             RunLoggedExecuteNonQuery_Web(DBcmd);
         }
 
         public void UpdateLPCardPoint_Web(DataTable benefitPoint)
         {
-            string SP_CREATE_LOCATION = "";
+            string spName = "";
 
-            SP_CREATE_LOCATION = "spLPCardPointInsUpdBatch";
-            DbCommand DBcmd = WebDB.GetStoredProcCommand(SP_CREATE_LOCATION);
+            spName = "spLPCardPointInsUpdBatch";
+            DbCommand DBcmd = WebDB.GetStoredProcCommand(spName);
             // This procedure expects its table parameter under a different name from the other
             // batch upserts.
             WebDB.AddInParameter(DBcmd, "LPCardPointTableVar", SqlDbType.Structured, benefitPoint);
@@ -432,10 +432,10 @@ namespace Common.DataSync.DataAccess.Oracle
 
         public void UpsertGVLeaves_Web(DataTable GVLeaves)
         {
-            string SP_CREATE_LOCATION = "";
+            string spName = "";
 
-            SP_CREATE_LOCATION = "spGVLeavesInsUpdBatch";
-            DbCommand DBcmd = WebDB.GetStoredProcCommand(SP_CREATE_LOCATION);
+            spName = "spGVLeavesInsUpdBatch";
+            DbCommand DBcmd = WebDB.GetStoredProcCommand(spName);
             WebDB.AddInParameter(DBcmd, "TableVar", SqlDbType.Structured, GVLeaves);
             RunLoggedExecuteNonQuery_Web(DBcmd);
         #endregion LPCard
@@ -462,10 +462,10 @@ namespace Common.DataSync.DataAccess.Oracle
         public void TruncateStagingTables_Local()
         {
             _logger.Log(LogLevel.Trace, String.Format("DataSyncDataAccess: Deleting staging tables ..."), true);
-            string SP_CREATE_LOCATION = "p_truncate_staging_tables";
-            DbCommand LOCcmd = POSDB.GetStoredProcCommand(SP_CREATE_LOCATION);
+            string spName = "p_truncate_staging_tables";
+            DbCommand cmd = POSDB.GetStoredProcCommand(spName);
 
-            RunLoggedExecuteNonQuery_Local(LOCcmd);
+            RunLoggedExecuteNonQuery_Local(cmd);
 
         }
 
@@ -524,8 +524,8 @@ namespace Common.DataSync.DataAccess.Oracle
         {
             _logger.Log(LogLevel.Trace, String.Format("DataSyncDataAccess: Deleting POSBillCNAdj details ..."), true);
 
-            string SP_CREATE_LOCATION = "spDxGlobalPOSBillCNAdjDel";
-            DbCommand cmd = WebDB.GetStoredProcCommand(SP_CREATE_LOCATION);
+            string spName = "spDxGlobalPOSBillCNAdjDel";
+            DbCommand cmd = WebDB.GetStoredProcCommand(spName);
 
             WebDB.AddInParameter(cmd, "GlobalPOSBillCNId", DbType.String, CLRToDBValueConverter.ConvertString(globalPOSBillCNId));
 
