@@ -154,16 +154,16 @@ namespace Common.DataSync.Business
                 bool isResendCase = false;
                 // Only the latest send to this receiver is checked. Status 40 is the same resend
                 // value that Receiver writes to the web when the CP values do not match.
-                DataSet dsLatestSendInf0 = _DAL.GetLastSendInfo_Local(_destinationPeer.PeerCUID);
-                if (dsLatestSendInf0.Tables[0].Rows.Count > 0)
+                DataSet dsLatestSendInfo = _DAL.GetLastSendInfo_Local(_destinationPeer.PeerCUID);
+                if (dsLatestSendInfo.Tables[0].Rows.Count > 0)
                 {
-                    int status = DBValueToCLRConverter.ToInt(dsLatestSendInf0.Tables[0].Rows[0]["Status"]);
+                    int status = DBValueToCLRConverter.ToInt(dsLatestSendInfo.Tables[0].Rows[0]["Status"]);
                     if (status == DXStatus.RESEND)
                     {
                         isResendCase = true;
                         // A resend reuses the existing send id, so the record is overwritten
                         // rather than a second row being added.
-                        dataExchangeId = DBValueToCLRConverter.ToInt(dsLatestSendInf0.Tables[0].Rows[0]["DXSendId"]);
+                        dataExchangeId = DBValueToCLRConverter.ToInt(dsLatestSendInfo.Tables[0].Rows[0]["DXSendId"]);
                     }
                 }
 
@@ -276,10 +276,10 @@ namespace Common.DataSync.Business
             bool isResendingRequired = false;
             // The receiverCUID argument is ignored; the current destination peer is what gets
             // checked.
-            DataSet dsLatestSendInf0 = _DAL.GetLastSendInfo_Local(_destinationPeer.PeerCUID);
-            if (dsLatestSendInf0.Tables[0].Rows.Count > 0)
+            DataSet dsLatestSendInfo = _DAL.GetLastSendInfo_Local(_destinationPeer.PeerCUID);
+            if (dsLatestSendInfo.Tables[0].Rows.Count > 0)
             {
-                int status = DBValueToCLRConverter.ToInt(dsLatestSendInf0.Tables[0].Rows[0]["Status"]);
+                int status = DBValueToCLRConverter.ToInt(dsLatestSendInfo.Tables[0].Rows[0]["Status"]);
                 if (status == DXStatus.RESEND)
                     isResendingRequired = true;
             }
