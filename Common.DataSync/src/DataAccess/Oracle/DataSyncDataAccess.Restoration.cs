@@ -93,7 +93,7 @@ namespace Common.DataSync.DataAccess.Oracle
             {
                 if (trans != null)
                 {
-                    ((IDisposable)trans).Dispose();
+                    trans.Dispose();
                 }
             }
         }
@@ -102,9 +102,7 @@ namespace Common.DataSync.DataAccess.Oracle
         {
             string sql = GetSQL("v_CentralRestorationMode", null, null, null);
 
-            DataSet recoveryDS = WebDB.ExecuteDataSet(CommandType.Text, sql);
-
-            return recoveryDS;
+            return WebDB.ExecuteDataSet(CommandType.Text, sql);
         }
 
         public DataSet GetSiteParentInfo_Web()
@@ -448,7 +446,7 @@ namespace Common.DataSync.DataAccess.Oracle
                 {
                     if (trans != null)
                     {
-                        ((IDisposable)trans).Dispose();
+                        trans.Dispose();
                     }
                 }
 
@@ -464,10 +462,10 @@ namespace Common.DataSync.DataAccess.Oracle
                             int dxSendID = kvp.Key;
                             int webDXID = kvp.Value;
 
-                            _logger.Log(LogLevel.Deb, string.Format("DataSyncDataAccess: Updating sent data for dxsendid {0} with webdxid {1}, status {2}...", dxSendID, webDXID, 10), true);
+                            _logger.Log(LogLevel.Deb, string.Format("DataSyncDataAccess: Updating sent data for dxsendid {0} with webdxid {1}, status {2}...", dxSendID, webDXID, (int)DataSendStatus.Uploaded), true);
                             // Status 10 is the same value used in the unprocessed signature test.
                             // Rows marked this way therefore match that test again.
-                            UpdateSentStatus_Local(dxSendID, 10, webDXID);
+                            UpdateSentStatus_Local(dxSendID, (int)DataSendStatus.Uploaded, webDXID);
                         }
                         _logger.Log(LogLevel.Deb, string.Format("DataSyncDataAccess: Send data updated."), true);
                     }
@@ -481,26 +479,21 @@ namespace Common.DataSync.DataAccess.Oracle
 
         public string GetParentVersion_Web()
         {
-            string version = string.Empty;
-            return version;
+            return string.Empty;
         }
         public string GetParentVersion_Local()
         {
-            string version = string.Empty;
-
-            return version;
+            return string.Empty;
         }
 
         public string GetParentCP_Web()
         {
-            string cp = string.Empty;
-            return cp;
+            return string.Empty;
         }
 
         public string GetParentCP_Local()
         {
-            string cp = string.Empty;
-            return cp;
+            return string.Empty;
         }
 
         /// <summary>

@@ -38,7 +38,7 @@ namespace Common.DataSync.DataAccess.Oracle
                 int bytesTransmitted = 0;
                 // The signature is the status value 10 followed by the send id, which matches the
                 // Status parameter below. For example, dxSendID 42 gives "1042".
-                string signature = DBValueToCLRConverter.ToString(10, string.Empty) + DBValueToCLRConverter.ToString(dxSendID, string.Empty);
+                string signature = DBValueToCLRConverter.ToString((int)DataSendStatus.Uploaded, string.Empty) + DBValueToCLRConverter.ToString(dxSendID, string.Empty);
                 string sp = "spDataExchangeIns";
                 {
                     DbCommand dbCommand = WebDB.GetStoredProcCommand(sp);
@@ -46,7 +46,7 @@ namespace Common.DataSync.DataAccess.Oracle
                     WebDB.AddInParameter(dbCommand, "DXSendId", DbType.Int32, dxSendID);
                     WebDB.AddInParameter(dbCommand, "SenderCUID", DbType.String, CLRToDBValueConverter.ConvertString(senderCUID));
                     WebDB.AddInParameter(dbCommand, "ReceiverCUID", DbType.String, CLRToDBValueConverter.ConvertString(destinationPeerID));
-                    WebDB.AddInParameter(dbCommand, "Status", DbType.Int32, 10);
+                    WebDB.AddInParameter(dbCommand, "Status", DbType.Int32, (int)DataSendStatus.Uploaded);
                     WebDB.AddInParameter(dbCommand, "CP", DbType.String, cp);
                     WebDB.AddInParameter(dbCommand, "CreatedOn", DbType.DateTime, DateTime.Now);
                     WebDB.AddInParameter(dbCommand, "Signature", DbType.String, signature);
@@ -114,7 +114,7 @@ namespace Common.DataSync.DataAccess.Oracle
                             // buffer.Length. Only the final short chunk can be smaller, and
                             // nothing is written after it.
                             position = position + limit;
-                            buffer = objReader.ReadBytes((int)limit);
+                            buffer = objReader.ReadBytes(limit);
                         }
 
                         _logger.Log(Levels.SPInfo, $"DataSyncDataAccess: Checking parity. Getting uploaded file size from Web for WebDXId = {webDXId}.", true);
@@ -183,13 +183,13 @@ namespace Common.DataSync.DataAccess.Oracle
                     _logger.Log(Levels.SPInfo, $"DataSyncDataAccess: Executing stored procedure 'spDataExchangeIns' to insert in DataExchange...", true);
                     // The signature has the same form as the one built on insert: status 10
                     // followed by the send id.
-                    string signature = DBValueToCLRConverter.ToString(10, string.Empty) + DBValueToCLRConverter.ToString(dxSendID, string.Empty);
+                    string signature = DBValueToCLRConverter.ToString((int)DataSendStatus.Uploaded, string.Empty) + DBValueToCLRConverter.ToString(dxSendID, string.Empty);
                     string sp = "spDataExchangeUpdResendInfo";
                     {
                         DbCommand cmd = WebDB.GetStoredProcCommand(sp);
 
                         WebDB.AddInParameter(cmd, "DataExchangeId", DbType.Int32, webDXID);
-                        WebDB.AddInParameter(cmd, "Status", DbType.Int32, 10);
+                        WebDB.AddInParameter(cmd, "Status", DbType.Int32, (int)DataSendStatus.Uploaded);
                         WebDB.AddInParameter(cmd, "Error", DbType.String, null);
                         WebDB.AddInParameter(cmd, "InternalError", DbType.String, null);
                         WebDB.AddInParameter(cmd, "CP", DbType.String, cp);
@@ -257,7 +257,7 @@ namespace Common.DataSync.DataAccess.Oracle
                                 blobWriteCMD.ExecuteNonQuery();
 
                                 position = position + limit;
-                                buffer = objReader.ReadBytes((int)limit);
+                                buffer = objReader.ReadBytes(limit);
                             }
 
                             _logger.Log(Levels.SPInfo, $"DataSyncDataAccess: Checking parity. Getting uploaded file size from Web for WebDXId = {webDXID}.", true);
@@ -465,9 +465,7 @@ namespace Common.DataSync.DataAccess.Oracle
             }
             // ASCII decoding maps every byte above 127 to '?', so only 7-bit content survives
             // unchanged.
-            string xmlStr = Encoding.ASCII.GetString(buffer);
-
-            return xmlStr;
+            return Encoding.ASCII.GetString(buffer);
         }
 
         /// <summary>
@@ -503,9 +501,7 @@ namespace Common.DataSync.DataAccess.Oracle
                 conn.Dispose();
             }
             // Bytes above 127 decode to '?' under ASCII.
-            string xmlStr = Encoding.ASCII.GetString(buffer);
-
-            return xmlStr;
+            return Encoding.ASCII.GetString(buffer);
         }
 
         /// <summary>
@@ -568,8 +564,8 @@ namespace Common.DataSync.DataAccess.Oracle
                     purgeDXFileCmd.Parameters.Add("@RecordsToKeep", SqlDbType.Int).Value = recordsToKeep;
                     // A null peer id is sent as an empty string, so it matches only rows whose
                     // CUID is empty, never all rows.
-                    purgeDXFileCmd.Parameters.Add("@SenderCUID", SqlDbType.NVarChar).Value = (object)senderPeerId ?? string.Empty;
-                    purgeDXFileCmd.Parameters.Add("@ReceiverCUID", SqlDbType.NVarChar).Value = (object)receiverPeerID ?? string.Empty;
+                    purgeDXFileCmd.Parameters.Add("@SenderCUID", SqlDbType.NVarChar).Value = senderPeerId ?? string.Empty;
+                    purgeDXFileCmd.Parameters.Add("@ReceiverCUID", SqlDbType.NVarChar).Value = receiverPeerID ?? string.Empty;
                     _logger.Log(Levels.SPInfo, $"DataSyncDataAccess: Purging data from DataExchangeFile...", true);
                     _logger.Log(Levels.SPInfo, sp, true);
                     RunLoggedExecuteNonQuery_Web(purgeDXFileCmd);
@@ -581,8 +577,8 @@ namespace Common.DataSync.DataAccess.Oracle
                     SqlCommand purgeDXCmd = new SqlCommand(sp);
                     purgeDXCmd.Connection = (SqlConnection)sqlConnection;
                     purgeDXCmd.Parameters.Add("@RecordsToKeep", SqlDbType.Int).Value = recordsToKeep;
-                    purgeDXCmd.Parameters.Add("@SenderCUID", SqlDbType.NVarChar).Value = (object)senderPeerId ?? string.Empty;
-                    purgeDXCmd.Parameters.Add("@ReceiverCUID", SqlDbType.NVarChar).Value = (object)receiverPeerID ?? string.Empty;
+                    purgeDXCmd.Parameters.Add("@SenderCUID", SqlDbType.NVarChar).Value = senderPeerId ?? string.Empty;
+                    purgeDXCmd.Parameters.Add("@ReceiverCUID", SqlDbType.NVarChar).Value = receiverPeerID ?? string.Empty;
                     _logger.Log(Levels.SPInfo, $"DataSyncDataAccess: Purging data from DataExchange...", true);
                     _logger.Log(Levels.SPInfo, sp, true);
                     RunLoggedExecuteNonQuery_Web(purgeDXCmd);
