@@ -82,11 +82,11 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                 {
                     // The assortments must be written with the plan's stored AUDITPLANID, because
                     // the update does not return one.
-                    int versionNumber = DBValueToCLRConverter.ToInt(dsAuditPlan.Tables[0].Rows[0]["AUDITPLANID"], 0);
+                    int auditPlanId = DBValueToCLRConverter.ToInt(dsAuditPlan.Tables[0].Rows[0]["AUDITPLANID"], 0);
                     // replace existing records in table.
                     _DAL.DeleteAuditPlanAssortments(RECEIPTID);
                     _DAL.UpdateAuditPlan(RECEIPTID, AUDITPLANNAME, ASSORTMENTTYPE, AUDITPLANBASIS, AUDITPLANMODE, POSTSTOCK, ISMANDATORY, CURRENTDATE);
-                    InsertAuditPlanAssortments(auditPlanAssortments.Select("AUDITPLANPARENTID = '" + RECEIPTID.Replace("'", "''") + "'"), versionNumber);
+                    InsertAuditPlanAssortments(auditPlanAssortments.Select("AUDITPLANPARENTID = '" + RECEIPTID.Replace("'", "''") + "'"), auditPlanId);
                 }
             }
         }

@@ -75,11 +75,11 @@ namespace IXLEDEX.DataSync.EventHandler.Business
 
                 // The stored AUDITPLANID is reused for the assortment rows, because the update
                 // does not return an id.
-                int versionNumber = DBValueToCLRConverter.ToInt(dsAuditPlan.Tables[0].Rows[0]["AUDITPLANID"], 0);
+                int auditPlanId = DBValueToCLRConverter.ToInt(dsAuditPlan.Tables[0].Rows[0]["AUDITPLANID"], 0);
                 _DAL.DeleteAuditPlanAssortments(RECEIPTID);
                 _DAL.UpdateAuditPlan(RECEIPTID, AUDITPLANNAME, ASSORTMENTTYPE, AUDITPLANBASIS, AUDITPLANMODE, POSTSTOCK, ISMANDATORY, CURRENTDATE);
                 // Quotes are doubled so the id stays a literal in the Select filter.
-                InsertAuditPlanAssortments(auditPlanAssortments.Select("AUDITPLANPARENTID = '" + RECEIPTID.Replace("'", "''") + "'"), versionNumber);
+                InsertAuditPlanAssortments(auditPlanAssortments.Select("AUDITPLANPARENTID = '" + RECEIPTID.Replace("'", "''") + "'"), auditPlanId);
             }
         }
 
