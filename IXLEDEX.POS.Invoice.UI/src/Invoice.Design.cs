@@ -793,15 +793,15 @@ namespace IXLEDEX.POS.Invoice.UI
             {
                 // The flag is true only when the radio group is visible and its first option is
                 // selected. Alt+S and Alt+B in KeyDown set that selection.
-                bool sforS = false;
+                bool isDeliverySlip = false;
                 if (this.radGroupBcodeDS.Visible && radGroupBcodeDS.SelectedIndex == 0)
-                    sforS = true;
+                    isDeliverySlip = true;
                 
                 if (e.KeyChar == (char)Keys.Enter)
                 {
                     if(!this._itemSearchMode)
                     {
-                        this._pmodel.AddItem(sforS);
+                        this._pmodel.AddItem(isDeliverySlip);
                         // The box is cleared only after AddItem returns. If AddItem throws, the
                         // catch blocks keep the text and select it so it can be typed over.
                         this.txtBarcode.Text = "";
@@ -937,21 +937,21 @@ namespace IXLEDEX.POS.Invoice.UI
         /// </summary>
         private void itemSaleReturnButton_Click(object sender, EventArgs e)
         {
-            string titemretSettings = "";
+            string toggledTo = "";
             try
             {
                 if (this.btnItemSaleReturn.Text == "R&eturn")
                 {
-                    titemretSettings = this._pmodel.ToggleSaleReturn(true);
-                    if (!string.IsNullOrEmpty(titemretSettings))
+                    toggledTo = this._pmodel.ToggleSaleReturn(true);
+                    if (!string.IsNullOrEmpty(toggledTo))
                     {
                         this.btnItemSaleReturn.Text = "Sal&e";
                     }
                 }
                 else
                 {
-                    titemretSettings = this._pmodel.ToggleSaleReturn(false);
-                    if (!string.IsNullOrEmpty(titemretSettings))
+                    toggledTo = this._pmodel.ToggleSaleReturn(false);
+                    if (!string.IsNullOrEmpty(toggledTo))
                     {
                         this.btnItemSaleReturn.Text = "R&eturn";
                         this._pmodel.ClearReturnReason();
