@@ -115,8 +115,8 @@ namespace IXLEDEX.POS.Invoice.UI
         private void HandlePOSOrderItemSetOffCompleted(object sender, GlobalEventArgs e)
         {
             POSOrderItemSetOffCompletedEventData data = (POSOrderItemSetOffCompletedEventData)e.EventData;
-            int style, tRow;
-            style = -1;
+            int rowIndex, tRow;
+            rowIndex = -1;
             // Remembers the selected row so its style is not overwritten by the white reset below.
             tRow = flexPOSBillItems.Row; //Temporary store
             foreach (Row dr in flexPOSBillItems.Rows)
@@ -126,21 +126,21 @@ namespace IXLEDEX.POS.Invoice.UI
                 if (dr.Index != tRow)
                     dr.StyleNew.BackColor = Color.FromKnownColor(KnownColor.White);
             }
-            foreach (int pC in data.OrderItemsWithMultiplePendingOrders.Keys)
+            foreach (int serialNo in data.OrderItemsWithMultiplePendingOrders.Keys)
             {
                 // FindRow searches the SerialNo column from row 1 for the dictionary key and
                 // returns -1 when nothing matches, so the > 0 check skips keys with no row.
-                style = flexPOSBillItems.FindRow(pC, 1, flexPOSBillItems.Cols["SerialNo"].Index, false);
-                if (style > 0)
-                    flexPOSBillItems.Rows[style].StyleNew.BackColor = Color.FromKnownColor(KnownColor.PaleVioletRed);
+                rowIndex = flexPOSBillItems.FindRow(serialNo, 1, flexPOSBillItems.Cols["SerialNo"].Index, false);
+                if (rowIndex > 0)
+                    flexPOSBillItems.Rows[rowIndex].StyleNew.BackColor = Color.FromKnownColor(KnownColor.PaleVioletRed);
             }
             // Runs after the pending-orders pass, so an item in both dictionaries ends up
             // OrangeRed.
-            foreach (int pC in data.OrderItemsWithExcessQtyIssued.Keys)
+            foreach (int serialNo in data.OrderItemsWithExcessQtyIssued.Keys)
             {
-                style = flexPOSBillItems.FindRow(pC, 1, flexPOSBillItems.Cols["SerialNo"].Index, false);
-                if (style > 0)
-                    flexPOSBillItems.Rows[style].StyleNew.BackColor = Color.FromKnownColor(KnownColor.OrangeRed);
+                rowIndex = flexPOSBillItems.FindRow(serialNo, 1, flexPOSBillItems.Cols["SerialNo"].Index, false);
+                if (rowIndex > 0)
+                    flexPOSBillItems.Rows[rowIndex].StyleNew.BackColor = Color.FromKnownColor(KnownColor.OrangeRed);
             }
         }
         //End Task#2545520 : Promotion Coloring Changes
