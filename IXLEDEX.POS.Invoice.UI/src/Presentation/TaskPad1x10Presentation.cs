@@ -441,7 +441,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                 string pseudoNumber = string.Empty;
                 // The reversal date is sent as text in day, abbreviated month, four-digit year
                 // form, using the application's current date rather than the system clock.
-                string revmode = AppContext.CurrentDate.ToString("dd MMM yyyy");
+                string transactionDate = AppContext.CurrentDate.ToString("dd MMM yyyy");
                 string ReverseTranErrorMsg = string.Empty;
 
                 if (AppContext.HasSettings<EasyRewardzSettings>("EasyRewardzSettings"))
@@ -452,7 +452,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                     EasyRewardIntegrator easyRewardIntegrator = Resolve<EasyRewardIntegrator>();
                     // The customer's mobile number is read here, so this path expects the invoice
                     // to have a customer whenever EasyRewardz redemption settings exist.
-                    easyRewardIntegrator.ReleaseRedemptionPoints(pseudoNumber, revmode, _invoice.Customer.Mobile, out ReverseTranErrorMsg);
+                    easyRewardIntegrator.ReleaseRedemptionPoints(pseudoNumber, transactionDate, _invoice.Customer.Mobile, out ReverseTranErrorMsg);
                     if (string.IsNullOrEmpty(ReverseTranErrorMsg))
                     {
                         Logger.LogToFile("Loyalty point(s) is released.");
@@ -637,7 +637,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             {
                 Decimal _redeemedPoints = 0;
                 string pseudoNumber = string.Empty;
-                string revmode = AppContext.CurrentDate.ToString("dd MMM yyyy");
+                string transactionDate = AppContext.CurrentDate.ToString("dd MMM yyyy");
                 string ReverseTranErrorMsg = string.Empty;
 
                 if (AppContext.HasSettings<EasyRewardzSettings>("EasyRewardzSettings"))
@@ -648,7 +648,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                     EasyRewardIntegrator easyRewardIntegrator = Resolve<EasyRewardIntegrator>();
                     // The reversal error message is not shown or logged here. The settings are
                     // removed whether or not the release succeeded.
-                    easyRewardIntegrator.ReleaseRedemptionPoints(pseudoNumber, revmode, _invoice.Customer.Mobile, out ReverseTranErrorMsg);
+                    easyRewardIntegrator.ReleaseRedemptionPoints(pseudoNumber, transactionDate, _invoice.Customer.Mobile, out ReverseTranErrorMsg);
                     AppContext.RemoveSetting<EasyRewardzSettings>("EasyRewardzSettings");
                 }
             }
