@@ -165,16 +165,16 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                     {
                         // Passed by ref and filled by the integrator; an empty result leaves the
                         // existing display text as it was.
-                        string _RAF = "";
+                        string emrResponseString = "";
                         
                         EMRIntegrator _emrIntegrator;
                         _emrIntegrator = VeldeBex.Unity.Instance.Resolve<EMRIntegrator>();
                         // Settings are loaded on every click, before the lookup that depends on
                         // them.
                         _emrIntegrator.LoadSettings();
-                        _emrIntegrator.GetCustomerInfo(_invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.IsEmployee, out _RAF);
-                        if (!string.IsNullOrEmpty(_RAF))
-                            _invoice.Customer.EMRCustomerInfoDisplay = _RAF;
+                        _emrIntegrator.GetCustomerInfo(_invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.IsEmployee, out emrResponseString);
+                        if (!string.IsNullOrEmpty(emrResponseString))
+                            _invoice.Customer.EMRCustomerInfoDisplay = emrResponseString;
                     }
                 }
             }
@@ -200,14 +200,14 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                 {
                     if (_invoice.ThirdPartyLoyalty == ThirdPartyLoyalty.GeniusSales)
                     {
-                        string _RAF = "";
+                        string emrResponseString = "";
 
                         EMRIntegrator _emrIntegrator;
                         _emrIntegrator = VeldeBex.Unity.Instance.Resolve<EMRIntegrator>();
                         _emrIntegrator.LoadSettings();
-                        _emrIntegrator.GetCustomerInfo(_invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.IsEmployee, out _RAF);
-                        if (!string.IsNullOrEmpty(_RAF))
-                            _invoice.Customer.EMRCustomerInfoDisplay = _RAF;
+                        _emrIntegrator.GetCustomerInfo(_invoice.Customer.Mobile, _invoice.Customer.ISDCode, _invoice.Customer.MembershipNumber, _invoice.Customer.IsEmployee, out emrResponseString);
+                        if (!string.IsNullOrEmpty(emrResponseString))
+                            _invoice.Customer.EMRCustomerInfoDisplay = emrResponseString;
                     }
                 }
             }
