@@ -515,25 +515,25 @@ namespace IXLEDEX.POS.Invoice.UI
         #region ControlPad1 to ControlPad7 Click events
         private void ControlPadButton1_Click(object sender, EventArgs e)
         {
-            Keys eventkeyCode = GetKeyFromString(((Control)ControlPadButton1).Tag.ToString());
+            Keys eventkeyCode = GetKeyFromString(ControlPadButton1.Tag.ToString());
             HandleFunctionKeyPress(eventkeyCode, true);
         }
 
         private void ControlPadButton2_Click(object sender, EventArgs e)
         {
-            Keys eventkeyCode = GetKeyFromString(((Control)ControlPadButton2).Tag.ToString());
+            Keys eventkeyCode = GetKeyFromString(ControlPadButton2.Tag.ToString());
             HandleFunctionKeyPress(eventkeyCode, true);
         }
 
         private void ControlPadButton3_Click(object sender, EventArgs e)
         {
-            Keys eventkeyCode = GetKeyFromString(((Control)ControlPadButton3).Tag.ToString());
+            Keys eventkeyCode = GetKeyFromString(ControlPadButton3.Tag.ToString());
             HandleFunctionKeyPress(eventkeyCode, true);
         }
 
         private void ControlPadButton4_Click(object sender, EventArgs e)
         {
-            Keys eventkeyCode = GetKeyFromString(((Control)ControlPadButton4).Tag.ToString());
+            Keys eventkeyCode = GetKeyFromString(ControlPadButton4.Tag.ToString());
             HandleFunctionKeyPress(eventkeyCode, true);
 
             // F5 also pushes a property value to the model after its popup is shown.
@@ -542,19 +542,19 @@ namespace IXLEDEX.POS.Invoice.UI
 
         private void ControlPadButton5_Click(object sender, EventArgs e)
         {
-            Keys eventkeyCode = GetKeyFromString(((Control)ControlPadButton5).Tag.ToString());
+            Keys eventkeyCode = GetKeyFromString(ControlPadButton5.Tag.ToString());
             HandleFunctionKeyPress(eventkeyCode, true);
         }
 
         private void ControlPadButton6_Click(object sender, EventArgs e)
         {
-            Keys eventkeyCode = GetKeyFromString(((Control)ControlPadButton6).Tag.ToString());
+            Keys eventkeyCode = GetKeyFromString(ControlPadButton6.Tag.ToString());
             HandleFunctionKeyPress(eventkeyCode, true);
         }
 
         private void ControlPadButton7_Click(object sender, EventArgs e)
         {
-            Keys eventkeyCode = GetKeyFromString(((Control)ControlPadButton7).Tag.ToString());
+            Keys eventkeyCode = GetKeyFromString(ControlPadButton7.Tag.ToString());
             HandleFunctionKeyPress(eventkeyCode, true);
         }
 

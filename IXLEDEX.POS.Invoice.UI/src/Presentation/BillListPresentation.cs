@@ -162,7 +162,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                 // The row is removed from the local table only after the void call returns, so if
                 // it throws, the list still shows the bill and no success message appears.
                 _invoice.VoidBill(posBillId, selectedReasonId, voidRemarks);
-                ((DataTable)billList).Rows.Remove(billRow);
+                billList.Rows.Remove(billRow);
 
                 WindowsHelper.ShowMessage("Bill is made void successfully.", MessageBoxIcon.Information);
 

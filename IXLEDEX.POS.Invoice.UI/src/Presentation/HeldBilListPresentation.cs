@@ -76,7 +76,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 
             // Registered before BindToDomainModels so the publisher exists before the first list
             // is built. OnDispose unregisters it with the same name and sender.
-            VeldeBex.ApplicationEventBroker.Instance.RegisterPublisher("POSHoldBillSelected", (object)this, "POSHoldBillSelected");
+            VeldeBex.ApplicationEventBroker.Instance.RegisterPublisher("POSHoldBillSelected", this, "POSHoldBillSelected");
             VeldeBex.ApplicationEventBroker.Instance.RegisterSubscriber("ItemSelectionChanged", this.HandleItemSelectionChanged);
 
             BindToDomainModels();
@@ -92,7 +92,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
         /// </summary>
         protected override void OnDispose()
         {
-            VeldeBex.ApplicationEventBroker.Instance.UnregisterPublisher("POSHoldBillSelected", (object)this, "POSHoldBillSelected");
+            VeldeBex.ApplicationEventBroker.Instance.UnregisterPublisher("POSHoldBillSelected", this, "POSHoldBillSelected");
             VeldeBex.ApplicationEventBroker.Instance.UnregisterSubscriber("ItemSelectionChanged", this.HandleItemSelectionChanged);
 
             UnbindFromDomainModels();
@@ -230,7 +230,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
         {
             if (_holdBillListBindingSource.Current != null)
             {
-                DataRow l_currentRow = (DataRow)((DataRowView)_holdBillListBindingSource.Current).Row;
+                DataRow l_currentRow = ((DataRowView)_holdBillListBindingSource.Current).Row;
                 _selectedPOSHoldBillId = VeldeBex.DBValueToCLRConverter.ToInt(l_currentRow["POSBillHoldId"], 0);
                 OnPropertyChanged("POSBillHoldId");
 

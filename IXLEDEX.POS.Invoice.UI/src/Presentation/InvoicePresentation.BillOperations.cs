@@ -147,7 +147,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 
                 if (_item.AutoQtyPopup)
                 {
-                    ShowAutoQtyPopupUI(_item, _applicableRSP, (decimal)_finalQty.Value, false);
+                    ShowAutoQtyPopupUI(_item, _applicableRSP, _finalQty.Value, false);
                 }
                 // The quantity popup must be accepted before the item is added; cancelling it
                 // leaves the bill unchanged.

@@ -63,7 +63,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             // The bill search presenter is given the operation code, and the same search screen
             // serves void and reprint.
             BillSearchPresenter billSearchPresenter = new BillSearchPresenter("VOID");
-            Form billSearchForm = (Form)WindowsHelper.LoadControlInForm(billSearchPresenter.UI, "Search Bills", true);
+            Form billSearchForm = WindowsHelper.LoadControlInForm(billSearchPresenter.UI, "Search Bills", true);
             billSearchForm.MaximizeBox = false;
             billSearchForm.MinimizeBox = false;
             billSearchForm.FormBorderStyle = FormBorderStyle.FixedSingle;
@@ -116,7 +116,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                 rows.CopyToDataTable(returnBillItemCollection, LoadOption.OverwriteChanges);
 
                 ReturnReasonPresenter returnReasonPresenter = new ReturnReasonPresenter(returnBillItemCollection);
-                Form returnreason = (Form)WindowsHelper.LoadControlInForm(returnReasonPresenter.UI, "Select Reason", true);
+                Form returnreason = WindowsHelper.LoadControlInForm(returnReasonPresenter.UI, "Select Reason", true);
                 returnreason.FormBorderStyle = FormBorderStyle.FixedSingle;
                 // Show is modeless, so this method returns while the reason dialog is still open
                 // and the caller does not wait for a reason to be chosen.
@@ -144,7 +144,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             }
 
             BillSearchPresenter billSearchPresenter = new BillSearchPresenter("REPRINT");
-            Form billSearchForm = (Form)WindowsHelper.LoadControlInForm(billSearchPresenter.UI, "Search Bills", true);
+            Form billSearchForm = WindowsHelper.LoadControlInForm(billSearchPresenter.UI, "Search Bills", true);
             billSearchForm.MaximizeBox = false;
             billSearchForm.MinimizeBox = false;
             billSearchForm.FormBorderStyle = FormBorderStyle.FixedSingle;
@@ -429,7 +429,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 
             udfInfo.LoadUserDefinedFields("POSBill", udfStringValues, udfNumValues, udfDecValues, udfDateValues);
 
-            Form udfForm = (Form)WindowsHelper.LoadControlInForm(udfInfo.UI, "Other Information", true);
+            Form udfForm = WindowsHelper.LoadControlInForm(udfInfo.UI, "Other Information", true);
             udfForm.MaximizeBox = false;
             udfForm.MinimizeBox = false;
             DialogResult dr = udfForm.ShowDialog();
@@ -622,7 +622,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             // This flag must be set before the ports are loaded into the dialog.
             terminalConfig.HasVFDSettings = _terminal.VFDSetting.HasValue;
             terminalConfig.LoadTerminalDevicePort(_terminal);            
-            Form terminalForm = (Form)WindowsHelper.LoadControlInForm(terminalConfig.UI, "Other Information", true);
+            Form terminalForm = WindowsHelper.LoadControlInForm(terminalConfig.UI, "Other Information", true);
             terminalForm.MaximizeBox = false;
             terminalForm.MinimizeBox = false;
             terminalForm.WindowState = FormWindowState.Normal;
@@ -649,7 +649,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             // The delivery slip search is opened in PICK mode; its dialog result is not used here.
             DeliverySlipSearchPresenter deliverySlipSearch = new DeliverySlipSearchPresenter("PICK");
 
-            Form deliverySlipForm = (Form)WindowsHelper.LoadControlInForm(deliverySlipSearch.UI, "Search Delivery Slip", true);
+            Form deliverySlipForm = WindowsHelper.LoadControlInForm(deliverySlipSearch.UI, "Search Delivery Slip", true);
             deliverySlipForm.MaximizeBox = false;
             deliverySlipForm.MinimizeBox = false;
             deliverySlipForm.FormBorderStyle = FormBorderStyle.FixedSingle;
@@ -840,7 +840,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 
         private void ShowPresenterDialog(PresenterBase presenter, string caption)
         {
-            Form form = (Form)WindowsHelper.LoadControlInForm(presenter.UI, caption, true);
+            Form form = WindowsHelper.LoadControlInForm(presenter.UI, caption, true);
             form.MaximizeBox = false;
             form.MinimizeBox = false;
             form.FormBorderStyle = FormBorderStyle.FixedSingle;

@@ -402,7 +402,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                     ParameterOverride posBillMOPIdOverride = new ParameterOverride("posBillMOPId", mop.POSBillMOPId);
                     // The "posBillMOPId" override passes the current line id into the
                     // RedemptionTokenList constructor through Unity.
-                    ViewPart view = (ViewPart)VeldeBex.Unity.Instance.Resolve<RedemptionTokenList>("posBillMOPId", posBillMOPIdOverride);
+                    ViewPart view = VeldeBex.Unity.Instance.Resolve<RedemptionTokenList>("posBillMOPId", posBillMOPIdOverride);
                     // A new view and a new handler are made on each call. If a view with this name
                     // is already in the task pad, the new one is not added but still gets focus.
                     view.ViewPartClosed += new EventHandler<GlobalEventArgs>(redemptionTokenListView_ViewPartClosed);
@@ -448,7 +448,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 
                     ParameterOverride posBillMOPIdOverride = new ParameterOverride("posBillMOPId", mop.POSBillMOPId);
                     // Same pattern as the redemption token list, keyed as "DebitNoteListView".
-                    ViewPart view = (ViewPart)VeldeBex.Unity.Instance.Resolve<DebitNoteList>("posBillMOPId", posBillMOPIdOverride);
+                    ViewPart view = VeldeBex.Unity.Instance.Resolve<DebitNoteList>("posBillMOPId", posBillMOPIdOverride);
                     view.ViewPartClosed += new EventHandler<GlobalEventArgs>(debitNoteListView_ViewPartClosed);
                     if (!RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).ContainsView("DebitNoteListView"))
                     {

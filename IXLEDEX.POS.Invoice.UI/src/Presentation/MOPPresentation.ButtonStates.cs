@@ -271,7 +271,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
         public bool IsChangeMoreThanTenderedinCash()
         {
             decimal btotalTendercash = 0.00m;
-            object cashTender = (_invoice.POSBillMOPs as DataTable).Compute("SUM(BaseTender)", "Tender IS NOT NULL AND MOPType ='CSH'");
+            object cashTender = _invoice.POSBillMOPs.Compute("SUM(BaseTender)", "Tender IS NOT NULL AND MOPType ='CSH'");
             // Compute returns DBNull when no row matches, so that case is treated as zero rather
             // than cast.
             btotalTendercash = (cashTender == DBNull.Value) ? 0.00M : (decimal)cashTender;
@@ -290,7 +290,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
         public bool IsOverTenderingNotAllowed()
         {
             decimal actualTenderedEDC = 0.00m;
-            object cardTender = (_invoice.POSBillMOPs as DataTable).Compute("SUM(BaseTender)", "Tender IS NOT NULL AND MOPType ='EDC'");
+            object cardTender = _invoice.POSBillMOPs.Compute("SUM(BaseTender)", "Tender IS NOT NULL AND MOPType ='EDC'");
             actualTenderedEDC = (cardTender == DBNull.Value) ? 0.00M : (decimal)cardTender;
             if (actualTenderedEDC > 0)
             {
@@ -329,7 +329,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                 // The RED sum counts rows even when Tender is null. It is evaluated only when a
                 // payment line is selected, so with no selection the method always returns false.
                 // DBNull becomes 0.
-                redeemedAsMOP = DBValueToCLRConverter.ToDecimal((_invoice.POSBillMOPs as DataTable).Compute("SUM(BaseTender)", "MOPType ='RED'"), 0);
+                redeemedAsMOP = DBValueToCLRConverter.ToDecimal(_invoice.POSBillMOPs.Compute("SUM(BaseTender)", "MOPType ='RED'"), 0);
             }
             if (redeemedAsMOP > 0)
                 return true;
@@ -691,7 +691,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             {
                 // Once a wallet payment has detail recorded, clearing the payment lines is
                 // blocked, so the completed wallet transaction is not discarded.
-                if((_invoice.POSBillMOPs as DataTable).Select("MOPType = 'WLT' AND Detail IS NOT NULL").Length != 0)
+                if(_invoice.POSBillMOPs.Select("MOPType = 'WLT' AND Detail IS NOT NULL").Length != 0)
                 {
                     return false;
                 }

@@ -48,7 +48,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             _task = Unity.Instance.Resolve<ITask>();
             _terminal = Unity.Instance.Resolve<ICurrentTerminal>();
 
-            VeldeBex.ApplicationEventBroker.Instance.RegisterPublisher("ItemRefreshed", (object)this, "ItemRefreshed");
+            VeldeBex.ApplicationEventBroker.Instance.RegisterPublisher("ItemRefreshed", this, "ItemRefreshed");
 
             DisplayName = "Refresh Items";
 
@@ -61,7 +61,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 
         protected override void OnDispose()
         {
-            VeldeBex.ApplicationEventBroker.Instance.UnregisterPublisher("ItemRefreshed", (object)this, "ItemRefreshed");
+            VeldeBex.ApplicationEventBroker.Instance.UnregisterPublisher("ItemRefreshed", this, "ItemRefreshed");
             UnbindFromDomainModels();
             base.OnDispose();
         }

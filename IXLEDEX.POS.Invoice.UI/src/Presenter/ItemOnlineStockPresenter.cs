@@ -81,7 +81,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
         {
             // The grid is given a copy so that it never holds the table that the next DoWork
             // clears and refills off the UI thread.
-            _ui.vSTOCKONHANDBindingSource.DataSource = ((DataTable)_itemStock.V_STOCK_ONHAND).Copy();
+            _ui.vSTOCKONHANDBindingSource.DataSource = _itemStock.V_STOCK_ONHAND.Copy();
         }
 
         private void Unbind()

@@ -98,7 +98,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
             lookupSelect.Show(portRead, LookupSelectionModes.SingleSelection);
             // When the lookup is closed with nothing selected, the current text is left unchanged.
             if (lookupSelect.GetSelection().Length == 0) return;
-            DataRow selectedPort = (DataRow)lookupSelect.GetSelection()[0];
+            DataRow selectedPort = lookupSelect.GetSelection()[0];
             // A DB null port name becomes an empty string, and surrounding spaces are trimmed.
             _ui.btnEditRFIDPort.Text = DBValueToCLRConverter.ToString(selectedPort["PortName"], "").Trim();
         }
@@ -108,7 +108,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
             LookupManager lookupSelect = new LookupManager();
             lookupSelect.Show(portRead, LookupSelectionModes.SingleSelection);
             if (lookupSelect.GetSelection().Length == 0) return;
-            DataRow selectedPort = (DataRow)lookupSelect.GetSelection()[0];
+            DataRow selectedPort = lookupSelect.GetSelection()[0];
             _ui.btnEditVFDPort.Text = DBValueToCLRConverter.ToString(selectedPort["PortName"], "").Trim();
         }
         public void LookupWeighingScale()
@@ -117,7 +117,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
             LookupManager lookupSelect = new LookupManager();
             lookupSelect.Show(portRead, LookupSelectionModes.SingleSelection);
             if (lookupSelect.GetSelection().Length == 0) return;
-            DataRow selectedPort = (DataRow)lookupSelect.GetSelection()[0];
+            DataRow selectedPort = lookupSelect.GetSelection()[0];
             _ui.btnEditWeighingScalePort.Text = DBValueToCLRConverter.ToString(selectedPort["PortName"], "").Trim();
         }
         public void RemoveRFID()
