@@ -184,8 +184,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
 
         private String GetErrorMessages()
         {
-            string errors = "";
-            return errors;
+            return "";
         }
 
         private void _invoice_PropertyChanged(object sender, PropertyChangedEventArgs e)

@@ -326,9 +326,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
 
                 // "result" is reparsed from its text, so each of its properties becomes a table by
                 // name.
-                DataSet dt = JsonConvert.DeserializeObject<DataSet>(ListResponse.ToString());
-
-                return dt;
+                return JsonConvert.DeserializeObject<DataSet>(ListResponse.ToString());
             }
             catch (Exception ex)
             {

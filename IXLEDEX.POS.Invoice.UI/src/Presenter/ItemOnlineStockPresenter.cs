@@ -286,8 +286,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                 Newtonsoft.Json.Linq.JObject result = Newtonsoft.Json.JsonConvert.DeserializeObject<Newtonsoft.Json.Linq.JObject>(responseValue);
                 // The "result" value is expected to be a JSON object of tables that Json.NET can
                 // turn into a DataSet.
-                DataSet ds = Newtonsoft.Json.JsonConvert.DeserializeObject<DataSet>(result["result"].ToString());
-                return ds;
+                return Newtonsoft.Json.JsonConvert.DeserializeObject<DataSet>(result["result"].ToString());
             }
             catch (Exception)
             {
@@ -308,8 +307,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
             {
                 string responseValue = GetItemStockInSameCity(url, APIKey, barcode, CUID);
                 Newtonsoft.Json.Linq.JObject result = Newtonsoft.Json.JsonConvert.DeserializeObject<Newtonsoft.Json.Linq.JObject>(responseValue);
-                DataSet ds = Newtonsoft.Json.JsonConvert.DeserializeObject<DataSet>(result["result"].ToString());
-                return ds;
+                return Newtonsoft.Json.JsonConvert.DeserializeObject<DataSet>(result["result"].ToString());
             }
             catch (Exception)
             {
