@@ -516,7 +516,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
             {
                 // IsEmployee is compared with 1, so any other value, including 0, shows the
                 // loyalty caption.
-                if (_invoice.Customer.IsEmployee == 1)
+                if (_invoice.Customer.IsEmployee == (int)YesNo.Yes)
                     return "Apply &Special Discount";
                 else
                     return "Apply TP Lo&yalty Discount";
