@@ -81,7 +81,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
         {
             // The grid is given a copy so that it never holds the table that the next DoWork
             // clears and refills off the UI thread.
-            _ui.vSTOCKONHANDBindingSource.DataSource = ((DataTable)_itemStock.V_STOCK_ONHAND).Copy();
+            _ui.vSTOCKONHANDBindingSource.DataSource = _itemStock.V_STOCK_ONHAND.Copy();
         }
 
         private void Unbind()
@@ -286,8 +286,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
                 Newtonsoft.Json.Linq.JObject result = Newtonsoft.Json.JsonConvert.DeserializeObject<Newtonsoft.Json.Linq.JObject>(responseValue);
                 // The "result" value is expected to be a JSON object of tables that Json.NET can
                 // turn into a DataSet.
-                DataSet ds = Newtonsoft.Json.JsonConvert.DeserializeObject<DataSet>(result["result"].ToString());
-                return ds;
+                return Newtonsoft.Json.JsonConvert.DeserializeObject<DataSet>(result["result"].ToString());
             }
             catch (Exception)
             {
@@ -308,8 +307,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
             {
                 string responseValue = GetItemStockInSameCity(url, APIKey, barcode, CUID);
                 Newtonsoft.Json.Linq.JObject result = Newtonsoft.Json.JsonConvert.DeserializeObject<Newtonsoft.Json.Linq.JObject>(responseValue);
-                DataSet ds = Newtonsoft.Json.JsonConvert.DeserializeObject<DataSet>(result["result"].ToString());
-                return ds;
+                return Newtonsoft.Json.JsonConvert.DeserializeObject<DataSet>(result["result"].ToString());
             }
             catch (Exception)
             {
