@@ -1,6 +1,7 @@
 -- What the invoice model's void bill and delivery slip members (part 093 IXLEDEX.POS.Invoice,
--- InvoiceModel.Members.cs) reach through the invoice's data access (InvoiceDataAccess.7 / .10 /
--- .11): a voided bill goes into the void tables (bill, items, payments and their denominations,
+-- InvoiceModel.Members.cs) reach through the invoice's data access (InvoiceDataAccess.VoidBill /
+-- .DeliverySlip / .VoidSlipAndOrders): a voided bill goes into the void tables (bill, items,
+-- payments and their denominations,
 -- reprints, the credit / debit note it issued), its stock rows go (spStockDel) and the bill is
 -- deleted (spPOSDel); a delivery slip is saved with its items (spDeliverySlipIns /
 -- spDeliverySlipItemIns, its stock out as StockType DS from v_DeliverySlipItem), and a voided
