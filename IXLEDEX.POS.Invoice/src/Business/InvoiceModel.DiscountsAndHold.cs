@@ -695,15 +695,15 @@ namespace IXLEDEX.POS.Invoice.Business
 
             // Slips held on this terminal are merged first, followed by those from other
             // terminals. Each group is sorted newest first.
-            DataSet positive = _DAL.GetHeldDeliverySlips(null,
+            DataSet thisTerminalSlips = _DAL.GetHeldDeliverySlips(null,
                 new FilterCriteria("TerminalId = " + _currentTerminal.TerminalId),
                 new SortOrder(new string[] { "DeliverySlipHoldId desc" }));
-            heldDataTable.Merge(positive.Tables[0], true, MissingSchemaAction.Ignore);
+            heldDataTable.Merge(thisTerminalSlips.Tables[0], true, MissingSchemaAction.Ignore);
 
-            DataSet differentDateBillHolds = _DAL.GetHeldDeliverySlips(null,
+            DataSet otherTerminalSlips = _DAL.GetHeldDeliverySlips(null,
                 new FilterCriteria("TerminalId != " + _currentTerminal.TerminalId),
                 new SortOrder(new string[] { "DeliverySlipHoldId desc" }));
-            heldDataTable.Merge(differentDateBillHolds.Tables[0], true, MissingSchemaAction.Ignore);
+            heldDataTable.Merge(otherTerminalSlips.Tables[0], true, MissingSchemaAction.Ignore);
 
             _performanceTrace.TraceEvent(TraceEventType.Verbose,
                 0, TraceFormatter.Format(this, "End GetHeldDeliverySlips"));
