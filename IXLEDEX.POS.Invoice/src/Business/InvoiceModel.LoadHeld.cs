@@ -188,12 +188,12 @@ namespace IXLEDEX.POS.Invoice.Business
                         string BillNo = dsb.Tables[0].Rows.Count > 0 ? DBValueToCLRConverter.ToString(dsb.Tables[0].Rows[0]["BillNo"], "") : "";
                         if (posBillID > 0 && !String.IsNullOrEmpty(BillNo))
                         {
-                            // The lock view name is the document type joined to the bill id, for
+                            // The lock signature is the document type joined to the bill id, for
                             // example POSBill_42; the lock is taken only if not already held, so
                             // reloading twice does not lock twice.
-                            string viewName = LockedDocumentTypes.POSBill + "_" + posBillID;
-                            if (!GetLockState(viewName).IsLocked)
-                                Lock(LockedDocumentTypes.POSBill, BillNo, viewName, LockReason.BillingInProcess);
+                            string lockSignature = LockedDocumentTypes.POSBill + "_" + posBillID;
+                            if (!GetLockState(lockSignature).IsLocked)
+                                Lock(LockedDocumentTypes.POSBill, BillNo, lockSignature, LockReason.BillingInProcess);
 
                             row.POSBillId = posBillID;
                         }
