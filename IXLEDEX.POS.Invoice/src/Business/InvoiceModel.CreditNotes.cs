@@ -476,10 +476,10 @@ namespace IXLEDEX.POS.Invoice.Business
 
                     // The same card number may appear on only one card payment mode in the bill;
                     // this payment mode's own row is excluded from the search.
-                    DataRow[] surchargeCards = _posBillMOPs.Select("CCNo = '" + cardNumber + "' AND POSBillMOPId <> " + posBillMOPId);
-                    if (surchargeCards.Length != 0)
+                    DataRow[] duplicateCards = _posBillMOPs.Select("CCNo = '" + cardNumber + "' AND POSBillMOPId <> " + posBillMOPId);
+                    if (duplicateCards.Length != 0)
                     {
-                        POSBillItemCollection.POSBillMOP posbillMOPWithCard = (POSBillItemCollection.POSBillMOP)surchargeCards[0];
+                        POSBillItemCollection.POSBillMOP posbillMOPWithCard = (POSBillItemCollection.POSBillMOP)duplicateCards[0];
                         throw new BLLException(string.Format(AppContext.ResourceManager.GetString("Invoice_MOP_CardNoIsDuplicate"), cardNumber, posbillMOPWithCard.MOPName));
                     }
                 }
