@@ -766,11 +766,11 @@ namespace IXLEDEX.POS.Invoice.Business
                         string customerCode = DBValueToCLRConverter.ToString(row["CustomerId"], "");
                         string remarks = DBValueToCLRConverter.ToString(row["Remarks"], "");
                         decimal amount = DBValueToCLRConverter.ToDecimal(row["Amount"], decimal.Zero);
-                        // This reads the store id from the CNIPOSBillId column and the bill id
-                        // from CNIStoreId, as the code stands.
-                        int storeId = DBValueToCLRConverter.ToInt(row["CNIPOSBillId"], 0);
+                        // The issuing bill's id is read but not used below; the issuing store
+                        // id goes on to the download and the payment row.
+                        int cniPOSBillId = DBValueToCLRConverter.ToInt(row["CNIPOSBillId"], 0);
                         string billType = DBValueToCLRConverter.ToString(row["CNIBillType"], "");
-                        int posBillId = DBValueToCLRConverter.ToInt(row["CNIStoreId"], 0);
+                        int cniStoreId = DBValueToCLRConverter.ToInt(row["CNIStoreId"], 0);
                         string posBillNo = DBValueToCLRConverter.ToString(row["CNIBillNo"], "");
 
                         Logger.LogToFile(string.Format("  Checking if credit note {0} exists in local...", globalNote));
@@ -785,7 +785,7 @@ namespace IXLEDEX.POS.Invoice.Business
                         else
                         {
                             newCNId = _DAL.DownloadPOSBillCN(globalNote, notedDate, customerCode, remarks, amount, billType, 1,
-                                globalNoteId, globalNote, 1, posBillId, posBillNo);
+                                globalNoteId, globalNote, 1, cniStoreId, posBillNo);
                             Logger.LogToFile("  Credit note is not issued from this site. Downloaded credit note id is : '" + newCNId + "'");
                         }
 
@@ -803,7 +803,7 @@ namespace IXLEDEX.POS.Invoice.Business
                                     POSBillItemCollection.POSBillMOP tmpRow = (POSBillItemCollection.POSBillMOP)rows[0];
                                     tmpRow.POSBillCNId = newCNId;
                                     tmpRow.GlobalPOSBillCNId = globalNoteId;
-                                    tmpRow.CNIStoreId = posBillId;
+                                    tmpRow.CNIStoreId = cniStoreId;
                                     tmpRow.CNIBillNo = posBillNo;
                                 }
                                 Logger.LogToFile(string.Format("  Credit note {0} is updated in POSBillMOP.", globalNote));
