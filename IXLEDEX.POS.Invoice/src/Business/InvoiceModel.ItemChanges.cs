@@ -733,10 +733,10 @@ namespace IXLEDEX.POS.Invoice.Business
 
 
 
-            string returnSlipRange = DBValueToCLRConverter.ToString(billToreturn.Tables[0].Rows[0]["BillNo"], "");
+            string billNoToLock = DBValueToCLRConverter.ToString(billToreturn.Tables[0].Rows[0]["BillNo"], "");
             int billIdtolock = DBValueToCLRConverter.ToInt(billToreturn.Tables[0].Rows[0]["POSBillId"], 0);
             string uniqueKey = ((LockedDocumentTypes)LOCKINGTYPE.RETURNBILL).ToString() + "_" + billIdtolock;
-            string ownerId = string.Empty;
+            string lockMessage = string.Empty;
 
             DataSet dataset = _DAL.GetPOSBillItems(null, new FilterCriteria("POSBillId = " + billId + " and POSReturnBehavior <> 'N'"), null);
             if (dataset.Tables[0].Rows.Count == 0)
@@ -744,7 +744,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             // The lock is taken only after the bill and its returnable items have been validated.
             // Failures before this point leave nothing to unlock.
-            LockReturnBill(billIdtolock, returnSlipRange, out ownerId);
+            LockReturnBill(billIdtolock, billNoToLock, out lockMessage);
 
             using (base.BusinessCodeContext)
             {
