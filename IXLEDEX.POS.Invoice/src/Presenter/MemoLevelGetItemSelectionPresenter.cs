@@ -449,8 +449,8 @@ namespace IXLEDEX.POS.Invoice.Presenter
                 
                 DevExpress.XtraEditors.ButtonEdit be = (DevExpress.XtraEditors.ButtonEdit)sender;
                 // Only the editor's first button opens the lookup. Other buttons are ignored.
-                int itemTile = be.Properties.Buttons.IndexOf(e.Button);
-                if (itemTile == 0)//If the provider icon is clicked do the following...
+                int buttonIndex = be.Properties.Buttons.IndexOf(e.Button);
+                if (buttonIndex == 0)//If the provider icon is clicked do the following...
                     LookupItems();
             }
             catch (Exception ex)
