@@ -38,7 +38,7 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
 
             // Stays 0 only until the header insert returns. Every item row is written under
             // whatever value this holds, so it must be set before the loop starts.
-            int btnId = 0;
+            int posBillHoldId = 0;
 
             // The header must be written first, because each line item needs the NewId this call
             // produces.
@@ -140,7 +140,7 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
             // The value goes through ToString and int.Parse. A DBNull or missing NewId therefore
             // becomes an empty string and throws FormatException, so no item rows are written in
             // that case.
-            btnId = int.Parse(POSDB.GetParameterValue(dbCommand, "NewId").ToString());
+            posBillHoldId = int.Parse(POSDB.GetParameterValue(dbCommand, "NewId").ToString());
 
             //POS Bill Items
             foreach (DataRow dr in items.Rows)
@@ -154,7 +154,7 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
 
                 // Every line is tied to the header through the id returned above, not through the
                 // POSBillId argument.
-                POSDB.AddInParameter(dbCommand, "POSBillHoldId", DbType.Int32, btnId);
+                POSDB.AddInParameter(dbCommand, "POSBillHoldId", DbType.Int32, posBillHoldId);
                 // Row values are handed to the provider as they are. A DBNull cell is sent as a
                 // database null. Every column named in this loop must exist in the DataTable, or
                 // the indexer throws ArgumentException partway through the loop.
@@ -289,7 +289,7 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
 
             // This is the header id from the first procedure. It is the value used to recall the
             // held bill.
-            return btnId; //Success
+            return posBillHoldId; //Success
         }
 
         #endregion
