@@ -869,9 +869,7 @@ namespace IXLEDEX.POS.Invoice.Business
             {
                 // For POS-order bills, the AllowChangeCNAmount policy decides whether the tendered
                 // credit note amount may be changed. Non-order bills never may.
-                bool rValue = DBValueToCLRConverter.ToBoolean(PolicySettingReader.Read("AllowChangeCNAmount"));
-
-                return rValue;
+                return DBValueToCLRConverter.ToBoolean(PolicySettingReader.Read("AllowChangeCNAmount"));
             }
             else
                 return false;

@@ -77,7 +77,6 @@ namespace IXLEDEX.POS.Invoice.Business
             {
                 ReturnSingleItemFromBillGlobal( poSBillItemSearchRow, sourceBillItemRow, poSBillItemSearchRow.SALEFACTOR, out purchasedQty );
             }
-            int lastadded = 0;
             // The row just added is found again through its reference to the source bill item and
             // the source store CUID. The pair is needed because item ids are only unique within
             // one store. If no row matches, rows[0] throws, so AddReturnItem must have written
@@ -86,8 +85,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             // The value returned is the SerialNo of that new return line in the current bill, not
             // the source item id.
-            lastadded = int.Parse(rows[0]["SerialNo"].ToString());
-            return lastadded;
+            return int.Parse(rows[0]["SerialNo"].ToString());
         }
 
         /// <summary>

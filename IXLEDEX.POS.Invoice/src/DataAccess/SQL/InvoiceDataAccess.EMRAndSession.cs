@@ -382,9 +382,7 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
                        "where pbv.id = {0}", billId);
 
 
-            DataTable data = new DataTable();
-            data = GetDataSet(query).Tables[0];
-            return data;
+            return GetDataSet(query).Tables[0];
 
         }
 

@@ -318,10 +318,7 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
             DbCommand dbCommand = POSDB.GetSqlStringCommand(sqlQuery);
             POSDB.AddInParameter(dbCommand, "EventName", DbType.String, eventName.ToLower());
 
-            DataTable dtSMSTasks = new DataTable();
-            dtSMSTasks = POSDB.ExecuteDataSet(dbCommand).Tables[0];
-
-            return dtSMSTasks;
+            return POSDB.ExecuteDataSet(dbCommand).Tables[0];
         }
 
         public DataTable GetPOSSMSTasks(String EventShortName)
@@ -329,10 +326,8 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
             string sqlQuery = "Select * From POSSMSTasks Where LOWER(EventShortName) = @EventShortName And Active = 1";
             DbCommand dbCommand = POSDB.GetSqlStringCommand(sqlQuery);
             POSDB.AddInParameter(dbCommand, "EventShortName", DbType.String, EventShortName.ToLower());
-            DataTable dtSMSTasks = new DataTable();
-            dtSMSTasks = POSDB.ExecuteDataSet(dbCommand).Tables[0];
 
-            return dtSMSTasks;
+            return POSDB.ExecuteDataSet(dbCommand).Tables[0];
         }
 
         /// <summary>
@@ -341,9 +336,7 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
         /// <param name="query">The query whose values are bound to the SMS template</param>
         public DataTable GetPOSSMSTextAndRecipients(string query)
         {
-            DataTable IdText = new DataTable();
-            IdText = GetDataSet(query).Tables[0];  
-            return IdText;
+            return GetDataSet(query).Tables[0];
         }
 
         public DataSet GetOveridingOTPSecurityRoleForUser(string userName)

@@ -532,12 +532,10 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
                 int returnBillItemId = DBValueToCLRConverter.ToInt(drReturnItem["POSBillItemId"]);
                 // Every return line is reset against the same store CUID, the one supplied by the
                 // caller.
-                string cUID = CUID;
-
                 sqlCommand = "spPOSBillItemReturnDel";
                 dbCommand = POSDB.GetStoredProcCommand(sqlCommand);
                 POSDB.AddInParameter(dbCommand, "RetPOSBillitemId", DbType.Int32, returnBillItemId);
-                POSDB.AddInParameter(dbCommand, "StoreCUID", DbType.String, cUID);
+                POSDB.AddInParameter(dbCommand, "StoreCUID", DbType.String, CUID);
                 dbCommand.CommandTimeout = this._commandTimeout;
                 POSDB.ExecuteNonQuery(dbCommand);
             }

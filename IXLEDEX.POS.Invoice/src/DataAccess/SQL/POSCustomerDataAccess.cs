@@ -237,9 +237,7 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
         public DataSet GetCities(VeldeBex.Core.ColumnList columnsToFetch,
                             VeldeBex.Core.FilterCriteria criteria)
         {
-            DataSet ds = null;
-            ds = GetDataSet("V_CITY", columnsToFetch, criteria,null);
-            return ds;
+            return GetDataSet("V_CITY", columnsToFetch, criteria,null);
         }
 
         public DataSet GetISDList(Nullable<int> id)
