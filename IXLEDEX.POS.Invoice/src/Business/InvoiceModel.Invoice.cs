@@ -45,12 +45,12 @@ namespace IXLEDEX.POS.Invoice.Business
             bool retValue = true;
             reason = "";
 
-            string mopType = (string)VeldeBex.DBValueToCLRConverter
+            string mopType = VeldeBex.DBValueToCLRConverter
                                             .ToString(drow["MOPType"], "");
-            decimal tender = (decimal)VeldeBex.DBValueToCLRConverter
+            decimal tender = VeldeBex.DBValueToCLRConverter
                                             .ToDecimal(drow["Tender"],
                                                                 new decimal(0, 0, 0, false, 2));
-            int negativeTenderFlag = (int)VeldeBex.DBValueToCLRConverter
+            int negativeTenderFlag = VeldeBex.DBValueToCLRConverter
                                             .ToInt(drow["AllowNegativeTender"],
                                                                 0);
 
@@ -168,9 +168,9 @@ namespace IXLEDEX.POS.Invoice.Business
                         posBillMopRow.IsDenoApplicable = DBValueToCLRConverter.ToInt(dr["IsDenoApplicable"], 0);
 
                         posBillMopRow.AllowMultiLine = DBValueToCLRConverter.ToInt(dr["AllowMultiLine"], 0);
-                        posBillMopRow.RestrictBenefit = (int)DBValueToCLRConverter.ToInt(dr["RestrictBenefit"], 0);
-                        posBillMopRow.AllowGlobalIssueReceive = (int)DBValueToCLRConverter.ToInt(dr["AllowGlobalIssueReceive"], 0);
-                        posBillMopRow.IsDenoApplicable = (int)DBValueToCLRConverter.ToInt(dr["IsDenoApplicable"], 0);
+                        posBillMopRow.RestrictBenefit = DBValueToCLRConverter.ToInt(dr["RestrictBenefit"], 0);
+                        posBillMopRow.AllowGlobalIssueReceive = DBValueToCLRConverter.ToInt(dr["AllowGlobalIssueReceive"], 0);
+                        posBillMopRow.IsDenoApplicable = DBValueToCLRConverter.ToInt(dr["IsDenoApplicable"], 0);
 						
                         // Ids are 0 and amounts 0 until a bill uses the row. RecordType "O" marks
                         // each row built here.
@@ -470,7 +470,7 @@ namespace IXLEDEX.POS.Invoice.Business
             // rows hold negative Qty, so the sum is made positive. For example, -1 and -2 give 3.
             decimal totalReturnedQty = ToDecimal(_posBillItems.Compute("Sum(Qty)", "RefPOSBillItemId = " + posbillItemId +
                                                              " AND RefStoreCUID = '" + refBillCUID + "'"));
-            return (decimal)Math.Abs(totalReturnedQty);
+            return Math.Abs(totalReturnedQty);
         }
 
         private bool IsNewItem(NPOS.Types.ItemMaster.ItemInfo itemInfo, decimal RSP, int? orderItemId,

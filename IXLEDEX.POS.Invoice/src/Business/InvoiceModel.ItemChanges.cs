@@ -789,7 +789,7 @@ namespace IXLEDEX.POS.Invoice.Business
                         POSBillItemCollection.POSBillItemDataTable billItems = new POSBillItemCollection.POSBillItemDataTable();
                         billItems.ImportRow(dr);
                         POSBillItemCollection.POSBillItem source = (POSBillItemCollection.POSBillItem)billItems.Rows[0];
-                        POSBillSearch.BillDetailRow dr1 = BuildPOSBillSearchRow(billNo, lpCardNo, customerId, customer, (DateTime)billDate, _storeInfo.CUID);
+                        POSBillSearch.BillDetailRow dr1 = BuildPOSBillSearchRow(billNo, lpCardNo, customerId, customer, billDate, _storeInfo.CUID);
                         AddReturnItem(dr1, source, qtyToBeReturned, purchaseQtyOfReferenceItem);
                     }
                 }
