@@ -183,7 +183,7 @@ namespace IXLEDEX.POS.Invoice.Business
                         // A price that does not include tax forces ChargeTaxExtra on and takes
                         // the item's tax rate; otherwise an extra charge set by a promotion is
                         // honoured.
-                        if (searchResult[0].IsPriceIncludesTax == 0)
+                        if (searchResult[0].IsPriceIncludesTax == (int)POSBillItemCollection.POSBillPriceIncludesTax.No)
                         {
                             isTaxComputationRequired = true;
                             taxComputationSource = "ITEM";

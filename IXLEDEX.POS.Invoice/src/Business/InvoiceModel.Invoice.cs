@@ -411,7 +411,7 @@ namespace IXLEDEX.POS.Invoice.Business
                             VeldeBex.AppContext.CurrencySymbol + updatedRows[0].IDiscountFactor.ToString(VeldeBex.AppContext.NumberFormatRate2Decimal);
 
                     // The imported row gets ReturnMode 0 regardless of the terminal's ReturnMode.
-                    updatedRows[0].ReturnMode = 0;
+                    updatedRows[0].ReturnMode = (int)POSBillItemCollection.POSBillReturnMode.Normal;
 
                     // The order link is cleared so the returned row is not treated as an order
                     // line. IsNewItem matches order lines by POSOrderItemId and skips rows with a

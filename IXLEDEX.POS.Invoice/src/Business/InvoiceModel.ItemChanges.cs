@@ -117,7 +117,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             // The return balance and the stock are checked only for inventory items and only when
             // the row was not added in return mode.
-            if (rows[0].ReturnMode == 0 && rows[0].ItemInfo.IsInventoryItem)
+            if (rows[0].ReturnMode == (int)POSBillItemCollection.POSBillReturnMode.Normal && rows[0].ItemInfo.IsInventoryItem)
             {
                 if (!rows[0].IsRefPOSBillItemIdNull())
                 {
@@ -449,7 +449,7 @@ namespace IXLEDEX.POS.Invoice.Business
             if (!itemToToggle.IsDeliverySlipIdNull())
                 throw new BLLException(string.Format("Toggling is not applicable to delivery slip items"));
 
-            if (itemToToggle.ReturnMode == 1)
+            if (itemToToggle.ReturnMode == (int)POSBillItemCollection.POSBillReturnMode.Returned)
                 throw new BLLException(string.Format("This item was added in Return Mode. Cannot make it a 'Sale' item."));
 
             using (base.BypassAuthorizationChecks)

@@ -535,7 +535,7 @@ namespace IXLEDEX.POS.Invoice.Business
                     // returns against sales. For example, returning 2 stores -2.
                     currentItem.Qty = ReturnMode ? Decimal.MinusOne * deliverQty : deliverQty;
                     currentItem.POSSessionId = _currentTerminal.CurrentSession.POSSessionId;
-                    currentItem.IsPriceIncludesTax = itemInfo.IsPriceIncludesTax ? 1 : 0;
+                    currentItem.IsPriceIncludesTax = itemInfo.IsPriceIncludesTax ? (int)POSBillItemCollection.POSBillPriceIncludesTax.Yes : (int)POSBillItemCollection.POSBillPriceIncludesTax.No;
 
                     currentItem.Division = itemInfo.Division;
                     currentItem.Section = itemInfo.Section;
@@ -549,7 +549,7 @@ namespace IXLEDEX.POS.Invoice.Business
                     currentItem.Cat5 = itemInfo.Cat5;
                     currentItem.Cat6 = itemInfo.Cat6;
 
-                    currentItem.ReturnMode = ReturnMode ? 1 : 0;
+                    currentItem.ReturnMode = ReturnMode ? (int)POSBillItemCollection.POSBillReturnMode.Returned : (int)POSBillItemCollection.POSBillReturnMode.Normal;
                     currentItem.IsInventoryItem = DBValueToCLRConverter.ToInt(itemInfo.IsInventoryItem);
 
                     //To handle negative inventory.
