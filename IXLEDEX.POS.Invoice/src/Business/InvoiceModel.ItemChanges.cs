@@ -117,7 +117,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             // The return balance and the stock are checked only for inventory items and only when
             // the row was not added in return mode.
-            if (rows[0].ReturnMode == 0 && rows[0].ItemInfo.IsInventoryItem)
+            if (rows[0].ReturnMode == (int)POSBillItemCollection.POSBillReturnMode.Normal && rows[0].ItemInfo.IsInventoryItem)
             {
                 if (!rows[0].IsRefPOSBillItemIdNull())
                 {
@@ -449,7 +449,7 @@ namespace IXLEDEX.POS.Invoice.Business
             if (!itemToToggle.IsDeliverySlipIdNull())
                 throw new BLLException(string.Format("Toggling is not applicable to delivery slip items"));
 
-            if (itemToToggle.ReturnMode == 1)
+            if (itemToToggle.ReturnMode == (int)POSBillItemCollection.POSBillReturnMode.Returned)
                 throw new BLLException(string.Format("This item was added in Return Mode. Cannot make it a 'Sale' item."));
 
             using (base.BypassAuthorizationChecks)
@@ -733,10 +733,10 @@ namespace IXLEDEX.POS.Invoice.Business
 
 
 
-            string returnSlipRange = DBValueToCLRConverter.ToString(billToreturn.Tables[0].Rows[0]["BillNo"], "");
+            string billNoToLock = DBValueToCLRConverter.ToString(billToreturn.Tables[0].Rows[0]["BillNo"], "");
             int billIdtolock = DBValueToCLRConverter.ToInt(billToreturn.Tables[0].Rows[0]["POSBillId"], 0);
             string uniqueKey = ((LockedDocumentTypes)LOCKINGTYPE.RETURNBILL).ToString() + "_" + billIdtolock;
-            string ownerId = string.Empty;
+            string lockMessage = string.Empty;
 
             DataSet dataset = _DAL.GetPOSBillItems(null, new FilterCriteria("POSBillId = " + billId + " and POSReturnBehavior <> 'N'"), null);
             if (dataset.Tables[0].Rows.Count == 0)
@@ -744,7 +744,7 @@ namespace IXLEDEX.POS.Invoice.Business
 
             // The lock is taken only after the bill and its returnable items have been validated.
             // Failures before this point leave nothing to unlock.
-            LockReturnBill(billIdtolock, returnSlipRange, out ownerId);
+            LockReturnBill(billIdtolock, billNoToLock, out lockMessage);
 
             using (base.BusinessCodeContext)
             {
@@ -789,7 +789,7 @@ namespace IXLEDEX.POS.Invoice.Business
                         POSBillItemCollection.POSBillItemDataTable billItems = new POSBillItemCollection.POSBillItemDataTable();
                         billItems.ImportRow(dr);
                         POSBillItemCollection.POSBillItem source = (POSBillItemCollection.POSBillItem)billItems.Rows[0];
-                        POSBillSearch.BillDetailRow dr1 = BuildPOSBillSearchRow(billNo, lpCardNo, customerId, customer, (DateTime)billDate, _storeInfo.CUID);
+                        POSBillSearch.BillDetailRow dr1 = BuildPOSBillSearchRow(billNo, lpCardNo, customerId, customer, billDate, _storeInfo.CUID);
                         AddReturnItem(dr1, source, qtyToBeReturned, purchaseQtyOfReferenceItem);
                     }
                 }
