@@ -62,8 +62,7 @@ namespace IXLEDEX.Reporting
             // Count retrieval always goes through the concrete override; this public method has no
             // virtual slot, so derived classes change the lookup only by implementing
             // Get_PrintedCopiesCount.
-            int retValue = this.Get_PrintedCopiesCount();
-            return retValue;
+            return this.Get_PrintedCopiesCount();
         }
         #endregion
     }

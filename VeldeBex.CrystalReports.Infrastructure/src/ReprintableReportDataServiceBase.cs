@@ -9,8 +9,7 @@ namespace VeldeBex.CrystalReports.Infrastructure
     {
         public int GetPrintedCopiesCount()
         {
-            int retVal = Get_PrintedCopiesCount();
-            return retVal;
+            return Get_PrintedCopiesCount();
         }
 
         protected abstract int Get_PrintedCopiesCount();

@@ -1159,8 +1159,7 @@ namespace Common.PivotLayout.Business
 
         public DataSet GetStoreDetails()
         {
-            DataSet storeDetailsDS = _DAL.GetStore();
-            return storeDetailsDS;
+            return _DAL.GetStore();
         }
 
 

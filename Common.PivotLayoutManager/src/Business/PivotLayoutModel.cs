@@ -880,8 +880,7 @@ namespace Common.PivotLayoutManager.Business
         /// <returns></returns>
         public DataSet GetReportTypes(string reportCategory)
         {
-            DataSet reportTypes = _DAL.GetReportTypes(reportCategory);
-            return reportTypes;
+            return _DAL.GetReportTypes(reportCategory);
         }
 
         /// <summary>

@@ -303,8 +303,7 @@ namespace IXLEDEX.DocNumberingScheme.Business
 
         protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
         {
-            DataSet dsItems = _DAL.GetDocSchemes(columns, criteria, sortOrder);
-            return dsItems;
+            return _DAL.GetDocSchemes(columns, criteria, sortOrder);
         }
         #endregion
         #region private methods

@@ -240,8 +240,7 @@ namespace IXLEDEX.PayInPayOut.Business
 
 		protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
 		{
-			var retval = _DAL.GetBelroZaInOutList(columns, criteria, sortOrder);
-			return retval;
+			return _DAL.GetBelroZaInOutList(columns, criteria, sortOrder);
 		}
 
 		private void Load(DataSet dstPayInPayOut)
