@@ -48,7 +48,7 @@ namespace IXLEDEX.Inventory.Business
             string _strValue = "";
             Logger.LogToFile("InventoryPostModel: AppSettingsReader Started.");
             //DefaultStockInLocation
-            _strValue = ((object)VeldeBex.AppSettings.Business.AppSettingsReader.Read("StockInLocation")).ToString();
+            _strValue = VeldeBex.AppSettings.Business.AppSettingsReader.Read("StockInLocation").ToString();
             if (!String.IsNullOrEmpty(_strValue))
                 _defaultStockInLocation = int.Parse(_strValue);
 
@@ -56,7 +56,7 @@ namespace IXLEDEX.Inventory.Business
 
             Logger.LogToFile("InventoryPostModel: AppSettingsReader Started.");
             //_defaultDamagedLocation
-            _strValue = ((object)VeldeBex.AppSettings.Business.AppSettingsReader.Read("DamagedStockInLocation")).ToString();
+            _strValue = VeldeBex.AppSettings.Business.AppSettingsReader.Read("DamagedStockInLocation").ToString();
             if (!String.IsNullOrEmpty(_strValue))
                 _defaultDamagedLocation = int.Parse(_strValue);
 
