@@ -1526,9 +1526,9 @@ namespace Common.PivotLayout.UI.Presenter
                         this._criteriaId = DBValueToCLRConverter.ToInt(drDrilled["Id"], 0);
                         // FilterType is stored as the enum name, so it is compared with
                         // CriteriaType.DSD.ToString().
-                        var qStr = DBValueToCLRConverter.ToString(drDrilled["FilterType"], "");
+                        var filterType = DBValueToCLRConverter.ToString(drDrilled["FilterType"], "");
                         strSelectionQuery = DBValueToCLRConverter.ToString(drDrilled["QueryString"], "");
-                        if (qStr == CriteriaType.DSD.ToString())
+                        if (filterType == CriteriaType.DSD.ToString())
                         {
                             this._assortmentType = CriteriaType.DSD;
 
