@@ -100,9 +100,9 @@ namespace Common.PivotLayout.DataAccess.Oracle
                 }
                 // ASCII matches the encoding used when writing. Any byte above 0x7F comes back as
                 // '?'.
-                string sLaout = Encoding.ASCII.GetString(LayoutBytes);
+                string sLayout = Encoding.ASCII.GetString(LayoutBytes);
                 string sChartLayout = Encoding.ASCII.GetString(LayoutChartBytes);
-                pivotReportSetData.PivotReportLayouts.Rows[0]["LayoutData"] = sLaout;
+                pivotReportSetData.PivotReportLayouts.Rows[0]["LayoutData"] = sLayout;
                 pivotReportSetData.PivotReportLayouts.Rows[0]["ChartLayoutData"] = sChartLayout;
                 return pivotReportSetData.PivotReportLayouts;
             }
