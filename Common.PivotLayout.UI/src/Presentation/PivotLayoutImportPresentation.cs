@@ -31,7 +31,7 @@ namespace Common.PivotLayout.UI.Presentation
 
         private IPivotLayout _pivotLayoutManager;
         private string _reportCategory;
-        private string _reportSurceName;
+        private string _reportSourceName;
         private string _reportSubCategory;
         private string _reportTypeDisplay;
         private string _layoutName;
@@ -105,10 +105,10 @@ namespace Common.PivotLayout.UI.Presentation
 
         public string ReportSourceName
         {
-            get { return _reportSurceName; }
+            get { return _reportSourceName; }
             private set
             {
-                _reportSurceName = value;
+                _reportSourceName = value;
                 MarkDirty();
                 OnPropertyChanged("ReportSourceName");
             }
