@@ -432,10 +432,10 @@ namespace IXLEDEX.SQLDBManager
 							//---Delete existing Diff files (if any)---
 							//
 							WriteLog(DEBUG_LOG_LEVEL, string.Format("Deleting differential backup zip file from secondary location..."), true);
-							string secondaryDiffDifferentialBackupZipFile = Path.Combine(_secondaryBackupPath, DIFFBACKUP_FILE_NAME + ".zip");
+							string secondaryDiffBackupZipFile = Path.Combine(_secondaryBackupPath, DIFFBACKUP_FILE_NAME + ".zip");
 							// The target zip is removed before copying so that a failed copy
 							// cannot leave an older archive that looks current.
-							if (File.Exists(secondaryDiffDifferentialBackupZipFile)) Utilities.DeleteFile(secondaryDiffDifferentialBackupZipFile, true);
+							if (File.Exists(secondaryDiffBackupZipFile)) Utilities.DeleteFile(secondaryDiffBackupZipFile, true);
 							WriteLog(DEBUG_LOG_LEVEL, string.Format("Deletion of differential backup zip file from secondary location is completed."), true);
 							
 							//
@@ -446,7 +446,7 @@ namespace IXLEDEX.SQLDBManager
 								WriteLog(DEBUG_LOG_LEVEL, string.Format("Copying differential backup zip file to secondary location..."), true);
 								// A failed copy sets the alert message but does not stop the web
 								// status update below.
-								CopyFile(diffBakZipFile, secondaryDiffDifferentialBackupZipFile, "NPOS", ref alertMessage);
+								CopyFile(diffBakZipFile, secondaryDiffBackupZipFile, "NPOS", ref alertMessage);
 							}
 						}
 						else
