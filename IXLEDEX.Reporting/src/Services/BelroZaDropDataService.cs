@@ -134,7 +134,7 @@ namespace IXLEDEX.Reporting.Services
         {
             string sql = "";
             BelroZaDropDocumentData reportData = new BelroZaDropDocumentData();
-            int sPTDocId = 0;
+            int belroZaDropId = 0;
 
             // Single quotes are doubled to keep the value inside the string literal; a null
             // document number searches for an empty one.
@@ -146,9 +146,9 @@ namespace IXLEDEX.Reporting.Services
 
             // If several pay drops share the document number, only the first row's id drives the
             // detail tables, though all header rows stay in the set.
-            sPTDocId = reportData.v_BelroZaDrop.Rows[0]["BelroZaDropId"].ToInt(0);
+            belroZaDropId = reportData.v_BelroZaDrop.Rows[0]["BelroZaDropId"].ToInt(0);
 
-            LoadOtherTables(reportData, sPTDocId);
+            LoadOtherTables(reportData, belroZaDropId);
             return reportData;
         }
 
