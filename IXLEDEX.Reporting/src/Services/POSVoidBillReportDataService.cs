@@ -183,10 +183,10 @@ namespace IXLEDEX.Reporting.Services
                 throw new BLLException("No records found for supplied value.");
 
             // This will hold POSVoidBillId from the select query
-            int posBillId = DBValueToCLRConverter.ToInt(reportData.v_Report_POSVoidBill.Rows[0]["POSVoidBillId"], 0);
+            int posVoidBillId = DBValueToCLRConverter.ToInt(reportData.v_Report_POSVoidBill.Rows[0]["POSVoidBillId"], 0);
 
             // Load all other tables
-            LoadOtherTables(reportData, posBillId);
+            LoadOtherTables(reportData, posVoidBillId);
 
             return reportData;
         }
