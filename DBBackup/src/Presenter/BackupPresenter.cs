@@ -526,17 +526,17 @@ namespace DBBackup.Presenter
         /// </summary>
         public bool VerifyBackupByRestoring()
         {
-            string message = string.Empty;
+            string primaryBackupPath = string.Empty;
             _backupPath= Path.Combine(AppDomain.CurrentDomain.BaseDirectory,"Backup");
             // This overwrites the value set on the line above, so the application path wins unless
             // PrimaryBackupPath is configured and non-empty.
             _backupPath = Path.Combine(VeldeBex.AppContext.ApplicationPath, "Backup");
             if (VeldeBex.AppContext.AppSettings.Settings.AllKeys.Contains("PrimaryBackupPath"))
             {
-                message = VeldeBex.AppContext.AppSettings.Settings["PrimaryBackupPath"].Value;
+                primaryBackupPath = VeldeBex.AppContext.AppSettings.Settings["PrimaryBackupPath"].Value;
             }
-            if (!String.IsNullOrEmpty(message))
-                _backupPath = message;
+            if (!String.IsNullOrEmpty(primaryBackupPath))
+                _backupPath = primaryBackupPath;
 
             _restorePath = Path.Combine(_backupPath, "Verify");
             _extractPath = Path.Combine(_backupPath, @"Verify\Temp");
