@@ -199,11 +199,11 @@ namespace IXLEDEX.Reporting.Services
             object noncashMOPCount = reportDataSet.v_Report_POSBillMOP.Compute("COUNT(MOPId)", "MOPType <> 'CSH'");
 
             int cashMOPCountNumber = (cashMOPCount == null ? 0 : int.Parse(cashMOPCount.ToString()));
-            int nonashMOPCountNumber = (noncashMOPCount == null ? 0 : int.Parse(noncashMOPCount.ToString()));
+            int noncashMOPCountNumber = (noncashMOPCount == null ? 0 : int.Parse(noncashMOPCount.ToString()));
 
             // One summary row holds the cash and non-cash tender counts. AcceptChanges marks it
             // unchanged, like the loaded rows.
-            reportDataSet.CashNonCashMOPCount.AddCashNonCashMOPCountRow(cashMOPCountNumber, nonashMOPCountNumber);
+            reportDataSet.CashNonCashMOPCount.AddCashNonCashMOPCountRow(cashMOPCountNumber, noncashMOPCountNumber);
             reportDataSet.AcceptChanges();
 
             if (reportDataSet.v_Report_POSBill.Rows.Count > 0)
