@@ -393,8 +393,8 @@ namespace IXLEDEX.DepRefBill.UI.Presentation
                 reportName = "RefundBillReport";
             }
             IReportDataService rds = Unity.Instance.Resolve<IReportDataService>(reportName);
-            POSDepRefBillDocumentParamId catRefId = new POSDepRefBillDocumentParamId(_selectedDepRefBillId);
-            DataSet ds = rds.GetReportData(catRefId);
+            POSDepRefBillDocumentParamId documentParam = new POSDepRefBillDocumentParamId(_selectedDepRefBillId);
+            DataSet ds = rds.GetReportData(documentParam);
             string reportPath;
             TerminalInfo terminal = TerminalInfo.Get(System.Environment.MachineName);
             if (SelectedDepRefBillType == "Deposit")
