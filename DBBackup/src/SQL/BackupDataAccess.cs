@@ -156,7 +156,7 @@ namespace DBBackup.SQL
             POSDB.AddInParameter(cmd, "DatabaseName", DbType.String, databaseName);
             // Error code 2 is passed as an integer although the parameter is typed as a string;
             // this clears backup errors, while DeleteCopyError passes 1 for copy errors.
-            POSDB.AddInParameter(cmd, "ErrorCode", DbType.String, 2);
+            POSDB.AddInParameter(cmd, "ErrorCode", DbType.String, (int)IXLEDEX.SQLDBManager.BackRestResponse.BackupError);
 
             RunLoggedExecuteNonQuery_Local(cmd);
         }
@@ -168,7 +168,7 @@ namespace DBBackup.SQL
             cmd = POSDB.GetStoredProcCommand(strProcName);
 
             POSDB.AddInParameter(cmd, "DatabaseName", DbType.String, databaseName);
-            POSDB.AddInParameter(cmd, "ErrorCode", DbType.String, 1);
+            POSDB.AddInParameter(cmd, "ErrorCode", DbType.String, (int)IXLEDEX.SQLDBManager.BackRestResponse.BackupCopyError);
 
             RunLoggedExecuteNonQuery_Local(cmd);
         }
@@ -206,7 +206,7 @@ namespace DBBackup.SQL
 
             // Code 1 is excluded, so copy errors alone never make this true; only backup errors
             // and other codes count.
-            string strSQL = "select * from v_BackupError where DatabaseName = '" + EscapeSqlLiteral(databaseName) + "' and ErrCode != '" + 1 + "'";
+            string strSQL = "select * from v_BackupError where DatabaseName = '" + EscapeSqlLiteral(databaseName) + "' and ErrCode != '" + (int)IXLEDEX.SQLDBManager.BackRestResponse.BackupCopyError + "'";
             DataSet dst = LoggedGetDataSet(strSQL);
             if (dst.Tables[0].Rows.Count > 0)
             {
