@@ -342,7 +342,7 @@ namespace VeldeBex.Scheduler
         /// </summary>
         private void ScheduleJob(DataRow job)
         {
-            string jobShortCode, jobName, jobCategoryName, scheduleSettingValue, jobTypeName, cronString, fireTimeSettingName, jobSettingShortCode, jobSettingValue;
+            string jobShortCode, jobName, jobCategoryName, scheduleSettingValue, jobTypeName, triggerName, fireTimeSettingName, jobSettingShortCode, jobSettingValue;
             List<string> cronStrings;
             Boolean canUseSimpleTrigger = true;
             jobShortCode = DBValueToCLRConverter.ToString(job["ServiceJobShortCode"], "");
@@ -434,9 +434,9 @@ namespace VeldeBex.Scheduler
                     {
                         counter++;
                         WriteEventLog(string.Format("Cron expression {0}: {1}", counter, cron));
-                        cronString = jobShortCode + counter + "Trigger";
+                        triggerName = jobShortCode + counter + "Trigger";
 
-                        CronTrigger cronTrigger = new CronTrigger(cronString, "group1", jobShortCode, "group1", cron);
+                        CronTrigger cronTrigger = new CronTrigger(triggerName, "group1", jobShortCode, "group1", cron);
                         cronTrigger.StartTimeUtc = startDate.ToUniversalTime();
 
                         // With a start date in the past, the first fire is the next cron match
