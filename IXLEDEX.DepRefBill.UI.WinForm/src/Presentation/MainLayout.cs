@@ -489,7 +489,7 @@ namespace IXLEDEX.DepRefBill.UI.WinForm.Presentation
                 _depRefBillBase = VeldeBex.Unity.Instance.Resolve<NPOS.Types.DepRefBill.IDepositBillPOS>("CurrentDepositBillBackOfficeInstance");
 
             _debitNoteListBindingSource = new System.Windows.Forms.BindingSource();
-            _debitNoteListBindingSource.CurrentChanged += new EventHandler(_crediteNoteListBindingSource_CurrentChanged);
+            _debitNoteListBindingSource.CurrentChanged += new EventHandler(_debitNoteListBindingSource_CurrentChanged);
 
             BindToDomainModels();
         }
@@ -543,7 +543,7 @@ namespace IXLEDEX.DepRefBill.UI.WinForm.Presentation
         {
         }
 
-        private void _crediteNoteListBindingSource_CurrentChanged(object sender, EventArgs e)
+        private void _debitNoteListBindingSource_CurrentChanged(object sender, EventArgs e)
         {
             if (_debitNoteListBindingSource.Current == null)
                 return;

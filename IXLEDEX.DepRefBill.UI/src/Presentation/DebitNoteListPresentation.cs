@@ -49,7 +49,7 @@ namespace IXLEDEX.DepRefBill.UI.Presentation
             // The handler is attached before any data source is set, so the first row becomes
             // current when PrepareList assigns the table and the selection is captured without a
             // click.
-            _debitNoteListBindingSource.CurrentChanged += new EventHandler(_crediteNoteListBindingSource_CurrentChanged);
+            _debitNoteListBindingSource.CurrentChanged += new EventHandler(_debitNoteListBindingSource_CurrentChanged);
 
             BindToDomainModels();
         }
@@ -102,7 +102,7 @@ namespace IXLEDEX.DepRefBill.UI.Presentation
         {
         }
 
-        private void _crediteNoteListBindingSource_CurrentChanged(object sender, EventArgs e)
+        private void _debitNoteListBindingSource_CurrentChanged(object sender, EventArgs e)
         {
             DataRowView currentView = _debitNoteListBindingSource.Current as DataRowView;
             if (currentView == null) return;
