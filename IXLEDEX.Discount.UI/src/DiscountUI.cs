@@ -197,9 +197,9 @@ namespace IXLEDEX.Discount.UI
             catch (Exception ex)
             {
                 // The policy decides whether the exception is rethrown after it is handled.
-                bool rethow = Microsoft.Practices.EnterpriseLibrary.ExceptionHandling.ExceptionPolicy.HandleException(ex, "WinFormUIPolicy");
+                bool rethrow = Microsoft.Practices.EnterpriseLibrary.ExceptionHandling.ExceptionPolicy.HandleException(ex, "WinFormUIPolicy");
 
-                if (rethow) throw;
+                if (rethrow) throw;
             }
         }
         private void _pmodel_DataBindingChanged(object sender, DataBindingChangedEventArgs e)
