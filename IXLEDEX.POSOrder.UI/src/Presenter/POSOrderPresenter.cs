@@ -1519,10 +1519,10 @@ namespace IXLEDEX.POSOrder.UI.Presenter
                 GridView view = sender as GridView;
                 // The row's multi-price action picks the text colour: "P" is blue, "L" is purple,
                 // anything else is black. The direct cast expects a string or null in that column.
-                string demoText = (string)view.GetRowCellValue(e.RowHandle, view.Columns["MultiPriceActionInPOS"]);
-                if (demoText == "P")
+                string multiPriceAction = (string)view.GetRowCellValue(e.RowHandle, view.Columns["MultiPriceActionInPOS"]);
+                if (multiPriceAction == "P")
                     e.Appearance.ForeColor = Color.MediumBlue;
-                else if (demoText == "L")
+                else if (multiPriceAction == "L")
                     e.Appearance.ForeColor = Color.Purple;
                 else
                     e.Appearance.ForeColor = Color.Black;
