@@ -1656,8 +1656,8 @@ namespace IXLEDEX.POSOrder.UI.Presenter
                 // The grid's current Rate, read before the edit is committed, is passed on as the
                 // original price.
                 decimal originalPrice = DBValueToCLRConverter.ToDecimal(_ui.gridView1.GetRowCellValue(selRow, "Rate"), 0);
-                decimal hiP;
                 decimal lowP;
+                decimal hiP;
                 decimal _PCV = 0;
                 decimal Modifiedper = Math.Round(_PCV * priceChangePercent / 100);
 
@@ -1665,13 +1665,13 @@ namespace IXLEDEX.POSOrder.UI.Presenter
                 if (priceChangePercent != 0)
                 {
                     // To check price modification is allowed or not
-                    if (!_POSOrder.IsChangedItemRateValid(itemId, rsp, originalPrice, priceChangePercent, out hiP, out lowP, out _PCV))
+                    if (!_POSOrder.IsChangedItemRateValid(itemId, rsp, originalPrice, priceChangePercent, out lowP, out hiP, out _PCV))
                     {
                         // An out-of-range rate restores the editor's old value and marks the edit
                         // invalid, so the grid keeps the user in the cell.
                         e.Value = _ui.gridView1.ActiveEditor.OldEditValue;
                         e.ErrorText = string.Format("Price should be within the price change Limit specified by Head Office. Price change limit(%) : {0} .\nAllowed price modification range : {1}(Lower) - {2}(Higher)",
-                            Math.Round(priceChangePercent, 2), hiP, lowP);
+                            Math.Round(priceChangePercent, 2), lowP, hiP);
                         e.Valid = false;
                     }
                 }
