@@ -1658,14 +1658,14 @@ namespace IXLEDEX.POSOrder.UI.Presenter
                 decimal originalPrice = DBValueToCLRConverter.ToDecimal(_ui.gridView1.GetRowCellValue(selRow, "Rate"), 0);
                 decimal lowP;
                 decimal hiP;
-                decimal _PCV = 0;
-                decimal Modifiedper = Math.Round(_PCV * priceChangePercent / 100);
+                decimal actualESP = 0;
+                decimal Modifiedper = Math.Round(actualESP * priceChangePercent / 100);
 
                 // A limit of 0 means no limit, so any rate is accepted.
                 if (priceChangePercent != 0)
                 {
                     // To check price modification is allowed or not
-                    if (!_POSOrder.IsChangedItemRateValid(itemId, rsp, originalPrice, priceChangePercent, out lowP, out hiP, out _PCV))
+                    if (!_POSOrder.IsChangedItemRateValid(itemId, rsp, originalPrice, priceChangePercent, out lowP, out hiP, out actualESP))
                     {
                         // An out-of-range rate restores the editor's old value and marks the edit
                         // invalid, so the grid keeps the user in the cell.
