@@ -943,9 +943,9 @@ namespace IXLEDEX.POSOrder.UI.Presenter
                 }
 
                 int salespersonId = DBValueToCLRConverter.ToInt(selCustomer["SalespersonId"], 0);
-                string firstName = DBValueToCLRConverter.ToString(selCustomer["SalesPersonName"], "");
+                string salesPersonName = DBValueToCLRConverter.ToString(selCustomer["SalesPersonName"], "");
 
-                _POSOrder.AssignSalespersonToAll(salespersonId, firstName);
+                _POSOrder.AssignSalespersonToAll(salespersonId, salesPersonName);
 
                 _ui.gridView1.RefreshRow(selRows[0]);
             }
@@ -1381,9 +1381,9 @@ namespace IXLEDEX.POSOrder.UI.Presenter
                 // id, not its position.
                 int posOrderItemId = DBValueToCLRConverter.ToInt(_ui.gridView1.GetRowCellValue(selRows[0], "POSOrderItemId"), 0);
                 int salespersonId = DBValueToCLRConverter.ToInt(selCustomer["SalespersonId"], 0);
-                string firstName = DBValueToCLRConverter.ToString(selCustomer["SalesPersonName"], "");
+                string salesPersonName = DBValueToCLRConverter.ToString(selCustomer["SalesPersonName"], "");
 
-                _POSOrder.AssignSalesperson(posOrderItemId, salespersonId, firstName);
+                _POSOrder.AssignSalesperson(posOrderItemId, salespersonId, salesPersonName);
                 _ui.gridView1.RefreshRow(selRows[0]);
             }
             catch (Exception ex)
