@@ -1023,7 +1023,7 @@ namespace IXLEDEX.POSOrder.Business
                 OrderNo = _docNumberGenerator.GeneratePseudoNumber();
             // The policy value is parsed as an integer, so a fractional setting would fail to
             // convert here. The same value is also passed to Save as the order's advance rate.
-            decimal policyESP = Convert.ToInt32(PolicySettingReader.Read("MinRateofAdvanceAgainstPOSOrd"));
+            decimal minDeposit = Convert.ToInt32(PolicySettingReader.Read("MinRateofAdvanceAgainstPOSOrd"));
             decimal qty = ToDecimal(POSOrderItems.Compute("SUM(Qty)", "Qty Is Not NULL"));
             decimal deliveredQty = ToDecimal(POSOrderItems.Compute("SUM(DeliveredQty)", "DeliveredQty Is Not NULL"));
             decimal cancelQty = ToDecimal(_cancelledPOSOrderItems.Compute("SUM(CancelQty)", "CancelQty Is Not NULL"));
@@ -1037,7 +1037,7 @@ namespace IXLEDEX.POSOrder.Business
                 // With quantity still pending, the order is Confirmed when no minimum advance is
                 // required, or when at least one credit note is attached. Otherwise it stays
                 // Issued.
-                if(policyESP == decimal.Zero)
+                if(minDeposit == decimal.Zero)
                     _orderStatus = POSOrderStatus.Confirmed;
                 else
                 {
@@ -1051,7 +1051,7 @@ namespace IXLEDEX.POSOrder.Business
             // record changed since it was read. The terminal is resolved from the machine name at
             // save time.
             int result = _DAL.Save(OrderId, OrderNo, Orderdate, RefDocNo, RefDocDate, Customer.CustomerId,Remarks
-                                ,HomeDeliveryRequired, OrderDueDate, _orderStatus, policyESP, UDF1, UDF2, UDF3, UDF4, UDF5, UDF6, UDF7, UDF8, UDF9, UDF10, UDFNUM01, UDFNUM02, UDFNUM03, UDFNUM04, UDFNUM05, UDFDATE01, UDFDATE02, UDFDATE03, UDFDATE04, UDFDATE05, _POSOrderItems, _cancelledPOSOrderItems, CreatedOn, CreatorId, ModifierId, ModifiedOn, _timestamp, _docNumberGenerator.SchemeId, TerminalInfo.Get(Environment.MachineName).TerminalId);
+                                ,HomeDeliveryRequired, OrderDueDate, _orderStatus, minDeposit, UDF1, UDF2, UDF3, UDF4, UDF5, UDF6, UDF7, UDF8, UDF9, UDF10, UDFNUM01, UDFNUM02, UDFNUM03, UDFNUM04, UDFNUM05, UDFDATE01, UDFDATE02, UDFDATE03, UDFDATE04, UDFDATE05, _POSOrderItems, _cancelledPOSOrderItems, CreatedOn, CreatorId, ModifierId, ModifiedOn, _timestamp, _docNumberGenerator.SchemeId, TerminalInfo.Get(Environment.MachineName).TerminalId);
             
             using (BypassAuthorizationChecks)
             {
