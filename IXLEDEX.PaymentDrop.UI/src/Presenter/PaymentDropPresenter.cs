@@ -262,13 +262,13 @@ namespace IXLEDEX.PaymentDrop.UI.Presenter
             // gives the button editor, where the amount comes from denomination counting. "0"
             // gives the numeric text editor. Any other value keeps the column's default editor.
             // Select(...)[0] throws if no row has that MOPId.
-            string dataResult = _PaymentDrop.BelroZaMOPCollection.BelroZaMOP.Select("MOPId = '" + GetCurrentMOPId(e.RowHandle) + "'")[0]["IsCountApplicable"].ToString();
-            if (dataResult == "1")
+            string isCountApplicable = _PaymentDrop.BelroZaMOPCollection.BelroZaMOP.Select("MOPId = '" + GetCurrentMOPId(e.RowHandle) + "'")[0]["IsCountApplicable"].ToString();
+            if (isCountApplicable == "1")
             {
                 e.RepositoryItem = inplaceEditors[0];
             }
             else
-                if (dataResult == "0")
+                if (isCountApplicable == "0")
             {
                 e.RepositoryItem = inplaceEditors[1];
             }
@@ -356,8 +356,8 @@ namespace IXLEDEX.PaymentDrop.UI.Presenter
                 // The lookup uses _currentMOPId, not the mopId argument. Every caller here passes
                 // _currentMOPId, so both are the same. The count dialog opens only for methods
                 // flagged "1". Any other flag does nothing.
-                string dataResult = _PaymentDrop.BelroZaMOPCollection.BelroZaMOP.Select("MOPId = '" + _currentMOPId + "'")[0]["IsCountApplicable"].ToString();
-                if (dataResult == "1")
+                string isCountApplicable = _PaymentDrop.BelroZaMOPCollection.BelroZaMOP.Select("MOPId = '" + _currentMOPId + "'")[0]["IsCountApplicable"].ToString();
+                if (isCountApplicable == "1")
                 {
                     MOPDenominationCountPresenter mopDenominationCountPresenter = new MOPDenominationCountPresenter(mopId, _PaymentDrop.BelroZaMOPCount);
                     Form ParentForm = WindowsHelper.LoadControlInForm(mopDenominationCountPresenter.UI, "MOP Count Details", true);
@@ -505,13 +505,13 @@ namespace IXLEDEX.PaymentDrop.UI.Presenter
         {
             // A row flagged "1" enables the count button and "0" disables it. Any other value
             // leaves the button as it was. Select(...)[0] throws if the MOPId has no row.
-            string dataResult = _PaymentDrop.BelroZaMOPCollection.BelroZaMOP.Select("MOPId = '" + mopId + "'")[0]["IsCountApplicable"].ToString();
-            if (dataResult == "1")
+            string isCountApplicable = _PaymentDrop.BelroZaMOPCollection.BelroZaMOP.Select("MOPId = '" + mopId + "'")[0]["IsCountApplicable"].ToString();
+            if (isCountApplicable == "1")
             {
                 _ui.btnMOPCountDetails.Enabled = true;
             }
             else
-                if (dataResult == "0")
+                if (isCountApplicable == "0")
             {
                 _ui.btnMOPCountDetails.Enabled = false;
             }
