@@ -440,13 +440,13 @@ namespace IXLEDEX.PaymentDrop.Business
                         }
                         foreach (DataRow row in dtMOPCount.Rows)
                         {
-                            int PayInOutMOPId = 0;
+                            int belroZaMOPId = 0;
                             // Each imported count row gets the saved id of its method row, or 0
                             // when that method has no saved id yet.
                             var newRow = _dtBelroZaMOP.BelroZaMOP.Select("MOPId = '" + MOPId + "'");
                             if (newRow.Length > 0)
-                                PayInOutMOPId = DBValueToCLRConverter.ToInt(newRow[0]["BelroZaMOPId"], 0);
-                            row["BelroZaMOPId"] = PayInOutMOPId;
+                                belroZaMOPId = DBValueToCLRConverter.ToInt(newRow[0]["BelroZaMOPId"], 0);
+                            row["BelroZaMOPId"] = belroZaMOPId;
                             BelroZaMOPCount.ImportRow(row);
                         }
                     }
