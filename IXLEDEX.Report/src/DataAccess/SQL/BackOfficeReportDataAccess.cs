@@ -877,7 +877,7 @@ namespace IXLEDEX.Report.DataAccess.SQL
 			DbCommand dbCmd;
 
 			GRTDocumentReportData adsReportData = new GRTDocumentReportData();
-			int employeeId;
+			int storeReplnSourceId;
 			// A document id of zero or less returns an empty dataset. For a positive id with no
 			// header row, Rows[0] throws.
 			if (grtDocId > 0)
@@ -888,7 +888,7 @@ namespace IXLEDEX.Report.DataAccess.SQL
 				this.POSDB.LoadDataSet(dbCmd, adsReportData, new String[] { adsReportData.v_GRTDoc.TableName});
 				// This value is a replenishment source id taken from the document header, and it
 				// is used to load that source's row.
-				employeeId = DBValueToCLRConverter.ToInt(adsReportData.v_GRTDoc.Rows[0]["StoreReplnSourceId"], 0);
+				storeReplnSourceId = DBValueToCLRConverter.ToInt(adsReportData.v_GRTDoc.Rows[0]["StoreReplnSourceId"], 0);
 
 				sql = "SELECT * FROM v_GRTItem WHERE GRTDocId = " + grtDocId;
 				dbCmd = this.POSDB.GetSqlStringCommand(sql);
@@ -910,7 +910,7 @@ namespace IXLEDEX.Report.DataAccess.SQL
 				dbCmd.CommandTimeout = commandTimeout;
 				this.POSDB.LoadDataSet(dbCmd, adsReportData, new String[] { adsReportData.v_GRTChargeItem.TableName });
 
-				sql = "SELECT * FROM v_StoreReplnSource WHERE StoreReplnSourceId = " + employeeId;
+				sql = "SELECT * FROM v_StoreReplnSource WHERE StoreReplnSourceId = " + storeReplnSourceId;
 				dbCmd = this.POSDB.GetSqlStringCommand(sql);
 				dbCmd.CommandTimeout = commandTimeout;
 				this.POSDB.LoadDataSet(dbCmd, adsReportData, new String[] { adsReportData.v_StoreReplnSource.TableName });
