@@ -1734,19 +1734,19 @@ namespace IXLEDEX.Report.UI
         /// <param name="GRTId">The GRT id.</param>
         private static void PrintGRTReport_V1(int GRTId)
         {
-            DataSet receiveDocument = new DataSet();
+            DataSet grtDocument = new DataSet();
 
             IBackOfficeReportModel reportModel = VeldeBex.Unity.Instance.Resolve<IBackOfficeReportModel>();
-            receiveDocument = reportModel.GetGRTDocumentReportData(GRTId);
+            grtDocument = reportModel.GetGRTDocumentReportData(GRTId);
 
             CrystalReportManager crystalReportManager = VeldeBex.Unity.Instance.Resolve<CrystalReportManager>();
 
-            string POAreceiveDocumentReportFileName = "GRTDocumentMain.rpt";
-            string POAreceiveDocumentReportPath = Path.Combine(ReportLayoutPath, POAreceiveDocumentReportFileName);
+            string grtDocumentReportFileName = "GRTDocumentMain.rpt";
+            string grtDocumentReportPath = Path.Combine(ReportLayoutPath, grtDocumentReportFileName);
 
             try
             {
-                crystalReportManager.ViewReport("GRT Document Report", POAreceiveDocumentReportPath, receiveDocument, true);
+                crystalReportManager.ViewReport("GRT Document Report", grtDocumentReportPath, grtDocument, true);
             }
             catch (Exception exception)
             {
