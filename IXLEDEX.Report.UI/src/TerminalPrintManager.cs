@@ -2316,7 +2316,7 @@ namespace IXLEDEX.Report.UI
         {
             string reportPath = string.Empty;
 
-            string printingModePath = string.Empty;
+            string reportType = string.Empty;
 
             DataSet ds = null;
 
@@ -2347,14 +2347,14 @@ namespace IXLEDEX.Report.UI
                 printingMode = DBValueToCLRConverter.ToString(row["PrintingMode"], "");
                 layoutName = DBValueToCLRConverter.ToString(row["LayoutName"], "");
                 printingVersion = DBValueToCLRConverter.ToString(row["PrintingVersion"], "");
-                printingModePath = DBValueToCLRConverter.ToString(row["ReportType"], "");
+                reportType = DBValueToCLRConverter.ToString(row["ReportType"], "");
 
                 // Text layouts are checked on disk: version 2.0 appends a dot and the lowercased
                 // ReportType value to the name, and 1.0 appends ".dll". Other versions check the
                 // bare name.
                 if (printingMode == "T")
                     if (printingVersion == "2.0")
-                        layoutName += "." + printingModePath.ToLower();
+                        layoutName += "." + reportType.ToLower();
                     else if (printingVersion == "1.0")
                         layoutName += ".dll";
 
@@ -2426,7 +2426,7 @@ namespace IXLEDEX.Report.UI
         {
             string reportPath = string.Empty;
 
-            string printingModePath = string.Empty;
+            string reportType = string.Empty;
 
             DataSet ds = null;
 
@@ -2454,11 +2454,11 @@ namespace IXLEDEX.Report.UI
                 printingMode = DBValueToCLRConverter.ToString(row["PrintingMode"], "");
                 layoutName = DBValueToCLRConverter.ToString(row["LayoutName"], "");
                 printingVersion = DBValueToCLRConverter.ToString(row["PrintingVersion"], "");
-                printingModePath = DBValueToCLRConverter.ToString(row["ReportType"], "");
+                reportType = DBValueToCLRConverter.ToString(row["ReportType"], "");
 
                 if (printingMode == "T")
                     if (printingVersion == "2.0")
-                        layoutName += "." + printingModePath.ToLower();
+                        layoutName += "." + reportType.ToLower();
                     else if (printingVersion == "1.0")
                         layoutName += ".dll";
 
@@ -2474,7 +2474,7 @@ namespace IXLEDEX.Report.UI
                 // layout folder, named with a dot and the lowercased ReportType value appended.
                 if (printingMode == "G")
                 {
-                    if (File.Exists(Path.Combine(AppContext.ReportLayoutPath, layoutName + "." + printingModePath.ToLower())))
+                    if (File.Exists(Path.Combine(AppContext.ReportLayoutPath, layoutName + "." + reportType.ToLower())))
                     {
                         validDt.ImportRow(row);
                     }
