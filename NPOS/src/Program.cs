@@ -1299,13 +1299,13 @@ namespace NPOSMain
                     {
                         string walletMOPConfig = string.Empty;
                         string walletSiteConfig = string.Empty;
-                        string shortCoce = string.Empty;
+                        string shortCode = string.Empty;
                         Dictionary<string, string> dictWalletMOPConfig = new Dictionary<string, string>();
                         Dictionary<string, string> dictWLTSiteConfig = new Dictionary<string, string>();
                         Dictionary<string, string> dictWalletConfig = new Dictionary<string, string>();
                         walletMOPConfig = DBValueToCLRConverter.ToString(row["WalletMOPConfig"], "");
                         walletSiteConfig = DBValueToCLRConverter.ToString(row["WalletSiteConfig"], "");
-                        shortCoce = DBValueToCLRConverter.ToString(row["Shortcode"], "");
+                        shortCode = DBValueToCLRConverter.ToString(row["Shortcode"], "");
                         walletMOPConfig = IXLEDEX.Common.SecurityProvider.Decrypt(walletMOPConfig, "");
                         // The decrypted text is entity-escaped and is unescaped before it is
                         // parsed as XML. An empty result skips parsing and leaves the dictionary
@@ -1355,7 +1355,7 @@ namespace NPOSMain
                             dictWalletConfig = dictWalletMOPConfig;
                         if (dictWalletConfig.Count != 0)
                         {
-                            string key = shortCoce + "WalletConfig";
+                            string key = shortCode + "WalletConfig";
                             AppContext.AddSetting<Dictionary<string, string>>(key, dictWalletConfig);
                         }
 
