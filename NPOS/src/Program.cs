@@ -2052,11 +2052,11 @@ namespace NPOSMain
         public static string GetDatabaseUserMode()
         {
             string strModeValue = string.Empty;
-            string strRestrict = AppContext.CurrentConfiguration.ConnectionStrings.ConnectionStrings["POSLiteSQL"].ConnectionString;
+            string connectionString = AppContext.CurrentConfiguration.ConnectionStrings.ConnectionStrings["POSLiteSQL"].ConnectionString;
 
-            POSDB = new SqlDatabase(strRestrict);
+            POSDB = new SqlDatabase(connectionString);
 
-            SqlConnectionStringBuilder conString = new SqlConnectionStringBuilder(strRestrict);
+            SqlConnectionStringBuilder conString = new SqlConnectionStringBuilder(connectionString);
             _dbName = conString.InitialCatalog;
 
             DataAccessBaseSQL data = new DataAccessBaseSQL();
