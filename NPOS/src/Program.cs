@@ -2131,9 +2131,9 @@ namespace NPOSMain
                         string fileContent = whichFileInfo.OpenText().ReadToEnd();                                            
 
                         //Decrypting SQL Statement
-                        string DecrypysqlStatement = VeldeBex.Utilities.DecryptAES(fileContent, false);
+                        string DecryptedSqlStatement = VeldeBex.Utilities.DecryptAES(fileContent, false);
                         //Remove First Line
-                        string FinalExecution = RemoveFirstLines(DecrypysqlStatement, 1);
+                        string FinalExecution = RemoveFirstLines(DecryptedSqlStatement, 1);
                         //Execute SQL Statement
 
                         using (SqlConnection conn = new SqlConnection(AppContext.ConnectionString))
