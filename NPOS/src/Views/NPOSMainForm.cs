@@ -439,8 +439,8 @@ namespace NPOSMain.Views
                 // With no settlement yet, the backlog is counted from the store's operation start
                 // date. A null date in either branch falls back to CurDate, which gives a
                 // difference of 0 days and never blocks.
-                DataSet _settlement = _dataAccessobj.GetMyStore(new ColumnList("OperationStartDate"), null, null);
-                datediff = (CurDate - DBValueToCLRConverter.ToDateTime(_settlement.Tables[0].Rows[0]["OperationStartDate"], CurDate));
+                DataSet _myStore = _dataAccessobj.GetMyStore(new ColumnList("OperationStartDate"), null, null);
+                datediff = (CurDate - DBValueToCLRConverter.ToDateTime(_myStore.Tables[0].Rows[0]["OperationStartDate"], CurDate));
 
             }
             else
@@ -806,8 +806,8 @@ namespace NPOSMain.Views
                                                      FilterCriteria(Filter), null);
             if (_dataSet.Tables[0].Rows[0]["StlmFor"] == System.DBNull.Value)
             {
-                DataSet _settlement = _dataAccessobj.GetMyStore(new ColumnList("OperationStartDate"), null, null);
-                datediff = (CurDate - DBValueToCLRConverter.ToDateTime(_settlement.Tables[0].Rows[0]["OperationStartDate"], CurDate));
+                DataSet _myStore = _dataAccessobj.GetMyStore(new ColumnList("OperationStartDate"), null, null);
+                datediff = (CurDate - DBValueToCLRConverter.ToDateTime(_myStore.Tables[0].Rows[0]["OperationStartDate"], CurDate));
 
             }
             else
@@ -1043,8 +1043,8 @@ namespace NPOSMain.Views
                                                      FilterCriteria(Filter), null);
             if (_dataSet.Tables[0].Rows[0]["StlmFor"] == System.DBNull.Value)
             {
-                DataSet _settlement = _dataAccessobj.GetMyStore(new ColumnList("OperationStartDate"), null, null);
-                datediff = (CurDate - DBValueToCLRConverter.ToDateTime(_settlement.Tables[0].Rows[0]["OperationStartDate"], CurDate));
+                DataSet _myStore = _dataAccessobj.GetMyStore(new ColumnList("OperationStartDate"), null, null);
+                datediff = (CurDate - DBValueToCLRConverter.ToDateTime(_myStore.Tables[0].Rows[0]["OperationStartDate"], CurDate));
 
             }
             else
