@@ -625,7 +625,7 @@ namespace NPOSMain.Views
 
             Logger.LogToFile("Checking if Store.SiteDocIn is null and bill date is >= '1st July,2017'...");
             DataSet dsStoreData = _dataAccessobj.GetMyStore(new ColumnList("SiteDocIN"), null, null);
-            string strSiteDocIN = string.Empty;
+            string strGSTMessage = string.Empty;
             // With no store row, this check and its exception are both skipped.
             if (dsStoreData.Tables[0].Rows.Count > 0)
             {
@@ -637,8 +637,8 @@ namespace NPOSMain.Views
                     if (string.IsNullOrEmpty(storeSiteDocIN))
                     {
                         Logger.LogToFile("'SiteDocIN' can not be null from 1st July, 2017 for GST implementation.");
-                        strSiteDocIN = "'SiteDocIN' can not be null from 1st July, 2017 for GST implementation.";
-                        throw new BLLException(strSiteDocIN);
+                        strGSTMessage = "'SiteDocIN' can not be null from 1st July, 2017 for GST implementation.";
+                        throw new BLLException(strGSTMessage);
                     }
                 }
             }
@@ -655,8 +655,8 @@ namespace NPOSMain.Views
                 if (dsDocumentNumberingSchemes.Tables[0].Select("DocSchemeId = '1000000'").Length == 0)
                 {
                     Logger.LogToFile("DocSchemeId '1000000' is mandatory from 1st July, 2017 for GST implementation.");
-                    strSiteDocIN = "DocSchemeId '1000000' is mandatory from 1st July, 2017 for GST implementation.";
-                    throw new BLLException(strSiteDocIN);
+                    strGSTMessage = "DocSchemeId '1000000' is mandatory from 1st July, 2017 for GST implementation.";
+                    throw new BLLException(strGSTMessage);
                 }
             }
 
@@ -1156,7 +1156,7 @@ namespace NPOSMain.Views
 
             Logger.LogToFile("Checking if Store.SiteDonIn is null and bill date is >= '1st July,2017'...");
             DataSet dsStoreData = _dataAccessobj.GetMyStore(new ColumnList("SiteDocIN"), null, null);
-            string strSiteDocIN = string.Empty;
+            string strGSTMessage = string.Empty;
             if (dsStoreData.Tables[0].Rows.Count > 0)
             {
                 string storeSiteDocIN = DBValueToCLRConverter.ToString(dsStoreData.Tables[0].Rows[0]["SiteDocIN"], "");
@@ -1166,8 +1166,8 @@ namespace NPOSMain.Views
                     if (string.IsNullOrEmpty(storeSiteDocIN))
                     {
                         Logger.LogToFile("'SiteDocIN' can not be null from 1st July, 2017 for GST implementation.");
-                        strSiteDocIN = "'SiteDocIN' can not be null from 1st July, 2017 for GST implementation.";
-                        throw new BLLException(strSiteDocIN);
+                        strGSTMessage = "'SiteDocIN' can not be null from 1st July, 2017 for GST implementation.";
+                        throw new BLLException(strGSTMessage);
                     }
                 }
             }
@@ -1180,8 +1180,8 @@ namespace NPOSMain.Views
                 if (dsDocumentNumberingSchemes.Tables[0].Select("DocSchemeId = '1000000'").Length == 0)
                 {
                     Logger.LogToFile("DocSchemeId '1000000' is mandatory from 1st July, 2017 for GST implementation.");
-                    strSiteDocIN = "DocSchemeId '1000000' is mandatory from 1st July, 2017 for GST implementation.";
-                    throw new BLLException(strSiteDocIN);
+                    strGSTMessage = "DocSchemeId '1000000' is mandatory from 1st July, 2017 for GST implementation.";
+                    throw new BLLException(strGSTMessage);
                 }
             }
 
