@@ -580,7 +580,7 @@ namespace NPOSMain
             }
 
             string dataCp = DBValueToCLRConverter.ToString(dataToDownload.Tables[0].Rows[0]["CP"], "");
-            bool isResendRequested = DBValueToCLRConverter.ToInt(dataToDownload.Tables[0].Rows[0]["Status"], 0) == 40;
+            bool isResendRequested = DBValueToCLRConverter.ToInt(dataToDownload.Tables[0].Rows[0]["Status"], 0) == Common.Types.DataSync.DXStatus.RESEND;
 
             result = string.Compare(currentCp, dataCp, true, System.Globalization.CultureInfo.InvariantCulture);
 
