@@ -48,7 +48,7 @@ namespace IXLEDEX.Report.UI.Presenter
             _customerParam.DateTo = DateTime.Now;
             // The view edits _customerParam through this binding source. LookupCustomer writes the
             // customer id straight into the same instance.
-            _ui.bsCustomerOutstandingParam.DataSource = (object)_customerParam;
+            _ui.bsCustomerOutstandingParam.DataSource = _customerParam;
         }
 
         # region Events

@@ -56,7 +56,7 @@ namespace IXLEDEX.Report.UI.Presenter
 
             // The view edits _taxSummaryParam through this binding source. Validate and the report
             // calls read the same instance.
-            _ui.bsTaxSummaryParam.DataSource = (object)_taxSummaryParam;
+            _ui.bsTaxSummaryParam.DataSource = _taxSummaryParam;
             
             // BasedOn 
             _dtBasedOn = new DataTable();
