@@ -610,7 +610,7 @@ namespace IXLEDEX.Report.UI.WinForm.Presentation
 
                 // The summary data is handed to Crystal Reports as a DataSet, which is the shape
                 // the report file is bound to.
-                _crystalPrinter.ViewReport("Daily Summary", _reportRPTPath, (DataSet)summaryData, false);
+                _crystalPrinter.ViewReport("Daily Summary", _reportRPTPath, summaryData, false);
             }
             else
             {
@@ -625,7 +625,7 @@ namespace IXLEDEX.Report.UI.WinForm.Presentation
 
                 // _noOfCopies is sent as it stands. It is 0 unless NoOfCopies has been set,
                 // because the constructor does not initialise it.
-                _crystalPrinter.PrintReport("Sale Tree", _reportRPTPath, (DataSet)summaryData, _noOfCopies);
+                _crystalPrinter.PrintReport("Sale Tree", _reportRPTPath, summaryData, _noOfCopies);
             }
         }
 
