@@ -413,15 +413,15 @@ namespace IXLEDEX.Settlement.UI.Presentation
 
             _settlement.SettlementInapplicableMOPsCollection.MOPIdColumn.AddColumnProperty(ExtendedColumnProperties.Visible, false);
             _settlement.SettlementInapplicableMOPsCollection.MOPTypeColumn.AddColumnProperty(ExtendedColumnProperties.Visible, false);
-            ((DataTable)_settlement.SettlementInapplicableMOPsCollection).Columns["Particulars"].AddColumnProperty(ExtendedColumnProperties.Visible, true);
+            _settlement.SettlementInapplicableMOPsCollection.Columns["Particulars"].AddColumnProperty(ExtendedColumnProperties.Visible, true);
             _settlement.SettlementInapplicableMOPsCollection.MOPNameColumn.AddColumnProperty(ExtendedColumnProperties.Visible, true);
 
-            ((DataTable)_settlement.SettlementInapplicableMOPsCollection).Columns["Particulars"].AddColumnProperty(ExtendedColumnProperties.WidthInPercentage, 45);
-            ((DataTable)_settlement.SettlementInapplicableMOPsCollection).Columns["Particulars"].AddColumnProperty(ExtendedColumnProperties.WidthInPercentage, 35);
-            ((DataTable)_settlement.SettlementInapplicableMOPsCollection).Columns["Amount"].AddColumnProperty(ExtendedColumnProperties.WidthInPercentage, 20);
+            _settlement.SettlementInapplicableMOPsCollection.Columns["Particulars"].AddColumnProperty(ExtendedColumnProperties.WidthInPercentage, 45);
+            _settlement.SettlementInapplicableMOPsCollection.Columns["Particulars"].AddColumnProperty(ExtendedColumnProperties.WidthInPercentage, 35);
+            _settlement.SettlementInapplicableMOPsCollection.Columns["Amount"].AddColumnProperty(ExtendedColumnProperties.WidthInPercentage, 20);
 
-            ((DataTable)_settlement.SettlementInapplicableMOPsCollection).Columns["MOPName"].AddColumnProperty(ExtendedColumnProperties.Caption, "Modes of Payment");
-            ((DataTable)_settlement.SettlementInapplicableMOPsCollection).Columns["Particulars"].AddColumnProperty(ExtendedColumnProperties.Caption, "Particulars");
+            _settlement.SettlementInapplicableMOPsCollection.Columns["MOPName"].AddColumnProperty(ExtendedColumnProperties.Caption, "Modes of Payment");
+            _settlement.SettlementInapplicableMOPsCollection.Columns["Particulars"].AddColumnProperty(ExtendedColumnProperties.Caption, "Particulars");
             _settlementInapplicableCollectionBindingSource.DataSource = _settlement.SettlementInapplicableMOPsCollection;
 
             //SettlementOthParam related
@@ -486,15 +486,15 @@ namespace IXLEDEX.Settlement.UI.Presentation
                 // 0, so the Forex column stays hidden in that case.
                 if (_settlement.SettlementInapplicableMOPsCollection.Compute("SUM(ForExAmt)", "").ToDecimal(0) > 0)
                 {
-                    ((DataTable)_settlement.SettlementInapplicableMOPsCollection).Columns["ForExAmt"].AddColumnProperty(ExtendedColumnProperties.Visible, true);
-                    ((DataTable)_settlement.SettlementInapplicableMOPsCollection).Columns["ForExAmt"].AddColumnProperty(ExtendedColumnProperties.Caption, "Forex Amount");
+                    _settlement.SettlementInapplicableMOPsCollection.Columns["ForExAmt"].AddColumnProperty(ExtendedColumnProperties.Visible, true);
+                    _settlement.SettlementInapplicableMOPsCollection.Columns["ForExAmt"].AddColumnProperty(ExtendedColumnProperties.Caption, "Forex Amount");
 
-                    ((DataTable)_settlement.SettlementInapplicableMOPsCollection).Columns["Particulars"].AddColumnProperty(ExtendedColumnProperties.WidthInPercentage, 50);
-                    ((DataTable)_settlement.SettlementInapplicableMOPsCollection).Columns["Amount"].AddColumnProperty(ExtendedColumnProperties.WidthInPercentage, 25);
-                    ((DataTable)_settlement.SettlementInapplicableMOPsCollection).Columns["ForExAmt"].AddColumnProperty(ExtendedColumnProperties.WidthInPercentage, 25);
+                    _settlement.SettlementInapplicableMOPsCollection.Columns["Particulars"].AddColumnProperty(ExtendedColumnProperties.WidthInPercentage, 50);
+                    _settlement.SettlementInapplicableMOPsCollection.Columns["Amount"].AddColumnProperty(ExtendedColumnProperties.WidthInPercentage, 25);
+                    _settlement.SettlementInapplicableMOPsCollection.Columns["ForExAmt"].AddColumnProperty(ExtendedColumnProperties.WidthInPercentage, 25);
                 }
                 else
-                    ((DataTable)_settlement.SettlementInapplicableMOPsCollection).Columns["ForExAmt"].AddColumnProperty(ExtendedColumnProperties.Visible, false);
+                    _settlement.SettlementInapplicableMOPsCollection.Columns["ForExAmt"].AddColumnProperty(ExtendedColumnProperties.Visible, false);
             }
 
             // The model's change is forwarded under the same property name, so bindings to the
