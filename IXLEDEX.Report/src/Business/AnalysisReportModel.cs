@@ -112,9 +112,7 @@ namespace IXLEDEX.Report.Business
         /// </summary>
         public DataSet GetStructureData(string reportCategory, string reportSubCategory, DateTime fromDate, DateTime toDate)
         {
-            var dsReport = _DAL.GetStructureData(reportCategory, reportSubCategory, fromDate, toDate);
-
-            return dsReport;
+            return _DAL.GetStructureData(reportCategory, reportSubCategory, fromDate, toDate);
         }
 
         /// <summary>
