@@ -966,9 +966,7 @@ namespace IXLEDEX.POSOrder.Business
 
         protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
         {
-            DataSet ds = _DAL.GetPOSOrderList(columns, criteria, sortOrder);
-            
-            return ds;
+            return _DAL.GetPOSOrderList(columns, criteria, sortOrder);
         }
 
         protected override void Save_Data()
@@ -1215,9 +1213,7 @@ namespace IXLEDEX.POSOrder.Business
                 return decimal.Zero;
             }
 
-            decimal totalQtyOfScannedItem = ToDecimal(_POSOrderItems.Compute("Sum(Qty)", "Barcode = '" + barCode + "'"));
-
-            return totalQtyOfScannedItem;
+            return ToDecimal(_POSOrderItems.Compute("Sum(Qty)", "Barcode = '" + barCode + "'"));
         }
 
 
@@ -1230,9 +1226,7 @@ namespace IXLEDEX.POSOrder.Business
                 return decimal.Zero;
             }
 
-            decimal totalQtyOfScannedItem = ToDecimal(_POSOrderItems.Compute("Sum(Qty)", "ItemId = '" + itemId + "'"));
-
-            return totalQtyOfScannedItem;
+            return ToDecimal(_POSOrderItems.Compute("Sum(Qty)", "ItemId = '" + itemId + "'"));
         }
 
         private int GetDocScheme()
