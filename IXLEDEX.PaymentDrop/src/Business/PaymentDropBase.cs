@@ -202,8 +202,7 @@ namespace IXLEDEX.PaymentDrop.Business
 
         protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
         {
-            DataSet result = _DAL.GetPaymentDropList(columns, criteria, sortOrder);
-            return result;
+            return _DAL.GetPaymentDropList(columns, criteria, sortOrder);
         }
 
         /// <summary>
