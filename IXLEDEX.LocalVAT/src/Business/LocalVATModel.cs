@@ -45,8 +45,7 @@ namespace IXLEDEX.LocalVAT.Business
         {
             get
             {
-                VATCollection.VATRangeDataTable _LocalVAT = GetProperty("LocalVATRange", _localVATRange, (VATCollection.VATRangeDataTable)null);
-                return _LocalVAT;
+                return GetProperty("LocalVATRange", _localVATRange, (VATCollection.VATRangeDataTable)null);
             }
         }
         /// <summary>

@@ -17,8 +17,7 @@ namespace IXLEDEX.LocalVAT.DataAccess.SQL
         {      
             // Ranges are read from the v_VATRange view, with the filter and sort order passed
             // through unchanged.
-            DataSet  ds= GetDataSet("v_VATRange", columns, criteria, sortOrder);
-                return ds;
+            return GetDataSet("v_VATRange", columns, criteria, sortOrder);
         }
     }
 }
