@@ -538,9 +538,7 @@ namespace VeldeBex
         {
             WindowsIdentity identity = WindowsIdentity.GetCurrent();
             WindowsPrincipal principal = new WindowsPrincipal(identity);
-            bool isAdmin = principal.IsInRole(WindowsBuiltInRole.Administrator);
-
-            return isAdmin;
+            return principal.IsInRole(WindowsBuiltInRole.Administrator);
         }
         
         private void ShowAdminRightMissingMessage()
