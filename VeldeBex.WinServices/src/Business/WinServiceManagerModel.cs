@@ -297,8 +297,7 @@ namespace VeldeBex.WinServices.Business
                 return "";
 
             // A null column value becomes an empty string, which callers treat as not found.
-            string jobShortCode = DBValueToCLRConverter.ToString(ds.Tables[0].Rows[0]["ServiceJobShortCode"], "");
-            return jobShortCode;
+            return DBValueToCLRConverter.ToString(ds.Tables[0].Rows[0]["ServiceJobShortCode"], "");
         }
 
         static string EscapeFilterValue(string value)
