@@ -1599,9 +1599,7 @@ namespace NPOSMain.Views
             if (_dataset.Tables[0].Rows.Count == 0)
                 throw new BLLException("Local database version information not found.");
 
-            string dbVersion = DBValueToCLRConverter.ToString(_dataset.Tables[0].Rows[0]["Version"], "");
-
-            return dbVersion;
+            return DBValueToCLRConverter.ToString(_dataset.Tables[0].Rows[0]["Version"], "");
 
         }
         #endregion
