@@ -943,9 +943,9 @@ namespace IXLEDEX.POSOrder.UI.Presenter
                 }
 
                 int salespersonId = DBValueToCLRConverter.ToInt(selCustomer["SalespersonId"], 0);
-                string firstName = DBValueToCLRConverter.ToString(selCustomer["SalesPersonName"], "");
+                string salesPersonName = DBValueToCLRConverter.ToString(selCustomer["SalesPersonName"], "");
 
-                _POSOrder.AssignSalespersonToAll(salespersonId, firstName);
+                _POSOrder.AssignSalespersonToAll(salespersonId, salesPersonName);
 
                 _ui.gridView1.RefreshRow(selRows[0]);
             }
@@ -1381,9 +1381,9 @@ namespace IXLEDEX.POSOrder.UI.Presenter
                 // id, not its position.
                 int posOrderItemId = DBValueToCLRConverter.ToInt(_ui.gridView1.GetRowCellValue(selRows[0], "POSOrderItemId"), 0);
                 int salespersonId = DBValueToCLRConverter.ToInt(selCustomer["SalespersonId"], 0);
-                string firstName = DBValueToCLRConverter.ToString(selCustomer["SalesPersonName"], "");
+                string salesPersonName = DBValueToCLRConverter.ToString(selCustomer["SalesPersonName"], "");
 
-                _POSOrder.AssignSalesperson(posOrderItemId, salespersonId, firstName);
+                _POSOrder.AssignSalesperson(posOrderItemId, salespersonId, salesPersonName);
                 _ui.gridView1.RefreshRow(selRows[0]);
             }
             catch (Exception ex)
@@ -1519,10 +1519,10 @@ namespace IXLEDEX.POSOrder.UI.Presenter
                 GridView view = sender as GridView;
                 // The row's multi-price action picks the text colour: "P" is blue, "L" is purple,
                 // anything else is black. The direct cast expects a string or null in that column.
-                string demoText = (string)view.GetRowCellValue(e.RowHandle, view.Columns["MultiPriceActionInPOS"]);
-                if (demoText == "P")
+                string multiPriceAction = (string)view.GetRowCellValue(e.RowHandle, view.Columns["MultiPriceActionInPOS"]);
+                if (multiPriceAction == "P")
                     e.Appearance.ForeColor = Color.MediumBlue;
-                else if (demoText == "L")
+                else if (multiPriceAction == "L")
                     e.Appearance.ForeColor = Color.Purple;
                 else
                     e.Appearance.ForeColor = Color.Black;
@@ -1656,22 +1656,22 @@ namespace IXLEDEX.POSOrder.UI.Presenter
                 // The grid's current Rate, read before the edit is committed, is passed on as the
                 // original price.
                 decimal originalPrice = DBValueToCLRConverter.ToDecimal(_ui.gridView1.GetRowCellValue(selRow, "Rate"), 0);
-                decimal hiP;
                 decimal lowP;
-                decimal _PCV = 0;
-                decimal Modifiedper = Math.Round(_PCV * priceChangePercent / 100);
+                decimal hiP;
+                decimal actualESP = 0;
+                decimal Modifiedper = Math.Round(actualESP * priceChangePercent / 100);
 
                 // A limit of 0 means no limit, so any rate is accepted.
                 if (priceChangePercent != 0)
                 {
                     // To check price modification is allowed or not
-                    if (!_POSOrder.IsChangedItemRateValid(itemId, rsp, originalPrice, priceChangePercent, out hiP, out lowP, out _PCV))
+                    if (!_POSOrder.IsChangedItemRateValid(itemId, rsp, originalPrice, priceChangePercent, out lowP, out hiP, out actualESP))
                     {
                         // An out-of-range rate restores the editor's old value and marks the edit
                         // invalid, so the grid keeps the user in the cell.
                         e.Value = _ui.gridView1.ActiveEditor.OldEditValue;
                         e.ErrorText = string.Format("Price should be within the price change Limit specified by Head Office. Price change limit(%) : {0} .\nAllowed price modification range : {1}(Lower) - {2}(Higher)",
-                            Math.Round(priceChangePercent, 2), hiP, lowP);
+                            Math.Round(priceChangePercent, 2), lowP, hiP);
                         e.Valid = false;
                     }
                 }

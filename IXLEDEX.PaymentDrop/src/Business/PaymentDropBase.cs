@@ -202,8 +202,7 @@ namespace IXLEDEX.PaymentDrop.Business
 
         protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
         {
-            DataSet result = _DAL.GetPaymentDropList(columns, criteria, sortOrder);
-            return result;
+            return _DAL.GetPaymentDropList(columns, criteria, sortOrder);
         }
 
         /// <summary>
@@ -440,13 +439,13 @@ namespace IXLEDEX.PaymentDrop.Business
                         }
                         foreach (DataRow row in dtMOPCount.Rows)
                         {
-                            int PayInOutMOPId = 0;
+                            int belroZaMOPId = 0;
                             // Each imported count row gets the saved id of its method row, or 0
                             // when that method has no saved id yet.
                             var newRow = _dtBelroZaMOP.BelroZaMOP.Select("MOPId = '" + MOPId + "'");
                             if (newRow.Length > 0)
-                                PayInOutMOPId = DBValueToCLRConverter.ToInt(newRow[0]["BelroZaMOPId"], 0);
-                            row["BelroZaMOPId"] = PayInOutMOPId;
+                                belroZaMOPId = DBValueToCLRConverter.ToInt(newRow[0]["BelroZaMOPId"], 0);
+                            row["BelroZaMOPId"] = belroZaMOPId;
                             BelroZaMOPCount.ImportRow(row);
                         }
                     }

@@ -439,8 +439,8 @@ namespace NPOSMain.Views
                 // With no settlement yet, the backlog is counted from the store's operation start
                 // date. A null date in either branch falls back to CurDate, which gives a
                 // difference of 0 days and never blocks.
-                DataSet _settlement = _dataAccessobj.GetMyStore(new ColumnList("OperationStartDate"), null, null);
-                datediff = (CurDate - DBValueToCLRConverter.ToDateTime(_settlement.Tables[0].Rows[0]["OperationStartDate"], CurDate));
+                DataSet _myStore = _dataAccessobj.GetMyStore(new ColumnList("OperationStartDate"), null, null);
+                datediff = (CurDate - DBValueToCLRConverter.ToDateTime(_myStore.Tables[0].Rows[0]["OperationStartDate"], CurDate));
 
             }
             else
@@ -625,7 +625,7 @@ namespace NPOSMain.Views
 
             Logger.LogToFile("Checking if Store.SiteDocIn is null and bill date is >= '1st July,2017'...");
             DataSet dsStoreData = _dataAccessobj.GetMyStore(new ColumnList("SiteDocIN"), null, null);
-            string strSiteDocIN = string.Empty;
+            string strGSTMessage = string.Empty;
             // With no store row, this check and its exception are both skipped.
             if (dsStoreData.Tables[0].Rows.Count > 0)
             {
@@ -637,8 +637,8 @@ namespace NPOSMain.Views
                     if (string.IsNullOrEmpty(storeSiteDocIN))
                     {
                         Logger.LogToFile("'SiteDocIN' can not be null from 1st July, 2017 for GST implementation.");
-                        strSiteDocIN = "'SiteDocIN' can not be null from 1st July, 2017 for GST implementation.";
-                        throw new BLLException(strSiteDocIN);
+                        strGSTMessage = "'SiteDocIN' can not be null from 1st July, 2017 for GST implementation.";
+                        throw new BLLException(strGSTMessage);
                     }
                 }
             }
@@ -655,8 +655,8 @@ namespace NPOSMain.Views
                 if (dsDocumentNumberingSchemes.Tables[0].Select("DocSchemeId = '1000000'").Length == 0)
                 {
                     Logger.LogToFile("DocSchemeId '1000000' is mandatory from 1st July, 2017 for GST implementation.");
-                    strSiteDocIN = "DocSchemeId '1000000' is mandatory from 1st July, 2017 for GST implementation.";
-                    throw new BLLException(strSiteDocIN);
+                    strGSTMessage = "DocSchemeId '1000000' is mandatory from 1st July, 2017 for GST implementation.";
+                    throw new BLLException(strGSTMessage);
                 }
             }
 
@@ -806,8 +806,8 @@ namespace NPOSMain.Views
                                                      FilterCriteria(Filter), null);
             if (_dataSet.Tables[0].Rows[0]["StlmFor"] == System.DBNull.Value)
             {
-                DataSet _settlement = _dataAccessobj.GetMyStore(new ColumnList("OperationStartDate"), null, null);
-                datediff = (CurDate - DBValueToCLRConverter.ToDateTime(_settlement.Tables[0].Rows[0]["OperationStartDate"], CurDate));
+                DataSet _myStore = _dataAccessobj.GetMyStore(new ColumnList("OperationStartDate"), null, null);
+                datediff = (CurDate - DBValueToCLRConverter.ToDateTime(_myStore.Tables[0].Rows[0]["OperationStartDate"], CurDate));
 
             }
             else
@@ -1043,8 +1043,8 @@ namespace NPOSMain.Views
                                                      FilterCriteria(Filter), null);
             if (_dataSet.Tables[0].Rows[0]["StlmFor"] == System.DBNull.Value)
             {
-                DataSet _settlement = _dataAccessobj.GetMyStore(new ColumnList("OperationStartDate"), null, null);
-                datediff = (CurDate - DBValueToCLRConverter.ToDateTime(_settlement.Tables[0].Rows[0]["OperationStartDate"], CurDate));
+                DataSet _myStore = _dataAccessobj.GetMyStore(new ColumnList("OperationStartDate"), null, null);
+                datediff = (CurDate - DBValueToCLRConverter.ToDateTime(_myStore.Tables[0].Rows[0]["OperationStartDate"], CurDate));
 
             }
             else
@@ -1156,7 +1156,7 @@ namespace NPOSMain.Views
 
             Logger.LogToFile("Checking if Store.SiteDonIn is null and bill date is >= '1st July,2017'...");
             DataSet dsStoreData = _dataAccessobj.GetMyStore(new ColumnList("SiteDocIN"), null, null);
-            string strSiteDocIN = string.Empty;
+            string strGSTMessage = string.Empty;
             if (dsStoreData.Tables[0].Rows.Count > 0)
             {
                 string storeSiteDocIN = DBValueToCLRConverter.ToString(dsStoreData.Tables[0].Rows[0]["SiteDocIN"], "");
@@ -1166,8 +1166,8 @@ namespace NPOSMain.Views
                     if (string.IsNullOrEmpty(storeSiteDocIN))
                     {
                         Logger.LogToFile("'SiteDocIN' can not be null from 1st July, 2017 for GST implementation.");
-                        strSiteDocIN = "'SiteDocIN' can not be null from 1st July, 2017 for GST implementation.";
-                        throw new BLLException(strSiteDocIN);
+                        strGSTMessage = "'SiteDocIN' can not be null from 1st July, 2017 for GST implementation.";
+                        throw new BLLException(strGSTMessage);
                     }
                 }
             }
@@ -1180,8 +1180,8 @@ namespace NPOSMain.Views
                 if (dsDocumentNumberingSchemes.Tables[0].Select("DocSchemeId = '1000000'").Length == 0)
                 {
                     Logger.LogToFile("DocSchemeId '1000000' is mandatory from 1st July, 2017 for GST implementation.");
-                    strSiteDocIN = "DocSchemeId '1000000' is mandatory from 1st July, 2017 for GST implementation.";
-                    throw new BLLException(strSiteDocIN);
+                    strGSTMessage = "DocSchemeId '1000000' is mandatory from 1st July, 2017 for GST implementation.";
+                    throw new BLLException(strGSTMessage);
                 }
             }
 
@@ -1599,9 +1599,7 @@ namespace NPOSMain.Views
             if (_dataset.Tables[0].Rows.Count == 0)
                 throw new BLLException("Local database version information not found.");
 
-            string dbVersion = DBValueToCLRConverter.ToString(_dataset.Tables[0].Rows[0]["Version"], "");
-
-            return dbVersion;
+            return DBValueToCLRConverter.ToString(_dataset.Tables[0].Rows[0]["Version"], "");
 
         }
         #endregion
