@@ -228,16 +228,14 @@ namespace IXLEDEX.SharedBusiness.Business
       if (foundConfigurationRow.Length == 0) return "";
       else
       {
-        string prompt = DBValueToCLRConverter.ToString(foundConfigurationRow[0]["Prompt"], "");
-        return prompt;
+        return DBValueToCLRConverter.ToString(foundConfigurationRow[0]["Prompt"], "");
       }   
     }
 
     public  bool IsVisible(string udfFieldName)
     {
         DataRow[] foundConfigurationRow = _dtblConfiguredUDFs.Select(string.Format("ColumnName = '{0}'", udfFieldName));
-        bool isVisible = foundConfigurationRow.Length==1;
-        return isVisible;
+        return foundConfigurationRow.Length==1;
     }
     /// <summary>
     ///  This method returns the whether any UDF property which is 
@@ -251,8 +249,7 @@ namespace IXLEDEX.SharedBusiness.Business
       if (foundConfigurationRow.Length == 0) throw new BLLException(string.Format("Field '{0}' was not found in UDF configuration for '{1}'.", udfFieldName, _sourceTableName));
       else
       {
-        bool isUnique = DBValueToCLRConverter.ToBoolean(foundConfigurationRow[0]["IsUnique"]);
-        return isUnique;
+        return DBValueToCLRConverter.ToBoolean(foundConfigurationRow[0]["IsUnique"]);
       }
     }
 
@@ -268,8 +265,7 @@ namespace IXLEDEX.SharedBusiness.Business
       if (foundConfigurationRow.Length == 0) throw new BLLException(string.Format("Field '{0}' was not found in UDF configuration for '{1}'.", udfFieldName, _sourceTableName));
       else
       {
-        bool isMandatory = DBValueToCLRConverter.ToBoolean(foundConfigurationRow[0]["IsMandatory"]);
-        return isMandatory;
+        return DBValueToCLRConverter.ToBoolean(foundConfigurationRow[0]["IsMandatory"]);
       }
     }
     
@@ -285,8 +281,7 @@ namespace IXLEDEX.SharedBusiness.Business
       if (foundConfigurationRow.Length == 0) throw new BLLException(string.Format("Field '{0}' was not found in UDF configuration for '{1}'.", udfFieldName, _sourceTableName));
       else
       {
-        string dataType = DBValueToCLRConverter.ToString(foundConfigurationRow[0]["DataType"], "");
-        return dataType;
+        return DBValueToCLRConverter.ToString(foundConfigurationRow[0]["DataType"], "");
       }
     }
     /// <summary>
@@ -301,8 +296,7 @@ namespace IXLEDEX.SharedBusiness.Business
       if (foundConfigurationRow.Length == 0) throw new BLLException(string.Format("Field '{0}' was not found in UDF configuration for '{1}'.", udfFieldName, _sourceTableName));
       else
       {
-        string listValues = DBValueToCLRConverter.ToString(foundConfigurationRow[0]["ListValue"], "");
-        return listValues;
+        return DBValueToCLRConverter.ToString(foundConfigurationRow[0]["ListValue"], "");
       }
     }
 
@@ -318,8 +312,7 @@ namespace IXLEDEX.SharedBusiness.Business
       if (foundConfigurationRow.Length == 0) throw new BLLException(string.Format("Field '{0}' was not found in UDF configuration for '{1}'.", udfFieldName, _sourceTableName));
       else
       {
-        string InputMask = DBValueToCLRConverter.ToString(foundConfigurationRow[0]["InputMask"], "");
-        return InputMask;
+        return DBValueToCLRConverter.ToString(foundConfigurationRow[0]["InputMask"], "");
       }
     }
     /// <summary>
@@ -334,8 +327,7 @@ namespace IXLEDEX.SharedBusiness.Business
       if (foundConfigurationRow.Length == 0) throw new BLLException(string.Format("Field '{0}' was not found in UDF configuration for '{1}'.", udfFieldName, _sourceTableName));
       else
       {
-        string InputMask = DBValueToCLRConverter.ToString(foundConfigurationRow[0]["DefaultValue"], "");
-        return InputMask;
+        return DBValueToCLRConverter.ToString(foundConfigurationRow[0]["DefaultValue"], "");
       }
     }
 
