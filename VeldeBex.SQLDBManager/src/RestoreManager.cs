@@ -116,8 +116,7 @@ namespace VeldeBex.SQLDBManager
                 res.Database = "Temp";
                 BackupDeviceItem bdItem = new BackupDeviceItem(backupPath, DeviceType.File);
                 res.Devices.Add(bdItem);
-                DataTable dtResult = res.ReadFileList(POSLiteSQLServer);
-                return dtResult;
+                return res.ReadFileList(POSLiteSQLServer);
             }
             catch (Exception ex)
             {
@@ -139,8 +138,7 @@ namespace VeldeBex.SQLDBManager
                 res.Database = "Temp";
                 BackupDeviceItem bdItem = new BackupDeviceItem(backupPath, DeviceType.File);
                 res.Devices.Add(bdItem);
-                DataTable dtResult = res.ReadMediaHeader(POSLiteSQLServer);
-                return dtResult;
+                return res.ReadMediaHeader(POSLiteSQLServer);
             }
             catch (Exception ex)
             {
@@ -165,8 +163,7 @@ namespace VeldeBex.SQLDBManager
                 string commandResult;
                 // The backup in the given file is verified; the failure text in
                 // commandResult is discarded, so callers receive only true or false.
-                bool verifyResult = res.SqlVerify(POSLiteSQLServer, out commandResult);
-                return verifyResult;
+                return res.SqlVerify(POSLiteSQLServer, out commandResult);
             }
             catch (Exception ex)
             {

@@ -170,26 +170,22 @@ namespace Common.DataExchange.DataAccess.Oracle
             // Only published stores that are not extinct are returned. Selected is a constant 0,
             // so the caller can use it as a selection column.
             string query = "Select 0 as Selected,SiteCode, SiteName, CUID from v_psite where IsPublished = 'Y' and Isextinct = 0";
-            DataSet ds = POSDB.ExecuteDataSet(System.Data.CommandType.Text, query);
-            return ds;
+            return POSDB.ExecuteDataSet(System.Data.CommandType.Text, query);
         }
 
         public DataSet GetOpenSessions(ColumnList columnList, FilterCriteria criteria, SortOrder order)
         {
-            DataSet ds = GetDataSet("v_DxSessionLog", columnList, criteria, order);
-            return ds;
+            return GetDataSet("v_DxSessionLog", columnList, criteria, order);
         }
 
         public DataSet GetLastBackupSyncInfo(ColumnList columnList, FilterCriteria criteria, SortOrder order)
         {
-            DataSet ds = GetDataSet("ADMSITE", columnList, criteria, order);
-            return ds;
+            return GetDataSet("ADMSITE", columnList, criteria, order);
         }
 
         public DataSet GetBaseLogFile(ColumnList columnList, FilterCriteria criteria, SortOrder order)
         {
-            DataSet ds = GetDataSet("v_DxSessionLog", columnList, criteria, order);
-            return ds;
+            return GetDataSet("v_DxSessionLog", columnList, criteria, order);
         }
 
         public void CloseSession(int sessionId)

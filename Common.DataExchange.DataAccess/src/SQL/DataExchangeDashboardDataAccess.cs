@@ -100,8 +100,7 @@ namespace Common.DataExchange.DataAccess.SQL
         public DataSet GetSites()
         {
             string query = "Select 0 as Selected,SiteCode, SiteName, CUID from v_psite where IsPublished = 'Y' and Isextinct = 0";
-            DataSet ds = POSDB.ExecuteDataSet(System.Data.CommandType.Text, query);
-            return ds;
+            return POSDB.ExecuteDataSet(System.Data.CommandType.Text, query);
         }
 
         public DataSet GetOpenSessions(ColumnList columnList, FilterCriteria criteria, SortOrder order)
@@ -345,16 +344,14 @@ namespace Common.DataExchange.DataAccess.SQL
         {
             string query = "Select LD from storeparent";
 
-            DataSet ds = this.POSDB.ExecuteDataSet(CommandType.Text, query);
-            return ds;
+            return this.POSDB.ExecuteDataSet(CommandType.Text, query);
         }
 
         public DataSet GetIssuedTILCount()
         {
             string query = "Select 0TI from store";
 
-            DataSet ds = this.POSDB.ExecuteDataSet(CommandType.Text, query);
-            return ds;
+            return this.POSDB.ExecuteDataSet(CommandType.Text, query);
         }
 
         /// <summary>

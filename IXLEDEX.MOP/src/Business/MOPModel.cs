@@ -253,8 +253,7 @@ namespace IXLEDEX.MOP.Business
         public DataSet GetCurrencies()
         {
             DataSet ds = _DAL.GetCurrencies(new ColumnList("CurrencyId","CurrencyName"), new FilterCriteria("IsExtinct=0"), null);
-            DataSet dataSet=Utilities.InsertBlankRow(ds);
-            return dataSet;
+            return Utilities.InsertBlankRow(ds);
         }
 
         #endregion
@@ -304,8 +303,7 @@ namespace IXLEDEX.MOP.Business
 
         protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
         {
-            var dstMOP = _DAL.GetMOPs(columns, criteria, sortOrder);
-            return dstMOP;          
+            return _DAL.GetMOPs(columns, criteria, sortOrder);          
         }
 
         /// <summary>

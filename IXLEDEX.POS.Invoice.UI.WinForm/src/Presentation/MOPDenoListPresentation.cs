@@ -180,9 +180,7 @@ namespace IXLEDEX.POS.Invoice.UI.WinForm.Presentation
 
         private string GetErrorMessages()
         {
-            string messages = "";
-
-            return messages;
+            return "";
         }
 
        

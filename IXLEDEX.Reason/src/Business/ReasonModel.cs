@@ -112,8 +112,7 @@ namespace IXLEDEX.Reason.Business
             FilterCriteria filter = new FilterCriteria("IsExtinct = 0");
             if (criteria != null)
                 filter.Add(criteria.ToString());
-            DataSet ds = _DAL.GetReasons(columns, filter, sortOrder);
-            return ds;
+            return _DAL.GetReasons(columns, filter, sortOrder);
         }
 
         private void Load(DataSet dsReason)

@@ -482,9 +482,7 @@ namespace IXLEDEX.SalesPerson.Business
 
         protected override DataSet Get_List(VeldeBex.Core.ColumnList columns, FilterCriteria criteria, VeldeBex.Core.SortOrder sortOrder)
             {
-            DataSet _ds = _DAL.GetSalesPersons(columns, criteria, sortOrder);
-
-            return _ds;
+            return _DAL.GetSalesPersons(columns, criteria, sortOrder);
             }
 
         /// <summary>

@@ -69,14 +69,12 @@ namespace IXLEDEX.SharedBusiness.Business
         private DataSet GetItemStock(string barcode)
         {
             string sql = string.Format("SELECT * FROM v_TotalStockPosition WHERE barcode = '{0}'", barcode == null ? null : barcode.Replace("'", "''"));
-            DataSet ldsRow = _genericDAL.GetDataSet(sql);
-            return ldsRow;
+            return _genericDAL.GetDataSet(sql);
         }
         private DataSet GetStockPoints()
         {
             string sql = string.Format("SELECT * FROM v_stockpoint where IsExtinct = 0");
-            DataSet ldsRow = _genericDAL.GetDataSet(sql);
-            return ldsRow;
+            return _genericDAL.GetDataSet(sql);
         }
     }
 }

@@ -479,8 +479,7 @@ namespace VeldeBex.Lists.Business
 
         protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
         {
-            DataSet ds = this._DAL.GetListHeader(columns, criteria, sortOrder);
-            return ds;
+            return this._DAL.GetListHeader(columns, criteria, sortOrder);
         }
 
         protected override void Save_Data()

@@ -656,8 +656,7 @@ namespace IXLEDEX.SharedBusiness.DataAccess.SQL
             string query = @"SELECT i.ItemId, i.Barcode, i.ItemName, pai.ItemRewardValue, i.Cat1, i.Cat2, i.Cat3, i.Cat4, i.Cat5, i.Cat6, pai.AssortmentId FROM V_ITEM i INNER JOIN PromoAssmtInclude pai ON pai.itemid = i.ItemId WHERE pai.AssortmentId = @AssortmentId";
             DbCommand cmd = POSDB.GetSqlStringCommand(query);
             POSDB.AddInParameter(cmd, "@AssortmentId", DbType.String, assortmentId);
-            DataSet dsBarcodeAssortedItem = POSDB.ExecuteDataSet(cmd);
-            return dsBarcodeAssortedItem;
+            return POSDB.ExecuteDataSet(cmd);
         }
 
         #endregion
