@@ -176,8 +176,8 @@ namespace VeldeBex.Lists.DataAccess.SQL
             System.Data.Common.DbCommand IdbCommand;
             int NewSetId = 0;
             //First Delete Rows from table and Insert as a fresh filter for a list
-            DataSet XXX = GetListFilter(null, null, null);
-            DataRow[] sourceRowsSet = XXX.Tables[0].Select("ListId = " + listId, "ListPrefFilterId");        
+            DataSet dsListFilter = GetListFilter(null, null, null);
+            DataRow[] sourceRowsSet = dsListFilter.Tables[0].Select("ListId = " + listId, "ListPrefFilterId");        
             foreach (DataRow deletedSet in sourceRowsSet)
             {
                 Delete( VeldeBex.DBValueToCLRConverter.ToInt(deletedSet["ListPrefFilterId"],0));
