@@ -687,7 +687,7 @@ namespace TORDARIX.Report
                 throw new Exception(string.Format("Report data source name '{0}' cannot be more than 28 characters.", reportDataSourceName));
 
 
-            System.Data.DataSet IncumbencyReportDs = _dbType == DBTypes.Oracle ? _DALORA.GetReportData(reportDataSourceName, inputParams) : _DALSQL.GetReportData(reportDataSourceName, inputParams);
+            System.Data.DataSet reportDataSet = _dbType == DBTypes.Oracle ? _DALORA.GetReportData(reportDataSourceName, inputParams) : _DALSQL.GetReportData(reportDataSourceName, inputParams);
             #endregion
             // ".repx" is tested before ".rpt". A name with neither extension fetches data but
             // binds nothing.
@@ -710,7 +710,7 @@ namespace TORDARIX.Report
 
 
                     string reportTempPath = System.IO.Path.GetTempPath();
-                    _xtraReportDoc.DataSource = IncumbencyReportDs;
+                    _xtraReportDoc.DataSource = reportDataSet;
                     Trace(string.Format("DataSource set."));
 
                 }
@@ -722,13 +722,13 @@ namespace TORDARIX.Report
             else if (reportFileName.Contains(".rpt"))
             {
                 _reportDoc.Load(repFile);
-                _reportDoc.SetDataSource(IncumbencyReportDs);
+                _reportDoc.SetDataSource(reportDataSet);
 
                 // Subreports do not take the main report's data source, so each one is bound to
                 // the same DataSet.
                 foreach (CrystalDecisions.CrystalReports.Engine.ReportDocument subReport in _reportDoc.Subreports)
                 {
-                    subReport.SetDataSource(IncumbencyReportDs);
+                    subReport.SetDataSource(reportDataSet);
                 }
             }
             
@@ -753,9 +753,9 @@ namespace TORDARIX.Report
                 throw new Exception(string.Format("Report data source name '{0}' cannot be more than 28 characters.", reportDataSourceName));
 
 
-            System.Data.DataSet IncumbencyReportDs = _dbType == DBTypes.Oracle ? _DALORA.GetReportData(reportDataSourceName, inputParams) : _DALSQL.GetReportData(reportDataSourceName, inputParams);
+            System.Data.DataSet reportDataSet = _dbType == DBTypes.Oracle ? _DALORA.GetReportData(reportDataSourceName, inputParams) : _DALSQL.GetReportData(reportDataSourceName, inputParams);
             #endregion
-            return IncumbencyReportDs;
+            return reportDataSet;
         }
 
         /// <summary>
