@@ -833,15 +833,11 @@ namespace IXLEDEX.SharedBusiness.DataAccess.SQL
         public DataTable GetPOSSMSTasks(string EventShortName)
         {
             string query = string.Format("Select * From POSSMSTasks Where LOWER(EventShortName) = '{0}' And Active = 1", EscapeQuotes(EventShortName.ToLower()));
-            DataTable dt = new DataTable();
-            dt = GetDataSet(query).Tables[0];           
-            return dt;
+            return GetDataSet(query).Tables[0];
         }
         public DataTable GetPOSSMSTextAndRecipients(string query)
         {
-            DataTable dt = new DataTable();
-            dt = GetDataSet(query).Tables[0];
-            return dt;
+            return GetDataSet(query).Tables[0];
         }
 
         #endregion
@@ -850,9 +846,7 @@ namespace IXLEDEX.SharedBusiness.DataAccess.SQL
         public DataTable GetMailerConfig()
         {
             string query = "select * from MailServer";
-            DataTable dt = new DataTable();
-            dt = GetDataSet(query).Tables[0];
-            return dt;
+            return GetDataSet(query).Tables[0];
         }
 
 
@@ -875,9 +869,7 @@ namespace IXLEDEX.SharedBusiness.DataAccess.SQL
         public DataTable GetEMRConfigDetails()
         {
             string query = "select * from EMRConfiguration";
-            DataTable dt = new DataTable();
-            dt = GetDataSet(query).Tables[0];
-            return dt;
+            return GetDataSet(query).Tables[0];
         }
         #endregion
 
@@ -887,9 +879,7 @@ namespace IXLEDEX.SharedBusiness.DataAccess.SQL
         public DataSet GetAPIConfiguration()
         {
             string query = "select TOP(1) * FROM  POSApiConfig where EffectiveFrom <= convert(date,getdate()) ORDER BY EffectiveFrom DESC";
-            DataSet ds = new DataSet();
-            ds = GetDataSet(query);
-            return ds;
+            return GetDataSet(query);
         }
         #endregion
     }
