@@ -97,23 +97,17 @@ namespace VeldeBex.Lists.DataAccess.Oracle
 
         public DataSet GetListHeader(VeldeBex.Core.ColumnList columnsToFetch, VeldeBex.Core.FilterCriteria criteria, VeldeBex.Core.SortOrder sortOrder)
         {
-            DataSet currentDataSet = null;
-            currentDataSet = GetDataSet("v_MDList", columnsToFetch, criteria, sortOrder);
-            return currentDataSet;
+            return GetDataSet("v_MDList", columnsToFetch, criteria, sortOrder);
         }
        
         public DataSet GetListDetail(int listId, VeldeBex.Core.ColumnList columns)
         {
-            DataSet currentDataSet = null;
-            currentDataSet = GetDataSet("v_MDListDetail", columns, new VeldeBex.Core.FilterCriteria("ListId = " + listId), null);
-            return currentDataSet;
+            return GetDataSet("v_MDListDetail", columns, new VeldeBex.Core.FilterCriteria("ListId = " + listId), null);
         }
 
         public DataSet GetListDetail(VeldeBex.Core.ColumnList columnsToFetch, VeldeBex.Core.FilterCriteria criteria, VeldeBex.Core.SortOrder sortOrder)
         {
-            DataSet currentDataSet = null;
-            currentDataSet = GetDataSet("v_MDListDetail", columnsToFetch, criteria, sortOrder);
-            return currentDataSet;
+            return GetDataSet("v_MDListDetail", columnsToFetch, criteria, sortOrder);
         }
 
         public DataSet GetListCriteria(VeldeBex.Core.ColumnList columnsToFetch, VeldeBex.Core.FilterCriteria criteria, VeldeBex.Core.SortOrder sortOrder)
@@ -132,9 +126,7 @@ namespace VeldeBex.Lists.DataAccess.Oracle
 
         public DataSet GetListFilter(VeldeBex.Core.ColumnList columnsToFetch, VeldeBex.Core.FilterCriteria criteria, VeldeBex.Core.SortOrder sortOrder)
        {
-            DataSet currentDataSet = null;
-            currentDataSet = GetDataSet("v_ListPrefFilter", columnsToFetch, criteria, sortOrder);
-            return currentDataSet;
+            return GetDataSet("v_ListPrefFilter", columnsToFetch, criteria, sortOrder);
         }
         public DataSet GetDistinctSetList(VeldeBex.Core.ColumnList columnsToFetch, VeldeBex.Core.FilterCriteria criteria, VeldeBex.Core.SortOrder sortOrder)
         {
@@ -142,9 +134,7 @@ namespace VeldeBex.Lists.DataAccess.Oracle
         }
         public DataSet GetUserListSortOrder(VeldeBex.Core.ColumnList columnsToFetch, VeldeBex.Core.FilterCriteria criteria, VeldeBex.Core.SortOrder sortOrder)
         {
-            DataSet currentDataSet = null;
-            currentDataSet = GetDataSet("v_UserListPrefSortOrder", columnsToFetch, criteria, sortOrder);
-            return currentDataSet;
+            return GetDataSet("v_UserListPrefSortOrder", columnsToFetch, criteria, sortOrder);
         }
 
         public void SaveDetail(int listId, DataTable listDetail, int modifiedBy, DateTime modifiedOn, long dataVersion)

@@ -96,44 +96,32 @@ namespace VeldeBex.Lists.DataAccess.SQL
 
         public DataSet GetListHeader(VeldeBex.Core.ColumnList columnsToFetch, VeldeBex.Core.FilterCriteria criteria, VeldeBex.Core.SortOrder sortOrder)
         {
-            DataSet currentDataSet = null;
-            currentDataSet = GetDataSet("v_MDList", columnsToFetch, criteria, sortOrder);
-            return currentDataSet;
+            return GetDataSet("v_MDList", columnsToFetch, criteria, sortOrder);
         }
        
         public DataSet GetListDetail(int listId, VeldeBex.Core.ColumnList columns)
         {
-            DataSet currentDataSet = null;
-            currentDataSet = GetDataSet("v_MDListDetail", columns, new VeldeBex.Core.FilterCriteria("ListId = " + listId), null);
-            return currentDataSet;
+            return GetDataSet("v_MDListDetail", columns, new VeldeBex.Core.FilterCriteria("ListId = " + listId), null);
         }
 
         public DataSet GetListDetail(VeldeBex.Core.ColumnList columnsToFetch, VeldeBex.Core.FilterCriteria criteria, VeldeBex.Core.SortOrder sortOrder)
         {
-            DataSet currentDataSet = null;
-            currentDataSet = GetDataSet("v_MDListDetail", columnsToFetch, criteria, sortOrder);
-            return currentDataSet;
+            return GetDataSet("v_MDListDetail", columnsToFetch, criteria, sortOrder);
         }
 
         public DataSet GetListCriteria(VeldeBex.Core.ColumnList columnsToFetch, VeldeBex.Core.FilterCriteria criteria, VeldeBex.Core.SortOrder sortOrder)
         {
-            DataSet currentDataSet = null;
-            currentDataSet = GetDataSet("v_MDListCriteria", columnsToFetch, criteria, sortOrder);
-            return currentDataSet;
+            return GetDataSet("v_MDListCriteria", columnsToFetch, criteria, sortOrder);
         }
 
         public DataSet GetListFilter(VeldeBex.Core.ColumnList columnsToFetch, VeldeBex.Core.FilterCriteria criteria, VeldeBex.Core.SortOrder sortOrder)
        {
-            DataSet currentDataSet = null;
-            currentDataSet = GetDataSet("v_ListPrefFilter", columnsToFetch, criteria, sortOrder);
-            return currentDataSet;
+            return GetDataSet("v_ListPrefFilter", columnsToFetch, criteria, sortOrder);
         }
 
         public DataSet GetUserListSortOrder(VeldeBex.Core.ColumnList columnsToFetch, VeldeBex.Core.FilterCriteria criteria, VeldeBex.Core.SortOrder sortOrder)
         {
-            DataSet currentDataSet = null;
-            currentDataSet = GetDataSet("v_UserListPrefSortOrder", columnsToFetch, criteria, sortOrder);
-            return currentDataSet;
+            return GetDataSet("v_UserListPrefSortOrder", columnsToFetch, criteria, sortOrder);
         }
         public DataSet GetDistinctSetList(VeldeBex.Core.ColumnList columnsToFetch, VeldeBex.Core.FilterCriteria criteria, VeldeBex.Core.SortOrder sortOrder)
         {            
