@@ -98,7 +98,7 @@ namespace IXLEDEX.GoodReceiveAdvice.UI.Presentation
             // Single quotes in the id are doubled so the value stays one string literal inside the
             // filter expression, e.g. O'Neil becomes O''Neil.
             FilterCriteria criteria = new FilterCriteria("GRCAdviceDocId = '" + _selectedAdviceId.Replace("'", "''") + "'");
-            UserAction action = new UserAction(VeldeBex.UserActions.Read, (object)criteria);
+            UserAction action = new UserAction(VeldeBex.UserActions.Read, criteria);
             ViewPart view = VeldeBex.Unity.Instance.Resolve<GoodReceiveAdvice>(new Microsoft.Practices.Unity.ParameterOverride("action", action));
 
             RegionManager.Instance.GetRegion(SystemRegions.RootUIWindow).AddView(view, "GRCAdviceView");

@@ -41,9 +41,9 @@ namespace IXLEDEX.SharedBusiness.Business
         dstUnitOfMeasurement.Tables[0].Columns.Add(dtcol);
         dstUnitOfMeasurement.Tables[0].Columns["Selected"].SetOrdinal(0);
       }
-      Utilities.AddColumnProperty(dstUnitOfMeasurement.Tables[0], "UOM", ExtendedColumnProperties.Caption, (object)"Unit Of Measurement");
-      Utilities.AddColumnProperty(dstUnitOfMeasurement.Tables[0], "UOM", ExtendedColumnProperties.Visible, (object)true);
-      Utilities.AddColumnProperty(dstUnitOfMeasurement.Tables[0], "UOM", ExtendedColumnProperties.WidthInPercentage, (object)100);
+      Utilities.AddColumnProperty(dstUnitOfMeasurement.Tables[0], "UOM", ExtendedColumnProperties.Caption, "Unit Of Measurement");
+      Utilities.AddColumnProperty(dstUnitOfMeasurement.Tables[0], "UOM", ExtendedColumnProperties.Visible, true);
+      Utilities.AddColumnProperty(dstUnitOfMeasurement.Tables[0], "UOM", ExtendedColumnProperties.WidthInPercentage, 100);
       return dstUnitOfMeasurement;
     }
 

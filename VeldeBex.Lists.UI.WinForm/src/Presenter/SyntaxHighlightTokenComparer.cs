@@ -12,7 +12,7 @@ namespace VeldeBex.Lists.UI.WinForm.Presenter
         /// </summary>
         public int Compare(SyntaxHighlightToken x, SyntaxHighlightToken y)
         {
-            return (int)(x.Start - y.Start);
+            return x.Start - y.Start;
         }
     }
 }

@@ -862,7 +862,7 @@ namespace VeldeBex.Lists.Business
             string filterString = "";
             string dataType;
 
-            DataRow[] drFilterSetDetails = ((DataTable)_filterSetDetail).Select("SetId = " + setId, "ListPrefFilterId");
+            DataRow[] drFilterSetDetails = _filterSetDetail.Select("SetId = " + setId, "ListPrefFilterId");
 
 	        foreach (DataRow drFilterSetDetail in drFilterSetDetails)
             {
