@@ -353,25 +353,25 @@ namespace VeldeBex.Lists.Business
 
         #region Business Methods
         #region Validation Method
-        internal bool IsFilterSetDetailRowValid(DataRow filterSetRow, out string reason)
+        internal bool IsFilterSetDetailRowValid(DataRow filterSetDetailRow, out string reason)
         {
             reason = "";
             string missingColumns = "";
-            if (filterSetRow["FieldName"].ToString().Trim().Length == 0)
+            if (filterSetDetailRow["FieldName"].ToString().Trim().Length == 0)
                 missingColumns = "Field Name";
 
-            if (filterSetRow["Operator"].ToString().Trim().Length == 0)
+            if (filterSetDetailRow["Operator"].ToString().Trim().Length == 0)
                 missingColumns += (missingColumns == string.Empty) ? "Operator" : ", Operator";
 
-            if(filterSetRow["Operator"].ToString() != "Is Empty" 
-                && filterSetRow["Operator"].ToString() != "Is Not Empty") {
-                if (filterSetRow["Expr1"].ToString().Trim().Length == 0)
+            if(filterSetDetailRow["Operator"].ToString() != "Is Empty" 
+                && filterSetDetailRow["Operator"].ToString() != "Is Not Empty") {
+                if (filterSetDetailRow["Expr1"].ToString().Trim().Length == 0)
                     missingColumns += (missingColumns == string.Empty) ? "Expression1" : ", Expression1";
             }
             
-            if(filterSetRow["Operator"].ToString().Trim().ToUpper() == "BETWEEN")
+            if(filterSetDetailRow["Operator"].ToString().Trim().ToUpper() == "BETWEEN")
             {
-                if (filterSetRow["Expr2"].ToString().Trim().Length == 0)
+                if (filterSetDetailRow["Expr2"].ToString().Trim().Length == 0)
                     missingColumns += (missingColumns == string.Empty) ? "Expression2" : ", Expression2";
             }
             if (missingColumns.Length > 0)
@@ -383,10 +383,10 @@ namespace VeldeBex.Lists.Business
                 return true;
         }
 
-        internal bool IsFilterSetRowValid(DataRow filterSetDetailRow, out string reason)
+        internal bool IsFilterSetRowValid(DataRow filterSetRow, out string reason)
         {
             reason = "";
-            if (filterSetDetailRow["FilterExpression"].ToString().Length == 0)
+            if (filterSetRow["FilterExpression"].ToString().Length == 0)
             {
                 reason= AppContext.VeldeBexResourceManager.GetString("Enter Field Filter Expression.");
                 return false;
