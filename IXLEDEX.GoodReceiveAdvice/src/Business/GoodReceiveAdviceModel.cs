@@ -196,7 +196,7 @@ namespace IXLEDEX.GoodReceiveAdvice.Business
         public bool ReceiveInFull(int receiveStockpointId, string docScheme, out IGoodReceive goodReceiveModel)
         {
             bool isSaved = false;
-            string stockCountingDocNo = string.Empty;
+            string stockCountingMessage = string.Empty;
 
             if (!AuthorizationRules.CanCreateObject(typeof(IXLEDEX.GoodReceive.Business.GoodReceiveModel)))
                 throw new BLLException(VeldeBex.AppContext.ResourceManager.GetString("GRC_AdviceCannotReceiveForNoRightsInGRC"));
@@ -232,8 +232,8 @@ namespace IXLEDEX.GoodReceiveAdvice.Business
                 unreconciledPacketsArray = (GRCDocumentCollection.GRCAdvicePacketsRow[])unreconciledPacketsDataTable.Select();
 
                 //Stock Couting Check
-                if (goodReceiveModel.IsStockCountingInProgress(unreconciledPacketsArray, out stockCountingDocNo))
-                    throw new BLLException(stockCountingDocNo);
+                if (goodReceiveModel.IsStockCountingInProgress(unreconciledPacketsArray, out stockCountingMessage))
+                    throw new BLLException(stockCountingMessage);
 
                 foreach (GRCDocumentCollection.GRCAdvicePacketsRow grcAdvicePacketRow in unreconciledPacketsDataTable)
                 {
