@@ -171,13 +171,13 @@ namespace IXLEDEX.POS.Invoice.UI.WinForm.Presentation
             ParameterOverride applyAt = new ParameterOverride("applyAt", _applyAt);
             ParameterOverride itemSerial = new ParameterOverride("itemSerial", _itemSerial);
 
-            ViewPart discovePart = VeldeBex.Unity.Instance.Resolve<DiscountList>(applyAt, itemSerial);
+            ViewPart discountListPart = VeldeBex.Unity.Instance.Resolve<DiscountList>(applyAt, itemSerial);
 
             // Only one DiscountList is kept in the task pad; when one is already there, the new
             // instance is neither added nor shown.
             if (!RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).ContainsView("DiscountList"))
             {
-                RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).AddView(discovePart, "DiscountList");
+                RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).AddView(discountListPart, "DiscountList");
                 RegionManager.Instance.GetRegion(RegionNames.POSRegions.TaskPad).ShowView("DiscountList");
             }
         }
