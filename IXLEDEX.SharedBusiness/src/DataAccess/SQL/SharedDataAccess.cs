@@ -656,8 +656,7 @@ namespace IXLEDEX.SharedBusiness.DataAccess.SQL
             string query = @"SELECT i.ItemId, i.Barcode, i.ItemName, pai.ItemRewardValue, i.Cat1, i.Cat2, i.Cat3, i.Cat4, i.Cat5, i.Cat6, pai.AssortmentId FROM V_ITEM i INNER JOIN PromoAssmtInclude pai ON pai.itemid = i.ItemId WHERE pai.AssortmentId = @AssortmentId";
             DbCommand cmd = POSDB.GetSqlStringCommand(query);
             POSDB.AddInParameter(cmd, "@AssortmentId", DbType.String, assortmentId);
-            DataSet dsBarcodeAssortedItem = POSDB.ExecuteDataSet(cmd);
-            return dsBarcodeAssortedItem;
+            return POSDB.ExecuteDataSet(cmd);
         }
 
         #endregion
@@ -834,15 +833,11 @@ namespace IXLEDEX.SharedBusiness.DataAccess.SQL
         public DataTable GetPOSSMSTasks(string EventShortName)
         {
             string query = string.Format("Select * From POSSMSTasks Where LOWER(EventShortName) = '{0}' And Active = 1", EscapeQuotes(EventShortName.ToLower()));
-            DataTable dt = new DataTable();
-            dt = GetDataSet(query).Tables[0];           
-            return dt;
+            return GetDataSet(query).Tables[0];
         }
         public DataTable GetPOSSMSTextAndRecipients(string query)
         {
-            DataTable dt = new DataTable();
-            dt = GetDataSet(query).Tables[0];
-            return dt;
+            return GetDataSet(query).Tables[0];
         }
 
         #endregion
@@ -851,9 +846,7 @@ namespace IXLEDEX.SharedBusiness.DataAccess.SQL
         public DataTable GetMailerConfig()
         {
             string query = "select * from MailServer";
-            DataTable dt = new DataTable();
-            dt = GetDataSet(query).Tables[0];
-            return dt;
+            return GetDataSet(query).Tables[0];
         }
 
 
@@ -876,9 +869,7 @@ namespace IXLEDEX.SharedBusiness.DataAccess.SQL
         public DataTable GetEMRConfigDetails()
         {
             string query = "select * from EMRConfiguration";
-            DataTable dt = new DataTable();
-            dt = GetDataSet(query).Tables[0];
-            return dt;
+            return GetDataSet(query).Tables[0];
         }
         #endregion
 
@@ -888,9 +879,7 @@ namespace IXLEDEX.SharedBusiness.DataAccess.SQL
         public DataSet GetAPIConfiguration()
         {
             string query = "select TOP(1) * FROM  POSApiConfig where EffectiveFrom <= convert(date,getdate()) ORDER BY EffectiveFrom DESC";
-            DataSet ds = new DataSet();
-            ds = GetDataSet(query);
-            return ds;
+            return GetDataSet(query);
         }
         #endregion
     }
