@@ -118,7 +118,7 @@ namespace IXLEDEX.Currency.Business
             IModuleRightsReader rightReader = Unity.Instance.Resolve<IModuleRightsReader>();
             // This list is fetched but never used; only the DummyRole write rules below take
             // effect.
-            List<string> _viewAllowedRoles = rightReader.GetEditAllowedRoles(ModuleShortCode);
+            List<string> _editAllowedRoles = rightReader.GetEditAllowedRoles(ModuleShortCode);
 
             
             // Write access to every descriptive field is limited to DummyRole, so callers without
