@@ -61,8 +61,8 @@ namespace Common.ReportLayout.UI.Presentation
             // screen is view-only.
             if (Unity.Instance.IsRegistered<IParentChildDetectionService>())
             {
-                IParentChildDetectionService _parentTaxInfoService = Unity.Instance.Resolve<IParentChildDetectionService>();
-                _isRunningParent = _parentTaxInfoService.IsRunningAtParent();
+                IParentChildDetectionService parentChildDetectionService = Unity.Instance.Resolve<IParentChildDetectionService>();
+                _isRunningParent = parentChildDetectionService.IsRunningAtParent();
             }
 
             // One shared window backs the "ReportLayout" region; it is shown modally and
