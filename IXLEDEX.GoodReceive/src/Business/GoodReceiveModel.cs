@@ -505,8 +505,8 @@ namespace IXLEDEX.GoodReceive.Business
                 GRCPackets.AddGRCPacket(newGRCPacket);
 
                 string signature = LockedDocumentTypes.GRC + "_" + GRCId;
-                LockInfo lockDate = GetLockState(signature);
-                string terminal = lockDate.Terminal;
+                LockInfo lockInfo = GetLockState(signature);
+                string terminal = lockInfo.Terminal;
                 Logger.LogToFile("Starting add items in packet for Advice Packet Id: " + advicePacketId + ", Terminal: " + terminal);
                 foreach (System.Data.DataRow dataRow in packetItems.Rows)
                 {
