@@ -302,8 +302,8 @@ namespace IXLEDEX.GoodReceive.UI.Presentation
             GRCDocumentCollection.GRCItemsDataTable reconcileItems = (GRCDocumentCollection.GRCItemsDataTable)_itemsInPacket.DataSource;
             // The sum is of amounts, not quantities. Short and excess amounts of equal size cancel
             // out: +10 and -10 give 0, and no warning is shown.
-            decimal shortExcessQty = DBValueToCLRConverter.ToDecimal(reconcileItems.Compute("SUM(ShortExcessAmt)", "ShortExcessAmt IS NOT NULL"), 0);
-            if (shortExcessQty != 0)
+            decimal shortExcessAmt = DBValueToCLRConverter.ToDecimal(reconcileItems.Compute("SUM(ShortExcessAmt)", "ShortExcessAmt IS NOT NULL"), 0);
+            if (shortExcessAmt != 0)
             {
                 if (WindowsHelper.ShowMessage(string.Format("WARNING:Items are being received as short or excess in this packet." + Environment.NewLine
                     + "Do you want to proceed?"), MessageBoxIcon.Question, MessageBoxButtons.YesNo) == DialogResult.No)
