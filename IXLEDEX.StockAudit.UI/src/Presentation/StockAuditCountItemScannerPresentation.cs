@@ -460,12 +460,12 @@ namespace IXLEDEX.StockAudit.UI.Presentation
         /// Expected stock is the stock in hand at the audit's stock point plus the quantity already
         /// in this count for the barcode.
         /// </summary>
-        private decimal GetAvailableQty(string _barCode)
+        private decimal GetAvailableQty(string barcode)
         {
-            decimal _itemQtyInAudit = _stockAuditCount.GetItemQtyInAuditCount(_barCode);
+            decimal _itemQtyInAudit = _stockAuditCount.GetItemQtyInAuditCount(barcode);
 
             // get item witin StockPoint
-            ItemStockInfo itemInStock = ItemStockInfo.Get(_barCode, _stockAuditCount.StockPoint.StockPointId);
+            ItemStockInfo itemInStock = ItemStockInfo.Get(barcode, _stockAuditCount.StockPoint.StockPointId);
 
 
             #region _Adding item qty as per audit
