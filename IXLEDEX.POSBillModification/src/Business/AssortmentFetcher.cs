@@ -60,7 +60,7 @@ namespace IXLEDEX.POSBillModification.Business
         /// </summary>
         public static POSBillItemsRow[] GetMatchingItems(Assortment assortment, POSBillItemsDataTable source)
         {
-            List<POSBillItemsRow> pivotedItems = new List<POSBillItemsRow>();
+            List<POSBillItemsRow> matchingItems = new List<POSBillItemsRow>();
             // The view skips deleted rows. The order it gives is the order of the returned array,
             // so callers taking the first rows get the highest priced ones.
             foreach (DataRowView rowView in new DataView(source, "", "RSP DESC", DataViewRowState.CurrentRows))
@@ -73,9 +73,9 @@ namespace IXLEDEX.POSBillModification.Business
                 // With no include rules includeMatch stays 0, so nothing matches. With no exclude
                 // rules excludeMatch stays 0, so nothing is excluded.
                 if (includeMatch.Data == 0xFFFF && excludeMatch.Data != 0xFFFF)
-                    pivotedItems.Add(row);
+                    matchingItems.Add(row);
             }
-            return pivotedItems.ToArray();
+            return matchingItems.ToArray();
         }
         /// <summary>
         /// CreateMask chains each mask to the previous one, giving bits 0x1, 0x2 and so on up to
