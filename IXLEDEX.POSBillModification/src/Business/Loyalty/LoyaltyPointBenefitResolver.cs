@@ -189,17 +189,17 @@ namespace IXLEDEX.POSBillModification.Business.Loyalty {
             }
 
             foreach (POSModifiableBillCollection.LPBenefitExceptionRow exceptionRule in _benefitException.Rows) {
-                POSModifiableBillCollection.POSBillItemsRow[] ints = GetExceptionMatchingItems(card, exceptionRule, allItems, promoCode, billPromoMatchingItems);
+                POSModifiableBillCollection.POSBillItemsRow[] exceptionItems = GetExceptionMatchingItems(card, exceptionRule, allItems, promoCode, billPromoMatchingItems);
 
 
-                if (ints.Length == 0) {
+                if (exceptionItems.Length == 0) {
                     Logger.LogToFile(string.Format("No matching items for exception {0}. Skipping the row..", exceptionRule.LPBenefitExpDetailId));
                     continue;
                 }
 
                 // Points are worked out on the absolute total of the group. For example, spend 250
                 // at 2 points per 100 gives 5.00, rounded to two places.
-                totalBalance = Math.Abs(ints.Sum(r => r.NetAmt));
+                totalBalance = Math.Abs(exceptionItems.Sum(r => r.NetAmt));
 
                 // A rule with a zero spend factor earns no points, but its items are still marked
                 // as counted.
@@ -207,7 +207,7 @@ namespace IXLEDEX.POSBillModification.Business.Loyalty {
                     benefitPoint += Utilities.Round((totalBalance / exceptionRule.PntAmountSpend) * exceptionRule.PntPointEarned, 2);
                 }
 
-                foreach (POSModifiableBillCollection.POSBillItemsRow row in ints) {
+                foreach (POSModifiableBillCollection.POSBillItemsRow row in exceptionItems) {
                     row.LPPointsCalculated = 1;
                     UpdateLoyaltyInformation(card, row, exceptionRule.PntPointEarned, exceptionRule.PntAmountSpend);
                 }
