@@ -1678,8 +1678,8 @@ namespace IXLEDEX.POSBillModification.Business {
                     if (DBValueToCLRConverter.ToInt(drow["TpEDC"], 0) == 0) {
                         // A manually entered card number or validity date must be digits only, so
                         // an empty value is refused too.
-                        Regex containsABadCharacter = new Regex(@"^\d+$");
-                        if (!containsABadCharacter.IsMatch(DBValueToCLRConverter.ToString(proposedValue, "")))
+                        Regex digitsOnly = new Regex(@"^\d+$");
+                        if (!digitsOnly.IsMatch(DBValueToCLRConverter.ToString(proposedValue, "")))
                             return false;
                     }
                 }
