@@ -184,8 +184,7 @@ namespace IXLEDEX.Currency.Business
 
         protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
         {
-            DataSet dsCurrency = _DAL.GetCurrencies(columns, criteria, sortOrder);
-            return dsCurrency;
+            return _DAL.GetCurrencies(columns, criteria, sortOrder);
         }
 
         protected override void Save_Data()

@@ -307,14 +307,12 @@ namespace IXLEDEX.DocNumbering.Business
 
             seriesCode = GetSeriesCode();
 
-            long seqValue = _DAL.GetNextVal(_schemeId, seriesCode, _seqStartFrom, _terminalId, _userid);
-            return seqValue;
+            return _DAL.GetNextVal(_schemeId, seriesCode, _seqStartFrom, _terminalId, _userid);
         }
 
         long GetLastSeqVal()
         {
-            long seqValue = _DAL.GetLastVal(_schemeId, GetSeriesCode(), _seqStartFrom);
-            return seqValue;
+            return _DAL.GetLastVal(_schemeId, GetSeriesCode(), _seqStartFrom);
         }
 
         /// <summary>

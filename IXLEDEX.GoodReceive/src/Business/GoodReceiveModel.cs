@@ -1414,8 +1414,7 @@ namespace IXLEDEX.GoodReceive.Business
 
         protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
         {
-            DataSet headers = _DAL.GetGRCDocuments(columns, criteria, sortOrder);
-            return headers;
+            return _DAL.GetGRCDocuments(columns, criteria, sortOrder);
         }
         protected override void Check_Constraints()
         {

@@ -862,8 +862,7 @@ namespace IXLEDEX.POSBillModification.Business {
 
 
         protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder) {
-            DataSet dsInvoice = _DAL.GetPOSBills(columns, criteria, sortOrder);
-            return dsInvoice;
+            return _DAL.GetPOSBills(columns, criteria, sortOrder);
         }
 
 

@@ -124,8 +124,7 @@ namespace IXLEDEX.Promotion.Business
         protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
         {
             // Get the Promotion List
-            DataSet ds = _DAL.GetPromotions(columns, criteria, sortOrder);
-            return ds;
+            return _DAL.GetPromotions(columns, criteria, sortOrder);
         }
 
         /// <summary>

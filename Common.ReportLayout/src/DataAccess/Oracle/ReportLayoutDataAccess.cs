@@ -330,8 +330,7 @@ namespace Common.ReportLayout.DataAccess.Oracle
                 printingMode = DBValueToCLRConverter.ToString(dsLayout.Tables[0].Rows[0]["PrintingMode"]);
             }
 
-            byte[] bout = GetLayoutData(layoutId);
-            return bout;
+            return GetLayoutData(layoutId);
         }
 
 

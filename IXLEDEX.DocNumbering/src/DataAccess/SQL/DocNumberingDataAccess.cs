@@ -155,8 +155,7 @@ namespace IXLEDEX.DocNumbering.DataAccess.SQL
         {
             // Only the first Store row is read. An empty Store table makes Rows[0] throw.
             DataSet ds = GetDataSet("select SiteDocIN from Store");
-            string SiteUniqueIDForDocGeneration = DBValueToCLRConverter.ToString(ds.Tables[0].Rows[0]["SiteDocIN"], "");
-            return SiteUniqueIDForDocGeneration;
+            return DBValueToCLRConverter.ToString(ds.Tables[0].Rows[0]["SiteDocIN"], "");
         }
 
         //To fetch the last used docKeyValue for the last released document - if any
@@ -167,8 +166,7 @@ namespace IXLEDEX.DocNumbering.DataAccess.SQL
 
             // Only the first matching cache row is used. A NULL Seq gives null, which makes the
             // caller draw a new number.
-            Nullable<long> seqval = ds.Tables[0].Rows.Count == 0 ? null : DBValueToCLRConverter.ToNullableBigInt64(ds.Tables[0].Rows[0]["Seq"]);
-            return seqval;
+            return ds.Tables[0].Rows.Count == 0 ? null : DBValueToCLRConverter.ToNullableBigInt64(ds.Tables[0].Rows[0]["Seq"]);
         }
 
         //To delete from docnumbercache

@@ -39,8 +39,7 @@ namespace IXLEDEX.POSBillModification.DataAccess.SQL
         {
             string cmdText = string.Format(@"select * from v_mop where (IsExtinct = 0) OR (IsExtinct = 1 AND mopid in (select mopid from posbillmop where posbillid = {0})) order by DisplayOrder",
                                             billId);
-            DataSet ds = GetDataSet(cmdText);
-            return ds;
+            return GetDataSet(cmdText);
         }
         
         public DataSet GetCurrencyInfo(ColumnList columnsToFetch, FilterCriteria criteria, SortOrder sortOrder)
@@ -68,8 +67,7 @@ namespace IXLEDEX.POSBillModification.DataAccess.SQL
         public DataSet GetPluginIntegratedMOP()
         {
             string cmdText = string.Format(@"select * from v_MOP where PluginAssemblyName is not null");
-            DataSet ds = GetDataSet(cmdText);
-            return ds;
+            return GetDataSet(cmdText);
         }
 
         /// <summary>
@@ -80,8 +78,7 @@ namespace IXLEDEX.POSBillModification.DataAccess.SQL
         {
             string cmdText = string.Format(@"SELECT * FROM  APITRANSACTIONLOG WHERE TRANSACTIONGUID = '{0}' ORDER BY REQUESTTIME",
                                             (GUID ?? string.Empty).Replace("'", "''"));
-            DataSet ds = GetDataSet(cmdText);
-            return ds;
+            return GetDataSet(cmdText);
         }
 
         /// <summary>
@@ -402,8 +399,7 @@ namespace IXLEDEX.POSBillModification.DataAccess.SQL
             // current date.
             string cmdText = string.Format(@"Select TOP 1 * From v_LPCardBenefit Where CardNo = '{0}' AND BenefitMode = 'P' AND EffectiveFrom <= (DATEADD(dd, 0, DATEDIFF(dd, 0, GETDATE()))) AND ((ValidUpto IS NULL) OR (ValidUpto IS NOT NULL AND ValidUpto >= (DATEADD(dd, 0, DATEDIFF(dd, 0, GETDATE()))))) ORDER BY EffectiveFrom DESC",
                                             (cardNo ?? string.Empty).Replace("'", "''"));
-            DataSet ds = GetDataSet(cmdText);
-            return ds;            
+            return GetDataSet(cmdText);
         }
 
         public DataSet GetLoyaltyBenefitExceptions(string benefitId)
@@ -411,8 +407,7 @@ namespace IXLEDEX.POSBillModification.DataAccess.SQL
             // Exceptions are returned with the newest LPBenefitExpDetailId first.
             string cmdText = string.Format(@"Select * From v_LPBenefitExpDetail Where LPBenefitId = '{0}' Order By LPBenefitExpDetailId DESC",
                                             (benefitId ?? string.Empty).Replace("'", "''"));
-            DataSet ds = GetDataSet(cmdText);
-            return ds;
+            return GetDataSet(cmdText);
         }
 
         /// <summary>
