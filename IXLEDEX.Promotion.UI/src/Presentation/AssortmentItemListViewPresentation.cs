@@ -86,19 +86,19 @@ namespace IXLEDEX.Promotion.UI.Presentation {
             // the grid reads them when the binding change is raised below.
             _itemListBindingSource.DataSource = itemTable;
 
-            Utilities.AddColumnProperty(itemTable.ItemIdColumn, ExtendedColumnProperties.Caption, (object)"Item Id");
-            Utilities.AddColumnProperty(itemTable.ItemNameColumn, ExtendedColumnProperties.Caption, (object)"Item name");
-            Utilities.AddColumnProperty(itemTable.ShortNameColumn, ExtendedColumnProperties.Caption, (object)"Short name");
-            Utilities.AddColumnProperty(itemTable.UOMColumn, ExtendedColumnProperties.Caption, (object)"UOM");
-            Utilities.AddColumnProperty(itemTable.SaleFactorColumn, ExtendedColumnProperties.Caption, (object)"Sale Factor");
-            Utilities.AddColumnProperty(itemTable.VatDescColumn, ExtendedColumnProperties.Caption, (object)"Vat Desc.");
+            Utilities.AddColumnProperty(itemTable.ItemIdColumn, ExtendedColumnProperties.Caption, "Item Id");
+            Utilities.AddColumnProperty(itemTable.ItemNameColumn, ExtendedColumnProperties.Caption, "Item name");
+            Utilities.AddColumnProperty(itemTable.ShortNameColumn, ExtendedColumnProperties.Caption, "Short name");
+            Utilities.AddColumnProperty(itemTable.UOMColumn, ExtendedColumnProperties.Caption, "UOM");
+            Utilities.AddColumnProperty(itemTable.SaleFactorColumn, ExtendedColumnProperties.Caption, "Sale Factor");
+            Utilities.AddColumnProperty(itemTable.VatDescColumn, ExtendedColumnProperties.Caption, "Vat Desc.");
             // Calendar stuff
-            Utilities.AddColumnProperty(itemTable.GeneratedColumn, ExtendedColumnProperties.Caption, (object) "Created on");
+            Utilities.AddColumnProperty(itemTable.GeneratedColumn, ExtendedColumnProperties.Caption, "Created on");
             // Creation dates follow the application's short date format rather than the thread
             // culture.
-            Utilities.AddColumnProperty(itemTable.GeneratedColumn, ExtendedColumnProperties.Format, (object)VeldeBex.AppContext.ShortDateFormat);
+            Utilities.AddColumnProperty(itemTable.GeneratedColumn, ExtendedColumnProperties.Format, VeldeBex.AppContext.ShortDateFormat);
             // whole table 
-            Utilities.AddTableProperty(itemTable, ExtendedTableProperties.ReadOnly, (object)true);
+            Utilities.AddTableProperty(itemTable, ExtendedTableProperties.ReadOnly, true);
 
             OnDataBindingChanged();
         }
