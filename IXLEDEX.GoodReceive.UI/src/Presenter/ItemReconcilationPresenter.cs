@@ -190,7 +190,7 @@ namespace IXLEDEX.GoodReceive.UI.Presenter
                         {
                             ItemInfo itemInfo = ItemInfo.Get(srcBarcode);
                             decimal itemQty = itemInfo.SaleFactor;
-                            if ((itemQty % 1) == 0) itemQty = (decimal)DBValueToCLRConverter.ToInt(itemQty);
+                            if ((itemQty % 1) == 0) itemQty = DBValueToCLRConverter.ToInt(itemQty);
                             qty = tempQty = itemQty;
                         }
 
@@ -439,7 +439,7 @@ namespace IXLEDEX.GoodReceive.UI.Presenter
                 {
                     ItemInfo itemInfo = ItemInfo.Get(barcode);
                     decimal itemQty = itemInfo.SaleFactor;
-                    if ((itemQty % 1) == 0) itemQty = (decimal)DBValueToCLRConverter.ToInt(itemQty);
+                    if ((itemQty % 1) == 0) itemQty = DBValueToCLRConverter.ToInt(itemQty);
                     _ui.txtScanQty.Text = DBValueToCLRConverter.ToString(itemQty,"");
                     _ui.txtScanQty.Enabled = true;
 
@@ -756,7 +756,7 @@ namespace IXLEDEX.GoodReceive.UI.Presenter
                             _ui.txtScanQty.ForeColor = Color.Black;
                             _ui.txtScanQty.BackColor = Color.White;
 
-                            if ((itemQty % 1) == 0) itemQty = (decimal)DBValueToCLRConverter.ToInt(itemQty);
+                            if ((itemQty % 1) == 0) itemQty = DBValueToCLRConverter.ToInt(itemQty);
                             _ui.txtScanQty.Text = DBValueToCLRConverter.ToString(itemQty, "");
 
                             _ui.txtScanQty.Focus();
