@@ -799,7 +799,7 @@ namespace IXLEDEX.POSBillModification.UI.Presentation
                 // Closing the lookup with no selection leaves the bill's customer unchanged.
                 if (LookUpLODB.GetSelection().Length == 0)
                     return;
-                DataRow customer = (DataRow)LookUpLODB.GetSelection()[0];
+                DataRow customer = LookUpLODB.GetSelection()[0];
                 _customerId = VeldeBex.DBValueToCLRConverter.ToString(customer["CustomerID"], "");
 
                 CustomerInfo customerInfo = null;
@@ -908,7 +908,7 @@ namespace IXLEDEX.POSBillModification.UI.Presentation
                 LookUpLODB.Show(ApplicationLookups.SalesPersonLookup, LookupSelectionModes.Single);
                 if (LookUpLODB.GetSelection().Length == 0)
                     return;
-                DataRow SalesPerson = (DataRow)LookUpLODB.GetSelection()[0];
+                DataRow SalesPerson = LookUpLODB.GetSelection()[0];
                 _salesPersonId = VeldeBex.DBValueToCLRConverter.ToInt(SalesPerson["SalesPersonID"], 0);
 
                 // The id is applied to the grid's current item, not to a row the caller chooses.
@@ -947,7 +947,7 @@ namespace IXLEDEX.POSBillModification.UI.Presentation
                     LookUpLODB.Show(lookupReader, LookupSelectionModes.Single);
                     if (LookUpLODB.GetSelection().Length == 0)
                         return;
-                    DataRow returnReason = (DataRow)LookUpLODB.GetSelection()[0];
+                    DataRow returnReason = LookUpLODB.GetSelection()[0];
                     _reasonId = VeldeBex.DBValueToCLRConverter.ToInt(returnReason["ReasonId"], 0);
 
                     if (_billItemBindingSource.Current != null)
