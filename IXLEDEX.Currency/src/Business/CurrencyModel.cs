@@ -118,7 +118,7 @@ namespace IXLEDEX.Currency.Business
             IModuleRightsReader rightReader = Unity.Instance.Resolve<IModuleRightsReader>();
             // This list is fetched but never used; only the DummyRole write rules below take
             // effect.
-            List<string> _viewAllowedRoles = rightReader.GetEditAllowedRoles(ModuleShortCode);
+            List<string> _editAllowedRoles = rightReader.GetEditAllowedRoles(ModuleShortCode);
 
             
             // Write access to every descriptive field is limited to DummyRole, so callers without
@@ -184,8 +184,7 @@ namespace IXLEDEX.Currency.Business
 
         protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
         {
-            DataSet dsCurrency = _DAL.GetCurrencies(columns, criteria, sortOrder);
-            return dsCurrency;
+            return _DAL.GetCurrencies(columns, criteria, sortOrder);
         }
 
         protected override void Save_Data()

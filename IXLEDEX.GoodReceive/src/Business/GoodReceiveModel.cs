@@ -505,8 +505,8 @@ namespace IXLEDEX.GoodReceive.Business
                 GRCPackets.AddGRCPacket(newGRCPacket);
 
                 string signature = LockedDocumentTypes.GRC + "_" + GRCId;
-                LockInfo lockDate = GetLockState(signature);
-                string terminal = lockDate.Terminal;
+                LockInfo lockInfo = GetLockState(signature);
+                string terminal = lockInfo.Terminal;
                 Logger.LogToFile("Starting add items in packet for Advice Packet Id: " + advicePacketId + ", Terminal: " + terminal);
                 foreach (System.Data.DataRow dataRow in packetItems.Rows)
                 {
@@ -1414,8 +1414,7 @@ namespace IXLEDEX.GoodReceive.Business
 
         protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
         {
-            DataSet headers = _DAL.GetGRCDocuments(columns, criteria, sortOrder);
-            return headers;
+            return _DAL.GetGRCDocuments(columns, criteria, sortOrder);
         }
         protected override void Check_Constraints()
         {

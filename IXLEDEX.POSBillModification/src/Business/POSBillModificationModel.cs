@@ -862,8 +862,7 @@ namespace IXLEDEX.POSBillModification.Business {
 
 
         protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder) {
-            DataSet dsInvoice = _DAL.GetPOSBills(columns, criteria, sortOrder);
-            return dsInvoice;
+            return _DAL.GetPOSBills(columns, criteria, sortOrder);
         }
 
 
@@ -1678,8 +1677,8 @@ namespace IXLEDEX.POSBillModification.Business {
                     if (DBValueToCLRConverter.ToInt(drow["TpEDC"], 0) == 0) {
                         // A manually entered card number or validity date must be digits only, so
                         // an empty value is refused too.
-                        Regex containsABadCharacter = new Regex(@"^\d+$");
-                        if (!containsABadCharacter.IsMatch(DBValueToCLRConverter.ToString(proposedValue, "")))
+                        Regex digitsOnly = new Regex(@"^\d+$");
+                        if (!digitsOnly.IsMatch(DBValueToCLRConverter.ToString(proposedValue, "")))
                             return false;
                     }
                 }
