@@ -555,12 +555,12 @@ namespace IXLEDEX.Customer.DataAccess.SQL
             this.POSDB.ExecuteNonQuery(command);
         }
 
-        public void InsertLPCardBenefit(string customerId, string LPBenefitId, string LPBenefitDetailId, DateTime effectiveFrom, DateTime? validUpto , int IsActive)
+        public void InsertLPCardBenefit(string cardNo, string LPBenefitId, string LPBenefitDetailId, DateTime effectiveFrom, DateTime? validUpto , int IsActive)
         {
             string procedure = "";
             procedure = "spDxLPCardBenefitIns";
             DbCommand command = this.POSDB.GetStoredProcCommand(procedure);
-            this.POSDB.AddInParameter(command, "CardNo", DbType.String, VeldeBex.CLRToDBValueConverter.ConvertString(customerId));
+            this.POSDB.AddInParameter(command, "CardNo", DbType.String, VeldeBex.CLRToDBValueConverter.ConvertString(cardNo));
             this.POSDB.AddInParameter(command, "LPBenefitId", DbType.String, VeldeBex.CLRToDBValueConverter.ConvertString(LPBenefitId));
             this.POSDB.AddInParameter(command, "LPCardBenefitDetailId", DbType.String, VeldeBex.CLRToDBValueConverter.ConvertString(LPBenefitDetailId));
             this.POSDB.AddInParameter(command, "effectiveFrom", DbType.DateTime, effectiveFrom);
