@@ -120,8 +120,8 @@ namespace IXLEDEX.GiftVoucher.DataAccess.SQL
         /// <returns>Decimal</returns>
         public decimal GetBelroZaAmtDay(string customerId, System.DateTime billDate)
         {
-            decimal dashBal;
-            dashBal = 0;
+            decimal dayAmt;
+            dayAmt = 0;
 
             SqlDatabase db = new SqlDatabase(AppContext.ConnectionString);
             // The date is written into the query as yyyy-MM-dd, so the day compared does not
@@ -146,8 +146,8 @@ namespace IXLEDEX.GiftVoucher.DataAccess.SQL
             // else branch only guards against an empty table.
             if (ds.Tables[0].Rows.Count > 0)
             {
-                dashBal = System.Convert.ToDecimal(ds.Tables[0].Rows[0]["sumofbaseamountofposbillmop"]);
-                return dashBal;
+                dayAmt = System.Convert.ToDecimal(ds.Tables[0].Rows[0]["sumofbaseamountofposbillmop"]);
+                return dayAmt;
             }
             else
                 return 0;
