@@ -759,10 +759,10 @@ namespace IXLEDEX.GiftVoucher.DataAccess.SQL
             DataSet dsCN = GetCreditNotes(null, new FilterCriteria("POSBillCNId = " + POSBillCNId), null);
             if (dsCN.Tables[0].Rows.Count > 0)
             {
-                int isDowloaded = DBValueToCLRConverter.ToInt(dsCN.Tables[0].Rows[0]["IsDownloaded"], 0);
+                int isDownloaded = DBValueToCLRConverter.ToInt(dsCN.Tables[0].Rows[0]["IsDownloaded"], 0);
                 // Downloaded notes have only the adjustment row written. Their POSBillCN row is
                 // left unchanged here.
-                if (isDowloaded == 0)
+                if (isDownloaded == 0)
                 {
                     query = "spPOSBillCNUpd";
                     dbCommand = POSDB.GetStoredProcCommand(query);
