@@ -1271,7 +1271,7 @@ namespace IXLEDEX.GoodReturn.Business
                 {
                     foreach (DataRow dr in dstAdvice.Tables[0].Rows)
                     {
-                        String soruce = DBValueToCLRConverter.ToString(dr["Source"], "");
+                        String source = DBValueToCLRConverter.ToString(dr["Source"], "");
                         String gstComponent = null;
                         Decimal chargeApplicableOnAmount = 0;
                         String placeHolderChargeSign = string.Empty;
