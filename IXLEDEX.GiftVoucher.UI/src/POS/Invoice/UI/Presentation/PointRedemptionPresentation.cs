@@ -210,7 +210,7 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                         System.Data.DataTable dtSMSText = new System.Data.DataTable();
                         string smsQuery = string.Empty;
                         string smsText = string.Empty;
-                        string recepients = string.Empty;
+                        string recipients = string.Empty;
                         string smsResponse = string.Empty;
 
                         Logger.LogToFile("check if any SMS POS task available against event - 'LPREDEEMED'...");
@@ -240,13 +240,13 @@ namespace IXLEDEX.POS.Invoice.UI.Presentation
                                     // Only the first row of the result is used. Recipients is a
                                     // comma-separated list that is split for the sender.
                                     smsText = DBValueToCLRConverter.ToString(dtSMSText.Rows[0]["SMSTEXT"], string.Empty);
-                                    recepients = DBValueToCLRConverter.ToString(dtSMSText.Rows[0]["Recipients"], string.Empty);
+                                    recipients = DBValueToCLRConverter.ToString(dtSMSText.Rows[0]["Recipients"], string.Empty);
 
-                                    Logger.LogToFile(string.Format("Sending SMS '{0}' to the recipients '{1}'.", smsText, recepients));
+                                    Logger.LogToFile(string.Format("Sending SMS '{0}' to the recipients '{1}'.", smsText, recipients));
 
                                     smsResponse = SMSSender.Send(
                                         smsText,
-                                        recepients.Split(','),
+                                        recipients.Split(','),
                                         VeldeBex.AppContext.GetSetting<SMSGatewaySettings>("SMSGatewaySettings").URL,
                                         VeldeBex.AppContext.GetSetting<SMSGatewaySettings>("SMSGatewaySettings").UserName,
                                         VeldeBex.AppContext.GetSetting<SMSGatewaySettings>("SMSGatewaySettings").Password,
