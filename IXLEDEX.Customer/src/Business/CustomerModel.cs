@@ -376,8 +376,8 @@ namespace IXLEDEX.Customer.Business
             if (gstStateInfo.HasValue)
             {
                 string gstStateName = gstStateInfo.State;
-                string abbrevation = gstStateInfo.Abbreviation;
-                this.GSTStateName = GSTStateCode + " - " + gstStateName + " (" + abbrevation + ")";
+                string abbreviation = gstStateInfo.Abbreviation;
+                this.GSTStateName = GSTStateCode + " - " + gstStateName + " (" + abbreviation + ")";
                 this.GSTState = gstStateInfo;
                 return true;
             }
