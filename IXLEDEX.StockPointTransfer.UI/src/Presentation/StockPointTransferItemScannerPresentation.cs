@@ -310,10 +310,10 @@ namespace IXLEDEX.StockPointTransfer.UI.Presentation
                     // quantity and needs to see it.
                     if (!IsAutoMode)
                     {
-                        decimal? _amt = GetAvailableQty(itemInfo);
+                        decimal? availableQty = GetAvailableQty(itemInfo);
                         // For non-inventory items the value is null and AvailableQty keeps its
                         // previous value.
-                        if (_amt.HasValue) AvailableQty = _amt.Value;
+                        if (availableQty.HasValue) AvailableQty = availableQty.Value;
                     }
                     else
                         AvailableQty = null;
@@ -334,11 +334,11 @@ namespace IXLEDEX.StockPointTransfer.UI.Presentation
                     Qty = DBValueToCLRConverter.ToDecimal(_itemsRow.Qty, decimal.Zero);
                     IsCodeValid = true;
 
-                    decimal? _amt = GetAvailableQty(itemInfo);
+                    decimal? availableQty = GetAvailableQty(itemInfo);
                     // GetAvailableQty already subtracts this item's quantity on the transfer, so
                     // it is added back to show what is free for this line. Example: 50 in hand, 10
                     // on this line gives 40 + 10 = 50.
-                    if (_amt.HasValue) AvailableQty = _amt.Value + Qty;
+                    if (availableQty.HasValue) AvailableQty = availableQty.Value + Qty;
 
                     OnItemSelectionChanged(this, new GlobalEventArgs(Barcode));
                 }
