@@ -108,10 +108,10 @@ namespace ReportDesignHelper
 
         private void cmbParameters_EditValueChanged(object sender, EventArgs e)
         {
-            string selectdTypeName = (string)this.cmbParameters.EditValue;
+            string selectedTypeName = (string)this.cmbParameters.EditValue;
             // The combo lists Type.Name values, so this lookup only succeeds when the keys from
             // GetSupportedParameters equal the type names.
-            Type type = this._parameterTypes[selectdTypeName];
+            Type type = this._parameterTypes[selectedTypeName];
             // Each parameter type needs a public parameterless constructor for
             // Activator.CreateInstance.
             this._parameter = (IReportParameter)Activator.CreateInstance(type);
