@@ -129,7 +129,7 @@ namespace ReportDesignHelper
         {
             string key = (string)this.cboServices.EditValue;
             string typeName = this._reportDataServiceTypes[key];
-            Type serviceType = Type.GetType((string)typeName);
+            Type serviceType = Type.GetType(typeName);
             IReportDataService factory = null;
             DataSourceCatalogue.CatalogueRow catalogueRow;
             try
@@ -293,7 +293,7 @@ namespace ReportDesignHelper
 
             string key = (string)this.cboServices.EditValue;
             string typeName = this._reportDataServiceTypes[key];
-            Type serviceType = Type.GetType((string)typeName);
+            Type serviceType = Type.GetType(typeName);
 
             try
             {
