@@ -24,10 +24,10 @@ namespace MobiKwik
         /// </summary>
         public static string calculateChecksum(string secretkey, string allparamvalues)
         {
-            byte[] bytes1 = Encoding.UTF8.GetBytes(allparamvalues);
-            byte[] bytes2 = Encoding.UTF8.GetBytes(secretkey);
-            HMACSHA256 hmacshA256 = new HMACSHA256(bytes2);
-            byte[] hash = hmacshA256.ComputeHash(bytes1);
+            byte[] paramBytes = Encoding.UTF8.GetBytes(allparamvalues);
+            byte[] keyBytes = Encoding.UTF8.GetBytes(secretkey);
+            HMACSHA256 hmac = new HMACSHA256(keyBytes);
+            byte[] hash = hmac.ComputeHash(paramBytes);
             string str = ChecksumCalculator.toHex(hash);
             return str;
         }
@@ -37,14 +37,14 @@ namespace MobiKwik
           string allParamVauleExceptChecksum,
           string checksumReceived)
         {
-            byte[] bytes1 = Encoding.UTF8.GetBytes(allParamVauleExceptChecksum);
-            byte[] bytes2 = Encoding.UTF8.GetBytes(secretKey);
-            HMACSHA256 hmacshA256 = new HMACSHA256(bytes2);
-            byte[] hash = hmacshA256.ComputeHash(bytes1);
-            string val2 = ChecksumCalculator.toHex(hash);
+            byte[] paramBytes = Encoding.UTF8.GetBytes(allParamVauleExceptChecksum);
+            byte[] keyBytes = Encoding.UTF8.GetBytes(secretKey);
+            HMACSHA256 hmac = new HMACSHA256(keyBytes);
+            byte[] hash = hmac.ComputeHash(paramBytes);
+            string checksumCalculated = ChecksumCalculator.toHex(hash);
             // The comparison is ordinal and case-sensitive, so an uppercase hex checksum from the
             // other side fails; a null checksumReceived throws.
-            if (checksumReceived.Equals(val2))
+            if (checksumReceived.Equals(checksumCalculated))
             {
                 return true;
             }
