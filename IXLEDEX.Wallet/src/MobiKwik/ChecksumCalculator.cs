@@ -14,7 +14,7 @@ namespace MobiKwik
         {
             StringBuilder stringBuilder = new StringBuilder(bytes.Length * 2);
             foreach (byte b in bytes)
-                stringBuilder.AppendFormat("{0:x2}", (object)b);
+                stringBuilder.AppendFormat("{0:x2}", b);
             return stringBuilder.ToString();
         }
 
@@ -28,8 +28,7 @@ namespace MobiKwik
             byte[] keyBytes = Encoding.UTF8.GetBytes(secretkey);
             HMACSHA256 hmac = new HMACSHA256(keyBytes);
             byte[] hash = hmac.ComputeHash(paramBytes);
-            string str = ChecksumCalculator.toHex(hash);
-            return str;
+            return ChecksumCalculator.toHex(hash);
         }
 
         public static bool verifyChecksum(
