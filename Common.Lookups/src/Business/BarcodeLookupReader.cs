@@ -57,8 +57,7 @@ namespace Common.Lookups.Business
 
         public DataSet GetData()
         {
-            DataSet barcodeDataSet = GetData(false);            
-            return barcodeDataSet;
+            return GetData(false);
         }
 
         /// <summary>

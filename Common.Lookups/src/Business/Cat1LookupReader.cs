@@ -42,8 +42,7 @@ namespace Common.Lookups.Business
 
         public DataSet GetData()
         {
-            DataSet categoryDataSet = GetData(false);
-            return categoryDataSet;
+            return GetData(false);
         }
 
         /// <summary>

@@ -43,8 +43,7 @@ namespace Common.Lookups.Business
 
         public DataSet GetData()
         {
-            DataSet categoryDataSet = GetData(false);
-            return categoryDataSet;
+            return GetData(false);
         }
 
         /// <summary>
