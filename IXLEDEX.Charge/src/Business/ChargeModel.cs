@@ -117,8 +117,7 @@ namespace IXLEDEX.Charge.Business
 
         protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
         {
-            DataSet chargeLookupData = _DAL.GetCharges(columns, criteria, sortOrder);
-            return chargeLookupData;
+            return _DAL.GetCharges(columns, criteria, sortOrder);
         }
 
         /// <summary>

@@ -475,8 +475,7 @@ namespace IXLEDEX.Customer.Business
         {
             message = string.Empty;
 
-            bool status = true;
-            return status;
+            return true;
         }
 
         public LPCardDiscountInfo GetNextDiscountBenefit(string cardNo)
@@ -1119,8 +1118,7 @@ namespace IXLEDEX.Customer.Business
 
         protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
         {
-            DataSet retValue = _DAL.GetCustomer(columns, criteria, sortOrder);
-            return retValue;
+            return _DAL.GetCustomer(columns, criteria, sortOrder);
         }
 
         /// <summary>

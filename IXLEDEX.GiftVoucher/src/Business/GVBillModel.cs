@@ -3137,8 +3137,7 @@ namespace IXLEDEX.GiftVoucher.Business
 
         protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
         {
-            DataSet listData = _DAL.GetGVBills(columns, criteria, sortOrder);
-            return listData;
+            return _DAL.GetGVBills(columns, criteria, sortOrder);
         }
 
         protected override void Delete_Data(FilterCriteria criteria)

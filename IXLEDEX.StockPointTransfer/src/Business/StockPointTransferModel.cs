@@ -757,8 +757,7 @@ namespace IXLEDEX.StockPointTransfer.Business
 
         protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
         {
-            DataSet dsresult = _DAL.GetSTFDocuments(columns, criteria, sortOrder);
-            return dsresult;
+            return _DAL.GetSTFDocuments(columns, criteria, sortOrder);
         }
 
         protected override void Delete_Data(FilterCriteria criteria)

@@ -60,8 +60,7 @@ namespace IXLEDEX.Security.DataAccess.Oracle
             // The argument order in the format string is reversed compared with SQL Server. The
             // first placeholder takes the operation code and the second takes the module code.
             string filterCriteria = string.Format("AppOperationShortCode = '{0}' and MenuShortCode = '{1}'", EscapeLiteral(appOperationShortCode), EscapeLiteral(moduleShortCode));
-            DataSet positionRolesRelatedDS = this.GetDataSet("v_RoleMenuOperation", new ColumnList("RoleName"), new FilterCriteria(filterCriteria), null);
-            return positionRolesRelatedDS;
+            return this.GetDataSet("v_RoleMenuOperation", new ColumnList("RoleName"), new FilterCriteria(filterCriteria), null);
         }
 
         public DateTime? GetLastSettledDate()

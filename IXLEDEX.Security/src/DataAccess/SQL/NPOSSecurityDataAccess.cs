@@ -61,8 +61,7 @@ namespace IXLEDEX.Security.DataAccess.SQL
         {
 
             string filterCriteria = string.Format("MenuShortCode = '{0}' and AppOperationShortCode = '{1}'", EscapeLiteral(moduleShortCode), EscapeLiteral(appOperationShortCode));
-            DataSet positionRolesRelatedDS = this.GetDataSet("v_RoleMenuOperation", new ColumnList("RoleName"), new FilterCriteria(filterCriteria), null);
-            return positionRolesRelatedDS;
+            return this.GetDataSet("v_RoleMenuOperation", new ColumnList("RoleName"), new FilterCriteria(filterCriteria), null);
         }
 
 

@@ -255,8 +255,7 @@ namespace IXLEDEX.GiftVoucher.UI.Presentation
             get
             {
                 // Users without edit rights get the same button labelled as view only.
-                string btnText = VeldeBex.Security.AuthorizationRules.CanEditObject(typeof(IXLEDEX.GiftVoucher.Business.GVBillModel)) ? "&Edit" : "&View";
-                return btnText;
+                return VeldeBex.Security.AuthorizationRules.CanEditObject(typeof(IXLEDEX.GiftVoucher.Business.GVBillModel)) ? "&Edit" : "&View";
             }
         }
 
