@@ -242,7 +242,7 @@ namespace IXLEDEX.GiftVoucher.UI.WinForm.Presentation
                 Utilities.AddColumnProperty(column, ExtendedColumnProperties.Format, listConfig.GetFormat(column.ColumnName));
 
                 if (listConfig.IsCheckboxFormat(column.ColumnName))
-                    Utilities.AddColumnProperty(column, ExtendedColumnProperties.ForceBoolean, (bool)true);
+                    Utilities.AddColumnProperty(column, ExtendedColumnProperties.ForceBoolean, true);
 
                 Utilities.AddColumnProperty(column, ExtendedColumnProperties.WidthInPercentage, listConfig.GetWidth(column.ColumnName));
             }

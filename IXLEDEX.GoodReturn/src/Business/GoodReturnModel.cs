@@ -2246,7 +2246,7 @@ namespace IXLEDEX.GoodReturn.Business
             //Generate a pseudo doc number
             if (IsNew)
                 DocNo = _docNumberGenerator.GeneratePseudoNumber();
-            String TradeGroupIdString = DBValueToCLRConverter.ToString((Int32)TradeGroupId, "");
+            String TradeGroupIdString = DBValueToCLRConverter.ToString(TradeGroupId, "");
 
             String replenishmentSourceGSTIN = string.Empty;
             String replenishmentSourceGSTStateCode = string.Empty;
