@@ -696,7 +696,7 @@ namespace IXLEDEX.Customer.Business
             if (string.IsNullOrEmpty(group))
                 group = null;
 
-            CustomerWebDataTable _dstestcustomerDetails = new CustomerWebDataTable();
+            CustomerWebDataTable customerDetails = new CustomerWebDataTable();
             DataSet ds = _DAL.GetCardsFromWeb(null, new FilterCriteria(group), null);
             // No match throws a plain Exception rather than BLLException, so callers catching only
             // BLLException will not see it.
@@ -704,7 +704,7 @@ namespace IXLEDEX.Customer.Business
                 throw new Exception(string.Format("No matching record(s) found."));
             else
             {
-                VeldeBex.Utilities.BuildTypedDataTable(_dstestcustomerDetails, ds.Tables[0], true);
+                VeldeBex.Utilities.BuildTypedDataTable(customerDetails, ds.Tables[0], true);
             }
             //----------------------Duplicate Data Checker-----------------------
             string RowFilter = "";
@@ -713,7 +713,7 @@ namespace IXLEDEX.Customer.Business
                 DataSet dscheck = new DataSet();
                 // Each web row is looked up locally by CustomerId, one query per row, to mark
                 // customers present in both places.
-                foreach (CustomerWebRow dr in _dstestcustomerDetails.Rows)
+                foreach (CustomerWebRow dr in customerDetails.Rows)
                 {
                     RowFilter = "";
                     RowFilter = "CustomerId ='" + dr.CustomerId + "'";
@@ -725,7 +725,7 @@ namespace IXLEDEX.Customer.Business
                     dscheck.Clear();
                 }
             }
-            return _dstestcustomerDetails;
+            return customerDetails;
         }
         /// <summary>
         /// Same filter rules as SearchCustomers, except that the exact match is on
@@ -749,25 +749,25 @@ namespace IXLEDEX.Customer.Business
             if (string.IsNullOrEmpty(group))
                 group = null;
 
-            CustomerWebDataTable _dstestcustomerDetails = new CustomerWebDataTable();
+            CustomerWebDataTable customerDetails = new CustomerWebDataTable();
             DataSet ds = _DAL.GetCardsFromWeb(null, new FilterCriteria(group), null);
             if (ds.Tables[0].Rows.Count == 0)
                 throw new Exception(string.Format("No matching record(s) found."));
             else
             {
-                VeldeBex.Utilities.BuildTypedDataTable(_dstestcustomerDetails, ds.Tables[0], true);
+                VeldeBex.Utilities.BuildTypedDataTable(customerDetails, ds.Tables[0], true);
             }
 
             string RowFilter = "";
             if (ds.Tables[0].Rows.Count > 0)
             {
-                foreach (CustomerWebRow dr in _dstestcustomerDetails.Rows)
+                foreach (CustomerWebRow dr in customerDetails.Rows)
                 {
                     dr.Location = "Web";
                 }
 
             }
-            return _dstestcustomerDetails;
+            return customerDetails;
         }
         public CustomerWebDataTable SearchEMREnabledCustomers(string name, string mobile, string membershipNo)
         {
