@@ -376,8 +376,8 @@ namespace IXLEDEX.Customer.Business
             if (gstStateInfo.HasValue)
             {
                 string gstStateName = gstStateInfo.State;
-                string abbrevation = gstStateInfo.Abbreviation;
-                this.GSTStateName = GSTStateCode + " - " + gstStateName + " (" + abbrevation + ")";
+                string abbreviation = gstStateInfo.Abbreviation;
+                this.GSTStateName = GSTStateCode + " - " + gstStateName + " (" + abbreviation + ")";
                 this.GSTState = gstStateInfo;
                 return true;
             }
@@ -475,8 +475,7 @@ namespace IXLEDEX.Customer.Business
         {
             message = string.Empty;
 
-            bool status = true;
-            return status;
+            return true;
         }
 
         public LPCardDiscountInfo GetNextDiscountBenefit(string cardNo)
@@ -697,7 +696,7 @@ namespace IXLEDEX.Customer.Business
             if (string.IsNullOrEmpty(group))
                 group = null;
 
-            CustomerWebDataTable _dstestcustomerDetails = new CustomerWebDataTable();
+            CustomerWebDataTable customerDetails = new CustomerWebDataTable();
             DataSet ds = _DAL.GetCardsFromWeb(null, new FilterCriteria(group), null);
             // No match throws a plain Exception rather than BLLException, so callers catching only
             // BLLException will not see it.
@@ -705,7 +704,7 @@ namespace IXLEDEX.Customer.Business
                 throw new Exception(string.Format("No matching record(s) found."));
             else
             {
-                VeldeBex.Utilities.BuildTypedDataTable(_dstestcustomerDetails, ds.Tables[0], true);
+                VeldeBex.Utilities.BuildTypedDataTable(customerDetails, ds.Tables[0], true);
             }
             //----------------------Duplicate Data Checker-----------------------
             string RowFilter = "";
@@ -714,7 +713,7 @@ namespace IXLEDEX.Customer.Business
                 DataSet dscheck = new DataSet();
                 // Each web row is looked up locally by CustomerId, one query per row, to mark
                 // customers present in both places.
-                foreach (CustomerWebRow dr in _dstestcustomerDetails.Rows)
+                foreach (CustomerWebRow dr in customerDetails.Rows)
                 {
                     RowFilter = "";
                     RowFilter = "CustomerId ='" + dr.CustomerId + "'";
@@ -726,7 +725,7 @@ namespace IXLEDEX.Customer.Business
                     dscheck.Clear();
                 }
             }
-            return _dstestcustomerDetails;
+            return customerDetails;
         }
         /// <summary>
         /// Same filter rules as SearchCustomers, except that the exact match is on
@@ -750,25 +749,25 @@ namespace IXLEDEX.Customer.Business
             if (string.IsNullOrEmpty(group))
                 group = null;
 
-            CustomerWebDataTable _dstestcustomerDetails = new CustomerWebDataTable();
+            CustomerWebDataTable customerDetails = new CustomerWebDataTable();
             DataSet ds = _DAL.GetCardsFromWeb(null, new FilterCriteria(group), null);
             if (ds.Tables[0].Rows.Count == 0)
                 throw new Exception(string.Format("No matching record(s) found."));
             else
             {
-                VeldeBex.Utilities.BuildTypedDataTable(_dstestcustomerDetails, ds.Tables[0], true);
+                VeldeBex.Utilities.BuildTypedDataTable(customerDetails, ds.Tables[0], true);
             }
 
             string RowFilter = "";
             if (ds.Tables[0].Rows.Count > 0)
             {
-                foreach (CustomerWebRow dr in _dstestcustomerDetails.Rows)
+                foreach (CustomerWebRow dr in customerDetails.Rows)
                 {
                     dr.Location = "Web";
                 }
 
             }
-            return _dstestcustomerDetails;
+            return customerDetails;
         }
         public CustomerWebDataTable SearchEMREnabledCustomers(string name, string mobile, string membershipNo)
         {
@@ -1119,8 +1118,7 @@ namespace IXLEDEX.Customer.Business
 
         protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
         {
-            DataSet retValue = _DAL.GetCustomer(columns, criteria, sortOrder);
-            return retValue;
+            return _DAL.GetCustomer(columns, criteria, sortOrder);
         }
 
         /// <summary>

@@ -1271,7 +1271,7 @@ namespace IXLEDEX.GoodReturn.Business
                 {
                     foreach (DataRow dr in dstAdvice.Tables[0].Rows)
                     {
-                        String soruce = DBValueToCLRConverter.ToString(dr["Source"], "");
+                        String source = DBValueToCLRConverter.ToString(dr["Source"], "");
                         String gstComponent = null;
                         Decimal chargeApplicableOnAmount = 0;
                         String placeHolderChargeSign = string.Empty;
@@ -2246,7 +2246,7 @@ namespace IXLEDEX.GoodReturn.Business
             //Generate a pseudo doc number
             if (IsNew)
                 DocNo = _docNumberGenerator.GeneratePseudoNumber();
-            String TradeGroupIdString = DBValueToCLRConverter.ToString((Int32)TradeGroupId, "");
+            String TradeGroupIdString = DBValueToCLRConverter.ToString(TradeGroupId, "");
 
             String replenishmentSourceGSTIN = string.Empty;
             String replenishmentSourceGSTStateCode = string.Empty;

@@ -14,7 +14,7 @@ namespace MobiKwik
         {
             StringBuilder stringBuilder = new StringBuilder(bytes.Length * 2);
             foreach (byte b in bytes)
-                stringBuilder.AppendFormat("{0:x2}", (object)b);
+                stringBuilder.AppendFormat("{0:x2}", b);
             return stringBuilder.ToString();
         }
 
@@ -24,12 +24,11 @@ namespace MobiKwik
         /// </summary>
         public static string calculateChecksum(string secretkey, string allparamvalues)
         {
-            byte[] bytes1 = Encoding.UTF8.GetBytes(allparamvalues);
-            byte[] bytes2 = Encoding.UTF8.GetBytes(secretkey);
-            HMACSHA256 hmacshA256 = new HMACSHA256(bytes2);
-            byte[] hash = hmacshA256.ComputeHash(bytes1);
-            string str = ChecksumCalculator.toHex(hash);
-            return str;
+            byte[] paramBytes = Encoding.UTF8.GetBytes(allparamvalues);
+            byte[] keyBytes = Encoding.UTF8.GetBytes(secretkey);
+            HMACSHA256 hmac = new HMACSHA256(keyBytes);
+            byte[] hash = hmac.ComputeHash(paramBytes);
+            return ChecksumCalculator.toHex(hash);
         }
 
         public static bool verifyChecksum(
@@ -37,14 +36,14 @@ namespace MobiKwik
           string allParamVauleExceptChecksum,
           string checksumReceived)
         {
-            byte[] bytes1 = Encoding.UTF8.GetBytes(allParamVauleExceptChecksum);
-            byte[] bytes2 = Encoding.UTF8.GetBytes(secretKey);
-            HMACSHA256 hmacshA256 = new HMACSHA256(bytes2);
-            byte[] hash = hmacshA256.ComputeHash(bytes1);
-            string val2 = ChecksumCalculator.toHex(hash);
+            byte[] paramBytes = Encoding.UTF8.GetBytes(allParamVauleExceptChecksum);
+            byte[] keyBytes = Encoding.UTF8.GetBytes(secretKey);
+            HMACSHA256 hmac = new HMACSHA256(keyBytes);
+            byte[] hash = hmac.ComputeHash(paramBytes);
+            string checksumCalculated = ChecksumCalculator.toHex(hash);
             // The comparison is ordinal and case-sensitive, so an uppercase hex checksum from the
             // other side fails; a null checksumReceived throws.
-            if (checksumReceived.Equals(val2))
+            if (checksumReceived.Equals(checksumCalculated))
             {
                 return true;
             }

@@ -120,8 +120,8 @@ namespace IXLEDEX.GiftVoucher.DataAccess.SQL
         /// <returns>Decimal</returns>
         public decimal GetBelroZaAmtDay(string customerId, System.DateTime billDate)
         {
-            decimal dashBal;
-            dashBal = 0;
+            decimal dayAmt;
+            dayAmt = 0;
 
             SqlDatabase db = new SqlDatabase(AppContext.ConnectionString);
             // The date is written into the query as yyyy-MM-dd, so the day compared does not
@@ -146,8 +146,8 @@ namespace IXLEDEX.GiftVoucher.DataAccess.SQL
             // else branch only guards against an empty table.
             if (ds.Tables[0].Rows.Count > 0)
             {
-                dashBal = System.Convert.ToDecimal(ds.Tables[0].Rows[0]["sumofbaseamountofposbillmop"]);
-                return dashBal;
+                dayAmt = System.Convert.ToDecimal(ds.Tables[0].Rows[0]["sumofbaseamountofposbillmop"]);
+                return dayAmt;
             }
             else
                 return 0;
@@ -759,10 +759,10 @@ namespace IXLEDEX.GiftVoucher.DataAccess.SQL
             DataSet dsCN = GetCreditNotes(null, new FilterCriteria("POSBillCNId = " + POSBillCNId), null);
             if (dsCN.Tables[0].Rows.Count > 0)
             {
-                int isDowloaded = DBValueToCLRConverter.ToInt(dsCN.Tables[0].Rows[0]["IsDownloaded"], 0);
+                int isDownloaded = DBValueToCLRConverter.ToInt(dsCN.Tables[0].Rows[0]["IsDownloaded"], 0);
                 // Downloaded notes have only the adjustment row written. Their POSBillCN row is
                 // left unchanged here.
-                if (isDowloaded == 0)
+                if (isDownloaded == 0)
                 {
                     query = "spPOSBillCNUpd";
                     dbCommand = POSDB.GetStoredProcCommand(query);
