@@ -274,8 +274,8 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
                     return;
                 // A null cell becomes an empty string, so nothing is appended for that row. Each
                 // tag is appended with no separator, so choosing a tag twice adds it twice.
-                string tegName = VeldeBex.DBValueToCLRConverter.ToString(row[0], "");
-                _ui.txtLineBuilder.Text += tegName;
+                string tagName = VeldeBex.DBValueToCLRConverter.ToString(row[0], "");
+                _ui.txtLineBuilder.Text += tagName;
             }
         }
         private void gridView1_DoubleClick(object sender, EventArgs e)
@@ -284,8 +284,8 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
             DataRow row = view.GetFocusedDataRow();
             if (row == null)
                 return;
-            string tegName = VeldeBex.DBValueToCLRConverter.ToString(row[0], "");
-            _ui.txtLineBuilder.Text += tegName;
+            string tagName = VeldeBex.DBValueToCLRConverter.ToString(row[0], "");
+            _ui.txtLineBuilder.Text += tagName;
         }
 
         private void btnSelect_Click(object sender, EventArgs e)
@@ -293,8 +293,8 @@ namespace IXLEDEX.VFDSettings.UI.Presenter
             DataRow row = _ui.gridView1.GetFocusedDataRow();
             if (row == null)
                 return;
-            string tegName = VeldeBex.DBValueToCLRConverter.ToString(row[0], "");
-            _ui.txtLineBuilder.Text += tegName;
+            string tagName = VeldeBex.DBValueToCLRConverter.ToString(row[0], "");
+            _ui.txtLineBuilder.Text += tagName;
         }
 
         private void btnClear_Click(object sender, EventArgs e)
