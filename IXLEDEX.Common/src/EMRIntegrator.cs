@@ -559,13 +559,13 @@ namespace IXLEDEX.Common
                             result.TryGetValue("status", out object status);
                             string Status = Convert.ToString(status);
                             result.TryGetValue("error", out object error);
-                            string errroMessage;
+                            string errorMessage;
                             // The error field of an error body must be an object whose values are
                             // all strings. Otherwise this throws and the inner catch reports the
                             // exception message.
                             var answer = JsonConvert.DeserializeObject<Dictionary<string, string>>(error.ToString());
-                            answer.TryGetValue("errorMessage", out errroMessage);
-                            returnString = errroMessage;
+                            answer.TryGetValue("errorMessage", out errorMessage);
+                            returnString = errorMessage;
                             // The service's errorMessage is preferred. The WebException text is
                             // used only when that message is missing or empty.
                             if (returnString == "" || returnString == null)
@@ -734,10 +734,10 @@ namespace IXLEDEX.Common
                             result.TryGetValue("status", out object status);
                             string Status = Convert.ToString(status);
                             result.TryGetValue("error", out object error);
-                            string errroMessage;
+                            string errorMessage;
                             var answer = JsonConvert.DeserializeObject<Dictionary<string, string>>(error.ToString());
-                            answer.TryGetValue("errorMessage", out errroMessage);
-                            returnString = errroMessage;
+                            answer.TryGetValue("errorMessage", out errorMessage);
+                            returnString = errorMessage;
                             if (returnString == "" || returnString == null)
                                 returnString = wex.Message;
                             Trace("Tordarix POS - Error \n\nCustomer update failed in Third Party due to network connection. Please try after some time. \n Reason: " + returnString);
@@ -918,10 +918,10 @@ namespace IXLEDEX.Common
                             result.TryGetValue("status", out object status);
                             string Status = Convert.ToString(status);
                             result.TryGetValue("error", out object error);
-                            string errroMessage;
+                            string errorMessage;
                             var answer = JsonConvert.DeserializeObject<Dictionary<string, string>>(error.ToString());
-                            answer.TryGetValue("errorMessage", out errroMessage);
-                            returnString = errroMessage;
+                            answer.TryGetValue("errorMessage", out errorMessage);
+                            returnString = errorMessage;
                             if (returnString == "" || returnString == null)
                                 returnString = wex.Message;
                             Trace("Could not reach the server. SearchCstomer failed! \n Reason: " + returnString);
@@ -1161,10 +1161,10 @@ namespace IXLEDEX.Common
                             result.TryGetValue("status", out object status);
                             string Status = Convert.ToString(status);
                             result.TryGetValue("error", out object error);
-                            string errroMessage;
+                            string errorMessage;
                             var answer = JsonConvert.DeserializeObject<Dictionary<string, string>>(error.ToString());
-                            answer.TryGetValue("errorMessage", out errroMessage);
-                            returnString = errroMessage;
+                            answer.TryGetValue("errorMessage", out errorMessage);
+                            returnString = errorMessage;
                             // The service's errorMessage is preferred. The WebException text is
                             // used only when that message is missing or empty.
                             if (returnString == "" || returnString == null)
@@ -1348,10 +1348,10 @@ namespace IXLEDEX.Common
                             result.TryGetValue("status", out object status);
                             string Status = Convert.ToString(status);
                             result.TryGetValue("error", out object error);
-                            string errroMessage;
+                            string errorMessage;
                             var answer = JsonConvert.DeserializeObject<Dictionary<string, string>>(error.ToString());
-                            answer.TryGetValue("errorMessage", out errroMessage);
-                            returnString = errroMessage;
+                            answer.TryGetValue("errorMessage", out errorMessage);
+                            returnString = errorMessage;
                             if (returnString == "" || returnString == null)
                                 returnString = wex.Message;
                             Trace("Could not reach the server. GetCouponRedemptionURL failed! \n Reason: " + returnString);
@@ -1565,13 +1565,13 @@ namespace IXLEDEX.Common
                             result.TryGetValue("status", out object status);
                             string Status = Convert.ToString(status);
                             result.TryGetValue("error", out object error);
-                            string errroMessage;
+                            string errorMessage;
                             // The error field of an error body must be an object whose values are
                             // all strings. Otherwise this throws and the inner catch reports the
                             // exception message.
                             var answer = JsonConvert.DeserializeObject<Dictionary<string, string>>(error.ToString());
-                            answer.TryGetValue("errorMessage", out errroMessage);
-                            returnString = errroMessage;
+                            answer.TryGetValue("errorMessage", out errorMessage);
+                            returnString = errorMessage;
                             if (returnString == "" || returnString == null)
                                 returnString = wex.Message;
                             if (returnString == "" || returnString == null)
@@ -1711,10 +1711,10 @@ namespace IXLEDEX.Common
                             result.TryGetValue("status", out object status);
                             string Status = Convert.ToString(status);
                             result.TryGetValue("error", out object error);
-                            string errroMessage;
+                            string errorMessage;
                             var answer = JsonConvert.DeserializeObject<Dictionary<string, string>>(error.ToString());
-                            answer.TryGetValue("errorMessage", out errroMessage);
-                            returnString = errroMessage;
+                            answer.TryGetValue("errorMessage", out errorMessage);
+                            returnString = errorMessage;
                             if (returnString == "" || returnString == null)
                                 returnString = wex.Message;
                             Trace("Could not reach the server. ClearCouponRedemption failed! \n Reason: " + returnString);
@@ -1912,10 +1912,10 @@ namespace IXLEDEX.Common
                             result.TryGetValue("status", out object status);
                             string Status = Convert.ToString(status);
                             result.TryGetValue("error", out object error);
-                            string errroMessage;
+                            string errorMessage;
                             var answer = JsonConvert.DeserializeObject<Dictionary<string, string>>(error.ToString());
-                            answer.TryGetValue("errorMessage", out errroMessage);
-                            returnString = errroMessage;
+                            answer.TryGetValue("errorMessage", out errorMessage);
+                            returnString = errorMessage;
                             if (returnString == "" || returnString == null)
                                 returnString = wex.Message;
                             Trace("Tordarix POS - Error \n\nPoints could not be accrued. Server connection could not be established due to the following Reason:" + returnString);
