@@ -632,17 +632,17 @@ namespace IXLEDEX.Packet.Business
 			reason = "";
             bool allow = true;
 
-			int? temp = null;
+			int? grtDocId = null;
 			string voidStatus = "";
 
 			DataSet ds = _DAL.GetPacketDocuments(null, new FilterCriteria("PacketId = " + PacketDocId), null);
 			if (ds.Tables[0].Rows.Count > 0)
 			{
-				temp = DBValueToCLRConverter.ToNullableInt(ds.Tables[0].Rows[0]["GRTDocId"]);
+				grtDocId = DBValueToCLRConverter.ToNullableInt(ds.Tables[0].Rows[0]["GRTDocId"]);
 				voidStatus = DBValueToCLRConverter.ToString(ds.Tables[0].Rows[0]["Status"], "");
 			}
 
-			if (temp != null)
+			if (grtDocId != null)
 			{
 				reason = AppContext.ResourceManager.GetString("Packet_Delete_Check");
                 return false;
