@@ -1153,8 +1153,7 @@ namespace IXLEDEX.Packet.Business
 
         protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
         {
-            DataSet ds = _DAL.GetPacketDocuments(columns, criteria, sortOrder);
-            return ds;
+            return _DAL.GetPacketDocuments(columns, criteria, sortOrder);
         }
 
         protected override void Delete_Data(FilterCriteria criteria)
@@ -1499,8 +1498,7 @@ namespace IXLEDEX.Packet.Business
                 return 0;
             else
             {
-                decimal qty = DBValueToCLRConverter.ToDecimal(_packetItems.Compute("Sum(Qty)", "Barcode = '" + barCode + "'"), 0.00m);
-                return qty;
+                return DBValueToCLRConverter.ToDecimal(_packetItems.Compute("Sum(Qty)", "Barcode = '" + barCode + "'"), 0.00m);
             }
           
         }
@@ -1513,8 +1511,7 @@ namespace IXLEDEX.Packet.Business
                 return 0;
             else
             {
-                decimal qty = DBValueToCLRConverter.ToDecimal(_packetItems.Compute("Sum(Qty)", "ItemId = '" + itemId + "'"), 0.00m);
-                return qty;
+                return DBValueToCLRConverter.ToDecimal(_packetItems.Compute("Sum(Qty)", "ItemId = '" + itemId + "'"), 0.00m);
             }
 
         }

@@ -332,20 +332,17 @@ namespace IXLEDEX.SharedUI.ItemImageReader
                 {
                     // Image.FromFile keeps the file locked until the image is disposed, so the
                     // caller owns disposal.
-                    Image original = Image.FromFile(thumb_fqn);
-                    return original;
+                    return Image.FromFile(thumb_fqn);
                 }
                 else
                 {
                     //this is used for image preview
-                    Image newImg = Image.FromFile(thumb_fqn); ;
-                    return newImg;
+                    return Image.FromFile(thumb_fqn);
                 }
             }
             else
             {
-                Image noImg = null;
-                return noImg;
+                return null;
             }
         }
     }

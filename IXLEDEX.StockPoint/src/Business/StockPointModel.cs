@@ -266,8 +266,7 @@ namespace IXLEDEX.StockPoint.Business
 
 		protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
 		{
-			DataSet dsStockPoint = _DAL.GetStockPoint(columns, criteria, sortOrder);
-			return dsStockPoint;
+			return _DAL.GetStockPoint(columns, criteria, sortOrder);
 		}
 
 		protected override void Delete_Data(FilterCriteria criteria)

@@ -190,8 +190,7 @@ namespace VeldeBex.Security.DataAccess.SQL
 
 		public DataSet GetSitesTaggedToLocalPolicy(int localPolicyId)
 		{
-			DataSet ds = new DataSet();
-			return ds;
+			return new DataSet();
 		}
 
 		public DataSet GetMyStore(ColumnList columnsToFetch, FilterCriteria criteria, SortOrder order)
