@@ -120,7 +120,6 @@ namespace IXLEDEX.TextReports.POSReports.POSInvoiceReport
                 // Sum over an empty item table yields DBNull, and the cast then throws, so at
                 // least one item row is required.
                 decimal totalQty = (decimal)ReportData.Tables[ReportData.v_POSBillItemPrint.TableName].Compute("Sum(Qty)", "");
-                decimal totalWQty = (decimal)ReportData.Tables[ReportData.v_POSBillItemPrint.TableName].Compute("Sum(Qty)", "");
                 // The 14-character label plus 7 puts the total quantity's last digit in column 21,
                 // under the Qty column.
                 WriteField("Total:        ", false);

@@ -141,8 +141,6 @@ namespace IXLEDEX.TextReports.POSReports.POSInvoiceReport
                 // the cast to Decimal throws.
                 Decimal TotalQty = (Decimal)ReportData.Tables[ReportData.v_POSBillItemPrint.TableName].Compute("Sum(Qty)", "");
 
-                Decimal TotalPrice = (Decimal)ReportData.Tables[ReportData.v_POSBillItemPrint.TableName].Compute("Sum(Qty)", "");
-
                 // The 14-character label plus 7 + 1 + 18 makes 40.
                 WriteField("Total:        ", false);
                 WritePaddedField(TotalQty.ToString("#.000"), 7, TextAlignments.Right, false);
