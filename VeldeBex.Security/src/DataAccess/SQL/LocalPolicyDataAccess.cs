@@ -24,7 +24,7 @@ namespace VeldeBex.Security.DataAccess.SQL
 			DataSet ds = null;
 
 			
-			ds = (DataSet)this.GetDataSet("v_LocalPolicy", columnsToFetch, criteria, sortOrder);
+			ds = this.GetDataSet("v_LocalPolicy", columnsToFetch, criteria, sortOrder);
 			
 			
 			return ds;
@@ -39,7 +39,7 @@ namespace VeldeBex.Security.DataAccess.SQL
 			DataSet ds = null;
 
 			SortOrder sortOrderX = new SortOrder("GroupDisplayOrder","DisplayOrder");
-			ds = (DataSet)this.GetDataSet("v_MDMasterPolicy", columnsToFetch, criteria, sortOrderX);
+			ds = this.GetDataSet("v_MDMasterPolicy", columnsToFetch, criteria, sortOrderX);
 
 			return ds;
 		}
@@ -53,7 +53,7 @@ namespace VeldeBex.Security.DataAccess.SQL
 			DataSet ds = null;
 
 			SortOrder sortOrder = new SortOrder("GroupDisplayOrder","DisplayOrder");
-			ds = (DataSet)this.GetDataSet("v_LocalPolicyDetails", columnsToFetch, 
+			ds = this.GetDataSet("v_LocalPolicyDetails", columnsToFetch, 
 				new FilterCriteria("LocalPolicyId = " + localPolicyId + " AND PolicyType = 'U'"), sortOrder);
 			return ds;
 
@@ -67,7 +67,7 @@ namespace VeldeBex.Security.DataAccess.SQL
 			DataSet ds = null;
 
 			SortOrder sortOrder = new SortOrder("GroupDisplayOrder","DisplayOrder");
-			ds = (DataSet)this.GetDataSet("v_LocalPolicyDetails", columnsToFetch, 
+			ds = this.GetDataSet("v_LocalPolicyDetails", columnsToFetch, 
 				new FilterCriteria("LocalPolicyId = " + localPolicyId + " AND PolicyType = 'S'"), sortOrder);
 
 			return ds;
@@ -182,7 +182,7 @@ namespace VeldeBex.Security.DataAccess.SQL
 		/// </summary>
 		public DataSet GetRolesInPolicy(int localPolicyId)
 		{
-			DataSet ds = (DataSet)this.GetDataSet("v_Role", null, 
+			DataSet ds = this.GetDataSet("v_Role", null, 
 				new FilterCriteria("IsExtinct = 0 AND LocalPolicyId = " + localPolicyId), null);
 
 			return ds;
@@ -195,7 +195,7 @@ namespace VeldeBex.Security.DataAccess.SQL
 
 		public DataSet GetMyStore(ColumnList columnsToFetch, FilterCriteria criteria, SortOrder order)
 		{
-			return (DataSet)this.GetDataSet("v_Store", columnsToFetch, criteria, order);
+			return this.GetDataSet("v_Store", columnsToFetch, criteria, order);
 		}
 
 	}

@@ -27,7 +27,7 @@ namespace VeldeBex.Security.DataAccess.SQL
 			DataSet ds = null;
 
 			
-			ds = (DataSet)this.GetDataSet("v_MDMasterPolicy", columnsToFetch, criteria, sortOrder);
+			ds = this.GetDataSet("v_MDMasterPolicy", columnsToFetch, criteria, sortOrder);
 			
 			
 			return ds;
@@ -82,7 +82,7 @@ namespace VeldeBex.Security.DataAccess.SQL
 		{
 			DataSet ds = null;
 
-			ds = (DataSet)this.GetDataSet("v_MDAppSetting", columnsToFetch, criteria, order);
+			ds = this.GetDataSet("v_MDAppSetting", columnsToFetch, criteria, order);
 
 			return ds;
 		}
@@ -112,7 +112,7 @@ namespace VeldeBex.Security.DataAccess.SQL
 
 		public DataSet GetMyStore(ColumnList columnsToFetch, FilterCriteria criteria, SortOrder order)
 		{
-			return (DataSet)this.GetDataSet("v_Store", columnsToFetch, criteria, order);
+			return this.GetDataSet("v_Store", columnsToFetch, criteria, order);
 		}
 	}
 }
