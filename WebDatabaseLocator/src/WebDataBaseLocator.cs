@@ -265,15 +265,15 @@ namespace VeldeBex
 
             string strSql = "INSERT INTO WebDBConfiguration (Hostname, [Database],Username,Password, Port, EffectiveDate) Values(@Hostname, @Database, @Username, @Password, @Port, @EffectiveDate)";
             SqlCommand Cmd = new SqlCommand(strSql, connPOS);
-            Cmd.Parameters.AddWithValue("@Hostname", (object)server ?? string.Empty);
-            Cmd.Parameters.AddWithValue("@Database", (object)database ?? string.Empty);
-            Cmd.Parameters.AddWithValue("@Username", (object)userName ?? string.Empty);
-            Cmd.Parameters.AddWithValue("@Password", (object)password ?? string.Empty);
+            Cmd.Parameters.AddWithValue("@Hostname", server ?? string.Empty);
+            Cmd.Parameters.AddWithValue("@Database", database ?? string.Empty);
+            Cmd.Parameters.AddWithValue("@Username", userName ?? string.Empty);
+            Cmd.Parameters.AddWithValue("@Password", password ?? string.Empty);
             // _port and _effectiveDate come from the last file loaded in this dialog. If no file
             // was loaded, the port is 0 (the int default) and the effective date is null, which is
             // stored as an empty string.
             Cmd.Parameters.AddWithValue("@Port", port);
-            Cmd.Parameters.AddWithValue("@EffectiveDate", (object)effectiveDate ?? string.Empty);
+            Cmd.Parameters.AddWithValue("@EffectiveDate", effectiveDate ?? string.Empty);
             Cmd.ExecuteNonQuery();
             updateSuccessful = true;
         }
