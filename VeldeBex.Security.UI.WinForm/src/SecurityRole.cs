@@ -196,7 +196,7 @@ namespace VeldeBex.Security.UI.WinForm
 
             // Tree lines and expand symbols are drawn in the name column, since the column before
             // it holds the checkbox.
-            flxMenu.Tree.Column = (int) flxMenu.Cols["MenuName"].Index;
+            flxMenu.Tree.Column = flxMenu.Cols["MenuName"].Index;
             flxMenu.Tree.Style = (C1.Win.C1FlexGrid.TreeStyleFlags)((int)TreeStyleFlags.Symbols + (int)TreeStyleFlags.Lines);
 
             // This copies the operations grid's visual style so both grids look the same.

@@ -887,7 +887,7 @@ namespace VeldeBex.Security.Business
         {
             // The DataVersion read at load time is passed back with the data. For a new object the
             // id returned by the save becomes Id, and listeners are told about the change.
-            int localPolicyIdFromSave = _DAL.Save(Id, Name, Remarks, (DataTable)SelectedUserSettings, (DataTable)SelectedSystemSettings, CreatorId, CreatedOn, ModifierId, ModifiedOn, _timestamp);
+            int localPolicyIdFromSave = _DAL.Save(Id, Name, Remarks, SelectedUserSettings, SelectedSystemSettings, CreatorId, CreatedOn, ModifierId, ModifiedOn, _timestamp);
             if (this.IsNew)
             {
                 this._id = localPolicyIdFromSave;

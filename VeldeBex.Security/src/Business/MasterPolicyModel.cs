@@ -528,7 +528,7 @@ namespace VeldeBex.Security.Business
 				// update the policy driven app settings from the changed system settings
 				foreach (DataRow dRow in systemSettingsChanges)
 				{
-					MasterPolicyCollections.Setting setting = (MasterPolicyCollections.Setting)(object)dRow;
+					MasterPolicyCollections.Setting setting = (MasterPolicyCollections.Setting)dRow;
 					policySettingCode = setting.PolicySettingCode;
 
 					DataRow[] settings = dsAppSettings.Tables[0].Select("AppSettingShortCode = '" + policySettingCode + "'");
