@@ -67,7 +67,7 @@ namespace CustomTypeRegistrar
 
                 // Copies the untyped result into the typed CUSTOMTYPE table whose columns the
                 // grid's field names are bound to.
-                Utilities.BuildTypedDataTable((DataTable)sqlDt, dsCustomType.Tables[0], false);
+                Utilities.BuildTypedDataTable(sqlDt, dsCustomType.Tables[0], false);
 
                 gridCustomType.DataSource = sqlDt;
             }

@@ -84,7 +84,7 @@ namespace IXLEDEX.Packet.UI
             WindowsHelper.ClearDataBinding( this );
 
             // The empty data member binds the grid directly to the item list itself.
-            flexItems.SetDataBinding((object)_pmodel.PacketItems, "");
+            flexItems.SetDataBinding(_pmodel.PacketItems, "");
 
             WindowsHelper.AddDataBinding( this.txtId, _pmodel, "Text", "PacketDocId" );
             WindowsHelper.AddDataBinding( this.txtDocNo, _pmodel, "Text", "PacketNo" );

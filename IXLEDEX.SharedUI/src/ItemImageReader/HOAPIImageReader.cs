@@ -373,7 +373,7 @@ namespace IXLEDEX.SharedUI.ItemImageReader
                 // Two levels down usually gives the underlying network error (AggregateException,
                 // then HttpRequestException, then WebException). Otherwise the whole exception is
                 // shown.
-                object errorDetail = ex.InnerException?.InnerException ?? (object)ex;
+                object errorDetail = ex.InnerException?.InnerException ?? ex;
                 WindowsHelper.ShowMessage("An Error Occurred : " + errorDetail, System.Windows.Forms.MessageBoxIcon.Error);
                 Logger.LogToFile("An Error Occurred : " + errorDetail);
             }

@@ -725,11 +725,11 @@ namespace IXLEDEX.SharedUI.Presenter
                         }
                         else
                         {
-                            DataColumn[] colsArray = ((DataTable)dtblLookUp).Columns.Cast<DataColumn>().ToArray();
+                            DataColumn[] colsArray = dtblLookUp.Columns.Cast<DataColumn>().ToArray();
                             // The default is searched for in every column, but only the first
                             // column is added as items, so a default matching only another column
                             // is neither added nor listed.
-                            bool defaultValueexist = ((DataTable)dtblLookUp).AsEnumerable()
+                            bool defaultValueexist = dtblLookUp.AsEnumerable()
                                 .Any(row => colsArray.Any(col => row[col].ToString() == defaultStringValue));
                             if (defaultValueexist == false)
                             {

@@ -19,7 +19,7 @@ namespace IXLEDEX.StockPoint.Business.Validators
         /// Parameterless default constructor 
         /// </summary>
 		public StockPointNameUnique()
-            : this((string)null)
+            : this(null)
         {
 		}             
                 
