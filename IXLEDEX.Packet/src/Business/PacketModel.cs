@@ -632,17 +632,17 @@ namespace IXLEDEX.Packet.Business
 			reason = "";
             bool allow = true;
 
-			int? temp = null;
+			int? grtDocId = null;
 			string voidStatus = "";
 
 			DataSet ds = _DAL.GetPacketDocuments(null, new FilterCriteria("PacketId = " + PacketDocId), null);
 			if (ds.Tables[0].Rows.Count > 0)
 			{
-				temp = DBValueToCLRConverter.ToNullableInt(ds.Tables[0].Rows[0]["GRTDocId"]);
+				grtDocId = DBValueToCLRConverter.ToNullableInt(ds.Tables[0].Rows[0]["GRTDocId"]);
 				voidStatus = DBValueToCLRConverter.ToString(ds.Tables[0].Rows[0]["Status"], "");
 			}
 
-			if (temp != null)
+			if (grtDocId != null)
 			{
 				reason = AppContext.ResourceManager.GetString("Packet_Delete_Check");
                 return false;
@@ -1153,8 +1153,7 @@ namespace IXLEDEX.Packet.Business
 
         protected override DataSet Get_List(ColumnList columns, FilterCriteria criteria, SortOrder sortOrder)
         {
-            DataSet ds = _DAL.GetPacketDocuments(columns, criteria, sortOrder);
-            return ds;
+            return _DAL.GetPacketDocuments(columns, criteria, sortOrder);
         }
 
         protected override void Delete_Data(FilterCriteria criteria)
@@ -1499,8 +1498,7 @@ namespace IXLEDEX.Packet.Business
                 return 0;
             else
             {
-                decimal qty = DBValueToCLRConverter.ToDecimal(_packetItems.Compute("Sum(Qty)", "Barcode = '" + barCode + "'"), 0.00m);
-                return qty;
+                return DBValueToCLRConverter.ToDecimal(_packetItems.Compute("Sum(Qty)", "Barcode = '" + barCode + "'"), 0.00m);
             }
           
         }
@@ -1513,8 +1511,7 @@ namespace IXLEDEX.Packet.Business
                 return 0;
             else
             {
-                decimal qty = DBValueToCLRConverter.ToDecimal(_packetItems.Compute("Sum(Qty)", "ItemId = '" + itemId + "'"), 0.00m);
-                return qty;
+                return DBValueToCLRConverter.ToDecimal(_packetItems.Compute("Sum(Qty)", "ItemId = '" + itemId + "'"), 0.00m);
             }
 
         }
