@@ -129,8 +129,8 @@ namespace IXLEDEX.POSOrder.UI.Presentation
 			// Re-reads only the order whose id is held in _selectedPOSOrderId and merges it into
 			// the list, so the grid shows the saved values without reloading every row.
 			FilterCriteria criteria = new FilterCriteria("POSOrderId = " + _selectedPOSOrderId);
-			DataSet tblNewCustomer = _POSOrder.GetList(listConfig.Columns, criteria, null);
-			_POSOrderList.Tables[0].Merge(tblNewCustomer.Tables[0]);
+			DataSet posOrder = _POSOrder.GetList(listConfig.Columns, criteria, null);
+			_POSOrderList.Tables[0].Merge(posOrder.Tables[0]);
 			
 			viewPresenter.Dispose();
 
@@ -155,8 +155,8 @@ namespace IXLEDEX.POSOrder.UI.Presentation
 			frm.Dispose();
 
 			FilterCriteria criteria = new FilterCriteria("POSOrderId = " + _selectedPOSOrderId);
-			DataSet tblNewCustomer = _POSOrder.GetList(listConfig.Columns, criteria, null);
-			_POSOrderList.Tables[0].Merge(tblNewCustomer.Tables[0]);
+			DataSet posOrder = _POSOrder.GetList(listConfig.Columns, criteria, null);
+			_POSOrderList.Tables[0].Merge(posOrder.Tables[0]);
 			
 			viewPresenter.Dispose();
 			viewPresenter = null;	
