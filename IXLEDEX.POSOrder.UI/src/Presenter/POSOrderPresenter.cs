@@ -1281,16 +1281,16 @@ namespace IXLEDEX.POSOrder.UI.Presenter
         {
             try
             {
-                DataRow view = currentGrid.GetFocusedDataRow();
-                if (view == null) return;
+                DataRow itemRow = currentGrid.GetFocusedDataRow();
+                if (itemRow == null) return;
 
                 //Items without a multi-price action are skipped
-                if (DBValueToCLRConverter.ToString(view["MultiPriceActionInPOS"], "") == "N")
+                if (DBValueToCLRConverter.ToString(itemRow["MultiPriceActionInPOS"], "") == "N")
                     return;
 
                 decimal mrp = 0;
                 decimal rsp = 0;
-                string itemName = DBValueToCLRConverter.ToString(view["ItemName"], "");
+                string itemName = DBValueToCLRConverter.ToString(itemRow["ItemName"], "");
 
                 DataTable itemMultiPrice = new DataTable();
                 decimal? taxAmount;
@@ -1298,7 +1298,7 @@ namespace IXLEDEX.POSOrder.UI.Presenter
                 int allow = 0;
 
                 allow = Convert.ToInt32(PolicySettingReader.Read("AllowPriceOverwrite"));
-                string barcode = DBValueToCLRConverter.ToString(view["BARCODE"], "");
+                string barcode = DBValueToCLRConverter.ToString(itemRow["BARCODE"], "");
                 ItemInfo itemInfo = ItemInfo.Get(barcode, true);
 
                 // Rate editing is switched on here only when the item allows price change in POS.
