@@ -1509,13 +1509,13 @@ namespace IXLEDEX.GoodReturn.Business
                             String barCode = DBValueToCLRConverter.ToString(dr["BarCode"], "");
                             Decimal quantity = DBValueToCLRConverter.ToDecimal(dr["Qty"], new Decimal(0, 0, 0, false, 2));
 
-                            Int32 GRTDocId = DBValueToCLRConverter.ToInt(dstPacket.Tables[0].Rows[0]["PacketDocId"], 0);
+                            Int32 packetDocId = DBValueToCLRConverter.ToInt(dstPacket.Tables[0].Rows[0]["PacketDocId"], 0);
                             String packetNumber = DBValueToCLRConverter.ToString(dstPacket.Tables[0].Rows[0]["PacketNo"], "");
                             DateTime packetDate = DBValueToCLRConverter.ToDateTime(dstPacket.Tables[0].Rows[0]["PacketDate"], DateTime.Now);
                             Int32 packetItemId = DBValueToCLRConverter.ToInt(dr["PacketItemId"], 0);
                             Int32? gRTAdviceItemId = DBValueToCLRConverter.ToNullableInt(dr["GRTAdviceItemId"]);
 
-                            AddItem(barCode, quantity, GRTDocId, packetNumber, packetItemId, packetDate, gRTAdviceItemId);
+                            AddItem(barCode, quantity, packetDocId, packetNumber, packetItemId, packetDate, gRTAdviceItemId);
                         }
                     }
                     catch (Exception ex)
