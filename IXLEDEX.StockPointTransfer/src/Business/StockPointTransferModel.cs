@@ -329,13 +329,13 @@ namespace IXLEDEX.StockPointTransfer.Business
             int threshold = Convert.ToInt32(PolicySettingReader.Read("PendingSettlementThreshold"));
 
             string stlmFilterString = "Status = 'S'";
-            DataSet dsResultUnstld = _DAL.GetSettlementData(new ColumnList(new string[] { "MAX(StlmFor) as StlmFor" }), new FilterCriteria(stlmFilterString), null);
+            DataSet dstMaxSettDate = _DAL.GetSettlementData(new ColumnList(new string[] { "MAX(StlmFor) as StlmFor" }), new FilterCriteria(stlmFilterString), null);
             // With no settled day recorded, the gap is counted from the store's operation start
             // date.
-            if (dsResultUnstld.Tables[0].Rows[0]["StlmFor"] == DBNull.Value)
+            if (dstMaxSettDate.Tables[0].Rows[0]["StlmFor"] == DBNull.Value)
                 dateDiff = curDate - _myStore.OperationStartDate;
             else
-                dateDiff = curDate - DBValueToCLRConverter.ToDateTime(dsResultUnstld.Tables[0].Rows[0]["StlmFor"], curDate);
+                dateDiff = curDate - DBValueToCLRConverter.ToDateTime(dstMaxSettDate.Tables[0].Rows[0]["StlmFor"], curDate);
 
             // This returns false when the gap is over the threshold, so true means posting is
             // still within limits. For example, a threshold of 3 and a last settlement 5 days ago
