@@ -1486,11 +1486,11 @@ namespace IXLEDEX.Common
                     Trace("Response string to clear the points : " + httpResponse);
                     var result = JsonConvert.DeserializeObject<Dictionary<object, object>>(httpResponse);
                     result.TryGetValue("status", out object status);
-                    result.TryGetValue("data", out object error);
+                    result.TryGetValue("data", out object dataValue);
                     string Status = Convert.ToString(status);
                     // Reads the data field of the reply. data is not used in the rest of the
                     // method.
-                    string data = Convert.ToString(error);
+                    string data = Convert.ToString(dataValue);
                     Trace("status: " + Status);
                     switch (Status)
                     {
@@ -1526,10 +1526,10 @@ namespace IXLEDEX.Common
                             Trace("TP Loyalty Partner - Error \n\nCustomer creation process is unavailable for the Third Party. ");
                             break;
                         default:
-                            result.TryGetValue("error", out object error13);
-                            if (error13 != null)
+                            result.TryGetValue("error", out object error);
+                            if (error != null)
                             {
-                                string error2 = Convert.ToString(error13);
+                                string error2 = Convert.ToString(error);
                                 var ans2 = JsonConvert.DeserializeObject<Dictionary<object, object>>(error2);
                                 ans2.TryGetValue("errorCode", out object errorCode);
                                 string errorCode2 = Convert.ToString(errorCode);
