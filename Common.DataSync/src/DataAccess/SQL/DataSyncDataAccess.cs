@@ -1727,7 +1727,7 @@ namespace Common.DataSync.DataAccess.SQL
 
 
             Dictionary<int, int> dxSendToWebDxIdMap = new Dictionary<int, int>();
-            Dictionary<int, byte[]> sentDataToWebDxIdMap = new Dictionary<int, byte[]>();
+            Dictionary<int, byte[]> dxSendToDataMap = new Dictionary<int, byte[]>();
             DateTime Now = VeldeBex.AppContext.CurrentDate;
 
             DataSet dstSiteInfo = GetBasePeer();
@@ -1767,7 +1767,7 @@ namespace Common.DataSync.DataAccess.SQL
                     sentDxId = VeldeBex.DBValueToCLRConverter.ToInt(drSend["DXSendId"], 0);
                     _logger.Log(LogCategory.Debug, string.Format("DataSyncDataAccess: Getting binary data to send from DXSendData, DXSendId = {0}...", sentDxId), true);
                     byteArrayToSend = GetBinaryDataFromDXSend(sentDxId);
-                    sentDataToWebDxIdMap.Add(sentDxId, byteArrayToSend);
+                    dxSendToDataMap.Add(sentDxId, byteArrayToSend);
                     _logger.Log(LogCategory.Info, String.Format("DataSyncDataAccess: Bynary data added in the dictionary for DxSendId {0}. Bynary data length is {1}.", sentDxId, byteArrayToSend.Length), true);
                 }
                 #endregion
@@ -1796,7 +1796,7 @@ namespace Common.DataSync.DataAccess.SQL
                                 dxEvents = VeldeBex.DBValueToCLRConverter.ToString(drSend["DxEvents"], "");
 
                                 _logger.Log(LogCategory.Info, String.Format("DataSyncDataAccess: Transferring data to web (DXSendId = {0}) for receiver {1}, bytes to send {2}...", sentDxId, destinationCUID, sentFileSize), true);
-                                byte[] rawData = sentDataToWebDxIdMap[sentDxId];
+                                byte[] rawData = dxSendToDataMap[sentDxId];
                                 // Each package is uploaded on the shared web connection, and cp is
                                 // still the empty string at this point. The new web id is recorded
                                 // per send id for the local update that follows.
