@@ -188,8 +188,8 @@ namespace TORDARIX.Report.Infrastructure
                 string logDir = Path.GetDirectoryName(_filePath);
                 // The full file is renamed with a _PART suffix and a counter shared by the whole
                 // process, e.g. REPORT_..._PART1.log, then _PART2.log after the next rotation.
-                string sequence = Path.GetFileNameWithoutExtension(_filePath) + "_PART" + (_sequence++) + ".log";
-                log.MoveTo(Path.Combine(logDir, sequence));
+                string partFileName = Path.GetFileNameWithoutExtension(_filePath) + "_PART" + (_sequence++) + ".log";
+                log.MoveTo(Path.Combine(logDir, partFileName));
                 // A new name built from the current second can match the file just rotated if both
                 // were created within the same second.
                 _fileName = "REPORT_" + (DateTime.Now.ToString("ddMMMyyyy_HH_mm_ss")) + ".log";
