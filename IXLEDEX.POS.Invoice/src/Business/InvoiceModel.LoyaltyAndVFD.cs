@@ -203,8 +203,8 @@ namespace IXLEDEX.POS.Invoice.Business
                 foreach (DataRow dr in CouponAssortmentDetails.Tables[0].Rows)
                 {
                     //1. Get the assortments defined on the coupon.
-                    string assortmentName = DBValueToCLRConverter.ToString(dr["AssrtId"],"");
-                    itemAssortment = Assortment.Get(assortmentName);
+                    string assortmentId = DBValueToCLRConverter.ToString(dr["AssrtId"],"");
+                    itemAssortment = Assortment.Get(assortmentId);
                    
 
                     // 2. Get the eligible items for coupon discount, based on the criteria in the assortment.
@@ -311,8 +311,8 @@ namespace IXLEDEX.POS.Invoice.Business
                     foreach (DataRow dr in CouponAssortmentDetails.Tables[0].Rows)
                     {
                         //1. Get the assortments defined on the coupon.
-                        string assortmentName = DBValueToCLRConverter.ToString(dr["AssrtId"], "");
-                        itemAssortment = Assortment.Get(assortmentName);
+                        string assortmentId = DBValueToCLRConverter.ToString(dr["AssrtId"], "");
+                        itemAssortment = Assortment.Get(assortmentId);
 
 
                         // 2. Get the eligible items for coupon discount, based on the criteria in the assortment.
