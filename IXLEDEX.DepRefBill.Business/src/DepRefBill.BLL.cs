@@ -554,7 +554,7 @@ namespace IXLEDEX.DepRefBill.Business
                     Dictionary<string, string> vouchersdata1 = null;
                     DataRow[] dr = mopsInfo.Tables[0].Select("MOPType = 'WLT' ");
                     decimal amount = DBValueToCLRConverter.ToDecimal(dr[0]["BaseAmt"], decimal.Zero);
-                    string vouchertype = DBValueToCLRConverter.ToString(dr[0]["MOPShortCode"]);
+                    string mopShortCode = DBValueToCLRConverter.ToString(dr[0]["MOPShortCode"]);
                     string custMob = DBValueToCLRConverter.ToString(dr[0]["WLTMobile"]);
                     // The stored wallet reference is encrypted and must be decrypted before it is
                     // sent.
@@ -566,7 +566,7 @@ namespace IXLEDEX.DepRefBill.Business
                     // with the void below.
                     orderRef = DBValueToCLRConverter.ToString(dataSet.Tables[0].Rows[0]["GUID"]);
 
-                    iWalletmanager.RefundMoney(custMob, amount, orderRef, walletReferenceNum, vouchertype, out response, out responseRef, out issuccess);
+                    iWalletmanager.RefundMoney(custMob, amount, orderRef, walletReferenceNum, mopShortCode, out response, out responseRef, out issuccess);
                     Regex regexresponse = new Regex(@"<statuscode>(.*?)</statuscode>");
                     Match mresponseCode = regexresponse.Match(response);
                     string refundCode = mresponseCode.Groups[1].ToString();
