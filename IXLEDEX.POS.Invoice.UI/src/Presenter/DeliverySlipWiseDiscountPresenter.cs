@@ -220,8 +220,8 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
 		/// </summary>
 		public bool DiscountWhichIsOver(decimal factorOverride, decimal netAmount, string type)
 		{
-			string levelUpdationOn = VeldeBex.Security.Business.PolicySettingReader.Read("MaxDiscountValidationMode") as string;
-			if (levelUpdationOn != null && levelUpdationOn.ToUpper() == "WHICHEVER IS LOWER")
+			string maxDiscValidationMode = VeldeBex.Security.Business.PolicySettingReader.Read("MaxDiscountValidationMode") as string;
+			if (maxDiscValidationMode != null && maxDiscValidationMode.ToUpper() == "WHICHEVER IS LOWER")
 			{
 				decimal? maxDiscountPercent= VeldeBex.Security.Business.PolicySettingReader.Read("MaxAllowableDiscountPercent") as decimal?;
 				decimal? maxDiscountAmt = VeldeBex.Security.Business.PolicySettingReader.Read("MaxAllowableDiscountAmt") as decimal?;
