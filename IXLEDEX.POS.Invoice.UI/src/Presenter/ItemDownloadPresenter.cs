@@ -315,11 +315,11 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
             try
             {
                 // Call GetItem method to download item information by Barcode
-                string respToken = this.GetItemDetails(url, APIKey, barcode, CUID);
+                string itemDetails = this.GetItemDetails(url, APIKey, barcode, CUID);
 
                 // A null reply from GetItemDetails or a missing "result" key makes the next lines
                 // throw, which the catch turns into the error message and null.
-                var response = JsonConvert.DeserializeObject<Dictionary<object, object>>(respToken);
+                var response = JsonConvert.DeserializeObject<Dictionary<object, object>>(itemDetails);
                 object ListResponse = null;
 
                 response.TryGetValue("result", out ListResponse);
