@@ -493,14 +493,14 @@ namespace IXLEDEX.Reporting.Services
             foreach (DataRow PayMode in allPayModes)
             {
                 string mopId = DBValueToCLRConverter.ToString(PayMode["MOPId"], "");
-                string stlmBy = DBValueToCLRConverter.ToString(PayMode["ReceiptPayment"], "");
+                string receiptPayment = DBValueToCLRConverter.ToString(PayMode["ReceiptPayment"], "");
                 DailySummaryData.OtherThanCashCollectionRow[] rows = (DailySummaryData.OtherThanCashCollectionRow[])dtblOtherThenCashSummaryData.Select("MOPId = '" + mopId + "'");
                 rows[0].Particulars = DBValueToCLRConverter.ToString(PayMode["Particulars"], "");
                 rows[0].ForExAmt = DBValueToCLRConverter.ToDecimal(PayMode["ForExAmt"], Decimal.Zero);
                 rows[0].Particulars = DBValueToCLRConverter.ToString(PayMode["Particulars"], "");
                 // Payments are stored as negative amounts and receipts as positive ones, so a
                 // column sum gives the net collection.
-                if (stlmBy == "P")
+                if (receiptPayment == "P")
                     rows[0].Amount = Decimal.MinusOne * DBValueToCLRConverter.ToDecimal(PayMode["Amount"], Decimal.Zero);
                 else
                     rows[0].Amount = DBValueToCLRConverter.ToDecimal(PayMode["Amount"], Decimal.Zero);
@@ -624,7 +624,7 @@ namespace IXLEDEX.Reporting.Services
             foreach (DataRow PayMode in allPayModes)
             {
                 string mopId = DBValueToCLRConverter.ToString(PayMode["MOPId"], "");
-                string stlmBy = DBValueToCLRConverter.ToString(PayMode["ReceiptPayment"], "");
+                string receiptPayment = DBValueToCLRConverter.ToString(PayMode["ReceiptPayment"], "");
                 SettlementSummaryData.OtherThanCashCollectionRow[] rows = (SettlementSummaryData.OtherThanCashCollectionRow[])dtblOtherThenCashSummaryData.Select("MOPId = '" + mopId + "'");
                 // recevedAmt sums the 'P' rows and paidAmt sums the 'R' rows for this MOP. Rows
                 // with a null Amount are excluded, so a MOP with no rows on one side yields null
