@@ -270,9 +270,9 @@ namespace IXLEDEX.PayInPayOut.UI.Presentation
 			if (!Int32.TryParse(e.EventData.ToString(), out payinpayoutId)) return;
 
 			FilterCriteria filter = new FilterCriteria("BelroZaInOutId = " + payinpayoutId);
-			DataSet reloadSession = _PayInPayOut.GetList(listConfig.Columns, filter);
+			DataSet reloadedPayInPayOut = _PayInPayOut.GetList(listConfig.Columns, filter);
 
-				_PayInPayOutList.Tables[0].Merge(reloadSession.Tables[0]);
+				_PayInPayOutList.Tables[0].Merge(reloadedPayInPayOut.Tables[0]);
 
 				if (VeldeBex.AppContext.HasSettings<POSSessionInfo>("SessionInfo"))
 				{
@@ -350,8 +350,8 @@ namespace IXLEDEX.PayInPayOut.UI.Presentation
 			// Reloads the row selected in the list, not the newly added one; new rows arrive
 			// through HandleResetPayInPayOutList.
 			FilterCriteria filter = new FilterCriteria("BelroZaInOutId = " + _selectedPayInPayOutId);
-			DataSet reloadSession = _PayInPayOut.GetList(listConfig.Columns, filter);
-			_PayInPayOutList.Tables[0].Merge(reloadSession.Tables[0]);
+			DataSet reloadedPayInPayOut = _PayInPayOut.GetList(listConfig.Columns, filter);
+			_PayInPayOutList.Tables[0].Merge(reloadedPayInPayOut.Tables[0]);
 			presenter.Dispose();
 			GC.Collect();
 		}
@@ -384,8 +384,8 @@ namespace IXLEDEX.PayInPayOut.UI.Presentation
 				WindowsHelper.UnloadControlFromForm(form, presenter.UI);
 				form.Dispose();
 				FilterCriteria filter = new FilterCriteria("BelroZaInOutId = " + _selectedPayInPayOutId);
-				DataSet reloadSession = _PayInPayOut.GetList(listConfig.Columns, filter);
-				_PayInPayOutList.Tables[0].Merge(reloadSession.Tables[0]);
+				DataSet reloadedPayInPayOut = _PayInPayOut.GetList(listConfig.Columns, filter);
+				_PayInPayOutList.Tables[0].Merge(reloadedPayInPayOut.Tables[0]);
 
 			}
 		}
