@@ -427,10 +427,10 @@ namespace Common.PivotLayout.UI.Presenter
 
                     for (int i = 0; i < _ui.gridViewCriteriaList.RowCount; i++)
                     {
-                        DataRow areaRow = _ui.gridViewCriteriaList.GetDataRow(i);
+                        DataRow criteriaListRow = _ui.gridViewCriteriaList.GetDataRow(i);
                         // Rows are matched by Name, not Id, so if two sets share a name both rows
                         // are selected.
-                        if (object.Equals(areaRow["Name"], criteria["Name"]))
+                        if (object.Equals(criteriaListRow["Name"], criteria["Name"]))
                         {
                             _ui.gridViewCriteriaList.SelectRow(i);
                         }
