@@ -2098,11 +2098,11 @@ namespace Common.PivotLayout.UI.Presenter
         private void SliceRespectedData(DataTable bufferTable, string type, string valueColumn, string[] respectedColumn)
         {
             DataTable respectedDataTable;
-            DataRow[] drRetreivedDivision = this._dsSelectedCriteriaCollection.Tables["CriteriaCollection"].Select("CriteriaType = '" + type + "'");
-            if (drRetreivedDivision.Length > 0)
+            DataRow[] drRetrievedCriteria = this._dsSelectedCriteriaCollection.Tables["CriteriaCollection"].Select("CriteriaType = '" + type + "'");
+            if (drRetrievedCriteria.Length > 0)
             {
                 respectedDataTable = new DataTable();
-                respectedDataTable = drRetreivedDivision.CopyToDataTable();
+                respectedDataTable = drRetrievedCriteria.CopyToDataTable();
                 respectedDataTable.Columns[1].ColumnName = valueColumn;
                 respectedDataTable.Columns.Remove("CriteriaType");
                 respectedDataTable.PrimaryKey = new DataColumn[]
