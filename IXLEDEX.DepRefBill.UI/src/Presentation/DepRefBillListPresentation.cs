@@ -423,30 +423,30 @@ namespace IXLEDEX.DepRefBill.UI.Presentation
                 }
             }
 
-            string exportPath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+            string desktopFolder = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             // Export goes to a fixed folder on the desktop named after the report, e.g.
             // DepositBillReportDesignData; it is created if absent.
-            var desktopPath = exportPath + "\\" + reportName + "DesignData";
+            var exportFolder = desktopFolder + "\\" + reportName + "DesignData";
 
-            if (!Directory.Exists(desktopPath))
-                Directory.CreateDirectory(desktopPath);
+            if (!Directory.Exists(exportFolder))
+                Directory.CreateDirectory(exportFolder);
 
             if (SelectedDepRefBillType == "Deposit")
             {
                 // The layout file keeps its own name and extension, and any earlier copy is
                 // overwritten.
-                var depRepPath = desktopPath + "\\" + Path.GetFileNameWithoutExtension(reportPath) +
+                var depRepPath = exportFolder + "\\" + Path.GetFileNameWithoutExtension(reportPath) +
                                     Path.GetExtension(reportPath);
                 File.Copy(reportPath, depRepPath, true);
             }
             else
             {
-                var refRepPath = desktopPath + "\\" + Path.GetFileNameWithoutExtension(reportPath) +
+                var refRepPath = exportFolder + "\\" + Path.GetFileNameWithoutExtension(reportPath) +
                                     Path.GetExtension(reportPath);
                 File.Copy(reportPath, refRepPath, true);
             }
 
-            var xmlPath = Path.Combine(desktopPath, ds.DataSetName + ".xml");
+            var xmlPath = Path.Combine(exportFolder, ds.DataSetName + ".xml");
             // An earlier XML export of the same data set name is deleted before writing.
             if (File.Exists(xmlPath))
                 File.Delete(xmlPath);
