@@ -60,10 +60,10 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                     // rows still to be checked.
                     for (int i = dxEvent.Data.Tables["GRCAdviceDoc"].Rows.Count - 1; i >= 0; i--)
                     {
-                        DataRow stocktakerow = dxEvent.Data.Tables["GRCAdviceDoc"].Rows[i];
+                        DataRow grcAdviceRow = dxEvent.Data.Tables["GRCAdviceDoc"].Rows[i];
                         //Delete
-                        if (stocktakerow["GRCADVICEDOCID"].ToString() == grcAdviceId)
-                            stocktakerow.Delete();
+                        if (grcAdviceRow["GRCADVICEDOCID"].ToString() == grcAdviceId)
+                            grcAdviceRow.Delete();
                     }
                     // AcceptChanges removes the rows marked deleted, so later loops and row counts
                     // no longer see them.
@@ -74,10 +74,10 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                     Logger.Log(LOG_SEVERITY.DEBUG, string.Format("Deleting from GRCAdviceItem for GRCAdviceDocId: " + grcAdviceId), true);
                     for (int i = dxEvent.Data.Tables["GRCAdviceItem"].Rows.Count - 1; i >= 0; i--)
                     {
-                        DataRow stocktakerow = dxEvent.Data.Tables["GRCAdviceItem"].Rows[i];
+                        DataRow grcAdviceRow = dxEvent.Data.Tables["GRCAdviceItem"].Rows[i];
                         //Delete
-                        if (stocktakerow["GRCADVICEDOCID"].ToString() == grcAdviceId)
-                            stocktakerow.Delete();
+                        if (grcAdviceRow["GRCADVICEDOCID"].ToString() == grcAdviceId)
+                            grcAdviceRow.Delete();
                     }
                     dxEvent.Data.Tables["GRCAdviceItem"].AcceptChanges();
                     Logger.Log(LOG_SEVERITY.DEBUG, string.Format("Deleted."), true);
@@ -86,10 +86,10 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                     Logger.Log(LOG_SEVERITY.DEBUG, string.Format("Deleting from GRCAdviceCharge for GRCAdviceDocId: " + grcAdviceId), true);
                     for (int i = dxEvent.Data.Tables["GRCAdviceCharge"].Rows.Count - 1; i >= 0; i--)
                     {
-                        DataRow stocktakerow = dxEvent.Data.Tables["GRCAdviceCharge"].Rows[i];
+                        DataRow grcAdviceRow = dxEvent.Data.Tables["GRCAdviceCharge"].Rows[i];
                         //Delete
-                        if (stocktakerow["GRCAdviceDocId"].ToString() == grcAdviceId)
-                            stocktakerow.Delete();
+                        if (grcAdviceRow["GRCAdviceDocId"].ToString() == grcAdviceId)
+                            grcAdviceRow.Delete();
                     }
                     dxEvent.Data.Tables["GRCAdviceCharge"].AcceptChanges();
                     Logger.Log(LOG_SEVERITY.DEBUG, string.Format("Deleted."), true);
@@ -98,10 +98,10 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                     Logger.Log(LOG_SEVERITY.DEBUG, string.Format("Deleting from GRCAdviceChargeItem for GRCAdviceDocId: " + grcAdviceId), true);
                     for (int i = dxEvent.Data.Tables["GRCAdviceChargeItem"].Rows.Count - 1; i >= 0; i--)
                     {
-                        DataRow stocktakerow = dxEvent.Data.Tables["GRCAdviceChargeItem"].Rows[i];
+                        DataRow grcAdviceRow = dxEvent.Data.Tables["GRCAdviceChargeItem"].Rows[i];
                         //Delete
-                        if (stocktakerow["GRCAdviceDocId"].ToString() == grcAdviceId)
-                            stocktakerow.Delete();
+                        if (grcAdviceRow["GRCAdviceDocId"].ToString() == grcAdviceId)
+                            grcAdviceRow.Delete();
                     }
                     dxEvent.Data.Tables["GRCAdviceChargeItem"].AcceptChanges();
                     Logger.Log(LOG_SEVERITY.DEBUG, string.Format("Deleted."), true);
@@ -110,10 +110,10 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                     Logger.Log(LOG_SEVERITY.DEBUG, string.Format("Deleting from GRCAdvicePacket for GRCAdviceDocId: " + grcAdviceId), true);
                     for (int i = dxEvent.Data.Tables["GRCAdvicePacket"].Rows.Count - 1; i >= 0; i--)
                     {
-                        DataRow stocktakerow = dxEvent.Data.Tables["GRCAdvicePacket"].Rows[i];
+                        DataRow grcAdviceRow = dxEvent.Data.Tables["GRCAdvicePacket"].Rows[i];
                         //Delete
-                        if (stocktakerow["GRCAdviceDocId"].ToString() == grcAdviceId)
-                            stocktakerow.Delete();
+                        if (grcAdviceRow["GRCAdviceDocId"].ToString() == grcAdviceId)
+                            grcAdviceRow.Delete();
                     }
                     dxEvent.Data.Tables["GRCAdvicePacket"].AcceptChanges();
                     Logger.Log(LOG_SEVERITY.DEBUG, string.Format("Deleted."), true);
@@ -122,10 +122,10 @@ namespace IXLEDEX.DataSync.EventHandler.Business
                     Logger.Log(LOG_SEVERITY.DEBUG, string.Format("Deleting from GRCAdviceValue for GRCAdviceDocId: " + grcAdviceId), true);
                     for (int i = dxEvent.Data.Tables["GRCAdviceValue"].Rows.Count - 1; i >= 0; i--)
                     {
-                        DataRow stocktakerow = dxEvent.Data.Tables["GRCAdviceValue"].Rows[i];
+                        DataRow grcAdviceRow = dxEvent.Data.Tables["GRCAdviceValue"].Rows[i];
                         //Delete
-                        if (stocktakerow["GRCAdviceDocId"].ToString() == grcAdviceId)
-                            stocktakerow.Delete();
+                        if (grcAdviceRow["GRCAdviceDocId"].ToString() == grcAdviceId)
+                            grcAdviceRow.Delete();
                     }
                     dxEvent.Data.Tables["GRCAdviceValue"].AcceptChanges();
                     Logger.Log(LOG_SEVERITY.DEBUG, string.Format("Deleted."), true);
