@@ -209,8 +209,8 @@ namespace IXLEDEX.DataSync.EventHandler.Business
             {
                 // ParentLayoutId is an integer, so it goes into the filter unquoted; for example,
                 // 12 gives "ParentLayoutId = 12".
-                DataRow[] tch = PivotreportLayouts.Select("ParentLayoutId = " + DBValueToCLRConverter.ToInt(rowc["ParentLayoutId"], 0));
-                if (tch.Length == 0)
+                DataRow[] filteredRows = PivotreportLayouts.Select("ParentLayoutId = " + DBValueToCLRConverter.ToInt(rowc["ParentLayoutId"], 0));
+                if (filteredRows.Length == 0)
                     this._DAL.RemoveParentLayout(DBValueToCLRConverter.ToInt(rowc["ParentLayoutId"], 0));
             }
 
