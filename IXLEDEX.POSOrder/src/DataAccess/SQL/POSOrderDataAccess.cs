@@ -501,12 +501,12 @@ namespace IXLEDEX.POSOrder.DataAccess.SQL
                                 " from POSOrderItem where POSOrderId = " + POSOrderId;
 
 
-            DataSet cnDetails = GetDataSet(sqlCommand);
+            DataSet dsDeliveredAmt = GetDataSet(sqlCommand);
 
             // The aggregate always yields one row, so only the table count is checked before
             // Rows[0] is read.
-            if (cnDetails.Tables.Count > 0)
-                ret = VeldeBex.DBValueToCLRConverter.ToDecimal(cnDetails.Tables[0].Rows[0]["DeliveredAmt"], 0.00m);
+            if (dsDeliveredAmt.Tables.Count > 0)
+                ret = VeldeBex.DBValueToCLRConverter.ToDecimal(dsDeliveredAmt.Tables[0].Rows[0]["DeliveredAmt"], 0.00m);
 
             return ret;
 
