@@ -295,12 +295,12 @@ namespace IXLEDEX.BarcodePrinting.Business
 
             if (dr.Length == 0) return null;
 
-            DataRow masterRow = dr.OrderByDescending(r => r["EffectiveDate"]).First();
+            DataRow latestRow = dr.OrderByDescending(r => r["EffectiveDate"]).First();
 
             if (dr.Length == 1 || item.MultiPriceActionInPOS == "L")
             {
-                singleApplicableRSP = DBValueToCLRConverter.ToDecimal(masterRow["RSP"]);
-                singleApplicableMRP = DBValueToCLRConverter.ToDecimal(masterRow["MRP"]);
+                singleApplicableRSP = DBValueToCLRConverter.ToDecimal(latestRow["RSP"]);
+                singleApplicableMRP = DBValueToCLRConverter.ToDecimal(latestRow["MRP"]);
             }
 
             return dr.CopyToDataTable();
@@ -327,12 +327,12 @@ namespace IXLEDEX.BarcodePrinting.Business
             if (filteredRow.Length == 0)
                 return null;
 
-            DataRow masterRow = filteredRow.OrderByDescending(r => r["EffectiveDate"]).First();
+            DataRow latestRow = filteredRow.OrderByDescending(r => r["EffectiveDate"]).First();
 
             if (filteredRow.Length == 1)
             {
-                singleApplicableRSP = DBValueToCLRConverter.ToNullableDecimal(masterRow["RSP"]);
-                singleApplicableMRP = DBValueToCLRConverter.ToNullableDecimal(masterRow["MRP"]);
+                singleApplicableRSP = DBValueToCLRConverter.ToNullableDecimal(latestRow["RSP"]);
+                singleApplicableMRP = DBValueToCLRConverter.ToNullableDecimal(latestRow["MRP"]);
             }
 
             return filteredRow.CopyToDataTable();
