@@ -478,7 +478,7 @@ namespace IXLEDEX.GiftVoucher.DataAccess.SQL
                 POSDB.AddInParameter(dbCommand, "Remarks", DbType.String, dr["Remarks"]);
                 POSDB.AddOutParameter(dbCommand, "NewId", DbType.Int32, 11);
                 POSDB.ExecuteNonQuery(dbCommand);
-                int gvBillId = int.Parse(POSDB.GetParameterValue(dbCommand, "NewId").ToString());
+                int gvBillDetailId = int.Parse(POSDB.GetParameterValue(dbCommand, "NewId").ToString());
             }
 
             return newId;
