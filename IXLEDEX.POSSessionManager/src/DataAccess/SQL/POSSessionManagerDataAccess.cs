@@ -338,8 +338,8 @@ namespace IXLEDEX.POSSessionManager.DataAccess.SQL
                             {
                                 // Count rows are matched to the method by MOPId compared as text.
                                 // A method with no matching count rows gets none.
-                                DataRow[] macDetails = dtpospaymopcount.Select("MOPId = '" + dr["MOPId"] + "'", "MOPId");
-                                foreach (DataRow dr1 in macDetails)
+                                DataRow[] mopCounts = dtpospaymopcount.Select("MOPId = '" + dr["MOPId"] + "'", "MOPId");
+                                foreach (DataRow dr1 in mopCounts)
                                 {
                                     // Rows with a zero or null denomination are skipped, so blank
                                     // grid lines never become count records.
