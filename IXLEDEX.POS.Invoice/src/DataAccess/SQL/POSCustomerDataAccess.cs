@@ -420,10 +420,10 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
                         }
                     }
                 }
-                DateTime issuedOn2;
+                DateTime effectiveFrom;
                 DateTime? validUpto2;
                 DateTime currentDate = VeldeBex.AppContext.CurrentDate;
-                issuedOn2 = currentDate;
+                effectiveFrom = currentDate;
                 validUpto2 = null;
                 DeleteCardBenefit(lpCardNo);
                 foreach (DataRow dataRow in customerDetailDataSet.Tables[2].Rows)
@@ -431,16 +431,16 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
                     string LPBenefitId = string.Empty, LPBenefitDetailId = string.Empty; int IsActive = 0;
                     LPBenefitId = VeldeBex.DBValueToCLRConverter.ToString(dataRow["LPBenefitId"], "");
                     LPBenefitDetailId = VeldeBex.DBValueToCLRConverter.ToString(dataRow["LPCardBenefitDetailId"], "");
-                    issuedOn2 = VeldeBex.DBValueToCLRConverter.ToDateTime(dataRow["EffectiveFrom"],currentDate);
+                    effectiveFrom = VeldeBex.DBValueToCLRConverter.ToDateTime(dataRow["EffectiveFrom"],currentDate);
                     validUpto2 = VeldeBex.DBValueToCLRConverter.ToNullableDateTime(dataRow["ValidUpto"]);
                     IsActive = VeldeBex.DBValueToCLRConverter.ToInt(dataRow["IsActive"], 0);
-                    InsertLPCardBenefit(lpCardNo,  LPBenefitId, LPBenefitDetailId, issuedOn2, validUpto2, IsActive);
+                    InsertLPCardBenefit(lpCardNo,  LPBenefitId, LPBenefitDetailId, effectiveFrom, validUpto2, IsActive);
                 }
 
                 if (customerDetailDataSet.Tables[0].Rows.Count > 0)
                 {
                     string customerIdToBeFetched = string.Empty, cardNoToBeFetched = string.Empty, membershNo = string.Empty;
-                    string salutaion = string.Empty, fName = string.Empty, mName = string.Empty, LName = string.Empty, profession = string.Empty,
+                    string salutation = string.Empty, fName = string.Empty, mName = string.Empty, LName = string.Empty, profession = string.Empty,
                            gender = string.Empty, religion = string.Empty, address1 = string.Empty, address2 = string.Empty, address3 = string.Empty, spouseName = string.Empty,
                            district = string.Empty, city = string.Empty, pIN = string.Empty, state = string.Empty, country = string.Empty,
                          phone1 = string.Empty, phone2 = string.Empty, mobile = string.Empty, email = string.Empty, remarks = string.Empty,
@@ -461,7 +461,7 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
                         customerIdToBeFetched = VeldeBex.DBValueToCLRConverter.ToString(dataRow["Customerid"], "");
                         cardNoToBeFetched = VeldeBex.DBValueToCLRConverter.ToString(dataRow["LPcardno"], "");
                         membershNo = VeldeBex.DBValueToCLRConverter.ToString(dataRow["LoyaltyMembershipNo"], "");
-                        salutaion = VeldeBex.DBValueToCLRConverter.ToString(dataRow["salutation"], "");
+                        salutation = VeldeBex.DBValueToCLRConverter.ToString(dataRow["salutation"], "");
                         fName = VeldeBex.DBValueToCLRConverter.ToString(dataRow["fname"], "");
                         mName = VeldeBex.DBValueToCLRConverter.ToString(dataRow["mname"], "");
                         LName = VeldeBex.DBValueToCLRConverter.ToString(dataRow["lname"], "");
@@ -501,7 +501,7 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
 
                         DataSet ds_d = GetCustomers(null, new VeldeBex.Core.FilterCriteria("CustomerId = '" + EscapeSql(customerIdToBeFetched) + "'"), null);
                         if (ds_d.Tables[0].Rows.Count == 0)
-                            InsertCustomerDownLoad(customerIdToBeFetched, cardNoToBeFetched, membershNo, creatorId, modifiedBy, modifiedOn, salutaion,
+                            InsertCustomerDownLoad(customerIdToBeFetched, cardNoToBeFetched, membershNo, creatorId, modifiedBy, modifiedOn, salutation,
                                 address1, address2, address3, fName, mName, LName, profession, religion, gender, dob, spouseName, doa, address, district, city, pIN, state,
                                 country, phone1, phone2, mobile, email, memberSince, remarks, receiveMessages, prefCommunicationMode, pANNo, allowCreditSale, cpGSTINNo, cpGSTINDate, cpGSTStateCode, isEmployee,
                                 MDISDId);
@@ -510,7 +510,7 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
 
                             Int64 dataVersion = VeldeBex.DBValueToCLRConverter.ToInt64(ds_d.Tables[0].Rows[0]["dataVersion"], 0L);
 
-                            UpdateCustomer(customerIdToBeFetched, cardNoToBeFetched, salutaion, fName, mName, LName, profession, religion,
+                            UpdateCustomer(customerIdToBeFetched, cardNoToBeFetched, salutation, fName, mName, LName, profession, religion,
                                 gender, dob, spouseName, doa, address1, address2, address3, district, city, pIN, state, country, phone1,
                                 phone2, mobile, email, memberSince, membershNo, remarks, receiveMessages, prefCommunicationMode,
                                 modifiedOn, creatorId, modifiedBy, dataVersion, pANNo, allowCreditSale, cpGSTINNo, cpGSTINDate, cpGSTStateCode, isEmployee,
