@@ -231,8 +231,8 @@ namespace Common.Alerts.UI.WinForm.Presentation
         }
 
         /// <summary>
-        /// Writes 1 when AlertDisplay is true and 0 otherwise. This is the opposite of the row
-        /// mapping in the AlertDisplay setter.
+        /// Writes 0 when AlertDisplay is true and 1 otherwise, as the row mapping in the
+        /// AlertDisplay setter does.
         /// </summary>
         public void UpdateAlert()
         {
@@ -240,9 +240,9 @@ namespace Common.Alerts.UI.WinForm.Presentation
             int i;
 
             if (AlertDisplay == true)
-                i = 1;
-            else
                 i = 0;
+            else
+                i = 1;
 
             _alert.Update(_alertCode, i, _receiver);
         }
