@@ -250,8 +250,9 @@ namespace VeldeBex.Lists.Business
                     }
                     else
                     {
-                        expr1 = drFilter["Expr1"].ToString();
-                        expr2 = drFilter["Expr2"].ToString();
+                        // A number is written as the parsed number, never as the text typed.
+                        expr1 = drFilter["Expr1"].ToString().Length == 0 ? "" : decimal.Parse(drFilter["Expr1"].ToString()).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                        expr2 = drFilter["Expr2"].ToString().Length == 0 ? "" : decimal.Parse(drFilter["Expr2"].ToString()).ToString(System.Globalization.CultureInfo.InvariantCulture);
                     }
                     if (drFilter["Operator"].ToString().ToLower().Equals("between"))
                     {
