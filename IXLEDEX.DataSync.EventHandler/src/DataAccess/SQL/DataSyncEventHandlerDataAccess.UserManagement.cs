@@ -292,8 +292,10 @@ namespace IXLEDEX.DataSync.EventHandler.DataAccess.SQL
 
         public DataSet GetSalesperson(string salespersonName)
         {
-            // Issues the same unfiltered read of v_SalesPerson as GetSalespersons.
-            return LoggedGetDataSet("v_SalesPerson", null, null, null);
+            // Reads the v_SalesPerson rows whose SalesPersonName is the given name.
+            DbCommand dbCommand = POSDB.GetSqlStringCommand("SELECT * FROM v_SalesPerson WHERE SalesPersonName = @SalesPersonName");
+            POSDB.AddInParameter(dbCommand, "SalesPersonName", DbType.String, salespersonName ?? string.Empty);
+            return GetDataSet(dbCommand);
         }
 
         public void UpsertSalesperson(
