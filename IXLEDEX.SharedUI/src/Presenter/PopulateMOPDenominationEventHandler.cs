@@ -1,7 +1,7 @@
 namespace IXLEDEX.SharedUI.Presenter
 {
     /// <summary>
-    /// Handler for populating payment-mode denominations. It takes PopulateSearchItemEventArgs.
+    /// Handler for populating payment-mode denominations. It takes PopulateMOPDenominationEventArgs.
     /// </summary>
-    public delegate void PopulateMOPDenominationEventHandler(object sender, PopulateSearchItemEventArgs e);
+    public delegate void PopulateMOPDenominationEventHandler(object sender, PopulateMOPDenominationEventArgs e);
 }
