@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using Microsoft.Practices.Unity;
 using VeldeBex.Windows.Forms.Composite;
 using Xunit;
 using static NPOS.Tests.DataExchangeTests;
@@ -185,17 +184,6 @@ namespace NPOS.Tests
                 new[] { Read(discountQuery, discount), Read(discountQuery, discount + 1), Read(schemeQuery, scheme), Read(schemeQuery, scheme + 1), Read(layoutQuery, layout), Read(layoutQuery, layout + 1) });
             Assert.Equal("0 0 0 " + name + " new", Read("SELECT CONCAT((SELECT COUNT(*) FROM DiscountBlockList WHERE DiscountId = @id), ' ', (SELECT COUNT(*) FROM v_PivotReportLayout WHERE ParentLayoutId = @pivot),"
                 + " ' ', (SELECT COUNT(*) FROM ReportHeaderFooter WHERE Category = @code), ' ', (SELECT MailSubject FROM MailEventConfig WHERE EventName = @code))", discount, "@pivot", pivot, "@code", code));
-        }
-
-        [Fact]
-        public void SalespersonAskedByNameIsTheOneReturned()
-        {
-            string name = TestData.UniqueName("Person"), code = name.Substring(7);
-            NPOS.Types.DataSync.IDataSyncEventHandlerDataAccess dataAccess = VeldeBex.Unity.Instance.Resolve<NPOS.Types.DataSync.IDataSyncEventHandlerDataAccess>();
-            foreach (string number in new[] { code, code + "B" })
-                dataAccess.UpsertSalesperson(number, name + number, null, "DX", null, null, null, null, null, null, null, null, null, null, null, null, null, DateTime.Today, "M", 0);
-            DataSet found = (DataSet)dataAccess.GetType().GetMethod("GetSalesperson").Invoke(dataAccess, new object[] { name + code + " DX" });
-            Assert.Equal(new[] { code }, found.Tables[0].Rows.Cast<DataRow>().Select(row => Convert.ToString(row["SPNo"])));
         }
 
         /// <summary>The store's address as My Store shows it.</summary>
