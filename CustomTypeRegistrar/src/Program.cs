@@ -86,7 +86,7 @@ namespace CustomTypeRegistrar
             Logger.LogToFile(string.Format(@"Checking if VeldeBex.config file exists in application path ({0})...",AppContext.ApplicationPath));
             // Check if VeldeBex.Config in application path exists. If it doesn't, the application cannot continue.
 
-            if (!System.IO.File.Exists("VeldeBex.config"))
+            if (!System.IO.File.Exists(Path.Combine(Application.StartupPath, "VeldeBex.config")))
             {
                 Logger.LogToFile(string.Format(@"VeldeBex configuration file does not exist.",AppContext.ApplicationPath));
                 WindowsHelper.ShowMessage(string.Format(@"VeldeBex configuration file does not exist.",AppContext.ApplicationPath),MessageBoxIcon.Error); // Error
