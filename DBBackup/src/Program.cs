@@ -56,7 +56,7 @@ namespace DBBackup
             Logger.LogToFile(string.Format("Checking if VeldeBex.config file exists in application path ({0})...", AppContext.ApplicationPath));
 
             //Checking if Veldebex config file exists
-            if  (!File.Exists("VeldeBex.config"))
+            if  (!File.Exists(Path.Combine(AppContext.ApplicationPath, "VeldeBex.config")))
             {
                 Logger.LogToFile(string.Format("VeldeBex configuration file does not exist."));
                 WindowsHelper.ShowMessage(string.Format("VeldeBex configuration file does not exist."), MessageBoxIcon.Error);
