@@ -22,7 +22,8 @@ namespace NPOS.Tests
     /// <summary>
     /// Deposit (advance collection) and refund bills of the Back Office, as the deposit / refund
     /// list's screens make them: a deposit for a customer paid in cash is saved with its number and
-    /// listed; a refund larger than what the customer deposited is refused. POS orders: an order of
+    /// listed; a refund larger than what the customer deposited is refused; tagging a customer
+    /// drops a credit note line copied for the earlier one. POS orders: an order of
     /// two items for a customer is saved on the order screen (which shows its number) and listed;
     /// an item takes the price effective at a time with fractional seconds.
     /// </summary>
@@ -60,6 +61,30 @@ namespace NPOS.Tests
             Assert.IsType<BLLException>(refused);
             Assert.Equal("The licence server is not configured (licence code 901).", refused.Message);
             Assert.Equal(0, deposit.GetList(null, new FilterCriteria("CustomerId = '" + customer + "'")).Tables[0].Rows.Count);
+        }
+
+        [Fact]
+        public void TaggingACustomerRemovesACopiedCreditNoteLine()
+        {
+            OpenSession();
+            // A credit note mode of payment that takes more than one line.
+            string name = TestData.UniqueName("CNR");
+            TestData.Execute("INSERT INTO MOP (MOPName, ShortCode, Type, CurrencyId, AllowMultiline) SELECT @Name, 'CN2', 'CNR', Id, true FROM Currency WHERE ShortCode = 'INR'", "@Name", name);
+            try
+            {
+                IDepositBillBackOffice deposit = Unity.Instance.Resolve<IDepositBillBackOffice>();
+                deposit.New();
+                deposit.CopyMOP(deposit.DepRefBillMOPs.Cast<DepRefBillCollection.DepRefBillMOPsRow>().Single(m => m.MOPDesc == name).POSBillMOPId);
+
+                // The credit notes belong to the earlier customer: the copied line goes.
+                deposit.AssignCustomer(CustomerInfo.Get(NewCustomer()), true);
+
+                Assert.Equal(new[] { "O" }, deposit.DepRefBillMOPs.Cast<DepRefBillCollection.DepRefBillMOPsRow>().Where(m => m.MOPDesc == name).Select(m => m.RecordType));
+            }
+            finally
+            {
+                TestData.Execute("DELETE FROM MOP WHERE MOPName = @Name", "@Name", name);
+            }
         }
 
         [Fact]

@@ -487,13 +487,13 @@ namespace IXLEDEX.DepRefBill.Business
                     }
                 }
 
-                // Only rows with RecordType 'C' are candidates for removal; other rows stay in the
-                // collection.
+                // Only rows with RecordType 'C' are candidates for removal, and each of them, its
+                // tender zeroed above, is removed; other rows stay in the collection.
                 DepRefBillCollection.DepRefBillMOPsRow[] ltyMOPsToRemove = (DepRefBillCollection.DepRefBillMOPsRow[])
                                                                                 _depRefBillMOPs.Select("MOPType ='RED' and RecordType = 'C'");
                 foreach (DepRefBillCollection.DepRefBillMOPsRow mopToRemove in ltyMOPsToRemove)
                 {
-					if(mopToRemove.Tender != 0M)
+					if(mopToRemove.Tender == 0M)
                       RemoveMOP(mopToRemove.POSBillMOPId);
                 }
 				
@@ -501,14 +501,14 @@ namespace IXLEDEX.DepRefBill.Business
                                                                                 _depRefBillMOPs.Select("MOPType ='CNR' and RecordType = 'C'");
                 foreach (DepRefBillCollection.DepRefBillMOPsRow mopToRemove in creditNotesMOPsToRemove)
                 {
-					if(mopToRemove.Tender != 0M)
+					if(mopToRemove.Tender == 0M)
 					  RemoveMOP(mopToRemove.POSBillMOPId);
                 }
                 DepRefBillCollection.DepRefBillMOPsRow[] debitNotesMOPsToRemove = (DepRefBillCollection.DepRefBillMOPsRow[])
                                                                                 _depRefBillMOPs.Select("MOPType ='DNA' and RecordType = 'C'");
                 foreach (DepRefBillCollection.DepRefBillMOPsRow mopToRemove in debitNotesMOPsToRemove)
                 {
-					if(mopToRemove.Tender != 0M)
+					if(mopToRemove.Tender == 0M)
 						RemoveMOP(mopToRemove.POSBillMOPId);
                 }
                
