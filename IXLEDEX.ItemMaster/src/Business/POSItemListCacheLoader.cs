@@ -47,16 +47,20 @@ namespace IXLEDEX.ItemMaster.Business
             if (t.POSStockPointId.HasValue == false) return;
             DataSet data = (DataSet)currentData;
             // The existing DataSet is cleared and refilled in place, so readers holding the cached
-            // reference see the new rows.
-            data.Clear();
-            GC.Collect();
-            DataSet tmpData = _DAL.GetPOSItemList(t.POSStockPointId.Value);
-            // The key must be set before Merge so rows match on ItemId and RSP.
-            tmpData.Tables[0].PrimaryKey = new DataColumn[] { tmpData.Tables[0].Columns["ItemId"], tmpData.Tables[0].Columns["RSP"] };
-            data.Merge(tmpData);
-            tmpData.Clear();
-            tmpData.Dispose();
-            tmpData = null;
+            // reference see the new rows. It is locked meanwhile, as the readers lock it to copy
+            // it, so that none copies it empty or half filled.
+            lock (data)
+            {
+                data.Clear();
+                GC.Collect();
+                DataSet tmpData = _DAL.GetPOSItemList(t.POSStockPointId.Value);
+                // The key must be set before Merge so rows match on ItemId and RSP.
+                tmpData.Tables[0].PrimaryKey = new DataColumn[] { tmpData.Tables[0].Columns["ItemId"], tmpData.Tables[0].Columns["RSP"] };
+                data.Merge(tmpData);
+                tmpData.Clear();
+                tmpData.Dispose();
+                tmpData = null;
+            }
         }
 
         public int RefreshInterval

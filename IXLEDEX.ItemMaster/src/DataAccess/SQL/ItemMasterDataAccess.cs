@@ -88,8 +88,10 @@ namespace IXLEDEX.ItemMaster.DataAccess.SQL
                 result = GetDataSet("v_ItemStock", columnsToFetch, criteria, sortOrder);
             }
             // A copy is returned so callers cannot change the shared cached DataSet. The uncached
-            // path is copied as well.
-            return result.Copy();
+            // path is copied as well. The copy is taken under the DataSet's lock, which the cache
+            // loader's Refresh holds while it clears and refills it.
+            lock (result)
+                return result.Copy();
         }
 
         public DataSet GetItemPrices(ColumnList columnsToFetch, FilterCriteria filterCriteria, SortOrder sortorder)
