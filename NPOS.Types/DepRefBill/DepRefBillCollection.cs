@@ -1431,6 +1431,15 @@ namespace NPOS.Types.DepRefBill
                 TableName = "GlobalDepRefBillCN";
                 _columnGlobalPOSBillCNId = new DataColumn("GlobalPOSBillCNId", typeof(string));
                 Columns.Add(_columnGlobalPOSBillCNId);
+                // The credit note's columns that the bill selects on and saves from.
+                Columns.Add("GlobalPOSBillCNNo", typeof(string));
+                Columns.Add("CNDate", typeof(DateTime));
+                Columns.Add("CustomerId", typeof(string));
+                Columns.Add("Remarks", typeof(string));
+                Columns.Add("Amount", typeof(decimal));
+                Columns.Add("CNIPOSBillId", typeof(int));
+                Columns.Add("CNIBillType", typeof(string));
+                Columns.Add("CNIStoreId", typeof(int));
             }
 
             protected GlobalDepRefBillCNDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
