@@ -333,9 +333,11 @@ namespace IXLEDEX.DataSync.EventHandler.DataAccess.SQL
         {
             String dmlCmdText = "";
 
-            // Insert versus update is decided by whether the currency exists, not by a lookup on
-            // the denomination. When the currency is present, the Upd procedure is always used.
-            if (GetCurrency(currencyId).Tables[0].Rows.Count == 0)
+            // Insert versus update is decided by whether this denomination of the currency exists.
+            DbCommand dbLookupCmd = POSDB.GetSqlStringCommand("SELECT Denomination FROM CurrencyDeno WHERE CurrencyId = @CurrencyId AND Denomination = @Denomination");
+            POSDB.AddInParameter(dbLookupCmd, "CurrencyId", DbType.String, CLRToDBValueConverter.ConvertString(currencyId));
+            POSDB.AddInParameter(dbLookupCmd, "Denomination", DbType.String, CLRToDBValueConverter.ConvertString(denomination));
+            if (GetData<DataSet>(dbLookupCmd).Tables[0].Rows.Count == 0)
                 dmlCmdText = "spDxCurrencyDenoIns";
             else
                 dmlCmdText = "spDxCurrencyDenoUpd";
