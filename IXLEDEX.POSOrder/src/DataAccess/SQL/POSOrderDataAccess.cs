@@ -118,7 +118,7 @@ namespace IXLEDEX.POSOrder.DataAccess.SQL
                                                    FilterCriteria criteria,
                                                    SortOrder sortOrder)
         {
-            return GetDataSet("v_POSOrderCancel",
+            return GetDataSet("v_BillCN",
                               columnsToFetch,
                               criteria,
                               sortOrder);
