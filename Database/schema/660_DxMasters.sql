@@ -25,7 +25,7 @@ CREATE FUNCTION spDxChargeUpd(ChargeId citext, ChargeName citext, Basis citext, 
 $$;
 
 -- Currencies and their denominations (the denominations are written by currency and denomination
--- either way: the handler picks Upd whenever the currency is there).
+-- either way).
 CREATE FUNCTION spDxCurrencyIns(CurrencyId citext, CurrencyName citext, Shortcode citext, Symbol citext, IsBase int,
                                 DecimalSymbol citext, DecimalPlace int, ShowInMillions int, ExchangeRate numeric,
                                 IsExtinct int, LastModifiedOn timestamp, LastModifiedById int) RETURNS void
