@@ -46,6 +46,8 @@ namespace IXLEDEX.ItemMaster.Business
             Types.Terminal.TerminalInfo t = Types.Terminal.TerminalInfo.Get(Environment.MachineName);
             if (t.POSStockPointId.HasValue == false) return;
             DataSet data = (DataSet)currentData;
+            // The new list is fetched first, so a failed fetch leaves the cached list as it was.
+            DataSet tmpData = _DAL.GetPOSItemList(t.POSStockPointId.Value);
             // The existing DataSet is cleared and refilled in place, so readers holding the cached
             // reference see the new rows. It is locked meanwhile, as the readers lock it to copy
             // it, so that none copies it empty or half filled.
@@ -53,7 +55,6 @@ namespace IXLEDEX.ItemMaster.Business
             {
                 data.Clear();
                 GC.Collect();
-                DataSet tmpData = _DAL.GetPOSItemList(t.POSStockPointId.Value);
                 // The key must be set before Merge so rows match on ItemId and RSP.
                 tmpData.Tables[0].PrimaryKey = new DataColumn[] { tmpData.Tables[0].Columns["ItemId"], tmpData.Tables[0].Columns["RSP"] };
                 data.Merge(tmpData);
