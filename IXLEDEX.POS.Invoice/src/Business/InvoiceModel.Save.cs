@@ -147,11 +147,11 @@ namespace IXLEDEX.POS.Invoice.Business
                 // Each id is quoted and its embedded quotes are doubled, so the string can be used
                 // as an SQL IN list.
                 credidNoteCNIds += "'" + row.GlobalPOSBillCNId.Replace("'", "''") + "',";
-                // The trailing comma is trimmed on every pass, and the next id adds a new one. The
-                // list therefore never ends with a comma.
-                if (!string.IsNullOrEmpty(credidNoteCNIds))
-                    credidNoteCNIds = credidNoteCNIds.TrimEnd(new char[] { ',' });
             }
+            // The trailing comma is trimmed once, after the last id, so the list never ends with
+            // a comma.
+            if (!string.IsNullOrEmpty(credidNoteCNIds))
+                credidNoteCNIds = credidNoteCNIds.TrimEnd(new char[] { ',' });
 
             if (string.IsNullOrEmpty(credidNoteCNIds)) Logger.LogToFile("GLOBALCN TRAP : No global credit note(s) have been tagged in this bill");
 
