@@ -460,10 +460,9 @@ namespace IXLEDEX.DepRefBill.Business
                         decimal cnamt = DBValueToCLRConverter.ToDecimal(globalCN.Tables[0].Rows[0]["Amount"]);
 
                         if (bIsLocked) throw new BLLException("A global credit note was issued against this bill which is locked for adjustement. Cannot void bill.");
-                        // Only full adjustment is blocked for global notes. A partially adjusted
-                        // global note still allows the void, unlike a local note, where any
-                        // adjustment above 0 blocks it.
-                        if (cnrAdjAmt == cnamt) throw new BLLException("The credit note issued against this bill is already adjusted. Cannot void bill.");
+                        // As for a local note, any adjustment above 0, partial or full, blocks
+                        // the void.
+                        if (cnrAdjAmt > 0) throw new BLLException("The credit note issued against this bill is already adjusted. Cannot void bill.");
                     }
 
                     // The global note is marked void in the web database only after all later
