@@ -73,7 +73,7 @@ namespace IXLEDEX.POS.Invoice.Business
                 string.Format(AppContext.ResourceManager.GetString("Invoice_NoHoldBillSelected")));
             }
 
-            String lockOperationId = String.Format("{0}_{1}", LockedDocumentTypes.HeldBill, heldDeliverySlipId);
+            String lockOperationId = String.Format("{0}_{1}", LockedDocumentTypes.HeldDeliverySlip, heldDeliverySlipId);
             LockInfo lockInfo = GetLockState(lockOperationId);
             bool isAlreadyLockedByOther = lockInfo.IsLocked && lockInfo.Terminal != _currentTerminal.TerminalName;
 
