@@ -49,6 +49,17 @@ namespace NPOS.Tests
         }
 
         [Fact]
+        public void VoucherLookupGivesItsVouchersEachTime()
+        {
+            NPOS.Types.GVRevert.GVRevertCollection vouchers = new NPOS.Types.GVRevert.GVRevertCollection();
+            vouchers.GVRevert.Rows.Add(null, 1, "GV-1");
+            IXLEDEX.SharedBusiness.Business.GiftVoucherLookupReader reader = new IXLEDEX.SharedBusiness.Business.GiftVoucherLookupReader(vouchers.GVRevert);
+
+            Assert.Equal("GV-1", reader.GetData(true).Tables[0].Rows[0]["GVNo"]);
+            Assert.Equal("GV-1", reader.GetData(true).Tables[0].Rows[0]["GVNo"]);
+        }
+
+        [Fact]
         public void LooseVoucherSearchListsNoBookletLeaves()
         {
             string booklet = NewBooklet();

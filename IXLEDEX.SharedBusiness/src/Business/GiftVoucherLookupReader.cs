@@ -112,9 +112,9 @@ namespace IXLEDEX.SharedBusiness.Business
             Utilities.AddColumnProperty(_lookupTable, "Value", ExtendedColumnProperties.WidthInPercentage, 10);
                         
             lookupset = new DataSet();
-            // Tables.Add throws if the table already belongs to another DataSet. Each reader can
-            // therefore return its table only once, unless the earlier set has released it.
-            lookupset.Tables.Add(_lookupTable);
+            // A copy is added: Tables.Add throws if the table already belongs to a DataSet (the
+            // caller's collection, or the set of an earlier call).
+            lookupset.Tables.Add(_lookupTable.Copy());
             return lookupset;
         }
     }
