@@ -114,6 +114,29 @@ namespace NPOS.Tests
         }
 
         [Fact]
+        public void SavedMasterPolicyIsAnnounced()
+        {
+            int announced = 0;
+            EventHandler<VeldeBex.EventBroker.GlobalEventArgs> count = (sender, e) => announced++;
+            VeldeBex.ApplicationEventBroker.Instance.RegisterSubscriber("MasterPolicyUpdated", count);
+            try
+            {
+                using (MasterPolicyPresentation screen = VeldeBex.Unity.Instance.Resolve<MasterPolicyPresentation>())
+                {
+                    screen.Get();
+                    Row(screen.SystemSettings, "PolicySettingCode", "CreditNoteExpiryDaysOthers")["Value"] = new Random().Next(10, 99).ToString();
+                    Dialogs.CloseWhile(() => screen.Save());
+                }
+            }
+            finally
+            {
+                VeldeBex.ApplicationEventBroker.Instance.UnregisterSubscriber("MasterPolicyUpdated", count);
+            }
+
+            Assert.Equal(1, announced);
+        }
+
+        [Fact]
         public void RolePolicyValueIsSaved()
         {
             string name = TestData.UniqueName("Policy");

@@ -20,8 +20,7 @@ namespace VeldeBex.Security.UI.WinForm.Presentation
         private string                              _userSettingsDescription;
         private string                              _systemSettingsDescription;
         /// <summary>
-        /// Never assigned here, so it stays null and the edit notification in Save is never raised
-        /// while that holds.
+        /// Set by Get; Save raises the edit notification only after it.
         /// </summary>
         private Core.UserAction                     _lastAction = null;
         private bool                                _isCentrallyManaged;
@@ -148,6 +147,8 @@ namespace VeldeBex.Security.UI.WinForm.Presentation
        
         public void Get()
         {
+            _lastAction = new Core.UserAction(UserActions.Edit, null);
+
             // The master policy has one instance, so it is fetched with no criteria.
             _masterPolicy.Get(null);
             OnDataBindingChanged();
