@@ -72,6 +72,25 @@ namespace NPOS.Tests
         }
 
         [Fact]
+        public void AdviceReceivedInFullIsRefusedAgainAndLeftUnlocked()
+        {
+            string advice = TestData.UniqueName("GRCL");
+            TestData.Execute("INSERT INTO GRCAdviceDoc (GRCAdviceDocId, DocNo, DocDate, CreatedOn) VALUES (@Id, @Id, localtimestamp, localtimestamp)", "@Id", advice);
+            TestData.Execute("INSERT INTO GRCAdvicePacket (GRCAdvicePacketId, GRCAdviceDocId, PacketNo) VALUES (@Id, @Id, @Id)", "@Id", advice);
+            TestData.Execute("INSERT INTO GRCAdviceItem (GRCAdviceItemId, GRCAdviceDocId, GRCAdvicePacketId, ItemId, BarCode, ItemName, SendQty, AdviceRate, AdviceAmt)"
+                + " SELECT @Id || Id, @Id, @Id, Id, Barcode, ItemName, 5, 100, 500 FROM Item WHERE Barcode = '8900000000011'", "@Id", advice);
+            IGoodReceiveAdviceBusinessModel model = VeldeBex.Unity.Instance.Resolve<IGoodReceiveAdviceBusinessModel>();
+            model.Get(new VeldeBex.Core.FilterCriteria("GRCAdviceDocId = '" + advice + "'"));
+            IGoodReceive receipt;
+            Assert.True(model.ReceiveInFull(_godown, "Goods Receive", out receipt));
+
+            Assert.Throws<VeldeBex.Core.BLLException>(() => model.ReceiveInFull(_godown, "Goods Receive", out receipt));
+
+            string message;
+            Assert.False(VeldeBex.PessimisticLocker.IsLocked(VeldeBex.Core.LockedDocumentTypes.GRAdvice, advice, out message));
+        }
+
+        [Fact]
         public void ReceiptWithADamagedQuantityPostsTheValuesOfItsQuantities()
         {
             string advice = TestData.UniqueName("GRCD");

@@ -207,13 +207,13 @@ namespace IXLEDEX.GoodReceiveAdvice.Business
             // check and receive the same advice.
             Lock(LockedDocumentTypes.GRAdvice, DocNumber, adviceDocumentLockSignature, LockReason.Modification, string.Empty);
 
-            // Status holds the display text loaded from StatusDisplay, so it is compared with
-            // "Total Received" and not with a status code.
-            if (Status == "Total Received")
-                throw new BLLException(VeldeBex.AppContext.ResourceManager.GetString("GRC_AdviceCannotReceiveForFullyReconciled"));
-
             try
             {
+                // Status holds the display text loaded from StatusDisplay, so it is compared with
+                // "Total Received" and not with a status code.
+                if (Status == "Total Received")
+                    throw new BLLException(VeldeBex.AppContext.ResourceManager.GetString("GRC_AdviceCannotReceiveForFullyReconciled"));
+
                 goodReceiveModel = Unity.Instance.Resolve<IGoodReceive>();
                 goodReceiveModel.New();
 
