@@ -174,6 +174,24 @@ namespace NPOS.Tests
             }
         }
 
+        [Fact]
+        public void BillPaidPartlyByAHeadOfficeCreditNoteIsSavedAndLocksTheNote()
+        {
+            string note = TestData.UniqueName("GCN").Replace(" ", "");
+            TestData.Execute("INSERT INTO GlobalPOSBillCN (GlobalPOSBillCNId, GlobalPOSBillCNNo, CNDate, Amount, CNRAdjAmount, CNIBillType)"
+                + " VALUES (@A, @A, localtimestamp, 300, 0, 'POSBill')", "@A", note);
+            OpenSession();
+            IInvoice invoice = NewBill();
+            AddItem(invoice, Jeans, 1);
+            IInvoiceDataAccess data = Unity.Instance.Resolve<IInvoiceDataAccess>();
+            invoice.AdjustGlobalCreditNoteInFull(invoice.POSBillMOPs.First(m => m.MOPType == "CNR").POSBillMOPId, data.GetGlobalCN_Web("'" + note + "'"));
+            Cash(invoice).Tender = invoice.NetPayable - 300m;
+
+            invoice.Save();
+
+            Assert.Equal(1, Convert.ToInt32(TestData.Read("SELECT IsLocked FROM GlobalPOSBillCN WHERE GlobalPOSBillCNId = @A", "@A", note)));
+        }
+
         internal static IInvoice NewBill()
         {
             IInvoice invoice = Unity.Instance.Resolve<IInvoice>();

@@ -257,6 +257,7 @@ CREATE TABLE GlobalPOSBillCN (
     CNIBillNo citext,
     OTPCode citext,
     IsLocked int NOT NULL DEFAULT 0,
+    IsVoid int NOT NULL DEFAULT 0,
     LockedBy citext,
     LockedOn timestamp,
     LockedCUID citext,

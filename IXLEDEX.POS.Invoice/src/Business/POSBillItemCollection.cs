@@ -3582,6 +3582,15 @@ namespace IXLEDEX.POS.Invoice.Business
                 Columns.Add(_columnGlobalPOSBillCNId);
                 _columnGlobalPOSBillCNNo = new DataColumn("GlobalPOSBillCNNo", typeof(string));
                 Columns.Add(_columnGlobalPOSBillCNNo);
+                // The credit note's columns that the bill saves from.
+                Columns.Add("CNDate", typeof(DateTime));
+                Columns.Add("CustomerId", typeof(string));
+                Columns.Add("Remarks", typeof(string));
+                Columns.Add("Amount", typeof(decimal));
+                Columns.Add("CNIPOSBillId", typeof(int));
+                Columns.Add("CNIBillType", typeof(string));
+                Columns.Add("CNIStoreId", typeof(int));
+                Columns.Add("CNIBillNo", typeof(string));
             }
 
             protected GlobalPOSBillCNDataTable(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
