@@ -246,6 +246,32 @@ namespace NPOS.Tests
             Assert.Equal(new[] { "Cotton Shirt White" }, listed);
         }
 
+        [Fact]
+        public void DynamicItemSearchListsTheItemsOfASecondSearch()
+        {
+            string[] listed;
+
+            ViewPart screen = Views.Show("POS");
+            try
+            {
+                // F2 Item > Search By Name in its Dynamic mode, then two searches typed in a row.
+                Unity.Instance.Resolve<InvoicePresentation>().ShowItemList();
+                ItemListDevX list = Views.Find<ItemListDevX>(screen);
+                Views.Find<RadioButton>(list, "rbtnDynamicSearch").Checked = true;
+                Views.Find<Control>(list, "txtFind").Text = "cotton shirt";
+                Views.Find<Control>(list, "txtFind").Text = "shirt b";
+                DevExpress.XtraGrid.Views.Grid.GridView grid = Views.Find<DevExpress.XtraGrid.GridControl>(list).MainView as DevExpress.XtraGrid.Views.Grid.GridView;
+                listed = Enumerable.Range(0, grid.RowCount).Select(r => Convert.ToString(grid.GetRowCellValue(r, "ItemName"))).OrderBy(n => n).ToArray();
+                Views.Find<RadioButton>(list, "rbtnNormalSearch").Checked = true;
+            }
+            finally
+            {
+                screen.HostRegion.RemoveView(screen.RegisteredName, true);
+            }
+
+            Assert.Equal(new[] { "Cotton Shirt Black", "Cotton Shirt Blue" }, listed);
+        }
+
         /// <summary>A saved bill of one shirt paid in cash, in a session opened for it.</summary>
         private static IInvoice SavedBill()
         {

@@ -315,11 +315,13 @@ namespace IXLEDEX.POS.Invoice.UI
 
         /// <summary>
         /// Disposes the context that the query handler stored in e.Tag. Every branch that sets a
-        /// queryable source also sets the tag, so the cast expects a data context.
+        /// queryable source also sets the tag, so the cast expects a data context. When it is the
+        /// field dc, the field is cleared so the next search makes a new one.
         /// </summary>
         private void linqInstantFeedbackSource1_DismissQueryable(object sender, GetQueryableEventArgs e)
         {
               ((POSItemListDataContext)e.Tag).Dispose();
+              if (e.Tag == dc) dc = null;
         }
 
 
@@ -363,8 +365,8 @@ namespace IXLEDEX.POS.Invoice.UI
                 else
                 {
                     // The non-empty branch reuses the field dc, not a new local, so repeated
-                    // searches share one context. That same context is handed out in e.Tag, which
-                    // the dismiss handler casts and disposes.
+                    // searches share one context until it is dismissed. That same context is
+                    // handed out in e.Tag, which the dismiss handler casts, disposes and clears.
                     if (dc == null)
                     {
                         dc = new POSItemListDataContext(VeldeBex.AppContext.ConnectionString);
