@@ -134,6 +134,24 @@ namespace NPOS.Tests
             Views.Press(count, "btnCancel");
         }
 
+        /// <summary>A list closed, then the same list's filter applied in another one: only the open one takes it.</summary>
+        [Fact]
+        public void ListClosedBeforeItsFilterChangesLeavesTheFilterToTheOpenOne()
+        {
+            string advice = TestData.UniqueName("GRTF");
+            TestData.Execute("INSERT INTO GRTAdviceDoc (GRTAdviceDocId, DocNo, DocDate, DueDate) VALUES (@Id, @Id, localtimestamp, localtimestamp + interval '5 day')", "@Id", advice);
+            ViewPart closed = Views.Show("TransferOrderList");
+            closed.HostRegion.RemoveView(closed.RegisteredName, true);
+            ViewPart list = Views.Show("TransferOrderList");
+
+            // The filter window's Apply publishes the list's filter to every list.
+            VeldeBex.Types.Lists.ListFilterInfo filter = new VeldeBex.Types.Lists.ListFilterInfo { ListShortCode = "GRTADVICEList", FilterCriteria = "GRTAdviceDocId = '" + advice + "'" };
+            Exception error = Record.Exception(() => VeldeBex.ApplicationEventBroker.Instance.Publish("FilterCriteriaChanged", this, new VeldeBex.EventBroker.GlobalEventArgs(filter)));
+
+            Assert.Null(error);
+            Assert.Equal(1, filter.RecordCount);
+        }
+
         [Theory]
         [InlineData("GRCListView")]
         [InlineData("PTCBillList")]

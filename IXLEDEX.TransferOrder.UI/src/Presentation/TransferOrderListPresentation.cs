@@ -47,6 +47,7 @@ namespace IXLEDEX.TransferOrder.UI.Presentation
         {
             _transferOrderListBindingSource.CurrentChanged -= new EventHandler(_transferOrderListBindingSource_CurrentChanged);
             _transferOrderListBindingSource = null;
+            ApplicationEventBroker.Instance.UnregisterSubscriber("FilterCriteriaChanged", HandleFilterCriteriaChanged);
             UnbindFromDomainModels();
             base.OnDispose();
         }
