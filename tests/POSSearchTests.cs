@@ -272,6 +272,33 @@ namespace NPOS.Tests
             Assert.Equal(new[] { "Cotton Shirt Black", "Cotton Shirt Blue" }, listed);
         }
 
+        [Fact]
+        public void DynamicItemSearchOfOneItemPutsItOnTheBill()
+        {
+            string[] billed;
+            string left;
+
+            POSInvoiceTests.OpenSession();
+            ViewPart screen = Views.Show("POS");
+            try
+            {
+                Unity.Instance.Resolve<InvoicePresentation>().ShowItemList();
+                ItemListDevX list = Views.Find<ItemListDevX>(screen);
+                Views.Find<RadioButton>(list, "rbtnDynamicSearch").Checked = true;
+                Views.Find<Control>(list, "txtFind").Text = "jeans";
+                billed = Unity.Instance.Resolve<IInvoice>().POSBillItems.Select(i => i.ItemId).ToArray();
+                left = Views.Find<Control>(list, "txtFind").Text;
+                Views.Find<RadioButton>(list, "rbtnNormalSearch").Checked = true;
+            }
+            finally
+            {
+                screen.HostRegion.RemoveView(screen.RegisteredName, true);
+            }
+
+            Assert.Equal(new[] { "POSITEM02" }, billed);
+            Assert.Equal("", left);
+        }
+
         /// <summary>A saved bill of one shirt paid in cash, in a session opened for it.</summary>
         private static IInvoice SavedBill()
         {

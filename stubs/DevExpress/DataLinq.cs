@@ -42,16 +42,36 @@ namespace DevExpress.Data.Linq
             get { return false; }
         }
 
-        /// <summary>Runs the query and returns its rows.</summary>
+        private bool _querying;
+
+        private IList _rows;
+
+        /// <summary>
+        /// Runs the query and returns its rows. A grid that asks again while the query's own
+        /// handlers run (one that clears the find filter) gets the last query's rows: the grid is
+        /// not served in the handler's call.
+        /// </summary>
         public IList GetList()
         {
-            GetQueryableEventArgs e = new GetQueryableEventArgs();
-            e.KeyExpression = KeyExpression;
-            e.AreSourceRowsThreadSafe = AreSourceRowsThreadSafe;
-            GetQueryable?.Invoke(this, e);
-            IList rows = ToList(e.QueryableSource);
-            DismissQueryable?.Invoke(this, e);
-            return rows;
+            if (_querying)
+            {
+                return _rows ?? ToList(null);
+            }
+            _querying = true;
+            try
+            {
+                GetQueryableEventArgs e = new GetQueryableEventArgs();
+                e.KeyExpression = KeyExpression;
+                e.AreSourceRowsThreadSafe = AreSourceRowsThreadSafe;
+                GetQueryable?.Invoke(this, e);
+                _rows = ToList(e.QueryableSource);
+                DismissQueryable?.Invoke(this, e);
+                return _rows;
+            }
+            finally
+            {
+                _querying = false;
+            }
         }
 
         public void Refresh()
