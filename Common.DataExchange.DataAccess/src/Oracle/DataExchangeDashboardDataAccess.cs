@@ -440,8 +440,8 @@ namespace Common.DataExchange.DataAccess.Oracle
         }
 
         /// <summary>
-        /// Despite its name, this purges only the receive tables, DxReceiveData and DxReceive, by
-        /// the same age rule as PurgeOldDXRecords.
+        /// Purges only the send tables, DxSendData and DxSend, by the same age rule as
+        /// PurgeOldDXRecords.
         /// </summary>
         public void PurgeOldDXSendRecords(int daysToKeep)
         {
@@ -458,16 +458,16 @@ namespace Common.DataExchange.DataAccess.Oracle
                     DateTime oneWeekbackDate = DateTime.Now.AddDays(-daysToKeep);
                     FilterCriteria criteria = new FilterCriteria("LASTMODIFIEDON > TRUNC(" + ToOracleDate(oneWeekbackDate) + ")");
 
-                    query = $"DELETE FROM DxReceiveData WHERE DxReceiveId IN (SELECT Id FROM DxReceive WHERE Id NOT IN (SELECT Id FROM DxReceive WHERE{criteria}))";
+                    query = $"DELETE FROM DxSendData WHERE DxSendId IN (SELECT Id FROM DxSend WHERE Id NOT IN (SELECT Id FROM DxSend WHERE{criteria}))";
                     OracleCommand command = new OracleCommand(query, (OracleConnection)connection);
                     command.ExecuteNonQuery();
-                    Logger.LogToFile(string.Format("DxReceive data purged."));
+                    Logger.LogToFile(string.Format("DXSend data purged."));
 
-                    query = $"DELETE FROM DxReceive WHERE Id NOT IN (SELECT Id FROM DxReceive WHERE{criteria})";
+                    query = $"DELETE FROM DxSend WHERE Id NOT IN (SELECT Id FROM DxSend WHERE{criteria})";
                     command = new OracleCommand(query, (OracleConnection)connection);
                     command.ExecuteNonQuery();
 
-                    Logger.LogToFile(string.Format("DxReceive purged."));
+                    Logger.LogToFile(string.Format("DXSend purged."));
                     scope.Complete();
                 }
                 finally

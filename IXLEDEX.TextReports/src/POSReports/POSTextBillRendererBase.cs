@@ -155,8 +155,8 @@ namespace IXLEDEX.TextReports.POSReports
         }
 
         /// <summary>
-        /// With allowWordBreak set, this overload writes only the optional final line break and not
-        /// the text.
+        /// With allowWordBreak set, the text is cut at exact column widths instead of between words;
+        /// the line break at the end is optional.
         /// </summary>
         protected virtual void WriteWrappedField(string text, int startAt, bool maintainIndent, bool allowWordBreak, bool newLineAtEnd)
         {
@@ -186,6 +186,22 @@ namespace IXLEDEX.TextReports.POSReports
                         remainingChars -= (word.Length + 1);
                     }
                 }
+            }
+            else
+            {
+                string toBePrinted = text;
+                while (toBePrinted.Length > remainingChars)
+                {
+                    WriteField(toBePrinted.Substring(0, remainingChars), true);
+                    toBePrinted = toBePrinted.Substring(remainingChars);
+                    remainingChars = 40;
+                    if (maintainIndent)
+                    {
+                        remainingChars = 40 - startAt;
+                        WriteField("".PadRight(startAt), false);
+                    }
+                }
+                WriteField(toBePrinted, false);
             }
             if (newLineAtEnd)
                 this.WriteField("", true);

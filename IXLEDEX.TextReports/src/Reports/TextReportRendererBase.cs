@@ -147,8 +147,8 @@ namespace IXLEDEX.TextReports.Reports
         }
         /// <summary>
         /// Wraps with a first line starting at column startAt and, when maintainIndent is set,
-        /// later lines starting there too. With allowWordBreak set it writes nothing but the
-        /// optional line break.
+        /// later lines starting there too. With allowWordBreak set the text is cut at exact column
+        /// widths instead of between words.
         /// </summary>
         protected virtual void WriteWrappedField(string text, int startAt, bool maintainIndent, bool allowWordBreak, bool newLineAtEnd)
         {
@@ -180,6 +180,22 @@ namespace IXLEDEX.TextReports.Reports
                         remainingChars -= (word.Length + 1);
                     }
                 }
+            }
+            else
+            {
+                string toBePrinted = text;
+                while (toBePrinted.Length > remainingChars)
+                {
+                    WriteField(toBePrinted.Substring(0, remainingChars), true);
+                    toBePrinted = toBePrinted.Substring(remainingChars);
+                    remainingChars = 40;
+                    if (maintainIndent)
+                    {
+                        remainingChars = 40 - startAt;
+                        WriteField("".PadRight(startAt), false);
+                    }
+                }
+                WriteField(toBePrinted, false);
             }
             if (newLineAtEnd)
                 this.WriteField("", true);
