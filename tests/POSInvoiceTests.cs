@@ -192,6 +192,38 @@ namespace NPOS.Tests
             Assert.Equal(1, Convert.ToInt32(TestData.Read("SELECT IsLocked FROM GlobalPOSBillCN WHERE GlobalPOSBillCNId = @A", "@A", note)));
         }
 
+        [Fact]
+        public void CustomerAddedAtTheTillAsAnEmployeeIsStoredAsOne()
+        {
+            OpenSession();
+            string mobile = "9" + DateTime.Now.Ticks.ToString().Substring(9, 9);
+            using (CustomerAdditionPresentation screen = new CustomerAdditionPresentation(Unity.Instance.Resolve<IPOSCustomer>(), mobile))
+            {
+                screen.New();
+                screen.CustomerFName = "Ravi";
+                screen.CustomerLName = "Staff";
+                screen.IsEmpYes = true;
+                Dialogs.CloseWhile(() => screen.Save(false));
+            }
+
+            Assert.Equal(1, Convert.ToInt32(TestData.Read("SELECT IsEmployee FROM Customer WHERE Mobile = @Mobile", "@Mobile", mobile)));
+        }
+
+        [Fact]
+        public void PointReplyThatCannotBeReadIsToldAndNotShownAsApplied()
+        {
+            AppContext.RemoveSetting<IXLEDEX.Common.EMRPointResponseData>("EMRPointResponseData");
+            IXLEDEX.POS.Invoice.UI.Presenter.EMRRedemptionPresenter redemption = new IXLEDEX.POS.Invoice.UI.Presenter.EMRRedemptionPresenter { IsURLAvailable = true };
+            List<string> messages = new List<string>();
+
+            Dialogs.HandleWhile(() => redemption.Redeem("{\"STATUS\":\"SUCCESS\",\"REDEEMEDVALUE\":\"50\",\"ALLOW_POINT_REDEMPTION_BEFORE_BILL_SAVE\":\"1\"}"),
+                box => messages.Add(Dialogs.MessageText(box)));
+
+            Assert.False(AppContext.HasSettings<IXLEDEX.Common.EMRPointResponseData>("EMRPointResponseData"));
+            Assert.Equal(1, messages.Count(m => m.Contains("could not be processed")));
+            Assert.DoesNotContain(messages, m => m.Contains("applied successfully"));
+        }
+
         internal static IInvoice NewBill()
         {
             IInvoice invoice = Unity.Instance.Resolve<IInvoice>();

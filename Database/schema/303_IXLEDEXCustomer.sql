@@ -82,7 +82,7 @@ CREATE FUNCTION spCustomerIns(CUID citext, TerminalId int, FName citext, MName c
                               CpGSTINNo citext, CpGSTINDate date, CpGSTStateCode citext, MDISDId int,
                               Membersince date, MembershipNo citext, Remarks citext, Receivemessage int,
                               Prefcommunicationmode citext, Lpcardno citext, Createdon date, CreatedById int,
-                              Createdby citext, INOUT CustomerId citext DEFAULT NULL)
+                              Createdby citext, IsEmployee int DEFAULT 0, INOUT CustomerId citext DEFAULT NULL)
     LANGUAGE plpgsql AS $$
 DECLARE
     next_no bigint;
@@ -94,10 +94,10 @@ BEGIN
                           City, District, State, Country, PANNo, AllowCreditSale, GSTIN, GSTDate, GSTStateCode,
                           MDISDId, MemberSince, LoyaltyMembershipNo, Remarks, ReceiveMessage,
                           PrefCommunicationMode, LPCardNo, CreatedOn, CreatedById, CreatedBy, LastModifiedOn,
-                          LastModifiedById, LastModifiedBy)
+                          LastModifiedById, LastModifiedBy, IsEmployee)
     VALUES (CustomerId, $1, $2, $3, $4, $5, $6, $7, $8, $9, $10, $11, $12, $13, $14, $15, $16, $17, $18, $19, $20,
             $21, $22, $23, $24, $25, coalesce($26, 0), $27, $28, $29, $30, $31, $32, $33, coalesce($34, 0), $35, $36,
-            $37, $38, $39, $37, $38, $39);
+            $37, $38, $39, $37, $38, $39, coalesce($40, 0));
 END $$;
 
 -- A DataVersion that no longer matches the row changes nothing and raises an error.
@@ -109,7 +109,7 @@ CREATE FUNCTION spCustomerUpd(CustomerId citext, FName citext, MName citext, LNa
                               CpGSTINDate date, CpGSTStateCode citext, MDISDId int, Membersince date,
                               MembershipNo citext, Remarks citext, Receivemessage int, Prefcommunicationmode citext,
                               Lpcardno citext, LastModifiedOn date, LastModifiedById int, Lastmodifiedby citext,
-                              Dataversion bigint) RETURNS void
+                              Dataversion bigint, IsEmployee int DEFAULT NULL) RETURNS void
     LANGUAGE plpgsql AS $$
 BEGIN
     UPDATE Customer c SET FName = $2, MName = $3, LName = $4, Address1 = $5, Address2 = $6, Address3 = $7,
@@ -118,7 +118,8 @@ BEGIN
            State = $22, Country = $23, PANNo = $24, AllowCreditSale = coalesce($25, 0), GSTIN = $26,
            GSTDate = $27, GSTStateCode = $28, MDISDId = $29, MemberSince = $30, LoyaltyMembershipNo = $31,
            Remarks = $32, ReceiveMessage = coalesce($33, 0), PrefCommunicationMode = $34, LPCardNo = $35,
-           LastModifiedOn = $36, LastModifiedById = $37, LastModifiedBy = $38, DataVersion = c.DataVersion + 1
+           LastModifiedOn = $36, LastModifiedById = $37, LastModifiedBy = $38, IsEmployee = coalesce($40, c.IsEmployee),
+           DataVersion = c.DataVersion + 1
      WHERE c.Id = $1 AND c.DataVersion = $39;
     IF NOT FOUND THEN
         RAISE EXCEPTION 'The customer has been changed by another user.';

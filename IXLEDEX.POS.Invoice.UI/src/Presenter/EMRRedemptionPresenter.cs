@@ -259,7 +259,11 @@ namespace IXLEDEX.POS.Invoice.UI.Presenter
             }
             catch (Exception ex)
             {
-                Logger.LogToFile(errorMsg);
+                // The partner has already taken the points: no success is shown for a reply that
+                // could not be read, and the cashier is told.
+                redeemedValue = "";
+                Logger.LogToFile(errorMsg + " " + ex.ToString());
+                WindowsHelper.ShowMessage("Tordarix EMR - Error \n\nThe point redemption response could not be processed, so no point benefit is applied.\n\rReason: " + ex.Message, MessageBoxIcon.Stop);
             }
         }
 

@@ -106,6 +106,8 @@ namespace IXLEDEX.Settlement.Business
 
             _pendingDeliverySlips.SetPrimaryKey("SlipNo");
 
+            _heldDeliverySlips.SetPrimaryKey("DeliverySlipHoldId");
+
             _settlementInfo = new DataSet();
 
         }

@@ -649,7 +649,7 @@ namespace IXLEDEX.Customer.DataAccess.SQL
             this.POSDB.AddInParameter(command, "CpGSTINDate", DbType.Date, GSTDate);
             this.POSDB.AddInParameter(command, "CpGSTStateCode", DbType.String, VeldeBex.CLRToDBValueConverter.ConvertString(GSTStateCode));
 
-
+            this.POSDB.AddInParameter(command, "IsEmployee", DbType.Int32, isemployee);
             this.POSDB.AddInParameter(command, "MDISDId", DbType.Int32, ISDId);
             this.POSDB.ExecuteNonQuery(command);
 

@@ -148,6 +148,7 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
             POSDB.AddInParameter(dbCommand, "@PANNo", DbType.String,
                 VeldeBex.CLRToDBValueConverter.ConvertString(PAN));
             POSDB.AddInParameter(dbCommand, "@AllowCreditSale", DbType.Int32, allowCreditSale);
+            POSDB.AddInParameter(dbCommand, "@IsEmployee", DbType.Int32, isEmployee);
             POSDB.AddInParameter(dbCommand, "@CpGSTINNo", DbType.String, VeldeBex.CLRToDBValueConverter.ConvertString(gstin));
             POSDB.AddInParameter(dbCommand, "@CpGSTINDate", DbType.Date, gstDate);
             POSDB.AddInParameter(dbCommand, "@CpGSTStateCode", DbType.String, VeldeBex.CLRToDBValueConverter.ConvertString(gstStateCode));
@@ -1064,6 +1065,7 @@ namespace IXLEDEX.POS.Invoice.DataAccess.SQL
             POSDB.AddInParameter(loyDBCommand, "CpGSTINNo", DbType.String, VeldeBex.CLRToDBValueConverter.ConvertString(gstin));
             POSDB.AddInParameter(loyDBCommand, "CpGSTINDate", DbType.Date, gstDate);
             POSDB.AddInParameter(loyDBCommand, "CpGSTStateCode", DbType.String, VeldeBex.CLRToDBValueConverter.ConvertString(gstStateCode));
+            POSDB.AddInParameter(loyDBCommand, "IsEmployee", DbType.Int32, isemployee);
             POSDB.AddInParameter(loyDBCommand, "MDISDId", DbType.Int32, ISDId);
             POSDB.ExecuteNonQuery(loyDBCommand);
         }
