@@ -198,8 +198,8 @@ namespace Common.PivotLayout.UI.Presenter
             }
         }
         /// <summary>
-        /// The lookup is narrowed by the division chosen earlier in this dialog. If no division was
-        /// chosen, _divisionName is still null when it is passed.
+        /// The lookup is narrowed by the focused row's division. If the row has none, no division
+        /// narrows it.
         /// </summary>
         private void repositoryItemBtnSectionName_ButtonClick(object sender, ButtonPressedEventArgs e)
         {
@@ -209,7 +209,7 @@ namespace Common.PivotLayout.UI.Presenter
                 // paths refresh the focused row so the grid shows what the model wrote.
                 if (e.Button.Kind == ButtonPredefines.Plus)
                 {
-                    LookupSection(_divisionName);
+                    LookupSection(FocusedRowName("DIVISIONNAME"));
                     _ui.gvItemCriteriaDetail.RefreshRow(_ui.gvItemCriteriaDetail.FocusedRowHandle);
                 }
                 else
@@ -248,8 +248,7 @@ namespace Common.PivotLayout.UI.Presenter
             }
         }
         /// <summary>
-        /// The department lookup is narrowed by the division and section last picked in this
-        /// dialog, whichever row they were picked on.
+        /// The department lookup is narrowed by the focused row's division and section.
         /// </summary>
         private void repositoryItemBtnDepartmentEdit_ButtonClick(object sender, ButtonPressedEventArgs e)
         {
@@ -257,7 +256,7 @@ namespace Common.PivotLayout.UI.Presenter
             {
                 if (e.Button.Kind == ButtonPredefines.Plus)
                 {
-                    LookupDepartment(_divisionName, _sectionName);
+                    LookupDepartment(FocusedRowName("DIVISIONNAME"), FocusedRowName("SECTIONNAME"));
                     _ui.gvItemCriteriaDetail.RefreshRow(_ui.gvItemCriteriaDetail.FocusedRowHandle);
                 }
                 else
@@ -274,8 +273,7 @@ namespace Common.PivotLayout.UI.Presenter
             }
         }
         /// <summary>
-        /// The article lookup is narrowed by division, section and department, held in presenter
-        /// fields that are shared by all rows.
+        /// The article lookup is narrowed by the focused row's division, section and department.
         /// </summary>
         private void repositoryItemBtnArticleEdit_ButtonClick(object sender, ButtonPressedEventArgs e)
         {
@@ -283,7 +281,7 @@ namespace Common.PivotLayout.UI.Presenter
             {
                 if (e.Button.Kind == ButtonPredefines.Plus)
                 {
-                    LookupArticleName(_divisionName, _sectionName, _departmentName);
+                    LookupArticleName(FocusedRowName("DIVISIONNAME"), FocusedRowName("SECTIONNAME"), FocusedRowName("DEPARTMENTNAME"));
                     _ui.gvItemCriteriaDetail.RefreshRow(_ui.gvItemCriteriaDetail.FocusedRowHandle);
                 }
                 else
@@ -432,9 +430,8 @@ namespace Common.PivotLayout.UI.Presenter
             }
         }
         /// <summary>
-        /// The barcode lookup is narrowed by all four names held by the presenter. A name stays set
-        /// after its value is cleared on a row, because the Remove methods never reset these
-        /// fields.
+        /// The barcode lookup is narrowed by the focused row's division, section, department and
+        /// article; a name cleared on the row no longer narrows it.
         /// </summary>
         private void repositoryItemBtnItemIdEdit_ButtonClick(object sender, ButtonPressedEventArgs e)
         {
@@ -442,7 +439,7 @@ namespace Common.PivotLayout.UI.Presenter
             {
                 if (e.Button.Kind == ButtonPredefines.Plus)
                 {
-                    LookupBarcode(_divisionName, _sectionName, _departmentName, _articleName);
+                    LookupBarcode(FocusedRowName("DIVISIONNAME"), FocusedRowName("SECTIONNAME"), FocusedRowName("DEPARTMENTNAME"), FocusedRowName("ARTICLENAME"));
                     _ui.gvItemCriteriaDetail.RefreshRow(_ui.gvItemCriteriaDetail.FocusedRowHandle);
                 }
                 else
@@ -511,10 +508,18 @@ namespace Common.PivotLayout.UI.Presenter
                 return;
             DataRow dr = mgr.GetSelection()[0];            
             _currentItemDetailRow = _ui.gvItemCriteriaDetail.GetFocusedDataRow();
-            // A database null becomes "" and not null, so later lookups get an empty division
-            // filter instead of no filter.
             _divisionName = DBValueToCLRConverter.ToString(dr["DivisionName"], "");
             _itemCriteriaModel.AssignDivision(dr, _currentItemDetailRow);
+        }
+
+        /// <summary>
+        /// The focused row's name in the column, which narrows the lookups of the levels below it;
+        /// null when no row has focus.
+        /// </summary>
+        private string FocusedRowName(string columnName)
+        {
+            DataRow row = _ui.gvItemCriteriaDetail.GetFocusedDataRow();
+            return row == null ? null : DBValueToCLRConverter.ToString(row[columnName], "");
         }
 
         private void LookupSection(string divisionName)
