@@ -47,10 +47,9 @@ namespace Common.PivotLayout.DataAccess.Oracle
                 String query;
                 DbCommand pcmd;
 
-                // The scope suppresses any ambient transaction, so each statement below commits on
-                // its own and a failure partway leaves the header saved with only some of its
-                // values.
-                using (TransactionScope scope = TransactionScopeFactory.CreateTransactionScope(TransactionScopeOption.Suppress))
+                // The scope is created with RequiresNew, so the header and all its values commit
+                // together, or none of them when a statement fails.
+                using (TransactionScope scope = TransactionScopeFactory.CreateTransactionScope(TransactionScopeOption.RequiresNew))
                 {
                     using (OracleConnection myConnection = new OracleConnection(VeldeBex.AppContext.ConnectionString))
                     {
