@@ -14,7 +14,7 @@ namespace Common.PivotLayout.DataAccess.Oracle
 {
     /// <summary>
     /// Data access for saved pivot-report layouts. A layout row carries its layout text and
-    /// optional chart layout text as BLOBs, written and read here as ASCII bytes.
+    /// optional chart layout text as BLOBs, written and read here as UTF-8 bytes.
     /// </summary>
     public class PivotLayoutDataAccess : VeldeBex.Core.DataAccessBaseOracle, IPivotLayoutDataAccess
     {
@@ -98,10 +98,10 @@ namespace Common.PivotLayout.DataAccess.Oracle
                     OraCmd.Dispose();
                     OraConn.Dispose();
                 }
-                // ASCII matches the encoding used when writing. Any byte above 0x7F comes back as
-                // '?'.
-                string sLayout = Encoding.ASCII.GetString(LayoutBytes);
-                string sChartLayout = Encoding.ASCII.GetString(LayoutChartBytes);
+                // UTF-8 matches the encoding used when writing, so an accented caption comes back
+                // as it was saved.
+                string sLayout = Encoding.UTF8.GetString(LayoutBytes);
+                string sChartLayout = Encoding.UTF8.GetString(LayoutChartBytes);
                 pivotReportSetData.PivotReportLayouts.Rows[0]["LayoutData"] = sLayout;
                 pivotReportSetData.PivotReportLayouts.Rows[0]["ChartLayoutData"] = sChartLayout;
                 return pivotReportSetData.PivotReportLayouts;
@@ -176,9 +176,9 @@ namespace Common.PivotLayout.DataAccess.Oracle
                 int nOffset = 0;
                 int nLen = 0;
                 int nChunkSize = OracleBufferLength;
-                // Layout text is stored as ASCII. A null layoutData throws ArgumentNullException
+                // Layout text is stored as UTF-8. A null layoutData throws ArgumentNullException
                 // here.
-                byte[] inputBytes = System.Text.Encoding.ASCII.GetBytes(layoutData);
+                byte[] inputBytes = System.Text.Encoding.UTF8.GetBytes(layoutData);
 
                 try
                 {
@@ -284,7 +284,7 @@ namespace Common.PivotLayout.DataAccess.Oracle
 
                 //Logic to Write the Layout Datad into Blob field
                 LayoutBlob = new global::Oracle.ManagedDataAccess.Types.OracleBlob((global::Oracle.ManagedDataAccess.Client.OracleConnection)OracleConn);
-                byte[] inputBytes = System.Text.Encoding.ASCII.GetBytes(layoutData);
+                byte[] inputBytes = System.Text.Encoding.UTF8.GetBytes(layoutData);
 
                 try
                 {
@@ -313,7 +313,7 @@ namespace Common.PivotLayout.DataAccess.Oracle
                     nLen = 0;
                     //Logic to Write the Layout Datad into Blob field
                     ChartLayoutBlob = new global::Oracle.ManagedDataAccess.Types.OracleBlob((global::Oracle.ManagedDataAccess.Client.OracleConnection)OracleConn);
-                    inputBytes = System.Text.Encoding.ASCII.GetBytes(chartLayoutData);
+                    inputBytes = System.Text.Encoding.UTF8.GetBytes(chartLayoutData);
 
                     try
                     {
@@ -411,7 +411,7 @@ namespace Common.PivotLayout.DataAccess.Oracle
 
                 //Logic to Write the Layout Datad into Blob field
                 LayoutBlob = new global::Oracle.ManagedDataAccess.Types.OracleBlob((global::Oracle.ManagedDataAccess.Client.OracleConnection)OracleConn);
-                byte[] inputBytes = System.Text.Encoding.ASCII.GetBytes(layoutData);
+                byte[] inputBytes = System.Text.Encoding.UTF8.GetBytes(layoutData);
 
                 try
                 {
@@ -439,7 +439,7 @@ namespace Common.PivotLayout.DataAccess.Oracle
                     nLen = 0;
                     //Logic to Write the Layout Datad into Blob field
                     ChartLayoutBlob = new global::Oracle.ManagedDataAccess.Types.OracleBlob((global::Oracle.ManagedDataAccess.Client.OracleConnection)OracleConn);
-                    inputBytes = System.Text.Encoding.ASCII.GetBytes(chartLayoutData);
+                    inputBytes = System.Text.Encoding.UTF8.GetBytes(chartLayoutData);
 
                     try
                     {

@@ -118,10 +118,10 @@ namespace Common.PivotLayoutManager.DataAccess.Oracle
                     }
 
                     
-                    // ASCII decoding turns every byte above 127 into '?'. This is the same ASCII
-                    // used when the data was written, so text stays whole only while it is 7-bit.
-                    string strLayoutData = Encoding.ASCII.GetString(dataBlob1);
-                    string strChartLayoutData = Encoding.ASCII.GetString(dataBlob2);
+                    // This is the same UTF-8 used when the data was written, so an accented
+                    // caption comes back as it was saved.
+                    string strLayoutData = Encoding.UTF8.GetString(dataBlob1);
+                    string strChartLayoutData = Encoding.UTF8.GetString(dataBlob2);
 
                     
 
@@ -207,7 +207,7 @@ namespace Common.PivotLayoutManager.DataAccess.Oracle
                 const int BUFFER_LENGTH = OracleBufferLength;
 
                 //Convert file layoutData to bytearray
-                Byte[] layoutDataBuffer = Encoding.ASCII.GetBytes(layoutData);
+                Byte[] layoutDataBuffer = Encoding.UTF8.GetBytes(layoutData);
 
                 try
                 {
@@ -324,7 +324,7 @@ namespace Common.PivotLayoutManager.DataAccess.Oracle
                 blob = new global::Oracle.DataAccess.Types.OracleBlob((global::Oracle.DataAccess.Client.OracleConnection)conn);
 
                 //Convert file layoutData to bytearray
-                Byte[] layoutDataBuffer = Encoding.ASCII.GetBytes(layoutData);
+                Byte[] layoutDataBuffer = Encoding.UTF8.GetBytes(layoutData);
 
                 
                 try
@@ -362,7 +362,7 @@ namespace Common.PivotLayoutManager.DataAccess.Oracle
                     blob1 = new global::Oracle.DataAccess.Types.OracleBlob((global::Oracle.DataAccess.Client.OracleConnection)conn);
 
                     //Convert file layoutData to bytearray
-                    Byte[] layoutDataBuffer1 = Encoding.ASCII.GetBytes(chartLayoutData);
+                    Byte[] layoutDataBuffer1 = Encoding.UTF8.GetBytes(chartLayoutData);
 
 
                     try
@@ -472,7 +472,7 @@ namespace Common.PivotLayoutManager.DataAccess.Oracle
                 blob = new global::Oracle.DataAccess.Types.OracleBlob((global::Oracle.DataAccess.Client.OracleConnection)conn);
 
                 //Convert file layoutData to bytearray
-                Byte[] layoutDataBuffer = Encoding.ASCII.GetBytes(layoutData);
+                Byte[] layoutDataBuffer = Encoding.UTF8.GetBytes(layoutData);
 
                 try
                 {
@@ -509,7 +509,7 @@ namespace Common.PivotLayoutManager.DataAccess.Oracle
                     blob1 = new global::Oracle.DataAccess.Types.OracleBlob((global::Oracle.DataAccess.Client.OracleConnection)conn);
 
                     //Convert file layoutData to bytearray
-                    Byte[] layoutDataBuffer1 = Encoding.ASCII.GetBytes(chartLayoutData);
+                    Byte[] layoutDataBuffer1 = Encoding.UTF8.GetBytes(chartLayoutData);
 
 
                     try
