@@ -299,6 +299,41 @@ namespace NPOS.Tests
             Assert.Equal("", left);
         }
 
+        [Fact]
+        public void ItemAskingForItsPriceIsBilledAtThePriceChosenFromItsList()
+        {
+            decimal[] billed;
+
+            POSInvoiceTests.OpenSession();
+            TestData.Execute("UPDATE Item SET MultiPriceActionInPOS = 'P' WHERE Id = 'POSITEM02'");
+            TestData.Execute("INSERT INTO ItemPrice (Id, ItemId, EffectiveDate, MRP, RSP) VALUES ('ASK-1', 'POSITEM02', CURRENT_DATE - 5, 999, 900), ('ASK-2', 'POSITEM02', CURRENT_DATE - 2, 999, 950)");
+            ViewPart screen = Views.Show("POS");
+            try
+            {
+                Unity.Instance.Resolve<InvoicePresentation>().ShowItemList();
+                ItemListDevX list = Views.Find<ItemListDevX>(screen);
+                Views.Find<RadioButton>(list, "rbtnDynamicSearch").Checked = true;
+                // "jeans" matches one item, which is added at once; its price list asks first.
+                Dialogs.HandleWhile(() => Views.Find<Control>(list, "txtFind").Text = "jeans", dialog =>
+                {
+                    MultiPriceList prices = Views.Find<MultiPriceList>(dialog);
+                    C1.Win.C1FlexGrid.C1FlexGrid grid = Views.Find<C1.Win.C1FlexGrid.C1FlexGrid>(prices);
+                    grid.Row = grid.FindRow("950", grid.Rows.Fixed, grid.Cols["RSP"].Index, false, false, false);
+                    Views.Press(prices, "btnOK");
+                });
+                billed = Unity.Instance.Resolve<IInvoice>().POSBillItems.Select(i => i.RSP).ToArray();
+                Views.Find<RadioButton>(list, "rbtnNormalSearch").Checked = true;
+            }
+            finally
+            {
+                screen.HostRegion.RemoveView(screen.RegisteredName, true);
+                TestData.Execute("DELETE FROM ItemPrice WHERE Id IN ('ASK-1', 'ASK-2')");
+                TestData.Execute("UPDATE Item SET MultiPriceActionInPOS = 'N' WHERE Id = 'POSITEM02'");
+            }
+
+            Assert.Equal(new[] { 950m }, billed);
+        }
+
         /// <summary>A saved bill of one shirt paid in cash, in a session opened for it.</summary>
         private static IInvoice SavedBill()
         {

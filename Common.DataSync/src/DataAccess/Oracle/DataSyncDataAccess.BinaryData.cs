@@ -463,9 +463,8 @@ namespace Common.DataSync.DataAccess.Oracle
                 cmd.Dispose();
                 conn.Dispose();
             }
-            // ASCII decoding maps every byte above 127 to '?', so only 7-bit content survives
-            // unchanged.
-            return Encoding.ASCII.GetString(buffer);
+            // The layout is stored as UTF-8 text, so it is read back the same way.
+            return Encoding.UTF8.GetString(buffer);
         }
 
         /// <summary>
@@ -500,8 +499,8 @@ namespace Common.DataSync.DataAccess.Oracle
                 cmd.Dispose();
                 conn.Dispose();
             }
-            // Bytes above 127 decode to '?' under ASCII.
-            return Encoding.ASCII.GetString(buffer);
+            // Stored as UTF-8 text, as the pivot layout is.
+            return Encoding.UTF8.GetString(buffer);
         }
 
         /// <summary>
