@@ -86,5 +86,42 @@ namespace NPOS.Tests
                 TestData.Execute("DELETE FROM ListPrefFilter WHERE MDListId = @list", "@list", listId);
             }
         }
+
+        /// <summary>A list's only filter set removed (Remove Set), then a new set added (Add Set, a filter row, OK).</summary>
+        [Fact]
+        public void ListsAddSetAfterTheOnlySetWasRemoved()
+        {
+            int listId = Convert.ToInt32(TestData.Read("SELECT Id FROM MDList WHERE ListShortCode = 'CustomerList'"));
+            TestData.Execute("INSERT INTO ListPrefFilter (MDListId, SetId, SetJoinOperator, FieldName, Operator, Expr1) VALUES (@list, 1, '', 'City', 'Is Not Empty', '')", "@list", listId);
+            try
+            {
+                Panel root = Views.RootWindow();
+                Views.Open(Views.Show("Lists"), "ListShortCode", "CustomerList", "btnEdit");
+                ViewPart config = root.Controls.OfType<ViewPart>().Single();
+                Views.Open(config, "SetId", "1", "btnRemoveSet");
+                List<string> messages = new List<string>();
+                Dialogs.HandleWhile(() => Views.Press(config, "btnAddSet"), window =>
+                {
+                    if (Dialogs.IsMessage(window))
+                    {
+                        messages.Add(Dialogs.MessageText(window));
+                        return;
+                    }
+                    Views.Press(window, "btnAddFilterSet");
+                    C1FlexGrid filters = Views.Find<C1FlexGrid>(window, "flxListFilter");
+                    filters[filters.Rows.Count - 1, "FieldName"] = "Mobile";
+                    filters[filters.Rows.Count - 1, "Operator"] = "Is Not Empty";
+                    Dialogs.HandleWhile(() => Views.Press(window, "btnOK"), box => { if (Dialogs.IsMessage(box)) messages.Add(Dialogs.MessageText(box)); });
+                });
+
+                Assert.Empty(messages);
+                Assert.Equal(1, Dialogs.CloseWhile(() => Views.Press(config, "btnOK")));
+                Assert.Equal("Mobile", TestData.Read("SELECT string_agg(FieldName, ',') FROM ListPrefFilter WHERE MDListId = @list", "@list", listId));
+            }
+            finally
+            {
+                TestData.Execute("DELETE FROM ListPrefFilter WHERE MDListId = @list", "@list", listId);
+            }
+        }
     }
 }

@@ -109,7 +109,7 @@ namespace VeldeBex.Lists.UI.WinForm
             // Grid row 0 is the fixed header row, so the counter is raised before use and the nth
             // data row maps to grid row n. For example, the third set is grid row 3 and gets the
             // style "dropdownSetJoinOperator3".
-            foreach (FilterSetRow row in (fset.Rows))
+            foreach (FilterSetRow row in fset.Select())
             {
                 rowIndex = rowIndex + 1;
 

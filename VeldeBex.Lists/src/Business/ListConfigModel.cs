@@ -216,7 +216,7 @@ namespace VeldeBex.Lists.Business
                         FilterSetDetailRow filterSetDetail1 = FilterSetDetail.NewFilterSetDetailRow();
                         filterSetDetail1.SetId = setId;
 
-                        if (FilterSet.Rows.Count >= 1)
+                        if (FilterSet.Select().Length >= 1)
                         {
                             if ((int)FilterSet.Compute("MIN(SetId)", "") == setId)
                             {
@@ -776,9 +776,9 @@ namespace VeldeBex.Lists.Business
                     DateTime toDate = DateTime.Now;
                     DateTime fromDate = toDate.AddDays(-1 * days);
                     filterStr = filterStr + " " + drFilter["FieldName"].ToString() +
-                        " between  CONVERT(smalldatetime, "
-                        + fromDate.ToString("dd/MM/yyyy") + ", 103) and CONVERT(smalldatetime, " +
-                        toDate.ToString("dd/MM/yyyy") + ", 103)";
+                        " between  CONVERT(smalldatetime, '"
+                        + fromDate.ToString("dd/MM/yyyy") + "', 103) and CONVERT(smalldatetime, '" +
+                        toDate.ToString("dd/MM/yyyy") + "', 103)";
                 }
                 else
                 {
@@ -958,9 +958,9 @@ namespace VeldeBex.Lists.Business
                 DateTime toDate = DateTime.Now;
                 DateTime fromDate = toDate.AddDays(-1 * days);
                 filterStr = filterStr + " " + drFilter["FieldName"].ToString() +
-                    " between  CONVERT(smalldatetime, "
-                    + fromDate.ToString("dd/MM/yyyy") + ", 103) and CONVERT(smalldatetime, " +
-                    toDate.ToString("dd/MM/yyyy") + ", 103)";
+                    " between  CONVERT(smalldatetime, '"
+                    + fromDate.ToString("dd/MM/yyyy") + "', 103) and CONVERT(smalldatetime, '" +
+                    toDate.ToString("dd/MM/yyyy") + "', 103)";
             }
             else
             {
