@@ -249,25 +249,16 @@ namespace NPOS.Tests
         [Fact]
         public void DynamicItemSearchListsTheItemsOfASecondSearch()
         {
-            string[] listed;
+            string[] listed = null;
 
-            ViewPart screen = Views.Show("POS");
-            try
+            // Two searches typed in a row.
+            InDynamicItemSearch(list =>
             {
-                // F2 Item > Search By Name in its Dynamic mode, then two searches typed in a row.
-                Unity.Instance.Resolve<InvoicePresentation>().ShowItemList();
-                ItemListDevX list = Views.Find<ItemListDevX>(screen);
-                Views.Find<RadioButton>(list, "rbtnDynamicSearch").Checked = true;
                 Views.Find<Control>(list, "txtFind").Text = "cotton shirt";
                 Views.Find<Control>(list, "txtFind").Text = "shirt b";
                 DevExpress.XtraGrid.Views.Grid.GridView grid = Views.Find<DevExpress.XtraGrid.GridControl>(list).MainView as DevExpress.XtraGrid.Views.Grid.GridView;
                 listed = Enumerable.Range(0, grid.RowCount).Select(r => Convert.ToString(grid.GetRowCellValue(r, "ItemName"))).OrderBy(n => n).ToArray();
-                Views.Find<RadioButton>(list, "rbtnNormalSearch").Checked = true;
-            }
-            finally
-            {
-                screen.HostRegion.RemoveView(screen.RegisteredName, true);
-            }
+            });
 
             Assert.Equal(new[] { "Cotton Shirt Black", "Cotton Shirt Blue" }, listed);
         }
@@ -275,25 +266,16 @@ namespace NPOS.Tests
         [Fact]
         public void DynamicItemSearchOfOneItemPutsItOnTheBill()
         {
-            string[] billed;
-            string left;
+            string[] billed = null;
+            string left = null;
 
             POSInvoiceTests.OpenSession();
-            ViewPart screen = Views.Show("POS");
-            try
+            InDynamicItemSearch(list =>
             {
-                Unity.Instance.Resolve<InvoicePresentation>().ShowItemList();
-                ItemListDevX list = Views.Find<ItemListDevX>(screen);
-                Views.Find<RadioButton>(list, "rbtnDynamicSearch").Checked = true;
                 Views.Find<Control>(list, "txtFind").Text = "jeans";
                 billed = Unity.Instance.Resolve<IInvoice>().POSBillItems.Select(i => i.ItemId).ToArray();
                 left = Views.Find<Control>(list, "txtFind").Text;
-                Views.Find<RadioButton>(list, "rbtnNormalSearch").Checked = true;
-            }
-            finally
-            {
-                screen.HostRegion.RemoveView(screen.RegisteredName, true);
-            }
+            });
 
             Assert.Equal(new[] { "POSITEM02" }, billed);
             Assert.Equal("", left);
@@ -302,36 +284,54 @@ namespace NPOS.Tests
         [Fact]
         public void ItemAskingForItsPriceIsBilledAtThePriceChosenFromItsList()
         {
-            decimal[] billed;
+            decimal[] billed = null;
 
             POSInvoiceTests.OpenSession();
             TestData.Execute("UPDATE Item SET MultiPriceActionInPOS = 'P' WHERE Id = 'POSITEM02'");
             TestData.Execute("INSERT INTO ItemPrice (Id, ItemId, EffectiveDate, MRP, RSP) VALUES ('ASK-1', 'POSITEM02', CURRENT_DATE - 5, 999, 900), ('ASK-2', 'POSITEM02', CURRENT_DATE - 2, 999, 950)");
+            try
+            {
+                InDynamicItemSearch(list =>
+                {
+                    // "jeans" matches one item, which is added at once; its price list asks first.
+                    Dialogs.HandleWhile(() => Views.Find<Control>(list, "txtFind").Text = "jeans", dialog =>
+                    {
+                        MultiPriceList prices = Views.Find<MultiPriceList>(dialog);
+                        C1.Win.C1FlexGrid.C1FlexGrid grid = Views.Find<C1.Win.C1FlexGrid.C1FlexGrid>(prices);
+                        grid.Row = grid.FindRow("950", grid.Rows.Fixed, grid.Cols["RSP"].Index, false, false, false);
+                        Views.Press(prices, "btnOK");
+                    });
+                    billed = Unity.Instance.Resolve<IInvoice>().POSBillItems.Select(i => i.RSP).ToArray();
+                });
+            }
+            finally
+            {
+                TestData.Execute("DELETE FROM ItemPrice WHERE Id IN ('ASK-1', 'ASK-2')");
+                TestData.Execute("UPDATE Item SET MultiPriceActionInPOS = 'N' WHERE Id = 'POSITEM02'");
+            }
+
+            Assert.Equal(new[] { 950m }, billed);
+        }
+
+        /// <summary>
+        /// F2 Item > Search By Name on the POS screen, in its Dynamic (Automatic) mode while the
+        /// action runs; the mode is set back and the screen closed after it.
+        /// </summary>
+        private static void InDynamicItemSearch(Action<ItemListDevX> use)
+        {
             ViewPart screen = Views.Show("POS");
             try
             {
                 Unity.Instance.Resolve<InvoicePresentation>().ShowItemList();
                 ItemListDevX list = Views.Find<ItemListDevX>(screen);
                 Views.Find<RadioButton>(list, "rbtnDynamicSearch").Checked = true;
-                // "jeans" matches one item, which is added at once; its price list asks first.
-                Dialogs.HandleWhile(() => Views.Find<Control>(list, "txtFind").Text = "jeans", dialog =>
-                {
-                    MultiPriceList prices = Views.Find<MultiPriceList>(dialog);
-                    C1.Win.C1FlexGrid.C1FlexGrid grid = Views.Find<C1.Win.C1FlexGrid.C1FlexGrid>(prices);
-                    grid.Row = grid.FindRow("950", grid.Rows.Fixed, grid.Cols["RSP"].Index, false, false, false);
-                    Views.Press(prices, "btnOK");
-                });
-                billed = Unity.Instance.Resolve<IInvoice>().POSBillItems.Select(i => i.RSP).ToArray();
+                use(list);
                 Views.Find<RadioButton>(list, "rbtnNormalSearch").Checked = true;
             }
             finally
             {
                 screen.HostRegion.RemoveView(screen.RegisteredName, true);
-                TestData.Execute("DELETE FROM ItemPrice WHERE Id IN ('ASK-1', 'ASK-2')");
-                TestData.Execute("UPDATE Item SET MultiPriceActionInPOS = 'N' WHERE Id = 'POSITEM02'");
             }
-
-            Assert.Equal(new[] { 950m }, billed);
         }
 
         /// <summary>A saved bill of one shirt paid in cash, in a session opened for it.</summary>
